@@ -1,0 +1,15 @@
+using System;
+
+namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
+{
+    /// <summary>
+    /// Carries no data; only the raising of the event matters.
+    /// </summary>
+    internal class ActivityFinishedEventArgs : EventArgs
+    {
+
+        public ActivityFinishedEventArgs() : base()
+        {
+        }
+    }
+}

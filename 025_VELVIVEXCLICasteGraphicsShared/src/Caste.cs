@@ -1,0 +1,35 @@
+using System.Windows.Forms;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+
+namespace VELVIVEX.CLI.Caste.Graphics.Shared
+{
+    public enum AdapterRule
+    {
+        /// <summary>
+        /// Zero is None, so a default-initialised AdapterRule means no role.
+        /// </summary>
+        None = 0,
+
+        Render,
+        Display,
+        RenderAndDisplay,
+    }
+
+    public enum XGPPlatform
+    {
+        None = 0,
+        LassoBox,
+        DockingStationAA,
+        DockingStationAI
+    }
+
+    public enum XDMode
+    {
+        /// <summary>
+        /// MultipleAdapter is zero and is therefore the default XDMode.
+        /// </summary>
+        MultipleAdapter = 0,
+        CrossDisplay
+    }
+}

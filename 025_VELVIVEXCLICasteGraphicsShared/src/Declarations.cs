@@ -1,0 +1,550 @@
+using System;
+using System.Xml.Serialization;
+
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
+
+namespace VELVIVEX.CLI.Caste.Graphics.Shared
+{
+    #region Enum Declarations
+
+    /// <summary>
+    /// Defines the display mannerism.
+    /// </summary>
+    public enum Mannerism
+    {
+        /// <summary>
+        /// Undefined or no mannerism.
+        /// </summary>
+        NotActive = -1,
+
+        /// <summary>
+        /// Single
+        /// </summary>
+        Single = 0,    
+
+        /// <summary>
+        /// Extended
+        /// </summary>
+        Extended = 1,    
+
+        /// <summary>
+        /// DualClone
+        /// </summary>
+        DualClone = 2,    
+
+        /// <summary>
+        /// VStretch
+        /// </summary>
+        VStretch = 4,    
+
+        /// <summary>
+        /// HStretch
+        /// </summary>
+        HStretch = 5,    
+
+        /// <summary>
+        /// NStretch
+        /// </summary>
+        NStretch = 10,
+
+        /// <summary>
+        /// VLD
+        /// </summary>
+        VLD = 20
+    }
+
+    /// <summary>
+    /// Defines the rotational angles.
+    /// </summary>
+    public enum Angle
+    {
+        /// <summary>
+        /// 0 deg.
+        /// </summary>
+        Landscape = 0,
+
+        /// <summary>
+        /// 90 deg.
+        /// </summary>
+        RotateRight = 90,
+
+        /// <summary>
+        /// 180 deg.
+        /// </summary>
+        Rotate180   = 180,
+
+        /// <summary>
+        /// 270 deg.
+        /// </summary>
+        RotateLeft  = 270
+    }
+
+    /// <summary>
+    /// Defines the rotational angles in Mask format.  To be used by UI in conjunction with SDisplayModeInfo
+    /// to disable/enable the UI option per display.  Modes are allowed to rotate to.
+    /// </summary>
+    public enum AngleMask
+    {
+        /// <summary>
+        /// 0 deg.
+        /// </summary>
+        Landscape = 0x0001,
+
+        /// <summary>
+        /// 90 deg.
+        /// </summary>
+        RotateRight = 0x0002,
+
+        /// <summary>
+        /// 180 deg.
+        /// </summary>
+        Rotate180 = 0x0004,
+
+        /// <summary>
+        /// 270 deg.
+        /// </summary>
+        RotateLeft = 0x0008
+    }
+
+    /// <summary>
+    /// Defines the colour depth in bits per pixel.
+    /// </summary>
+    public enum Bpp
+    {
+        /// <summary>
+        /// 8 bit per pixel
+        /// </summary>
+        Low     = 8,
+
+        /// <summary>
+        /// 16 bit per pixel
+        /// </summary>
+        Medium  = 16,
+
+        /// <summary>
+        /// 32 bit per pixel
+        /// </summary>
+        High    = 32
+    }
+
+    /// <summary>
+    /// Defines the colour encoding formats for setting a video mode.
+    /// </summary>
+    public enum ColourDepthFormat
+    {
+        /// <summary>
+        /// 565 format, 16 bit per pixel
+        /// </summary>
+	    ColourBit565	= 1,
+        
+        /// <summary>
+        /// ARGB_8888, 32 bit per pixel
+        /// </summary>
+	    ColourBit8888	= 2
+    }
+    
+    /// <summary>
+    /// Defines the compensation type.
+    /// </summary>
+    public enum CompensationType
+    {
+        /// <summary>
+        /// No Compensation
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Compensated for Bezel overlap
+        /// </summary>
+        Bezel = 1,
+
+        /// <summary>
+        /// Compensated for Overlap
+        /// </summary>
+        Overlap = 2
+    }
+
+    /// <summary>
+    /// Defines the method in which the displays are detected.
+    /// </summary>
+    public enum DisplayDetection
+    {
+        /// <summary>
+        /// Automatic detection.
+        /// </summary>
+        Automatic = 0,
+
+        /// <summary>
+        /// Manual detection.
+        /// </summary>
+        Manual = 1
+    }
+
+    /// <summary>
+    /// Marked [Serializable] so that values of this struct can go through binary or other
+    /// serializer-based copying along with the types that hold them. Every field has to stay
+    /// serializable, and renaming a field changes the stored form.
+    /// </summary>
+    [ Serializable ]
+    public struct DisplaySplitSibling
+    {
+        /// <summary>
+        /// Adapter index of the sibling display. It is kept as a plain int so that a
+        /// default-constructed struct holds 0, which is also a valid index, so a zero here does not
+        /// by itself mean "no sibling".
+        /// </summary>
+        public int AdapterIndex;
+        /// <summary>
+        /// Display index of the sibling on that adapter. Together with AdapterIndex it identifies
+        /// one display, and both have to be read as a pair.
+        /// </summary>
+        public int DisplayIndex;
+        /// <summary>
+        /// Role of the sibling in the split. In a default-constructed struct this field is
+        /// SplitDisplayType.Disabled (0), so a zeroed entry reads as "no split declared" and not as
+        /// a Main or Shadow partner.
+        /// </summary>
+        public SplitDisplayType Type;
+    }
+
+    /// <summary>
+    /// Defines the OS Type
+    /// </summary>
+    public enum OSType
+    {
+        /// <summary>
+        /// OS type XP
+        /// </summary>
+        XP          = 0,
+
+        /// <summary>
+        /// OS type 2000
+        /// </summary>
+        W2K         = 1,
+
+        /// <summary>
+        /// OS type Vista
+        /// </summary>
+        Vista       = 2,
+
+        /// <summary>
+        /// OS type Seven
+        /// </summary>
+        WIN7        = 3
+    }
+
+    /// <summary>
+    /// Defines the output devices types
+    /// </summary>
+    public enum OutputType
+    {
+        /// <summary>
+        /// An undefined output device
+        /// </summary>
+        Unknown     = 0,
+
+        /// <summary>
+        /// A composite output device
+        /// </summary>
+        Composite   = 1,
+
+        /// <summary>
+        /// An S-Video output device
+        /// </summary>
+        SVideo      = 2,
+
+        /// <summary>
+        /// An analog output device
+        /// </summary>
+        Analog      = 3,
+
+        /// <summary>
+        /// A digital output device
+        /// </summary>
+        Digital     = 4,
+
+        /// <summary>
+        /// A DisplayPort output device
+        /// </summary>
+        DP         = 5,
+
+        /// <summary>
+        /// An HDMI output device
+        /// </summary>
+        HDMI        = 6,
+
+        /// <summary>
+        /// A DVI output device
+        /// </summary>
+        DVI         = 7
+    }
+
+    /// <summary>
+    /// Defines the platform.
+    /// </summary>
+    public enum Platform
+    {
+        /// <summary>
+        /// Desktop Platform.
+        /// </summary>
+        Desktop = 0,
+
+        /// <summary>
+        /// Mobile Platform.
+        /// </summary>
+        Mobile = 1
+    }
+
+    /// <summary>
+    /// Defines the panning mode.
+    /// </summary>
+    public enum PanningMode
+    {
+        /// <summary>
+        /// No Panning.
+        /// </summary>
+        No_Panning = 0,
+
+        /// <summary>
+        /// At Least One No Panning.
+        /// </summary>
+        At_Least_One_No_Panning = 1,
+
+        /// <summary>
+        /// Allow Panning.
+        /// </summary>
+        Allow_Panning = 2
+    }
+
+    /// <summary>
+    /// Defines the PowerXpress mode.
+    /// </summary>
+    public enum PowerXpressMode
+    {
+        /// <summary>
+        /// No PowerXpress.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// LANLETRA-Brand PowerXpress.
+        /// </summary>
+        LANLETRABrand = 1,
+
+        /// <summary>
+        /// Non LANLETRA-Brand PowerXpress.
+        /// </summary>
+        OtherBrand = 2
+    }
+
+    /// <summary>
+    /// Defines the PowerXpress platform mode.
+    /// Used to simplify UI interfacing.
+    /// </summary>
+    public enum PowerXpressPlatform
+    {
+        /// <summary>
+        /// No PowerXpress platform.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Muxed PowerXpress platform.
+        /// </summary>
+        Muxed = 1,
+
+        /// <summary>
+        /// Muxless PowerXpress platform.
+        /// </summary>
+        Muxless = 2
+    }
+
+    /// <summary>
+    /// Defines the method in which the system is connected to PowerXpress capable devices.
+    /// </summary>
+    public enum PowerXpressLinkMethods
+    {
+        /// <summary>
+        /// PowerXpress not available in the system.
+        /// </summary>
+        NotAvailable = 0,
+
+        /// <summary>
+        /// Locked to fixed GPU.
+        /// </summary>
+        FixedGPU = 1,
+
+        /// <summary>
+        /// Dynamic link.
+        /// </summary>
+        Dynamic = 2
+    }
+
+    /// <summary>
+    /// Defines the active GPU.
+    /// </summary>
+    public enum ActiveGPU
+    {
+        /// <summary>
+        /// Using the LANLETRA-Brand GPU.
+        /// </summary>
+        LANLETRABrand = 1,
+
+        /// <summary>
+        /// Using the non LANLETRA-Brand GPU.
+        /// </summary>
+        OtherBrand = 2
+    }
+
+    /// <summary>
+    /// Defines the Multi-Adapter render mode setting.
+    /// </summary>
+    public enum ALICrossFireMode
+    {
+        /// <summary>
+        /// ALI CrossFire mode is disabled.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// ALI CrossFire mode is using LANLETRA-Brand parts.
+        /// </summary>
+        LANLETRABrand = 1,
+
+        /// <summary>
+        /// ALI CrossFire mode is using non LANLETRA-Brand parts.
+        /// </summary>
+        OtherBrand = 2
+    }
+
+    /// <summary>
+    /// Defines the special SLS map index values.
+    /// </summary>
+    public enum SpecialNewSLSMapIndex
+    {
+        /// <summary>
+        /// Signals that no new SLS map index has been assigned yet.
+        /// </summary>
+        NoNewSLSMapxIndexYet        = -1,
+
+        /// <summary>
+        /// Signals a failure to create a new SLS map.
+        /// </summary>
+        NewSLSMapCreationFail      = -2
+    }
+
+    /// <summary>
+    /// Defines the SplitDisplay modes supported.
+    /// </summary>
+    public enum SplitDisplayMode
+    {
+        /// <summary>
+        /// Split-Display not supported.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// Split-Display into 4:3 left, one 16:9.
+        /// </summary>
+        Left_4_3 = 1
+    }
+
+    /// <summary>
+    /// Defines the SplitDisplay types.
+    /// </summary>
+    public enum SplitDisplayType
+    {
+        /// <summary>
+        /// Split-Display not declared.
+        /// </summary>
+        Disabled = 0,
+
+        /// <summary>
+        /// Split-Display, main display.
+        /// </summary>
+        Main = 1,
+
+        /// <summary>
+        /// Split-Display, shadow display.
+        /// </summary>
+        Shadow = 2
+    }
+
+    #endregion
+
+    #region Delegate Declarations
+    /// <summary>
+    /// Defines the Graphics aspect delegate type.
+    /// </summary>
+    /// <param name="newSCaste">The newly updated caste reference.</param>
+    /// <param name="newSAdapters">The newly updated array of adapters reference.</param>
+    public delegate void NotifyGraphicsCaste(SCaste newSCaste, SAdapter[] newSAdapters);
+    #endregion
+
+    #region Interface Declarations
+    /// <summary>
+    /// Defines the Graphics aspect.
+    /// </summary>
+    public interface IGraphicsAspect : IAspect, IMBRO
+    {
+        /// <summary>
+        /// Registers an iRunTime to this aspect for preview purposes.
+        /// </summary>
+        /// <param name="imbro">The iRunTime to register to this aspect.</param>
+        void RegisterPreviewMode(IMBRO imbro);
+
+        /// <summary>
+        /// Unregisters an iRunTime from this aspect. 
+        /// </summary>
+        /// <param name="imbro">The iRunTime to unregister to this aspect.</param>
+        void UnregisterPreviewMode(IMBRO imbro);
+    }
+
+    /// <summary>
+    /// Defines an interface expected to be implemented by iRunTime
+    /// observers for Graphics.
+    /// </summary>
+    public interface IObserveGraphicsCasteValueChanges
+    {
+        /// <summary>
+        /// Called with the new caste and the full adapter array after a graphics caste value has
+        /// changed. The signature matches the NotifyGraphicsCaste delegate, so an implementing
+        /// method can also be attached as that delegate. Implementers should expect both arguments
+        /// to describe the same updated state and should take them as a pair.
+        /// </summary>
+        void NotifyeeGraphicsCasteValueChanges(SCaste newSCaste, SAdapter[] newSAdapters);
+    }
+
+    /// <summary>
+    /// Defines the interface expected to be implemented by iRunTimes
+    /// observers for Graphics.
+    /// </summary>
+    public interface  IObserveGraphicsCasteValueUpdated 
+    {
+        /// <summary>
+        /// Uses the same argument shape as NotifyeeGraphicsCasteValueChanges and
+        /// NotifyGraphicsCaste, so one handler method can satisfy all three. The two observer
+        /// interfaces are separate so that an observer can subscribe to changed notifications,
+        /// updated notifications, or both.
+        /// </summary>
+        void NotifyeeGraphicsCasteValueUpdated(SCaste newSCaste, SAdapter[] newSAdapters);
+    }
+
+    /// <summary>
+    /// Defines the interface expected to be implemented by the Graphics
+    /// iGTSAdapter.
+    /// </summary>
+    public interface IRTGraphicsAdapter : IAdapter, IMBRO
+    {
+	    /// <summary>
+        /// Configures a display for Split-Display functionality.
+	    /// </summary>
+        /// <param name="displayIndex">The display index to configure. (0-based)</param>
+        /// <param name="splitDisplaySettings">The display configurations.</param>
+        /// <param name="refreshNeeded">Signals a display configuration modification occured.</param>
+        void UpdateSplitDisplaySettings(int displayIndex, DisplaySplitDisplay splitDisplaySettings, bool refreshNeeded);
+    }
+    #endregion
+}

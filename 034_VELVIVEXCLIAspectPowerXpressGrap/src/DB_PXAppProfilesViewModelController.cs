@@ -1,0 +1,95 @@
+using System.Runtime.CompilerServices;
+using VELVIVEX.CLI.Caste.Graphics.Dashboard;
+using VELVIVEX.CLI.Component.Client.Shared.Private;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
+using VELVIVEX.LOG.Foundation;
+
+namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
+{
+    /// <summary>
+    /// Page controller for the per-application graphics profiles page; every instance of this class
+    /// routes show and hide through one static page controller.
+    /// </summary>
+    public class DB_PXAppProfilesViewModelController : DB_GraphicsAspectVMController
+    {
+        /// <summary>
+        /// The PXAppProfiles page dictionary path
+        /// </summary>
+        private static readonly string DB_FixedPX_Page_Dictionary = "pack://application:,,,/CLI.Aspect.PowerXpress.Graphics.Dashboard;component/Dictionaries/DB_PXAppProfilesDictionary.xaml";
+
+        /// <summary>
+        /// The common PXGraphics dictionary path
+        /// </summary>
+        private static readonly string DB_PXGraphics_Dictionary = "pack://application:,,,/CLI.Aspect.PowerXpress.Graphics.Dashboard;component/Dictionaries/DB_PXGraphicsDictionary.xaml";
+
+        /// <summary>
+        /// Static, so all instances share one page controller until Cleanup clears it; the field is
+        /// never assigned anywhere else.
+        /// </summary>
+        private static DB_PXAppProfilesPageViewModelController DB_PXAppProfilesPageViewModelController_ = null;
+
+        /// <summary>
+        /// Shows the specified page to show.
+        /// </summary>
+        /// <param name="pageToShow">The page to show.</param>
+        protected override void DoShow(IDBTreePage pageToShow)
+        {
+            if (pageToShow == null)
+            {
+                LogMessages.ReportNullArgumentAndThrowException(nameof(pageToShow));
+            }
+
+            // Created on the first show, using the instance name of the instance that shows first;
+            // later instances reuse it.
+            if (DB_PXAppProfilesPageViewModelController_ == null)
+            {
+                DB_PXAppProfilesPageViewModelController_ = new DB_PXAppProfilesPageViewModelController(InstanceName);
+            }
+
+            DB_PXAppProfilesPageViewModelController_.Show(pageToShow);
+        }
+
+        /// <summary>
+        /// Hides the specified page to hide.
+        /// </summary>
+        /// <param name="pageToHide">The page to hide.</param>
+        protected override void DoHide(IDBTreePage pageToHide)
+        {
+            if (pageToHide == null)
+            {
+                LogMessages.ReportNullArgumentAndThrowException(nameof(pageToHide));
+            }
+
+            // If no page was ever shown, there is nothing to hide, so hiding is a no-op.
+            if (DB_PXAppProfilesPageViewModelController_ != null)
+            {
+                DB_PXAppProfilesPageViewModelController_.Hide(pageToHide);
+            }
+        }
+
+        public override DBPageViewModel Create()
+        {
+            return DB_PXAppProfilesPageViewModelController_.Create();
+        }
+
+        /// <summary>
+        /// Left empty so that destroying one instance does not tear down the page controller the
+        /// others share; Cleanup does that.
+        /// </summary>
+        protected override void DoDestroy()
+        {
+        }
+
+        internal static void Cleanup()
+        {
+            // Destroys and releases the shared controller. The next show builds a new one, and a
+            // second call does nothing.
+            if (DB_PXAppProfilesPageViewModelController_ != null)
+            {
+                DB_PXAppProfilesPageViewModelController_.Destroy();
+                DB_PXAppProfilesPageViewModelController_ = null;
+            }
+        }
+    }
+}

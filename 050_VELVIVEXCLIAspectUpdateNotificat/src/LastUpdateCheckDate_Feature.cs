@@ -1,0 +1,49 @@
+namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared
+{
+    using VELVIVEX.CLI.Foundation;
+    using System;
+
+    /// <summary>
+    /// The ReadOnly - Feature class for the LastUpdateCheckDate.
+    /// </summary>
+    [Serializable()]
+    public sealed partial class LastUpdateCheckDate_Feature : Feature
+    {
+        /// <summary>
+        /// Only the update tracker is passed, since a read-only feature takes no user changes. The
+        /// base assigns usability; the control assigns currentValue.
+        /// </summary>
+        internal LastUpdateCheckDate_Feature(Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<string, Value_string> currentValue)
+            : base(MyName, hasUpdated, out usability)
+        {
+            this.Control = new LastUpdateCheckDate_Control(hasUpdated, out currentValue);
+            // Listed after the control is built; otherwise Immutables would hold null.
+            this.Immutables = new IImmutable[] { this.Control };
+        }
+
+        /// <summary>
+        /// Same wiring as the fresh constructor, but taken from the cousin's feature and control.
+        /// </summary>
+        internal LastUpdateCheckDate_Feature(LastUpdateCheckDate_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<string, Value_string> currentValue)
+            : base(cousin, out usability)
+        {
+            this.Control = new LastUpdateCheckDate_Control(cousin.Control, out currentValue);
+            this.Immutables = new IImmutable[] { this.Control };
+        }
+
+        /// <summary>
+        /// Copy constructor; Control and Immutables are rebuilt from the old instance's control.
+        /// </summary>
+        internal LastUpdateCheckDate_Feature(LastUpdateCheckDate_Feature old)
+            : base(old)
+        {
+            this.Control = new LastUpdateCheckDate_Control(old.Control);
+            this.Immutables = new IImmutable[] { this.Control };
+        }
+
+        static LastUpdateCheckDate_Feature()
+        {
+            MyName = "LastUpdateCheckDate";
+        }
+    }
+} 

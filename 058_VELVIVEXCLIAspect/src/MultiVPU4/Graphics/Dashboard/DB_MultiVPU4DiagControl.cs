@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using VELVIVEX.CLI.Caste.Graphics.Dashboard;
+using VELVIVEX.CLI.Component.Client.Shared.Private;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
+using VELVIVEX.LOG.Foundation;
+
+namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
+{
+    /// <summary>
+    /// Controller for the multi-VPU diagnostics page; hosts one shared diagnostics form inside a
+    /// WinForms page-host view model.
+    /// </summary>
+    internal sealed class DB_MultiVPU4DiagControl : DB_GraphicsAspectVMController
+    {
+        #region Public Constructors
+
+        public DB_MultiVPU4DiagControl(string name)
+            : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"),
+                         new List<string>() { DB_Controller_Selector_Dictionary }, name)
+        {
+            // Kept as a typed reference so Destroy_Client can null it; stays null if the base
+            // exposes a view model of another type.
+            DBPageWinformHostViewModel_ = ViewModel as DBPageWinformHostViewModel;
+        }
+
+        /// <summary>
+        /// Safe to call repeatedly: the field is cleared after the first call, so later calls do
+        /// nothing.
+        /// </summary>
+        public void Destroy_Client()
+        {
+            if (DBPageWinformHostViewModel_ != null)
+            {
+                DBPageWinformHostViewModel_.Destroy();
+                DBPageWinformHostViewModel_ = null;
+            }
+        }
+
+        #endregion Public Constructors
+
+        #region Internal Methods
+
+        /// <summary>
+        /// Static because the form is shared by every instance; call it once at panel shutdown, not
+        /// per page.
+        /// </summary>
+        internal static void Cleanup_Client()
+        {
+            if (_DiagnosticsForm != null)
+            {
+                // Cleanup runs before Dispose so the form's own teardown still has a live form to
+                // work on.
+                _DiagnosticsForm.Cleanup();
+                _DiagnosticsForm.Dispose();
+                _DiagnosticsForm = null;
+            }
+        }
+
+        #endregion Internal Methods
+
+        #region Protected Methods
+
+        protected override void DoShow(IDBTreePage pageToShow)
+        {
+            if (pageToShow == null)
+            {
+                LogMessages.ReportNullArgumentAndThrowException("pageToShow");
+            }
+
+            // Created lazily on first display and reused afterwards, so diagnostics state survives
+            // switching pages.
+            if (_DiagnosticsForm == null)
+            {
+                _DiagnosticsForm = new GUIDiagnostics_MultiVPU();
+            }
+
+            // Assigned on every show because each controller has its own view model but they all
+            // share the one form.
+            DBPageWinformHostViewModel_.IDBPageForm = (IDBPageForm)_DiagnosticsForm;
+            DBPageWinformHostViewModel_.Show(pageToShow);
+        }
+
+        protected override void DoShow(IDBTreePage pageToShow, IDBTreePage pageToHide)
+        {
+            if (pageToShow == null)
+            {
+                LogMessages.ReportNullArgumentAndThrowException("pageToShow");
+            }
+
+            if (pageToHide == null)
+            {
+                LogMessages.ReportNullArgumentAndThrowException("pageToHide");
+            }
+
+            if (_DiagnosticsForm == null)
+            {
+                _DiagnosticsForm = new GUIDiagnostics_MultiVPU();
+            }
+
+            DBPageWinformHostViewModel_.IDBPageForm = (IDBPageForm)_DiagnosticsForm;
+            DBPageWinformHostViewModel_.Show(pageToShow, pageToHide);
+        }
+
+        protected override void DoHide(IDBTreePage pageToHide)
+        {
+            if (pageToHide == null)
+            {
+                LogMessages.ReportNullArgumentAndThrowException("pageToHide");
+            }
+
+            // Checked because a hide can arrive after Destroy_Client has cleared the view model.
+            if (DBPageWinformHostViewModel_ != null)
+            {
+                DBPageWinformHostViewModel_.Hide(pageToHide);
+            }
+        }
+
+        #endregion Protected Methods
+
+        #region Private Fields
+
+        private const string DB_Controller_Selector_Dictionary = @"pack://application:,,,/CLI.Caste.Graphics.Dashboard;component/Dictionaries/DB_GraphicsSelectorDictionary.xaml";
+
+        private static GUIDiagnostics_MultiVPU _DiagnosticsForm;
+        private DBPageWinformHostViewModel DBPageWinformHostViewModel_;
+
+        #endregion Private Fields
+    }
+}

@@ -1,0 +1,85 @@
+using System;
+using VELVIVEX.CLI.Foundation;
+
+namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Shared
+{
+  /// <summary>
+  /// AGPRead on/off setting; all behaviour comes from SPropertySetting_OffOn.
+  /// </summary>
+  [System.Serializable]
+  public sealed class SAGPRead_Control : SPropertySetting_OffOn
+  {
+    public
+      SAGPRead_Control(out _OffOn_ current_, out _OffOn_ default_, _boolean_ hasChanges_, _boolean_ hasUpdated_, string name_)
+      : base(out current_, out default_, hasChanges_, hasUpdated_, name_)
+    {
+      ;
+    }
+
+    public
+      SAGPRead_Control(out _OffOn_ current_, out _OffOn_ default_, SAGPRead_Control cousin_)
+      : base(out current_, out default_, cousin_)
+    {
+      ;
+    }
+
+    public
+      SAGPRead_Control(SAGPRead_Control old)
+      : base(old)
+    {
+      ;
+    }
+  } // SAGPRead_Control
+
+  /// <summary>
+  /// Feature holding one AGPRead control, listed in _SProperties so the base feature can reach it.
+  /// </summary>
+  [System.Serializable]
+  public sealed class SAGPRead : SFeature
+  {
+    public SAGPRead_Control
+      Control;
+
+    private static readonly string
+      FeatureName = "AGPRead";
+
+    public
+      SAGPRead(out _OffOn_ current_, out _OffOn_ default_, out _Usability_ usability_, _boolean_ hasChanges_, _boolean_ hasUpdated_)
+      : base(FeatureName, out usability_, hasChanges_, hasUpdated_)
+    {
+      // The control shares the feature's name and flags, so its changes raise the feature's flags.
+      Control = new SAGPRead_Control(out current_, out default_, hasChanges_, hasUpdated_, FeatureName);
+
+      this._SProperties = new SProperty[]
+                            {
+                              Control
+                            };
+    }
+
+    public
+      SAGPRead(out _OffOn_ current_, out _OffOn_ default_, out _Usability_ usability_, SAGPRead cousin_)
+      : base(out usability_, cousin_)
+    {
+      // The control shares values with the other feature's control.
+      Control = new SAGPRead_Control(out current_, out default_, cousin_.Control);
+
+      this._SProperties = new SProperty[]
+                            {
+                              Control
+                            };
+    }
+
+    public
+      SAGPRead(SAGPRead old)
+      : base(old)
+    {
+      // Deep copy; nothing is shared with old.Control.
+      Control = new SAGPRead_Control(old.Control);
+
+      this._SProperties = new SProperty[]
+                            {
+                              Control
+                            };
+    }
+  } // SAGPRead
+} // SmartGart.Graphics.Shared

@@ -1,0 +1,85 @@
+using System;
+using VELVIVEX.CLI.Foundation;
+
+namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Shared
+{
+  /// <summary>
+  /// AGPWrite on/off setting; all behaviour comes from SPropertySetting_OffOn.
+  /// </summary>
+  [System.Serializable]
+  public sealed class SAGPWrite_Control : SPropertySetting_OffOn
+  {
+    public
+      SAGPWrite_Control(out _OffOn_ current_, out _OffOn_ default_, _boolean_ hasChanges_, _boolean_ hasUpdated_, string name_)
+      : base(out current_, out default_, hasChanges_, hasUpdated_, name_)
+    {
+      ;
+    }
+
+    public
+      SAGPWrite_Control(out _OffOn_ current_, out _OffOn_ default_, SAGPWrite_Control cousin_)
+      : base(out current_, out default_, cousin_)
+    {
+      ;
+    }
+
+    public
+      SAGPWrite_Control(SAGPWrite_Control old)
+      : base(old)
+    {
+      ;
+    }
+  } // SAGPWrite_Control
+
+  /// <summary>
+  /// Feature holding one AGPWrite control, listed in _SProperties so the base feature can reach it.
+  /// </summary>
+  [System.Serializable]
+  public sealed class SAGPWrite : SFeature
+  {
+    public SAGPWrite_Control
+      Control;
+
+    private static readonly string
+      FeatureName = "AGPWrite";
+
+    public
+      SAGPWrite(out _OffOn_ current_, out _OffOn_ default_, out _Usability_ usability_, _boolean_ hasChanges_, _boolean_ hasUpdated_)
+      : base(FeatureName, out usability_, hasChanges_, hasUpdated_)
+    {
+      // The control shares the feature's name and flags, so its changes raise the feature's flags.
+      Control = new SAGPWrite_Control(out current_, out default_, hasChanges_, hasUpdated_, FeatureName);
+
+      this._SProperties = new SProperty[]
+                            {
+                              Control
+                            };
+    }
+
+    public
+      SAGPWrite(out _OffOn_ current_, out _OffOn_ default_, out _Usability_ usability_, SAGPWrite cousin_)
+      : base(out usability_, cousin_)
+    {
+      // The control shares values with the other feature's control.
+      Control = new SAGPWrite_Control(out current_, out default_, cousin_.Control);
+
+      this._SProperties = new SProperty[]
+                            {
+                              Control
+                            };
+    }
+
+    public
+      SAGPWrite(SAGPWrite old)
+      : base(old)
+    {
+      // Deep copy; nothing is shared with old.Control.
+      Control = new SAGPWrite_Control(old.Control);
+
+      this._SProperties = new SProperty[]
+                            {
+                              Control
+                            };
+    }
+  } // SAGPWrite
+} // SmartGart.Graphics.Shared

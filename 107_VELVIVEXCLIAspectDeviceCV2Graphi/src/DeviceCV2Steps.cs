@@ -1,0 +1,483 @@
+namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
+{
+    using System;
+    using System.Windows.Forms;
+    using VELVIVEX.CLI.Caste.Graphics.Shared;
+    using VELVIVEX.CLI.Component.Client.Shared;
+    using VELVIVEX.CLI.Component.Wizard.Shared;
+    using VELVIVEX.CLI.Foundation;
+    using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.WZUI;
+
+    #region DeviceCV2Step
+
+    internal abstract class DeviceCV2Step : Step, IObserveComponentUpdated
+    {
+        internal StringHolder Labels;
+        internal bool revertNeeded;
+        internal IStep originalNextStep;
+        private bool firstCallDone;
+        private bool secondCallDone;
+        private IComponent runtime = CUI.Runtime;
+
+        internal DeviceCV2Step(StringHolder stringHolder_, string name_)
+            : base(name_)
+        {
+            Labels = stringHolder_;
+        }
+
+        /// <summary>
+        /// Applies pending changes and pumps messages until the component reports back, then
+        /// decides whether to keep or roll back. It ends by setting _NextStep: this step again on
+        /// rollback, originalNextStep otherwise.
+        /// </summary>
+        internal void Run()
+        {
+            NotifyComponent nc = null;
+
+            try
+            {
+                // The dialog is built before Apply so the same instance can be handed to the
+                // update observer and shown afterwards.
+                Revert_DisplaysManager qf = new Revert_DisplaysManager(15);
+                nc = new NotifyComponent(new ComponentUpdated(this, qf).NotifyComponentUpdated);
+
+                // Both flags are reset on every run, so the call counting in
+                // NotifyeeComponentUpdated starts fresh for each Apply.
+                firstCallDone = false;
+                secondCallDone = false;
+                // Subscribe before Apply so no notification raised by Apply is missed.
+                this.runtime.ComponentUpdated += nc;
+                this.runtime.Apply();
+                // Ends on the second ComponentUpdated notification or when RunCleanUp is called.
+                // DoEvents keeps the UI pumping so those callbacks can arrive.
+                while (!secondCallDone)
+                {
+                    Application.DoEvents();
+                }
+
+                IGraphicsCaste cs = this.runtime.GetSCaste(SGraphicsCaste.CasteName).ICaste as IGraphicsCaste;
+                // revertNeeded is preset by HideStep: false for the formats step, so no keep
+                // prompt appears there, and true for the other steps.
+                if (this.revertNeeded)
+                {
+                    // When no restore point is available there is nothing to roll back to, so the
+                    // changes are kept without asking.
+                    if ((cs != null) && cs.IsRestoreAvailable())
+                    {
+                        DialogResult answer = qf.ShowDialog();
+                        // Answering No to the keep prompt is the only answer that triggers a
+                        // rollback.
+                        this.revertNeeded = answer == DialogResult.No;
+                        qf = null;
+                    }
+                    else
+                    {
+                        this.revertNeeded = false;
+                    }
+                }
+
+                if (this.revertNeeded)
+                {
+                    // Revert is followed by a full Apply so the restored settings take effect on
+                    // the hardware.
+                    this.runtime.Revert();
+                    this.runtime.Apply(global::VELVIVEX.CLI.Foundation.ApplyType.Apply);
+                    // Cleared by a third or later notification in NotifyeeComponentUpdated, which
+                    // signals that the rollback Apply has completed.
+                    while (this.revertNeeded)
+                    {
+                        Application.DoEvents();
+                    }
+
+                    // Failed - go back to this step.
+                    base._NextStep = this;
+                }
+                else
+                {
+                    cs.Keep();
+
+                    // Succeeded - go to next step in sequence.
+                    base._NextStep = this.originalNextStep;
+                }
+            }
+            catch (Exception ex)
+            {
+                LOG.Foundation.Services.Exception(ex);
+            }
+            finally
+            {
+                try
+                {
+                    // Removing a handler that was never added does not throw for a standard event,
+                    // so the catch only covers a failing runtime.
+                    this.runtime.ComponentUpdated -= nc;
+                }
+                catch
+                {
+                    // Do nothing as we were not in Apply
+                }
+
+                // Refreshes the wizard so it picks up the _NextStep chosen above.
+                WZUI.IWZForm.UpdateStep();
+            }
+        }
+
+        /// <summary>
+        /// Releases the Apply wait loop in Run. It does not end the rollback wait, which depends
+        /// only on revertNeeded.
+        /// </summary>
+        internal void RunCleanUp()
+        {
+            this.secondCallDone = true;
+            firstCallDone = true;
+        }
+
+        /// <summary>
+        /// Notifications are counted. The first is ignored, the second ends the Apply wait, and any
+        /// later one clears revertNeeded to end the rollback wait.
+        /// </summary>
+        public void NotifyeeComponentUpdated()
+        {
+            // Called during the revert (but only 2nd time)
+
+            if (!this.firstCallDone)
+            {
+                this.firstCallDone = true;   // Don't respond to the first call to us notifying the parent we are done.
+                return;
+            }
+
+            if (!this.secondCallDone)
+            {
+                this.secondCallDone = true;  // Called earlier than expected - break out of wait loop in this.Run.
+                return;
+            }
+
+            if (this.revertNeeded)
+            {
+                this.revertNeeded = false;
+            }
+        }
+    }
+    #endregion
+
+    #region DeviceCV2Step_Formats
+    /// <summary>
+    /// First step. Its changes are applied without a keep prompt because HideStep clears
+    /// revertNeeded.
+    /// </summary>
+    internal sealed class WZ_Step_Formats : DeviceCV2Step
+    {
+        // Form to display
+        private static WZ_DeviceCV2FormFormats form;
+
+        internal WZ_Step_Formats(StringHolder stringHolder_)
+            : base(stringHolder_, "CV Formats")
+        {
+        }
+
+        internal void Initialize(Step backStep_, Step foreStep_)
+        {
+            // Title and description default to the NA texts until ShowStep reads the connection
+            // type.
+            _Title = Labels.lblStrFormatsStepTitleNA.Text;
+            _Description = new string[] { Labels.lblStrFormatsStepDescriptionNA.Text };
+
+            // Doesn't get called in ctor because of timing gap.
+            base.InitializeSteps(backStep_, foreStep_);
+
+            // This works around the hack used to reset the next pointer for the optional restrictive mode step.
+            originalNextStep = _NextStep;
+        }
+
+        #region WiZard Navigation
+        /// <summary>
+        /// WiZard is telling us it is about to show this step to the user, so  
+        /// we initialize any controls and properties associated with this step
+        /// to reflect the user's current selections.
+        /// </summary>
+        /// <param name="iTask_"></param>
+        public sealed override void ShowStep(global::VELVIVEX.CLI.Component.Wizard.Shared.ITask iTask_)
+        {
+            try
+            {
+                // This is to allow the Wizard to skip this step.
+                if (originalNextStep != _NextStep)
+                {
+                    _NextStep = originalNextStep;
+                    WZUI.IWZForm.UpdateStep();
+                }
+
+                // Create the WiZard form if it doesn't already exist.
+                if (null == form)
+                {
+                    // The form is static, so it is shared by every instance of this step and added
+                    // to the panel only once. Cleanup disposes it so the next ShowStep builds a
+                    // new one.
+                    form = new WZ_DeviceCV2FormFormats(Labels);
+                    iTask_.IWZAspect.PlugInPanel.Controls.Add(form);
+                }
+
+                SDeviceCV2 sd = (SDeviceCV2)iTask_.IWZAspect.SAspect;
+
+                // Connection types not listed here keep whatever title and description were set
+                // before.
+                switch (sd.Connection_Type.DongleType)
+                {
+                    case ConnectType.NA:
+                    case ConnectType.NAFS:
+                        _Title = Labels.lblStrFormatsStepTitleNA.Text;
+                        _Description = new string[] { Labels.lblStrFormatsStepDescriptionNA.Text };
+                        break;
+
+                    case ConnectType.JP:
+                    case ConnectType.JPFS:
+                        _Title = Labels.lblStrFormatsStepTitleJP.Text;
+                        _Description = new string[] { Labels.lblStrFormatsStepDescriptionJP.Text };
+                        break;
+                }
+
+                // Case-sensitive exact match on the task name marks the EasyTask flow, which
+                // tracks its current step and changes navigation.
+                bool isCC = String.Compare(((INamed)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
+                if (isCC)
+                {
+                    ((WZ_DeviceCV2TaskE_CVSettings)iTask_).currentStep = this;
+                }
+
+                form.Populate(iTask_.IWZAspect, isCC);
+            }
+            catch (Exception exception)
+            {
+                LOG.Foundation.Services.Exception(exception);
+            }
+        }
+
+        public sealed override void HideStep(global::VELVIVEX.CLI.Component.Wizard.Shared.ITask iTask_, bool movingForward_)
+        {
+            // The apply-and-confirm sequence runs only when moving forward with unapplied changes.
+            // Going back leaves pending changes untouched.
+            if (movingForward_ && CUI.Runtime.UnApplied())
+            {
+                this.revertNeeded = false;
+                WZUI.IWZForm.Run(new WorkerThread(this.Run), new WorkerThread(this.RunCleanUp));
+            }
+
+            // Destroy runs in every case, including when Run was started, so the form is torn down
+            // whichever way the user leaves.
+            form.Destroy();
+        }
+        #endregion
+
+        internal static void Cleanup()
+        {
+            if (null != form)
+            {
+                form.Dispose();
+                form = null;
+            }
+        }
+    }
+    #endregion
+
+    #region DeviceCV2Step_DisplaySettings
+    internal sealed class WZ_Step_DisplaySettings : DeviceCV2Step
+    {
+        // Form to display
+        private static WZ_DeviceCV2FormDisplaySettings form;
+
+        internal WZ_Step_DisplaySettings(StringHolder stringHolder_)
+            : base(stringHolder_, "CV DisplaySettings")
+        {
+        }
+
+        internal void Initialize(Step backStep_, Step foreStep_)
+        {
+            _Title = Labels.lblStrDisplaySettingsStepTitleDesktop.Text;
+            _Description = new string[] { Labels.lblStrDisplaySettingsStepDescriptionDesktop.Text };
+
+            // Doesn't get called in ctor because of timing gap.
+            base.InitializeSteps(backStep_, foreStep_);
+
+            // This works around the hack used to reset the next pointer for the optional restrictive mode step.
+            originalNextStep = _NextStep;
+        }
+
+        #region WiZard Navigation
+        /// <summary>
+        /// WiZard is telling us it is about to show this step to the user, so  
+        /// we initialize any controls and properties associated with this step
+        /// to reflect the user's current selections.
+        /// </summary>
+        /// <param name="iTask_"></param>
+        public sealed override void ShowStep(global::VELVIVEX.CLI.Component.Wizard.Shared.ITask iTask_)
+        {
+            try
+            {
+                // This is to allow the Wizard to skip this step.
+                if (originalNextStep != _NextStep)
+                {
+                    _NextStep = originalNextStep;
+                    WZUI.IWZForm.UpdateStep();
+                }
+
+                // Create the WiZard form if it doesn't already exist.
+                if (null == form)
+                {
+                    form = new WZ_DeviceCV2FormDisplaySettings(Labels);
+                    iTask_.IWZAspect.PlugInPanel.Controls.Add(form);
+                }
+
+                bool isCC = String.Compare(((INamed)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
+                if (isCC)
+                {
+                    WZ_DeviceCV2TaskE_CVSettings task = (WZ_DeviceCV2TaskE_CVSettings)iTask_;
+                    task.currentStep = this;
+                    // Get last pointers.
+                    _NextStep = null;
+                    originalNextStep = _NextStep;
+                    // Force back button onto screen.
+                    WZUI.IWZForm.UpdateStep();
+                }
+
+                bool videoMode = false;
+                // The form reports whether video mode is active, and this decides which title and
+                // description are used.
+                form.Populate(iTask_.IWZAspect, isCC, out videoMode);
+                if (videoMode)
+                {
+                    _Title = Labels.lblStrDisplaySettingsStepTitleVideo.Text;
+                    _Description = new string[] { Labels.lblStrDisplaySettingsStepDescriptionVideo.Text };
+                }
+                else
+                {
+                    _Title = Labels.lblStrDisplaySettingsStepTitleDesktop.Text;
+                    _Description = new string[] { Labels.lblStrDisplaySettingsStepDescriptionDesktop.Text };
+                }
+                //Need to refresh the wizard to get the title and description.
+                WZUI.IWZForm.UpdateStep(); 
+            }
+            catch (Exception exception)
+            {
+                LOG.Foundation.Services.Exception(exception);
+            }
+        }
+
+        public sealed override void HideStep(global::VELVIVEX.CLI.Component.Wizard.Shared.ITask iTask_, bool movingForward_)
+        {
+            if (movingForward_ && CUI.Runtime.UnApplied())
+            {
+                // Unlike the formats step, this step asks the user to keep the applied changes.
+                this.revertNeeded = true;
+                WZUI.IWZForm.Run(new WorkerThread(this.Run), new WorkerThread(this.RunCleanUp));
+            }
+
+            form.Destroy();
+        }
+        #endregion
+
+        internal static void Cleanup()
+        {
+            if (null != form)
+            {
+                form.Dispose();
+                form = null;
+            }
+        }
+    }
+    #endregion
+
+    #region DeviceCV2Step_ContentViewing
+    internal sealed class WZ_Step_ContentViewing : DeviceCV2Step
+    {
+        // Form to display
+        private static WZ_DeviceCV2FormContentViewing form;
+
+        internal WZ_Step_ContentViewing(StringHolder stringHolder_)
+            : base(stringHolder_, "CV ContentViewing")
+        {
+        }
+
+        internal void Initialize(Step backStep_, Step foreStep_)
+        {
+            _Title = Labels.lblStrContentViewingStepTitle.Text;
+            _Description = new string[] { Labels.lblStrContentViewingStepDescription.Text };
+
+            // Doesn't get called in ctor because of timing gap.
+            base.InitializeSteps(backStep_, foreStep_);
+
+            // This works around the hack used to reset the next pointer for the optional restrictive mode step.
+            originalNextStep = _NextStep;
+        }
+
+        #region WiZard Navigation
+        /// <summary>
+        /// WiZard is telling us it is about to show this step to the user, so  
+        /// we initialize any controls and properties associated with this step
+        /// to reflect the user's current selections.
+        /// </summary>
+        /// <param name="iTask_"></param>
+        public sealed override void ShowStep(global::VELVIVEX.CLI.Component.Wizard.Shared.ITask iTask_)
+        {
+            try
+            {
+                // This is to allow the Wizard to skip this step.
+                if (originalNextStep != _NextStep)
+                {
+                    _NextStep = originalNextStep;
+                    WZUI.IWZForm.UpdateStep();
+                }
+
+                // Create the WiZard form if it doesn't already exist.
+                if (null == form)
+                {
+                    form = new WZ_DeviceCV2FormContentViewing(Labels);
+                    iTask_.IWZAspect.PlugInPanel.Controls.Add(form);
+                }
+
+                // Make EasyTask's final step the same as the normal steps.
+                bool isCC = String.Compare(((INamed)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
+                if (isCC)
+                {
+                    WZ_DeviceCV2TaskE_CVSettings task = (WZ_DeviceCV2TaskE_CVSettings)iTask_;
+                    task.currentStep = this;
+                    // In EasyTask the step after this one is the task's step3 instead of the step
+                    // given to Initialize. originalNextStep is updated so the reset check keeps
+                    // it.
+                    _NextStep = task.step3;
+                    originalNextStep = _NextStep;
+                    // Force back button onto screen.
+                    WZUI.IWZForm.UpdateStep();
+                }
+                form.Populate(iTask_.IWZAspect, isCC);
+            }
+            catch (Exception exception)
+            {
+                LOG.Foundation.Services.Exception(exception);
+            }
+        }
+
+        public sealed override void HideStep(global::VELVIVEX.CLI.Component.Wizard.Shared.ITask iTask_, bool movingForward_)
+        {
+            if (movingForward_ && CUI.Runtime.UnApplied())
+            {
+                // Changes made here also need confirmation, and they are rolled back if the user
+                // does not keep them.
+                this.revertNeeded = true;
+                WZUI.IWZForm.Run(new WorkerThread(this.Run), new WorkerThread(this.RunCleanUp));
+            }
+
+            form.Destroy();
+        }
+        #endregion
+
+        internal static void Cleanup()
+        {
+            if (null != form)
+            {
+                form.Dispose();
+                form = null;
+            }
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,3 @@
+namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Shared
+{
+}

@@ -1,0 +1,5 @@
+using VELVIVEX.CLI.Foundation;
+
+namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Shared
+{
+}

@@ -1,0 +1,15 @@
+namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
+{
+    /// <summary>
+    /// Enum that represents different multiple display(MD) mode for overlay playback
+    /// </summary>
+    public enum OverlayDisplay
+    {
+        /// <summary>
+        /// Single is 0 and so is the default when no mode is set.
+        /// </summary>
+        Single,
+        Extended,
+        Clone,
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using VELVIVEX.CLI.Foundation;
+
+namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
+{
+#region Feature
+    /// <summary>
+    /// Defines the VideoConversion_Feature feature.
+    /// </summary>
+    [Serializable]
+    public sealed class VideoConversion_Feature : Feature
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="VideoConversion_Feature"/> class.
+        /// The constructor for a new Feature.
+        /// </summary>
+        /// <param name="hasChanges">hasChanges</param>
+        /// <param name="hasUpdated">hasUpdated</param>
+        /// <param name="usability">usability</param>
+        /// <param name="MyName">MyName</param>
+        internal VideoConversion_Feature
+                           (Tracking                                              hasChanges,
+                            Tracking                                              hasUpdated,
+                        out Secured<Usability, Value_Usability>   usability,
+                                      string         MyName
+                            )
+                     : base
+                            (
+                             MyName,
+                             hasChanges,
+                             hasUpdated,
+                         out usability
+                            )
+        {
+        }
+
+        //The CLONE constructor.
+        /// <summary>
+        /// Initializes a new instance of the <see cref="VideoConversion_Feature"/> class.
+        /// </summary>
+        /// <param name="cousin">cousin</param>
+        /// <param name="usability">usability</param>
+        internal VideoConversion_Feature
+                       (VideoConversion_Feature cousin, out Secured<Usability, Value_Usability> usability)
+                    : base
+                       (cousin, out usability)
+        {
+
+        }
+        //The copy constructor.
+        /// <summary>
+        /// Initializes a new instance of the <see cref="VideoConversion_Feature"/> class.
+        /// </summary>
+        /// <param name="old">Old VideoConversion_Feature</param>
+        internal VideoConversion_Feature
+                       (VideoConversion_Feature old) : base(old) {}
+    }
+#endregion
+}

@@ -1,0 +1,19 @@
+namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
+{
+	/// <summary>
+	/// Enumerates overdrive version levels
+	/// </summary>
+	internal enum OverdriveVersion
+	{
+		/// <summary>
+		/// Handles overdrive 5 devices.
+		/// 
+		/// </summary>
+		Overdrive5,
+
+		/// <summary>
+		/// Newer tuning interface generation; Overdrive5 covers the older one.
+		/// </summary>
+		Overdrive6
+	}
+}

@@ -1,0 +1,585 @@
+using System;
+using System.IO;
+
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
+using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared;
+
+namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
+{
+    #region RT_OverDrive5
+    internal sealed partial class RT_OverDrive5 : Caste.Graphics.Runtime.Shared.Private.RT_GraphicsAspect
+    {       
+        #region Fan speed setting changes
+
+        #region FanSpeedDataCNotEqualsR
+        /// <summary>
+        /// Checks if the fan speed data in the client matches the current with regards to OverDrive5.
+        /// </summary>
+        ///<param name="GPUIndexInput">The index of the GPU.</param>
+        /// <returns>True if the fan speed data in the client does not match the current with regards to OverDrive5.</returns>
+        private bool FanSpeedDataCNotEqualsR(int GPUIndexInput)
+        {
+            Boolean beenHandled = true;
+            // The two flags are compared before any target. A mismatch on either counts as a
+            // change whatever the fan values hold, because the enabled or unlocked state is itself
+            // unapplied.
+            if (OverclockEnabledC_.Value.Value != S_.OverclockEnabled.Want.Requested ||      //"if" requests, "else if" allows
+                UnlockedC_.Value.Value != S_.Unlocked.Want.Requested)
+            {
+                beenHandled = false;
+            }
+            else if (S_.OverclockEnabled.Want.Requested)
+            {
+                if (S_.GetFanSpeedPercentTarget(GPUIndexInput).UnApplied() ||
+                    S_.GetFanSpeedRPMTarget(GPUIndexInput).UnApplied() ||
+                    S_.GetFanSpeedAlgorithm(GPUIndexInput).UnApplied() ||
+                    S_.GetFanSpeedProtocol(GPUIndexInput).UnApplied())
+                    
+                {
+                    beenHandled = false;
+                }
+            }
+            else if (!S_.GetFanSpeedAlgorithm(GPUIndexInput).AtDefault())
+            {
+                beenHandled = false;
+            }
+            else
+            {
+                // Only reached when overclocking is off, the flags match and the algorithm is at
+                // its default: the client fan control is reset to the FSCListD_ value, and the
+                // method reports no change.
+                FSCListC_[GPUIndexInput].SetValue(FSCListD_[GPUIndexInput].Value.Value);
+            }
+            // beenHandled is true when client and current agree, so it is negated to match the
+            // "NotEquals" meaning of the name.
+            return (!beenHandled);
+        }
+        #endregion
+
+        #region PowerControlDataCNotEqualsR
+        /// <summary>
+        /// Checks if the power control data in the client matches the current with regards to OverDrive5.
+        /// </summary>
+        ///<param name="GPUIndexInput">The index of the GPU.</param>
+        /// <returns>True if the power control data in the client does not match the current with regards to OverDrive5.</returns>
+        private bool PowerControlDataCNotEqualsR(int GPUIndexInput)
+        {
+            Boolean beenHandled = true;
+            if (OverclockEnabledC_.Value.Value != S_.OverclockEnabled.Want.Requested ||      //"if" requests, "else if" allows
+                UnlockedC_.Value.Value != S_.Unlocked.Want.Requested)
+            {
+                beenHandled = false;
+            }
+            else if (S_.OverclockEnabled.Want.Requested)
+            {
+                if (S_.GetPowerControlTarget(GPUIndexInput).UnApplied())
+                {
+                    beenHandled = false;
+                }
+            }
+            else if (!S_.GetPowerControlTarget(GPUIndexInput).AtDefault())
+            {
+                beenHandled = false;
+            }
+            return (!beenHandled);
+        }
+        #endregion
+
+        #endregion        
+
+        #region Save current values to client
+        /// <summary>
+        /// Save current values to client.
+        /// </summary>
+        private void SaveCurrentToClient()
+        {
+            #region For GPU target
+            for (int GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
+            {                
+                #region overdrive
+                int profileIndex;
+                // Copies only the first PerformanceLevels_[GPUIndex] levels; levels beyond that
+                // count keep their old Client value.
+                for (profileIndex = 0; profileIndex < PerformanceLevels_[GPUIndex]; profileIndex++)
+                {
+                    // Memory voltage is not copied to Client here, even though DoCancel rolls it
+                    // back.
+                    S_.GetCoreClockTarget(GPUIndex).GetWant(profileIndex).Client = S_.GetCoreClockTarget(GPUIndex).GetWant(profileIndex).Current;
+                    S_.GetMemoryClockTarget(GPUIndex).GetWant(profileIndex).Client = S_.GetMemoryClockTarget(GPUIndex).GetWant(profileIndex).Current;
+                    S_.GetCoreVoltageTarget(GPUIndex).GetWant(profileIndex).Client = S_.GetCoreVoltageTarget(GPUIndex).GetWant(profileIndex).Current;
+                }
+                #endregion
+
+                #region fan-speed
+                S_.GetFanSpeedPercentTarget(GPUIndex).Want.Client = S_.GetFanSpeedPercentTarget(GPUIndex).Want.Current;
+                S_.GetFanSpeedRPMTarget(GPUIndex).Want.Client = S_.GetFanSpeedRPMTarget(GPUIndex).Want.Current;
+
+                S_.GetFanSpeedProtocol(GPUIndex).Want.Client = S_.GetFanSpeedProtocol(GPUIndex).Want.Current;
+                S_.GetFanSpeedAlgorithm(GPUIndex).Want.Client = S_.GetFanSpeedAlgorithm(GPUIndex).Want.Current;
+                #endregion
+
+                #region test
+                S_.GetAutoTuneRequest(GPUIndex).Want.Client = S_.GetAutoTuneRequest(GPUIndex).Want.Current;
+                S_.GetTestOnceRequest(GPUIndex).Want.Client = S_.GetTestOnceRequest(GPUIndex).Want.Current;
+                S_.GetTestOnceResults(GPUIndex).Want.Client = S_.GetTestOnceResults(GPUIndex).Want.Current;
+                #endregion
+
+                #region load
+                S_.GetLoadFactor(GPUIndex).Want.Client = S_.GetLoadFactor(GPUIndex).Want.Current;
+                #endregion
+
+            }
+            #endregion
+
+            #region For non- GPU target
+
+            #region last oc config
+            S_.PollingRate.Want.Client = S_.PollingRate.Want.Current;
+            #endregion
+
+            #region test
+            S_.AutoTuneAbort.Want.Client = S_.AutoTuneAbort.Want.Current;
+            S_.AutoTuneResume.Want.Client = S_.AutoTuneResume.Want.Current;
+            #endregion
+
+
+            #endregion
+        }
+        #endregion
+
+        #region Restore values from client to current
+        /// <summary>
+        /// Restore values from client to current.
+        /// </summary>
+        private void RestoreClientToCurrent()
+        {
+            #region For GPU
+            for (int GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
+            {                
+                #region overdrive
+                int profileIndex;
+                for (profileIndex = 0; profileIndex < PerformanceLevels_[GPUIndex]; profileIndex++)
+                {
+                    CCTListListC_[GPUIndex][profileIndex].SetValue(S_.GetCoreClockTarget(GPUIndex).GetWant(profileIndex).Client);
+                    MCTListListC_[GPUIndex][profileIndex].SetValue(S_.GetMemoryClockTarget(GPUIndex).GetWant(profileIndex).Client);
+                    CVTListListC_[GPUIndex][profileIndex].SetValue(S_.GetCoreVoltageTarget(GPUIndex).GetWant(profileIndex).Client);
+                }
+                #endregion
+
+                #region fan-speed
+                FSRTListC_[GPUIndex].SetValue(S_.GetFanSpeedRPMTarget(GPUIndex).Want.Client);
+                FSPTListC_[GPUIndex].SetValue(S_.GetFanSpeedPercentTarget(GPUIndex).Want.Client);
+
+                FSCListC_[GPUIndex].SetValue(S_.GetFanSpeedAlgorithm(GPUIndex).Want.Client);
+                FSPListC_[GPUIndex].SetValue(S_.GetFanSpeedProtocol(GPUIndex).Want.Client);
+                #endregion
+
+                #region load
+                // Unlike the other entries, this one is restored from Current rather than Client.
+                LoadListC_[GPUIndex].SetValue(S_.GetLoadFactor(GPUIndex).Want.Current);
+                #endregion
+
+                #region test
+                AutoTuneListC_[GPUIndex].SetValue(S_.GetAutoTuneRequest(GPUIndex).Want.Client);
+                TestOnceListC_[GPUIndex].SetValue(S_.GetTestOnceRequest(GPUIndex).Want.Client);
+                TestResultListC_[GPUIndex].SetValue(S_.GetTestOnceResults(GPUIndex).Want.Client);
+
+                // Called after the clock, voltage and fan values for this GPU are set, so the
+                // per-level limits are computed from the restored values.
+                UpdateMaxMinofLevel(GPUIndex);
+
+                #endregion
+            }
+            #endregion
+
+            #region For non- GPU
+            AutoTuneAbortC_.SetValue(S_.AutoTuneAbort.Want.Client);
+            AutoTuneResumeC_.SetValue(S_.AutoTuneResume.Want.Client);
+            PollingRateC_.SetValue(S_.PollingRate.Want.Client);
+            #endregion
+            
+        }
+        #endregion
+
+        #region Handle interactions with driver
+
+        #region DoRefresh
+        /// <summary>
+        /// Refresh routine for OverDrive5.
+        /// </summary>
+        protected override void DoRefresh()
+        {
+            #region Enable OverDriver
+            // Read before the per-GPU driver data is fetched.
+            GetOverclockEnabledFromRegistry();
+            #endregion
+
+            #region read fan speed
+            int GPUIndex;
+            for (GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
+            {
+                GetPerformanceDataFromDriver(GPUIndex);
+                GetPowerControlDataFromDriver(GPUIndex);
+
+                GetActivityDataFromDriver(GPUIndex);
+                GetTemperatureFromDriver(GPUIndex);
+                // false is passed here. Its meaning depends on GetFanSpeedDataFromDriver.
+                GetFanSpeedDataFromDriver(GPUIndex, false);
+            }
+            #endregion
+
+            #region Primary / Seconday_Adapter
+            RefreshPrimaryAndSecondayAdapters();
+            #endregion
+
+            #region Test Tools
+            // false is passed so that AutoTuneResume availability is set here; CheckIfNeedResume
+            // then sets it again through RefreshNonDriverParameters.
+            RefreshTestToolsAvailable(false);            
+            #endregion
+
+            #region MVPU Information
+            RefreshMVPUInfoIfNeeded();
+            #endregion
+
+            #region Nondriver paramtore
+            RefreshNonDriverParameters();
+            #endregion
+
+            // Runs last, so that every value freshly read from the driver leaves no Requested
+            // value pending against the new Current.
+            DoCancel();
+        }
+
+        private void RefreshPrimaryAndSecondayAdapters()
+        {
+            int GPUIndex = 0;
+            // Adapters past NumberOfGPUs_ are skipped, but the loop still walks the whole list.
+            // With 3 adapters and 2 GPUs, only the first two are stored.
+            foreach (int primaryAdapter in GPUAdapters_)
+            {
+                if (GPUIndex < NumberOfGPUs_)
+                {
+                    PrimarysListC_[GPUIndex].SetValue(primaryAdapter);
+                    GPUIndex++;
+                }
+            }
+        }
+
+        /// <summary>
+        /// This method refresh the setting of the test tools
+        /// Since the setting should not be changed during the Auto-tune/Test-once,
+        /// provide the switch to set whether to refresh the AutoTuneResume.
+        /// </summary>
+        /// <param name="skipAutoTuneResume">Set true if you don't want to refresh the 
+        /// AutoTuneResume, otherwise set false.
+        /// </param>
+        private void RefreshTestToolsAvailable(bool skipAutoTuneResume)
+        {
+            // STE setting check
+            // Check if STE and STECLI are available and generate final STE & STECLI setting
+            bool hasRegKey = false;
+            string[] RegKeyStrings = new string[] { "Graphics", "OverDrive5" };
+            string STEReadable = Settings.ReadSetting(RegKeyStrings, STEEngineRegKey);
+            string STECLIReadable = Settings.ReadSetting(RegKeyStrings, STCLIRegKey);
+
+            // A registered path counts only when both the engine path and the CLI path are
+            // non-empty and both files exist. If only one is registered, the system directory is
+            // tried instead.
+            if (STEReadable != null && STECLIReadable != null &&
+                STEReadable != string.Empty && STECLIReadable != string.Empty)
+            {
+                // registry key exist
+                if (File.Exists(STEReadable) && File.Exists(STECLIReadable))
+                {
+                    hasRegKey = true;
+                    STEFileName = STEReadable;
+                    STCLIFileName = STECLIReadable;
+                }
+                else
+                {
+                    // Registered paths that point to missing files do not fall back to the system
+                    // directory, and the features become unavailable.
+                    hasRegKey = false;
+                }
+
+            }
+            // registry key is not set, use default path
+            else if (File.Exists(Environment.SystemDirectory + "\\" + STEEngineName)
+                && File.Exists(Environment.SystemDirectory + "\\" + STCLIName))
+            {
+                hasRegKey = true;
+                STEFileName = Environment.SystemDirectory + "\\" + STEEngineName;
+                STCLIFileName = Environment.SystemDirectory + "\\" + STCLIName;
+            }
+            else
+            {
+                hasRegKey = false;
+            }
+
+            // The test features also need AC power; on battery they stay unavailable even when
+            // both tools are found.
+            bool feature_available = isACConnected_ && hasRegKey;
+
+            for (int GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
+            {
+                SetFeatureAvailable(GPUIndex, OverDriveFeatureID.AutoTuneAbort, feature_available);
+                SetFeatureAvailable(GPUIndex, OverDriveFeatureID.AutoTuneList, feature_available);
+                SetFeatureAvailable(GPUIndex, OverDriveFeatureID.AutoTuneProgress, feature_available);
+                // AutoTuneResume is skipped when asked, so its availability, set by
+                // CheckIfNeedResume, is not overwritten while a tune or test is running.
+                if (!skipAutoTuneResume)
+                {
+                    SetFeatureAvailable(GPUIndex, OverDriveFeatureID.AutoTuneResume, feature_available);
+                }
+
+                SetFeatureAvailable(GPUIndex, OverDriveFeatureID.TestOnceList, feature_available);
+                SetFeatureAvailable(GPUIndex, OverDriveFeatureID.TestResultList, feature_available);
+            }
+
+        }
+
+        /// <summary>
+        /// This method refresh the non-driver parameter 
+        /// </summary>
+        private void RefreshNonDriverParameters()
+        {
+            // Runs before the Requested values are copied out, because it may set an
+            // AutoTuneRequest Requested to true and that value should reach AutoTuneListC_.
+            CheckIfNeedResume();
+            int GPUIndex;
+            for (GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
+            {                             
+                TestOnceListC_[GPUIndex].SetValue(S_.GetTestOnceRequest(GPUIndex).Want.Requested);
+                TestResultListC_[GPUIndex].SetValue(S_.GetTestOnceResults(GPUIndex).Want.Requested);
+                AutoTuneListC_[GPUIndex].SetValue(S_.GetAutoTuneRequest(GPUIndex).Want.Requested);
+            }
+            #region last oc config            
+            AutoTuneAbortC_.SetValue(S_.AutoTuneAbort.Want.Requested);
+            #endregion
+        }
+
+        /// <summary>
+        /// Refresh the "Resume" or not
+        /// </summary>
+        private void CheckIfNeedResume()
+        {
+            // Once a resume has started, the saved settings are not checked again and resume is
+            // offered to no GPU.
+            if (resumeStarted_ == false)
+            {
+                // check the registry key
+                LKGSettings_ = GetLKGKey();
+                ResumeNeed_ = LKGSettings_.Exists;
+                if (ResumeNeed_)
+                {
+                    // The scan starts at the GPU saved as current, so GPUs before it are not
+                    // checked. It stops at the first selected GPU whose MVPU type, master or slave
+                    // count differs from the saved values.
+                    for (int GPUIndex = LKGSettings_.CurrentGPU; GPUIndex < NumberOfGPUs_ && ResumeNeed_; GPUIndex++)
+                    {
+                        // first, check if it is in the list
+                        for (int index = 0; index < LKGSettings_.SelectedGPUList.Count; index++)
+                        {
+                            if (GPUIndex == LKGSettings_.SelectedGPUList[index])
+                            {
+                                // A GPU with a negative master index is taken as having 0 slaves,
+                                // so it matches only a saved slave count of 0.
+                                int slaveNumber = 0;
+                                int masterGPU = S_.GetMasterGPU(GPUIndex);
+                                if (masterGPU >= 0)
+                                {
+                                    slaveNumber = S_.GetSlaveGPUs(masterGPU).Length;
+                                }
+                                if (GetGPUMVPUType(S_, GPUIndex) == LKGSettings_.SelectedGPUMVPUTypeList[index] &&
+                                    S_.GetMasterGPU(GPUIndex) == LKGSettings_.SelectedGPUMasterList[index] &&
+                                    slaveNumber == LKGSettings_.SelectedGPUMasterNumberSlaveList[index])
+                                {
+                                    // if it is supposed to resume ..
+                                    S_.GetAutoTuneRequest(GPUIndex).Want.Requested = true;
+                                    // The inner loop stops at the first matching list entry, so
+                                    // duplicate entries for the same GPU are never checked.
+                                    break;
+                                }
+                                else
+                                {
+                                    // A single mismatch cancels resume for every GPU, but
+                                    // AutoTuneRequest values already set to true on earlier GPUs
+                                    // are left set.
+                                    ResumeNeed_ = false;
+                                    break;
+                                }
+                            }
+                        }
+                    }
+
+                    // if resume is not possible, reset the needResume
+                    SetAutotuneResumeAvailable(ResumeNeed_);
+                }
+                else
+                {
+                    // Disable the ResumeAvailable
+                    SetAutotuneResumeAvailable(false);                    
+                }
+            }
+            else
+            {
+                // Disable the ResumeAvailable
+                SetAutotuneResumeAvailable(false);            
+            }
+        }
+
+        private void SetAutotuneResumeAvailable(bool available)
+        {
+            // Set the available to all GPUS
+            for (int GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
+            {
+                SetFeatureAvailable(GPUIndex, OverDriveFeatureID.AutoTuneResume, available);
+            }
+        }
+        #endregion
+
+        #region DoCancel
+        /// <summary>
+        /// Executes an overclock cancel against OverDrive5
+        /// </summary>
+        protected override void DoCancel()
+        {
+            // Records whether this method unlocked the client itself, so that only a lock it
+            // lifted is restored at the end and an unlock made by the user is left as it was.
+            Boolean changedLocally = false;
+            if (!UnlockedC_.Value.Value)
+            {
+                changedLocally = true;
+                UnlockedC_.SetValue(true);
+            }
+
+            #region For GPU
+            int GPUIndex;
+            for (GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
+            {
+                // Each clock or voltage target is rolled back for every performance level, but
+                // only when that target has an unapplied change.
+                if (S_.GetCoreClockTarget(GPUIndex).UnApplied())
+                {
+                    int index;
+                    for (index = 0; index < PerformanceLevels_[GPUIndex]; index++)
+                    {
+                        S_.GetCoreClockTarget(GPUIndex).GetWant(index).Requested = S_.GetCoreClockTarget(GPUIndex).GetWant(index).Current;
+                    }
+                }
+                if (S_.GetMemoryClockTarget(GPUIndex).UnApplied())
+                {
+                    int index;
+                    for (index = 0; index < PerformanceLevels_[GPUIndex]; index++)
+                    {
+                        S_.GetMemoryClockTarget(GPUIndex).GetWant(index).Requested = S_.GetMemoryClockTarget(GPUIndex).GetWant(index).Current;
+                    }
+                }
+                if (S_.GetCoreVoltageTarget(GPUIndex).UnApplied())
+                {
+                    int index;
+                    for (index = 0; index < PerformanceLevels_[GPUIndex]; index++)
+                    {
+                        S_.GetCoreVoltageTarget(GPUIndex).GetWant(index).Requested = S_.GetCoreVoltageTarget(GPUIndex).GetWant(index).Current;
+                    }
+                }
+                if (S_.GetMemoryVoltageTarget(GPUIndex).UnApplied())
+                {
+                    int index;
+                    for (index = 0; index < PerformanceLevels_[GPUIndex]; index++)
+                    {
+                        S_.GetMemoryVoltageTarget(GPUIndex).GetWant(index).Requested = S_.GetMemoryVoltageTarget(GPUIndex).GetWant(index).Current;
+                    }
+                }
+
+                if (S_.GetFanSpeedPercentTarget(GPUIndex).UnApplied())
+                {
+                    S_.GetFanSpeedPercentTarget(GPUIndex).Want.Requested = S_.GetFanSpeedPercentTarget(GPUIndex).Want.Current;
+                }
+                if (S_.GetFanSpeedRPMTarget(GPUIndex).UnApplied())
+                {
+                    S_.GetFanSpeedRPMTarget(GPUIndex).Want.Requested = S_.GetFanSpeedRPMTarget(GPUIndex).Want.Current;
+                }
+                if (S_.GetFanSpeedProtocol(GPUIndex).UnApplied())
+                {
+                    S_.GetFanSpeedProtocol(GPUIndex).Want.Requested = S_.GetFanSpeedProtocol(GPUIndex).Want.Current;
+                }
+                if (S_.GetFanSpeedAlgorithm(GPUIndex).UnApplied())
+                {
+                    S_.GetFanSpeedAlgorithm(GPUIndex).Want.Requested = S_.GetFanSpeedAlgorithm(GPUIndex).Want.Current;
+                }
+
+
+                if (S_.GetTestOnceRequest(GPUIndex).UnApplied())
+                {
+                    S_.GetTestOnceRequest(GPUIndex).Want.Requested = S_.GetTestOnceRequest(GPUIndex).Want.Current;
+                }
+                if (S_.GetTestOnceResults(GPUIndex).UnApplied())
+                {
+                    S_.GetTestOnceResults(GPUIndex).Want.Requested = S_.GetTestOnceResults(GPUIndex).Want.Current;
+                }
+                if (S_.GetAutoTuneRequest(GPUIndex).UnApplied())
+                {
+                    S_.GetAutoTuneRequest(GPUIndex).Want.Requested = S_.GetAutoTuneRequest(GPUIndex).Want.Current;
+                }
+                // LoadFactor and PowerControlTarget are tested through Want.UnApplied rather than
+                // through the target's own UnApplied.
+                if (S_.GetLoadFactor(GPUIndex).Want.UnApplied())
+                {
+                    S_.GetLoadFactor(GPUIndex).Want.Requested = S_.GetLoadFactor(GPUIndex).Want.Current;
+                }
+                if (S_.GetPowerControlTarget(GPUIndex).Want.UnApplied())
+                {
+                    S_.GetPowerControlTarget(GPUIndex).Want.Requested = S_.GetPowerControlTarget(GPUIndex).Want.Current;
+                }
+            }
+            #endregion
+            #region For non- GPU
+
+            if (S_.AutoTuneAbort.Want.UnApplied())
+            {
+                S_.AutoTuneAbort.Want.Requested = S_.AutoTuneAbort.Want.Current;
+            }
+            if (S_.AutoTuneResume.Want.UnApplied())
+            {
+                S_.AutoTuneResume.Want.Requested = S_.AutoTuneResume.Want.Current;
+            }
+            if (S_.AutoTuneResult.Want.UnApplied())
+            {
+                S_.AutoTuneResult.Want.Requested = S_.AutoTuneResult.Want.Current;
+            }
+            if (S_.PollingRate.Want.UnApplied())
+            {
+                S_.PollingRate.Want.Requested = S_.PollingRate.Want.Current;
+            }
+            // Re-locks only if the unlock at the start was made here; a client that was already
+            // unlocked stays unlocked.
+            if (changedLocally)
+            {
+                UnlockedC_.SetValue(false);
+            }
+            // Unlocked and OverclockEnabled are rolled back last, after every target that depends
+            // on them has been reset.
+            if (S_.Unlocked.Want.UnApplied())
+            {
+                S_.Unlocked.Want.Requested = S_.Unlocked.Want.Current;
+            }
+            if (S_.OverclockEnabled.Want.UnApplied())
+            {
+                S_.OverclockEnabled.Want.Requested = S_.OverclockEnabled.Want.Current;
+            }
+
+            #endregion
+
+            // Marked dirty even when nothing was UnApplied, so observers always re-read after a
+            // cancel.
+            HasChanges.Dirty = true;
+        }
+        #endregion
+        #endregion
+    }
+    #endregion
+}

@@ -1,0 +1,51 @@
+namespace VELVIVEX.CLI.Foundation
+{
+    using VELVIVEX.LOG.Foundation;
+    using System.Collections.Generic;
+
+    public interface IComponent : ICCAAFP, IMBRO
+    {
+        SComponent Get();
+
+        SCaste GetSCaste(string casteName);
+        string[] GetSCasteNames();
+
+        void Apply();
+        void Apply(ApplyType applyType);
+        void Apply(Dictionary<string, object> data);
+
+        void Refresh();
+        void Refresh(object[] arguments);
+        void Reconstruct();
+        void Factory();
+        void Cancel();
+        void Detect();
+        void Revert();
+        void Accept();
+        /// <summary>
+        /// Both Invoke overloads take the same target and routine; only the second lets the caller
+        /// choose whether the UI is locked during the call.
+        /// </summary>
+        void Invoke(string casteName, int adapterIndex, string aspectName, RuntimeInvokeRoutine runtimeInvokeRoutine, object[] runtimeInvokeArguments);
+        void Invoke(bool lockUI, string casteName, int adapterIndex, string aspectName, RuntimeInvokeRoutine runtimeInvokeRoutine, object[] runtimeInvokeArguments);
+
+        bool UseOSLanguage { get; }
+        Tongue[] Languages { get; }
+        /// <summary>
+        /// The setter is paired with the LanguageChanged event declared below.
+        /// </summary>
+        Tongue Language { get; set; }
+        event NotifyLanguage LanguageChanged;
+
+        event NotifyComponentVoid ComponentExiting;
+        event NotifyComponent ComponentChanges;
+        event NotifyComponent ComponentUpdated;
+
+        bool NoRevertApply { get; }
+        bool Reverting { get; }
+
+        bool AtLogon { get; }
+        void ShowSplashScreen(string componentName);
+        void RemoveSplashScreen();
+    }
+}

@@ -1,0 +1,11 @@
+using VELVIVEX.CLI.Component.CCCMessageBox.Base;
+
+namespace VELVIVEX.CLI.Component.CCCMessageBox.ViewModels
+{
+    /// <summary>
+    /// Default dialog body showing only the caption text and image from BaseViewModel.
+    /// </summary>
+    public class DefaultDialogViewModel : BaseViewModel
+    {
+    }
+}

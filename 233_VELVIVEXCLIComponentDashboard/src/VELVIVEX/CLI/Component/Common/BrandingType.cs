@@ -1,0 +1,11 @@
+namespace VELVIVEX.CLI.Component.Common
+{
+    /// <summary>
+    /// Whether customer branding applies.
+    /// </summary>
+    internal enum BrandingType
+    {
+        NoBranding,
+        CustomerBranding
+    }
+}

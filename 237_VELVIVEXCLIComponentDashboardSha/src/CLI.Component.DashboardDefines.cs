@@ -1,0 +1,84 @@
+using System;
+
+using VELVIVEX.CLI.Foundation;
+
+namespace VELVIVEX.CLI.Component.Dashboard.Shared
+{
+  /// <summary>
+  /// Returns a bool from the revert prompt.
+  /// </summary>
+  public delegate bool RequestRevertDialog();
+
+  /// <summary>
+  /// Returns the user's restart choice: no, yes or force.
+  /// </summary>
+  public delegate RebootAction RequestRebootDialog();
+
+  public delegate void TransactionUpdater(object[] args);
+
+  public enum NodePersistentDataConstruct
+  {
+
+    Field,
+    SerializedString
+
+  } // end of enum
+
+  public enum TreeImpact
+  {
+
+    None,
+    Localized,
+    Broad
+
+  } // end of enum
+
+  /// <summary>
+  /// Flags enum: All is 1|2|4|8 = 15, so any new field needs a new power of two and must be added
+  /// to All.
+  /// </summary>
+  [Flags]
+  public enum PagePersistentDataFields
+  {
+
+    None                = 0,
+    LeafName            = 1,
+    AspectName          = 2,
+    AdapterName         = 4,
+    CasteName           = 8,
+    All                 = LeafName             | 
+                          AspectName           | 
+                          AdapterName          | 
+                          CasteName
+
+  } // end of enum
+
+  public enum DBComponentType
+  {
+
+    Dashboard,
+    SingleAspectPage
+
+  } // end of enum
+
+  public enum UserType
+  { 
+
+    Standard,
+    Advanced
+
+  } // end of enum
+
+  /// <summary>
+  /// Force (2) is a separate choice from Yes (1) and is not a flag combination.
+  /// </summary>
+  public enum RebootAction
+  {
+
+    No          = 0,
+    Yes         = 1,
+    Force       = 2
+
+  } // enum end
+ 
+} // end of namespace

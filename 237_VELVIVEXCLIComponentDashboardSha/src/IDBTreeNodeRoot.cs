@@ -1,0 +1,31 @@
+using System;
+using System.Windows.Forms;
+
+using VELVIVEX.CLI.Foundation;
+
+namespace VELVIVEX.CLI.Component.Dashboard.Shared
+{
+
+  /// <summary>
+  /// The root is both a parent and a node, and raises node and page change events for the whole
+  /// tree.
+  /// </summary>
+  public interface IDBTreeNodeRoot : IDBTreeNodeParent, IDBTreeNode
+  {
+
+    UserType UserType   { get; }
+
+    event EventHandler<TreeNodeEventArgs> TreeNodeEvent;
+
+    event EventHandler<TreePageEventArgs> TreePageEvent;
+
+    /// <summary>
+    /// Runs the updater with the given arguments on behalf of the named client.
+    /// </summary>
+    void UpdateTransaction(INamed client, TransactionUpdater updater, object[] updaterArgs);
+
+    void RemoveAdapter(HAdapter hAdapter);
+    
+  } // end of interface
+
+}
