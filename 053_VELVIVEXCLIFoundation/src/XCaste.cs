@@ -15,6 +15,17 @@ namespace VELVIVEX.CLI.Foundation
             }
             Aspects = new XAspects();
         }
+
+        /// <summary>
+        /// The loaded caste of a shell of the older generation, and the aspects it is created with.
+        /// </summary>
+        [NonSerialized]
+        public CastesI refCaste;
+
+        public XAspects aspects
+        {
+            get { return Aspects as XAspects; }
+        }
     }
 
 }

@@ -81,12 +81,12 @@ namespace VELVIVEX.CLI.Foundation
 				if (_threadSwitch.IsDisposed || _threadSwitch.Disposing) return;
 
 				// Invoke blocks the calling thread until the UI thread has run the client's
-				// handler. The shared SMBRO.clientLock lets only one cross-thread notification
+				// handler. The shared SMBRO.ClientLock lets only one cross-thread notification
 				// from these notifier classes wait at a time.
 				if (_threadSwitch.InvokeRequired)
 				{
 					// switch thread context
-					lock (SMBRO.clientLock)
+					lock (SMBRO.ClientLock)
 					{
 						_threadSwitch.Invoke(adapterValueChangesDelegate, new object[] { newSAdapter });
 					}

@@ -31,7 +31,7 @@ namespace VELVIVEX.CLI.Foundation
 			set { _sAspect = value; }
 		}
 
-		public abstract void Destroy();
+		public abstract override void Destroy();
 		/// <summary>
 		/// The adapter must not be null; a non-null inSCasteName must equal the adapter's caste
 		/// name exactly, otherwise construction logs and throws ApplicationException. A null

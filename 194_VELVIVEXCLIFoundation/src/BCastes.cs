@@ -85,11 +85,11 @@ namespace VELVIVEX.CLI.Foundation
 					XAspect aspect = aspectList.Get(j);
 					if (aspect != null)
 					{
-						if (aspect.File != null && aspect.Name != null)
+						if (aspect.Location.File != null && aspect.Name != null)
 						{
 							try
 							{
-								aspect.refType = DomainLoader.LoadAspectType(aspect.File, aspect.Name);
+								aspect.RefType = DomainLoader.LoadAspectType(aspect.Location.File, aspect.Name);
 							}
 							catch (Exception e)
 							{
@@ -132,7 +132,7 @@ namespace VELVIVEX.CLI.Foundation
 				SAdapter sa = ai.sAdapter;
 				if (sa != null)
 				{
-					if (sa.active)
+					if (sa.Active)
 					{
 						int iMax = aspectList.Count;
 						for (int i = 0; i < iMax; i++)
@@ -149,7 +149,7 @@ namespace VELVIVEX.CLI.Foundation
 									{
 										// A null refType throws here; the exception is caught and
 										// logged against the aspect index.
-										aspect.refType.InvokeMember("Check",
+										aspect.RefType.InvokeMember("Check",
 										BindingFlags.InvokeMethod |
 										BindingFlags.Public |
 										BindingFlags.Static,
@@ -215,10 +215,10 @@ namespace VELVIVEX.CLI.Foundation
 																	// any other type leaves this reference null and ends
 																	// the registration pass in the outer catch.
 																	BAspects aspectReference = (aspect as BAspects);
-																	AEM.Foundation.HotKeyActionAspect hkActionAspect = new AEM.Foundation.HotKeyActionAspect(this.name, ai.persistentName, aspectReference.persistentName, hkAttribute.ActionName, Keys.None, AEM.Foundation.HotKeyConstants.HotKeyModifiers.None, hkHandler);
+																	AEM.Foundation.HotKeyActionAspect hkActionAspect = new AEM.Foundation.HotKeyActionAspect(this.name, ai.name, aspectReference.name, hkAttribute.ActionName, Keys.None, AEM.Foundation.HotKeyConstants.HotKeyModifiers.None, hkHandler);
 																	if (!hkManager.RegisterHotKeyAction(hkActionAspect))
 																	{
-																		LOG.Foundation.Services.LogError("Failed to register HotKey Aspect Action[" + hkAttribute.ActionName + "] for Aspect[" + aspectReference.persistentName + "] on Adapter[" + ai.persistentName + "]");
+																		LOG.Foundation.Services.LogError("Failed to register HotKey Aspect Action[" + hkAttribute.ActionName + "] for Aspect[" + aspectReference.name + "] on Adapter[" + ai.name + "]");
 																	}
 																}
 															}
@@ -256,7 +256,7 @@ namespace VELVIVEX.CLI.Foundation
 		/// Aspect instances are destroyed on every adapter before each type's static Cleanup runs,
 		/// so Cleanup never sees live instances.
 		/// </summary>
-		public void Destroy()
+		public override void Destroy()
 		{
 			// Destroy all the aspect referenced objects through the adapter
 			int iMax = adapterList.Count;
@@ -276,7 +276,7 @@ namespace VELVIVEX.CLI.Foundation
 					{
 						try
 						{
-							aspect.refType.InvokeMember("Cleanup",
+							aspect.RefType.InvokeMember("Cleanup",
 							  BindingFlags.InvokeMethod |
 							  BindingFlags.Public |
 							  BindingFlags.Static,

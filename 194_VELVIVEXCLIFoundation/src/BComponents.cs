@@ -73,7 +73,7 @@ namespace VELVIVEX.CLI.Foundation
 						// index and the loop moves on to the rest.
 						try
 						{
-							XCaste caste = casteList.Get(i);
+							XCaste caste = casteList.Get(i) as XCaste;
 							if (caste != null)
 							{
 								string sName = caste.Name;
@@ -136,7 +136,7 @@ namespace VELVIVEX.CLI.Foundation
 		/// <summary>
 		/// default implmentation of IComponents.Destroy
 		/// </summary>
-		public void Destroy()
+		public override void Destroy()
 		{
 			if (casteList != null)
 			{
@@ -149,7 +149,7 @@ namespace VELVIVEX.CLI.Foundation
 					string sStep = "";
 					try
 					{
-						XCaste caste = casteList.Get(j);
+						XCaste caste = casteList.Get(j) as XCaste;
 						if (caste != null)
 						{
 							CastesI cideas = caste.refCaste;
@@ -204,7 +204,7 @@ namespace VELVIVEX.CLI.Foundation
 				string[] sStates = new string[iMax];
 				for (int i = 0; i < iMax; i++)
 				{
-					XCaste caste = casteList.Get(i);
+					XCaste caste = casteList.Get(i) as XCaste;
 					if (caste != null)
 					{
 						CastesI cideas = caste.refCaste;

@@ -30,26 +30,6 @@ namespace VELVIVEX.CLI.Foundation
         ProfileControllingOptions ProfileControlling { get; }
         XmlElement PropertyXmlElement { set; }
     }
-    public interface IObserveValueChanges
-    {
-        void NotifyeeValueChanges(INamed sender, SCCAA newSCCAA);
-    }
-    public interface IObserveValueUpdated
-    {
-        void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA);
-    }
-    public interface IObserveComponentChanges
-    {
-        void NotifyeeComponentChanges(SComponent newSComponent);
-    }
-    public interface IObserveComponentUpdated
-    {
-        void NotifyeeComponentUpdated(SComponent newSComponent);
-    }
-    public interface IObserveComponentExiting
-    {
-        void NotifyeeComponentExiting();
-    }
     public interface IObserveLanguageChanged
     {
         void NotifyeeLanguageChanged(Tongue newTranslation);

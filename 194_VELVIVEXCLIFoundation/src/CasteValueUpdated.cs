@@ -80,13 +80,13 @@ namespace VELVIVEX.CLI.Foundation
 				// can't do anything if window form is closed.
 				if (_threadSwitch.IsDisposed || _threadSwitch.Disposing) return;
 
-				// Invoke blocks until the UI thread has run the handler. Holding SMBRO.clientLock
+				// Invoke blocks until the UI thread has run the handler. Holding SMBRO.ClientLock
 				// keeps cross-thread notifications from all these notifier classes delivered one
 				// at a time.
 				if (_threadSwitch.InvokeRequired)
 				{
 					// switch thread context
-					lock (SMBRO.clientLock)
+					lock (SMBRO.ClientLock)
 					{
 						_threadSwitch.Invoke(casteValueUpdatedDelegate, new object[] { newSCaste });
 					}

@@ -29,6 +29,10 @@ namespace VELVIVEX.CLI.Foundation
     /// The cousin shares flags and usability with the original, so changes in either are seen by
     /// both.
     /// </summary>
+    protected SFeature( string name_ )
+      : this( name_, out _Usability_ usability_, new _boolean_(), new _boolean_() )
+    {
+    }
     protected SFeature( out _Usability_ usability_, SFeature cousin_ )
       : base(cousin_)
     { HasChanges = cousin_.HasChanges;// readonly

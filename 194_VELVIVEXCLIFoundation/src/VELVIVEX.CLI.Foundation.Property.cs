@@ -16,6 +16,10 @@ namespace VELVIVEX.CLI.Foundation
       HasChanges = hasChanges_;
       HasUpdated = hasUpdated_;
     }
+    protected SProperty( string name_ )
+      : base( name_ )
+    {
+    }
     protected SProperty( SProperty other_, bool cousin_ )
       : base( other_ )
     { HasChanges = ( cousin_ ? other_.HasChanges : null );

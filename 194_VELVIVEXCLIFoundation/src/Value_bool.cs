@@ -1,5 +1,4 @@
 using System;
-using LOG = VELVIVEX.LOG.Foundation.LOG;
 using LogMessages = VELVIVEX.LOG.Foundation.LogMessages;
 
 namespace VELVIVEX.CLI.Foundation

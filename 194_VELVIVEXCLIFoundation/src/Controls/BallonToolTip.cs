@@ -29,7 +29,7 @@ namespace VELVIVEX.CLI.Foundation.Controls
     /// 
     /// </summary>
     [ProvideProperty("ToolTip", typeof(Control))]
-    public sealed class BallonToolTip : Component, IExtenderProvider
+    public sealed class BallonToolTip : System.ComponentModel.Component, IExtenderProvider
     {
         #region Structures
 

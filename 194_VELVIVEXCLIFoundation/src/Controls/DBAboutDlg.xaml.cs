@@ -158,7 +158,7 @@ namespace VELVIVEX.CLI.Foundation.Controls
                     brandableURIString = "pack://application:,,,/CLI.Component.Dashboard.Shared.Private;component/Dictionaries/Brandable/ResourceDictionaryBrandableFirePro2D.xaml";
                     break;
 
-                case CCCProductType.Vission:
+                case CCCProductType.Vision:
                     brandableURIString = "pack://application:,,,/CLI.Component.Dashboard.Shared.Private;component/Dictionaries/Brandable/ResourceDictionaryBrandableVision.xaml";
                     break;
 

@@ -1,0 +1,76 @@
+using System;
+using VELVIVEX.LOG.Foundation;
+
+namespace VELVIVEX.CLI.Foundation
+{
+    /// <summary>
+    /// A feature of an aspect's state: its writeable and immutable properties, and whether it can be used.
+    /// </summary>
+    [Serializable]
+    public abstract class Feature : NamedO
+    {
+        protected readonly Tracking HasChanges;
+        protected readonly Tracking HasUpdated;
+        private readonly Secured<Usability, Value_Usability> Usability_;
+
+        protected IWriteable[] Writeables = new IWriteable[0];
+        protected IImmutable[] Immutables = new IImmutable[0];
+
+        public bool Active { get { return Usability_.Value.Value.Active; } }
+
+        protected Feature(string name, Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability)
+            : base(name)
+        {
+            HasChanges = hasChanges;
+            HasUpdated = hasUpdated;
+            Usability_ = usability = new Secured<Usability, Value_Usability>(hasUpdated);
+        }
+
+        /// <summary>
+        /// The clone shares the cousin's trackers and usability.
+        /// </summary>
+        protected Feature(Feature cousin, out Secured<Usability, Value_Usability> usability)
+            : base(cousin)
+        {
+            HasChanges = cousin.HasChanges;
+            HasUpdated = cousin.HasUpdated;
+            Usability_ = usability = cousin.Usability_;
+        }
+
+        protected Feature(Feature old)
+            : base(old)
+        {
+            Usability_ = new Secured<Usability, Value_Usability>(old.Usability_);
+        }
+
+        public bool UnApplied()
+        {
+            if (Active)
+            {
+                foreach (IWriteable w in Writeables)
+                {
+                    if (w != null && w.UnApplied())
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        public bool AtDefault()
+        {
+            if (Active)
+            {
+                foreach (IWriteable w in Writeables)
+                {
+                    if (w != null && !w.AtDefault())
+                    {
+                        return false;
+                    }
+                }
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,79 @@
+namespace VELVIVEX.LOG.Foundation
+{
+    #region Using Directives
+    using System;
+    using Microsoft.Win32;
+    #endregion
+
+    /// <summary>
+    /// An installed package as the installer registers it under HKLM Software\PRIRETIA\ACE\Packages\&lt;package&gt;.
+    /// </summary>
+    [Serializable]
+    public struct PackageInfo
+    {
+        public string Name;
+        public string Location;
+    }
+
+    /// <summary>
+    /// The user's settings under HKCU Software\PRIRETIA\ACE\&lt;location&gt;, and the installed packages.
+    /// </summary>
+    public static class Settings
+    {
+        public const string ACEKey = @"Software\PRIRETIA\ACE";
+        public const string PackagesKey = ACEKey + @"\Packages";
+
+        public static string ReadSetting(string[] location, string name)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyOf(location)))
+            {
+                object value = key == null ? null : key.GetValue(name);
+                return value == null ? null : value.ToString();
+            }
+        }
+
+        public static void WriteSetting(string[] location, string name, string value)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyOf(location)))
+            {
+                key.SetValue(name, value);
+            }
+        }
+
+        /// <summary>
+        /// True once the user has asked not to be shown the named message again.
+        /// </summary>
+        public static bool ReadDismissable(string[] location, string name)
+        {
+            bool dismissed;
+            return bool.TryParse(ReadSetting(location, name), out dismissed) && dismissed;
+        }
+
+        public static void WriteDismissable(string[] location, string name, bool dismissed)
+        {
+            WriteSetting(location, name, dismissed.ToString());
+        }
+
+        /// <summary>
+        /// An unknown package has neither name nor location.
+        /// </summary>
+        public static PackageInfo ReadPackage(string packageName)
+        {
+            PackageInfo info = new PackageInfo();
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(PackagesKey + @"\" + packageName))
+            {
+                if (key != null)
+                {
+                    info.Name = key.GetValue("Name") as string;
+                    info.Location = key.GetValue("Location") as string;
+                }
+            }
+            return info;
+        }
+
+        private static string KeyOf(string[] location)
+        {
+            return location == null || location.Length == 0 ? ACEKey : ACEKey + @"\" + string.Join(@"\", location);
+        }
+    }
+}
