@@ -106,7 +106,7 @@ namespace VELVIVEX.CLI.EXE
 			{
 				// Initialize needs a non-null configuration tree here, and GetComponentFileName
 				// needs one during LoadComponent as well.
-				if (Component.Initialize(xc.castes))
+				if (Component.Initialize(xc.Castes as XCastes))
 				{
 					fInitResult = true;
 				}
@@ -137,7 +137,7 @@ namespace VELVIVEX.CLI.EXE
 					// Run blocks until the component returns. Destroy is called only after a
 					// normal return. An exception skips both Destroy calls and is reported, yet
 					// Run still returns true.
-					Component.Run(args);
+					Component.Run();
 					Component.Destroy();
 
 					// destroy the foreign domain and return this thread to the work of the OS.
@@ -201,7 +201,7 @@ namespace VELVIVEX.CLI.EXE
 						false,						 	// ignoreCase
 						BindingFlags.Default,			// bindingFlags
 						null,							// Binder
-						new object[] { this },			// args	- call constructor
+						new object[] { this, (string[])startupOptions.ToArray(typeof(string)) },	// args	- call constructor
 						null,							// culture
 						null,							// activationAttributes
 						null							// securityInfo
@@ -311,7 +311,7 @@ namespace VELVIVEX.CLI.EXE
 									{
 										HotKeyActionCaste hkac =
 											new HotKeyActionCaste(
-												newCaste.sCaste.localizedName, 
+												newCaste.sCaste.name, 
 												hkah.ActionName, Keys.None, 
 												HotKeyConstants.HotKeyModifiers.None, 
 												hkad);
@@ -504,7 +504,7 @@ namespace VELVIVEX.CLI.EXE
 		/// </summary>
 		private string GetComponentFileName(string componentName)
 		{
-			return _configTree.File;
+			return _configTree.Location.File;
 		}
 
 		/// <summary>
@@ -518,10 +518,10 @@ namespace VELVIVEX.CLI.EXE
 
 			// An unknown caste yields an empty file name. The assembly path then becomes ".dll"
 			// and loading fails inside LoadCaste's catch.
-			xcaste = _configTree.castes.Find(casteName);
+			xcaste = _configTree.Castes.Find(casteName) as XCaste;
 			if (xcaste != null)
 			{
-				strResult = xcaste.File;
+				strResult = xcaste.Location.File;
 			}
 			return strResult;
 		}

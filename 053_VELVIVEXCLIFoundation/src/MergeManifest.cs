@@ -11,7 +11,7 @@ namespace VELVIVEX.CLI.Foundation
     public class MergeManifest
     {
         #region Member data
-        static readonly string MANIFEST = "Manifest.xml";
+        static readonly string MANIFEST = XManifest.XML;
         static readonly string PACKAGES = "Packages";
         static readonly string NAME = "Name";
         static readonly string LOCATION = "Location";

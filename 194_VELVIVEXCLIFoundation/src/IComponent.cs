@@ -21,6 +21,7 @@ namespace VELVIVEX.CLI.Foundation
         void Cancel();
         void Detect();
         void Revert();
+        void Revert(string casteName, string aspectName, string[] arguments);
         void Accept();
         /// <summary>
         /// Both Invoke overloads take the same target and routine; only the second lets the caller
@@ -36,6 +37,8 @@ namespace VELVIVEX.CLI.Foundation
         /// </summary>
         Tongue Language { get; set; }
         event NotifyLanguage LanguageChanged;
+
+        Flesh Skin { get; }
 
         event NotifyComponentVoid ComponentExiting;
         event NotifyComponent ComponentChanges;

@@ -21,7 +21,11 @@ namespace VELVIVEX.LOG.Foundation
     public static class Settings
     {
         public const string ACEKey = @"Software\PRIRETIA\ACE";
-        public const string PackagesKey = ACEKey + @"\Packages";
+
+        /// <summary>
+        /// A 64-bit process finds the packages under software\wow6432node, where the installer registers them.
+        /// </summary>
+        public static readonly string PackagesKey = IntPtr.Size == 8 ? @"software\wow6432node\priretia\ace\packages" : ACEKey + @"\Packages";
 
         public static string ReadSetting(string[] location, string name)
         {

@@ -1,0 +1,19 @@
+// Registers the manifest packages of this folder the way the program's MergeManifest, FingerPrint and
+// Settings.ReadPackage read them: HKLM Software\PRIRETIA\ACE\Packages\<package> with Name, Location and FingerPrint
+// (under software\wow6432node on a 64-bit machine, as the readers look there). Run: csharp manifest/register.csx
+using System.IO;
+using Microsoft.Win32;
+
+string folder = Path.GetFullPath("manifest");
+string key = IntPtr.Size == 8 ? @"software\wow6432node\priretia\ace\packages" : @"Software\PRIRETIA\ACE\Packages";
+foreach (string file in Directory.GetFiles(folder, "*.xml"))
+{
+    string name = Path.GetFileNameWithoutExtension(file);
+    using (RegistryKey package = Registry.LocalMachine.CreateSubKey(key + @"\" + name))
+    {
+        package.SetValue("Name", name);
+        package.SetValue("Location", folder);
+        package.SetValue("FingerPrint", File.GetLastWriteTimeUtc(file).Ticks.ToString());
+    }
+    Console.WriteLine("Registered " + file);
+}
