@@ -4,6 +4,8 @@ using System.Collections;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Trunk.Tests")]
+
 namespace VELVIVEX.CLI.EXE
 {
 	/// <summary>
