@@ -2,6 +2,7 @@ namespace VELVIVEX.LOG.Foundation
 {
     #region Using Directives
     using System;
+    using VELVIVEX.LOG.Foundation.Private;
     using System.IO;
     #endregion
 

@@ -9,6 +9,7 @@ namespace VELVIVEX.LOG.Foundation
     using System.Runtime.Remoting;
     using System.Runtime.Remoting.Channels;
     using System.Runtime.Remoting.Channels.Tcp;
+    using VELVIVEX.LOG.Foundation.Private;
     #endregion
 
     /// <summary>

@@ -1,4 +1,4 @@
-namespace VELVIVEX.LOG.Foundation
+namespace VELVIVEX.LOG.Foundation.Private
 {
     #region Using Directives
     using System;
