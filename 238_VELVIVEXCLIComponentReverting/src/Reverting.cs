@@ -39,7 +39,7 @@ namespace VELVIVEX.CLI.Component.Reverting
 	#endregion
 	
 	#region Private Properties
-		private NotifyComponent			notifyComponentExiting	= null;
+		private NotifyComponentVoid		notifyComponentExiting	= null;
 		private ComponentExiting		myComponentExiting		= null;
 
 		private IComponent				iRuntime;
@@ -85,18 +85,18 @@ namespace VELVIVEX.CLI.Component.Reverting
 				if (!PleaseExitWasCalled && ConnectToRuntime()) {
 					lock (PleaseExitWasCalledObject) {
 						if (!PleaseExitWasCalled && (iRuntime != null)) {
-							notifyComponentExiting		= new NotifyComponent(
+							notifyComponentExiting		= new NotifyComponentVoid(
 											(myComponentExiting = new ComponentExiting(this))		.NotifyComponentExiting);
 							iRuntime.ComponentExiting	+= notifyComponentExiting;
 
-							String languageCode = iRuntime.Language.code;
+							String languageCode = iRuntime.Language.Code;
 							// Set the UI culture before any dialog is created, so the dialogs load
 							// resources in the Runtime language.
 							if (Thread.CurrentThread.CurrentUICulture.Name != languageCode) {
 								Thread.CurrentThread.CurrentUICulture = new CultureInfo(languageCode, false);
 							}
 
-							currentSkinName		= iRuntime.Skin.skinName;
+							currentSkinName		= iRuntime.Skin.SkinName;
 						}
 					}
 				}
@@ -199,7 +199,7 @@ namespace VELVIVEX.CLI.Component.Reverting
 				if (iRuntime != null) {
 					sCaste = iRuntime.GetSCaste(GRAPHICS_NAME);
 					if (sCaste != null) {
-						icaste = sCaste.iCaste;
+						icaste = sCaste.ICaste;
 						if (icaste != null) {
 							foundRuntime = true;
 						} else {
