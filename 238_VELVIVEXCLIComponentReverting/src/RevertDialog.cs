@@ -11,7 +11,7 @@ namespace VELVIVEX.CLI.Component.Reverting
 {
 	/// <summary>
 	/// Countdown dialog shared by the revert dialogs; each subclass gives only its warning text,
-	/// and its layout and other texts come from the resources named after the subclass. Only
+	/// and its layout and other texts come from the one RevertDialog.resx shared by all. Only
 	/// DialogResult.Yes keeps the new settings, and the caller reverts on any other result.
 	/// </summary>
 	internal abstract class RevertDialog : System.Windows.Forms.Form {
@@ -96,7 +96,7 @@ namespace VELVIVEX.CLI.Component.Reverting
 		/// </summary>
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager( GetType() );
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager( typeof(RevertDialog) );
 			this.btnNo = new System.Windows.Forms.Button();
 			this.btnYes = new System.Windows.Forms.Button();
 			this.lbWarningMessage = new System.Windows.Forms.Label();
