@@ -1,0 +1,206 @@
+// Stand-in for the adapter functions of the vendor's display library VELVIVEX.ADL (see ADL.cs): the
+// simulated card is one adapter, always primary; its activity, speed setting and unsafe-mode flag are
+// kept in SimulatedDevice.Device.Settings.
+namespace VELVIVEX.ADL
+{
+    using System;
+    using System.Text;
+    using SimulatedDevice;
+    using Result = VELVIVEX.ADL.ADLStatus;
+
+    public static partial class ADL
+    {
+        public static ADL_Adapter_NumberOfAdapters_Get_Delegate ADL_Adapter_NumberOfAdapters_Get = NumberOfAdaptersGet;
+        public static ADL_Adapter_Active_Get_Delegate ADL_Adapter_Active_Get = ActiveGet;
+        public static ADL_Adapter_Active_Set_Delegate ADL_Adapter_Active_Set = ActiveSet;
+        public static ADL_Adapter_Primary_Get_Delegate ADL_Adapter_Primary_Get = PrimaryGet;
+        public static ADL_Adapter_Primary_Set_Delegate ADL_Adapter_Primary_Set = PrimarySet;
+        public static ADL_Adapter_ModeSwitch_Delegate ADL_Adapter_ModeSwitch = ModeSwitch;
+        public static ADL_Adapter_AdapterLocationPath_Get_Delegate ADL_Adapter_AdapterLocationPath_Get = LocationPathGet;
+        public static ADL_Adapter_Speed_Caps_Delegate ADL_Adapter_Speed_Caps = SpeedCaps;
+        public static ADL_Adapter_Speed_Get_Delegate ADL_Adapter_Speed_Get = SpeedGet;
+        public static ADL_Adapter_Speed_Set_Delegate ADL_Adapter_Speed_Set = SpeedSet;
+        public static ADL_Adapter_BigSW_Info_Get_Delegate ADL_Adapter_BigSW_Info_Get = DesktopSizeGet;
+        public static ADL_Adapter_DriverSettings_Get_Delegate ADL_Adapter_DriverSettings_Get = DriverSettingsGet;
+        public static ADL_Graphics_Platform_Get_Delegate ADL_Graphics_Platform_Get = PlatformGet;
+        public static ADL_CDS_UnsafeMode_Set_Delegate ADL_CDS_UnsafeMode_Set = UnsafeModeSet;
+
+        // A single adapter has no partner for cross-display or local-display (multi-GPU) setups.
+        public static ADL_Adapter_CrossdisplayAdapterRole_Caps_Delegate ADL_Adapter_CrossdisplayAdapterRole_Caps;
+        public static ADL_Adapter_CrossdisplayInfo_Get_Delegate ADL_Adapter_CrossdisplayInfo_Get;
+        public static ADL_Adapter_CrossdisplayInfo_Set_Delegate ADL_Adapter_CrossdisplayInfo_Set;
+        public static ADL_Adapter_LocalDisplayConfig_Get_Delegate ADL_Adapter_LocalDisplayConfig_Get;
+        public static ADL_Adapter_LocalDisplayConfig_Set_Delegate ADL_Adapter_LocalDisplayConfig_Set;
+
+        /// <summary>Key, in the adapter's store, under which the driver setting name is kept as a string.</summary>
+        private static string DriverSettingKey(string name)
+        {
+            return "DriverSettings\\" + name;
+        }
+
+        private static int NumberOfAdaptersGet(ref int numAdapters)
+        {
+            numAdapters = 1;
+            return Result.ADL_OK;
+        }
+
+        private static int ActiveGet(int adapterIndex, ref int status)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            status = AdapterValue("Active", ADL_TRUE);
+            return Result.ADL_OK;
+        }
+
+        private static int ActiveSet(int adapterIndex, int status, ref int newlyActivated)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            if (status != ADL_TRUE && status != ADL_FALSE)
+            {
+                return Result.ADL_ERR_INVALID_PARAM;
+            }
+            // The primary adapter carries the desktop and cannot be switched off.
+            if (status == ADL_FALSE)
+            {
+                return Result.ADL_ERR;
+            }
+            newlyActivated = AdapterValue("Active", ADL_TRUE) == ADL_FALSE ? ADL_TRUE : ADL_FALSE;
+            Device.Set(Device.Settings, "Active", status);
+            return Result.ADL_OK;
+        }
+
+        private static int PrimaryGet(ref int primaryAdapterIndex)
+        {
+            primaryAdapterIndex = Device.AdapterIndex;
+            return Result.ADL_OK;
+        }
+
+        private static int PrimarySet(int adapterIndex)
+        {
+            return IsAdapter(adapterIndex) ? Result.ADL_OK : Result.ADL_ERR_INVALID_ADL_IDX;
+        }
+
+        private static int ModeSwitch(int adapterIndex)
+        {
+            return IsAdapter(adapterIndex) ? Result.ADL_OK : Result.ADL_ERR_INVALID_ADL_IDX;
+        }
+
+        private static int LocationPathGet(out IntPtr locationPaths)
+        {
+            ADLAdapterLocationPath path = new ADLAdapterLocationPath();
+            path.AdapterIndex = Device.AdapterIndex;
+            path.LocationPath = string.Format(@"PCI#VEN_{0:X4}&DEV_{1:X4}#{2}#0", Device.VendorId, Device.DeviceId, Device.BusNumber);
+            locationPaths = ToBuffer(new[] { path });
+            return Result.ADL_OK;
+        }
+
+        private static int SpeedCaps(int adapterIndex, ref int caps, ref int valid)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            caps = ADL_TRUE;
+            valid = ADL_TRUE;
+            return Result.ADL_OK;
+        }
+
+        private static int SpeedGet(int adapterIndex, ref int current, ref int defaultValue)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            current = AdapterValue("Speed", ADL_FALSE);
+            defaultValue = ADL_FALSE;
+            return Result.ADL_OK;
+        }
+
+        private static int SpeedSet(int adapterIndex, int speed)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            if (speed != ADL_TRUE && speed != ADL_FALSE)
+            {
+                return Result.ADL_ERR_INVALID_PARAM;
+            }
+            Device.Set(Device.Settings, "Speed", speed);
+            return Result.ADL_OK;
+        }
+
+        /// <summary>The size of the desktop spanning every mapped display.</summary>
+        private static int DesktopSizeGet(int adapterIndex, ref int width, ref int height, ref int orientation)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            lock (Device.Sync)
+            {
+                width = 0;
+                height = 0;
+                foreach (Display display in Device.Displays)
+                {
+                    if (display.Mapped)
+                    {
+                        width = Math.Max(width, display.X + display.Current.Width);
+                        height = Math.Max(height, display.Y + display.Current.Height);
+                    }
+                }
+                orientation = Device.FindDisplay(0).Orientation;
+            }
+            return Result.ADL_OK;
+        }
+
+        /// <summary>Copies the driver setting keyName, as ANSI text, into buffer; fails when it was never set.</summary>
+        private static int DriverSettingsGet(int adapterIndex, StringBuilder keyName, int flags, int bufferSize, int valueSize, IntPtr buffer)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            if (keyName == null || buffer == IntPtr.Zero)
+            {
+                return Result.ADL_ERR_NULL_POINTER;
+            }
+            string value = Device.Get<string>(Device.Settings, DriverSettingKey(keyName.ToString()), null);
+            if (value == null)
+            {
+                return Result.ADL_ERR;
+            }
+            byte[] bytes = Encoding.Default.GetBytes(value);
+            int count = Math.Min(bytes.Length, bufferSize - 1);
+            if (count < 0)
+            {
+                return Result.ADL_ERR_INVALID_PARAM;
+            }
+            System.Runtime.InteropServices.Marshal.Copy(bytes, 0, buffer, count);
+            System.Runtime.InteropServices.Marshal.WriteByte(buffer, count, 0);
+            return Result.ADL_OK;
+        }
+
+        /// <summary>1: a plain platform with one graphics processor, not a switchable one.</summary>
+        private static int PlatformGet(ref int platform)
+        {
+            platform = 1;
+            return Result.ADL_OK;
+        }
+
+        private static int UnsafeModeSet(int adapterIndex, int unsafeMode)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            Device.Set(Device.Settings, "UnsafeMode", unsafeMode);
+            return Result.ADL_OK;
+        }
+    }
+}
