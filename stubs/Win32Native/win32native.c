@@ -1,0 +1,82 @@
+/* Stand-in for the user32 and kernel32 functions that the project's own [DllImport] declarations call
+ * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs), for Mono on Linux,
+ * which has neither library. dllmap.config, shipped beside each assembly as <assembly>.dll.config,
+ * sends user32 and kernel32 here. The window handles in this process are Mono's own, not the
+ * system's, and the windows of other programs that the callers look for are not running here; so
+ * every window function answers "no such window" (NULL, 0 or FALSE), as Windows does for an invalid
+ * handle. GetSysColor gives the system colours of Mono's System.Drawing; RegisterWindowMessage numbers
+ * message names from 0xC000 up; GetCurrentThreadId gives the calling thread's id. */
+#define _GNU_SOURCE
+#include <pthread.h>
+#include <stdint.h>
+#include <string.h>
+#include <strings.h>
+#include <sys/syscall.h>
+#include <unistd.h>
+
+/* COLORREF (0x00BBGGRR) values of COLOR_SCROLLBAR (0) .. COLOR_MENUBAR (30); 25 is unused. */
+static const unsigned sys_colors[] = {
+    0xC8D0D4, 0x984E00, 0xE35400, 0xDF967A, 0xFFFFFF, 0xFFFFFF, 0x000000, 0x000000,
+    0x000000, 0xFFFFFF, 0xC8D0D4, 0xC8D0D4, 0x808080, 0xC56A31, 0xFFFFFF, 0xD8E9EC,
+    0x99A8AC, 0x99A8AC, 0x000000, 0xF8E4D8, 0xFFFFFF, 0x646F71, 0xE2EFF1, 0x000000,
+    0xE1FFFF, 0x000000, 0x800000, 0xEAD1B9, 0xF2E4D7, 0xFF9933, 0xF0F0F0};
+
+unsigned GetSysColor(int index)
+{
+    return index >= 0 && index < (int)(sizeof sys_colors / sizeof *sys_colors) ? sys_colors[index] : 0;
+}
+
+int GetCurrentThreadId(void) { return (int)syscall(SYS_gettid); }
+
+/* The threads here have no Win32 message queue to post to. */
+int PostThreadMessage(unsigned thread, unsigned msg, uintptr_t w, intptr_t l) { return 0; }
+
+static char *messages[0x4000];
+static pthread_mutex_t messages_lock = PTHREAD_MUTEX_INITIALIZER;
+
+int RegisterWindowMessage(const char *name)
+{
+    int i = 0;
+    if (name == NULL || *name == 0) return 0;
+    pthread_mutex_lock(&messages_lock);
+    while (i < 0x4000 && messages[i] != NULL && strcasecmp(messages[i], name) != 0) i++;
+    if (i < 0x4000 && messages[i] == NULL) messages[i] = strdup(name);
+    pthread_mutex_unlock(&messages_lock);
+    return i < 0x4000 ? 0xC000 + i : 0;
+}
+
+int FindWindow(const char *cls, const char *title) { return 0; }
+void *GetForegroundWindow(void) { return NULL; }
+int SetForegroundWindow(void *hwnd) { return 0; }
+void *SetFocus(void *hwnd) { return NULL; }
+void *GetWindowThreadProcessId(void *hwnd, void *pid) { return NULL; }
+void *AttachThreadInput(void *attach, void *to, int on) { return NULL; }
+int GetWindowLong(void *hwnd, int index) { return 0; }
+int SetWindowLong(void *hwnd, int index, int value) { return 0; }
+int GetClassLong(void *hwnd, int index) { return 0; }
+int ShowWindow(void *hwnd, int cmd) { return 0; }
+int RedrawWindow(void *hwnd, void *rect, void *rgn, unsigned flags) { return 0; }
+int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, unsigned flags) { return 0; }
+intptr_t PostMessage(void *hwnd, int msg, intptr_t w, intptr_t l) { return 0; }
+intptr_t SendMessage(void *hwnd, int msg, intptr_t w, intptr_t l) { return 0; }
+
+intptr_t SendMessageTimeout(void *hwnd, int msg, intptr_t w, intptr_t l, int flags, int timeout, intptr_t *result)
+{
+    if (result != NULL) *result = 0;
+    return 0;
+}
+
+int GetWindowText(intptr_t hwnd, char *text, int max)
+{
+    if (text != NULL && max > 0) *text = 0;
+    return 0;
+}
+
+/* No window, so no device context to draw into or to load a cursor for. */
+void *GetDC(void *hwnd) { return NULL; }
+int ReleaseDC(void *hwnd, void *hdc) { return 0; }
+int FillRect(void *hdc, const void *rect, void *brush) { return 0; }
+void *LoadCursorFromFile(const char *file) { return NULL; }
+
+/* The system knows no display device; the program learns its displays through ADL and DEM. */
+int EnumDisplayDevices(const char *device, int index, void *info, int flags) { return 0; }
