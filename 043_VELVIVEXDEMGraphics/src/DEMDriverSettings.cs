@@ -11,11 +11,11 @@ namespace VELVIVEX.DEM.Graphics
         /// <summary>
         /// feature property array
         /// </summary>
-        public PropertySetting[] propertyList;
+        public PropertySetting[] PropertyList;
         /// <summary>
         /// feature name
         /// </summary>
-        public string name;
+        public string Name;
 
         /// <summary>
         /// Constructor
@@ -24,11 +24,11 @@ namespace VELVIVEX.DEM.Graphics
         {
             // A struct constructor has to assign every field before it returns, so any field added
             // to FeatureSetting must also be set here or the constructor will not compile.
-            name = sName;
+            Name = sName;
             // The array is stored by reference and not copied, so later changes the caller makes
             // to its elements are seen through this setting, and copies of the struct share the
             // same array. A null array is accepted as given.
-            propertyList = aProp;
+            PropertyList = aProp;
 
         }
     }
@@ -40,12 +40,12 @@ namespace VELVIVEX.DEM.Graphics
         /// <summary>
         /// Feature Array
         /// </summary>
-        public FeatureSetting[] featureList;
+        public FeatureSetting[] FeatureList;
         /// <summary>
         /// Aspect Name. Contains two names: the user faced name like 
         /// Direct3D9.1/OpenGL and the internal name for application use
         /// </summary>
-        public string name;
+        public string Name;
     }
 
 
@@ -235,11 +235,15 @@ namespace VELVIVEX.DEM.Graphics
         /// <summary>
         /// Property Name
         /// </summary>
-        public string propertyName;
+        public string PropertyName;
         /// <summary>
         /// Proerpty Value
         /// </summary>
-        public string propertyValue;
+        public string PropertyValue;
+        /// <summary>
+        /// Sub-key of the driver key that holds the property; null or empty for the driver key itself
+        /// </summary>
+        public string SubKeyName;
     }
 
     /// <summary>
@@ -250,10 +254,10 @@ namespace VELVIVEX.DEM.Graphics
         /// <summary>
         /// Read only property
         /// </summary>
-        public PropertyEntity readOnly;
+        public PropertyEntity ReadOnly;
         /// <summary>
         /// Read Write property
         /// </summary>
-        public PropertyEntity writeRead;
+        public PropertyEntity WriteRead;
     }
 }

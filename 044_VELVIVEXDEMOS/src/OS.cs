@@ -24,6 +24,9 @@ namespace VELVIVEX.DEM.OS
         static readonly string ClassName = "VELVIVEX.DEM.OS.ATIDEMOS";
         #endregion
 
+        static OS OSPrivate;            // the one instance
+        IDEM Idem_;                     // the loaded library
+
         OS()
         {
             // Stays null when the library is missing or fails to load, so Idem then returns null

@@ -1,0 +1,284 @@
+// Stand-in for the adapter settings of ATIDEMOS.DLL: what the simulated adapter is, the features its driver
+// offers, its desktop gamma ramp and black and white level, and the operating system's view of it. The
+// adapter is a discrete PCI Express card without shared system memory, stereo or recovery dumps.
+using System;
+using System.IO;
+using SimulatedDevice;
+using VELVIVEX.DEM.Graphics;
+
+namespace VELVIVEX.DEM.OS
+{
+    public sealed partial class ATIDEMOS :
+        IDEMATIAdapterInfo_0601, IDEMDisplaysColourSettings_0601, IDEMDisplaysManagerOptionsSettings_0601, IDEMUMAFrameBufferSettings_0601,
+        IDEMVPURecoverInfo_0601, IDEMWorkstationSettings_0601, IDEMVeryLargeDesktopSettings_0601, IDEMOSInfo_0602, IDEMOSAdapterInfo_0602
+    {
+        const int FamilyId = 71;
+        const long MemorySize = 512L * 1024 * 1024;
+        const int CoreClock = 75000;      // 10 kHz units, as the overdrive clocks
+        const int MemoryClock = 90000;
+        const int PcieLanes = 16;
+        const string BiosVersion = "113-B50701-100";
+        const string BiosPartNumber = "113-B50701-100";
+        const string BiosDate = "2009/05/11";
+        /// <summary>The widest desktop one surface of the adapter shows; a wider one is a very large desktop.</summary>
+        const int SurfaceWidth = 4096;
+        const string ActiveKey = "Active";
+        const string AspectListKey = "DriverSettings\\AspectList";
+
+        /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
+        static string DriverAspects()
+        {
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5";
+            foreach (Display display in Device.Displays)
+            {
+                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
+                if (!list.Contains(aspect))
+                {
+                    list += ";" + aspect;
+                }
+            }
+            return list;
+        }
+
+        public int GetPRIRETIAAdapterInfo(int adapterIndex, ref PRIRETIAAdapterInfoDataStruct info)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            info.FamilyID = FamilyId;
+            info.DeviceID = Device.DeviceId;
+            info.BusType = (uint)BUSTYPE.BUSTYPE_PCIE;
+            info.CurrentPCIELaneWidth = info.MaxPCIELaneWidth = PcieLanes;
+            info.CurrentAGPSpeed = info.SupportedAGPSpeed = 0;
+            info.CoreClock = CoreClock;
+            info.MemoryClock = MemoryClock;
+            info.MemorySize = MemorySize;
+            info.MemoryTypeString = "GDDR3";
+            info.DriverPath = AppDomain.CurrentDomain.BaseDirectory;
+            info.NBVendorID = info.SBVendorID = info.NBDeviceID = info.SBDeviceID = 0;
+            info.VideoBIOSVersion = BiosVersion;
+            info.VideoBIOSPartNumber = BiosPartNumber;
+            info.VideoBIOSDate = BiosDate;
+            return Ok;
+        }
+
+        /// <summary>The driver's feature list (the adapter's driver setting AspectList), separated by ';'.</summary>
+        public bool InitAspectList(int adapterIndex, ref string aspectList)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return false;
+            }
+            aspectList = Device.Get(Device.Settings, AspectListKey, DriverAspects());
+            return true;
+        }
+
+        /// <summary>Headless: no display is connected.</summary>
+        public bool IsHeadless(int adapterIndex)
+        {
+            lock (Device.Sync)
+            {
+                return IsAdapter(adapterIndex) && !Device.Displays.Exists(d => d.Connected);
+            }
+        }
+
+        /// <summary>No program holds the simulated adapter for itself.</summary>
+        public bool IsExclusiveMode(int adapterIndex)
+        {
+            return false;
+        }
+
+        public int GetLCDDisplayNativeRes(int adapterIndex, ref int width, ref int height)
+        {
+            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
+        }
+
+        public int IsSamePhysicalAdapter(int adapterIndex, int otherAdapterIndex, ref bool same)
+        {
+            if (!IsAdapter(adapterIndex) || !IsAdapter(otherAdapterIndex))
+            {
+                return BadParameter;
+            }
+            same = adapterIndex == otherAdapterIndex;
+            return Ok;
+        }
+
+        public void NofityDEMAdapterEnabled(int adapterIndex)
+        {
+            if (IsAdapter(adapterIndex))
+            {
+                Device.Set(Device.Settings, ActiveKey, 1);
+            }
+        }
+
+        /// <summary>The operating system's view of the adapter is read when asked for, so there is nothing to refresh.</summary>
+        public void RefreshOSAdapterInfoInDEMGX()
+        {
+        }
+
+        static ControllerGamma16Data IdentityRamp()
+        {
+            ControllerGamma16Data gamma = new ControllerGamma16Data();
+            gamma.TriGamma16 = new RGBTRPL16[256];
+            for (int i = 0; i < gamma.TriGamma16.Length; i++)
+            {
+                gamma.TriGamma16[i].RgbtRed = gamma.TriGamma16[i].RgbtGreen = gamma.TriGamma16[i].RgbtBlue = (ushort)(i * 257);
+            }
+            return gamma;
+        }
+
+        public int GetGamma(int adapterIndex, ref ControllerGamma16Data gamma)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            ControllerGamma16Data kept = Load(Device.Settings, "Gamma", IdentityRamp());
+            gamma.UlFlags = kept.UlFlags;
+            gamma.TriGamma16 = (RGBTRPL16[])kept.TriGamma16.Clone();
+            return Ok;
+        }
+
+        public int SetGamma(int adapterIndex, ControllerGamma16Data gamma)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            if (gamma.TriGamma16 == null || gamma.TriGamma16.Length != 256)
+            {
+                return BadParameter;
+            }
+            gamma.TriGamma16 = (RGBTRPL16[])gamma.TriGamma16.Clone();
+            Keep(Device.Settings, "Gamma", gamma);
+            return Ok;
+        }
+
+        public int GetBlackAndWhiteLevelSupport(int adapterIndex, ref bool supported)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            supported = true;
+            return Ok;
+        }
+
+        public int GetBlackAndWhiteLevel(int adapterIndex, ref int level)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            level = Load(Device.Settings, "BlackAndWhiteLevel", 0);
+            return Ok;
+        }
+
+        public int SetBlackAndWhiteLevel(int adapterIndex, int level)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            Keep(Device.Settings, "BlackAndWhiteLevel", level);
+            return Ok;
+        }
+
+        public int GetUMAFrameBufferInfo(int adapterIndex, ref int current, ref int count, out int[] sizes)
+        {
+            sizes = new int[0];
+            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
+        }
+
+        public int SetUMAFrameBufferInfo(int adapterIndex, int index, int count)
+        {
+            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
+        }
+
+        /// <summary>The simulated adapter never hangs, so there is no dump of a recovery.</summary>
+        public int GetDriverDumpData(ref bool needReboot, ref string filePath, ref int adapterIndex)
+        {
+            needReboot = false;
+            return Fail;
+        }
+
+        public int GetStereoSupport(int adapterIndex, ref int stereoSupportType)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            stereoSupportType = 0;
+            return Ok;
+        }
+
+        /// <summary>Whether the mapped displays together are wider than one surface of the adapter.</summary>
+        public bool IsCurrentModeVeryLargeDesktopMode(int adapterIndex)
+        {
+            lock (Device.Sync)
+            {
+                int right = 0;
+                foreach (Display display in Device.Displays)
+                {
+                    if (display.Mapped && display.Current != null)
+                    {
+                        right = Math.Max(right, display.X + display.Current.Width);
+                    }
+                }
+                return IsAdapter(adapterIndex) && right > SurfaceWidth;
+            }
+        }
+
+        /// <summary>The operating system this runs on; memory and processor speed as the system reports them, 0 where it does not.</summary>
+        public int GetOSInfo(ref OSInfoDataStruct info)
+        {
+            info.WindowsVersion = Environment.OSVersion.VersionString;
+            info.PhysicalMemory = SystemNumber("/proc/meminfo", "MemTotal:") * 1024;
+            info.CPUSpeed = (int)SystemNumber("/proc/cpuinfo", "cpu MHz");
+            return Ok;
+        }
+
+        /// <summary>The first number on the line of file that starts with label; 0 when there is none.</summary>
+        static long SystemNumber(string file, string label)
+        {
+            try
+            {
+                foreach (string line in File.ReadAllLines(file))
+                {
+                    if (line.StartsWith(label))
+                    {
+                        string text = line.Substring(line.IndexOf(':') + 1).Trim().Split(' ', '.')[0];
+                        long value;
+                        return long.TryParse(text, out value) ? value : 0;
+                    }
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
+            return 0;
+        }
+
+        /// <summary>Longhorn (Windows Vista) or later; an operating system other than Windows counts as a current one.</summary>
+        public bool IsOSTypeLHOrAbove()
+        {
+            OperatingSystem os = Environment.OSVersion;
+            return os.Platform != PlatformID.Win32NT || os.Version.Major >= 6;
+        }
+
+        public int GetOSAdapterInfo(int adapterIndex, ref OSAdapterInfoDataStruct info)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            info.AdapterName = Device.AdapterName;
+            info.PNPDeviceID = string.Format(@"PCI\VEN_{0:X4}&DEV_{1:X4}&SUBSYS_{1:X4}{0:X4}&REV_00", Device.VendorId, Device.DeviceId);
+            return Ok;
+        }
+    }
+}

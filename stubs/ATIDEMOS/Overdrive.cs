@@ -1,0 +1,235 @@
+// Stand-in for the multi-processor and Overdrive 5 settings of ATIDEMOS.DLL. The simulated adapter is one
+// graphics processor, so it offers no MultiVPU or QuadVPU set. Its Overdrive 5 clocks, voltages and fan are
+// kept in SimulatedDevice.Device.Settings: clocks in 10 kHz, voltages in mV, temperature in degrees Celsius,
+// fan speed in percent of the fan's 4000 RPM.
+using System.Collections.Generic;
+using SimulatedDevice;
+using VELVIVEX.DEM.Graphics;
+
+namespace VELVIVEX.DEM.OS
+{
+    public sealed partial class ATIDEMOS :
+        IDEMMultiVPUSettings_0601, IDEMQuadVPUSettings_0709, IDEMPMOverdrive5Settings_0703, IDEMPMOverdrive5Settings_0709
+    {
+        static readonly ODParameterRange CoreClockRange = new ODParameterRange { Min = 30000, Max = 110000, Step = 500 };
+        static readonly ODParameterRange MemoryClockRange = new ODParameterRange { Min = 15000, Max = 150000, Step = 500 };
+        static readonly ODParameterRange CoreVoltageRange = new ODParameterRange { Min = 900, Max = 1300, Step = 5 };
+        /// <summary>Idle, middle and full performance.</summary>
+        static readonly ODPerformanceLevel[] DefaultLevels =
+        {
+            new ODPerformanceLevel { CoreClock = 30000, MemoryClock = 15000, CoreVoltage = 950 },
+            new ODPerformanceLevel { CoreClock = 50000, MemoryClock = 90000, CoreVoltage = 1050 },
+            new ODPerformanceLevel { CoreClock = 75000, MemoryClock = 90000, CoreVoltage = 1150 },
+        };
+        const int Temperature = 45;
+        const int MaximumFanSpeedRpm = 4000;
+        const int DefaultFanSpeedPercent = 30;
+        const string FanSpeedKey = "OD5.FanSpeedPercent";
+
+        /// <summary>One processor: no other to work with.</summary>
+        public int GetMultiVPUInfo(int adapterIndex, ref MultiVPUInfoStruct info)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            info = new MultiVPUInfoStruct();
+            info.DeviceIndex = adapterIndex;
+            info.CurrentSlaveIndex = info.DefaultSlaveIndex = -1;
+            info.PossibleMasters = new int[0];
+            info.PossibleSlaves = new int[0];
+            return Ok;
+        }
+
+        public int GetMultiVPUInfo(int adapterIndex, ref MultiVPUInfoStruct info, int slaveIndex)
+        {
+            return GetMultiVPUInfo(adapterIndex, ref info);
+        }
+
+        public int SetMultiVPUInfo(int adapterIndex, ref MultiVPUInfoStruct info)
+        {
+            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
+        }
+
+        public int GetQuadVPUInfo(int adapterIndex, string udid, ref QuadVPUInfoStruct info)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            info = new QuadVPUInfoStruct();
+            info.CurrentSlaveIndexList = new List<int>();
+            info.PossibleSlaveCombinations = new List<SlaveComboStruct>();
+            return Ok;
+        }
+
+        public int GetQuadVPUStateInfo(int adapterIndex, string udid, List<int> slaveIndexList, ref SlaveComboStruct combination)
+        {
+            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
+        }
+
+        public int SetQuadVPU(int adapterIndex, string udid, bool enable, List<int> slaveIndexList)
+        {
+            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
+        }
+
+        public int GetOD5FeatureSettings(int adapterIndex, string udid, int featureId, ref bool supported)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            supported = true;
+            return Ok;
+        }
+
+        static List<ODPerformanceLevel> CurrentLevels()
+        {
+            List<ODPerformanceLevel> levels = new List<ODPerformanceLevel>();
+            for (int i = 0; i < DefaultLevels.Length; i++)
+            {
+                levels.Add(Load(Device.Settings, "OD5.Level" + i, DefaultLevels[i]));
+            }
+            return levels;
+        }
+
+        public int GetOD5ParameterInfo(int adapterIndex, string udid, ref ODParameters parameters, out List<ODPerformanceLevel> defaultLevels, out List<ODPerformanceLevel> currentLevels, ref bool activityReportingSupported)
+        {
+            defaultLevels = new List<ODPerformanceLevel>(DefaultLevels);
+            currentLevels = CurrentLevels();
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            parameters.CoreClockRange = CoreClockRange;
+            parameters.MemoryClockRange = MemoryClockRange;
+            parameters.CoreVoltageRange = CoreVoltageRange;
+            activityReportingSupported = true;
+            return Ok;
+        }
+
+        /// <summary>The idle adapter: busy 0 %, at its first performance level.</summary>
+        public int GetOD5Activity(int adapterIndex, string udid, ref List<ODPerformanceLevel> currentLevels, ref int activityPercent, ref int performanceLevelCount)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            currentLevels = CurrentLevels();
+            activityPercent = 0;
+            performanceLevelCount = currentLevels.Count;
+            return Ok;
+        }
+
+        public int GetOD5Activity(int adapterIndex, string udid, out ODPerformanceLevel currentLevel, out int activityPercent, out int currentVoltage)
+        {
+            currentLevel = CurrentLevels()[0];
+            activityPercent = 0;
+            currentVoltage = currentLevel.CoreVoltage;
+            return IsAdapter(adapterIndex) ? Ok : BadParameter;
+        }
+
+        /// <summary>Keeps one value set per performance level, each in range and on its steps, the levels not falling.</summary>
+        public int SetOD5PerformanceLevels(int adapterIndex, string udid, List<ODPerformanceLevel> levels)
+        {
+            if (!IsAdapter(adapterIndex) || levels == null || levels.Count != DefaultLevels.Length)
+            {
+                return BadParameter;
+            }
+            for (int i = 0; i < levels.Count; i++)
+            {
+                ODPerformanceLevel level = levels[i];
+                if (!Fits(CoreClockRange, level.CoreClock) || !Fits(MemoryClockRange, level.MemoryClock) || !Fits(CoreVoltageRange, level.CoreVoltage)
+                    || (i > 0 && (level.CoreClock < levels[i - 1].CoreClock || level.MemoryClock < levels[i - 1].MemoryClock)))
+                {
+                    return BadParameter;
+                }
+            }
+            for (int i = 0; i < levels.Count; i++)
+            {
+                Keep(Device.Settings, "OD5.Level" + i, levels[i]);
+            }
+            return Ok;
+        }
+
+        static bool Fits(ODParameterRange range, int value)
+        {
+            return value >= range.Min && value <= range.Max && (value - range.Min) % range.Step == 0;
+        }
+
+        public int GetOD5TemperatureAndOffset(int adapterIndex, string udid, ref int temperature, ref int offset)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            temperature = Temperature;
+            offset = 0;
+            return Ok;
+        }
+
+        /// <summary>Two readings of the one fan: in percent and in RPM; the speed control mode is 1 once the program set a speed.</summary>
+        public int GetFanSpeedInfo(int adapterIndex, string udid, out List<FanSpeedInfo> fanSpeeds)
+        {
+            fanSpeeds = new List<FanSpeedInfo>();
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            int percent = Load(Device.Settings, FanSpeedKey, -1);
+            int mode = percent < 0 ? 0 : 1;
+            percent = percent < 0 ? DefaultFanSpeedPercent : percent;
+            fanSpeeds.Add(new FanSpeedInfo { speedType = (int)SpeedType.PERCENTAGE, ReadSupport = true, WriteSupport = true, SpeedControlMode = mode,
+                MinSpeed = 0, MaxSpeed = 100, DefaultSpeed = DefaultFanSpeedPercent, CurrentSpeed = percent });
+            fanSpeeds.Add(new FanSpeedInfo { speedType = (int)SpeedType.RPM, ReadSupport = true, WriteSupport = true, SpeedControlMode = mode,
+                MinSpeed = 0, MaxSpeed = MaximumFanSpeedRpm, DefaultSpeed = DefaultFanSpeedPercent * MaximumFanSpeedRpm / 100, CurrentSpeed = percent * MaximumFanSpeedRpm / 100 });
+            return Ok;
+        }
+
+        public int SetFanSpeed(int adapterIndex, string udid, int speedType, int speed)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            int percent = speedType == (int)SpeedType.PERCENTAGE ? speed : speedType == (int)SpeedType.RPM ? speed * 100 / MaximumFanSpeedRpm : -1;
+            if (percent < 0 || percent > 100)
+            {
+                return BadParameter;
+            }
+            Keep(Device.Settings, FanSpeedKey, percent);
+            return Ok;
+        }
+
+        public int ResetDefaultFanSpeed(int adapterIndex, string udid)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            Keep(Device.Settings, FanSpeedKey, -1);
+            return Ok;
+        }
+
+        /// <summary>How often the event happened: nothing happens on the simulated adapter by itself.</summary>
+        public int GetOD5CountOfEvent(int adapterIndex, string udid, int eventType, ref int count)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            count = 0;
+            return Ok;
+        }
+
+        public int PMSetFeatureSettings(int adapterIndex, string udid, int featureId, bool enable)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            Keep(Device.Settings, "OD5.Feature." + featureId, enable);
+            return Ok;
+        }
+    }
+}
