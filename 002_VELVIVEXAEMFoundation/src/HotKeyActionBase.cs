@@ -86,6 +86,7 @@ namespace VELVIVEX.AEM.Foundation
             // May be null when the constructor was given a delegate that is not a
             // HotKeyActionHandler; check before invoking.
             get { return _action; }
+            set { _action = value; }
         }
 
         /// <summary>

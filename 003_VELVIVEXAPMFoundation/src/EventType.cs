@@ -16,7 +16,10 @@ namespace VELVIVEX.APM.Foundation
 		StartMenu=128,
 		QuickLaunch=256,
 		Other=512,
-		All=1023
+		All=1023,
+		// The names the profile manager uses: the logon profile is triggered by the logon system event.
+		EventTypeUnknown=0,
+		logon=SystemEvent
 	}
 	#endregion
 }

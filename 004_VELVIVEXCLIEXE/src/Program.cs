@@ -5,6 +5,8 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Trunk.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("AEM.Tests")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Client.Tests")]
 
 namespace VELVIVEX.CLI.EXE
 {

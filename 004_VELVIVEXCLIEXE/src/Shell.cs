@@ -2,6 +2,7 @@ using System;
 using System.Reflection;
 using System.Collections;
 using System.Collections.Specialized;
+using System.Threading;
 using System.Windows.Forms;
 
 using VELVIVEX.CLI.Foundation;
@@ -53,7 +54,7 @@ namespace VELVIVEX.CLI.EXE
 
 	#region  Attributes
 
-		private ComponentsI Component = null;
+		private object Component = null;				// a ComponentsI of the older generation, or an HComponent
 		private DomainRefs componentDR = null;
 		protected ListDictionary casteList = new ListDictionary();
 		private ResManager _ACEResourceManager;			// with current static idea of delegation, the Component should only access this
@@ -106,7 +107,9 @@ namespace VELVIVEX.CLI.EXE
 			{
 				// Initialize needs a non-null configuration tree here, and GetComponentFileName
 				// needs one during LoadComponent as well.
-				if (Component.Initialize(xc.Castes as XCastes))
+				ComponentsI componentsI = Component as ComponentsI;
+				HComponent hComponent = Component as HComponent;
+				if (componentsI != null ? componentsI.Initialize(xc.Castes as XCastes) : hComponent != null && hComponent.Initialize(xc.Castes))
 				{
 					fInitResult = true;
 				}
@@ -137,8 +140,8 @@ namespace VELVIVEX.CLI.EXE
 					// Run blocks until the component returns. Destroy is called only after a
 					// normal return. An exception skips both Destroy calls and is reported, yet
 					// Run still returns true.
-					Component.Run();
-					Component.Destroy();
+					if (Component is ComponentsI) ((ComponentsI)Component).Run(); else ((HComponent)Component).Run();
+					((HCCAA)Component).Destroy();
 
 					// destroy the foreign domain and return this thread to the work of the OS.
 					if (componentDR != null)
@@ -170,9 +173,9 @@ namespace VELVIVEX.CLI.EXE
 		/// </summary>
 		/// <param name="componentName"></param>
 		/// <returns></returns>
-		private ComponentsI LoadComponent(string componentName)
+		private object LoadComponent(string componentName)
 		{
-			ComponentsI newComponent = null;
+			object newComponent = null;
 			try
 			{
 				// In a client shell this returns the current domain with a null loader. The
@@ -193,6 +196,10 @@ namespace VELVIVEX.CLI.EXE
 					string fileName = GetComponentFileName(componentName) + ".dll";
 					string className= COMPONENT_NAMESPACE + componentName
 						+ "." + componentName;
+					string[] options = (string[])startupOptions.ToArray(typeof(string));
+					// A component of the newest generation is built from its arguments and its host's event,
+					// an older one from this shell and its arguments.
+					bool fromArgs = null != Assembly.LoadFrom(fileName).GetType(className, true).GetConstructor(new Type[] { typeof(string[]), typeof(AutoResetEvent) });
 					// The shell is passed to the component constructor. Shell derives from MBRO,
 					// so a component in another domain can call back into the shell.
 					newComponent = appDomain.CreateInstanceFromAndUnwrap(
@@ -201,11 +208,11 @@ namespace VELVIVEX.CLI.EXE
 						false,						 	// ignoreCase
 						BindingFlags.Default,			// bindingFlags
 						null,							// Binder
-						new object[] { this, (string[])startupOptions.ToArray(typeof(string)) },	// args	- call constructor
+						fromArgs ? new object[] { options, new AutoResetEvent(false) } : new object[] { this, options },	// args	- call constructor
 						null,							// culture
 						null,							// activationAttributes
 						null							// securityInfo
-					) as ComponentsI;
+					);
 				}
 			}
 			catch ( Exception e )
@@ -219,16 +226,16 @@ namespace VELVIVEX.CLI.EXE
 		/// <summary>
 		///	This Method instantiates a CASTE into another
 		///	AppDomain
-		///			override signature: (CastesI outCaste, string casteName)
+		///			override signature: (HCaste outCaste, string casteName)
 		/// </summary>
 		/// <param name="casteName"></param>
 		/// <returns></returns>
-		public virtual CastesI LoadCaste(string casteName)
+		public virtual HCaste LoadCaste(string casteName)
 		{
 			IHK theHK = null;
 
 			AppDomain castesAppDomain;
-			CastesI newCaste = null;
+			HCaste newCaste = null;
 
 			// NON-ASM-QUALIFIED NAME - <file> </file><
 			string fileName = GetCasteFileName(casteName);
@@ -267,7 +274,7 @@ namespace VELVIVEX.CLI.EXE
 					string sName = PRIRETIA_NAMESPACE + fileName + "." + casteName;
 					// Every caste gets the same Component as its constructor argument. The
 					// constructor is looked up by a matching signature, so each caste type needs a
-					// public constructor taking a ComponentsI-compatible argument.
+					// public constructor taking an HComponent argument.
 					newCaste = castesAppDomain.CreateInstanceFromAndUnwrap(
 						sFile,											// assembly
 						sName,											// typename
@@ -278,7 +285,7 @@ namespace VELVIVEX.CLI.EXE
 						null,											// culture
 						null,											// activationAttributes
 						null											// securityAttributes
-					) as CastesI;
+					) as HCaste;
 
 					// register hotkey actions
 					Type type = newCaste.GetType();
@@ -311,7 +318,7 @@ namespace VELVIVEX.CLI.EXE
 									{
 										HotKeyActionCaste hkac =
 											new HotKeyActionCaste(
-												newCaste.sCaste.name, 
+												newCaste.name, 
 												hkah.ActionName, Keys.None, 
 												HotKeyConstants.HotKeyModifiers.None, 
 												hkad);
@@ -376,7 +383,7 @@ namespace VELVIVEX.CLI.EXE
 		///	(c) unloading the AppDomain
 		/// </summary>
 		///	<param name="outCaste"></param>
-        public virtual void UnloadCaste(CastesI outCaste)
+        public virtual void UnloadCaste(HCaste outCaste)
 		{
 			// The lookup key is the caste's ToString(). LoadCaste stores entries under
 			// PRIRETIA_NAMESPACE + file + "." + casteName, so the caste must return that full type
@@ -480,7 +487,7 @@ namespace VELVIVEX.CLI.EXE
 					false,													// ignorecase
 					BindingFlags.CreateInstance,							// bindingFlags
 					null,													// binder
-					new object[] { Services.thisServices },					// args
+					new object[] { Services.thisServices, Services.shellType },					// args
 					null,													// culture
 					null,													// activationAttributes
 					null													// securityAttributes

@@ -6,7 +6,7 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using System.Globalization;
 
-namespace VELVIVEX.CLI.Component.Client.Shared
+namespace VELVIVEX.CLI.Component.Client.Shared.Private
 {
     /// <summary>
     /// Base for client windows: connects to the runtime, picks branding, can start hidden, and
@@ -55,7 +55,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
             private NotifyLanguage _LanguageChanged;
             private NotifySkin _SkinMolting;
             private NotifyComponent _ComponentChanges;
-            private NotifyComponent _ComponentExiting;
+            private NotifyComponentVoid _ComponentExiting;
             private NotifyComponent _ComponentUpdated;
 
             private System.DateTime startTime = System.DateTime.Now;
@@ -64,13 +64,20 @@ namespace VELVIVEX.CLI.Component.Client.Shared
             public System.DateTime clientStartTime = System.DateTime.Now;
             public System.DateTime startTimeInHiddenMode = System.DateTime.Now;
 
-            protected abstract void ShowClient();
+            protected abstract void ShowClient(string[] args);
+            protected abstract void HideClient();
+            protected abstract void DerivedPleaseExit();
+            protected abstract void DerivedDetection();
+            /// <summary>
+            /// True for a client that does not wait hidden when it is started with "-hide".
+            /// </summary>
+            protected virtual bool ExitInAutoStartMode() { return false; }
 
             /// <summary>
             /// While the hidden loop is running, Show only ends that loop so Run goes on to build
             /// the UI; otherwise it shows the client directly.
             /// </summary>
-            public void Show()
+            public override void Show(string[] args)
             {
                 if (wakeMeUp)
                 {
@@ -81,15 +88,42 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     ClientUIComponent.context.ExitThread();
                     return;
                 }
-                ShowClient();
+                ShowClient(args);
+            }
+
+            public override void Hide()
+            {
+                HideClient();
+            }
+
+            public override void ShowMinimize()
+            {
+                SetWindowState(FormWindowState.Minimized);
+            }
+
+            public override void ShowNormal()
+            {
+                SetWindowState(FormWindowState.Normal);
+            }
+
+            /// <summary>
+            /// Sets the state of the client's window on the window's thread; nothing while there is none.
+            /// </summary>
+            private void SetWindowState(FormWindowState state)
+            {
+                Form form = control as Form;
+                if (form != null && !form.IsDisposed)
+                {
+                    form.BeginInvoke((MethodInvoker)delegate { form.WindowState = state; });
+                }
             }
 
             /// <summary>
             /// Tries ConnectToObject("Runtime") up to 4 times, sleeping 1 second after each miss,
             /// so startup can wait about 4 seconds before the error is reported.
             /// </summary>
-            public ClientUIComponent(string MyName, VELVIVEX.CLI.Foundation.IShell iShell, string[] args, object lockCCAA_)
-                : base(MyName, iShell, args, lockCCAA_)
+            public ClientUIComponent(string MyName, string[] args, object lockCCAA_, AutoResetEvent cccContext)
+                : base(MyName, args, lockCCAA_, cccContext)
             {
                 bool found = false;
                 int tries = 0;
@@ -170,13 +204,13 @@ namespace VELVIVEX.CLI.Component.Client.Shared
 
             #region Component Notification Methods
             // Notify Client that component has changes.
-            private void NotifyComponentClient(NotifyComponent client)
+            private void NotifyComponentClient(Delegate client, params object[] parameters)
             {
                 try
                 {
                     // A throwing subscriber is logged and skipped, so the remaining subscribers
                     // are still notified.
-                    client.DynamicInvoke(noParameters);
+                    client.DynamicInvoke(parameters);
                 }
                 catch (Exception ex)
                 {
@@ -269,6 +303,10 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                         string s2 = "-hide";
                         if (s1 == s2)
                         {
+                            if (ExitInAutoStartMode())
+                            {
+                                return false;
+                            }
                             this.onHold = true;
                             break;
                         }
@@ -284,7 +322,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                 {
                     That that = new That(this);
                     bool restart = false;
-                    NotifyComponent notifyC = new NotifyComponent(new ComponentExiting(that).NotifyComponentExiting);
+                    NotifyComponentVoid notifyC = new NotifyComponentVoid(new ComponentExiting(that).NotifyComponentExiting);
                     NotifyCCAA myC = new NotifyCCAA(new ValueUpdated(that).NotifyValueUpdated);
 
                     do
@@ -334,7 +372,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                         // New handler objects are made for every pass because they capture the
                         // control that Create_UI just built; Cleanup sets them back to null.
                         notifyComponentChanges = new NotifyComponent((new ComponentChanges(this, control)).NotifyComponentChanges);
-                        notifyComponentExiting = new NotifyComponent((myComponentExiting = new ComponentExiting(this, control)).NotifyComponentExiting);
+                        notifyComponentExiting = new NotifyComponentVoid((myComponentExiting = new ComponentExiting(this, control)).NotifyComponentExiting);
                         notifyComponentUpdated = new NotifyComponent((new ComponentUpdated(this, control)).NotifyComponentUpdated);
                         notifyLanguageChanged = new NotifyLanguage((new LanguageChanged(this, control)).NotifyLanguageChanged);
                         notifySkinMolting = new NotifySkin((new SkinMolting(this, control)).NotifySkinMolting);
@@ -349,6 +387,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                         if ((onHold && !restart && FirstTime) || (!onHold)) // after fist time we only run ONCE client is visible or not.
                         {
                             _IRuntime.AutoDetect();
+                            DerivedDetection();
                         }
 
                         try
@@ -398,7 +437,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
             protected abstract void PreRun();
 
 
-            protected abstract string GetPRIRETIABrandingName();
+            protected virtual string GetPRIRETIABrandingName() { return null; }
 
             /// <summary>
             /// Observer used only during the hidden wait: an exit notice ends the wait, and any
@@ -431,7 +470,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     }
                 }
 
-                public void NotifyeeValueUpdated(SCCAA newSCAA)
+                public void NotifyeeValueUpdated(INamed sender, SCCAA newSCAA)
                 {
                     if (firstTime)
                     {
@@ -457,7 +496,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     {
                         for (int index = 0; index < CountOfCastes; index++)
                         {
-                            XCaste xCaste = CasteList.Get(index);
+                            XCasteBase xCaste = CasteList.Get(index);
                             if (xCaste != null)
                             {
                                 HCaste hCaste = xCaste.RefCaste;
@@ -492,7 +531,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     {
                         for (int index = 0; index < CountOfCastes; index++)
                         {
-                            XCaste xCaste = CasteList.Get(index);
+                            XCasteBase xCaste = CasteList.Get(index);
                             if (xCaste != null)
                             {
                                 HCaste hCaste = xCaste.RefCaste;
@@ -605,6 +644,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     T.IsBackground = true;
                     T.Name = "PleaseExit";
                     T.Start();
+                    DerivedPleaseExit();
                 }
             }
             public void NotifyeeSkinMolting(Flesh newSkin)
@@ -660,7 +700,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                 }
             }
 
-            public void NotifyeeComponentChanges()
+            public void NotifyeeComponentChanges(SComponent newSComponent)
             {
                 if (_ComponentChanges != null)
                 {
@@ -671,7 +711,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     }
                     foreach (Delegate d in delegates)
                     {
-                        NotifyComponentClient(d as NotifyComponent);
+                        NotifyComponentClient(d, newSComponent);
                     }
                 }
             }
@@ -689,12 +729,12 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     }
                     foreach (Delegate d in delegates)
                     {
-                        NotifyComponentClient(d as NotifyComponent);
+                        NotifyComponentClient(d, noParameters);
                     }
                 }
             }
 
-            public void NotifyeeComponentUpdated()
+            public void NotifyeeComponentUpdated(SComponent newSComponent)
             {
                 if (_ComponentUpdated != null)
                 {
@@ -705,7 +745,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     }
                     foreach (Delegate d in delegates)
                     {
-                        NotifyComponentClient(d as NotifyComponent);
+                        NotifyComponentClient(d, newSComponent);
                     }
                 }
             }
@@ -730,7 +770,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                         }
                         else
                         {
-                            NotifyComponentClient(value);
+                            NotifyComponentClient(value, IRuntime.Get());
                         }
                     }
                 }
@@ -746,7 +786,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     }
                 }
             }
-            public event NotifyComponent ComponentExiting
+            public event NotifyComponentVoid ComponentExiting
             {
                 // No immediate notification here: invoking an exit handler on subscribe would
                 // signal a false shutdown.
@@ -756,7 +796,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                     lock (LockComponentExiting)
                     {
                         first = null == _ComponentExiting;
-                        _ComponentExiting = (NotifyComponent)Delegate.Combine(_ComponentExiting, value);
+                        _ComponentExiting = (NotifyComponentVoid)Delegate.Combine(_ComponentExiting, value);
                         if (first)
                         {
                             AddFirstNotifyComponentExiting();
@@ -767,7 +807,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                 {
                     lock (LockComponentExiting)
                     {
-                        _ComponentExiting = (NotifyComponent)Delegate.Remove(_ComponentExiting, value);
+                        _ComponentExiting = (NotifyComponentVoid)Delegate.Remove(_ComponentExiting, value);
                         if (_ComponentExiting == null)
                         {
                             RemoveLastNotifyComponentExiting();
@@ -790,7 +830,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
                         }
                         else
                         {
-                            NotifyComponentClient(value);
+                            NotifyComponentClient(value, IRuntime.Get());
                         }
                     }
                 }
@@ -879,7 +919,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
             private readonly object LockComponentUpdated = new object();
 
             private NotifyComponent notifyComponentChanges;
-            private NotifyComponent notifyComponentExiting;
+            private NotifyComponentVoid notifyComponentExiting;
             private NotifyComponent notifyComponentUpdated;
             private NotifyLanguage notifyLanguageChanged;
             private NotifySkin notifySkinMolting;
@@ -973,7 +1013,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
             private bool CheckOEMBranding()
             {
                 bool found = false;
-                string brand = VELVIVEX.LOG.Foundation.Services.ReadSettingFromSystem(new string[] { "Software\\PRIRETIA\\ACE" }, "Brand");
+                string brand = VELVIVEX.LOG.Foundation.Services.ReadSettingFromSystem(null, "Brand");
                 if ((brand != null) && (brand.Length > 0))
                 {
                     brandName = brand;

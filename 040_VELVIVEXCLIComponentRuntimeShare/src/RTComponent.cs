@@ -12,7 +12,7 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared
     {
         public const string NullCasteList = "Null casteList";
 
-        protected readonly string[] Args;
+        public string[] Args { get; }
 
         private readonly DateTime
             StartTime = DateTime.Now;
@@ -41,9 +41,15 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared
 
         public abstract void PleaseExit();
 
-        private XCastes _CasteList;
+        public abstract bool ResumeNeeded();
+        public abstract void Show(string[] args);
+        public abstract void Hide();
+        public abstract void ShowMinimize();
+        public abstract void ShowNormal();
 
-        public XCastes CasteList
+        private XCastesBase _CasteList;
+
+        public XCastesBase CasteList
         {
             get { return _CasteList; }
             set { _CasteList = value; }
@@ -60,7 +66,7 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared
         /// Returns true if at least one caste initializes, or if the list is empty. A null list
         /// returns false. The component is published in every case, even on failure.
         /// </summary>
-        public bool Initialize(XCastes castes_)
+        public bool Initialize(XCastesBase castes_)
         {
             bool ok = false;
 
@@ -75,7 +81,7 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared
                     {
                         try
                         {
-                            XCaste caste = CasteList.Get(index);
+                            XCasteBase caste = CasteList.Get(index);
                             if (null != caste)
                             {
                                 string name = caste.Name;
@@ -130,7 +136,7 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared
                 Services.LogError("Null Parameters: ");
             }
             // Publishing happens even when no caste loaded, so the component can still be found.
-            Services.PublishObject(this, "Component." + _Name);
+            Services.PublishObject(this, "Component." + _name);
             return ok;
         }
 
@@ -146,7 +152,7 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared
                     var step = "";
                     try
                     {
-                        XCaste caste = CasteList.Get(index);
+                        XCasteBase caste = CasteList.Get(index);
                         if (null != caste)
                         {
                             var hCaste = caste.RefCaste;
@@ -200,7 +206,7 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared
                         var hCaste = caste.RefCaste;
                         if (null != hCaste)
                         {
-                            names[i] = hCaste.CoreName;
+                            names[i] = hCaste.InstanceName;
                         }
                     }
                 }

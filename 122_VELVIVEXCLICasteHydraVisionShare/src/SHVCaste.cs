@@ -6,6 +6,10 @@ namespace VELVIVEX.CLI.Caste.HydraVision.Shared
   [Serializable]
   public sealed partial class SHVCaste : SCaste
   {
+    public static readonly string CasteName;
+    public readonly IComponent IComponent;
+    public readonly Samplefeature1_Feature Samplefeature1;
+
     static SHVCaste()
     {
        CasteName = "HydraVision";
@@ -15,7 +19,7 @@ namespace VELVIVEX.CLI.Caste.HydraVision.Shared
     /// hasChanges and hasUpdated are set by the base call and then passed to Samplefeature1, so the
     /// component and its feature share one tracker pair.
     /// </summary>
-    public SHVCaste(ICaste iCaste, IComponent iComponent, out Tracking hasChanges, out Tracking hasUpdated, out Secured<bool, Value_bool> samplefeature1_Current, out Secured<bool, Value_bool> samplefeature1_Default, out Secured<Usability, Value_Usability> usabilitySamplefeature1, bool nulldriver, out Secured<Usability, Value_Usability> usability) : base(SHVCaste.CasteName, iCaste, ref hasChanges, ref hasUpdated, ProfileControllingOptions.None, nulldriver, ref usability)
+    public SHVCaste(ICaste iCaste, IComponent iComponent, out Tracking hasChanges, out Tracking hasUpdated, out Secured<bool, Value_bool> samplefeature1_Current, out Secured<bool, Value_bool> samplefeature1_Default, out Secured<Usability, Value_Usability> usabilitySamplefeature1, bool nulldriver, out Secured<Usability, Value_Usability> usability) : base(SHVCaste.CasteName, iCaste, out hasChanges, out hasUpdated, ProfileControllingOptions.None, nulldriver, out usability)
     {
        IComponent = iComponent;
        // Must follow the base call, because the trackers it receives are only assigned there.

@@ -10,12 +10,14 @@ namespace VELVIVEX.CLI.Caste.HydraVision.Shared
   [Serializable]
   public sealed class Samplefeature1_Control : Writeable<bool, Value_bool>
   {
+    public static readonly string MyName;
+
     static Samplefeature1_Control()
     {
       MyName = "Samplefeature1_Control";
     }
 
-    internal Samplefeature1_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue) : base(Samplefeature1_Control.MyName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+    internal Samplefeature1_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue) : base(Samplefeature1_Control.MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
     {
     }
 

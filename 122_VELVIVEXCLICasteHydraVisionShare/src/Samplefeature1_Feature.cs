@@ -6,12 +6,15 @@ namespace VELVIVEX.CLI.Caste.HydraVision.Shared
   [Serializable]
   public sealed partial class Samplefeature1_Feature : Feature
   {
+    public static readonly string MyName;
+    public readonly Samplefeature1_Control Control;
+
     static Samplefeature1_Feature()
     {
        MyName = "Samplefeature1";
     }
 
-    internal Samplefeature1_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue) : base(Samplefeature1_Feature.MyName, hasChanges, hasUpdated, ref usability)
+    internal Samplefeature1_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue) : base(Samplefeature1_Feature.MyName, hasChanges, hasUpdated, out usability)
     {
        // Passing the feature's own trackers means an edit to the control is recorded where edits
        // to the feature are.

@@ -10,12 +10,14 @@ namespace VELVIVEX.CLI.Caste.HydraVision.Shared
   [Serializable]
   public sealed class Samplefeature2_Control : Writeable<bool, Value_bool>
   {
+    public static readonly string MyName;
+
     static Samplefeature2_Control()
     {
       MyName = "Samplefeature2_Control";
     }
 
-    internal Samplefeature2_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue) : base(Samplefeature2_Control.MyName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+    internal Samplefeature2_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue) : base(Samplefeature2_Control.MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
     {
     }
 

@@ -10,6 +10,9 @@ namespace VELVIVEX.CLI.Caste.Platform.Shared
     [Serializable]
     public sealed class PlatformFeature1_Feature : Feature
     {
+        public static readonly string MyName;
+        public readonly PlatformFeature1_Control Control;
+
         internal PlatformFeature1_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue) : base(MyName, hasChanges, hasUpdated, out usability)
         {
             // Passing the same trackers to the control lets its value changes show up in the

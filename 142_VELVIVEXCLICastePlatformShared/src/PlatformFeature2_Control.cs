@@ -10,6 +10,8 @@ namespace VELVIVEX.CLI.Caste.Platform.Shared
     [Serializable]
     public sealed class PlatformFeature2_Control : Writeable<bool, Value_bool>
     {
+        public static readonly string MyName;
+
         internal PlatformFeature2_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue)
             : base(MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
         {

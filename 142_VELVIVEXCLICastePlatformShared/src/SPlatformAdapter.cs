@@ -9,6 +9,8 @@ namespace VELVIVEX.CLI.Caste.Platform.Shared
     [Serializable]
     public sealed class SPlatformAdapter : SAdapter
     {
+        public readonly PlatformFeature2_Feature PlatformFeature2;
+
         /// <summary>
         /// usabilityPlatformFeature2 is assigned by the base and then reassigned by the feature, so
         /// callers end up with the feature's usability handle.

@@ -9,6 +9,10 @@ namespace VELVIVEX.CLI.Caste.Platform.Shared
     [Serializable]
     public sealed class SPlatformCaste : SCaste
     {
+        public static readonly string CasteName;
+        public readonly IComponent IComponent;
+        public readonly PlatformFeature1_Feature PlatformFeature1;
+
         /// <summary>
         /// usabilityPlatformFeature1 is set by the base and then reassigned by the feature, so
         /// callers receive the feature's usability handle.

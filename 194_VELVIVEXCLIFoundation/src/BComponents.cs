@@ -79,7 +79,7 @@ namespace VELVIVEX.CLI.Foundation
 								string sName = caste.Name;
 								if (sName != null)
 								{
-									CastesI cideas = shellReference.LoadCaste(caste.Name);
+									CastesI cideas = shellReference.LoadCaste(caste.Name) as CastesI;
 									if (cideas != null)
 									{
 										// The caste is recorded in refCaste before Create runs, so
@@ -99,7 +99,7 @@ namespace VELVIVEX.CLI.Foundation
 										{
 											// A caste whose Initialize fails is unloaded at once
 											// and never gets a refCaste.
-											shellReference.UnloadCaste(cideas);
+											shellReference.UnloadCaste(cideas as HCaste);
 										}
 									}
 									else
@@ -161,7 +161,7 @@ namespace VELVIVEX.CLI.Foundation
 								sStep = "Cleanup";
 								cideas.Cleanup();
 								sStep = "Unload";
-								shellReference.UnloadCaste(cideas);
+								shellReference.UnloadCaste(cideas as HCaste);
 							}
 						}
 						else

@@ -13,8 +13,9 @@ namespace VELVIVEX.CLI.Foundation
         protected readonly Tracking HasUpdated;
         private readonly Secured<Usability, Value_Usability> Usability_;
 
-        protected IWriteable[] Writeables = new IWriteable[0];
+        public IWriteable[] Writeables = new IWriteable[0];
         protected IImmutable[] Immutables = new IImmutable[0];
+        protected ProfileControllingOptions ProfileControlling_;
 
         public bool Active { get { return Usability_.Value.Value.Active; } }
 

@@ -12,6 +12,7 @@ namespace VELVIVEX.CLI.Foundation
 
         void Apply();
         void Apply(ApplyType applyType);
+        void Apply(ApplyType applyType, bool logonProfile);
         void Apply(Dictionary<string, object> data);
 
         void Refresh();
@@ -20,6 +21,7 @@ namespace VELVIVEX.CLI.Foundation
         void Factory();
         void Cancel();
         void Detect();
+        void AutoDetect();
         void Revert();
         void Revert(string casteName, string aspectName, string[] arguments);
         void Accept();
@@ -38,7 +40,9 @@ namespace VELVIVEX.CLI.Foundation
         Tongue Language { get; set; }
         event NotifyLanguage LanguageChanged;
 
-        Flesh Skin { get; }
+        Flesh[] Skins { get; }
+        Flesh Skin { get; set; }
+        event NotifySkin SkinMolting;
 
         event NotifyComponentVoid ComponentExiting;
         event NotifyComponent ComponentChanges;

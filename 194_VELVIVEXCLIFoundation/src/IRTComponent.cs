@@ -6,7 +6,7 @@ namespace VELVIVEX.CLI.Foundation
   /// the recipe engine to control the process flow of
   /// RT-component instantiation and execution.
   /// </summary>
-  public interface IRTComponent
+  public interface IRTComponent : IComponent
   {
     /// <summary>
     /// Recipe engine signals a configuration change.

@@ -16,8 +16,8 @@ namespace VELVIVEX.CLI.Foundation
     public interface IShell
     {
         ResManager ACEResourceManager { get; }
-        CastesI LoadCaste(string casteName);
-        void UnloadCaste(CastesI outCaste);
+        HCaste LoadCaste(string casteName);
+        void UnloadCaste(HCaste outCaste);
         ArrayList GetStartupOptions();
         bool IsStartupOption(string sOption);
     }

@@ -11,6 +11,11 @@ namespace VELVIVEX.CLI.Foundation
     public interface INamed
     {
         string name { get; }
+        string InstanceName { get; }
+        /// <summary>
+        /// The name that stays the same across versions and languages; stored settings are keyed by it.
+        /// </summary>
+        string PersistentID { get; }
     }
 
     /// <summary>
@@ -26,6 +31,16 @@ namespace VELVIVEX.CLI.Foundation
         }
 
         public string name
+        {
+            get { return _name; }
+        }
+
+        public string InstanceName
+        {
+            get { return _name; }
+        }
+
+        public string PersistentID
         {
             get { return _name; }
         }
@@ -59,6 +74,16 @@ namespace VELVIVEX.CLI.Foundation
         }
 
         public string name
+        {
+            get { return _name; }
+        }
+
+        public string InstanceName
+        {
+            get { return _name; }
+        }
+
+        public string PersistentID
         {
             get { return _name; }
         }

@@ -12,5 +12,7 @@ namespace VELVIVEX.CLI.Foundation
         None = 0x0
         , UserLogon = 0x1
         , Named = 0x4
+        , PlatformFeature1 = UserLogon | Named
+        , PlatformFeature2 = UserLogon | Named
     }
 }

@@ -32,6 +32,10 @@ namespace VELVIVEX.CLI.Foundation {
 		/// </summary>
 		protected VELVIVEX.CLI.Foundation.ProfileControllingOptions ProfileControlling_;
 		public VELVIVEX.CLI.Foundation.ProfileControllingOptions ProfileControlling { get { return ProfileControlling_; } }
+		/// <summary>
+		/// Whether profiles store and apply this state: true when any profile steers it.
+		/// </summary>
+		public bool SupportProfile { get { return ProfileControllingOptions.None != ProfileControlling_; } }
 
 		public Feature[] Features {
 			get { return features_; }

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
-using NEWAEM.Foundation;
+using VELVIVEX.NEWAEM.Foundation;
 
 
 namespace VELVIVEX.CLI.Component.Runtime.Shared.Private

@@ -45,6 +45,20 @@ namespace VELVIVEX.LOG.Foundation
             throw new ApplicationException(message);
         }
 
+        public static void ReportExceptionAndThrowException(Exception exception, string message)
+        {
+            Exception(exception, message);
+            throw new ApplicationException(message, exception);
+        }
+
+        /// <summary>
+        /// Logs that an object the caller needed was missing; the caller goes on.
+        /// </summary>
+        public static void ReportNullObject(string objectName)
+        {
+            LogError("Null object: " + objectName);
+        }
+
         /// <summary>
         /// A domain whose Services came from another domain logs through that domain's Services.
         /// </summary>

@@ -111,6 +111,11 @@ namespace VELVIVEX.LOG.Foundation
             LogMessages.ReportNullArgumentAndThrowException(argumentName);
         }
 
+        public static void ReportErrorAndThrowException(string message)
+        {
+            LogMessages.ReportErrorAndThrowException(message);
+        }
+
         #endregion
 
         #region Settings
@@ -128,9 +133,53 @@ namespace VELVIVEX.LOG.Foundation
             }
         }
 
+        /// <summary>
+        /// The folder of the user's roaming ACE data, with a trailing separator; created when missing.
+        /// </summary>
+        public static string RoamingAppDataPath
+        {
+            get
+            {
+                string path = Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "PRIRETIA"), "ACE") + Path.DirectorySeparatorChar;
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        /// <summary>
+        /// Whether a setting's text says true ("True" in any case, or 1); an unset setting is not true.
+        /// </summary>
+        public static bool TRUE(string value)
+        {
+            bool result;
+            return value != null && (bool.TryParse(value.Trim(), out result) ? result : value.Trim() == "1");
+        }
+
+        /// <summary>
+        /// Whether a setting's text says false ("False" in any case, or 0); an unset setting is not false.
+        /// </summary>
+        public static bool FALSE(string value)
+        {
+            bool result;
+            return value != null && (bool.TryParse(value.Trim(), out result) ? !result : value.Trim() == "0");
+        }
+
         public static bool ReadDismissable(string[] location, string name)
         {
             return Settings.ReadDismissable(location, name);
+        }
+
+        /// <summary>
+        /// A setting of the installation, under HKLM Software\PRIRETIA\ACE\&lt;location&gt;; null when unset.
+        /// </summary>
+        public static string ReadSettingFromSystem(string[] location, string name)
+        {
+            string path = location == null || location.Length == 0 ? Settings.ACEKey : Settings.ACEKey + @"\" + string.Join(@"\", location);
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(path))
+            {
+                object value = key == null ? null : key.GetValue(name);
+                return value == null ? null : value.ToString();
+            }
         }
 
         #endregion
@@ -168,13 +217,30 @@ namespace VELVIVEX.LOG.Foundation
                     properties["port"] = 0;
                     properties["bindTo"] = Address;
                     properties["name"] = "ACE." + Name;
-                    channel = new TcpChannel(properties, null, null);
+                    // State objects and delegates handed across refer back to objects of the process that sent them.
+                    BinaryServerFormatterSinkProvider formatter = new BinaryServerFormatterSinkProvider();
+                    formatter.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                    channel = new TcpChannel(properties, new BinaryClientFormatterSinkProvider(), formatter);
                     ChannelServices.RegisterChannel(channel, false);
                 }
                 UnPublish(objectName);
+                // An object is marshalled once; a further name for it (the Runtime is also "Component.Runtime")
+                // points at the same URL.
+                string url = null;
+                foreach (KeyValuePair<string, object> name in published)
+                {
+                    if (ReferenceEquals(name.Value, obj))
+                    {
+                        url = File.ReadAllText(ObjectFile(name.Key));
+                        break;
+                    }
+                }
                 published[objectName] = obj;
-                string uri = RemotingServices.Marshal(obj, objectName).URI;
-                File.WriteAllText(ObjectFile(objectName), channel.GetUrlsForUri(uri)[0]);
+                if (url == null)
+                {
+                    url = channel.GetUrlsForUri(RemotingServices.Marshal(obj, objectName).URI)[0];
+                }
+                File.WriteAllText(ObjectFile(objectName), url);
             }
         }
 
@@ -212,13 +278,24 @@ namespace VELVIVEX.LOG.Foundation
             }
         }
 
+        public static void UnPublishObject(string objectName)
+        {
+            lock (published)
+            {
+                UnPublish(objectName);
+            }
+        }
+
         private static void UnPublish(string objectName)
         {
             object obj;
             if (published.TryGetValue(objectName, out obj))
             {
                 published.Remove(objectName);
-                RemotingServices.Disconnect((MarshalByRefObject)obj);
+                if (!published.ContainsValue(obj))
+                {
+                    RemotingServices.Disconnect((MarshalByRefObject)obj);
+                }
                 File.Delete(ObjectFile(objectName));
             }
         }

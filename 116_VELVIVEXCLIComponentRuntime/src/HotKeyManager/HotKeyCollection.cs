@@ -5,14 +5,9 @@ using VELVIVEX.AEM.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Runtime;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Component;
-using VELVIVEX.CLI.Foundation.Service;
-using VELVIVEX.CLI.Foundation.Service.ResultFileManagement;
-using VELVIVEX.CLI.Foundation.Service.CaseFileManagement;
 using VELVIVEX.CLI.Component.Runtime.Shared;
 
 // Caste
-using VELVIVEX.Graphics;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager

@@ -7,14 +7,8 @@ using VELVIVEX.AEM.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Runtime.Shared;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Component;
-using VELVIVEX.CLI.Foundation.Service;
-using VELVIVEX.CLI.Foundation.Service.ResultFileManagement;
-using VELVIVEX.CLI.Foundation.Service.CaseFileManagement;
-using VELVIVEX.APM.Foundation.Private;
 
 // Caste
-using VELVIVEX.Graphics;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 
 

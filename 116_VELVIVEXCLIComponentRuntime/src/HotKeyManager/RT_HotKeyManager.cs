@@ -9,7 +9,7 @@ using aem = VELVIVEX.AEM.Foundation;
 using apm = VELVIVEX.APM.Foundation;
 using atti = VELVIVEX.LOG.Foundation.Private;
 using atic = VELVIVEX.LOG.Foundation;
-using aclis = VELVIVEX.CLI.Component.Runtime.Shared;
+using aclis = VELVIVEX.CLI.Foundation;
 
 namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
 {

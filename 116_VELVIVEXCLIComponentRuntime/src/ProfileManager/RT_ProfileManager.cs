@@ -7,7 +7,6 @@ using System.Xml;
 using Microsoft.Win32;
 
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Implementation.CLI_DI_Runtime_8;
 using VELVIVEX.APM.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using System.Globalization;
@@ -23,7 +22,7 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
     /// </summary>
     #region RT_ProfileManager
     internal sealed class RT_ProfileManager : VELVIVEX.CLI.Foundation.Private.CCAA,
-        VELVIVEX.APM.Foundation.IPM
+        VELVIVEX.APM.Foundation.IPM, VELVIVEX.APM.Foundation.IProfileManager
     {
         /// <summary>
         /// Lower-case registry path prefix that ApplyInstallProfile rewrites into
@@ -388,6 +387,11 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
         {
             // The result of ApplyByName is dropped; an unknown name is silently ignored.
             this.ApplyByName(profileName);
+        }
+
+        public void ApplyNamedProfile(string profileName)
+        {
+            this.ApplyProfile(profileName);
         }
 
         /// <summary>
@@ -1574,7 +1578,7 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
         /// Runs on each runtime update outside Apply. It launches a pending application once, then
         /// re-snapshots the logon profile and rewrites the file.
         /// </summary>
-        private void Runtime_Updated()
+        private void Runtime_Updated(SComponent newSComponent)
         {
             lock (userProfile)
             {

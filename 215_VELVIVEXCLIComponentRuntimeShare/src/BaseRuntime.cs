@@ -1,0 +1,267 @@
+using System;
+using System.Xml;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+
+namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
+{
+    /// <summary>
+    /// Outcome of an aspect type's static Check on one adapter.
+    /// </summary>
+    public enum CheckType
+    {
+        CheckType_Unknown,
+        CheckType_Success
+    }
+
+    /// <summary>
+    /// A runtime aspect as its adapter and clients reach it.
+    /// </summary>
+    public interface IRTAspect : IAspect
+    {
+    }
+
+    /// <summary>
+    /// A runtime adapter; Destroying is set while its caste tears it down.
+    /// </summary>
+    public interface IRTAdapter : IAdapter
+    {
+        bool Destroying { get; }
+    }
+
+    /// <summary>
+    /// Base of the runtime castes, adapters and aspects: every public action takes LockCCAA around its Do*
+    /// step, then notifies the listeners and the component outside the lock.
+    /// </summary>
+    public abstract class BaseRuntime : VELVIVEX.CLI.Foundation.Private.CCAA
+    {
+        protected abstract void PreNotify();
+        protected abstract void PostNotify();
+        protected abstract void DoApply();
+        protected abstract void DoRefresh();
+        protected abstract void DoCancel();
+        protected abstract void DoFactory();
+        protected abstract SCCAA DoGet();
+        protected abstract void DoPut(SCCAA sCCAA);
+        /// <summary>
+        /// The live state, where DoGet hands out a copy.
+        /// </summary>
+        protected abstract SCCAA DoRealGet();
+
+        protected virtual void DoDetect() { }
+        protected virtual void DoRevert() { }
+        protected virtual void DoReconstruct() { }
+        protected virtual bool DoRestore() { return false; }
+        protected virtual void DoKeep() { }
+        protected virtual bool DoIsRestoreAvailable() { return false; }
+        protected virtual bool DoIsRebootRequire() { return false; }
+        protected virtual bool IamUnApplied() { return false; }
+
+        /// <summary>
+        /// Null when the component is not a runtime component.
+        /// </summary>
+        protected readonly IRTComponent IRTComponent;
+
+        /// <summary>
+        /// Handed to the state constructors as out parameters; the state marks them dirty on a change.
+        /// </summary>
+        protected Tracking HasChanges;
+        protected Tracking HasUpdated;
+        protected ProfileControllingOptions ProfileControlling_;
+        protected bool NullDriver;
+
+        private NotifyCCAA ValueChanges_;
+        private NotifyCCAA ValueUpdated_;
+
+        protected BaseRuntime(string name, HComponent hComponent, object lockCCAA)
+            : base(name, lockCCAA)
+        {
+            if (hComponent == null) { LogMessages.ReportNullArgumentAndThrowException("hComponent"); }
+            if (lockCCAA == null) { LogMessages.ReportNullArgumentAndThrowException("lockCCAA"); }
+            IRTComponent = hComponent as IRTComponent;
+        }
+
+        protected bool MadeChanges
+        {
+            get { return HasChanges != null && HasChanges.Dirty; }
+        }
+
+        protected bool MadeUpdated
+        {
+            get { return HasUpdated != null && HasUpdated.Dirty; }
+        }
+
+        #region Actions
+
+        public virtual void Apply() { lock (LockCCAA) { DoApply(); } ChangeAndNotify(); }
+        public virtual void Refresh() { lock (LockCCAA) { DoRefresh(); } ChangeAndNotify(); }
+        public virtual void Cancel() { lock (LockCCAA) { DoCancel(); } ChangeAndNotify(); }
+        public virtual void Factory() { lock (LockCCAA) { DoFactory(); } ChangeAndNotify(); }
+        public virtual void Detect() { lock (LockCCAA) { DoDetect(); } ChangeAndNotify(); }
+        public virtual void Revert() { lock (LockCCAA) { DoRevert(); } ChangeAndNotify(); }
+        public virtual void Reconstruct() { lock (LockCCAA) { DoReconstruct(); } ChangeAndNotify(); }
+
+        public virtual SCCAA Get()
+        {
+            lock (LockCCAA)
+            {
+                return DoGet();
+            }
+        }
+
+        public void Put(SCCAA sCCAA)
+        {
+            Put(sCCAA, false);
+        }
+
+        public virtual void Put(SCCAA sCCAA, bool forceChangesNotification)
+        {
+            Put(sCCAA, forceChangesNotification, PutType.Client);
+        }
+
+        /// <summary>
+        /// A forced put notifies the listeners even when the requested values are unchanged.
+        /// </summary>
+        public virtual void Put(SCCAA sCCAA, bool forceChangesNotification, PutType putType)
+        {
+            lock (LockCCAA)
+            {
+                DoPut(sCCAA);
+                if (forceChangesNotification && HasChanges != null)
+                {
+                    HasChanges.Dirty = true;
+                }
+            }
+            ChangeAndNotify();
+        }
+
+        public virtual bool ShouldApplyProfile(ProfileControllingOptions profileType)
+        {
+            return 0 != (ProfileControlling_ & profileType);
+        }
+
+        public bool Restore()
+        {
+            bool result;
+            lock (LockCCAA) { result = DoRestore(); }
+            ChangeAndNotify();
+            return result;
+        }
+
+        public void Keep() { lock (LockCCAA) { DoKeep(); } }
+        public bool IsRestoreAvailable() { lock (LockCCAA) { return DoIsRestoreAvailable(); } }
+        public bool IsRebootRequire() { lock (LockCCAA) { return DoIsRebootRequire(); } }
+
+        /// <summary>
+        /// Ties a profile's XML property element to the live writeable of that feature; false when there is none.
+        /// </summary>
+        public bool SetXmlFragment(string featureName, string propertyName, XmlElement xmlElement)
+        {
+            lock (LockCCAA)
+            {
+                SCCAA live = DoRealGet();
+                if (live != null)
+                {
+                    foreach (Feature feature in live.Features)
+                    {
+                        if (feature.InstanceName == featureName)
+                        {
+                            foreach (IWriteable writeable in feature.Writeables)
+                            {
+                                if (writeable.InstanceName == propertyName)
+                                {
+                                    writeable.PropertyXmlElement = xmlElement;
+                                    return true;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            return false;
+        }
+
+        public virtual bool UnApplied()
+        {
+            if (IamUnApplied()) { return true; }
+            if (SCCAA_ == null)
+            {
+                LogMessages.ReportNullObject("SCCAA:" + InstanceName);
+                return false;
+            }
+            return SCCAA_.UnApplied();
+        }
+
+        #endregion
+
+        #region Notification
+
+        /// <summary>
+        /// Listeners first, then the component; the flags are cleared once every notice has gone out.
+        /// </summary>
+        protected void ChangeAndNotify()
+        {
+            bool changes = MadeChanges;
+            bool updated = MadeUpdated;
+            if (changes || updated) { PreNotify(); }
+            if (changes) { NotifyAll(ValueChanges_); }
+            if (updated) { NotifyAll(ValueUpdated_); }
+            PostNotify();
+            if (IRTComponent != null)
+            {
+                if (changes) { IRTComponent.ChangeNotice(); }
+                if (updated) { IRTComponent.UpdateNotice(); }
+            }
+            if (HasChanges != null) { HasChanges.Dirty = false; }
+            if (HasUpdated != null) { HasUpdated.Dirty = false; }
+        }
+
+        private void NotifyAll(NotifyCCAA listeners)
+        {
+            if (listeners != null)
+            {
+                foreach (NotifyCCAA listener in listeners.GetInvocationList())
+                {
+                    Notify(listener);
+                }
+            }
+        }
+
+        /// <summary>
+        /// A listener that throws, in this process or another, is dropped from both events.
+        /// </summary>
+        private void Notify(NotifyCCAA listener)
+        {
+            try
+            {
+                listener(this, SCCAA_);
+            }
+            catch (Exception x)
+            {
+                lock (LockCCAA)
+                {
+                    ValueChanges_ -= listener;
+                    ValueUpdated_ -= listener;
+                }
+                LogMessages.Exception(x, "listener of " + InstanceName + " dropped");
+            }
+        }
+
+        /// <summary>
+        /// A new listener is told the present state at once.
+        /// </summary>
+        public event NotifyCCAA ValueChanges
+        {
+            add { lock (LockCCAA) { ValueChanges_ += value; } Notify(value); }
+            remove { lock (LockCCAA) { ValueChanges_ -= value; } }
+        }
+
+        public event NotifyCCAA ValueUpdated
+        {
+            add { lock (LockCCAA) { ValueUpdated_ += value; } Notify(value); }
+            remove { lock (LockCCAA) { ValueUpdated_ -= value; } }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Xml;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+
+namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
+{
+    /// <summary>
+    /// Runtime caste: it owns the adapter list, creates the manifest's aspects on every adapter through each
+    /// aspect type's static Check, and in Destroy tears them down again.
+    /// </summary>
+    public abstract class RTCaste : BaseRuntime, HCaste, ICaste
+    {
+        private readonly HComponent Component_;
+        private readonly List<HAdapter> AdapterList_ = new List<HAdapter>();
+        private SCaste SCaste_;
+        private XAspectsBase AspectList;
+
+        public abstract bool Initialize();
+        public abstract void Cleanup();
+        protected abstract void DoRefresh(string[] adapterNames, string[] aspectNames);
+
+        protected RTCaste(string name, HComponent hComponent, object lockCCAA)
+            : base(name, hComponent, lockCCAA)
+        {
+            Component_ = hComponent;
+        }
+
+        public HComponent Component
+        {
+            get { return Component_; }
+        }
+
+        public List<HAdapter> AdapterList
+        {
+            get { return AdapterList_; }
+        }
+
+        /// <summary>
+        /// The state the clients get; it is also the SCCAA the base works on.
+        /// </summary>
+        public SCaste SCaste
+        {
+            get { return SCaste_; }
+            set { SCCAA_ = SCaste_ = value; }
+        }
+
+        public void Refresh(string[] adapterNames, string[] aspectNames)
+        {
+            lock (LockCCAA) { DoRefresh(adapterNames, aspectNames); }
+            ChangeAndNotify();
+        }
+
+        /// <summary>
+        /// Loads each aspect type of the manifest and runs its static Check on every adapter; Check adds the
+        /// aspect to the adapter. A type that fails to load or check is logged and the others go on.
+        /// </summary>
+        public void Create(XAspectsBase aspectNodes)
+        {
+            if (aspectNodes == null)
+            {
+                LogMessages.LogError("Null Parameters: ");
+                return;
+            }
+            AspectList = aspectNodes;
+            for (int index = 0; index < AspectList.Count; index++)
+            {
+                XAspect aspect = AspectList.Get(index);
+                if (aspect == null || aspect.Location == null || aspect.Name == null)
+                {
+                    LogMessages.LogError("Null File or Name in AspectList entry " + index);
+                    continue;
+                }
+                aspect.RefType = DomainLoader.LoadAspectType(aspect.Location.File, aspect.Name);
+                aspect.LoadFail = aspect.RefType == null;
+                foreach (HAdapter adapter in AdapterList)
+                {
+                    if (aspect.RefType == null || adapter.SAdapter == null || !adapter.SAdapter.Active) { continue; }
+                    try
+                    {
+                        aspect.RefType.InvokeMember("Check", BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod, null, null,
+                            new object[] { adapter, aspect.Filter, new List<HAspect>(), new List<HAspect>() });
+                    }
+                    catch (Exception x)
+                    {
+                        LogMessages.Exception(x, aspect.Name + " on " + adapter.InstanceName);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Destroys every adapter's aspects, then runs each aspect type's static Cleanup once.
+        /// </summary>
+        public override void Destroy()
+        {
+            foreach (HAdapter adapter in AdapterList)
+            {
+                RTAdapter rtAdapter = adapter as RTAdapter;
+                if (rtAdapter != null) { rtAdapter.Destroying = true; }
+                List<HAspect> aspects = new List<HAspect>(adapter.AspectList);
+                adapter.AspectList.Clear();
+                foreach (HAspect aspect in aspects)
+                {
+                    try { aspect.Destroy(); }
+                    catch (Exception x) { LogMessages.Exception(x, aspect.InstanceName); }
+                }
+                adapter.Destroy();
+            }
+            if (AspectList != null)
+            {
+                for (int index = 0; index < AspectList.Count; index++)
+                {
+                    XAspect aspect = AspectList.Get(index);
+                    if (aspect != null && aspect.RefType != null)
+                    {
+                        try
+                        {
+                            aspect.RefType.InvokeMember("Cleanup", BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod, null, null, null);
+                        }
+                        catch (Exception x)
+                        {
+                            LogMessages.Exception(x, "The Aspect " + aspect.Name + " needs to implement method Cleanup()");
+                        }
+                    }
+                }
+                AspectList = null;
+            }
+        }
+
+        public int GetSAdapterCount()
+        {
+            return AdapterList.Count;
+        }
+
+        #region ICaste
+
+        public int GetNumberOfAdapters()
+        {
+            return AdapterList.Count;
+        }
+
+        /// <summary>
+        /// Throws for an index outside the list.
+        /// </summary>
+        public SAdapter GetSAdapter(int adapterIndex)
+        {
+            return AdapterList[adapterIndex].SAdapter;
+        }
+
+        public SAdapter[] GetSAdapters()
+        {
+            SAdapter[] sAdapters = new SAdapter[AdapterList.Count];
+            for (int i = 0; i < sAdapters.Length; i++)
+            {
+                sAdapters[i] = GetSAdapter(i);
+            }
+            return sAdapters;
+        }
+
+        public Privilege Accessible(string aspectName)
+        {
+            return Privilege.Everyone;
+        }
+
+        public Privilege Accessible(string aspectName, string featureName)
+        {
+            return Privilege.Everyone;
+        }
+
+        /// <summary>
+        /// A caste that keeps no adapter-specific layout takes a stored profile as it is.
+        /// </summary>
+        public virtual XmlElement ResolveProfileXml(XmlElement casteXmlToResolve, out bool retryNextStart)
+        {
+            retryNextStart = false;
+            return casteXmlToResolve;
+        }
+
+        #endregion
+
+        /// <summary>
+        /// True at the first unapplied part: the caste itself, its state, then each adapter.
+        /// </summary>
+        public override bool UnApplied()
+        {
+            if (IamUnApplied()) { return true; }
+            if (SCaste == null) { LogMessages.ReportNullObject("SCaste:" + InstanceName); }
+            else if (SCaste.UnApplied()) { return true; }
+            foreach (HAdapter adapter in AdapterList)
+            {
+                RTAdapter rtAdapter = adapter as RTAdapter;
+                if (rtAdapter != null && rtAdapter.UnApplied()) { return true; }
+            }
+            return false;
+        }
+    }
+}

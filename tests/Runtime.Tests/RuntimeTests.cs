@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Win32;
+using VELVIVEX.APM.Foundation;
+using VELVIVEX.CLI.Caste.Platform.Shared;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using Xunit;
+
+namespace VELVIVEX.Runtime.Tests
+{
+    public class RuntimeTests
+    {
+        private const string Feature2 = "Platform/DisplaysManager/PlatformFeature2/PlatformFeature2_Control";
+
+        private static SPlatformAdapter Adapter(IComponent runtime)
+        {
+            return (SPlatformAdapter)runtime.GetSCaste("Platform").ICaste.GetSAdapter(0);
+        }
+
+        [Fact]
+        public void The_HydraVision_caste_stays_loaded_only_where_HydraVision_is_installed()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(Host.HydraVisionKey, false);
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste", "RT_HVCaste"))
+            {
+                Assert.Equal(new[] { "Platform", null }, runtime.Component.GetSCasteNames());
+                Assert.Null(runtime.Component.GetSCaste("HydraVision"));
+            }
+
+            Registry.LocalMachine.CreateSubKey(Host.HydraVisionKey).Close();
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste", "RT_HVCaste"))
+                {
+                    Assert.Equal(new[] { "Platform", "HydraVision" }, runtime.Component.GetSCasteNames());
+                    Assert.Equal(1, runtime.Component.GetSCaste("HydraVision").ICaste.GetNumberOfAdapters());
+                }
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(Host.HydraVisionKey, false);
+            }
+        }
+
+        [Fact]
+        public void Applied_values_are_requested_on_the_adapter_and_a_cancel_returns_them_to_the_current_ones()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
+            {
+                List<OperationType> operations = new List<OperationType>();
+                runtime.Component.ComponentChanges += state => { if (OperationStage.Done == state.OperationStage) operations.Add(state.OperationType); };
+
+                runtime.Component.Apply(new Dictionary<string, object> { { Feature2, true } });
+                Assert.True(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
+
+                runtime.Component.Cancel();
+                Assert.False(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
+                Assert.Equal(new[] { OperationType.Apply, OperationType.Cancel }, operations.ToArray());
+            }
+        }
+
+        [Fact]
+        public void A_forced_put_notifies_the_listeners_though_nothing_changed_and_a_listener_that_fails_is_dropped()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
+            {
+                ICCAA caste = runtime.Component.GetSCaste("Platform").ICaste;
+                int told = 0, failed = 0;
+                caste.ValueChanges += (sender, state) => told++;
+                caste.ValueChanges += (sender, state) => { failed++; throw new InvalidOperationException("gone"); };
+                Assert.Equal(1, told);
+                Assert.Equal(1, failed);
+
+                caste.Put(caste.Get(), false);
+                Assert.Equal(1, told);
+
+                caste.Put(caste.Get(), true);
+                caste.Put(caste.Get(), true);
+                Assert.Equal(3, told);
+                Assert.Equal(1, failed);
+            }
+        }
+
+        [Fact]
+        public void Applying_a_profile_that_does_not_exist_changes_nothing()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
+            {
+                runtime.Component.Apply(new Dictionary<string, object> { { Feature2, true } });
+
+                (Services.ConnectToObject("ProfileManager") as IProfileManager).ApplyNamedProfile("No such profile");
+
+                Assert.True(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
+                Assert.Empty((Services.ConnectToObject("ProfileManager") as IPM).GetProfileList(EventType.All)
+                    .Where(profile => profile.Name == "No such profile"));
+            }
+        }
+
+        [Fact]
+        public void Reverting_a_caste_the_runtime_does_not_have_is_ignored_and_leaves_no_revert_running()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
+            {
+                int notices = 0;
+                runtime.Component.ComponentChanges += state => notices++;
+
+                runtime.Component.Revert("Graphics", "Overdrive3", new[] { "0" });
+
+                Assert.False(runtime.Component.Reverting);
+                Assert.Equal(0, notices);
+            }
+        }
+    }
+}
