@@ -1,21 +1,31 @@
+using System.Runtime.CompilerServices;
+
 namespace VELVIVEX.Localization.Foundation.Private
 {
     /// <summary>
-    /// Strings shared by every dialog. No translation tables ship with the program, so each string is its own key name.
+    /// Strings of every dialog (buttons, on/off); each property's text is looked up under its own name (see Localization).
     /// </summary>
     public static class Common
     {
-        public static string Alt_OK { get { return "Alt_OK"; } }
-        public static string Alt_Cancel { get { return "Alt_Cancel"; } }
-        public static string Alt_Abort { get { return "Alt_Abort"; } }
-        public static string Alt_Retry { get { return "Alt_Retry"; } }
-        public static string Alt_Ignore { get { return "Alt_Ignore"; } }
-        public static string Alt_Yes { get { return "Alt_Yes"; } }
-        public static string Alt_No { get { return "Alt_No"; } }
-        public static string Alt_Continue { get { return "Alt_Continue"; } }
-        public static string Alt_TryAgain { get { return "Alt_TryAgain"; } }
-        public static string Alt_Help { get { return "Alt_Help"; } }
-        public static string Alt_Dismissable { get { return "Alt_Dismissable"; } }
-        public static string Closing_Timered { get { return "Closing_Timered"; } }
+        private static string S([CallerMemberName] string key = null) => Localization.GetLocalizedString(typeof(Common), key);
+
+        public static string Alt_Abort => S();
+        public static string Alt_Cancel => S();
+        public static string Alt_Continue => S();
+        public static string Alt_Dismissable => S();
+        public static string Alt_Done => S();
+        public static string Alt_Help => S();
+        public static string Alt_Ignore => S();
+        public static string Alt_No => S();
+        public static string Alt_OK => S();
+        public static string Alt_Resume => S();
+        public static string Alt_Retry => S();
+        public static string Alt_TryAgain => S();
+        public static string Alt_Yes => S();
+        public static string Closing_Timered => S();
+        public static string Goto => S();
+        public static string lblstrOff => S();
+        public static string lblstrOn => S();
+        public static string Reverting_Timered => S();
     }
 }

@@ -15,7 +15,7 @@ using VELVIVEX.LOG.Foundation.Private;
 
 namespace VELVIVEX.LOCALIZATION.Foundation.Implementation
 {
-    public sealed class LocalizationImplementation : Localization
+    public sealed class LocalizationImplementation : Private.Localization
     {
         private string CurrentCulture_ = "";
         private Dictionary<string, Dictionary<string, string>> CultureDictionary_;

@@ -9,7 +9,7 @@ namespace VELVIVEX.LOG.Foundation
     /// <summary>
     /// What the installed Branding package changes in the look of the program.
     /// </summary>
-    public static class Brandings
+    public static partial class Brandings
     {
         public const string BrandingPackage = "Branding";
         public const string BrandableDictionary = "ResourceDictionaryBrandable.xaml";

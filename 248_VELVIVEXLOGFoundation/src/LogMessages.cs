@@ -9,7 +9,7 @@ namespace VELVIVEX.LOG.Foundation
     /// <summary>
     /// Writes the program's log: one line an entry, in ACE.log under the local application data folder.
     /// </summary>
-    public static class LogMessages
+    public static partial class LogMessages
     {
         private static readonly object lockLog = new object();
 

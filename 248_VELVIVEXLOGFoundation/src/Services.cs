@@ -118,6 +118,15 @@ namespace VELVIVEX.LOG.Foundation
 
         #endregion
 
+        #region Localisation
+
+        public static ILocalisationKey NewILocalisationKey(params string[] names)
+        {
+            return Localisations.NewILocalisationKey(names);
+        }
+
+        #endregion
+
         #region Settings
 
         /// <summary>

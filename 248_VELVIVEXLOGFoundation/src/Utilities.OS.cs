@@ -1,0 +1,92 @@
+namespace VELVIVEX.LOG.Foundation.Private
+{
+    #region Using Directives
+    using System;
+    using System.Runtime.InteropServices;
+    using System.Windows.Forms;
+    #endregion
+
+    /// <summary>
+    /// What the program needs to know of the operating system it runs on.
+    /// </summary>
+    public static partial class Utilities
+    {
+        /// <summary>
+        /// The operating systems the program tells apart, oldest first, so that an older one compares lower.
+        /// The Desktop names are the same systems as the desktop caste sees them.
+        /// </summary>
+        public enum OSType
+        {
+            /// <summary>Not a Windows NT system the program knows.</summary>
+            OS_TYPE_NONE = 0,
+            /// <summary>Windows 2000.</summary>
+            Desktop = 1,
+            OS_TYPE_XP = 2,
+            DesktopXP = OS_TYPE_XP,
+            /// <summary>Windows Vista, Windows 7 and later.</summary>
+            OS_TYPE_VISTA = 3,
+            DesktopVistaWin7 = OS_TYPE_VISTA
+        }
+
+        /// <summary>
+        /// The system this runs on; one other than Windows counts as a current one.
+        /// </summary>
+        public static OSType OSVersion
+        {
+            get
+            {
+                OperatingSystem os = Environment.OSVersion;
+                switch (os.Platform)
+                {
+                    case PlatformID.Win32NT:
+                        return os.Version.Major >= 6 ? OSType.OS_TYPE_VISTA
+                            : os.Version.Major == 5 && os.Version.Minor >= 1 ? OSType.OS_TYPE_XP
+                            : os.Version.Major == 5 ? OSType.Desktop : OSType.OS_TYPE_NONE;
+                    case PlatformID.Unix:
+                    case PlatformID.MacOSX:
+                        return OSType.OS_TYPE_VISTA;
+                    default:
+                        return OSType.OS_TYPE_NONE;
+                }
+            }
+        }
+
+        /// <summary>
+        /// True in a remote desktop (terminal server) session.
+        /// </summary>
+        public static bool RemoteSession
+        {
+            get { return SystemInformation.TerminalServerSession; }
+        }
+
+        /// <summary>
+        /// Has the operating system list every mode of every display device again, as after a display change,
+        /// so that what it reports next is the new layout.
+        /// </summary>
+        public static void EnumAllOSMode()
+        {
+            byte[] device = new byte[DisplayDeviceSize];
+            BitConverter.GetBytes(DisplayDeviceSize).CopyTo(device, 0);
+            for (int i = 0; EnumDisplayDevices(null, i, device, 0); i++)
+            {
+                string name = System.Text.Encoding.Default.GetString(device, 4, 32).TrimEnd('\0');
+                byte[] mode = new byte[DevModeSize];
+                BitConverter.GetBytes((short)DevModeSize).CopyTo(mode, DevModeSizeOffset);
+                for (int m = 0; EnumDisplaySettings(name, m, mode); m++)
+                {
+                }
+            }
+        }
+
+        // DISPLAY_DEVICEA (cb, DeviceName[32], ...) and DEVMODEA (dmSize at 36), taken as plain buffers.
+        private const int DisplayDeviceSize = 424;
+        private const int DevModeSize = 156;
+        private const int DevModeSizeOffset = 36;
+
+        [DllImport("user32.dll", CharSet = CharSet.Ansi)]
+        private static extern bool EnumDisplayDevices(string device, int deviceIndex, byte[] displayDevice, int flags);
+
+        [DllImport("user32.dll", CharSet = CharSet.Ansi)]
+        private static extern bool EnumDisplaySettings(string deviceName, int modeIndex, byte[] devMode);
+    }
+}

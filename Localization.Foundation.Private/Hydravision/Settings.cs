@@ -1,0 +1,14 @@
+using System.Runtime.CompilerServices;
+
+namespace VELVIVEX.Localization.Foundation.Private.Hydravision
+{
+    /// <summary>
+    /// Strings of the HydraVision settings page; each property's text is looked up under its own name (see Localization).
+    /// </summary>
+    public static class Settings
+    {
+        private static string S([CallerMemberName] string key = null) => Localization.GetLocalizedString(typeof(Settings), key);
+
+        public static string HydraVersionSettingsKeyWord => S();
+    }
+}
