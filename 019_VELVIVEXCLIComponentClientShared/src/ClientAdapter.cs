@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Windows.Forms;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
@@ -8,12 +10,15 @@ namespace VELVIVEX.CLI.Component.Client.Shared
     /// Base of the adapters of a client caste: holds the caste, the friendly name and the aspects created on
     /// this adapter.
     /// </summary>
-    public abstract class ClientAdapter : CCAA, HAdapter
+    public abstract class ClientAdapter : CCAA, HAdapter, IObserveValueUpdated
     {
         private readonly HCaste _Caste;
         private readonly List<HAspect> _AspectList = new List<HAspect>();
         private SAdapter _SAdapter;
         private string _FriendlyName;
+        private NotifyCCAA _ValueUpdated;
+        private NotifyCCAA _RemoteValueUpdated;
+        private ICCAA _Source;
 
         protected ClientAdapter(string name_, HCaste hCaste_, object lockCCAA_)
             : base(name_, lockCCAA_)
@@ -40,6 +45,92 @@ namespace VELVIVEX.CLI.Component.Client.Shared
         }
 
         public virtual void Destroy_Client()
+        {
+        }
+
+        /// <summary>
+        /// The window the client shows now; by default there is none.
+        /// </summary>
+        protected virtual Form GetLatestWinform()
+        {
+            return null;
+        }
+
+        protected virtual ClientType GetClientType()
+        {
+            return ClientType.Winform;
+        }
+
+        /// <summary>
+        /// The runtime adapter's updates, passed on on the thread of the client's window: the first
+        /// subscriber subscribes this adapter to the runtime adapter of SAdapter, the last one unsubscribes it.
+        /// </summary>
+        public event NotifyCCAA ValueUpdated
+        {
+            add
+            {
+                bool first;
+                lock (LockCCAA)
+                {
+                    first = null == _ValueUpdated;
+                    _ValueUpdated += value;
+                }
+                // Outside the lock: the runtime may answer at once, on another thread.
+                if (first && null != _SAdapter && null != _SAdapter.IAdapter)
+                {
+                    Form form = ClientType.Winform == GetClientType() ? GetLatestWinform() : null;
+                    _RemoteValueUpdated = (null == form ? new ValueUpdated(this) : new ValueUpdated(this, form)).NotifyValueUpdated;
+                    _Source = _SAdapter.IAdapter;
+                    _Source.ValueUpdated += _RemoteValueUpdated;
+                }
+            }
+            remove
+            {
+                bool last;
+                lock (LockCCAA)
+                {
+                    _ValueUpdated -= value;
+                    last = null == _ValueUpdated;
+                }
+                if (last && null != _Source)
+                {
+                    _Source.ValueUpdated -= _RemoteValueUpdated;
+                    _Source = null;
+                    _RemoteValueUpdated = null;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Each subscriber is told between the pre- and post-processing; one that throws is logged and
+        /// the others are still told.
+        /// </summary>
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
+        {
+            ValueUpdatedPreProcessEvent(newSCCAA);
+            NotifyCCAA clients = _ValueUpdated;
+            if (null != clients)
+            {
+                foreach (NotifyCCAA client in clients.GetInvocationList())
+                {
+                    try
+                    {
+                        client(sender, newSCCAA);
+                    }
+                    catch (Exception exp)
+                    {
+                        Services.Exception(exp, InstanceName);
+                    }
+                }
+            }
+            ValueUpdatedPostProcessEvent(newSCCAA);
+        }
+
+        protected virtual void ValueUpdatedPreProcessEvent(SCCAA newSCCAA)
+        {
+        }
+
+        protected virtual void ValueUpdatedPostProcessEvent(SCCAA newSCCAA)
         {
         }
 

@@ -8,7 +8,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
     /// <summary>
     /// Base of the aspects of a client caste. An aspect made for one caste refuses an adapter of another.
     /// </summary>
-    public abstract class ClientAspect : CCAA, HAspect, IClientCCAA
+    public abstract class ClientAspect : CCAA, HAspect, IClientCCAA, IClientAspect
     {
         private readonly HAdapter _Adapter;
         private SAspect _SAspect;
@@ -29,6 +29,21 @@ namespace VELVIVEX.CLI.Component.Client.Shared
             {
                 Services.ReportErrorAndThrowException("Attempting to instanciate " + name_ + " on caste " + casteName + " but supposed to be " + sCasteName_);
             }
+        }
+
+        protected static readonly string NeverCallMe = "Never call this base class static method.";
+
+        /// <summary>
+        /// The window the client shows now; by default there is none.
+        /// </summary>
+        protected virtual Form GetLatestWinform()
+        {
+            return null;
+        }
+
+        protected virtual ClientType GetClientType()
+        {
+            return ClientType.Winform;
         }
 
         public HAdapter Adapter

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Windows.Forms;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
@@ -15,6 +16,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared
         private readonly HComponent _Component;
         private readonly List<HAdapter> _AdapterList = new List<HAdapter>();
         private SCaste _SCaste;
+        private Form _LatestWinform;
         protected XAspectsBase AspectList;
 
         protected ClientCaste(string name_, HComponent hComponent_, object lockCCAA_)
@@ -40,6 +42,40 @@ namespace VELVIVEX.CLI.Component.Client.Shared
         /// Releases what the aspect types hold for the client; runs after every aspect is destroyed.
         /// </summary>
         public abstract void Destroy_Client();
+
+        /// <summary>
+        /// The window the client shows now; by default there is none.
+        /// </summary>
+        protected virtual Form GetLatestWinform()
+        {
+            return null;
+        }
+
+        protected virtual ClientType GetClientType()
+        {
+            return ClientType.Winform;
+        }
+
+        /// <summary>
+        /// Called before a subscriber is added: when the client shows another window than the one last
+        /// seen, DerivedOnNewerWinform moves the caste's notices onto that window's thread.
+        /// </summary>
+        protected void CheckNewerForm()
+        {
+            if (ClientType.Winform == GetClientType())
+            {
+                Form form = GetLatestWinform();
+                if (null != form && form != _LatestWinform)
+                {
+                    _LatestWinform = form;
+                    DerivedOnNewerWinform(form);
+                }
+            }
+        }
+
+        protected virtual void DerivedOnNewerWinform(Form existingForm)
+        {
+        }
 
         public HComponent Component
         {

@@ -99,19 +99,47 @@ namespace VELVIVEX.CLI.Component.Client.Shared.Private
             public override void ShowMinimize()
             {
                 SetWindowState(FormWindowState.Minimized);
+                DerivedShowMinimize();
             }
 
             public override void ShowNormal()
             {
                 SetWindowState(FormWindowState.Normal);
+                DerivedShowNormal();
             }
+
+            protected virtual void DerivedShowMinimize() { }
+            protected virtual void DerivedShowNormal() { }
+
+            public override bool ResumeNeeded()
+            {
+                return DoResumeNeeded();
+            }
+
+            protected virtual bool DoResumeNeeded() { return false; }
+
+            /// <summary>
+            /// The client's window; set before Run shows it.
+            /// </summary>
+            protected Form Winform
+            {
+                get { return control as Form; }
+                set { control = value; }
+            }
+
+            /// <summary>
+            /// The window the client shows now, and the window of the component; by default the Winform.
+            /// </summary>
+            protected virtual Form GetLatestWinform() { return Winform; }
+            protected virtual Form GetComponentWinform() { return Winform; }
+            protected virtual ClientType GetClientType() { return ClientType.Winform; }
 
             /// <summary>
             /// Sets the state of the client's window on the window's thread; nothing while there is none.
             /// </summary>
             private void SetWindowState(FormWindowState state)
             {
-                Form form = control as Form;
+                Form form = GetLatestWinform();
                 if (form != null && !form.IsDisposed)
                 {
                     form.BeginInvoke((MethodInvoker)delegate { form.WindowState = state; });

@@ -1,6 +1,5 @@
 using System;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.ExtensionMethods;
 
 namespace VELVIVEX.CLI.Caste.Graphics.Shared
 {

@@ -14,6 +14,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         Render,
         Display,
         RenderAndDisplay,
+
+        // The runtime's names for the display-library roles.
+        NONE = None,
+        PRIMARY = Display,
+        SECONDARY = Render,
+        MIXED = RenderAndDisplay,
     }
 
     public enum XGPPlatform
@@ -30,6 +36,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// MultipleAdapter is zero and is therefore the default XDMode.
         /// </summary>
         MultipleAdapter = 0,
-        CrossDisplay
+        CrossDisplay,
+
+        // The runtime's names for the display-library states.
+        NONE = MultipleAdapter,
+        ENABLED = CrossDisplay
     }
 }

@@ -1,12 +1,7 @@
 using System.Collections.Generic;
 
-using PRIRETIA.Acl.CrossDisplay;
 
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.LAL.Caste.Graphics.Shared.BiDirectionals;
-using VELVIVEX.LAL;
-using VELVIVEX.LAL.Caste.Graphics.Shared;
-using VELVIVEX.LAL.Caste.Graphics.Shared.BiDirectionals.Graphics;
 
 namespace VELVIVEX.CLI.Caste.Graphics.Shared
 {

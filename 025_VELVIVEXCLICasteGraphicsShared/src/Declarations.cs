@@ -52,7 +52,23 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// VLD
         /// </summary>
-        VLD = 20
+        VLD = 20,
+
+        /// <summary>
+        /// One controller cloned onto two displays.
+        /// </summary>
+        SingleClone = 3,
+
+        // The names the runtime and the display library code use for the same manners.
+        UNAVAILABLE = NotActive,
+        SINGLE = Single,
+        EXTENDED = Extended,
+        Clone = DualClone,
+        CLONE = DualClone,
+        Duplicate = SingleClone,
+        STRETCH_V = VStretch,
+        STRETCH_H = HStretch,
+        PANNING_MODE = VLD
     }
 
     /// <summary>
@@ -78,7 +94,19 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// 270 deg.
         /// </summary>
-        RotateLeft  = 270
+        RotateLeft  = 270,
+
+        // The names the runtime uses for the same angles.
+        P0 = Landscape,
+        P90 = RotateRight,
+        P180 = Rotate180,
+        P270 = RotateLeft,
+        CW_90 = RotateRight,
+        CW_180 = Rotate180,
+        CW_270 = RotateLeft,
+        Angle90 = RotateRight,
+        Angle270 = RotateLeft,
+        _90 = RotateRight
     }
 
     /// <summary>
@@ -294,7 +322,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// Mobile Platform.
         /// </summary>
-        Mobile = 1
+        Mobile = 1,
+
+        // The runtime's names: a switchable-graphics platform is a mobile one.
+        Normal = Desktop,
+        Switchable = Mobile
     }
 
     /// <summary>
@@ -315,7 +347,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// Allow Panning.
         /// </summary>
-        Allow_Panning = 2
+        Allow_Panning = 2,
+
+        /// <summary>
+        /// Panning across an Eyefinity display group; the runtime checks for it, Value_PanningMode
+        /// does not take it.
+        /// </summary>
+        LANLETRAEyefinity = 3
     }
 
     /// <summary>
@@ -336,7 +374,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// Non LANLETRA-Brand PowerXpress.
         /// </summary>
-        OtherBrand = 2
+        OtherBrand = 2,
+
+        /// <summary>
+        /// The runtime's name: the integrated (other-brand) GPU is the one in use.
+        /// </summary>
+        iGPU = OtherBrand
     }
 
     /// <summary>
@@ -449,27 +492,6 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// Split-Display into 4:3 left, one 16:9.
         /// </summary>
         Left_4_3 = 1
-    }
-
-    /// <summary>
-    /// Defines the SplitDisplay types.
-    /// </summary>
-    public enum SplitDisplayType
-    {
-        /// <summary>
-        /// Split-Display not declared.
-        /// </summary>
-        Disabled = 0,
-
-        /// <summary>
-        /// Split-Display, main display.
-        /// </summary>
-        Main = 1,
-
-        /// <summary>
-        /// Split-Display, shadow display.
-        /// </summary>
-        Shadow = 2
     }
 
     #endregion

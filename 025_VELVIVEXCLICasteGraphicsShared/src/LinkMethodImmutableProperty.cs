@@ -1,7 +1,5 @@
 using System;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.ExtensionMethods;
-using VELVIVEX.LIB.Foundation;
 
 
 namespace VELVIVEX.CLI.Caste.Graphics.Shared

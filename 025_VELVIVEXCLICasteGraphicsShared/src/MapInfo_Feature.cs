@@ -4,9 +4,7 @@
 using System;
 
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Settings;
 using VELVIVEX.LOG;
-using VELVIVEX.CLI.Foundation.Logs;
 
 #endregion
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Objects;
 
 namespace VELVIVEX.CLI.Caste.Graphics.Shared
 {

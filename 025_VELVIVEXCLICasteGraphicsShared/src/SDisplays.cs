@@ -265,7 +265,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 			// The adapter is looked up on every call and cast with as; a non-SGraphicsAdapter
 			// result leaves graphicsAdapter null.
 			SGraphicsAdapter graphicsAdapter = this.iGraphicsAdapter.GetSAdapter() as SGraphicsAdapter;
-			if (graphicsAdapter.displaysManagerInfo.active.Control.C == true)
+			if (graphicsAdapter.DisplaysManagerInfo.Active.Control.Current == true)
 			{
 				flag = !this.C.Equals(this.T, true);
 			}
@@ -282,14 +282,14 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 		#endregion
 		#region Protected C# Properties
 		/// <summary>
-		/// Value is an alias for Tvalue, so a string written here is parsed and checked exactly
+		/// Value is an alias for RequestedValue, so a string written here is parsed and checked exactly
 		/// like a direct T assignment.
 		/// </summary>
 		public sealed override string Value
 		{
 			get
 			{
-				return this.Tvalue;
+				return this.RequestedValue;
 			}
 			set
 			{
@@ -299,28 +299,28 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 					this.T = result;
 			}
 		}
-		public sealed override string Cvalue
+		public sealed override string CurrentValue
 		{
 			get
 			{
 				return this._C.ToString();
 			}
 		}
-		public sealed override string Dvalue
+		public sealed override string DefaultValue
 		{
 			get 
 			{
 				return this._D.ToString();
 			}
 		}
-		public sealed override string Lvalue
+		public sealed override string ClientValue
 		{
 			get
 			{
 				return this._L.ToString();
 			}
 		}
-		public sealed override string Tvalue
+		public sealed override string RequestedValue
 		{
 			get
 			{
@@ -575,7 +575,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 			bool flag = false;
 			// The as cast yields null when the adapter is not an SGraphicsAdapter.
 			SGraphicsAdapter graphicsAdapter = this.iGraphicsAdapter.GetSAdapter() as SGraphicsAdapter;
-			if (graphicsAdapter.displaysManagerInfo.active.Control.C == true)
+			if (graphicsAdapter.DisplaysManagerInfo.Active.Control.Current == true)
 			{
 				flag = !this.C.Equals(this.T, true);
 			}
@@ -597,7 +597,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 		{
 			get
 			{
-				return this.Tvalue;
+				return this.RequestedValue;
 			}
 			set
 			{
@@ -608,28 +608,28 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 					this.T = result;
 			}
 		}
-		public sealed override string Cvalue
+		public sealed override string CurrentValue
 		{
 			get
 			{
 				return this._C.ToString();
 			}
 		}
-		public sealed override string Dvalue
+		public sealed override string DefaultValue
 		{
 			get 
 			{
 				return this._D.ToString();
 			}
 		}
-		public sealed override string Lvalue
+		public sealed override string ClientValue
 		{
 			get
 			{
 				return this._L.ToString();
 			}
 		}
-		public sealed override string Tvalue
+		public sealed override string RequestedValue
 		{
 			get
 			{

@@ -18,7 +18,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             this._W.Initialize();
         }
         public _ModeInfo_()
-            : base(null)
+            : base((VELVIVEX.CLI.Foundation._boolean_)null)
         {
             this._W = new ModeInfo();
             this._W.Initialize();

@@ -36,13 +36,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             // keeps its old value.
             switch (Source)
             {
-                case ANGLES.ANGLE_0:
+                case ANGLES.Landscape:
                     break;
-                case ANGLES.ANGLE_90:
+                case ANGLES.RotateRight:
                     break;
-                case ANGLES.ANGLE_180:
+                case ANGLES.Rotate180:
                     break;
-                case ANGLES.ANGLE_270:
+                case ANGLES.RotateLeft:
                     break;
                 default:
                     return false;

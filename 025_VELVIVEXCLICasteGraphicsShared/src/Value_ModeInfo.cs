@@ -149,7 +149,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             {
                 // Orientation must be one of the four right-angle rotations; any other Angle value
                 // fails.
-                if((Angle.PositiveX == value.Orientation) ||
+                if((Angle.Landscape == value.Orientation) ||
                    (Angle.RotateRight == value.Orientation) ||
                    (Angle.Rotate180 == value.Orientation) ||
                    (Angle.RotateLeft == value.Orientation))

@@ -7,7 +7,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 	/// one.
 	/// </summary>
 	[Serializable]
-	public struct Value_PXPlatform : ACE.CLI.Foundation.IValue<PowerXpressPlatform>, IEquatable<PowerXpressPlatform>
+	public struct Value_PXPlatform : CLI.Foundation.IValue<PowerXpressPlatform>, IEquatable<PowerXpressPlatform>
 	{
 		PowerXpressPlatform Value_;
 		public override String ToString() { return Value_.ToString(); }

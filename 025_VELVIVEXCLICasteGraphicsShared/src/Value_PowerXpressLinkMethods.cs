@@ -7,7 +7,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 	/// ignored by the setter.
 	/// </summary>
 	[Serializable]
-	public struct Value_PowerXpressLinkMethods : ACE.CLI.Foundation.IValue<PowerXpressLinkMethods>, IEquatable<PowerXpressLinkMethods>
+	public struct Value_PowerXpressLinkMethods : CLI.Foundation.IValue<PowerXpressLinkMethods>, IEquatable<PowerXpressLinkMethods>
 	{
 		PowerXpressLinkMethods Value_;
 		public override String ToString() { return Value_.ToString(); }

@@ -7,7 +7,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 	/// previous one in place instead of throwing.
 	/// </summary>
 	[Serializable]
-	public struct Value_PowerXpressMode : ACE.CLI.Foundation.IValue<PowerXpressMode>, IEquatable<PowerXpressMode>
+	public struct Value_PowerXpressMode : CLI.Foundation.IValue<PowerXpressMode>, IEquatable<PowerXpressMode>
 	{
 		PowerXpressMode Value_;
 		public override String ToString() { return Value_.ToString(); }

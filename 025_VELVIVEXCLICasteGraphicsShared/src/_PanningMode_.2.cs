@@ -2,7 +2,6 @@ using System;
 
 namespace VELVIVEX.CLI.Caste.Graphics.Shared
 {
-    using LOG.Foundation.Context;
 
     using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
     using VELVIVEX.CLI.Foundation;

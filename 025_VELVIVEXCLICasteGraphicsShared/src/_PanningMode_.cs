@@ -3,7 +3,6 @@ using System;
 namespace VELVIVEX.CLI.Caste.Graphics.Shared
 {
     using LOG.Foundation;
-    using LOG.Foundation.Context;
 
     using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
     using VELVIVEX.CLI.Foundation;

@@ -46,7 +46,7 @@ namespace VELVIVEX.CLI.Foundation
     /// <summary>
     /// Who does the handling of persitence
     /// </summary>
-    public enum PutType { Client, Profile };
+    public enum PutType { Client, Profile, Restore };
     /// <summary>
     /// What kind of operation are we doing
     /// </summary>

@@ -18,6 +18,15 @@ namespace VELVIVEX.CLI.Foundation
         protected ProfileControllingOptions ProfileControlling_;
 
         public bool Active { get { return Usability_.Value.Value.Active; } }
+        public bool VisibleToPRIRETIA { get { return Usability_.Value.Value.VisibleToPRIRETIA; } }
+        public bool VisibleToAnyone { get { return Usability_.Value.Value.VisibleToAnyone; } }
+        public Usability Usability { get { return Usability_.Value.Value; } }
+
+        public ProfileControllingOptions ProfileControlling
+        {
+            get { return ProfileControlling_; }
+            protected set { ProfileControlling_ = value; }
+        }
 
         protected Feature(string name, Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability)
             : base(name)
@@ -25,6 +34,14 @@ namespace VELVIVEX.CLI.Foundation
             HasChanges = hasChanges;
             HasUpdated = hasUpdated;
             Usability_ = usability = new Secured<Usability, Value_Usability>(hasUpdated);
+        }
+
+        /// <summary>
+        /// A feature of immutable properties only: nothing in it can be changed by a client.
+        /// </summary>
+        protected Feature(string name, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability)
+            : this(name, null, hasUpdated, out usability)
+        {
         }
 
         /// <summary>

@@ -14,5 +14,17 @@ namespace VELVIVEX.CLI.Foundation
         , Named = 0x4
         , PlatformFeature1 = UserLogon | Named
         , PlatformFeature2 = UserLogon | Named
+        // The graphics caste's features (CLI.Caste.Graphics.Shared).
+        , IsAProfileControlling = UserLogon | Named
+        , Application = 0x8
+        , Global = 0x10
+        , FeatureUsability = 0x20
+        , ControlValues = 0x40
+        , SaveAfterUpdate = 0x80
+        , UpdatesProfileControlling = 0x100
+        , Locked_ValueComesFromDefault = 0x200
+        , Minimal = 0x400
+        , SLSMapping = 0x800
+        , DefinedSLSMaps = 0x1000
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 using VELVIVEX.LOG.Foundation;
 
@@ -25,17 +26,18 @@ namespace VELVIVEX.CLI.Foundation
         };
 
         /// <summary>
-        /// Names that are not members of CasteOrder make Enum.Parse throw, and the pair then
-        /// compares as equal (0). Example: RT_FuelCaste minus DB_GraphicsCaste gives 2 - 1 = 1, so
-        /// the fuel caste sorts after.
+        /// A caste sorts by its kind: its name less a version suffix ("RT_GraphicsCaste_2" is an
+        /// RT_GraphicsCaste). Names that are not members of CasteOrder make Enum.Parse throw, and the
+        /// pair then compares as equal (0). Example: RT_FuelCaste minus DB_GraphicsCaste gives 2 - 1 = 1,
+        /// so the fuel caste sorts after.
         /// </summary>
         protected static int CompareCaste(XCasteBase caste1, XCasteBase caste2)
         {
             int invalue = 0;
             try
             {
-                int index1 = (int)Enum.Parse(typeof(CasteOrder), caste1.Name);
-                int index2 = (int)Enum.Parse(typeof(CasteOrder), caste2.Name);
+                int index1 = (int)Enum.Parse(typeof(CasteOrder), Regex.Replace(caste1.Name, @"_\d+$", ""));
+                int index2 = (int)Enum.Parse(typeof(CasteOrder), Regex.Replace(caste2.Name, @"_\d+$", ""));
                 invalue = index1 - index2;
             }
             catch (ArgumentException) { }

@@ -248,13 +248,17 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
         }
 
         /// <summary>
-        /// A new listener is told the present state at once.
+        /// A new listener is told the present state at once. The first listener and the going of the last
+        /// are told to the derived class (AddFirstNotifyValueChanges, RemoveLastNotifyValueChanges).
         /// </summary>
         public event NotifyCCAA ValueChanges
         {
-            add { lock (LockCCAA) { ValueChanges_ += value; } Notify(value); }
-            remove { lock (LockCCAA) { ValueChanges_ -= value; } }
+            add { bool first; lock (LockCCAA) { first = ValueChanges_ == null; ValueChanges_ += value; } if (first) { AddFirstNotifyValueChanges(); } Notify(value); }
+            remove { bool last; lock (LockCCAA) { last = ValueChanges_ != null; ValueChanges_ -= value; last &= ValueChanges_ == null; } if (last) { RemoveLastNotifyValueChanges(); } }
         }
+
+        protected virtual void AddFirstNotifyValueChanges() { }
+        protected virtual void RemoveLastNotifyValueChanges() { }
 
         public event NotifyCCAA ValueUpdated
         {

@@ -75,18 +75,31 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
                 }
                 aspect.RefType = DomainLoader.LoadAspectType(aspect.Location.File, aspect.Name);
                 aspect.LoadFail = aspect.RefType == null;
-                foreach (HAdapter adapter in AdapterList)
+            }
+            foreach (HAdapter adapter in AdapterList)
+            {
+                CreateAspects(adapter);
+            }
+        }
+
+        /// <summary>
+        /// Runs each loaded aspect type's static Check on one active adapter (Create does so for every
+        /// adapter; a caste does so again for an adapter that becomes active).
+        /// </summary>
+        protected void CreateAspects(HAdapter adapter)
+        {
+            for (int index = 0; AspectList != null && index < AspectList.Count; index++)
+            {
+                XAspect aspect = AspectList.Get(index);
+                if (aspect == null || aspect.RefType == null || adapter.SAdapter == null || !adapter.SAdapter.Active) { continue; }
+                try
                 {
-                    if (aspect.RefType == null || adapter.SAdapter == null || !adapter.SAdapter.Active) { continue; }
-                    try
-                    {
-                        aspect.RefType.InvokeMember("Check", BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod, null, null,
-                            new object[] { adapter, aspect.Filter, new List<HAspect>(), new List<HAspect>() });
-                    }
-                    catch (Exception x)
-                    {
-                        LogMessages.Exception(x, aspect.Name + " on " + adapter.InstanceName);
-                    }
+                    aspect.RefType.InvokeMember("Check", BindingFlags.Static | BindingFlags.Public | BindingFlags.InvokeMethod, null, null,
+                        new object[] { adapter, aspect.Filter, new List<HAspect>(), new List<HAspect>() });
+                }
+                catch (Exception x)
+                {
+                    LogMessages.Exception(x, aspect.Name + " on " + adapter.InstanceName);
                 }
             }
         }
@@ -100,15 +113,33 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
             {
                 RTAdapter rtAdapter = adapter as RTAdapter;
                 if (rtAdapter != null) { rtAdapter.Destroying = true; }
-                List<HAspect> aspects = new List<HAspect>(adapter.AspectList);
-                adapter.AspectList.Clear();
-                foreach (HAspect aspect in aspects)
-                {
-                    try { aspect.Destroy(); }
-                    catch (Exception x) { LogMessages.Exception(x, aspect.InstanceName); }
-                }
+                DestroyAspects(adapter);
                 adapter.Destroy();
             }
+            CleanupAspectTypes();
+            AspectList = null;
+        }
+
+        /// <summary>
+        /// Destroys one adapter's aspects (Destroy does so for every adapter; a caste does so for an adapter
+        /// that goes inactive).
+        /// </summary>
+        protected void DestroyAspects(HAdapter adapter)
+        {
+            List<HAspect> aspects = new List<HAspect>(adapter.AspectList);
+            adapter.AspectList.Clear();
+            foreach (HAspect aspect in aspects)
+            {
+                try { aspect.Destroy(); }
+                catch (Exception x) { LogMessages.Exception(x, aspect.InstanceName); }
+            }
+        }
+
+        /// <summary>
+        /// Runs each aspect type's static Cleanup once.
+        /// </summary>
+        protected void CleanupAspectTypes()
+        {
             if (AspectList != null)
             {
                 for (int index = 0; index < AspectList.Count; index++)
@@ -126,7 +157,6 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
                         }
                     }
                 }
-                AspectList = null;
             }
         }
 

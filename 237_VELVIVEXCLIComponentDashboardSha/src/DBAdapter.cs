@@ -13,6 +13,14 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     {
         protected readonly IDBCaste _IDBCaste;
 
+        private readonly DBValueRelay _ValueChanges = new DBValueRelay(false);
+
+        public event NotifyCCAA ValueChanges
+        {
+            add { _ValueChanges.Add(value, SAdapter); }
+            remove { _ValueChanges.Remove(value); }
+        }
+
         protected DBAdapter(
             String name_,
             HCaste hCaste_) : base(name_, hCaste_, new object())

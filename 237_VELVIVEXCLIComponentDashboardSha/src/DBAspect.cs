@@ -27,6 +27,30 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
         }
         public virtual Boolean AspectIsHideableInCustom { get { return true; } }
 
+        private readonly DBValueRelay _ValueChanges = new DBValueRelay(false);
+        private readonly DBValueRelay _ValueUpdated = new DBValueRelay(true);
+
+        public event NotifyCCAA ValueChanges
+        {
+            add { _ValueChanges.Add(value, SAspect); }
+            remove { _ValueChanges.Remove(value); }
+        }
+
+        public event NotifyCCAA ValueUpdated
+        {
+            add { _ValueUpdated.Add(value, SAspect); }
+            remove { _ValueUpdated.Remove(value); }
+        }
+
+        /// <summary>
+        /// Whether withAspect stands for the same thing as this aspect; here, when both sit on the same
+        /// adapter.
+        /// </summary>
+        public virtual bool IsCousin(IDBAspect withAspect)
+        {
+            return null != withAspect && withAspect.Adapter == Adapter;
+        }
+
         public abstract void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot_);
 
         /// <summary>
@@ -35,8 +59,8 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
         /// </summary>
         public static void Cleanup_DB()
         {
-            Services.LogError(BaseAspect.NeverCallMe);
-            throw new System.Reflection.AmbiguousMatchException(BaseAspect.NeverCallMe);
+            Services.LogError(ClientAspect.NeverCallMe);
+            throw new System.Reflection.AmbiguousMatchException(ClientAspect.NeverCallMe);
         }
     }
 }

@@ -13,6 +13,21 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     {
         protected readonly IDB _IDB;
 
+        private readonly DBValueRelay _ValueChanges = new DBValueRelay(false);
+        private readonly DBValueRelay _ValueUpdated = new DBValueRelay(true);
+
+        public event NotifyCCAA ValueChanges
+        {
+            add { _ValueChanges.Add(value, SCaste); }
+            remove { _ValueChanges.Remove(value); }
+        }
+
+        public event NotifyCCAA ValueUpdated
+        {
+            add { _ValueUpdated.Add(value, SCaste); }
+            remove { _ValueUpdated.Remove(value); }
+        }
+
         public override void Destroy_Client()
         {
             // Calls each aspect type's static Cleanup_DB by name at shutdown.

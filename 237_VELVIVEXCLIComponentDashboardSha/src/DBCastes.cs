@@ -43,7 +43,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
                             // Looks up a public static Cleanup_DB on each aspect's own type;
                             // reflection calls the most derived static, so each view type must
                             // declare its own.
-                            anAspect.refType.InvokeMember("Cleanup_DB", BindingFlags.Public | BindingFlags.Static | BindingFlags.InvokeMethod, null, null, null);
+                            anAspect.RefType.InvokeMember("Cleanup_DB", BindingFlags.Public | BindingFlags.Static | BindingFlags.InvokeMethod, null, null, null);
                         }
                         catch(Exception e_)
                         {

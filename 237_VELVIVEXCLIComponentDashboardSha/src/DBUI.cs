@@ -33,6 +33,33 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
             _IForm = iDBForm_;
         }
 
+        /// <summary>
+        /// The dashboard's WPF window, kept as an object so that this class loads where WPF is missing.
+        /// </summary>
+        private static object _WPFWindow;
+
+        public static System.Windows.Window WPFWindow
+        { get { return (System.Windows.Window)_WPFWindow; } }
+
+        public static bool HasWPFWindow
+        { get { return null != _WPFWindow; } }
+
+        public void SetWPFWindow(
+            System.Windows.Window wpfWindow_)
+        {
+            _WPFWindow = wpfWindow_;
+        }
+
+        /// <summary>
+        /// The resource of that key as the dashboard's window sees it (its own and its merged dictionaries,
+        /// then the application's); null when it has none or there is no window yet.
+        /// </summary>
+        public static object FindResource(
+            object resourceKey_)
+        {
+            return null == _WPFWindow ? null : WPFWindow.TryFindResource(resourceKey_);
+        }
+
         public override void Destroy()
         {
         }

@@ -27,7 +27,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
         IDBForm
     {
         protected DBForm(string inName, CLI.Foundation.AdaptersI inAdapter, System.Object LockMe) :
-            base(inName, inAdapter)
+            base(inName, inAdapter, null)
         {
         }
 
@@ -38,5 +38,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
             this(inName, inAdapter, new System.Object())
         {
         }
+
+        public abstract Form Form { get; }
     }
 }

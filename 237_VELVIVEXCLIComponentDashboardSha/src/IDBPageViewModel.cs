@@ -1,5 +1,4 @@
 using VELVIVEX.CLI.Component.Client.Shared;
-using VELVIVEX.CLI.Foundation.Common.Type;
 using System.Windows.Input;
 
 namespace VELVIVEX.CLI.Component.Dashboard.Shared

@@ -116,6 +116,16 @@ namespace VELVIVEX.LOG.Foundation
             LogMessages.ReportErrorAndThrowException(message);
         }
 
+        public static void ReportNullObjectAndThrowException(string objectName)
+        {
+            LogMessages.ReportNullObjectAndThrowException(objectName);
+        }
+
+        public static void ReportExceptionAndThrowException(Exception exception)
+        {
+            LogMessages.ReportExceptionAndThrowException(exception);
+        }
+
         #endregion
 
         #region Localisation

@@ -18,7 +18,7 @@ namespace VELVIVEX.LOG.Foundation.Private
     /// <summary>
     /// The user's settings under HKCU Software\PRIRETIA\ACE\&lt;location&gt;, and the installed packages.
     /// </summary>
-    public static class Settings
+    public static partial class Settings
     {
         public const string ACEKey = @"Software\PRIRETIA\ACE";
 

@@ -42,6 +42,11 @@ namespace VELVIVEX.ADL
     public delegate int ADL2_Display_FreeSyncState_Set_Delegate(int adapterIndex, int displayIndex, int state, int reserved);
     public delegate int ADL_Display_SplitDisplay_Get_Delegate(int adapterIndex, ADLDisplayID displayID, ref ADLSplitDisplayCaps caps, ref ADLSplitDisplayState state, ref ADLSplitDisplayMode mode, ref ADLSplitDisplayType type, ref int numSiblingTypes, out IntPtr siblingTypes, ref ADLSplitDisplayState defaultState, ref ADLSplitDisplayMode defaultMode);
     public delegate int ADL_Display_SplitDisplay_Set_Delegate(int adapterIndex, ADLDisplayID displayID, ADLSplitDisplayState state, ADLSplitDisplayMode mode);
+    public delegate int ADL_Display_DisplayMapConfig_Get_Delegate(int adapterIndex, ref int numMaps, out IntPtr maps, ref int numTargets, out IntPtr targets, int options);
+    public delegate int ADL_Display_DisplayMapConfig_Set_Delegate(int adapterIndex, int numMaps, ADLDisplayMap[] maps, int numTargets, ADLDisplayTarget[] targets);
+    public delegate int ADL_Display_Modes_Set_Delegate(int adapterIndex, int displayIndex, int numModes, ADLMode[] modes);
+    public delegate int ADL_Display_PossibleMode_WinXP_Get_Delegate(int adapterIndex, int numTargets, ADLDisplayTarget[] targets, int largeDesktopSupportedType, int panningControl, ref int numModes, out IntPtr modes);
+    public delegate int ADL_Adapter_Display_Caps_Delegate(int adapterIndex, ref int numDisplayCaps, out IntPtr displayCaps);
     public delegate int ADL_DFP_AllowOnlyCETimings_Get_Delegate(int adapterIndex, int displayIndex, ref int supported, ref int current, ref int defaultValue);
 
     // Overdrive

@@ -73,7 +73,8 @@ namespace SimulatedDevice
         public const string AdapterName = "VELVIVEX Simulated Graphics Adapter";
         public const string AdapterDeviceName = @"\\.\DISPLAY1";
         public const int BusNumber = 1;
-        public const int VendorId = 0x1234;
+        /// <summary>The vendor's PCI id, which the program looks for in the device id (RT_GraphicsCaste.DeviceID_Vendor_PRIRETIA).</summary>
+        public const int VendorId = 0x1002;
         public const int DeviceId = 0x0001;
         public static readonly Dictionary<string, object> Settings = new Dictionary<string, object>();
         public static readonly List<Display> Displays = new List<Display>();

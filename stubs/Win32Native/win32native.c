@@ -1,5 +1,5 @@
 /* Stand-in for the user32 and kernel32 functions that the project's own [DllImport] declarations call
- * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs), for Mono on Linux,
+ * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs; 248 Utilities.OS.cs), for Mono on Linux,
  * which has neither library. dllmap.config, shipped beside each assembly as <assembly>.dll.config,
  * sends user32 and kernel32 here. The window handles in this process are Mono's own, not the
  * system's, and the windows of other programs that the callers look for are not running here; so
@@ -80,3 +80,4 @@ void *LoadCursorFromFile(const char *file) { return NULL; }
 
 /* The system knows no display device; the program learns its displays through ADL and DEM. */
 int EnumDisplayDevices(const char *device, int index, void *info, int flags) { return 0; }
+int EnumDisplaySettings(const char *device, int mode, void *devmode) { return 0; }

@@ -1,0 +1,205 @@
+// Stand-in for the desktop-layout functions of the vendor's display library VELVIVEX.ADL (see ADL.cs): the
+// desktops of the simulated adapter, the displays that show them and their modes, read from and written to
+// SimulatedDevice. A desktop is a target (controller) of the adapter, numbered by its DisplayMapIndex;
+// displays showing the same target clone it. A desktop's DisplayMapValue is 4 on one display, 8 cloned.
+namespace VELVIVEX.ADL
+{
+    using System;
+    using System.Collections.Generic;
+    using SimulatedDevice;
+    using Result = VELVIVEX.ADL.ADLStatus;
+
+    public static partial class ADL
+    {
+        public static ADL_Display_DisplayMapConfig_Get_Delegate ADL_Display_DisplayMapConfig_Get = DisplayMapConfigGet;
+        public static ADL_Display_DisplayMapConfig_Set_Delegate ADL_Display_DisplayMapConfig_Set = DisplayMapConfigSet;
+        public static ADL_Display_Modes_Set_Delegate ADL_Display_Modes_Set = ModesSet;
+        public static ADL_Adapter_Display_Caps_Delegate ADL_Adapter_Display_Caps = DisplayCaps;
+
+        // Windows XP only: the program asks for it only there.
+        public static ADL_Display_PossibleMode_WinXP_Get_Delegate ADL_Display_PossibleMode_WinXP_Get;
+
+        private const int MapSingle = 4;
+        private const int MapClone = 8;
+        /// <summary>Display caps of the card: clone (4) and extended desktop (128), no stretched desktop.</summary>
+        private const int CapsCloneExtended = 4 | 128;
+
+        /// <summary>Each desktop with its mode, then every display showing one, by desktop.</summary>
+        private static int DisplayMapConfigGet(int adapterIndex, ref int numMaps, out IntPtr maps, ref int numTargets, out IntPtr targets, int options)
+        {
+            maps = IntPtr.Zero;
+            targets = IntPtr.Zero;
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            List<ADLDisplayMap> mapList = new List<ADLDisplayMap>();
+            List<ADLDisplayTarget> targetList = new List<ADLDisplayTarget>();
+            lock (Device.Sync)
+            {
+                List<Display> mapped = MappedDisplays();
+                foreach (Display display in mapped)
+                {
+                    int shown = mapped.FindAll(d => d.Target == display.Target).Count;
+                    if (!mapList.Exists(m => m.DisplayMapIndex == display.Target))
+                    {
+                        ADLDisplayMap map = new ADLDisplayMap();
+                        map.DisplayMapIndex = display.Target;
+                        map.ADLMode = DesktopMode(display);
+                        map.DisplayMapValue = shown > 1 ? MapClone : MapSingle;
+                        mapList.Add(map);
+                    }
+                    ADLDisplayTarget target = new ADLDisplayTarget();
+                    target.DisplayID = DisplayID(display);
+                    target.DisplayMapIndex = display.Target;
+                    targetList.Add(target);
+                }
+            }
+            numMaps = mapList.Count;
+            maps = ToBuffer(mapList);
+            numTargets = targetList.Count;
+            targets = ToBuffer(targetList);
+            return Result.ADL_OK;
+        }
+
+        /// <summary>
+        /// Lays the desktops out anew: each target display shows the desktop of its DisplayMapIndex in that
+        /// desktop's mode, and the displays not named show none. Nothing changes when a display is missing or
+        /// disconnected, a target names no given desktop, or a display cannot show its desktop's mode.
+        /// </summary>
+        private static int DisplayMapConfigSet(int adapterIndex, int numMaps, ADLDisplayMap[] maps, int numTargets, ADLDisplayTarget[] targets)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            if (maps == null || targets == null)
+            {
+                return Result.ADL_ERR_NULL_POINTER;
+            }
+            if (numMaps < 1 || numTargets < 1 || numMaps > maps.Length || numTargets > targets.Length)
+            {
+                return Result.ADL_ERR_INVALID_PARAM;
+            }
+            lock (Device.Sync)
+            {
+                Display[] shown = new Display[numTargets];
+                ADLDisplayMap[] desktops = new ADLDisplayMap[numTargets];
+                for (int i = 0; i < numTargets; i++)
+                {
+                    shown[i] = Device.FindDisplay(targets[i].DisplayID.DisplayLogicalIndex);
+                    if (shown[i] == null)
+                    {
+                        return Result.ADL_ERR_INVALID_DISPLAY_IDX;
+                    }
+                    int map = Array.FindIndex(maps, 0, numMaps, m => m.DisplayMapIndex == targets[i].DisplayMapIndex);
+                    if (!IsConnected(shown[i]) || map < 0 || FindMode(shown[i], maps[map].ADLMode) == null)
+                    {
+                        return Result.ADL_ERR_INVALID_PARAM;
+                    }
+                    desktops[i] = maps[map];
+                }
+                foreach (Display display in Device.Displays)
+                {
+                    display.Mapped = false;
+                }
+                for (int i = 0; i < numTargets; i++)
+                {
+                    shown[i].Mapped = true;
+                    shown[i].Target = desktops[i].DisplayMapIndex;
+                    Show(shown[i], desktops[i].ADLMode);
+                }
+            }
+            return Result.ADL_OK;
+        }
+
+        /// <summary>
+        /// Sets the mode of a desktop on every display showing it. The desktop is the one of displayIndex, or
+        /// with -1 the one of the mode's display, or with that -1 too the adapter's first desktop.
+        /// </summary>
+        private static int ModesSet(int adapterIndex, int displayIndex, int numModes, ADLMode[] modes)
+        {
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            if (modes == null)
+            {
+                return Result.ADL_ERR_NULL_POINTER;
+            }
+            if (numModes < 1 || numModes > modes.Length)
+            {
+                return Result.ADL_ERR_INVALID_PARAM;
+            }
+            lock (Device.Sync)
+            {
+                List<Display> mapped = MappedDisplays();
+                for (int i = 0; i < numModes; i++)
+                {
+                    int index = displayIndex != -1 ? displayIndex : modes[i].DisplayID.DisplayLogicalIndex;
+                    Display display = index != -1 ? mapped.Find(d => d.Index == index) : mapped.Count > 0 ? mapped[0] : null;
+                    if (display == null)
+                    {
+                        return Result.ADL_ERR_INVALID_DISPLAY_IDX;
+                    }
+                    List<Display> desktop = mapped.FindAll(d => d.Target == display.Target);
+                    if (desktop.Exists(d => FindMode(d, modes[i]) == null))
+                    {
+                        return Result.ADL_ERR_INVALID_PARAM;
+                    }
+                    foreach (Display shown in desktop)
+                    {
+                        Show(shown, modes[i]);
+                    }
+                }
+            }
+            return Result.ADL_OK;
+        }
+
+        private static int DisplayCaps(int adapterIndex, ref int numDisplayCaps, out IntPtr displayCaps)
+        {
+            displayCaps = IntPtr.Zero;
+            if (!IsAdapter(adapterIndex))
+            {
+                return Result.ADL_ERR_INVALID_ADL_IDX;
+            }
+            ADLAdapterDisplayCap caps = new ADLAdapterDisplayCap();
+            caps.iAdapterDisplayCapValue = CapsCloneExtended;
+            numDisplayCaps = 1;
+            displayCaps = ToBuffer(new[] { caps });
+            return Result.ADL_OK;
+        }
+
+        /// <summary>The displays showing a desktop, by desktop.</summary>
+        private static List<Display> MappedDisplays()
+        {
+            List<Display> mapped = Device.Displays.FindAll(d => d.Mapped);
+            mapped.Sort((x, y) => x.Target != y.Target ? x.Target.CompareTo(y.Target) : x.Index.CompareTo(y.Index));
+            return mapped;
+        }
+
+        private static ADLMode DesktopMode(Display display)
+        {
+            ADLMode mode = ToADLMode(display, display.Current);
+            mode.XPos = display.X;
+            mode.YPos = display.Y;
+            mode.Orientation = display.Orientation;
+            return mode;
+        }
+
+        /// <summary>The display's mode of that size, depth and refresh rate, or null when it has none.</summary>
+        private static Mode FindMode(Display display, ADLMode mode)
+        {
+            return display.Modes.Find(m => m.Width == mode.XRes && m.Height == mode.YRes
+                && m.ColourDepth == mode.ColourDepth && m.RefreshRate == (int)Math.Round(mode.RefreshRate));
+        }
+
+        private static void Show(Display display, ADLMode mode)
+        {
+            display.Current = FindMode(display, mode).Copy();
+            display.X = mode.XPos;
+            display.Y = mode.YPos;
+            display.Orientation = mode.Orientation;
+        }
+    }
+}
