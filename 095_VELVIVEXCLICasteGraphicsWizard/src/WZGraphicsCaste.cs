@@ -278,7 +278,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Wizard
         /// SCCAA newSCCAA, standardised Adapter object containing info for this PCI Device
         /// </param>
         /// <returns></returns>
-        private void myNotifyAdapterValueUpdated(SCCAA newSCCAA)
+        private void myNotifyAdapterValueUpdated(INamed sender, SCCAA newSCCAA)
         {
         }
 
@@ -288,7 +288,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Wizard
         /// </summary>
         protected override void ValueUpdatedPreProcessEvent(SCCAA newSCCAA)
         {
-            lock (this.LockCCAA())
+            lock (this.LockCCAA)
             {
                 AllAspectsNamesList = null;
 

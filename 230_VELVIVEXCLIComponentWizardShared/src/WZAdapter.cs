@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Forms;
+using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
@@ -38,7 +39,7 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 		/// null.
 		/// </summary>
 		protected sealed override Form GetLatestWinform() { return WZUI.IWZForm.Form; }
-		protected sealed override Window GetLatestWPFWindow() { LogMessages.ReportNullObjectAndThrowException("GetLatestWPFWindow"); return null; }
+		protected Window GetLatestWPFWindow() { LogMessages.ReportNullObjectAndThrowException("GetLatestWPFWindow"); return null; }
 		protected sealed override ClientType GetClientType() { return ClientType.Winform; }
 
 		#region Interface: HAdapter
@@ -62,7 +63,7 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 		/// <summary>
 		/// Lets the wizard ask whether this adapter handles the aspect with the given name.
 		/// </summary>
-		public abstract Boolean Supports(String aspectName);
+		public abstract override Boolean Supports(String aspectName);
 
 		#endregion //Interface: IWZAdapter
 	}

@@ -77,11 +77,11 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 		}
 
 		/// <summary>
-		/// Stands in for the static Cleanup_Client that WZCaste.Destroy_Client finds by reflection
+		/// Stands in for the static Cleanup_WZ that WZCaste.Destroy_Client finds by reflection
 		/// on each aspect type; each concrete aspect declares its own with that name, and reaching
 		/// this one logs and throws.
 		/// </summary>
-		public static void Cleanup_Client()
+		public static void Cleanup_WZ()
 		{
 			LogMessages.LogError(NeverCallMe);
 			throw new System.Reflection.AmbiguousMatchException(NeverCallMe);
@@ -91,7 +91,7 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 		/// Same shared static form as the adapter; null before SetIWZForm and after destroy.
 		/// </summary>
 		protected sealed override Form GetLatestWinform() { return WZUI.IWZForm.Form; }
-		protected sealed override Window GetLatestWPFWindow() { LogMessages.ReportNullObjectAndThrowException("GetLatestWPFWindow"); return null; }
+		protected Window GetLatestWPFWindow() { LogMessages.ReportNullObjectAndThrowException("GetLatestWPFWindow"); return null; }
 		protected sealed override ClientType GetClientType() { return ClientType.Winform; }
 
 

@@ -42,14 +42,14 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 
 
 		protected sealed override Form GetLatestWinform() { return WZUI.IWZForm.Form; }
-		protected sealed override Window GetLatestWPFWindow() { LogMessages.ReportNullObjectAndThrowException("GetLatestWPFWindow"); return null; }
+		protected Window GetLatestWPFWindow() { LogMessages.ReportNullObjectAndThrowException("GetLatestWPFWindow"); return null; }
 		protected sealed override ClientType GetClientType() { return ClientType.Winform; }
 
 
 		#region Interface: HClientCaste
 
 		/// <summary>
-		/// Calls each aspect type's public static Cleanup_Client by reflection, so aspects free
+		/// Calls each aspect type's public static Cleanup_WZ by reflection, so aspects free
 		/// static state without an instance.
 		/// </summary>
 		public override void Destroy_Client()
@@ -63,19 +63,19 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 					XAspect xAspect = AspectList.Get(j);
 					if ((null != xAspect) && (null != xAspect.RefType))
 					{
-						// A failing or absent Cleanup_Client is logged per aspect, and the loop
+						// A failing or absent Cleanup_WZ is logged per aspect, and the loop
 						// continues with the remaining aspects.
 						try
 						{
 							//clean up memory
-							xAspect.RefType.InvokeMember("Cleanup_Client",
+							xAspect.RefType.InvokeMember("Cleanup_WZ",
 								System.Reflection.BindingFlags.InvokeMethod |
 								System.Reflection.BindingFlags.Static |
 								System.Reflection.BindingFlags.Public, null, null, null);
 						}
 						catch (Exception ex)
 						{
-							LogMessages.LogError("The Aspect -->" + xAspect.Name + "<-- needs to implement method Cleanup_Client()");
+							LogMessages.LogError("The Aspect -->" + xAspect.Name + "<-- needs to implement method Cleanup_WZ()");
 							// The index is passed along to tell which aspect failed.
 							LogMessages.Exception(ex, j.ToString());
 						}
