@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.Device.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
@@ -43,22 +42,22 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
             switch (itemType)
             {
 
-                case (int)DeviceType.CRT:
+                case Graphics.Shared.DisplayType.CRT:
                     resourceName = "DisplayCRTIcon";
                     break;
-                case (int)DeviceType.TV:
+                case Graphics.Shared.DisplayType.TV:
                     resourceName = "DisplayTVIcon";
                     break;
-                case (int)DeviceType.LCD:
+                case Graphics.Shared.DisplayType.LCD:
                     resourceName = "DisplayLCDIcon";
                     break;
-                case (int)DeviceType.DFP:
+                case Graphics.Shared.DisplayType.DFP:
                     resourceName = "DisplayDFPIcon";
                     break;
-                case (int)DeviceType.CV:
+                case Graphics.Shared.DisplayType.CV:
                     resourceName = "DisplayCVIcon";
                     break;
-                case (int)DeviceType.WDDM:
+                case Graphics.Shared.DisplayType.WD:
                     resourceName = "DisplayWDIcon";
                     break;
                 // Unknown types fall back to the generic displays icon, so new device types still

@@ -3,9 +3,9 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Globalization;
 
-namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
+namespace VELVIVEX.CLI.Foundation.Client.Controls
 {
-    class IdentifyText : ContentControl
+    public class IdentifyText : ContentControl
     {
         Geometry _textGeometry;
 

@@ -123,7 +123,7 @@ public abstract class DBAspectViewModelController:VELVIVEX.CLI.Component.Client.
 
     public virtual AdapterStateChangeOption AdapterStateChangePolicy
     {
-        get { return AdapterStateChangeOption.Off; }
+        get { return AdapterStateChangeOption.Default; }
     }
 
     public virtual bool PageScopeLevelCompare(IDBAspectViewModelController pageIDBAspectViewModelController)
@@ -168,7 +168,7 @@ public abstract class DBAspectViewModelController:VELVIVEX.CLI.Component.Client.
     {
         get
         {
-            return AllowRenavigateResult.All;
+            return AllowRenavigateResult.Yes;
         }
     }
 
@@ -181,7 +181,7 @@ public abstract class DBAspectViewModelController:VELVIVEX.CLI.Component.Client.
     {
         get 
         { 
-            return CanNavigateResult.OK; 
+            return CanNavigateResult.Yes; 
         }
     }
 

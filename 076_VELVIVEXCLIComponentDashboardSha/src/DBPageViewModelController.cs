@@ -470,7 +470,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared.Private
         {
             if (Showing_)
             {
-                VELVIVEX.CLI.Component.Dashboard.DBUI.Runtime.Apply();
+                VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.Runtime.Apply();
             }
         }
 

@@ -8,7 +8,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared.Private
     /// </summary>
     public interface IMenuItemEvent : IEventBroker
     {
-        void MenuItemClick(VELVIVEX.CLI.Component.Dashboard.Shared.DBMenuItem menuTitle);
+        void MenuItemClick(VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBMenuItem menuTitle);
         event EventHandler<VELVIVEX.CLI.Component.Dashboard.Shared.Private.MenuEventArgs> MenuItemClicked;
     }
 }

@@ -1,17 +1,6 @@
 #region Using Directives
 
 using Windows = System.Windows.Forms;
-
-using VELVIVEX.Foundation;
-using VELVIVEX.Specializations.AspectLibrary;
-using VELVIVEX.Specializations.AspectController;
-using VELVIVEX.Foundation.Logging;
-using VELVIVEX.Foundation.Exceptions;
-
-using VELVIVEX.LegacyAPIs.DisplaysManager.Structures;
-using VELVIVEX.CLI.Caste.Graphics;
-using VELVIVEX.CLI.ResourceManagement.Foundation.Containers;
-using VELVIVEX.CLI.ResourceManagement.Foundation.Mappings;
 #endregion
 //-----------------------------------------------------------------------------
 namespace VELVIVEX.CLI.Caste.Graphics.Runtime

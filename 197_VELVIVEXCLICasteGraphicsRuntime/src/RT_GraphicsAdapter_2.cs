@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using VELVIVEX.ADL;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
-using VELVIVEX.CLI.Component.SkinFactory;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -2291,9 +2290,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 						ADLPossibleMapping DisplayPossMappingInfo = new ADLPossibleMapping();
 						for (var i = 0; i < numOfElements; ++i)
 						{
-							// ToInt32 truncates the pointer and can overflow for an address above
-							// 2 GB in a 64-bit process.
-							DisplayPossMappingInfo = (ADLPossibleMapping)Marshal.PtrToStructure(new IntPtr(FuncptrPossibleMapping.ToInt32() + i * Marshal.SizeOf(DisplayPossMappingInfo)), DisplayPossMappingInfo.GetType());
+							DisplayPossMappingInfo = (ADLPossibleMapping)Marshal.PtrToStructure(new IntPtr(FuncptrPossibleMapping.ToInt64() + i * Marshal.SizeOf(DisplayPossMappingInfo)), DisplayPossMappingInfo.GetType());
 							FuncptrPossibleMapping1.Add(DisplayPossMappingInfo);
 						}
 

@@ -54,6 +54,14 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
         public abstract void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot_);
 
         /// <summary>
+        /// On the single aspect page: when the shown page's adapter goes, show another adapter's.
+        /// </summary>
+        public virtual SinglePageAdapterSwitchOptions SinglePageAdapterSwitchPolicy
+        {
+            get { return SinglePageAdapterSwitchOptions.TRY_CUR_ADAPTER_FIRST; }
+        }
+
+        /// <summary>
         /// Exists only so reflection finds a public static Cleanup_DB here; each aspect class
         /// declares its own, and reaching this one logs and throws.
         /// </summary>

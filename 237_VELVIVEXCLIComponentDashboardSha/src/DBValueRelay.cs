@@ -48,6 +48,18 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
                     _Source.ValueChanges += _Remote;
                 }
             }
+            // A later subscriber is told the present state at once, as the runtime tells the first.
+            else if (!first && null != _Source)
+            {
+                try
+                {
+                    client(_Source as INamed, _Source.Get());
+                }
+                catch (Exception exp)
+                {
+                    LogMessages.Exception(exp);
+                }
+            }
         }
 
         internal void Remove(NotifyCCAA client)

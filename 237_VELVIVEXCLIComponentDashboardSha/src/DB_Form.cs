@@ -40,5 +40,21 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
         }
 
         public abstract Form Form { get; }
+
+        public abstract event RequestRebootDialog RebootAfterComponentUpdated;
+        public abstract event RequestRevertDialog RevertAfterComponentUpdated;
+        public abstract UserType UserType { get; }
+        public abstract string CasteName { get; }
+        public abstract string AdapterName { get; }
+        public abstract string AspectName { get; }
+        public abstract string LeafName { get; }
+        public abstract bool ModalState { get; set; }
+        public abstract DockStyle AspectUIDockStyle { get; }
+        public abstract void SelectCurrentView(UserType user, string newCasteName, string newAdapterName, string newAspectName, string newLeafName);
+        public abstract void AddLocalisation(VELVIVEX.LOG.Foundation.ILocalisationKey key, string entry);
+        public abstract void AddToolTip(Control control, string tip);
+        public abstract void ReSkinPictureBox(PictureBox pictureBox);
+        public abstract void ShowHelp(IDBTreeNodeLeaf leafNode);
+        public abstract void LaunchHotkeyManager(string groupName, string subGroupName);
     }
 }

@@ -12,5 +12,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     event NotifyCCAA ValueChanges;
     event NotifyCCAA ValueUpdated;
 
+    void Initialize_Client();
+
   } // end of interface
 }

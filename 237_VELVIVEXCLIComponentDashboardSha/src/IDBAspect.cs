@@ -12,5 +12,10 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     event NotifyCCAA ValueChanges;
     event NotifyCCAA ValueUpdated;
 
+    void Initialize_Client(System.Windows.Forms.Panel plugInPanel_);
+    void Destroy_Client();
+    void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot_);
+    SinglePageAdapterSwitchOptions SinglePageAdapterSwitchPolicy { get; }
+
   } // end of interface
 }

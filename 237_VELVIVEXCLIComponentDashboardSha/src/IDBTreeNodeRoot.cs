@@ -25,6 +25,18 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     void UpdateTransaction(INamed client, TransactionUpdater updater, object[] updaterArgs);
 
     void RemoveAdapter(HAdapter hAdapter);
+
+    /// <summary>
+    /// The aspect whose tree this root is, where each aspect builds its own (the single aspect page).
+    /// </summary>
+    IDBAspect IDBAspect { get; }
+
+    /// <summary>
+    /// Adds a leaf whose page the controller shows (BuildTreeForAdvancedView).
+    /// </summary>
+    IDBTreeNodeLeaf Add(string name, bool hideableInCustom, HideFromUI hideFromUI, string treeText, System.Drawing.Icon treeIcon,
+      string selection, bool showDefaultsButton, IDBControl iDBControl, string bannerText, System.Drawing.Image bannerBitmap,
+      System.Drawing.Image bannerIcon, string helpRelativeURL, bool hideAdapterList);
     
   } // end of interface
 

@@ -1,8 +1,7 @@
 using System;
 using System.Windows.Input;
-using VELVIVEX.LogUtility;
 
-namespace VELVIVEX.CLI.Foundation.Client.BezelUI
+namespace VELVIVEX.CLI.Component.Client.Shared.Private
 {
     /// <summary>
     /// Generic ICommand that forwards to a delegate; parameter must be a T or null, anything else
@@ -84,4 +83,4 @@ namespace VELVIVEX.CLI.Foundation.Client.BezelUI
         {
         }
     } // end class RelayCommand
-} // end namespace VELVIVEX.CLI.Foundation.Client.BezelUI
+} // end namespace VELVIVEX.CLI.Component.Client.Shared.Private

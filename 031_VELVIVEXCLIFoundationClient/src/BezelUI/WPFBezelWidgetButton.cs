@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using VELVIVEX.LogUtility;
 
 namespace VELVIVEX.CLI.Foundation.Client.BezelUI
 {

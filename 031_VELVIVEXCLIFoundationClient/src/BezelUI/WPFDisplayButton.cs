@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using VELVIVEX.LogUtility;
 
 namespace VELVIVEX.CLI.Foundation.Client.BezelUI
 {

@@ -4,14 +4,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using VELVIVEX.CLI.Foundation.Client.Resources;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Foundation.Client.Controls
 {
     [ProvideProperty ("ToolTip", typeof (Control))]
     public sealed class BallonToolTip
-        : Component, IExtenderProvider
+        : System.ComponentModel.Component, IExtenderProvider
     {
         #region Class Member Declarations
 

@@ -238,7 +238,7 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
 
             // An unknown, empty or null productType leaves the unbranded default in place, because
             // every parse failure is swallowed.
-            var val = CCCProductType.UnbrandedLANLETRA;
+            var val = CCCProductType.LANLETRA;
             try
             {
                 val = (CCCProductType)Enum.Parse(typeof(CCCProductType), productType);
@@ -263,15 +263,15 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
                 case CCCProductType.Vision:
                     uriRD = ("pack://application:,,,/CLI.Component.Dashboard.Shared.Private;component/Dictionaries/Brandable/ResourceDictionaryBrandableVision.xaml");
                     break;
-                case CCCProductType.Radeon:
+                case CCCProductType.RadeonPremium:
                     uriRD = (
                         "pack://application:,,,/CLI.Component.Dashboard.Shared.Private;component/Dictionaries/Brandable/ResourceDictionaryBrandableRadeonPremium.xaml");
                     break;
-                case CCCProductType.Radeonint:
+                case CCCProductType.RadeonIntegrated:
                     uriRD = (
                         "pack://application:,,,/CLI.Component.Dashboard.Shared.Private;component/Dictionaries/Brandable/ResourceDictionaryBrandableRadeonIntegrated.xaml");
                     break;
-                case CCCProductType.UnbrandedLANLETRA:
+                case CCCProductType.LANLETRA:
                 default:
                     uriRD =
                         ("pack://application:,,,/CLI.Component.Dashboard.Shared.Private;component/Dictionaries/Brandable/ResourceDictionaryBrandableLANLETRA.xaml");

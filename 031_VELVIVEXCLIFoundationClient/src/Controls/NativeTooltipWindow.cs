@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using VELVIVEX.CLI.Foundation.Client.Resources;
 
 namespace VELVIVEX.CLI.Foundation.Client.Controls
 {

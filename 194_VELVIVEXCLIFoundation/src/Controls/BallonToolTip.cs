@@ -698,7 +698,7 @@ namespace VELVIVEX.CLI.Foundation.Controls
             // markers.
             cp.Style = WS_POPUP | TTS_BALLOON | TTS_NOPREFIX;
             cp.ExStyle = 0;
-            cp.Caption = null;
+            cp.Caption = string.Empty;
 
             return cp;
         } // GetCreateParams

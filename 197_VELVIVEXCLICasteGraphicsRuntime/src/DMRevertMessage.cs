@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
+
+namespace VELVIVEX.CLI.Caste.Graphics.Runtime
+{
+    /// <summary>
+    /// The display layout an apply can be reverted to: before an apply the caste saves every adapter's
+    /// current layout (active, primary, mode, mapping) and the driver pruning modes; Restore makes the saved
+    /// layout the requested one again, for the caste to apply; Keep forgets it.
+    /// </summary>
+    internal sealed class DMRevertMessage
+    {
+        private readonly RT_GraphicsCaste Caste_;
+        private List<DMInfo> Layout_;
+        private List<int> Pruning_;
+
+        internal DMRevertMessage(RT_GraphicsCaste caste)
+        {
+            Caste_ = caste;
+        }
+
+        internal void Save(List<int> driverPruning)
+        {
+            Layout_ = Caste_.DisplaysManagerMultipleRead(true);
+            Pruning_ = new List<int>(driverPruning);
+        }
+
+        internal bool IsRestoreAvailable()
+        {
+            return Layout_ != null;
+        }
+
+        internal bool Restore()
+        {
+            if (Layout_ == null)
+            {
+                return false;
+            }
+            foreach (DMInfo saved in Layout_)
+            {
+                RT_GraphicsAdapter adapter = Caste_.AdapterList[saved.DEMAdapterIndex] as RT_GraphicsAdapter;
+                adapter.Mode_Requested_DoSet(saved.ModeInfo, false);
+                adapter.Mapping_Requested_DoSet(saved.MapInfo);
+                adapter.Primary_Requested_DoSet(saved.IsPrimary, true);
+                adapter.Active_Requested_DoSet(saved.IsActive, true);
+            }
+            Caste_.DisplaysManagerSetAllAdaptersPruningMode(Pruning_, -1);
+            return true;
+        }
+
+        internal void Keep()
+        {
+            Layout_ = null;
+            Pruning_ = null;
+        }
+    }
+}

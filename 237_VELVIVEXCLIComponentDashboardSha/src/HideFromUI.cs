@@ -1,0 +1,12 @@
+namespace VELVIVEX.CLI.Component.Dashboard.Shared
+{
+  /// <summary>
+  /// Whether a tree node added by an aspect is kept out of the user interface.
+  /// </summary>
+  public enum HideFromUI
+  {
+
+    NO
+
+  } // end of enum
+}
