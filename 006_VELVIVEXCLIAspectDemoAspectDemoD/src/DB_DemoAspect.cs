@@ -15,7 +15,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
     using LOG = VELVIVEX.LOG.Foundation.Services;
 
     // Public class
-    public class DB_DemoAspect : DBAspects
+    public class DB_DemoAspect : DBAspect
     {
         private const string MAIN_FORM = "Main Form";
         #region Aspect name constants
@@ -69,7 +69,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
         #endregion Main ControlSDemoAspectClient
 
         #region Initialization
-        public static void Check(AdaptersI adapter)
+        public static void Check(HAdapter adapter)
         {
             if (adapter == null)
             {
@@ -80,12 +80,12 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
             {
                 DB_DemoAspect anDB_DemoAspect;
 
-                SAdapter _Sadapter = adapter.sAdapter;
+                SAdapter _Sadapter = adapter.SAdapter;
                 if (_Sadapter == null)
                 {
                     LOG.ReportNullObjectAndThrowException("sAdapter");
                 }
-                IAdapter _adapter = _Sadapter.iAdapter;
+                IAdapter _adapter = _Sadapter.IAdapter;
                 if (_adapter == null)
                 {
                     LOG.ReportNullObjectAndThrowException("iAdapter");
@@ -101,7 +101,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
                 // Add new aspect to adapter
                 anDB_DemoAspect = new DB_DemoAspect(adapter, sDemoAspect);
                 // The aspect is only added to the adapter once every lookup above has succeeded.
-                adapter.aspectList.Add(anDB_DemoAspect);
+                adapter.AspectList.Add(anDB_DemoAspect);
             }
             catch (Exception exception)
             {
@@ -127,14 +127,14 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
         #endregion Cleanup support
 
         #region Constructor/DeConstructor
-        internal DB_DemoAspect(AdaptersI adapter, VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared.SDemoAspect sDemoAspect):
+        internal DB_DemoAspect(HAdapter adapter, VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared.SDemoAspect sDemoAspect):
             base("DemoAspect", adapter, SGraphicsCaste.CasteName)
         {
             if (sDemoAspect == null)
             {
                 LOG.ReportNullArgumentAndThrowException("sDemoAspect");
             }
-            sAspect = sDemoAspect as SAspect;
+            SAspect = sDemoAspect as SAspect;
 
             string lng = SGraphicsCaste.CasteName;
 
@@ -158,7 +158,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
 
         #region Initialization, Destroy and Build
         // Common Initialization
-        public sealed override void Initialize_DB(Panel plugInPanel)
+        public sealed override void Initialize_Client(Panel plugInPanel)
         {
             if (plugInPanel == null)
             {
@@ -171,7 +171,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
 
             if (localised == false)
             {
-                IDBForm theIDBForm = DBUI.iDBForm;
+                IDBForm theIDBForm = DBUI.IDBForm;
 
                 String tempMenuString = null;
                 String tempBannerString = null;
@@ -209,7 +209,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
             }
         }
 
-        public sealed override void Destroy_DB()
+        public sealed override void Destroy_Client()
         {
             if (myDBControlMainController != null)
             {
@@ -235,6 +235,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
             {
                 aspectRoot.Add(NAME_ROOT_LEAF,
                     true,
+                    HideFromUI.NO,
                     treeTextRootLeaf,
                     (Icon)null,
                     NAME_ROOT_LEAF,
@@ -242,7 +243,9 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
                     myDBControlMainController,
                     bannerTextRootLeaf,
                     (Image)null,
-                    (string)null).Visible = true;
+                    (Image)null,
+                    (string)null,
+                    false).Visible = true;
             }
             catch (Exception exception)
             {

@@ -71,7 +71,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
 
             InitializeComponent();
 
-            IDBForm theIDBForm = DBUI.iDBForm;
+            IDBForm theIDBForm = DBUI.IDBForm;
 
             // Add tooltips to all the UI elements
             theIDBForm.AddToolTip(cbScreenSaverList, stringHolder.lblstrDemoAspectScreenSaverToolTip.Text);
@@ -183,7 +183,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
             sDemoAspect.screenSaverFeature.Control.Requested = cbScreenSaverList.SelectedIndex;
             // Every user change is written back at once through Put; the page has no separate
             // apply step.
-            sDemoAspect.iAspect.Put(sDemoAspect);
+            sDemoAspect.IAspect.Put(sDemoAspect);
 
             if (bEnable == true)
             {
@@ -212,7 +212,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
 
             sDemoAspect.waitTimeFeature.Control.Requested = iValue;
             txtbxTime.Text = iValue.ToString();
-            sDemoAspect.iAspect.Put(sDemoAspect);
+            sDemoAspect.IAspect.Put(sDemoAspect);
         }
 
         /// <summary>Visual interface for the password checkbox.</summary>
@@ -227,7 +227,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
 
             // Update parameter value
             sDemoAspect.passwordFeature.Control.Requested = ckbPasswordProtected.Checked;
-            sDemoAspect.iAspect.Put(sDemoAspect);
+            sDemoAspect.IAspect.Put(sDemoAspect);
         }
         #endregion Button Actions
 
@@ -325,7 +325,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
         #region Notification handling
 
         // Notification
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
 
@@ -346,7 +346,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
             }
         }
 
-        private void AdapterValueUpdated(SCCAA newSCCAA)
+        private void AdapterValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             if (disposed)
             {
@@ -472,7 +472,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
 
                 StartPreview();
 
-                sDemoAspect.iAspect.Put(sDemoAspect);
+                sDemoAspect.IAspect.Put(sDemoAspect);
             }
         }
         #endregion Interface starting and ending

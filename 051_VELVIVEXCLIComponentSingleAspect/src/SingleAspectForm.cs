@@ -110,7 +110,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             /// Synchronized with Switch driver behavior, any change here 
             /// should be synced in SingleAspectPageXaaHandler.AdapterValueChanges
             /// </summary>
-            void IDBAdapter_AdapterValueUpdated(SCCAA newSCCAA)
+            void IDBAdapter_AdapterValueUpdated(INamed sender, SCCAA newSCCAA)
             {
                 // OldSAdapter_ is replaced before the initializing check. Notifications that
                 // arrive while the form is being built still record the latest state, and the
@@ -327,8 +327,8 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
 
             public UserType UserType
             {
-                // Every aspect page is offered as for an administrator.
-                get { return UserType.ADMIN; }
+                // Every aspect page is offered as in the advanced view.
+                get { return UserType.Advanced; }
             }
 
             public string InstanceName
@@ -380,6 +380,85 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             {
                 get { return Visible_; }
                 set { Visible_ = value; }
+            }
+
+            public string name
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public string Title
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public string Description
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public NodePersistentData PersistentData
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public void ChangeIdentity(string title, string description)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented.");
+            }
+
+            public TreeImpact Depends(TreeNodeChange changedNodeData)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return TreeImpact.None;
+            }
+
+            // The page's tree never changes, so these are never raised.
+            public event EventHandler<TreeNodeEventArgs> TreeNodeEvent;
+            public event EventHandler<TreePageEventArgs> TreePageEvent;
+
+            public void UpdateTransaction(INamed client, TransactionUpdater updater, object[] updaterArgs)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented.");
+            }
+
+            public void RemoveAdapter(HAdapter hAdapter)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented.");
+            }
+
+            public IDBTreeNode[] ChildNodes
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public IDBTreeNodeLeaf[] AllFavourites
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public IDBTreeNodeSub Add(string instanceName)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null;
+            }
+
+            public IDBTreePage Add(string instanceName, IDBAspect iDBAspect, IDBAspectViewModelController IDBAspectViewModelController, string helpRelativeURL)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null;
+            }
+
+            public IDBTreePage Add(string instanceName, IDBAspect iDBAspect, IDBAspectViewModelController IDBAspectViewModelController, string helpRelativeURL, string afterLeafInstanceName)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null;
+            }
+
+            public IDBTreeNodeSub FindSub(string instanceName, bool goDeep)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null;
+            }
+
+            public IDBTreeNodeLeaf FindLeaf(string instanceName, bool goDeep)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null;
             }
 
             #endregion
@@ -627,6 +706,42 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                 set { }
             }
 
+            public string name
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public string Title
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public string Description
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public NodePersistentData PersistentData
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public TreeImpact Depends(TreeNodeChange changedNodeData)
+            {
+                LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return TreeImpact.None;
+            }
+
+            public IDBTreePage[] IDBTreePages
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return null; }
+            }
+
+            public bool Favourite
+            {
+                get { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); return false; }
+                set { LogMessages.ReportErrorAndThrowException("The method or operation is not implemented."); }
+            }
+
             IDBTreeNodeRoot Root_;
             SingleAspectForm Form_;
 
@@ -789,6 +904,71 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             {
                 Root_ = root;
                 Form_ = form;
+            }
+
+            public IDBTreeNode[] ChildNodes
+            {
+                get { throw new Exception("The method or operation is not implemented."); }
+            }
+
+            public IDBTreeNodeLeaf[] AllFavourites
+            {
+                get { throw new Exception("The method or operation is not implemented."); }
+            }
+
+            public IDBTreeNodeSub Add(string instanceName)
+            {
+                throw new Exception("The method or operation is not implemented.");
+            }
+
+            public IDBTreePage Add(string instanceName, IDBAspect iDBAspect, IDBAspectViewModelController IDBAspectViewModelController, string helpRelativeURL)
+            {
+                throw new Exception("The method or operation is not implemented.");
+            }
+
+            public IDBTreePage Add(string instanceName, IDBAspect iDBAspect, IDBAspectViewModelController IDBAspectViewModelController, string helpRelativeURL, string afterLeafInstanceName)
+            {
+                throw new Exception("The method or operation is not implemented.");
+            }
+
+            public IDBTreeNodeSub FindSub(string instanceName, bool goDeep)
+            {
+                throw new Exception("The method or operation is not implemented.");
+            }
+
+            public IDBTreeNodeLeaf FindLeaf(string instanceName, bool goDeep)
+            {
+                throw new Exception("The method or operation is not implemented.");
+            }
+
+            public string name
+            {
+                get { throw new Exception("The method or operation is not implemented."); }
+            }
+
+            public string Title
+            {
+                get { throw new Exception("The method or operation is not implemented."); }
+            }
+
+            public string Description
+            {
+                get { throw new Exception("The method or operation is not implemented."); }
+            }
+
+            public NodePersistentData PersistentData
+            {
+                get { throw new Exception("The method or operation is not implemented."); }
+            }
+
+            public void ChangeIdentity(string title, string description)
+            {
+                throw new Exception("The method or operation is not implemented.");
+            }
+
+            public TreeImpact Depends(TreeNodeChange changedNodeData)
+            {
+                throw new Exception("The method or operation is not implemented.");
             }
 
 
@@ -1053,6 +1233,12 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             }
         }
 
+        public UserType UserType
+        {
+            // As the page's tree: the advanced view.
+            get { return UserType.Advanced; }
+        }
+
         public string CasteName
         {
             get
@@ -1291,7 +1477,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                     // in AspectValueChanges, so Apply runs only while changes are pending.
                     if (CancelButton_.Enabled)
                     {
-                        SingleAspectComponent_.IRuntime.Apply(ApplyType.PROPOSED);
+                        SingleAspectComponent_.IRuntime.Apply(ApplyType.Restorable);
                     }
                 }
             }
@@ -1322,7 +1508,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             Close();
         }
 
-        void AspectValueChanges(SCCAA newSCCAA)
+        void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             // Follows the displayed aspect only, since no other aspect is subscribed.
             CancelButton_.Enabled = newSCCAA.UnApplied();

@@ -174,6 +174,11 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
 
         #region Overrides IDB
 
+        public DBComponentType DBComponentType
+        {
+            get { return DBComponentType.SingleAspectPage; }
+        }
+
         internal IDBCaste GraphicsCaste
         {
             get

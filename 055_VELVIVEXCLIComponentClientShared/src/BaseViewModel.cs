@@ -19,6 +19,12 @@ namespace VELVIVEX.CLI.Component.Client.Shared.Private
         public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
+        /// The controller that hands this model to its view (BaseViewModelController&lt;TViewModel&gt;); the
+        /// model's commands go to it.
+        /// </summary>
+        public BaseViewModelController ViewModelController { get; set; }
+
+        /// <summary>
         /// Raises PropertyChanged for the named property; without subscribers it does nothing.
         /// </summary>
         protected void OnPropertyChanged(string propertyName)

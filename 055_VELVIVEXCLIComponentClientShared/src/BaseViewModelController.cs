@@ -71,6 +71,11 @@ namespace VELVIVEX.CLI.Component.Client.Shared.Private
             : base(name, parent)
         {
             ViewModel_ = viewModel;
+            BaseViewModel model = viewModel as BaseViewModel;
+            if (null != model)
+            {
+                model.ViewModelController = this;
+            }
         }
 
         public TViewModel ViewModel

@@ -27,11 +27,16 @@ namespace VELVIVEX.CLI.Component.PowerXpressHybrid
             Dbui_ = new DBUI(IRuntime, "PowerXpressHybrid");
 		}
 
+        public DBComponentType DBComponentType
+        {
+            get { return DBComponentType.SingleAspectPage; }
+        }
+
         protected override void Create_UI()
         {
-            // Any mode other than PowerXpress, including Invalid when the graphics caste is
+            // Any mode other than LANLETRA-brand PowerXpress, including None when the graphics caste is
             // missing or throws, opens the form in the non-hybrid state.
-            bool bHybridXp = (PowerXpressMode.PowerXpress == GetPXMode());
+            bool bHybridXp = (PowerXpressMode.LANLETRABrand == GetPXMode());
             // The form is stored in both the base control and the typed field so base-class
             // disposal and the typed ForceShow/ForceExit calls reach the same instance.
             control = PowerXpressHybridForm_ = new PowerXpressHybridForm(this, bHybridXp);
@@ -125,7 +130,7 @@ namespace VELVIVEX.CLI.Component.PowerXpressHybrid
         }
         private PowerXpressMode GetPXMode()
         {
-            PowerXpressMode mode = PowerXpressMode.Invalid;
+            PowerXpressMode mode = PowerXpressMode.None;
             try
             {
                 SCaste sCaste = DBUI.Runtime.GetSCaste(SGraphicsCaste.CasteName);

@@ -16,6 +16,8 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared
 	{
 		#region Attributes
 
+		event NotifyCCAA ValueChanges;
+
 		String MenuText { get; }
 
 		Image MenuIcon { get; }

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Implementation;
 
 /// <summary>
 /// Native GDI calls declared for the overlay's drawing. Any handle returned by a create call must

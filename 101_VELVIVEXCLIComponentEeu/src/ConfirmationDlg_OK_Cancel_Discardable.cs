@@ -53,9 +53,9 @@ namespace VELVIVEX.CLI.Component.Eeu
             imageControls.Add(pbWarning);
             imageControls.Add(pbCrossDisplayMode);
 
-            // Any value other than XD_MODE_XD, including one never set, starts the dialog on the
+            // Any value other than CrossDisplay, including one never set, starts the dialog on the
             // MD option.
-            rBtnEnableXD.Checked = (XDMode.XD_MODE_XD == lastUserAction) ? true : false;
+            rBtnEnableXD.Checked = (XDMode.CrossDisplay == lastUserAction) ? true : false;
             // Exactly one option is checked from the start, so FormClosing always maps to XD or
             // MD.
             rBtnEnableMD.Checked = !rBtnEnableXD.Checked;
@@ -103,7 +103,7 @@ namespace VELVIVEX.CLI.Component.Eeu
         private void ConfirmationDlg_OK_Cancel_Discardable_FormClosing(object sender, FormClosingEventArgs e)
         {
             HideMessage = cbDiscardable.Checked;
-            CurrentUserAction = rBtnEnableXD.Checked ? XDMode.XD_MODE_XD : XDMode.XD_MODE_MD;
+            CurrentUserAction = rBtnEnableXD.Checked ? XDMode.CrossDisplay : XDMode.MultipleAdapter;
         }
 
         private void EEUDialogShown(object sender, EventArgs e)
@@ -119,11 +119,11 @@ namespace VELVIVEX.CLI.Component.Eeu
         /// </summary>
         private void ShowModeImage(bool xdMode)
         {
-            if (Platform.PLATFORM_LAPTOP == Platform_)
+            if (Platform.Mobile == Platform_)
             {
                 pbCrossDisplayMode.Image = xdMode ? pbXDModeOnMobile.BackgroundImage : pbMDModeOnMobile.BackgroundImage;
             }
-            else if (Platform.PLATFORM_DESKTOP == Platform_)
+            else if (Platform.Desktop == Platform_)
             {
                 pbCrossDisplayMode.Image = xdMode ? pbXDModeOnDesktop.BackgroundImage : pbMDModeOnDesktop.BackgroundImage;
             }

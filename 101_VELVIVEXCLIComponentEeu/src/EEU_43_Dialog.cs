@@ -84,12 +84,12 @@ namespace VELVIVEX.CLI.Component.Eeu
         }
 
         public XDMode CurrentUserAction {
-            // Any state other than XD checked, including neither checked, reports xdMode_OFF.
-            get { return (mainVM_.EnableXD_IsChecked) ? XDMode.xdMode_ON : XDMode.xdMode_OFF; }
+            // Any state other than XD checked, including neither checked, reports MultipleAdapter.
+            get { return (mainVM_.EnableXD_IsChecked) ? XDMode.CrossDisplay : XDMode.MultipleAdapter; }
             set {
-                // Every value except xdMode_ON selects MD.
-                mainVM_.EnableMD_IsChecked = (XDMode.xdMode_ON == value) ? false : true;
-                mainVM_.EnableXD_IsChecked = (XDMode.xdMode_ON == value) ? true : false;
+                // Every value except CrossDisplay selects MD.
+                mainVM_.EnableMD_IsChecked = (XDMode.CrossDisplay == value) ? false : true;
+                mainVM_.EnableXD_IsChecked = (XDMode.CrossDisplay == value) ? true : false;
                 mainVM_.WarningMessage2_Visibility =
                        (mainVM_.EnableXD_IsChecked) ? Visibility.Visible : Visibility.Hidden;
             }

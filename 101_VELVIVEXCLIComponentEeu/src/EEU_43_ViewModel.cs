@@ -100,9 +100,9 @@ namespace VELVIVEX.CLI.Component.Eeu
                         MDModeImage_.BeginInit();
                         // Embedded color profiles are skipped when the file is decoded.
                         MDModeImage_.CreateOptions = BitmapCreateOptions.IgnoreColorProfile;
-                        // Only Platform.mobile gets the mobile art. Every other platform gets the
+                        // Only Platform.Mobile gets the mobile art. Every other platform gets the
                         // desktop art.
-                        MDModeImage_.UriSource = (Platform.mobile == Platform_) ?
+                        MDModeImage_.UriSource = (Platform.Mobile == Platform_) ?
                             new Uri("pack://application:,,,/CLI.Component.Eeu;component/CrossDisplay/Resources/MDMode_Mobile.png") :
                             new Uri("pack://application:,,,/CLI.Component.Eeu;component/CrossDisplay/Resources/MDMode_Desktop.png");
                         // BitmapImage properties must be set between BeginInit and EndInit.
@@ -116,7 +116,7 @@ namespace VELVIVEX.CLI.Component.Eeu
                         XDModeImage_ = new BitmapImage();
                         XDModeImage_.BeginInit();
                         XDModeImage_.CreateOptions = BitmapCreateOptions.IgnoreColorProfile;
-                        XDModeImage_.UriSource = (Platform.mobile == Platform_) ?
+                        XDModeImage_.UriSource = (Platform.Mobile == Platform_) ?
                             new Uri("pack://application:,,,/CLI.Component.Eeu;component/CrossDisplay/Resources/XDMode_Mobile.png") :
                             new Uri("pack://application:,,,/CLI.Component.Eeu;component/CrossDisplay/Resources/XDMode_Desktop.png");
                         XDModeImage_.EndInit();

@@ -526,15 +526,19 @@ namespace VELVIVEX.CLI.Component.Runtime
             {
                 state = new SComponent { OperationType = SComponent_.OperationType, OperationStage = SComponent_.OperationStage, OperationID = SComponent_.OperationID };
             }
+            // told on a pool thread, as the aspects' listeners are (BaseRuntime.Notify)
             foreach (NotifyComponent listener in listeners.GetInvocationList())
             {
-                try { listener(state); }
-                catch (Exception e)
+                listener.BeginInvoke(state, delegate (IAsyncResult result)
                 {
-                    ComponentChanges -= listener;
-                    ComponentUpdated -= listener;
-                    LogMessages.Exception(e, "Component listener dropped");
-                }
+                    try { listener.EndInvoke(result); }
+                    catch (Exception e)
+                    {
+                        ComponentChanges -= listener;
+                        ComponentUpdated -= listener;
+                        LogMessages.Exception(e, "Component listener dropped");
+                    }
+                }, null);
             }
         }
 

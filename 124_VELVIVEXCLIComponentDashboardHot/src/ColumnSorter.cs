@@ -89,9 +89,9 @@ namespace VELVIVEX.CLI.Component.Dashboard.HotKeyManager
                     }
                     else
                     {
-                        // Culture-sensitive comparison of the sub-items' string forms. A column
+                        // Culture-sensitive comparison of the sub-items' texts. A column
                         // index past an item's sub-items throws here and is caught below.
-                        compareResult = string.Compare(itemXListView.SubItems[this._col].ToString(), itemYListView.SubItems[this._col].ToString());
+                        compareResult = string.Compare(itemXListView.SubItems[this._col].Text, itemYListView.SubItems[this._col].Text);
                     }
                 }
                 catch (Exception ex)

@@ -469,7 +469,7 @@ namespace VELVIVEX.CLI.Component.Erecord
 
                     CCCMessageBox eRecordMsg = new CCCMessageBox("",
                                                                                         Erecord_StringResources.Erecord_Title,
-                                                                                        CCCMessageBox.IMAGEID.IMAGE_WARNING);
+                                                                                        CCCMessageBox.IMAGEID.WARNING);
                     eRecordMsg.DefaultDialogContent.DialogCaptionCustomText.Add(new Run(ErecordTable[(index_ - 1), 1] + "\n"));
 
                     if (Link != null && Link != string.Empty)
@@ -516,7 +516,7 @@ namespace VELVIVEX.CLI.Component.Erecord
                                                 LogMessages.Exception(e);
                                                 CCCMessageBox eerr = new CCCMessageBox(Erecord_StringResources.EvntViewerErrText,
                                                                                 Erecord_StringResources.EvntViewerErrTitle,
-                                                                                CCCMessageBox.IMAGEID.IMAGE_ERROR,
+                                                                                CCCMessageBox.IMAGEID.ERROR,
                                                                                 new long[] { (long)CCCMessageBox.BUTTONID.BUTTON_OK });
                                                 // The error box is owned by the warning window.
                                                 eerr.ShowDialog(eRecordMsg.Window);

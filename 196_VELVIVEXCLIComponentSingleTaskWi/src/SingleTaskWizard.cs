@@ -106,7 +106,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             bool bIsLANLETRAGpuActive = false;
 
             SGraphicsCaste wzCaste = IRuntime.GetSCaste(SGraphicsCaste.CasteName) as SGraphicsCaste;
-            if (null != wzCaste && (ActiveGPU.LANLETRA == wzCaste.activeGPU))
+            if (null != wzCaste && (PowerXpressMode.LANLETRABrand == wzCaste.PXMode))
             {
                 bIsLANLETRAGpuActive = true;
             }
@@ -297,7 +297,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         {
             BrandingType branding = BrandingType.NoBranding;
             SGraphicsCaste graphicsCaste = IRuntime.GetSCaste(VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste.CasteName) as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste;
-            IGraphicsCaste iCasteClass = graphicsCaste.ICaste;
+            IGraphicsCaste iCasteClass = graphicsCaste.ICaste as IGraphicsCaste;
             int i, numberOfEnabledAdapters = graphicsCaste.ICaste.GetNumberOfAdapters();
 
             for (i = 0; i < numberOfEnabledAdapters; ++i)
@@ -393,7 +393,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                     WizardForm_.SetInitialView(casteName, adapterName, aspectName);
                     // Once the initial view is applied, the arguments are reduced to the wizard
                     // name alone.
-                    Args_ = new string[] { WIZARD };
+                    Args = new string[] { WIZARD };
                 }
 
                 System.Windows.Forms.Application.Run(WizardForm_);
@@ -462,7 +462,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         /// This client is Windows Forms only, so a WPF window request is reported through the log
         /// helper.
         /// </summary>
-        protected sealed override Window GetLatestWPFWindow()
+        protected Window GetLatestWPFWindow()
         {
             LogMessages.ReportNullObjectAndThrowException("GetLatestWPFWindow");
             return null;
@@ -473,7 +473,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             return WizardForm_;
         }
 
-        protected sealed override Window GetComponentWPFWindow()
+        protected Window GetComponentWPFWindow()
         {
             LogMessages.ReportNullObjectAndThrowException("GetComponentWPFWindow");
             return null;

@@ -9,7 +9,6 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation.Client;
 using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
-using VELVIVEX.CLI.Foundation.Client.Shared;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 
 namespace VELVIVEX.CLI.Component.SingleTaskWizard
@@ -1787,6 +1786,14 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         /// The instance name of current wizard.
         /// </value>
         public string InstanceName
+        {
+            get
+            {
+                return this.Name;
+            }
+        }
+
+        public string name
         {
             get
             {

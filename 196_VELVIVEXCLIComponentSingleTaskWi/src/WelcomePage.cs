@@ -34,6 +34,10 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         {
             get { return _Name; }
         }
+        public string name
+        {
+            get { return _Name; }
+        }
         public string PersistentName
         {
             get { return _Name; }

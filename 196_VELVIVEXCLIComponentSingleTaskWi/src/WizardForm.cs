@@ -246,7 +246,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                 ResourceManager.ApplyResources(this);
                 this.Icon = Brandings.GetIcon(BRANDING_ICON_PACKAGE, BRANDING_ICON_FILE_NAME);
 
-                this.Text           = Dashboard.CCCTitle;
+                this.Text           = Localization.Foundation.Private.Dashboard.CCCTitle;
 
                 // Static settings path that WizardForm_Closing uses to read HideSplashScreen.
                 Wizard_Prefixes          = new string [1];
@@ -757,7 +757,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                             if (iWZAdapter == null)
                                 continue;
 
-                            (iWZAdapter as IClientCCAA).Destroy_Client();
+                            iWZAdapter.Destroy_Client();
                         }
                         catch (System.Exception e)
                         {
@@ -767,7 +767,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
 
                     try
                     {
-                        (iWZCaste as IClientCCAA).Destroy_Client();
+                        iWZCaste.Destroy_Client();
                     }
                     catch (System.Exception e)
                     {
@@ -943,7 +943,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                     if (iWZCaste == null)
                         continue;
 
-                    (iWZCaste as IClientCCAA).Initialize_Client();
+                    iWZCaste.Initialize_Client();
 
                     casteName = iWZCaste.PersistentID;
 
@@ -971,7 +971,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                             if (!((SCCAA)iWZAdapter.SAdapter).VisibleToPRIRETIA)
                                 continue;
 
-                            (iWZAdapter as IClientCCAA).Initialize_Client();
+                            iWZAdapter.Initialize_Client();
 
                             int       acount    = iWZAdapter.AspectList.Count;
                             AdapterItem adapterItem = new AdapterItem(iWZAdapter,acount);
@@ -998,11 +998,11 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                                             if (TaskSelPage_ == null)
                                                 TaskSelPage_ = new TaskSelectionPage(this);
 
-                                            (iWZAspect as IWinformCCAA).Initialize_Client(TaskSelPage_.plugInPanel);
+                                            iWZAspect.Initialize_Client(TaskSelPage_.plugInPanel);
                                         }
                                         else
                                         {
-                                            (iWZAspect as IWinformCCAA).Initialize_Client(this.panelPlugIn);
+                                            iWZAspect.Initialize_Client(this.panelPlugIn);
                                         }
                                         // Only aspects whose client initialized without error are
                                         // listed.
@@ -1130,7 +1130,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             try
             {
                 ToolTip_.SetToolTip(this.btnAdvanced, this.StringHolder.lblAdvBtnTT.Text);
-                ToolTip_.SetToolTip(this.btnExit, Dashboard.SingleTaskWizardExitBtnTT);
+                ToolTip_.SetToolTip(this.btnExit, Localization.Foundation.Private.Dashboard.SingleTaskWizardExitBtnTT);
                 ToolTip_.SetToolTip(this.btnBack, this.StringHolder.lblBackBtnTT.Text);
                 ToolTip_.SetToolTip(this.btnNext, this.StringHolder.lblNextBtnTT.Text);
                 ToolTip_.SetToolTip(this.btnStartOver, this.StringHolder.lblStartOverBtnTT.Text);
@@ -1143,6 +1143,28 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         }
 
         #region IWZForm Members
+        /// <summary>
+        /// Pass a picture box to the skinner
+        /// </summary>
+        public void ReSkinPictureBox(PictureBox pictureBox)
+        {
+            if (VELVIVEX.Skin.Skinner.Initialized)
+            {
+                VELVIVEX.Skin.Skinner.PassPictureBoxForSkinning(pictureBox);
+            }
+        }
+
+        /// <summary>
+        /// Keep the skinner from overriding the font of the control
+        /// </summary>
+        public void FixUnicodeTextOnControl(Control control)
+        {
+            if (VELVIVEX.Skin.Skinner.Initialized)
+            {
+                VELVIVEX.Skin.Skinner.PreventFontOverride(control.Handle.ToInt32());
+            }
+        }
+
         public void AddToolTip(System.Windows.Forms.Control control, string tip)
         {
             if (ToolTip_ != null)
@@ -1612,7 +1634,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         /// </summary>
         private void Application_Idle(object sender, EventArgs e)
         {
-            System.TimeSpan loading = ((SingleTaskWizard)this.IWZ_).clientStartTime.Elapsed;
+            System.TimeSpan loading = System.DateTime.Now - ((SingleTaskWizard)this.IWZ_).clientStartTime;
             System.Windows.Forms.Application.Idle -= Application_Idle;
 
             string[] path = new string[1] { "Runtime" };

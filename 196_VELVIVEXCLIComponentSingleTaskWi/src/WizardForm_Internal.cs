@@ -175,7 +175,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             /// this adapter. Only a state newer than the baseline is processed, and only a switch
             /// of active state rebuilds AspectItems. Other changes just move the baseline.
             /// </summary>
-            void IWZAdapter_AdapterValueUpdated(SCCAA newSCCAA)
+            void IWZAdapter_AdapterValueUpdated(INamed sender, SCCAA newSCCAA)
             {
                 if (WZForm == null || (!WZForm.FormLoaded))
                     return;
@@ -191,7 +191,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                         return;
                     }
 
-                    VELVIVEX.CLI.Foundation.XCasteBase serverCaste = this.IWZAdapter.Caste;
+                    VELVIVEX.CLI.Foundation.HCaste serverCaste = this.IWZAdapter.Caste;
 
                     if (newSAdapter.IsNewerThan(OldSAdapter_))
                     {

@@ -228,23 +228,28 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
         }
 
         /// <summary>
-        /// A listener that throws, in this process or another, is dropped from both events.
+        /// Listeners are told on a pool thread, so a caller never waits for a client, which may itself be waiting
+        /// for this call to return (a client window relays the notice onto its own thread). A listener that throws,
+        /// in this process or another, is dropped from both events.
         /// </summary>
         private void Notify(NotifyCCAA listener)
         {
-            try
+            listener.BeginInvoke(this, SCCAA_, delegate (IAsyncResult result)
             {
-                listener(this, SCCAA_);
-            }
-            catch (Exception x)
-            {
-                lock (LockCCAA)
+                try
                 {
-                    ValueChanges_ -= listener;
-                    ValueUpdated_ -= listener;
+                    listener.EndInvoke(result);
                 }
-                LogMessages.Exception(x, "listener of " + InstanceName + " dropped");
-            }
+                catch (Exception x)
+                {
+                    lock (LockCCAA)
+                    {
+                        ValueChanges_ -= listener;
+                        ValueUpdated_ -= listener;
+                    }
+                    LogMessages.Exception(x, "listener of " + InstanceName + " dropped");
+                }
+            }, null);
         }
 
         /// <summary>

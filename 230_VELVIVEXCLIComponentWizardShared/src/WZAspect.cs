@@ -13,7 +13,7 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 	/// Aspect base for Winform wizard clients, exposing menu text, icon, plug-in panel and three
 	/// task lists.
 	/// </summary>
-	public abstract class WZAspect : ClientAspect, IWZAspect
+	public abstract partial class WZAspect : ClientAspect, IWZAspect
 	{
 
 

@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 
 using VELVIVEX.CLI.Component.Client.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using System.Windows.Forms;
 using System.Windows.Data;

@@ -370,7 +370,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
     private void RequestHelpHandler(object sender, EventArgs e)
     {
       if (null != CurrentLocation_
-          && UserType.Operator == CurrentLocation_.Root.UserType // Only show parent help topics for operators
+          && UserType.Standard == CurrentLocation_.Root.UserType // Only show parent help topics for standard users
           && CurrentLocation_ is IDBTreeNodeParent)
       {
         PckgWorker.ShowHelp(string.Empty, DBUI.Runtime.Language.Code, true, ((IWPFWindow)DBUI.IDBForm).FormHandle);
@@ -462,11 +462,11 @@ namespace VELVIVEX.CLI.Component.Dashboard
               // cheap refresh without a rebuild.
               switch (CurNode.Depends(evt))
               {
-                case TreeImpact.CurAndChild:
+                case TreeImpact.Broad:
                   BuildToRefresh = true;
                   continue;
 
-                case TreeImpact.CurNode:
+                case TreeImpact.Localized:
                   break;
 
                 default:

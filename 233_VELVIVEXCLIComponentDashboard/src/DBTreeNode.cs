@@ -102,7 +102,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         {
             get
             {
-                return new NodePersistentData(PersistentID, NodePersistentDataConstruct.Default);
+                return new NodePersistentData(PersistentID);
             }
         }
 
@@ -118,8 +118,8 @@ namespace VELVIVEX.CLI.Component.Dashboard
         }
 
         /// <summary>
-        /// Nodes from another root are never affected. A Location change affects only the node that
-        /// changed; Hierarchy changes affect every node under the same root.
+        /// Nodes from another root are never affected. A Localized change affects only the node that
+        /// changed; Broad changes affect every node under the same root.
         /// </summary>
         public virtual TreeImpact Depends(TreeNodeChange changedNodeData)
         {
@@ -135,7 +135,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
             if (_Root == changedNodeData.TreeNode.Root)
             {
                 retImpact = TreeChangeTypeImpact(changedNodeData.ChangeType);
-                if (TreeImpact.Location == retImpact)
+                if (TreeImpact.Localized == retImpact)
                 {
                     if (this != changedNodeData.TreeNode)
                     {
@@ -165,7 +165,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 case TreeChangeType.NodeCreate:
                 case TreeChangeType.ChangeIdentity:
                 case TreeChangeType.ChangeShowability:
-                    result = TreeImpact.Location;
+                    result = TreeImpact.Localized;
                     break;
 
                 case TreeChangeType.ChangeVisibility:
@@ -173,7 +173,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 case TreeChangeType.GroupReorder:
                 case TreeChangeType.GroupEntryJoin:
                 case TreeChangeType.GroupEntryWithdrawal:
-                    result = TreeImpact.Hierarchy;
+                    result = TreeImpact.Broad;
                     break;
             }
 

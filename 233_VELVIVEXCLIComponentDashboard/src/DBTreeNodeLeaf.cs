@@ -65,11 +65,11 @@ namespace VELVIVEX.CLI.Component.Dashboard {
 		/// <param name="changedNodeData">The element that suffered the changed.</param>
 		/// <returns></returns>
 		public override TreeImpact Depends(TreeNodeChange changedNodeData) {
-			// The base decides the impact first; this override can only narrow a Children result
+			// The base decides the impact first; this override can only narrow a Broad result
 			// down to None.
 			TreeImpact impact = base.Depends(changedNodeData);
 			// forwarded message received from a child node, if is from another different node different from this one, it has no impact, otherwise it has.
-			if (TreeImpact.Children == impact && this != changedNodeData.TreeNode
+			if (TreeImpact.Broad == impact && this != changedNodeData.TreeNode
 				&& !IsAncestor(changedNodeData.TreeNode)) {
 				impact = TreeImpact.None;
 			}

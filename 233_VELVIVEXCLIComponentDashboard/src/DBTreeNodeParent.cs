@@ -217,18 +217,18 @@ namespace VELVIVEX.CLI.Component.Dashboard
 
         /// <summary>
         /// A structural change matters only to this node, its ancestors and its descendants; for
-        /// any other branch the base result is lowered to NotAffected.
+        /// any other branch the base result is lowered to None.
         /// </summary>
         public override TreeImpact Depends(TreeNodeChange changedNodeData)
         {
             TreeImpact impact = base.Depends(changedNodeData);
             if (
-                (TreeImpact.StructurallyAffected == impact) &&
+                (TreeImpact.Broad == impact) &&
                 (this != changedNodeData.TreeNode) &&
                 !IsAncestor(changedNodeData.TreeNode) &&
                 !IsDescendant(changedNodeData.TreeNode)
                )
-                impact = TreeImpact.NotAffected;
+                impact = TreeImpact.None;
             return impact;
         }
 

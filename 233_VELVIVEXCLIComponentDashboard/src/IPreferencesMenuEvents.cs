@@ -72,6 +72,15 @@ namespace VELVIVEX.CLI.Component.Dashboard
         void RestoreFactory(DBMenuItem menuItem);
 
         /// <summary>
+        /// Problem Report Wizard Event handler.
+        /// </summary>
+        event EventHandler<MenuEventArgs> PRWLaunched;
+        /// <summary>
+        /// Raises PRWLaunched with the clicked item.
+        /// </summary>
+        void LaunchPRW(DBMenuItem menuItem);
+
+        /// <summary>
         /// Color Themes Event handler.
         /// </summary>
         event EventHandler<MenuEventArgs> ColorThemesToggled;

@@ -81,8 +81,8 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 // values is not treated as a user change. They are reattached afterwards.
                 DeRegisterEvents(); // just to make sure
                 {
-                    rbOSSetting.Checked = IDB_.UseOSLanguage;
-                    rbAppSetting.Checked = !IDB_.UseOSLanguage;
+                    rbOSSetting.Checked = IDB_.IRuntime.UseOSLanguage;
+                    rbAppSetting.Checked = !IDB_.IRuntime.UseOSLanguage;
                     // The list is usable only when the application's own language setting is
                     // chosen, not the operating system's.
                     lbLangSel.Enabled = rbAppSetting.Checked;

@@ -389,6 +389,55 @@ namespace VELVIVEX.CLI.Component.Dashboard
         #endregion
         #endregion  // Restore Factory Menu Clicked
 
+        #region Problem Report Wizard Clicked
+        #region -- Events --
+        private EventHandler<MenuEventArgs> MyPRWLaunched;
+        public event EventHandler<MenuEventArgs> PRWLaunched
+        {
+            add
+            {
+                EventHandler<MenuEventArgs> wasDelegate;
+                EventHandler<MenuEventArgs> assumedDelegate = MyPRWLaunched;
+
+                do
+                {
+                    wasDelegate = assumedDelegate;
+                    EventHandler<MenuEventArgs> newDelegate = (EventHandler<MenuEventArgs>)
+                                                              Delegate.Combine(wasDelegate, value);
+
+                    assumedDelegate = Interlocked.CompareExchange<EventHandler<MenuEventArgs>>(
+                                                              ref MyPRWLaunched, newDelegate, wasDelegate);
+                } while (assumedDelegate != wasDelegate);
+            }
+            remove
+            {
+                EventHandler<MenuEventArgs> wasDelegate;
+                EventHandler<MenuEventArgs> assumedDelegate = MyPRWLaunched;
+
+                do
+                {
+                    wasDelegate = assumedDelegate;
+                    EventHandler<MenuEventArgs> newDelegate = (EventHandler<MenuEventArgs>)
+                                                              Delegate.Remove(wasDelegate, value);
+
+                    assumedDelegate = Interlocked.CompareExchange<EventHandler<MenuEventArgs>>(
+                                                              ref MyPRWLaunched, newDelegate, wasDelegate);
+                } while (assumedDelegate != wasDelegate);
+            }
+        }
+        #endregion  // Events
+
+        #region -- Methods --
+        /// <summary>
+        /// Forwards the problem report wizard item, whose Tag is the wizard's path.
+        /// </summary>
+        public void LaunchPRW(DBMenuItem menuItem)
+        {
+            MyPRWLaunched(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+        }
+        #endregion
+        #endregion  // Problem Report Wizard Clicked
+
         #region Color Themes Clicked
         #region -- Events --
         private EventHandler<MenuEventArgs> MyColorThemesToggled;

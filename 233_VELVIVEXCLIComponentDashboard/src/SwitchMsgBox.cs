@@ -51,10 +51,10 @@ namespace VELVIVEX.CLI.Component.Dashboard
 
 			// Only the CCCPRO product replaces the message and title; other products keep the
 			// texts applied from resources.
-			if(Generations.ProductType==AppProductType.CCCPRO)
+			if(Generations.ProductType==AppProductType.CCCPro)
 			{
-				lbl.Text	=StringHolder.lblSwitchMsg_CCCPro.Text;
-				this.Text	=StringHolder.lblNotificationDlgTitle_CCCPro.Text;
+				lbl.Text	=new StringHolder().lblSwitchMsg_CCCPro.Text;
+				this.Text	=new StringHolder().lblNotificationDlgTitle_CCCPro.Text;
 			}
 
 			// The colour change applies only when the image is a Bitmap. It alters that bitmap in

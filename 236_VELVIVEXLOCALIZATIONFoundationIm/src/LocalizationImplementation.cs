@@ -17,7 +17,7 @@ namespace VELVIVEX.LOCALIZATION.Foundation.Implementation
 {
     public sealed class LocalizationImplementation : Private.Localization
     {
-        private string CurrentCulture_ = "";
+        private string CurrentCulture_ = null;
         private Dictionary<string, Dictionary<string, string>> CultureDictionary_;
         private object SynchObj_ = new object();
 
@@ -337,7 +337,7 @@ namespace VELVIVEX.LOCALIZATION.Foundation.Implementation
             // State is cleared before loading, so after a failed load the next call tries to load
             // again instead of keeping the old culture's texts.
             CultureDictionary_ = null;
-            CurrentCulture_ = "";
+            CurrentCulture_ = null;
             if (filePath != null)
             {
                 if (File.Exists(filePath))

@@ -1,11 +1,12 @@
-using System.Windows;
 using VELVIVEX.CLI.Component.Client.Shared;
 
 namespace VELVIVEX.CLI.Component.Dashboard.Shared
 {
   /// <summary>
   /// The controller of an aspect's pages (DBAspectViewModelController): the dashboard shows and hides
-  /// its pages through it, asks it before it navigates away, and merges its resource dictionary.
+  /// its pages through it and asks it before it navigates away. Its resource dictionary (WPF) is the
+  /// controller class's own (DBAspectViewModelController.AspectDictionary), so that the interface loads
+  /// where WPF is missing.
   /// </summary>
   public interface IDBAspectViewModelController : IViewModelController
   {
@@ -16,8 +17,6 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     CanNavigateResult         CanNavigate                  { get; }
     bool                      Persistable                  { get; }
     bool                      AvailableForRecommendedLinks { get; }
-
-    ResourceDictionary        AspectDictionary();
 
     /// <summary>
     /// True when a page of the given controller applies to the same scope as this one's.

@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Win32;
@@ -50,14 +51,16 @@ namespace VELVIVEX.Runtime.Tests
             using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
             {
                 List<OperationType> operations = new List<OperationType>();
-                runtime.Component.ComponentChanges += state => { if (OperationStage.Done == state.OperationStage) operations.Add(state.OperationType); };
+                runtime.Component.ComponentChanges += state => { if (OperationStage.Done == state.OperationStage) lock (operations) operations.Add(state.OperationType); };
 
                 runtime.Component.Apply(new Dictionary<string, object> { { Feature2, true } });
                 Assert.True(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
 
                 runtime.Component.Cancel();
                 Assert.False(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
-                Assert.Equal(new[] { OperationType.Apply, OperationType.Cancel }, operations.ToArray());
+                // each notice is told on a pool thread of its own
+                Assert.True(Host.WaitFor(() => { lock (operations) return operations.Count == 2; }));
+                Assert.Equal(new[] { OperationType.Cancel, OperationType.Apply }, operations.OrderBy(operation => operation).ToArray());
             }
         }
 
@@ -68,16 +71,16 @@ namespace VELVIVEX.Runtime.Tests
             {
                 ICCAA caste = runtime.Component.GetSCaste("Platform").ICaste;
                 int told = 0, failed = 0;
-                caste.ValueChanges += (sender, state) => told++;
-                caste.ValueChanges += (sender, state) => { failed++; throw new InvalidOperationException("gone"); };
-                Assert.Equal(1, told);
-                Assert.Equal(1, failed);
+                // listeners are told on a pool thread
+                caste.ValueChanges += (sender, state) => Interlocked.Increment(ref told);
+                caste.ValueChanges += (sender, state) => { Interlocked.Increment(ref failed); throw new InvalidOperationException("gone"); };
+                Assert.True(Host.WaitFor(() => told == 1 && failed == 1));
 
                 caste.Put(caste.Get(), false);
-                Assert.Equal(1, told);
-
                 caste.Put(caste.Get(), true);
                 caste.Put(caste.Get(), true);
+                Assert.True(Host.WaitFor(() => told == 3));
+                Thread.Sleep(300);
                 Assert.Equal(3, told);
                 Assert.Equal(1, failed);
             }

@@ -207,7 +207,9 @@ namespace VELVIVEX.CLI.Foundation.Controls
                 // throws after this.
                 this.Disposed_ = true;
 
-                if (m_window.Handle != IntPtr.Zero)
+                // Only a Dispose call destroys the window: the finalizer runs on its own thread, where the
+                // window of the UI thread can't be destroyed.
+                if (disposing && m_window.Handle != IntPtr.Zero)
                 {
                     m_window.DestroyHandle();
                 }

@@ -16,7 +16,7 @@ namespace VELVIVEX.CLI.Component.CCCMessageBox
     /// Builds and shows a modal message box; the return value of ShowDialog is the ID of the button
     /// that closed it, or the default button when the countdown ends.
     /// </summary>
-    public class CCCMessageBox
+    public partial class CCCMessageBox
     {
         public enum IMAGEID
         {

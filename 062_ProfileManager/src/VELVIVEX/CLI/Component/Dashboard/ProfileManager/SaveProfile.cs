@@ -59,7 +59,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 				tbProfileName.Text = profileName;
 
 				currentAspect = (Foundation.HAspect)aspect;
-				this.lbAspect.Text = currentAspect.CoreName;
+				this.lbAspect.Text = currentAspect.name;
 
 				LoadResources();
 
@@ -104,33 +104,33 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 			PFeature myPFeature;
 			PProperty myPProperty;
 
-			Profile personalProfile = new Profile(profileName,VELVIVEX.APM.Foundation.EventType.Save,"This profile is for "+currentAspect.CoreName);
+			Profile personalProfile = new Profile(profileName,VELVIVEX.APM.Foundation.EventType.ProfilesMenu,"This profile is for "+currentAspect.name);
 
 			if (forAllAdapters == true)
 			{
 				PCaste myPCaste;
 				PAdapter myPAdapter;
 
-				myPCaste= new PCaste(currentAspect.Adapter.Caste.CoreName);
+				myPCaste= new PCaste(currentAspect.Adapter.Caste.name);
 				personalProfile.Add(myPCaste);
 
 				foreach(Foundation.HAdapter adapter in currentAspect.Adapter.Caste.AdapterList)
 				{
-					myPAdapter = new PAdapter(adapter.CoreName,myPCaste);
+					myPAdapter = new PAdapter(adapter.name,myPCaste);
 					myPCaste.Add(myPAdapter);
 					
-					myPAspect = new PAspect(currentAspect.CoreName,myPAdapter);
+					myPAspect = new PAspect(currentAspect.name,myPAdapter);
 					// since each adapter has their own copy of aspects, we have to loop through them finding the one we want
 					foreach(Foundation.HAspect aAspect in adapter.AspectList)
 					{
-						if(aAspect.CoreName.ToLower().Equals(currentAspect.CoreName.ToLower()))
+						if(aAspect.name.ToLower().Equals(currentAspect.name.ToLower()))
 						{
-							foreach(Foundation.SFeature aFeature in currentAspect.SAspect.SFeatures)
+							foreach(Foundation.Feature aFeature in currentAspect.SAspect.Features)
 							{
-								myPFeature = new PFeature(aFeature.CoreName,myPAspect);
-								foreach(Foundation.SProperty sProperty in aFeature.SProperties)
+								myPFeature = new PFeature(aFeature.name,myPAspect);
+								foreach(Foundation.IWriteable sProperty in aFeature.Writeables)
 								{
-									myPProperty = new PProperty(sProperty.CoreName,sProperty.Value,myPFeature);
+									myPProperty = new PProperty(sProperty.name,sProperty.GetRequestedValue(),myPFeature);
 									myPFeature.Add(myPProperty);
 								}
 								myPAspect.Add(myPFeature);
@@ -145,19 +145,19 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 				PCaste myPCaste;
 				PAdapter myPAdapter;
 
-				myPCaste= new PCaste(currentAspect.Adapter.Caste.CoreName);
+				myPCaste= new PCaste(currentAspect.Adapter.Caste.name);
 				personalProfile.Add(myPCaste);
 
-				myPAdapter = new PAdapter(currentAspect.Adapter.CoreName,myPCaste);
+				myPAdapter = new PAdapter(currentAspect.Adapter.name,myPCaste);
 				myPCaste.Add(myPAdapter);
 				
-				myPAspect = new PAspect(currentAspect.CoreName,myPAdapter);
-				foreach(Foundation.SFeature aFeature in currentAspect.SAspect.SFeatures)
+				myPAspect = new PAspect(currentAspect.name,myPAdapter);
+				foreach(Foundation.Feature aFeature in currentAspect.SAspect.Features)
 				{
-					myPFeature = new PFeature(aFeature.CoreName,myPAspect);
-					foreach(Foundation.SProperty sProperty in aFeature.SProperties)
+					myPFeature = new PFeature(aFeature.name,myPAspect);
+					foreach(Foundation.IWriteable sProperty in aFeature.Writeables)
 					{
-						myPProperty = new PProperty(sProperty.CoreName,sProperty.Value,myPFeature);
+						myPProperty = new PProperty(sProperty.name,sProperty.GetRequestedValue(),myPFeature);
 						myPFeature.Add(myPProperty);
 					}
 					myPAspect.Add(myPFeature);

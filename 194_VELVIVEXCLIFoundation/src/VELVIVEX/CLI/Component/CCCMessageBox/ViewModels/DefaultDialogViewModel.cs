@@ -5,7 +5,7 @@ namespace VELVIVEX.CLI.Component.CCCMessageBox.ViewModels
     /// <summary>
     /// Default dialog body showing only the caption text and image from BaseViewModel.
     /// </summary>
-    public class DefaultDialogViewModel : BaseViewModel
+    public partial class DefaultDialogViewModel : BaseViewModel
     {
     }
 }

@@ -1,0 +1,20 @@
+namespace VELVIVEX.LOG.Foundation
+{
+    #region Using Directives
+    using System.Drawing;
+    #endregion
+
+    public static partial class Brandings
+    {
+        /// <summary>
+        /// The image that the entry name of the Branding package's Branding.ini names (name=file, beside it);
+        /// false when there is no such package, entry or file.
+        /// </summary>
+        public static bool TryGetImage(out Image image, string name)
+        {
+            string file = BrandingFile(name);
+            image = file == null ? null : Image.FromFile(file);
+            return image != null;
+        }
+    }
+}

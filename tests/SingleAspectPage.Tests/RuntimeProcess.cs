@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VELVIVEX.SingleAspectPage.Tests
+{
+    /// <summary>
+    /// The Runtime in a process of its own, started as a user starts it (CLI.EXE Runtime) once the manifest is
+    /// registered; it publishes into the tests' data folder and keeps the user settings it writes (the screen saver
+    /// of the Demo aspect among them) in a home folder of its own.
+    /// </summary>
+    public sealed class RuntimeProcess : IDisposable
+    {
+        internal static readonly string DataHome = Path.Combine(Path.GetTempPath(), "SingleAspectPage.Tests." + Guid.NewGuid().ToString("N"));
+        private readonly Process process;
+
+        public RuntimeProcess()
+        {
+            Directory.CreateDirectory(Path.Combine(DataHome, "home"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            string bin = AppDomain.CurrentDomain.BaseDirectory;
+            using (Process register = Process.Start(new ProcessStartInfo("csharp", "manifest/register.csx") { WorkingDirectory = Path.GetFullPath(Path.Combine(bin, "..")), UseShellExecute = false }))
+            {
+                register.WaitForExit();
+            }
+            ProcessStartInfo start = new ProcessStartInfo("mono", "CLI.EXE.exe Runtime") { WorkingDirectory = bin, UseShellExecute = false };
+            start.EnvironmentVariables["HOME"] = Path.Combine(DataHome, "home");
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            process = Process.Start(start);
+            for (int i = 0; i < 600 && !File.Exists(Path.Combine(Services.LocalAppDataPath + "Objects", "ProfileManager")); i++)
+            {
+                Thread.Sleep(100);
+            }
+        }
+
+        /// <summary>
+        /// The Demo aspect's state as the Runtime holds it on the first graphics adapter.
+        /// </summary>
+        internal SDemoAspect Demo
+        {
+            get
+            {
+                IComponent runtime = Services.ConnectToObject("Runtime") as IComponent;
+                return runtime.GetSCaste("Graphics").ICaste.GetSAdapter(0).IAdapter.GetSAspect("DemoAspect") as SDemoAspect;
+            }
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
+using Xunit;
+
+namespace VELVIVEX.SingleAspectPage.Tests
+{
+    /// <summary>
+    /// The Demo aspect's page shown alone, against the Runtime in another process.
+    /// </summary>
+    public class SingleAspectPageTests : IClassFixture<RuntimeProcess>
+    {
+        private readonly RuntimeProcess runtime;
+
+        public SingleAspectPageTests(RuntimeProcess runtime)
+        {
+            this.runtime = runtime;
+        }
+
+        [Fact]
+        public void OK_applies_the_changes_of_the_page_through_the_Runtime()
+        {
+            int waitTime = runtime.Demo.waitTimeFeature.Control.Current == 12 ? 13 : 12;
+
+            Assert.Null(PageDriver.RunInOwnDomain("OkButton_", waitTime, true));
+
+            SDemoAspect demo = runtime.Demo;
+            Assert.Equal(1, demo.screenSaverFeature.Control.Current);
+            Assert.Equal(waitTime, demo.waitTimeFeature.Control.Current);
+            Assert.True(demo.passwordFeature.Control.Current);
+            Assert.False(demo.UnApplied());
+        }
+
+        [Fact]
+        public void Cancel_leaves_the_Runtime_as_it_was()
+        {
+            SDemoAspect before = runtime.Demo;
+
+            Assert.Null(PageDriver.RunInOwnDomain("CancelButton_", before.waitTimeFeature.Control.Current + 3, !before.passwordFeature.Control.Current));
+
+            SDemoAspect after = runtime.Demo;
+            Assert.Equal(before.waitTimeFeature.Control.Current, after.waitTimeFeature.Control.Current);
+            Assert.Equal(before.passwordFeature.Control.Current, after.passwordFeature.Control.Current);
+            Assert.Equal(before.screenSaverFeature.Control.Current, after.screenSaverFeature.Control.Current);
+            Assert.False(after.UnApplied());
+        }
+    }
+}
