@@ -1,4 +1,5 @@
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using VELVIVEX.LOG.Foundation;
@@ -17,13 +18,13 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             if (iWZAspect == null) Services.ReportNullArgumentAndThrowException("iWZAspect");
             if (stringHolder == null) Services.ReportNullArgumentAndThrowException("stringHolder");
 
-            _IWZAspect = iWZAspect;
+            IWZAspect_ = iWZAspect;
             // The delegate is created once and kept, so that -= in DiscontinueTask removes the
             // same handler that += added.
             DemoNotifyAspectValueChanges = new NotifyCCAA(ValueChangesHandler);
 
             // The aspect at construction is the baseline that later changes must be newer than.
-            oldSAspect = _IWZAspect.sAspect;
+            oldSAspect = IWZAspect_.SAspect;
         }
 
         /// <summary>
@@ -35,7 +36,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             if (!connected)
             {
                 connected = true;
-                _IWZAspect.ValueChanges += DemoNotifyAspectValueChanges;
+                IWZAspect_.ValueChanges += DemoNotifyAspectValueChanges;
                 return;
             }
             Services.ReportErrorAndThrowException("Attempted to connect more than once");
@@ -46,7 +47,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             if (connected)
             {
                 connected = false;
-                _IWZAspect.ValueChanges -= DemoNotifyAspectValueChanges;
+                IWZAspect_.ValueChanges -= DemoNotifyAspectValueChanges;
                 return;
             }
             Services.ReportErrorAndThrowException("Attempted to disconnect more than once");
@@ -55,7 +56,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         private readonly NotifyCCAA DemoNotifyAspectValueChanges;
         private bool connected = false;
         private SAspect oldSAspect;
-        private void ValueChangesHandler(SCCAA newSCCAA)
+        private void ValueChangesHandler(INamed sender, SCCAA newSCCAA)
         {
             // Expects every change to be an SAspect. Older or equal snapshots are ignored and do
             // not refresh the task.

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -11,7 +12,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 	/// <summary>
 	/// Demo Aspect Wizard object.
 	/// </summary>
-	public sealed class WZ_DemoAspect : WZAspects
+	public sealed class WZ_DemoAspect : WZAspect
 	{
 		#region members
 		/// <summary>
@@ -56,7 +57,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 		/// initializing event-handler from the ObjectFoundry Aspect framework where all members should be initialized from.
 		/// </summary>
 		/// <param name="adapter">Singular Adapter within the Foundry-Aspect framework from which we initiate operation(s).</param>
-		public static void Check(AdaptersI adapter)
+		public static void Check(HAdapter adapter)
 		{
 			// Every failure below, these reports included, ends in the catch, which reports it and
 			// throws again.
@@ -67,11 +68,11 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 			{
 				WZ_DemoAspect wZ_Demo;
 						
-				SAdapter sAdapter = adapter.sAdapter;
+				SAdapter sAdapter = adapter.SAdapter;
 				if (sAdapter == null)
 					Services.ReportNullObjectAndThrowException("sAdapter");
 
-				IAdapter iAdapter = sAdapter.iAdapter;
+				IAdapter iAdapter = sAdapter.IAdapter;
 				if (iAdapter == null)
 					Services.ReportNullObjectAndThrowException("iAdapter");
 
@@ -82,7 +83,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 					return;
 
 				wZ_Demo = new WZ_DemoAspect(adapter, sDemoAspect);
-				adapter.aspectList.Add(wZ_Demo);
+				adapter.AspectList.Add(wZ_Demo);
 			}
 			catch (Exception exception)
 			{
@@ -99,7 +100,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 		{
 			// Only the aspect link is cleared here. Tasks and the panel are released by
 			// Destroy_WZ.
-			sAspect = null;
+			SAspect = null;
 		}
 
  		/// <summary>
@@ -116,13 +117,13 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 		/// </summary>
 		/// <param name="adapter">Singular Adapter within the Foundry-Aspect framework from which we initiate operation(s)</param>
 		/// <param name="sDemoAspect">Demo Aspect singleton, for this instance of the Aspect</param>
-		internal WZ_DemoAspect(AdaptersI adapter, SDemoAspect sDemoAspect) : base("DemoAspect", adapter, SGraphicsCaste.CasteName)
+		internal WZ_DemoAspect(HAdapter adapter, SDemoAspect sDemoAspect) : base("DemoAspect", adapter, SGraphicsCaste.CasteName)
 		{
 			if (sDemoAspect == null)
 				Services.ReportNullArgumentAndThrowException("sDemoAspect");
 
 			// Assign singeltons
-			sAspect = sDemoAspect;
+			SAspect = sDemoAspect;
 		}
 		#endregion
 
@@ -136,27 +137,27 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 		/// their memory usage.
 		/// </summary>
 		/// <param name="plugInPanel_">A Panel as a place to put all temporary User Interface (UI) elements</param>
-		public override sealed void Initialize_WZ(Panel plugInPanel_)
+		public override sealed void Initialize_Client(Panel plugInPanel_)
 		{
 			if(plugInPanel_ == null)
 				Services.ReportNullArgumentAndThrowException("plugInPanel");
 			
 			// Assign arguments
-			_PlugInPanel = plugInPanel_;
+			PlugInPanel_ = plugInPanel_;
 			// The panel is stored first, so the overload below runs with it set.
-			this.Initialize_WZ();
+			this.Initialize_Client();
 		}
 
 		/// <summary>
 		/// Initialize all the necessary member variables of this Wizard Aspect
 		/// </summary>
-		public override sealed void Initialize_WZ()
+		public override sealed void Initialize_Client()
 		{
 			// Set UI connections
-			Form tempWZForm = WZUI.IWZForm;
+			Form tempWZForm = WZUI.IWZForm.Form;
 
 			// The first read of stringHolder creates the shared holder.
-			_MenuText = stringHolder.l_DAW_MenuText.Text;
+			MenuText_ = stringHolder.l_DAW_MenuText.Text;
 
 			// Create the tasks
 			taskQ1 = new WZ_DemoAspectTaskQ_SSandP(this, stringHolder);
@@ -165,13 +166,13 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 			taskM1 = new WZ_DemoAspectTaskM_Everything(this, stringHolder);
 		
 			// Asisgn to Quick Tasks
-			_QuickTasks = new ITask[1] {taskQ1};
+			QuickTasks_ = new ITask[1] {taskQ1};
 
 			// Asisgn to Easy Tasks
-			_EasyTasks = new ITask[1] {taskM1};
+			EasyTasks_ = new ITask[1] {taskM1};
 
 			// Exports both tasks in the same order as the quick and easy lists, giving 2 entries.
-			_ExportedTasks = new ITask[2] {taskQ1, taskM1};
+			ExportedTasks_ = new ITask[2] {taskQ1, taskM1};
 		}
 		#endregion
 		#region Destroy Functions
@@ -181,7 +182,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 		/// instances will be recreated with the program switches back to a Wizard, which will then call Initialze_WZ() again. There
 		/// is no need to clear the singeltons here, as they are stored for later program re-instantiations.
 		/// </summary>
-		public override sealed void Destroy_WZ()
+		public override sealed void Destroy_Client()
 		{
 			// Destroy the Tasks
 			if (taskQ1 != null)
@@ -201,7 +202,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 			base.SetTasksToZeroTasks();
 
 			// Assigned from iFoundry and Owned!
-			_PlugInPanel = null;
+			PlugInPanel_ = null;
 		}
 
 		/// <summary>

@@ -8,7 +8,6 @@ using System.Configuration.Assemblies;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Clients;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
-using VELVIVEX.CLI.Foundation.CCPersist;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
@@ -62,7 +61,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         internal void Populate(IWZAspect _iWZAspect, bool showControls)
         {
             iWZAspect = _iWZAspect;
-            sDemoAspect = iWZAspect.sAspect as SDemoAspect;
+            sDemoAspect = iWZAspect.SAspect as SDemoAspect;
 
             gb_ScreenSaverControl.Enabled = showControls;
             gb_ScreenSaverControl.Visible = showControls;

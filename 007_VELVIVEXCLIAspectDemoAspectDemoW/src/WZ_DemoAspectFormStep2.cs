@@ -48,7 +48,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             iWZAspect = _iWZAspect;
             // The "as" cast leaves sDemoAspect null when the aspect is not an SDemoAspect. Both
             // references are held only while the page is visible.
-            sDemoAspect = iWZAspect.sAspect as SDemoAspect;
+            sDemoAspect = iWZAspect.SAspect as SDemoAspect;
 
             Visible = true;
             this.Show();

@@ -15,8 +15,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         internal WZ_DemoAspectTaskM_Everything(IWZAspect iWZAspect, StringHolder s) :
             base(iWZAspect, s, myName)
         {
-            this._Title = s.l_DAW_ET_Everything_Title.Text;
-            this._Description = new string[] {s.l_DAW_QT_ChooseSSandP_Description1.Text,
+            this.Title_ = s.l_DAW_ET_Everything_Title.Text;
+            this.Description_ = new string[] {s.l_DAW_QT_ChooseSSandP_Description1.Text,
                              s.l_DAW_ET_Everything_Description3.Text,
                              s.l_DAW_QT_ChooseSSandP_Description2.Text };
 
@@ -28,7 +28,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             step1.Initialize(null, step2);
             step2.Initialize(step1, step3);
             step3.Initialize(step2, null);
-            this._FirstStep = step1;
+            this.FirstStep_ = step1;
         }
 
         /// <summary>

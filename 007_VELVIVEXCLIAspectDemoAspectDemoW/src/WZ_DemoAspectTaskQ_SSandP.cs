@@ -15,8 +15,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         internal WZ_DemoAspectTaskQ_SSandP(IWZAspect iWZAspect, StringHolder s) :
             base(iWZAspect, s, myName)
         {
-            this._Title = s.l_DAW_QT_ChooseSSandP_Title.Text;
-            this._Description = new string[] {s.l_DAW_QT_ChooseSSandP_Description1.Text,
+            this.Title_ = s.l_DAW_QT_ChooseSSandP_Title.Text;
+            this.Description_ = new string[] {s.l_DAW_QT_ChooseSSandP_Description1.Text,
                              s.l_DAW_QT_ChooseSSandP_Description2.Text };
 
             step1 = new WZ_Step_ChooseSS(s);
@@ -24,7 +24,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             // Two-step chain ChooseSS then ChooseWP. Null marks the ends of the chain.
             step1.Initialize(null, step2);
             step2.Initialize(step1, null);
-            this._FirstStep = step1;
+            this.FirstStep_ = step1;
         }
 
         /// <summary>

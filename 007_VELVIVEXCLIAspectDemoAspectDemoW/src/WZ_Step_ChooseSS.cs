@@ -7,6 +7,7 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Clients;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
@@ -36,14 +37,14 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 
         internal void Initialize(Step backStep, Step foreStep)
         {
-            _Title = s.l_DAW_S_ChooseSS_Title.Text;
-            _Description = new string[] {s.l_DAW_S_ChooseSS_Description1.Text,
+            Title_ = s.l_DAW_S_ChooseSS_Title.Text;
+            Description_ = new string[] {s.l_DAW_S_ChooseSS_Description1.Text,
                              s.l_DAW_S_ChooseSS_Description2.Text};
             InitializeSteps(backStep, foreStep);
 
-            // Captured after InitializeSteps so that ShowStep and Run can restore _NextStep after
+            // Captured after InitializeSteps so that ShowStep and Run can restore NextStep_ after
             // Run redirects it to this step.
-            originalNextStep = _NextStep;
+            originalNextStep = NextStep_;
         }
 
         public sealed override void ShowStep(ITask iTask)
@@ -51,7 +52,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             try
             {
                 // Since we MIGHT change the next step, always set it to the original assignment state.
-                _NextStep = originalNextStep;
+                NextStep_ = originalNextStep;
 
                 if (form == null)
                 {
@@ -80,7 +81,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             {
                 // Adapter index 0 applies and confirms here. Any other index applies without
                 // confirmation in WZ_Step_ThankYou.HideStep.
-                if (iTask.IWZAspect.adapter.sAdapter.index == 0)
+                if (iTask.IWZAspect.Adapter.SAdapter.Index == 0)
                 {
                     // Run Everything
                     WZUI.IWZForm.Run(new WorkerThread(Run), new WorkerThread(RunCleanUp));
@@ -103,12 +104,12 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         }
 
         /// <summary>
-        /// Apply(true) raises ComponentUpdated. The handler is removed in finally even after a
+        /// Apply raises ComponentUpdated. The handler is removed in finally even after a
         /// failure, and errors from the removal are ignored.
         /// </summary>
         private void Run()
         {
-            IComponent iComponent = CUI.runtime;
+            CLI.Foundation.IComponent iComponent = WZUI.Runtime;
             NotifyComponent notifyComponent = null;
             try
             {
@@ -121,7 +122,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
                 firstCallDone = false;
                 secondCallDone = false;
                 iComponent.ComponentUpdated += notifyComponent;
-                iComponent.Apply(true);
+                iComponent.Apply(ApplyType.Restorable);
                 // Pumps messages and exits only once secondCallDone is set, by the second update
                 // or by RunCleanUp.
                 while (!secondCallDone)
@@ -139,11 +140,11 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 
                 if (false_equals_close)
                 {
-                    _NextStep = this;
+                    NextStep_ = this;
                 }
                 else
                 {
-                    _NextStep = originalNextStep;
+                    NextStep_ = originalNextStep;
                 }
             }
             catch (Exception e)
@@ -160,7 +161,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
                 {
                 }
 
-                // Runs even after an exception, so the wizard always picks up the _NextStep chosen
+                // Runs even after an exception, so the wizard always picks up the NextStep_ chosen
                 // above.
                 WZUI.IWZForm.UpdateStep();
             }
@@ -179,7 +180,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         /// The first update is swallowed and the second sets secondCallDone. Later updates leave
         /// both flags set.
         /// </summary>
-        public void NotifyeeComponentUpdated()
+        public void NotifyeeComponentUpdated(SComponent newSComponent)
         {
             if (!firstCallDone)
             {

@@ -1,6 +1,7 @@
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 
 namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 {
@@ -24,8 +25,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 
         internal void Initialize(Step backStep, Step foreStep)
         {
-            _Title = s.l_DAW_S_ChooseWP_Title.Text;
-            _Description = new string[] { };
+            Title_ = s.l_DAW_S_ChooseWP_Title.Text;
+            Description_ = new string[] { };
             InitializeSteps(backStep, foreStep);
         }
 

@@ -2,6 +2,7 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Clients;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
@@ -26,9 +27,9 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 
         internal void Initialize(Step backStep, Step foreStep)
         {
-            _Title = s.l_DAW_S_ThankYou_Title.Text;
+            Title_ = s.l_DAW_S_ThankYou_Title.Text;
             // An empty array, not null, for steps without description lines.
-            _Description = new string[] { };
+            Description_ = new string[] { };
             InitializeSteps(backStep, foreStep);
         }
 
@@ -50,14 +51,14 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         {
             if (movingForward)
             {
-                IAdapter iAdapter = iTask.IWZAspect.adapter;
-                SAdapter sAdapter = iAdapter.sAdapter;
+                HAdapter iAdapter = iTask.IWZAspect.Adapter;
+                SAdapter sAdapter = iAdapter.SAdapter;
                 // A non-zero index applies here directly, with no confirmation dialog. Index 0 was
                 // already applied in WZ_Step_ChooseSS.HideStep.
-                if (sAdapter.index != 0) // Not Everything
+                if (sAdapter.Index != 0) // Not Everything
                 {
                     // Run SSandP only!
-                    CUI.runtime.Apply(true);
+                    WZUI.Runtime.Apply(ApplyType.Restorable);
                 }
                 // Else -- Run Everything -- Just Save Settings!
             }

@@ -1,23 +1,24 @@
 using System;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
 {
-    public sealed class WZ_DemoAspect : WZAspects
+    public sealed class WZ_DemoAspect : WZAspect
     {
         private WZ_DemoAspectTaskE_WelcomeAndSetup taskE1;
 
         // Construction, initialization, destruction
 
         #region
-        public static void Check(AdaptersI adapter)
+        public static void Check(HAdapter adapter)
         {
             if (adapter == null) Services.ReportNullArgumentAndThrowException("adapter");
-            adapter.aspectList.Add(new WZ_DemoAspect(adapter));
+            adapter.AspectList.Add(new WZ_DemoAspect(adapter));
         }
 
         public sealed override void Destroy()
@@ -30,7 +31,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
         }
 
 
-        internal WZ_DemoAspect(AdaptersI adapter)
+        internal WZ_DemoAspect(HAdapter adapter)
             : base("Wizard DemoAspect", adapter, SGraphicsCaste.CasteName)
         {
         }
@@ -38,28 +39,28 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
 
         //Initialization
 
-        public sealed override void Initialize_WZ(Panel plugInPanel_)
+        public sealed override void Initialize_Client(Panel plugInPanel_)
         {
             if (plugInPanel_ == null) Services.ReportNullArgumentAndThrowException("plugInPanel");
-            _PlugInPanel = plugInPanel_;
-            Initialize_WZ();
+            PlugInPanel_ = plugInPanel_;
+            Initialize_Client();
         }
 
 
-        public sealed override void Initialize_WZ()
+        public sealed override void Initialize_Client()
         {
             // Find the task to bridge into in the other aspect
             ITask everythingTask = null;
             try
             {
-                foreach (object item in adapter.aspectList)
+                foreach (object item in Adapter.AspectList)
                 {
                     var wzAspect = item as IWZAspect;
                     if (wzAspect != null && ((INamed)wzAspect).name == "DemoAspect")
                     {
                         // The other aspect is initialized first, on this panel, so its exported
                         // tasks exist and draw into the same panel.
-                        wzAspect.Initialize_WZ(_PlugInPanel);
+                        wzAspect.Initialize_Client(PlugInPanel_);
                         foreach (ITask exportedTask in wzAspect.ExportedTasks)
                         {
                             // A match only ends the inner loop; the outer search keeps going over
@@ -83,18 +84,18 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
             if (everythingTask != null)
             {
                 // Set menu text header along with task text
-                _MenuText = stringHolder.l_DAW_MenuText.Text;
+                MenuText_ = stringHolder.l_DAW_MenuText.Text;
 
                 // Set initial task parameters
                 taskE1 = new WZ_DemoAspectTaskE_WelcomeAndSetup(this, stringHolder, everythingTask);
-                _EasyTasks = new Task[] { taskE1 };
+                EasyTasks_ = new Task[] { taskE1 };
             }
         }
 
 
         //Destruction
 
-        public sealed override void Destroy_WZ()
+        public sealed override void Destroy_Client()
         {
             if (taskE1 != null)
             {
@@ -103,8 +104,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
             }
 
             SetTasksToZeroTasks();
-            _PlugInPanel = null;
-            _MenuText = null;
+            PlugInPanel_ = null;
+            MenuText_ = null;
         }
 
 
@@ -152,9 +153,9 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
             if (stringHolder == null) Services.ReportNullArgumentAndThrowException("stringHolder");
 
             // Initialize the Task base members
-            _IWZAspect = demoAspect;
-            _Title = stringHolder.l_DAW_MenuText.Text;
-            _Description = new[]{stringHolder.l_DAW_ET_WelcomeAndSetup_Description1.Text,};
+            IWZAspect_ = demoAspect;
+            Title_ = stringHolder.l_DAW_MenuText.Text;
+            Description_ = new[]{stringHolder.l_DAW_ET_WelcomeAndSetup_Description1.Text,};
 
             // Create the steps for this Task by using step constructors
             step1 = new WZ_Step_Welcome(stringHolder);
@@ -166,7 +167,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
             step2.Initialize(step1, null);
 
             // Tell the Task which step begins the story
-            _FirstStep = step1;
+            FirstStep_ = step1;
         }
 
 
@@ -230,8 +231,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
         internal void Initialize(IStep backStep, IStep foreStep)
         {
             //Initialize the members of the base step
-            _Title = s.l_DAW_S_Welcome_Title.Text;
-            _Description = new string[0];
+            Title_ = s.l_DAW_S_Welcome_Title.Text;
+            Description_ = new string[0];
             InitializeSteps(backStep, foreStep);
         }
 
@@ -283,8 +284,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
         internal void Initialize(IStep backStep, IStep foreStep)
         {
             //Initialize the members of the base step
-            _Title = s.l_DAW_S_Welcome_Title.Text;
-            _Description = new string[0];
+            Title_ = s.l_DAW_S_Welcome_Title.Text;
+            Description_ = new string[0];
             // Next is pointed back at the bridge itself, so every forward move lands here again
             // and the inner task's steps are walked one by one through this single outer step.
             InitializeSteps(backStep, this);
@@ -292,7 +293,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
             myPrevStep = backStep;
             myNextStep = foreStep;
             // Setting the inner cursor to the outer previous step is a marker: PrepareStep reads
-            // equality with _PrevStep as a fresh entry and jumps to the bridged task's first step.
+            // equality with PrevStep_ as a fresh entry and jumps to the bridged task's first step.
             stepForBridge = backStep;
         }
 
@@ -317,7 +318,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
                 if (temp == null)
                 {
                     lastStep = stepForBridge;
-                    _NextStep = myNextStep;   // Get back into the foreward chain
+                    NextStep_ = myNextStep;   // Get back into the foreward chain
                     stepForBridge = null; // Release the memory
                     return;
                 }
@@ -326,14 +327,14 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
             }
 
             // Moving backwards, never release the internal step - always move in a loop
-            _NextStep = this;
+            NextStep_ = this;
             var temp1 = stepForBridge.PrevStep;
             // Before the inner first step: hand back to the outer previous step and set the
             // fresh-entry marker for the next return.
             if (temp1 == null)
             {
-                _PrevStep = myPrevStep; // Get back into the backwards chain
-                stepForBridge = _PrevStep;
+                PrevStep_ = myPrevStep; // Get back into the backwards chain
+                stepForBridge = PrevStep_;
                 return;
             }
             stepForBridge = temp1;
@@ -345,11 +346,11 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
         {
             // Fresh entry, either the first visit or after backing out past the inner first step,
             // so the inner task starts over from its beginning.
-            if (stepForBridge == _PrevStep)
+            if (stepForBridge == PrevStep_)
             {
                 // Just been populated after hitting the connection ... start backwards in the story
                 stepForBridge = bridgeTask.FirstStep;
-                _NextStep = this;       // Bridge in the front that I can get back up to the view
+                NextStep_ = this;       // Bridge in the front that I can get back up to the view
             }
             else if (stepForBridge == null)
             {
@@ -359,14 +360,14 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
             else
             {
                 // Traveling backward on the loop
-                if (stepForBridge.NextStep == null) _NextStep = null;   // Break me out of the loop
-                _PrevStep = this;       // Put me back into the backwards chain
+                if (stepForBridge.NextStep == null) NextStep_ = null;   // Break me out of the loop
+                PrevStep_ = this;       // Put me back into the backwards chain
             }
 
             stepForBridge.PrepareStep();
-            _Banner = stepForBridge.Banner;
-            _Description = stepForBridge.Description;
-            _Title = stepForBridge.Title;
+            Banner_ = stepForBridge.Banner;
+            Description_ = stepForBridge.Description;
+            Title_ = stepForBridge.Title;
         }
 
 

@@ -2,9 +2,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VELVIVEX.CLI.Foundation.Serialization;
-using VELVIVEX.LOG.Foundation.Services;
+using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 
 namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
 {

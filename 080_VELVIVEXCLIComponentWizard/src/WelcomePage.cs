@@ -257,6 +257,11 @@ namespace VELVIVEX.CLI.Component.Wizard
 
         #region INamed Members
 
+        public string name
+        {
+            get { return _Name; }
+        }
+
         public string InstanceName
         {
             get

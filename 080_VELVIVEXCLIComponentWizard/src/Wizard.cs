@@ -106,11 +106,11 @@ namespace VELVIVEX.CLI.Component.Wizard
         {
             bool isAMDGPU = false;
             // False when the graphics caste is missing or not an SGraphicsCaste.
-            ISpecialCaste Runtime_GraphicsCaste = IRuntime.GetSCaste(SGraphicsCaste.CasteName);
+            SCaste Runtime_GraphicsCaste = IRuntime.GetSCaste(SGraphicsCaste.CasteName);
             SGraphicsCaste graphicsCaste = Runtime_GraphicsCaste as SGraphicsCaste;
 
             if (null != graphicsCaste &&
-                ActiveGPU.LANLETRA == graphicsCaste.activeGPU)
+                PowerXpressMode.LANLETRABrand == graphicsCaste.PXMode)
             {
                 isAMDGPU = true;
             }

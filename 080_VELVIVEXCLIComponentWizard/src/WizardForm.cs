@@ -308,7 +308,7 @@ namespace VELVIVEX.CLI.Component.Wizard
         {
             try
             {                
-                if (Generations.ProductType == AppProductType.ProductPRO)
+                if (Generations.ProductType == AppProductType.CCCPro)
                 {
                     this.Text = this.StringHolder.lblWizardTitle_CCCPro.Text;
                     
@@ -1420,7 +1420,7 @@ namespace VELVIVEX.CLI.Component.Wizard
             /// Aspect refresh when AdapterValue updated
             /// </summary>
             /// <param name="newSCCAA"></param>
-            private void IWZAdapter_AdapterValueUpdated(SCCAA newSCCAA)
+            private void IWZAdapter_AdapterValueUpdated(INamed sender, SCCAA newSCCAA)
             {
                 // Adapter updates arriving before the form has finished loading, or after it has
                 // closed (WZForm is nulled in Closing), are ignored.
@@ -2276,10 +2276,10 @@ namespace VELVIVEX.CLI.Component.Wizard
 
         private void OnWizardPageActivated(Object source, EventArgs e)
         {
-			// Startup time is read from the Wizard's clientStartTime stopwatch, so the cast
+			// Startup time is read from the Wizard's clientStartTime start time, so the cast
 			// assumes IWZ_ is always the Wizard passed to the constructor, which it is because
 			// both fields are set from the same argument.
-			TimeSpan longest = ((Wizard)IWZ_).clientStartTime.Elapsed;
+			TimeSpan longest = DateTime.Now - ((Wizard)IWZ_).clientStartTime;
 			// Unsubscribing on the first Idle event makes the elapsed time measure only until the
 			// form first goes idle after load, and it is written once per run rather than on every
 			// idle pass.
