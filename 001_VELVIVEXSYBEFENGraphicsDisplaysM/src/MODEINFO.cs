@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using VELVIVEX.DEM.Graphics.DisplaysManager.Shared;
 
 namespace VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared
 {
