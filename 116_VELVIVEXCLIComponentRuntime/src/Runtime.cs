@@ -495,9 +495,7 @@ namespace VELVIVEX.CLI.Component.Runtime
                 SComponent_.OperationStage = stage;
                 if (OperationStage.Starting == stage) { SComponent_.OperationID++; }
             }
-            // clients follow the stages of an operation on either event (wizard steps wait for the updates)
             NotifyComponent(ComponentChanges);
-            NotifyComponent(ComponentUpdated);
         }
 
         private static bool SetRequested(SCCAA state, string featureName, string propertyName, string value)
