@@ -78,9 +78,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 		internal void Populate(IWZAspect _iWZAspect)
 		{
 			iWZAspect = _iWZAspect;
-			// If iWZAspect is not an AspectsI, this cast throws. If sAspect is not an SDemoAspect,
-			// sDemoAspect is left null.
-			sDemoAspect = ((AspectsI) iWZAspect).sAspect as SDemoAspect;
+			// If SAspect is not an SDemoAspect, sDemoAspect is left null.
+			sDemoAspect = iWZAspect.SAspect as SDemoAspect;
 			
 			this.Visible = true;
 			this.Show();

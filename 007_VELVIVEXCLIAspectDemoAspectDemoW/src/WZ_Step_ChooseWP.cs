@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         internal void Initialize(Step backStep, Step foreStep)
         {
             Title_ = s.l_DAW_S_ChooseWP_Title.Text;
-            Description_ = new string[] { };
+            Description_ = new string[] { string.Empty };
             InitializeSteps(backStep, foreStep);
         }
 

@@ -29,7 +29,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         {
             Title_ = s.l_DAW_S_ThankYou_Title.Text;
             // An empty array, not null, for steps without description lines.
-            Description_ = new string[] { };
+            Description_ = new string[] { string.Empty };
             InitializeSteps(backStep, foreStep);
         }
 

@@ -232,7 +232,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
         {
             //Initialize the members of the base step
             Title_ = s.l_DAW_S_Welcome_Title.Text;
-            Description_ = new string[0];
+            Description_ = new[] { string.Empty };
             InitializeSteps(backStep, foreStep);
         }
 
@@ -285,7 +285,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Graphics.Wizard
         {
             //Initialize the members of the base step
             Title_ = s.l_DAW_S_Welcome_Title.Text;
-            Description_ = new string[0];
+            Description_ = new[] { string.Empty };
             // Next is pointed back at the bridge itself, so every forward move lands here again
             // and the inner task's steps are walked one by one through this single outer step.
             InitializeSteps(backStep, this);

@@ -32,7 +32,7 @@ namespace VELVIVEX.CLI.Caste.A4.Shared
                 name: name, index: index, udid: udid, iAdapter: iAdapter,
                 hasChanges: out hasChanges, hasUpdated: out hasUpdated,
                 profileOptions: profileOptions, nulldriver: nulldriver,
-                displayIndex: out displayIndex,
+                surfaceIndex: out displayIndex,
                 active: out active, present: out present, usability: out usability)
         {
             // The feature constructor fills usabilityServices through its out parameter, so
@@ -60,8 +60,8 @@ namespace VELVIVEX.CLI.Caste.A4.Shared
             : base(
                 name: name, index: index, udid: udid, iAdapter: iAdapter, 
                 hasChanges: out hasChanges, hasUpdated: out hasUpdated, 
-                profileOptions: Foundation.ProfileControllingOptions.none, nulldriver: nulldriver, 
-                displayIndex: out displayIndex,
+                profileOptions: Foundation.ProfileControllingOptions.None, nulldriver: nulldriver, 
+                surfaceIndex: out displayIndex,
                 active: out active, present: out present, usability: out usability)
         {
             // Copies the cousin's feature state with the copy constructor. This overload hands out

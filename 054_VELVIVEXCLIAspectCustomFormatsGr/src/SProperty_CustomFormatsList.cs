@@ -1,10 +1,10 @@
 using System;
 using VELVIVEX.CLI.Foundation;
-using LOG = VELVIVEX.LOG.Foundation.Services;
 using System.Collections;
 
 namespace VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared
 {
+    using LOG = VELVIVEX.LOG.Foundation.Services;
     /// <summary>
     /// List of custom formats where the id is the index in the array
     /// </summary>

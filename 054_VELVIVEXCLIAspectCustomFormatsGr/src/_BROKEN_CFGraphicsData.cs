@@ -27,7 +27,7 @@ namespace VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared
         }
 
         public _DisplayCustomizedMode_()
-            : base( null )
+            : base( (_boolean_)null )
 		{
             _W = new DisplayCustomizedMode();
 		}
@@ -237,7 +237,7 @@ namespace VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared
         }
 
         public _CustomFormatsList_()
-            : base( null )
+            : base( (_boolean_)null )
 		{
             _W = new CustomFormatsList();
 		}

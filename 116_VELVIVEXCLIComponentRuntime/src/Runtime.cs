@@ -495,7 +495,9 @@ namespace VELVIVEX.CLI.Component.Runtime
                 SComponent_.OperationStage = stage;
                 if (OperationStage.Starting == stage) { SComponent_.OperationID++; }
             }
+            // clients follow the stages of an operation on either event (wizard steps wait for the updates)
             NotifyComponent(ComponentChanges);
+            NotifyComponent(ComponentUpdated);
         }
 
         private static bool SetRequested(SCCAA state, string featureName, string propertyName, string value)
@@ -526,9 +528,16 @@ namespace VELVIVEX.CLI.Component.Runtime
             {
                 state = new SComponent { OperationType = SComponent_.OperationType, OperationStage = SComponent_.OperationStage, OperationID = SComponent_.OperationID };
             }
-            // told on a pool thread, as the aspects' listeners are (BaseRuntime.Notify)
+            // listeners of this process are told as the operation goes; those of other processes on a pool thread, as
+            // the aspects' listeners are (BaseRuntime.Notify)
             foreach (NotifyComponent listener in listeners.GetInvocationList())
             {
+                if (!System.Runtime.Remoting.RemotingServices.IsTransparentProxy(listener.Target))
+                {
+                    try { listener(state); }
+                    catch (Exception e) { LogMessages.Exception(e, "Component listener"); }
+                    continue;
+                }
                 listener.BeginInvoke(state, delegate (IAsyncResult result)
                 {
                     try { listener.EndInvoke(result); }

@@ -3,7 +3,6 @@
 using System;
 using VELVIVEX.LOG;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.HardwareAcceleration;
 
 #endregion
 

@@ -1,7 +1,5 @@
 using System;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.HardwareAcceleration;
-using VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared.Enumerations;
 
 namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared
 {

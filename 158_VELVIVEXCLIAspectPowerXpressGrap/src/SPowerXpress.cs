@@ -25,8 +25,9 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
         {
             this.PXSchemeFeature = new PXScheme_Feature(hasChanges, hasUpdated, out usabilityPXScheme,
                 out pxSchemeCurrent, out pxSchemeDefault);
-            // Copies the bool, not the slot, so later changes to supportsDynamicScheme_ do not
-            // reach this aspect.
+            // Copies the bool into a slot of its own, so later changes to supportsDynamicScheme_ do
+            // not reach this aspect.
+            this.SupportsDynamicScheme_ = new Secured<bool, Value_bool>();
             this.SupportsDynamicScheme_.SetValue(supportsDynamicScheme_.Value.Value);
             // Only the scheme feature is listed, and it has to be built before this array.
             this.Features = new Feature[] { PXSchemeFeature };
@@ -37,6 +38,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
             : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, cousin)
         {
             this.PXSchemeFeature = new PXScheme_Feature(cousin.PXSchemeFeature, out usabilityPXScheme, out pxSchemeCurrent, out pxSchemeDefault);
+            this.SupportsDynamicScheme_ = new Secured<bool, Value_bool>();
             this.SupportsDynamicScheme_.SetValue(cousin.SupportsDynamicScheme_.Value.Value);
             this.Features = new Feature[] { PXSchemeFeature };
         }

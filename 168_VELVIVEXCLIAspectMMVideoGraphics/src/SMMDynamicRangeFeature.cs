@@ -1,6 +1,6 @@
 using System;
 
-using CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 
 

@@ -1,6 +1,6 @@
 using System;
 using VELVIVEX.CLI.Foundation;
-using CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared

@@ -1,7 +1,7 @@
 using System;
 
 using VELVIVEX.CLI.Foundation;
-using CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared

@@ -26,7 +26,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             /// <summary>
             /// Specifies iVideo / Internet Video
             /// </summary>
-            MMCAPS_GENERIC_INTERNETVIDEO = 0x08
+            MMCAPS_GENERIC_INTERNETVIDEO = 0x08,
+
+            /// <summary>
+            /// Demo mode caps (SDemoModeCapsProperty): the driver's demo mode bit, and its split preview bit
+            /// </summary>
+            DMC_DEMOMODE = MMCAPS_GENERIC_DEMOMODE_FULLSCREEN,
+            DMC_DISP_SETTINGS = MMCAPS_GENERIC_DEMOMODE_SPLIT_VIDEOPREVIEW,
+            DemoSupported = DMC_DEMOMODE
 
         }
         

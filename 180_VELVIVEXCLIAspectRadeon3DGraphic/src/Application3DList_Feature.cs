@@ -32,8 +32,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
                                             Tracking hasUpdated, out Secured<Usability, Value_Usability> usability,
                                             string application3DListName, string featureName) : base(featureName, hasUpdated, out usability)
         {
-            // Set to unspecified in every constructor and not carried over from cousin or old.
-            ProfileControlling_ = ProfileControllingOptions.unspecified;
+            // Set to None in every constructor and not carried over from cousin or old.
+            ProfileControlling_ = ProfileControllingOptions.None;
 
             AppList = new Application3DList_Property(out currentValue, hasUpdated, application3DListName);
 
@@ -43,7 +43,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         internal Application3DList_Feature (out Secured<Application3DList, Value_Application3DList> currentValue,
                                             out Secured<Usability, Value_Usability> usability, Application3DList_Feature cousin) : base(cousin, out usability)
         {
-          ProfileControlling_ = ProfileControllingOptions.unspecified;
+          ProfileControlling_ = ProfileControllingOptions.None;
 
             AppList = new Application3DList_Property(out currentValue, cousin.AppList);
 
@@ -55,7 +55,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         /// </summary>
         internal Application3DList_Feature (Application3DList_Feature old) : base(old)
         {
-          ProfileControlling_ = ProfileControllingOptions.unspecified;
+          ProfileControlling_ = ProfileControllingOptions.None;
 
             AppList = new Application3DList_Property(old.AppList);
 

@@ -27,9 +27,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
                                         Tracking hasChanges, Tracking hasUpdated,
                                         string crossfireModeControlName, string crossfireModeAsOtherAppName, string crossfireModePredefinedModesName, string featureName) : base(featureName, hasChanges, hasUpdated, out usability_)
         {
-            // Each constructor sets this to unspecified itself; the other two constructors do not
+            // Each constructor sets this to None itself; the other two constructors do not
             // pass it on from the cousin or old feature.
-            ProfileControlling_ = ProfileControllingOptions.unspecified;
+            ProfileControlling_ = ProfileControllingOptions.None;
 
             // The current and default out handles come back from this property's constructor, so
             // the caller only receives them after construction.
@@ -82,7 +82,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
                                         out Secured<Usability, Value_Usability> usability_,
                                         CrossFireMode_Feature cousin_) : base(cousin_, out usability_)
         {
-            ProfileControlling_ = ProfileControllingOptions.unspecified;
+            ProfileControlling_ = ProfileControllingOptions.None;
 
             CrossFireMode_Control = new CrossFireMode_Property(out crossfireModeControl_Current_,
                                                                  out crossfireModeControl_Default_,
@@ -113,7 +113,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         /// </summary>
         internal CrossFireMode_Feature (CrossFireMode_Feature old_) : base(old_)
         {
-            ProfileControlling_ = ProfileControllingOptions.unspecified;
+            ProfileControlling_ = ProfileControllingOptions.None;
 
             CrossFireMode_Control = new CrossFireMode_Property(old_.CrossFireMode_Control);
             CrossFireMode_AsOtherAppControl = new CrossFireMode_AsOtherApp_Property(old_.CrossFireMode_AsOtherAppControl);

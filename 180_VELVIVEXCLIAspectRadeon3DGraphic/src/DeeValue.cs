@@ -3,6 +3,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
   using System;
   using Foundation; 
   using LOG.Foundation;
+  using EnableState = DEE;
 
   /// <summary>
   /// Holds one EnableState choice and sets the shared change marker when that choice actually
@@ -25,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
       }
     }
 
-    public DeeValue() : base(null)
+    public DeeValue() : base((_boolean_)null)
     {
     }
 

@@ -22,7 +22,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
       }
     }
 
-    public DepthBitsValue() : base(null)
+    public DepthBitsValue() : base((_boolean_)null)
     {
     }
 

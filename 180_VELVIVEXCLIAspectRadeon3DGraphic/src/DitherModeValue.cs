@@ -3,6 +3,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
   using System;
   using Foundation; 
   using LOG.Foundation;
+  using DitherMode = EO;
 
   /// <summary>
   /// Holds one DitherMode choice, starting at Ordered, and sets the shared marker only on a real
@@ -21,7 +22,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
       }
     }
 
-    public DitherModeValue() : base(null)
+    public DitherModeValue() : base((_boolean_)null)
     {
     }
 

@@ -158,4 +158,23 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         NotSet = 4,
         CompatibleAFR = 5
     }
+
+    /// <summary>
+    /// Cat.SE, numbered as the Radeon3DLegacy swap effects (0..17).
+    /// </summary>
+    public enum SpecialEffect
+    {
+        NoEffect, BlackWhite, Classic, InverseColour, PortHole, Sketch, WhiteASCII, GreenASCII, RGB,
+        StyBlackWhite, NotSupport, StyColour, ExBlur, Blur, Sharpen, EmBoss, Etch, Contour
+    }
+
+    /// <summary>
+    /// Forced Z-buffer depth in bits; Disable is 0.
+    /// </summary>
+    public enum ZBufferDepth
+    {
+        Disable,
+        Force_16Bit = 16,
+        Force_24Bit = 24
+    }
 }

@@ -3,6 +3,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
   using System;
   using Foundation; 
   using LOG.Foundation;
+  using ToggleState2 = ZF;
 
   /// <summary>
   /// Holds one ToggleState2 choice, starting at Off, and sets the shared marker only when it flips.
@@ -21,7 +22,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
     }
 
     public OnOffValue()
-      : base(null)
+      : base((_boolean_)null)
     {
     }
 

@@ -25,7 +25,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 		}
 
 		public SpecialEffectValue(
-				) : base(null)
+				) : base((_boolean_)null)
 		{
 		}
 
@@ -197,6 +197,71 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 			}
 
 			return false;
+		}
+	}
+
+	/// <summary>
+	/// Keeps current, default, client and requested effects, as SPropertySetting_DEE does.
+	/// </summary>
+	[Serializable]
+	public abstract class SPropertySetting_SE : SProperty
+	{
+		private SpecialEffectValue _Current;
+		private SpecialEffectValue _Default;
+		private SpecialEffectValue _Client = new SpecialEffectValue();
+		private SpecialEffectValue _Requested;
+
+		protected SPropertySetting_SE(out SpecialEffectValue current_, out SpecialEffectValue default_, _boolean_ hasChanges_, _boolean_ hasUpdated_, string name)
+		: base(name, hasChanges_, hasUpdated_)
+		{
+			_Current = new SpecialEffectValue(HasUpdated);
+			current_ = _Current;
+			_Default = new SpecialEffectValue(HasUpdated);
+			default_ = _Default;
+			_Requested = new SpecialEffectValue(HasChanges);
+		}
+
+		protected SPropertySetting_SE(out SpecialEffectValue current_, out SpecialEffectValue default_, SPropertySetting_SE cousin_)
+		: base(cousin_, true)
+		{
+			_Current = cousin_._Current;
+			current_ = _Current;
+			_Default = cousin_._Default;
+			default_ = _Default;
+			_Requested = cousin_._Requested;
+		}
+
+		protected SPropertySetting_SE(SPropertySetting_SE old)
+		: base(old, false)
+		{
+			_Current = new SpecialEffectValue(old._Current);
+			_Default = new SpecialEffectValue(old._Default);
+			_Requested = new SpecialEffectValue(old._Requested);
+		}
+
+		public SpecialEffect Current { get { return _Current.Effect; } }
+		public SpecialEffect Default { get { return _Default.Effect; } }
+		public SpecialEffect Client { get { return _Client.Effect; } set { _Client.Effect = value; } }
+		public SpecialEffect Requested { get { return _Requested.Effect; } set { _Requested.Effect = value; } }
+
+		public sealed override bool UnApplied() { return Current != Requested; }
+		public override bool AtDefault() { return Default == Requested; }
+
+		public sealed override string Value { get { return RequestedValue; } set { RequestedValue = value; } }
+		public sealed override string CurrentValue { get { return _Current.ToString(); } }
+		public sealed override string DefaultValue { get { return _Default.ToString(); } }
+		public sealed override string ClientValue { get { return _Client.ToString(); } }
+		public sealed override string RequestedValue
+		{
+			get { return _Requested.ToString(); }
+			set
+			{
+				SpecialEffect temp;
+				if (SpecialEffectValue.TryParse(value, out temp))
+				{
+					Requested = temp;
+				}
+			}
 		}
 	}
 

@@ -4,6 +4,13 @@ using _ = VELVIVEX.LOG.Foundation.Services;
 
 namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 {
+    using RenderProfile = COPBQO;
+    using ToggleState = OAO;
+    using QualityPreference = QP;
+    using AppPreference = APQ;
+    using PrecisionPreference = HQPH;
+    using OptimizationToggle = OPQO;
+    using AppToggle = OA;
     /// <summary>
     /// Wraps a RenderProfile so that only the six listed members can be stored. A real change sets
     /// the shared dirty marker, when there is one. Every class below follows the same pattern.
@@ -25,7 +32,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         /// Builds an instance with no change marker. Setting Value still stores the value but flags
         /// nothing.
         /// </summary>
-        public RenderProfileSetting () : base (null)
+        public RenderProfileSetting () : base ((_boolean_)null)
 		{
 		}
 		/// <summary>
@@ -154,7 +161,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 			if (dirty == null)
 				_.ReportNullArgumentAndThrowException ("dirty");
 		}
-        public ToggleStateSetting () : base (null)
+        public ToggleStateSetting () : base ((_boolean_)null)
 		{
 		}
 		public ToggleStateSetting (ToggleStateSetting old) : base (old)
@@ -247,7 +254,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 				_.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
-        public QualityPreferenceSetting () : base (null)
+        public QualityPreferenceSetting () : base ((_boolean_)null)
 		{
 		}
 		public QualityPreferenceSetting (QualityPreferenceSetting old) : base (old)
@@ -330,7 +337,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 				_.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
-        public AppPreferenceSetting () : base (null)
+        public AppPreferenceSetting () : base ((_boolean_)null)
 		{
 		}
 		public AppPreferenceSetting (AppPreferenceSetting old) : base (old)
@@ -424,7 +431,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 				_.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
-        public PrecisionPreferenceSetting () : base (null)
+        public PrecisionPreferenceSetting () : base ((_boolean_)null)
 		{
 		}
 		public PrecisionPreferenceSetting (PrecisionPreferenceSetting old) : base (old)
@@ -519,7 +526,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 				_.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
-        public OptimizationToggleSetting () : base (null)
+        public OptimizationToggleSetting () : base ((_boolean_)null)
 		{
 		}
 		public OptimizationToggleSetting (OptimizationToggleSetting old) : base (old)
@@ -617,7 +624,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 				_.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
-        public AppToggleSetting () : base (null)
+        public AppToggleSetting () : base ((_boolean_)null)
 		{
 		}
 		public AppToggleSetting (AppToggleSetting old) : base (old)

@@ -36,11 +36,24 @@ namespace VELVIVEX.CLI.Foundation
             Usability_ = usability = new Secured<Usability, Value_Usability>(hasUpdated);
         }
 
+        protected Feature(string name, string groupName, Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability)
+            : this(name, hasChanges, hasUpdated, out usability)
+        {
+            GroupName = groupName;
+        }
+
+        public readonly string GroupName;
+
         /// <summary>
         /// A feature of immutable properties only: nothing in it can be changed by a client.
         /// </summary>
         protected Feature(string name, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability)
-            : this(name, null, hasUpdated, out usability)
+            : this(name, (Tracking)null, hasUpdated, out usability)
+        {
+        }
+
+        protected Feature(string name, string groupName, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability)
+            : this(name, groupName, null, hasUpdated, out usability)
         {
         }
 
@@ -53,12 +66,14 @@ namespace VELVIVEX.CLI.Foundation
             HasChanges = cousin.HasChanges;
             HasUpdated = cousin.HasUpdated;
             Usability_ = usability = cousin.Usability_;
+            GroupName = cousin.GroupName;
         }
 
         protected Feature(Feature old)
             : base(old)
         {
             Usability_ = new Secured<Usability, Value_Usability>(old.Usability_);
+            GroupName = old.GroupName;
         }
 
         public bool UnApplied()

@@ -71,6 +71,7 @@ namespace VELVIVEX.CLI.Foundation
                 LogMessages.ReportNullArgumentAndThrowException("old");
             }
             _name = old._name;
+            PersistentID_ = old.PersistentID_;
         }
 
         public string name
@@ -83,9 +84,12 @@ namespace VELVIVEX.CLI.Foundation
             get { return _name; }
         }
 
+        private string PersistentID_;
+
         public string PersistentID
         {
-            get { return _name; }
+            get { return PersistentID_ ?? _name; }
+            protected set { PersistentID_ = value; }
         }
 
         public override string ToString()

@@ -26,5 +26,14 @@ namespace VELVIVEX.CLI.Foundation
         , Minimal = 0x400
         , SLSMapping = 0x800
         , DefinedSLSMaps = 0x1000
+        , ProfileControlsExtension = 0x2000
+        // Kept out of profiles: neither saved nor restored.
+        , DoNotSaveOrRestore = None
+        , Undefined = None
+        , ProfileControllable = UserLogon | Named
+        // What a writeable is controlled by unless it says otherwise (Writeable.ProfileControlling).
+        , Default = UserLogon | Named
+        // Kept in named profiles only, not restored at logon.
+        , ProfileOnly = Named
     }
 }

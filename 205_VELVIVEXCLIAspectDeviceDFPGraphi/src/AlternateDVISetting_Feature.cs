@@ -27,7 +27,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             //Update the writeable control array
             Writeables = new IWriteable[] { Control };
 
-            ProfileControlling_ = ProfileControllingOptions.NONE;
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         public AlternateDVISetting_Feature(AlternateDVISetting_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue)

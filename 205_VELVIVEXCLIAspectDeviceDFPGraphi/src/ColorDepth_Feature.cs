@@ -27,7 +27,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
 
             Writeables = new IWriteable[] { Control };
 
-            ProfileControlling_ = ProfileControllingOptions.none;
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         public ColorDepth_Feature(

@@ -26,8 +26,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             //Update the writeable control array
             Writeables = new IWriteable[] { Control };
 
-            // NONE keeps this feature out of profiles.
-            ProfileControlling_ = ProfileControllingOptions.NONE;
+            // None keeps this feature out of profiles.
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         /// <summary>

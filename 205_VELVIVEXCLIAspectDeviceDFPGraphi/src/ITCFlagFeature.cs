@@ -68,7 +68,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
 
             Writeables = new IWriteable[] { Control };
 
-            ProfileControlling_ = ProfileControllingOptions.none;
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         public ITCFlag_Feature(
@@ -85,7 +85,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
 
             // Unlike the pixel-format and colour-depth features, the profile option is always
             // reset to none here, in every constructor, rather than copied.
-            ProfileControlling_ = ProfileControllingOptions.none;
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         public ITCFlag_Feature(
@@ -97,7 +97,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             Writeables = new IWriteable[] { Control };
 
             // A copy made from an old feature also ends with no profile control.
-            ProfileControlling_ = ProfileControllingOptions.none;
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         public static readonly string MyName = "ITC Flag";

@@ -28,7 +28,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             // Writeables has to list the control, or the base feature cannot reach it.
             Writeables = new IWriteable[] { Control };
 
-            ProfileControlling_ = ProfileControllingOptions.none;
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         public PixelFormat_Feature(

@@ -28,7 +28,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             Writeables = new IWriteable[] { Control };
 
             // NONE: this feature takes no part in profiles.
-            ProfileControlling_ = ProfileControllingOptions.NONE;
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         /// <summary>

@@ -25,8 +25,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             //Update the writeable control array
             Writeables = new IWriteable[] { Control };
 
-            // NONE keeps troubleshooting out of profiles.
-            ProfileControlling_ = ProfileControllingOptions.NONE;
+            // None keeps troubleshooting out of profiles.
+            ProfileControlling_ = ProfileControllingOptions.None;
         }
 
         internal TroubleShoot_Feature(TroubleShoot_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<TroubleShoot, Value_TroubleShoot> currentValue, out Secured<TroubleShoot, Value_TroubleShoot> defaultValue)

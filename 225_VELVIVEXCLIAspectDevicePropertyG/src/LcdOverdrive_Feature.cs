@@ -27,11 +27,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             out Secured<int, Value_int> deviceMinValue_,
             out Secured<int, Value_int> step_
         ) : base(
-            name_: name_,
-            hasChanges_: hasChanges_,
-            hasUpdated_: hasUpdated_,
-            currentValue_: out CurrentValue_,
-            defaultValue_: out DefaultValue_)
+            name: name_,
+            hasChanges: hasChanges_,
+            hasUpdated: hasUpdated_,
+            currentValue: out CurrentValue_,
+            defaultValue: out DefaultValue_)
         {
             // Each bound is also handed out through an out parameter so the owner can change the
             // range later. Validate reads these fields on every call, so a range change applies to
@@ -94,11 +94,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             Tracking hasUpdated_,
             out Secured<bool, Value_bool> currentValue_,
             out Secured<bool, Value_bool> defaultValue_) : base(
-            name_: name_,
-            hasChanges_: hasChanges_,
-            hasUpdated_: hasUpdated_,
-            currentValue_: out currentValue_,
-            defaultValue_: out defaultValue_)
+            name: name_,
+            hasChanges: hasChanges_,
+            hasUpdated: hasUpdated_,
+            currentValue: out currentValue_,
+            defaultValue: out defaultValue_)
         {
         }
 
@@ -145,7 +145,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             out Secured<int, Value_int> calibration_Step,
             out Secured<Usability, Value_Usability> usability,
             Tracking hasChanges,
-            Tracking hasUpdated) : base(name: AspectName + LcdOverdrive_Feature.MyName, hasChanges_: hasChanges, hasUpdated_: hasUpdated, usability_: out usability)
+            Tracking hasUpdated) : base(name: AspectName + LcdOverdrive_Feature.MyName, hasChanges: hasChanges, hasUpdated: hasUpdated, usability: out usability)
         {
             EnabledControl = new LcdOverdriveEnabled_Control(
                 name_: "EnabledControl",
@@ -188,7 +188,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             out Secured<Usability, Value_Usability> usability,
             LcdOverdrive_Feature cousin) : base(
                 cousin: cousin,
-                usability_: out usability)
+                usability: out usability)
         {
             // The child controls are built from the cousin's controls, so the range Secured values
             // are shared with the cousin feature. cousin must not be null, because its members are

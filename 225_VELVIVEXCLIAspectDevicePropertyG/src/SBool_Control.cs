@@ -1,6 +1,5 @@
 using System;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Device;
 
 namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
 {	/// <summary>

@@ -1,9 +1,9 @@
 using System;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using LOG = VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
 {
+    using LOG = VELVIVEX.LOG.Foundation;
     /// <summary>
     /// Adapter index, display index and split type of one display.
     /// </summary>

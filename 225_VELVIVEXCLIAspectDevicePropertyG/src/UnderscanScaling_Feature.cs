@@ -44,9 +44,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
 			// for this feature.
 			this.Writeables = new IWriteable[] { UnderscanScaling };
 
-			// A freshly built feature starts with Neither; the copying constructors below carry
+			// A freshly built feature starts with None; the copying constructors below carry
 			// the source instance's value across instead.
-			ProfileControlling_ = ProfileControllingOptions.Neither;
+			ProfileControlling_ = ProfileControllingOptions.None;
 		}
 
 		/// <summary>

@@ -27,6 +27,12 @@ namespace VELVIVEX.ADL
     public delegate int ADL_Graphics_Platform_Get_Delegate(ref int platform);
     public delegate int ADL_CDS_UnsafeMode_Set_Delegate(int adapterIndex, int unsafeMode);
 
+    // PowerXpress
+    public delegate int ADL_PowerXpress_Scheme_Get_Delegate(int adapterIndex, ref int schemeRange, ref int schemeCurrent, ref int schemeDefault);
+    public delegate int ADL_PowerXpress_Scheme_Set_Delegate(int adapterIndex, int scheme);
+    public delegate int ADL_PowerXpress_ActiveGPU_Get_Delegate(int adapterIndex, ref int activeGPU);
+    public delegate int ADL_PowerXpress_ActiveGPU_Set_Delegate(int adapterIndex, int activeGPU, ref int operationResult);
+
     // Display
     public delegate int ADL_Display_DisplayInfo_Get_Delegate(int adapterIndex, ref int numDisplays, out IntPtr displayInfos, int forceDetect);
     public delegate int ADL_Display_Modes_Get_Delegate(int adapterIndex, int displayIndex, ref int numModes, out IntPtr modes);

@@ -77,6 +77,11 @@ namespace SimulatedDevice
         public const int VendorId = 0x1002;
         public const int DeviceId = 0x0001;
         public static readonly Dictionary<string, object> Settings = new Dictionary<string, object>();
+        /// <summary>
+        /// Whether the card is the discrete GPU of a PowerXpress (switchable graphics) laptop beside an integrated
+        /// GPU; its scheme and active GPU are kept in Settings under "PowerXpress\".
+        /// </summary>
+        public static bool PowerXpress = true;
         public static readonly List<Display> Displays = new List<Display>();
 
         static Device()

@@ -52,15 +52,18 @@ namespace VELVIVEX.Runtime.Tests
             {
                 List<OperationType> operations = new List<OperationType>();
                 runtime.Component.ComponentChanges += state => { if (OperationStage.Done == state.OperationStage) lock (operations) operations.Add(state.OperationType); };
+                List<OperationStage> updates = new List<OperationStage>();
+                runtime.Component.ComponentUpdated += state => updates.Add(state.OperationStage);
 
                 runtime.Component.Apply(new Dictionary<string, object> { { Feature2, true } });
                 Assert.True(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
 
                 runtime.Component.Cancel();
                 Assert.False(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
-                // each notice is told on a pool thread of its own
-                Assert.True(Host.WaitFor(() => { lock (operations) return operations.Count == 2; }));
-                Assert.Equal(new[] { OperationType.Cancel, OperationType.Apply }, operations.OrderBy(operation => operation).ToArray());
+                // listeners of the Runtime's own process are told as the operation goes, on both events (wizard steps
+                // wait for the two updates of an apply)
+                Assert.Equal(new[] { OperationType.Apply, OperationType.Cancel }, operations.ToArray());
+                Assert.Equal(new[] { OperationStage.Starting, OperationStage.Done, OperationStage.Starting, OperationStage.Done }, updates.ToArray());
             }
         }
 

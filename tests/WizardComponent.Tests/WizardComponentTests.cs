@@ -63,6 +63,25 @@ namespace VELVIVEX.WizardComponent.Tests
             Assert.ThrowsAny<Exception>(() => task.DiscontinueTask());
         }
 
+        [Fact]
+        public void The_single_task_wizard_sets_the_go_button_tooltip_on_a_shown_window_before_it_counts_its_adapters()
+        {
+            // TaskSelectionPage's Load sets its tooltips (through WizardForm.AddToolTip) before
+            // GetNumOfPhysicalAdapter fills PhyAdapterIdx, which BuildAspectTree reads: a throw
+            // here leaves the task trees empty
+            // (the wizard keeps its tooltip for the window's life)
+            var tips = new VELVIVEX.CLI.Foundation.Client.Controls.BallonToolTip();
+            using (Form form = new Form())
+            using (Button go = new Button())
+            {
+                form.Controls.Add(go);
+                Assert.NotEqual(IntPtr.Zero, go.Handle);
+
+                Assert.Null(Record.Exception(() => tips.SetToolTip(go, "Go")));
+                Assert.Equal("Go", tips.GetToolTip(go));
+            }
+        }
+
         /// <summary>A wizard aspect with no runtime behind it.</summary>
         private sealed class Aspect : IWZAspect
         {

@@ -1,0 +1,55 @@
+using System;
+
+namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
+{
+    /// <summary>
+    /// How the platform picks its graphics processor: fixed (one at a time, switched as a whole) or
+    /// dynamic (per application).
+    /// </summary>
+    [Serializable]
+    public enum PXScheme
+    {
+        None,
+        Fixed,
+        Dynamic
+    }
+
+    /// <summary>
+    /// A graphics processor of a PowerXpress platform: the discrete (high performance) one, the
+    /// integrated (power saving) one, or both.
+    /// </summary>
+    [Serializable]
+    public enum GpuAssignment
+    {
+        None,
+        Discrete,
+        Integrated,
+        Both
+    }
+
+    /// <summary>
+    /// The PowerXpress state of one power plan.
+    /// </summary>
+    [Serializable]
+    public enum PowerPlanStates
+    {
+        Undefined
+    }
+
+    /// <summary>
+    /// The system's power platform role, as the operating system reports it.
+    /// </summary>
+    [Serializable]
+    public enum PowerPlatformRoles
+    {
+        PlatformRoleUnspecified
+    }
+
+    /// <summary>
+    /// The runtime PowerXpress aspect's own call: switch the platform to the given graphics processor.
+    /// </summary>
+    public interface IPowerXpressAspect
+    {
+        void TransitGPU(GpuAssignment target);
+    }
+}
