@@ -50,7 +50,7 @@ namespace VELVIVEX.CLI.Foundation
     /// <summary>
     /// What kind of operation are we doing
     /// </summary>
-    public enum OperationType { None, Cancel, Factory, Apply, Refresh, Detect, /*auto triggered:*/ AutoDetect, Revert, Reconstruct, Invoke  };
+    public enum OperationType { None, Cancel, Factory, Apply, Refresh, Detect, /*auto triggered:*/ AutoDetect, Revert, Reconstruct, Invoke, StartendUI };
     /// <summary>
     /// Where in the operation are we
     /// </summary>

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using VELVIVEX.CLI.Foundation.Client.Log;
-using VELVIVEX.CLI.Localization.Foundation;
 using VELVIVEX.CLI.Foundation.Client;
 using VELVIVEX.CLI.Aspect.A4.A4.Shared;
 using VELVIVEX.CLI.Caste.A4.Shared;

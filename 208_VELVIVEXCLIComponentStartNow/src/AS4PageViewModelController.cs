@@ -181,6 +181,18 @@ namespace VELVIVEX.CLI.Component.StartNow
             }
         }
 
-
+        /// <summary>
+        /// Puts the default switch and preset and applies them, only when one of them differs.
+        /// </summary>
+        public void SetDefaults()
+        {
+            if (SA4_ != null && (!SA4_.A4PresetOption.Want.AtDefault() || !SA4_.A4Status.Want.AtDefault()))
+            {
+                SA4_.A4PresetOption.Want.Requested = SA4_.A4PresetOption.Want.Default;
+                SA4_.A4Status.Want.Requested = SA4_.A4Status.Want.Default;
+                SA4_.IAspect.Put(SA4_);
+                SA4Caste_.IComponent.Apply();
+            }
+        }
     }
 }

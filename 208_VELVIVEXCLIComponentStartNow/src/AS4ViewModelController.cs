@@ -108,7 +108,7 @@ namespace VELVIVEX.CLI.Component.StartNow
 				// feature display off rather than select a wrong entry.
 				switch(SA4_.A4PresetOption.Want.Requested)
 				{
-					case A4Preset.A4_PresetQuality_Option: case A4Preset.A4_PresetPerformance_Option: case A4Preset.A4_PresetDetail_Option:
+					case A4Preset.PowerSaving: case A4Preset.Balanced: case A4Preset.Responsive:
 						// The list index equals the enum value, so the preset list must stay in
 						// enum order.
 						ViewModel.SelectedPresetIndex = Convert.ToInt32(SA4_.A4PresetOption.Want.Requested);

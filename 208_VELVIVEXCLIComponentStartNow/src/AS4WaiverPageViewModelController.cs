@@ -37,5 +37,12 @@ namespace VELVIVEX.CLI.Component.StartNow
         {
             AS4MainViewModelController_.UpdateContent();
         }
+
+        /// <summary>
+        /// The waiver holds no setting.
+        /// </summary>
+        public void SetDefaults()
+        {
+        }
     }
 }

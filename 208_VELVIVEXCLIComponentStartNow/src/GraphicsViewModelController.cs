@@ -166,7 +166,7 @@ namespace VELVIVEX.CLI.Component.StartNow
         }
 
         public GraphicsViewModelController(StartNowMainViewModelController parent, SGraphicsCaste sGC)
-            : base(new GraphicsViewModel(), "GraphicsViewModelController")
+            : base(new GraphicsViewModel(), "GraphicsViewModelController", null)
         {
             //Setting parent
             MainController_ = parent;        
@@ -447,7 +447,7 @@ namespace VELVIVEX.CLI.Component.StartNow
             {
                 DisplayInfo displaysInfo = displayInfo[i];
                 int displayIndex = displaysInfo.DisplayIndex;
-                if (displaysInfo.DisplayType == SightedDisplay.HDMI && displaysInfo.DisplayStatus)
+                if (displaysInfo.DisplayOutputType == (int)OutputType.HDMI && displaysInfo.DisplayStatus)
                 {
                     SDeviceDFP sDevDFP;
                     // Per-display DFP aspects are looked up by "<aspect name>.<display index>",

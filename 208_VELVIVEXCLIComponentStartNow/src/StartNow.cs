@@ -263,12 +263,12 @@ namespace VELVIVEX.CLI.Component.StartNow
             {
                 lock (ComponentUpdatedLock)
                 { //Both start and end will use this lock, but using one is OK
-                    if (OperationStage.Start == newSComponent.OperationStage)
+                    if (OperationStage.Starting == newSComponent.OperationStage)
                     {
                         // Remembers the ID of the latest start stage of a start/end UI operation.
                         OperationID = newSComponent.OperationID;
                     }
-                    else if (OperationStage.End == newSComponent.OperationStage)
+                    else if (OperationStage.Done == newSComponent.OperationStage)
                     {
                         int curOpId = OperationID;
                         int endOpId = newSComponent.OperationID;

@@ -1,7 +1,4 @@
-using VELVIVEX.CLI.Foundation.Utility;
-using VELVIVEX.Foundation.Common;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.Localization.Common;
 using Microsoft.WindowsAPICodePack.Taskbar;
 using System;
 using System.Windows;

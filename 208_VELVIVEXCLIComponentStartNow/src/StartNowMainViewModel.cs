@@ -114,7 +114,7 @@ class StartNowMainViewModel : BaseViewModel
     {
         // Substitutes the dashboard title into the "%s" placeholder of the localized string. Every
         // occurrence is replaced.
-        get { return Common.Goto.Replace("%s", Dashboard.CCCTitle); }
+        get { return Common.Goto.Replace("%s", Localization.Foundation.Private.Dashboard.CCCTitle); }
     }
     #endregion
 }

@@ -1,6 +1,6 @@
 /* Stand-in for the user32 and kernel32 functions that the project's own [DllImport] declarations call
- * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs; 248 Utilities.OS.cs), for Mono on Linux,
- * which has neither library. dllmap.config, shipped beside each assembly as <assembly>.dll.config,
+ * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs; 248 Utilities.OS.cs; 051 SingleAspectForm.cs),
+ * for Mono on Linux, which has neither library. dllmap.config, shipped beside each assembly as <assembly>.dll.config,
  * sends user32 and kernel32 here. The window handles in this process are Mono's own, not the
  * system's, and the windows of other programs that the callers look for are not running here; so
  * every window function answers "no such window" (NULL, 0 or FALSE), as Windows does for an invalid
@@ -55,6 +55,8 @@ int GetWindowLong(void *hwnd, int index) { return 0; }
 int SetWindowLong(void *hwnd, int index, int value) { return 0; }
 int GetClassLong(void *hwnd, int index) { return 0; }
 int ShowWindow(void *hwnd, int cmd) { return 0; }
+int SetProp(void *hwnd, const char *name, intptr_t data) { return 0; }
+void *RemoveProp(void *hwnd, const char *name) { return NULL; }
 int RedrawWindow(void *hwnd, void *rect, void *rgn, unsigned flags) { return 0; }
 int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, unsigned flags) { return 0; }
 intptr_t PostMessage(void *hwnd, int msg, intptr_t w, intptr_t l) { return 0; }

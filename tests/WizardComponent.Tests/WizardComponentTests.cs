@@ -68,8 +68,7 @@ namespace VELVIVEX.WizardComponent.Tests
         {
             // TaskSelectionPage's Load sets its tooltips (through WizardForm.AddToolTip) before
             // GetNumOfPhysicalAdapter fills PhyAdapterIdx, which BuildAspectTree reads: a throw
-            // here leaves the task trees empty
-            // (the wizard keeps its tooltip for the window's life)
+            // here leaves the task trees empty. The wizard keeps its tooltip for the window's life.
             var tips = new VELVIVEX.CLI.Foundation.Client.Controls.BallonToolTip();
             using (Form form = new Form())
             using (Button go = new Button())

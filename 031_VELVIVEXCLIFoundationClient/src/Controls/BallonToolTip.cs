@@ -102,7 +102,7 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
             if (!Disposed_)
             {
                 Disposed_ = true;
-                if (m_window.Handle != IntPtr.Zero)
+                if (disposing && m_window.Handle != IntPtr.Zero)
                 {
                     m_window.DestroyHandle ();
                 }

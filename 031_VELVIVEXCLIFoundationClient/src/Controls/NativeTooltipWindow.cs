@@ -53,7 +53,7 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
             // TTS_NOPREFIX keeps '&' in tip text literal. TTS_BALLOON gives the balloon shape.
             cp.Style = WS_POPUP | TTS_NOPREFIX | TTS_BALLOON;
             cp.ExStyle = 0;
-            cp.Caption = null;
+            cp.Caption = string.Empty;
             return cp;
         }
     }
