@@ -4,11 +4,11 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Reflection.Emit;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using Microsoft.Win32;
+using VELVIVEX.Tests;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using Xunit;
@@ -282,94 +282,6 @@ namespace VELVIVEX.StartNow.Tests
                 result = Activator.CreateInstance(method.ReturnType);
             }
             return new ReturnMessage(result, args, args.Length, call.LogicalCallContext, call);
-        }
-    }
-
-    /// <summary>
-    /// Mono has no WPF (PresentationCore, PresentationFramework). The view models and controllers of the
-    /// StartNow pages name a few of its types without drawing anything: Visibility, the event arguments of a
-    /// slider's ValueChanged, and Window as the type of the main view they hold. This process gets those
-    /// types, and only those, from assemblies made here in memory when Mono asks for the missing ones.
-    /// </summary>
-    internal static class Wpf
-    {
-        private static readonly object Lock = new object();
-        private static Assembly core, framework;
-
-        internal static void Install()
-        {
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
-            {
-                string name = new AssemblyName(e.Name).Name;
-                lock (Lock)
-                {
-                    if (name == "PresentationCore") { return Core(); }
-                    if (name == "PresentationFramework") { return Framework(); }
-                }
-                return null;
-            };
-        }
-
-        private static Assembly Core()
-        {
-            if (core == null)
-            {
-                AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationCore"), AssemblyBuilderAccess.Run);
-                ModuleBuilder module = assembly.DefineDynamicModule("PresentationCore");
-                EnumBuilder visibility = module.DefineEnum("System.Windows.Visibility", TypeAttributes.Public, typeof(byte));
-                visibility.DefineLiteral("Visible", (byte)0);
-                visibility.DefineLiteral("Hidden", (byte)1);
-                visibility.DefineLiteral("Collapsed", (byte)2);
-                visibility.CreateType();
-                TypeBuilder routed = module.DefineType("System.Windows.RoutedEventArgs", TypeAttributes.Public | TypeAttributes.Class, typeof(EventArgs));
-                routed.DefineDefaultConstructor(MethodAttributes.Public);
-                routed.CreateType();
-                core = assembly;
-            }
-            return core;
-        }
-
-        private static Assembly Framework()
-        {
-            if (framework == null)
-            {
-                Type routedEventArgs = Core().GetType("System.Windows.RoutedEventArgs");
-                AssemblyBuilder assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName("PresentationFramework"), AssemblyBuilderAccess.Run);
-                ModuleBuilder module = assembly.DefineDynamicModule("PresentationFramework");
-                TypeBuilder window = module.DefineType("System.Windows.Window", TypeAttributes.Public | TypeAttributes.Class);
-                window.DefineDefaultConstructor(MethodAttributes.Public);
-                window.CreateType();
-
-                TypeBuilder changed = module.DefineType("System.Windows.RoutedPropertyChangedEventArgs`1", TypeAttributes.Public | TypeAttributes.Class, routedEventArgs);
-                GenericTypeParameterBuilder t = changed.DefineGenericParameters("T")[0];
-                Type self = changed.MakeGenericType(t);
-                FieldBuilder oldValue = changed.DefineField("oldValue", t, FieldAttributes.Private);
-                FieldBuilder newValue = changed.DefineField("newValue", t, FieldAttributes.Private);
-                ConstructorBuilder ctor = changed.DefineConstructor(MethodAttributes.Public, CallingConventions.Standard, new Type[] { t, t });
-                ILGenerator il = ctor.GetILGenerator();
-                il.Emit(OpCodes.Ldarg_0);
-                il.Emit(OpCodes.Call, routedEventArgs.GetConstructor(Type.EmptyTypes));
-                il.Emit(OpCodes.Ldarg_0);
-                il.Emit(OpCodes.Ldarg_1);
-                il.Emit(OpCodes.Stfld, TypeBuilder.GetField(self, oldValue));
-                il.Emit(OpCodes.Ldarg_0);
-                il.Emit(OpCodes.Ldarg_2);
-                il.Emit(OpCodes.Stfld, TypeBuilder.GetField(self, newValue));
-                il.Emit(OpCodes.Ret);
-                foreach (FieldBuilder field in new[] { oldValue, newValue })
-                {
-                    string property = field == oldValue ? "OldValue" : "NewValue";
-                    MethodBuilder get = changed.DefineMethod("get_" + property, MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.HideBySig, t, Type.EmptyTypes);
-                    il = get.GetILGenerator();
-                    il.Emit(OpCodes.Ldarg_0);
-                    il.Emit(OpCodes.Ldfld, TypeBuilder.GetField(self, field));
-                    il.Emit(OpCodes.Ret);
-                    changed.DefineProperty(property, PropertyAttributes.None, t, Type.EmptyTypes).SetGetMethod(get);
-                }
-                changed.CreateType();
-                framework = assembly;
-            }
-            return framework;
         }
     }
 }
