@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 using VELVIVEX.LOG.Foundation;
@@ -27,16 +26,8 @@ namespace VELVIVEX.PCKGHLP.Foundation.Private
                 LogMessages.LogError("No help is installed for \"" + helpRelativeURL + "\" in " + language);
                 return;
             }
-            // The page opens in a window of its own, so neither the owner nor the navigation choice change it (Mono opens
-            // only programs: elsewhere the desktop's opener is asked).
-            if (System.Environment.OSVersion.Platform == System.PlatformID.Unix)
-            {
-                Process.Start("xdg-open", "\"" + page + "\"");
-            }
-            else
-            {
-                Process.Start(page);
-            }
+            // The page opens in a window of its own, so neither the owner nor the navigation choice change it.
+            Utilities.Open(page);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 namespace VELVIVEX.LOG.Foundation.Private
 {
+    using System;
     using System.Diagnostics;
 
     public static partial class Utilities
@@ -9,7 +10,23 @@ namespace VELVIVEX.LOG.Foundation.Private
         /// </summary>
         public static void Browse(string address)
         {
-            Process.Start(address.Contains("://") ? address : "http://" + address);
+            Open(address.Contains("://") ? address : "http://" + address);
+        }
+
+        /// <summary>
+        /// Opens a document or an address in the program the desktop opens it with. Mono starts only programs, so
+        /// there the desktop's opener (xdg-open) is asked.
+        /// </summary>
+        public static void Open(string target)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + target + "\"");
+            }
+            else
+            {
+                Process.Start(target);
+            }
         }
     }
 }
