@@ -66,7 +66,7 @@ namespace SimulatedDevice
         }
     }
 
-    public static class Device
+    public static partial class Device
     {
         public static readonly object Sync = new object();
         public const int AdapterIndex = 0;
