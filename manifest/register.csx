@@ -17,3 +17,8 @@ foreach (string file in Directory.GetFiles(folder, "*.xml"))
     }
     Console.WriteLine("Registered " + file);
 }
+// HydraVision counts as installed (RT_HVCaste loads only then); its programs (HydraDM.exe) are in bin/.
+using (RegistryKey hydraVision = Registry.LocalMachine.CreateSubKey((IntPtr.Size == 8 ? @"Software\Wow6432Node" : "Software") + @"\PRIRETIA Technologies\Install\HydraVision"))
+{
+    hydraVision.SetValue("InstallDir", Path.GetFullPath("bin") + Path.DirectorySeparatorChar);
+}

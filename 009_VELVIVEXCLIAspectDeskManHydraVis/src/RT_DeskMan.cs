@@ -170,7 +170,7 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Runtime
                 PreserveAPS_Default.SetValue(false);
                 // The message id comes from RegisterWindowMessage with a shared string, so this
                 // process and the manager agree on the same id for the reload message.
-                SDeskMan.WM_APPIAN_MULTIVIEW = User32APIs.RegisterWindowMessage(SDeskMan.APPIANMESSAGESTRING);
+                SDeskMan.WM_BRALATIA_MULTIVIEW = User32APIs.RegisterWindowMessage(SDeskMan.APPIANMESSAGESTRING);
                 
                 // Locate the Desktop Manager's engine
                 try
@@ -363,7 +363,7 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Runtime
                 // Reload the registry values by sending a message to the Desktop Manager. 
                 if (IntPtr.Zero != hWnd)
                     // If the Desktop Manager is found, post a message to make it load the new settings.
-                    User32APIs.PostMessage(hWnd, SDeskMan.WM_APPIAN_MULTIVIEW, 0, 0);
+                    User32APIs.PostMessage(hWnd, SDeskMan.WM_BRALATIA_MULTIVIEW, 0, 0);
             }
 
             // Change the window state of the Desktop Manager. 
@@ -559,7 +559,7 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Runtime
             // If the Desktop Manager is loaded, reload the registry values by sending a message to the Desktop Manager. 
             if (IntPtr.Zero != iHandle)
                 // If the Desktop Manager is found, post a message to make it load the new settings.
-                User32APIs.PostMessage(iHandle, SDeskMan.WM_APPIAN_MULTIVIEW, 0, 0);
+                User32APIs.PostMessage(iHandle, SDeskMan.WM_BRALATIA_MULTIVIEW, 0, 0);
 
             // DoCancel resets every Requested value that differs from Current, so after a refresh
             // the requests match the state just read.

@@ -31,7 +31,7 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Shared
       out Secured<Usability, Value_Usability> usabilityPreserveAPS,
       bool nulldriver
       )
-      : base(AspectName, iAspect, ref usabilityAspect, ref hasChanges, ref hasUpdated,  nulldriver:nulldriver)
+      : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, ProfileControllingOptions.None, nulldriver)
     {
       // Every feature receives the same hasChanges and hasUpdated trackers that the base
       // constructor filled, so a change in any single setting is recorded on the aspect as a
@@ -79,9 +79,9 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Shared
     public static readonly string AspectName = "Desktop Manager";
     public static readonly string APPIANMESSAGESTRING = "WM_BRALATIA_MULTIVIEW";
     /// <summary>
-    /// Starts at zero in this class; nothing shown here assigns it from APPIANMESSAGESTRING.
+    /// Starts at zero; RT_DeskMan assigns it from APPIANMESSAGESTRING.
     /// </summary>
-    public static readonly int WM_BRALATIA_MULTIVIEW = 0;
+    public static int WM_BRALATIA_MULTIVIEW = 0;
     public static readonly string DMClassName = "wcBralatiaDesktop";
     /// <summary>
     /// Registry path under the current user, ending in a backslash so value or subkey names can be

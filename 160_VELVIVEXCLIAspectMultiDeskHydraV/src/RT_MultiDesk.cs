@@ -41,7 +41,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Runtime
 
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            CheckType ct = CheckType.CheckFailed;
+            CheckType ct = CheckType.CheckType_Unknown;
 
             RT_MultiDesk rt = new RT_MultiDesk(adapter, false);
 
@@ -54,7 +54,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Runtime
             }
 
             adapter.AspectList.Add(rt);
-            ct = CheckType.CheckPassed;
+            ct = CheckType.CheckType_Success;
             // The aspect is refreshed before the dirty flags are forced on, so the first
             // notification carries the values read from the registry.
             rt.DoRefresh();

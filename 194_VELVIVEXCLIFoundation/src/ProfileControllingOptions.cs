@@ -35,5 +35,9 @@ namespace VELVIVEX.CLI.Foundation
         , Default = UserLogon | Named
         // Kept in named profiles only, not restored at logon.
         , ProfileOnly = Named
+        // HydraVision's names for an aspect that no profile controls.
+        , none = None
+        , NOT_APPLICABLE = None
+        , Engineering = None
     }
 }

@@ -64,7 +64,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
             Hide();
 
             // register the appian message
-            SMDProp.WM_APPIAN_MULTIVIEW = User32API.RegisterWindowMessage(SMDProp.APPIANMESSAGESTRING);
+            SMDProp.WM_BRALATIA_MULTIVIEW = User32API.RegisterWindowMessage(SMDProp.APPIANMESSAGESTRING);
 
             StringHolder holder = DB_MDProp.StringHolder;
             if (holder != null)
