@@ -549,7 +549,7 @@ namespace VELVIVEX.CLI.Component.Wizard
 			// WS_POPUP | TTS_BALLOON
 			cp.Style = unchecked((int)0x80000040);
 			cp.ExStyle = 0;
-			cp.Caption = null;
+			cp.Caption = string.Empty;
 			return cp;
 		}
    }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 
 /// <summary>
 /// Declarations of user32 constants, structures and functions for querying and changing display
@@ -95,6 +96,9 @@ public abstract class User32API
     /// Same value as WM_WININICHANGE; both names are kept for the same message.
     /// </summary>
     internal const int WM_SETTINGCHANGE = 0x1A;
+
+    internal const int WM_QUERYDRAGICON = 0x37;
+    internal const int WM_GETICON = 0x7F;
 
     internal const int WM_MOUSEFIRST = 0x200;
     internal const int WM_MOUSEMOVE = 0x200;
@@ -353,10 +357,10 @@ public abstract class User32API
 
     internal const Int32 WS_OVERLAPPED = 0;
     /// <summary>
-    /// Declared unsigned because the top bit does not fit a positive Int32, and it cannot be
-    /// combined with the Int32 styles without a cast.
+    /// The top bit, written as a negative Int32 so that it combines with the other styles and
+    /// fits CreateParams.Style.
     /// </summary>
-    internal const UInt32 WS_POPUP = 0x80000000U;
+    internal const Int32 WS_POPUP = unchecked((Int32)0x80000000);
     internal const Int32 WS_CHILD = 0x40000000;
     internal const Int32 WS_MINIMIZE = 0x20000000;
     internal const Int32 WS_VISIBLE = 0x10000000;
@@ -409,6 +413,82 @@ public abstract class User32API
 
     [DllImport("User32.dll", CharSet = CharSet.Unicode)]
     internal static extern IntPtr LoadCursorFromFile(String strCursorFileName);
+
+    [DllImport("User32.dll")]
+    internal static extern Int32 RegisterWindowMessage(String lpString);
+
+    /// <summary>
+    /// Returns zero when the window did not answer within timeout milliseconds; result holds its answer.
+    /// </summary>
+    [DllImport("User32.dll")]
+    internal static extern IntPtr SendMessageTimeout(IntPtr hWnd, Int32 msg, Int32 wParam, Int32 lParam, Int32 flags, Int32 timeout, out IntPtr result);
+
+    [DllImport("User32.dll")]
+    internal static extern Int32 GetWindowText(Int32 hWnd, StringBuilder lpString, Int32 nMaxCount);
+
+    internal static readonly IntPtr HWND_TOPMOST = new IntPtr(-1);
+
+    [DllImport("User32.dll")]
+    internal static extern Boolean SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, Int32 x, Int32 y, Int32 cx, Int32 cy, Int32 flags);
+
+    [DllImport("User32.dll")]
+    internal static extern Int32 FillRect(IntPtr hDC, ref RECT rect, IntPtr hBrush);
+
+    // Tooltip control: TTS_ style, and TTM_ messages (WM_USER plus an offset; A and W take ANSI and Unicode TOOLINFO text)
+    internal const Int32 TTS_BALLOON = 0x40;
+    internal const Int32 TTM_ACTIVATE = WM_USER + 1;
+    internal const Int32 TTM_ADDTOOLA = WM_USER + 4;
+    internal const Int32 TTM_DELTOOLA = WM_USER + 5;
+    internal const Int32 TTM_UPDATETIPTEXTA = WM_USER + 12;
+    internal const Int32 TTM_TRACKACTIVATE = WM_USER + 17;
+    internal const Int32 TTM_SETMAXTIPWIDTH = WM_USER + 24;
+    internal const Int32 TTM_ADDTOOLW = WM_USER + 50;
+    internal const Int32 TTM_DELTOOLW = WM_USER + 51;
+    internal const Int32 TTM_UPDATETIPTEXTW = WM_USER + 57;
+
+    /// <summary>
+    /// The text of TOOLINFO is marshalled in the character set of the message variant (CharSet.Auto).
+    /// </summary>
+    [DllImport("User32.dll", CharSet = CharSet.Auto)]
+    internal static extern IntPtr SendMessage(IntPtr hWnd, Int32 msg, Int32 wParam, ref TOOLINFO lParam);
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct RECT
+    {
+        internal Int32 left;
+        internal Int32 top;
+        internal Int32 right;
+        internal Int32 bottom;
+    }
+
+    /// <summary>
+    /// A tool of a tooltip control; cbSize holds the marshalled size, as the control requires.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+    public struct TOOLINFO
+    {
+        internal Int32 cbSize;
+        internal Int32 flags;
+        internal IntPtr hwnd;
+        internal IntPtr uId;
+        internal RECT rect;
+        internal IntPtr hinst;
+        [MarshalAs(UnmanagedType.LPTStr)]
+        internal String text;
+        internal IntPtr lParam;
+
+        internal TOOLINFO(Int32 flags)
+        {
+            cbSize = Marshal.SizeOf(typeof(TOOLINFO));
+            this.flags = flags;
+            hwnd = IntPtr.Zero;
+            uId = IntPtr.Zero;
+            rect = new RECT();
+            hinst = IntPtr.Zero;
+            text = "";
+            lParam = IntPtr.Zero;
+        }
+    }
 
     /// <summary>
     /// Display-only layout of DEVMODE; the order and sizes of the fields must match the native

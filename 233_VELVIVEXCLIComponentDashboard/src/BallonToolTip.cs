@@ -538,7 +538,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
 			// The balloon style gives the rounded callout shape instead of a plain rectangle.
 			cp.Style = User32API.WS_POPUP | User32API.TTS_BALLOON;
 			cp.ExStyle = 0;
-			cp.Caption = null;
+			cp.Caption = string.Empty;
 
 			return cp;
 		}
