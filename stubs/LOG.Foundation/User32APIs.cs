@@ -1,14 +1,18 @@
 // Stand-in for the user32 window functions behind the program's wrapper User32APIs, which no file declares;
-// Mono on Linux has no user32. It answers as a desktop on which the other programs the callers look for are
-// not running: HydraVision's wcBralatiaViewPort/wcBralatiaDesktop windows, the HydraGrid window, MMLoadDrv and
-// the Shell_TrayWnd taskbar. So FindWindow finds no window and nothing is posted. The program's own windows
-// are WinForms controls found by their handle: those can be shown, brought to the front and focused, and
-// the window longs set on a window are kept and read back.
+// Mono on Linux has no user32. The other programs' windows that the callers look for (HydraVision's
+// wcBralatiaViewPort/wcBralatiaDesktop windows, the HydraGrid window, MMLoadDrv, the Shell_TrayWnd taskbar)
+// are those that a stand-in program lists in the user data folder: the file Windows/<class or title> holds
+// "<handle> <process id>", and the program reads what is posted to the window, a line "<message> <wParam>
+// <lParam>" each, from Windows/<handle>.msg (stubs/HydraDM does so; libwin32native.so reads the same files).
+// Other windows are not found and take no message. The program's own windows are WinForms controls found by
+// their handle: those can be shown, brought to the front and focused, and the window longs set on a window
+// are kept and read back.
 namespace VELVIVEX.LOG.Foundation
 {
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
+    using System.IO;
     using System.Threading;
     using System.Windows.Forms;
 
@@ -24,12 +28,25 @@ namespace VELVIVEX.LOG.Foundation
 
         public static IntPtr FindWindowEx(IntPtr hwndParent, IntPtr hwndChildAfter, string lpszClass, string lpszWindow)
         {
-            return IntPtr.Zero;
+            string file = WindowsFolder + (lpszClass ?? lpszWindow);
+            string[] owner = File.Exists(file) ? File.ReadAllText(file).Split(' ') : new string[0];
+            return owner.Length == 2 && Directory.Exists("/proc/" + owner[1].Trim()) ? (IntPtr)long.Parse(owner[0]) : IntPtr.Zero;
         }
 
         public static bool PostMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam)
         {
-            return false;
+            string queue = WindowsFolder + hWnd + ".msg";
+            if (hWnd == IntPtr.Zero || !File.Exists(queue))
+            {
+                return false;
+            }
+            File.AppendAllText(queue, Msg + " " + wParam + " " + lParam + "\n");
+            return true;
+        }
+
+        private static string WindowsFolder
+        {
+            get { return Services.LocalAppDataPath + "Windows" + Path.DirectorySeparatorChar; }
         }
 
         public static bool PostMessage(IntPtr hWnd, int Msg, int wParam, int lParam)

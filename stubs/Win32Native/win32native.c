@@ -2,12 +2,17 @@
  * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs; 248 Utilities.OS.cs; 051 SingleAspectForm.cs),
  * for Mono on Linux, which has neither library. dllmap.config, shipped beside each assembly as <assembly>.dll.config,
  * sends user32 and kernel32 here. The window handles in this process are Mono's own, not the
- * system's, and the windows of other programs that the callers look for are not running here; so
- * every window function answers "no such window" (NULL, 0 or FALSE), as Windows does for an invalid
+ * system's; the other programs' windows that the callers look for are those that a stand-in program
+ * lists in the user data folder (FindWindow, PostMessage: see stubs/LOG.Foundation/User32APIs.cs), and
+ * every other window function answers "no such window" (NULL, 0 or FALSE), as Windows does for an invalid
  * handle. GetSysColor gives the system colours of Mono's System.Drawing; RegisterWindowMessage numbers
  * message names from 0xC000 up; GetCurrentThreadId gives the calling thread's id. */
 #define _GNU_SOURCE
+#include <fcntl.h>
 #include <pthread.h>
+#include <signal.h>
+#include <stdio.h>
+#include <stdlib.h>
 #include <stdint.h>
 #include <string.h>
 #include <strings.h>
@@ -45,7 +50,27 @@ int RegisterWindowMessage(const char *name)
     return i < 0x4000 ? 0xC000 + i : 0;
 }
 
-int FindWindow(const char *cls, const char *title) { return 0; }
+/* <user data>/PRIRETIA/ACE/Windows/<name>, the folder where a stand-in program lists its windows. */
+static void window_file(char *path, size_t size, const char *name)
+{
+    const char *data = getenv("XDG_DATA_HOME");
+    if (data != NULL && *data) snprintf(path, size, "%s/PRIRETIA/ACE/Windows/%s", data, name);
+    else snprintf(path, size, "%s/.local/share/PRIRETIA/ACE/Windows/%s", getenv("HOME"), name);
+}
+
+/* The window listed under its class (or, without one, its title) as "<handle> <process id>", while that process runs. */
+int FindWindow(const char *cls, const char *title)
+{
+    char path[4096];
+    long handle = 0;
+    int pid = 0;
+    FILE *file;
+    window_file(path, sizeof path, cls != NULL ? cls : title != NULL ? title : "");
+    if ((file = fopen(path, "r")) == NULL) return 0;
+    if (fscanf(file, "%ld %d", &handle, &pid) != 2 || kill(pid, 0) != 0) handle = 0;
+    fclose(file);
+    return (int)handle;
+}
 void *GetForegroundWindow(void) { return NULL; }
 int SetForegroundWindow(void *hwnd) { return 0; }
 void *SetFocus(void *hwnd) { return NULL; }
@@ -59,7 +84,18 @@ int SetProp(void *hwnd, const char *name, intptr_t data) { return 0; }
 void *RemoveProp(void *hwnd, const char *name) { return NULL; }
 int RedrawWindow(void *hwnd, void *rect, void *rgn, unsigned flags) { return 0; }
 int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, unsigned flags) { return 0; }
-intptr_t PostMessage(void *hwnd, int msg, intptr_t w, intptr_t l) { return 0; }
+/* A listed window reads what is posted to it, a line "<message> <wParam> <lParam>" each, from <handle>.msg. */
+intptr_t PostMessage(void *hwnd, int msg, intptr_t w, intptr_t l)
+{
+    char path[4096], name[32];
+    int fd;
+    snprintf(name, sizeof name, "%ld.msg", (long)(intptr_t)hwnd);
+    window_file(path, sizeof path, name);
+    if (hwnd == NULL || (fd = open(path, O_WRONLY | O_APPEND)) < 0) return 0;
+    dprintf(fd, "%d %d %d\n", msg, (int)w, (int)l);
+    close(fd);
+    return 1;
+}
 intptr_t SendMessage(void *hwnd, int msg, intptr_t w, intptr_t l) { return 0; }
 
 intptr_t SendMessageTimeout(void *hwnd, int msg, intptr_t w, intptr_t l, int flags, int timeout, intptr_t *result)
@@ -80,6 +116,14 @@ int ReleaseDC(void *hwnd, void *hdc) { return 0; }
 int FillRect(void *hdc, const void *rect, void *brush) { return 0; }
 void *LoadCursorFromFile(const char *file) { return NULL; }
 
-/* The system knows no display device; the program learns its displays through ADL and DEM. */
-int EnumDisplayDevices(const char *device, int index, void *info, int flags) { return 0; }
+/* The three displays of the simulated adapter (stubs/SimulatedDevice) as it starts: the flat panel and the CRT
+ * show the desktop (StateFlags DISPLAY_DEVICE_ATTACHED_TO_DESKTOP), the TV does not; their modes come through ADL
+ * and DEM. info is a DISPLAY_DEVICEA: cb, DeviceName[32], DeviceString[128], StateFlags, ... */
+int EnumDisplayDevices(const char *device, int index, char *info, int flags)
+{
+    if (device != NULL || index < 0 || index > 2) return 0;
+    snprintf(info + 4, 32, "\\\\.\\DISPLAY%d", index + 1);
+    *(int *)(info + 164) = index < 2;
+    return 1;
+}
 int EnumDisplaySettings(const char *device, int mode, void *devmode) { return 0; }
