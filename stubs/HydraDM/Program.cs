@@ -31,6 +31,7 @@ namespace HydraDM
         private static readonly Form Window = new Form { Text = "HydraVision", Width = 360, Height = 260 };
         private static readonly Label Status = new Label { Dock = DockStyle.Fill };
         private static readonly Form Desktop = new Form(), ViewPort = new Form(), Grid = new Form { Text = GridTitle, Opacity = 0.5 };
+        private static readonly Timer Messages = new Timer { Interval = 100 };
         private static int WindowDesktop = 1; // the desktop of Window; 0: all desktops
         private static int ShownDesktop = 1;       // the desktop whose applications the control centre lists
         private static string Shown = "";
@@ -47,9 +48,8 @@ namespace HydraDM
             Window.FormClosed += delegate { List(Desktop, "wcBralatiaDesktop", false); List(ViewPort, "wcBralatiaViewPort", false); List(Grid, GridTitle, false); };
             List(Desktop, "wcBralatiaDesktop", true);
             Load();
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate { foreach (IntPtr window in Read.Keys.ToArray()) { Receive(window); } };
-            timer.Start();
+            Messages.Tick += delegate { foreach (IntPtr window in Read.Keys.ToArray()) { Receive(window); } };
+            Messages.Start();
             Application.Run(Window);
         }
 
