@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Data;
 
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
 namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard

@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Input;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
 // ************************* This Class is used as the ViewModel for the Page ****************************************************************

@@ -130,19 +130,19 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Dashboard
 
             if (SHydraGrid != null)
                 {
-                if (SHydraGrid.ShowGridFeature.VisibleToPRIRETIA && (SHydraGrid.ShowGridFeature.Usability.Accessible != Privilege.NotAccessible))
+                if (SHydraGrid.ShowGridFeature.VisibleToPRIRETIA && (SHydraGrid.ShowGridFeature.Usability.Accessible != Privilege.Nobody))
                     {
                     atDefault = SHydraGrid.ShowGridFeature.Control.AtDefault();
                     }
 
                 // The check stops at the first feature found away from its default, because
                 // atDefault is tested before each later check.
-                if (atDefault && SHydraGrid.ShowIconFeature.VisibleToPRIRETIA && (SHydraGrid.ShowIconFeature.Usability.Accessible != Privilege.NotAccessible))
+                if (atDefault && SHydraGrid.ShowIconFeature.VisibleToPRIRETIA && (SHydraGrid.ShowIconFeature.Usability.Accessible != Privilege.Nobody))
                     {
                     atDefault = SHydraGrid.ShowIconFeature.Control.AtDefault();
                     }
 
-                if (atDefault && SHydraGrid.EnableGridFeature.VisibleToPRIRETIA && (SHydraGrid.EnableGridFeature.Usability.Accessible != Privilege.NotAccessible))
+                if (atDefault && SHydraGrid.EnableGridFeature.VisibleToPRIRETIA && (SHydraGrid.EnableGridFeature.Usability.Accessible != Privilege.Nobody))
                     {
                     atDefault = SHydraGrid.EnableGridFeature.Control.AtDefault();
                     }

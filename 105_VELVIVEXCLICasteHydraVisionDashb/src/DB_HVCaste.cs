@@ -8,7 +8,6 @@ using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.Localization.Foundation.Private;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Caste.HydraVision.Shared;
 
 namespace VELVIVEX.CLI.Caste.HydraVision.Dashboard
@@ -46,7 +45,7 @@ namespace VELVIVEX.CLI.Caste.HydraVision.Dashboard
             bool result = true;
             try
             {
-                this.SCaste = IDB_.IRuntime.GetSCaste(this.InstanceName);
+                this.SCaste = _IDB.IRuntime.GetSCaste(this.InstanceName);
                 if (null != this.SCaste)
                 {
                     ICaste iCaste = this.SCaste.ICaste as ICaste;
@@ -131,7 +130,7 @@ namespace VELVIVEX.CLI.Caste.HydraVision.Dashboard
         {
             // Uses the key from the constructor; after Cleanup it is null until another instance
             // is built.
-            IDBForm.AddLocalisation(HydraVisionKey, Navigation.Sub_HydraVision_Title);
+            DBUI.IDBForm.AddLocalisation(HydraVisionKey, Navigation.Sub_HydraVision_Title);
         }
 
         public override void Destroy_Client()

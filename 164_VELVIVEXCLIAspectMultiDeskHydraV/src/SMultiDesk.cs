@@ -83,6 +83,11 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Shared
             DESKTOP_DISABLED    =	2,
         };
 
+        // The states as the pages compare them with a State value.
+        public const int DESKTOP_ACTIVE = (int)Desktop_States.DESKTOP_ACTIVE;
+        public const int DESKTOP_INACTIVE = (int)Desktop_States.DESKTOP_INACTIVE;
+        public const int DESKTOP_DISABLED = (int)Desktop_States.DESKTOP_DISABLED;
+
 
         /// <summary>
         /// These are hotkey display labels. Text matched against them must equal them exactly, so

@@ -17,6 +17,7 @@ using VELVIVEX.CLI.Aspect.Settings.HydraVision.Shared;
 
 namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
 {
+    using Hydravision = VELVIVEX.Localization.Foundation.Private.Hydravision;
     internal sealed class DB_HVSettingsPageViewModelController : DBPageViewModelController
     {
         internal readonly DB_HVSettingsViewModel DB_HVSettingsViewModel_;
@@ -116,11 +117,11 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
             {
                 // Each later test starts with result, so checking stops at the first feature found
                 // away from its default.
-                if (SSettings.KeyAttachToGridFeature.VisibleToPRIRETIA && (SSettings.KeyAttachToGridFeature.Usability.Accessible != Privilege.Disabled) && !SSettings.KeyAttachToGridFeature.Control.AtDefault()) { result = false; };
-                if (result && SSettings.KeyMaxToCornersFeature.VisibleToPRIRETIA && (SSettings.KeyMaxToCornersFeature.Usability.Accessible != Privilege.Disabled) && !SSettings.KeyMaxToCornersFeature.Control.AtDefault()) { result = false; };
-                if (result && SSettings.KeyMaxToDesktopFeature.VisibleToPRIRETIA && (SSettings.KeyMaxToDesktopFeature.Usability.Accessible != Privilege.Disabled) && !SSettings.KeyMaxToDesktopFeature.Control.AtDefault()) { result = false; };
-                if (result && SSettings.KeyMaxToDisplayFeature.VisibleToPRIRETIA && (SSettings.KeyMaxToDisplayFeature.Usability.Accessible != Privilege.Disabled) && !SSettings.KeyMaxToDisplayFeature.Control.AtDefault()) { result = false; };
-                if (result && SSettings.KeyMaxToMainFeature.VisibleToPRIRETIA && (SSettings.KeyMaxToMainFeature.Usability.Accessible != Privilege.Disabled) && !SSettings.KeyMaxToMainFeature.Control.AtDefault()) { result = false; };
+                if (SSettings.KeyAttachToGridFeature.VisibleToPRIRETIA && (SSettings.KeyAttachToGridFeature.Usability.Accessible != Privilege.Nobody) && !SSettings.KeyAttachToGridFeature.Control.AtDefault()) { result = false; };
+                if (result && SSettings.KeyMaxToCornersFeature.VisibleToPRIRETIA && (SSettings.KeyMaxToCornersFeature.Usability.Accessible != Privilege.Nobody) && !SSettings.KeyMaxToCornersFeature.Control.AtDefault()) { result = false; };
+                if (result && SSettings.KeyMaxToDesktopFeature.VisibleToPRIRETIA && (SSettings.KeyMaxToDesktopFeature.Usability.Accessible != Privilege.Nobody) && !SSettings.KeyMaxToDesktopFeature.Control.AtDefault()) { result = false; };
+                if (result && SSettings.KeyMaxToDisplayFeature.VisibleToPRIRETIA && (SSettings.KeyMaxToDisplayFeature.Usability.Accessible != Privilege.Nobody) && !SSettings.KeyMaxToDisplayFeature.Control.AtDefault()) { result = false; };
+                if (result && SSettings.KeyMaxToMainFeature.VisibleToPRIRETIA && (SSettings.KeyMaxToMainFeature.Usability.Accessible != Privilege.Nobody) && !SSettings.KeyMaxToMainFeature.Control.AtDefault()) { result = false; };
             }
             if (DB_HVSettingsViewModel_ != null)
             {
@@ -508,7 +509,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
                 {
                     string strError = Hydravision.Settings.HV_Settings_AutoWarningDialog_Text;
                     string strTitle = Hydravision.Settings.HV_Settings_AutoWarningDialog_label2 +"\n\n"+Hydravision.Settings.HV_Settings_AutoWarningDialog_label1;
-                    CCCMessageBox msg = new CCCMessageBox(strTitle, strError, CCCMessageBox.IMAGEID.infoIcon, CCCMessageBox.OK);
+                    CCCMessageBox msg = new CCCMessageBox(strTitle, strError, CCCMessageBox.IMAGEID.INFO, new[] { CCCMessageBox.IDOK });
                     // The checkbox starts unticked every time the dialog is shown; the ticked
                     // state is only persisted when the dialog returns OK.
                     msg.isDismissable = false;
@@ -516,7 +517,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
                     msg.MaxHeight = 400;
                     long result = msg.ShowDialog(DBUI.WPFWindow);
                     
-                    if (CCCMessageBox.OK == result)
+                    if (CCCMessageBox.IDOK == result)
                     {
                         LOG.Foundation.Private.Settings.WriteDismissable(DB_HVSettingsPageViewModelController.WarningRegistryLocation, DB_HVSettingsPageViewModelController.WarningRegistryKey, msg.isDismissable);
                     }

@@ -1,5 +1,6 @@
 namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
 {
+    using VELVIVEX.CLI.Component.Dashboard.Shared;
     using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
     using System;
     using System.Windows;

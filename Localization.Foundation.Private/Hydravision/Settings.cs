@@ -10,5 +10,12 @@ namespace VELVIVEX.Localization.Foundation.Private.Hydravision
         private static string S([CallerMemberName] string key = null) => Localization.GetLocalizedString(typeof(Settings), key);
 
         public static string HydraVersionSettingsKeyWord => S();
+        public static string HV_Settings_Text_Disabled => S();
+        public static string HV_Settings_Text_NoModifier => S();
+        public static string HV_Settings_Text_Used => S();
+        public static string HV_Settings_AutoWarningDialog_Text => S();
+        public static string HV_Settings_AutoWarningDialog_label1 => S();
+        public static string HV_Settings_AutoWarningDialog_label2 => S();
+        public static string HV_Settings_AutoWarningDialog_checkBoxDoNotShow => S();
     }
 }

@@ -262,7 +262,7 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Dashboard
         /// BuildNavigationTree
         /// </summary>
         /// <param name="aspectRoot">IDBTreeNodeRoot</param>
-        public override void BuildNavigationTree(IDBTreeNodeRoot aspectRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot)
         {
             // A null root is ignored rather than reported.
             if (aspectRoot == null)
@@ -275,7 +275,7 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Dashboard
                 IDBTreeNodeSub iDBTreeNodeSub = null;
                 // 1. Build tree and make a known one visible
                 //    Only make nodes visible (do not hide), always leaf nodes that have no parents
-                if (aspectRoot.UserType == UserType.Full)
+                if (aspectRoot.UserType == UserType.Advanced)
                 {
 
                     IDBTreeNodeSub iDBTreeNodeSub_Display = null;

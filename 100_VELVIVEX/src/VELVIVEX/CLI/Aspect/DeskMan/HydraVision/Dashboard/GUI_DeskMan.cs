@@ -9,7 +9,6 @@ using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Implementation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 using Microsoft.Win32;
 
@@ -314,35 +313,35 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Dashboard
 			bool flag = true;
 			if (this.SDeskMan != null)
 			{
-				if (this.SDeskMan.ChildMaxEnabledFeature.VisibleToPRIRETIA && this.SDeskMan.ChildMaxEnabledFeature.Usability.Accessible != Privilege.NotReadableWrittable)
+				if (this.SDeskMan.ChildMaxEnabledFeature.VisibleToPRIRETIA && this.SDeskMan.ChildMaxEnabledFeature.Usability.Accessible != Privilege.Nobody)
 				{
 					flag = this.SDeskMan.ChildMaxEnabledFeature.Control.AtDefault();
 				}
-				if (flag && this.SDeskMan.DialogMonitorNumberFeature.VisibleToPRIRETIA && this.SDeskMan.DialogMonitorNumberFeature.Usability.Accessible != Privilege.NotReadableWrittable)
+				if (flag && this.SDeskMan.DialogMonitorNumberFeature.VisibleToPRIRETIA && this.SDeskMan.DialogMonitorNumberFeature.Usability.Accessible != Privilege.Nobody)
 				{
 					flag = this.SDeskMan.DialogMonitorNumberFeature.Control.AtDefault();
 				}
-				if (flag && this.SDeskMan.DialogPositionControlFeature.VisibleToPRIRETIA && this.SDeskMan.DialogPositionControlFeature.Usability.Accessible != Privilege.NotReadableWrittable)
+				if (flag && this.SDeskMan.DialogPositionControlFeature.VisibleToPRIRETIA && this.SDeskMan.DialogPositionControlFeature.Usability.Accessible != Privilege.Nobody)
 				{
 					flag = this.SDeskMan.DialogPositionControlFeature.Control.AtDefault();
 				}
-				if (flag && this.SDeskMan.DialogPositionEnabledFeature.VisibleToPRIRETIA && this.SDeskMan.DialogPositionEnabledFeature.Usability.Accessible != Privilege.NotReadableWrittable)
+				if (flag && this.SDeskMan.DialogPositionEnabledFeature.VisibleToPRIRETIA && this.SDeskMan.DialogPositionEnabledFeature.Usability.Accessible != Privilege.Nobody)
 				{
 					flag = this.SDeskMan.DialogPositionEnabledFeature.Control.AtDefault();
 				}
-				if (flag && this.SDeskMan.EnableDMFeature.VisibleToPRIRETIA && this.SDeskMan.EnableDMFeature.Usability.Accessible != Privilege.NotReadableWrittable)
+				if (flag && this.SDeskMan.EnableDMFeature.VisibleToPRIRETIA && this.SDeskMan.EnableDMFeature.Usability.Accessible != Privilege.Nobody)
 				{
 					flag = this.SDeskMan.EnableDMFeature.Control.AtDefault();
 				}
-				if (flag && this.SDeskMan.MaximizeButtonControlFeature.VisibleToPRIRETIA && this.SDeskMan.MaximizeButtonControlFeature.Usability.Accessible != Privilege.NotReadableWrittable)
+				if (flag && this.SDeskMan.MaximizeButtonControlFeature.VisibleToPRIRETIA && this.SDeskMan.MaximizeButtonControlFeature.Usability.Accessible != Privilege.Nobody)
 				{
 					flag = this.SDeskMan.MaximizeButtonControlFeature.Control.AtDefault();
 				}
-				if (flag && this.SDeskMan.PreserveAPSFeature.VisibleToPRIRETIA && this.SDeskMan.PreserveAPSFeature.Usability.Accessible != Privilege.NotReadableWrittable)
+				if (flag && this.SDeskMan.PreserveAPSFeature.VisibleToPRIRETIA && this.SDeskMan.PreserveAPSFeature.Usability.Accessible != Privilege.Nobody)
 				{
 					flag = this.SDeskMan.PreserveAPSFeature.Control.AtDefault();
 				}
-				if (flag && this.SDeskMan.SingleWindowModeFeature.VisibleToPRIRETIA && this.SDeskMan.SingleWindowModeFeature.Usability.Accessible != Privilege.NotReadableWrittable)
+				if (flag && this.SDeskMan.SingleWindowModeFeature.VisibleToPRIRETIA && this.SDeskMan.SingleWindowModeFeature.Usability.Accessible != Privilege.Nobody)
 				{
 					flag = this.SDeskMan.SingleWindowModeFeature.Control.AtDefault();
 				}
@@ -413,7 +412,7 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Dashboard
 			throw new ApplicationException(text);
 		}
 
-		private void AspectValueChanges(SCCAA newSCCAA)
+		private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
 		{
 			// The cast runs first, so an argument that is not an SAspect is reported as null.
 			SAspect saspect = newSCCAA as SAspect;

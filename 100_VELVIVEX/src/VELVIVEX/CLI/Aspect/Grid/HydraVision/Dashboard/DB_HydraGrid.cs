@@ -6,7 +6,6 @@ using VELVIVEX.CLI.Aspect.Grid.HydraVision.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.Localization.Foundation.Private.Hydravision;
 using VELVIVEX.LOG.Foundation.Private;
-using VELVIVEX.LOG.Foundation.Implementation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
@@ -178,7 +177,7 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Dashboard
         /// <summary>
         /// Build the part needed in the tree.
         /// </summary>
-        public override void BuildNavigationTree(IDBTreeNodeRoot aspectRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot)
         {
             // With no root there is nowhere to attach the page, so nothing is built and nothing is
             // thrown.
@@ -191,7 +190,7 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Dashboard
                 // Ordinary users get the page under the display node and also under the
                 // workstation node when one exists. Every other user type gets it directly under
                 // the root.
-                if (aspectRoot.UserType == UserType.User)
+                if (aspectRoot.UserType == UserType.Advanced)
                 {
                     display = aspectRoot.Add(DBTreeNodes.SUB_DISPLAY);
                     if (display != null)

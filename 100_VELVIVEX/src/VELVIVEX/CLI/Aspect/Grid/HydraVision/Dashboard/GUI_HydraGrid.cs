@@ -5,7 +5,6 @@ using VELVIVEX.CLI.Aspect.Grid.HydraVision.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
-using VELVIVEX.LOG.Foundation.Implementation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 
 namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Dashboard
@@ -229,7 +228,7 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Dashboard
 
 		/// <summary>
 		/// Checks the three features in order and stops at the first one that is away from its
-		/// default. A feature counts only when it is visible and its access is not Privilege.None.
+		/// default. A feature counts only when it is visible and its access is not Privilege.Nobody.
 		/// With no cached aspect the result is true, and the Default button is disabled.
 		/// </summary>
 		private bool AtDefault()
@@ -242,7 +241,7 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Dashboard
 				if (SHydraGrid.ShowGridFeature.VisibleToPRIRETIA)
 				{
 					Usability tmpUsability = SHydraGrid.ShowGridFeature.Usability;
-					if (tmpUsability.Accessible != Privilege.None)
+					if (tmpUsability.Accessible != Privilege.Nobody)
 						AtDefaults = SHydraGrid.ShowGridFeature.Control.AtDefault();
 				}
 
@@ -250,14 +249,14 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Dashboard
 				if (AtDefaults && SHydraGrid.ShowIconFeature.VisibleToPRIRETIA)
 				{
 					Usability tmpUsability = SHydraGrid.ShowIconFeature.Usability;
-					if (tmpUsability.Accessible != Privilege.None)
+					if (tmpUsability.Accessible != Privilege.Nobody)
 						AtDefaults = SHydraGrid.ShowIconFeature.Control.AtDefault();
 				}
 
 				// Enable Grid
 				if (AtDefaults && SHydraGrid.EnableGridFeature.VisibleToPRIRETIA)
 				{
-					if (SHydraGrid.EnableGridFeature.Usability.Accessible != Privilege.None)
+					if (SHydraGrid.EnableGridFeature.Usability.Accessible != Privilege.Nobody)
 						AtDefaults = SHydraGrid.EnableGridFeature.Control.AtDefault();
 				}
 			}
@@ -334,7 +333,7 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Dashboard
 			}
 		}
 
-		private void AspectValueChanges(SCCAA newSCCAA)
+		private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
 		{
 			var newSAspect = newSCCAA as SAspect;
 

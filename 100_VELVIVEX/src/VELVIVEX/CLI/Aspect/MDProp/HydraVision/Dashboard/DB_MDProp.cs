@@ -5,7 +5,6 @@ using VELVIVEX.CLI.Aspect.MDProp.HydraVision.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.HydraVision.Shared;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.Utilities;
 
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 
@@ -16,7 +15,9 @@ using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.Localization.Foundation.Private.Hydravision;
 
 namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
-{    /// <seealso cref="DBAspect" />
+{
+    using MDProp = VELVIVEX.Localization.Foundation.Private.Hydravision.MDProp;
+    /// <seealso cref="DBAspect" />
     /// <summary>
     /// Dashboard aspect that places the multi-desktop options page in the navigation tree and owns
     /// its page controller.
@@ -222,7 +223,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
         /// BuildNavigationTree
         /// </summary>
         /// <param name="aspectRoot"></param>
-        public override void BuildNavigationTree(IDBTreeNodeRoot aspectRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot)
         {
             if (aspectRoot == null)
                 return;
@@ -234,7 +235,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
                 // The advanced view nests the page under Display and, where one exists, also under
                 // a FirePro node, so the same page can appear twice; other views put it directly
                 // under the root.
-                if (aspectRoot.UserType == UserType.Adavanced)
+                if (aspectRoot.UserType == UserType.Advanced)
                 {
                     IDBTreeNodeSub DisplaySubNode = null;
 

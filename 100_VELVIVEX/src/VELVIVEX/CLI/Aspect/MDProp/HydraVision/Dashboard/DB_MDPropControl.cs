@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using VELVIVEX.CLI.Aspect.MDProp.HydraVision.Shared;
-using VELVIVEX.Utilities;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -40,7 +39,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
         #region Main Constructor
         public DB_MDPropControl(string name)
             : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel") ,
-                   new List<string>() { DB_Controller_Selector_Dictionary }, name)
+                   new List<string>() { DB_Controller_Selector_Dictionary }, name, null)
         {
             // Cached as the concrete type because DoShow and DoHide need its Show, Hide and
             // IDBPageForm members.

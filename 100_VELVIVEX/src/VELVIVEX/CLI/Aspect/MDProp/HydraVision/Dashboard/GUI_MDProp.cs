@@ -328,7 +328,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
                 if (SMDProp.DeskCountFeature.VisibleToPRIRETIA)
                 {
                     Usability usability = SMDProp.DeskCountFeature.Usability;
-                    if (usability.Accessible != Privilege.NO_ACCESS)
+                    if (usability.Accessible != Privilege.Nobody)
                     {
                         retVal = SMDProp.DeskCountFeature.Control.AtDefault();
                     }
@@ -337,7 +337,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
                 if (retVal && SMDProp.EnableMDFeature.VisibleToPRIRETIA)
                 {
                     Usability usability = SMDProp.EnableMDFeature.Usability;
-                    if (usability.Accessible != Privilege.NO_ACCESS)
+                    if (usability.Accessible != Privilege.Nobody)
                     {
                         retVal = SMDProp.EnableMDFeature.Control.AtDefault();
                     }
@@ -346,7 +346,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
                 if (retVal &&  SMDProp.MousewheelFeature.VisibleToPRIRETIA)
                 {
                     Usability usability = SMDProp.MousewheelFeature.Usability;
-                    if (usability.Accessible != Privilege.NO_ACCESS)
+                    if (usability.Accessible != Privilege.Nobody)
                     {
                         retVal = SMDProp.MousewheelFeature.Control.AtDefault();
                     }
@@ -355,7 +355,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
                 if (retVal && SMDProp.PreserveSettingsFeature.VisibleToPRIRETIA)
                 {
                     Usability usability = SMDProp.PreserveSettingsFeature.Usability;
-                    if (usability.Accessible != Privilege.NO_ACCESS)
+                    if (usability.Accessible != Privilege.Nobody)
                     {
                         retVal = SMDProp.PreserveSettingsFeature.Control.AtDefault();
                     }
@@ -364,7 +364,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
                 if (retVal && SMDProp.ShowIconFeature.VisibleToPRIRETIA)
                 {
                     Usability usability = SMDProp.ShowIconFeature.Usability;
-                    if (usability.Accessible != Privilege.NO_ACCESS)
+                    if (usability.Accessible != Privilege.Nobody)
                     {
                         retVal = SMDProp.ShowIconFeature.Control.AtDefault();
                     }
@@ -460,7 +460,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
         /// <summary>
         /// Notifications arriving while not showing are dropped, and the next Show reconnects.
         /// </summary>
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
             if (DisposedAlready)

@@ -9,12 +9,12 @@ using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Implementation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.CLI.Caste.HydraVision.Shared;
 
 namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
 {
+    using Hydravision = VELVIVEX.Localization.Foundation.Private.Hydravision;
     /// <summary>
     /// Dashboard aspect that puts the multiple-desktops page into each navigation tree and keeps
     /// that page's visibility in step with the EnableMDFeature flag of the MDProp aspect.
@@ -169,7 +169,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
             }
         }
 
-        public void MDPropValueUpdated(SCCAA newSCCAA)
+        public void MDPropValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             // Update notifications can arrive on a worker thread. In that case the call is
             // marshalled synchronously onto the WPF window's dispatcher through the same stored
@@ -182,7 +182,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                 // If we're not the Main Thread, we will need to
                 // call ourselves with the appropriate mechanism to
                 // get onto the Main UI thread
-                DBUI.WPFWindow.Dispatcher.Invoke(new ObArrayParamDelegate(NotifyMDPropValueUpdated), new object[] { newSCCAA });
+                DBUI.WPFWindow.Dispatcher.Invoke(new ObArrayParamDelegate(NotifyMDPropValueUpdated), new object[] { sender, newSCCAA });
 
                 return;
             }
@@ -201,7 +201,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                         if (nodeKv.Value == null)
                         {
                             // Initial population of the tree nodes, hasn't happened yet
-                            BuildNavigationTree(nodeKv.Key);
+                            BuildTreeForAdvancedView(nodeKv.Key);
                         }
                         else
                         {
@@ -284,7 +284,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
         /// </PRE>
         ///    key  is caste name "caste_..."
         /// </summary>
-        public override void BuildNavigationTree(IDBTreeNodeRoot aspectRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot)
         {
             // A null root is ignored, with no nodes created and nothing recorded.
             if(aspectRoot == null)
@@ -304,7 +304,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
 
                 // Expert users get the page under Display > HydraVision and also under FirePro >
                 // HydraVision. Other users get it directly under the root's HydraVision node.
-                if (aspectRoot.UserType == UserType.Expert)
+                if (aspectRoot.UserType == UserType.Advanced)
                 {
                     IDBTreeNodeSub display = null;
                     display = ((aspectRoot.Add(DBTreeNodes.SUB_DISPLAY)) as IDBTreeNodeSub);
@@ -483,6 +483,6 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
         #endregion
         #endregion
 
-        private delegate void ObArrayParamDelegate(SCCAA newSCCAA);
+        private delegate void ObArrayParamDelegate(INamed sender, SCCAA newSCCAA);
     }
 }

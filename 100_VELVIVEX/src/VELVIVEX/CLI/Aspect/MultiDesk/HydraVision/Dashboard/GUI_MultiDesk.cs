@@ -9,7 +9,6 @@ using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Shared;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Implementation;
 using VELVIVEX.NEWAEM.Foundation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 using VELVIVEX.AEM.Plugin.REG.Shared;
@@ -503,7 +502,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
             if ((SMultiDesk != null) && SMultiDesk.StateFeature.VisibleToPRIRETIA)
             {
                 //if the multivalue slider is inaccessible, it's actually hidden, and thus at default.
-                if (SMultiDesk.StateFeature.Usability.Accessible != Privilege.InaccessibleButReadable)
+                if (SMultiDesk.StateFeature.Usability.Accessible != Privilege.Nobody)
                 {
                     _atAspectDefault = SMultiDesk.StateFeature.Control.AtDefault();
                 }
@@ -550,7 +549,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                 Showing = true;
 
                 //register to be notified when the IDBAspect value changes
-                ((HClientCCAA)myIDBAspect).ValueChanges += MultiDeskNotifyAspectValueChanges;
+                myIDBAspect.ValueChanges += MultiDeskNotifyAspectValueChanges;
             }
             else
             {
@@ -571,7 +570,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                 Showing = false;
 
                 //deregister from notification when the IDBAspect value changes
-                ((HClientCCAA)myIDBAspect).ValueChanges -= MultiDeskNotifyAspectValueChanges;
+                myIDBAspect.ValueChanges -= MultiDeskNotifyAspectValueChanges;
             }
             else
             {
@@ -582,7 +581,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
             }
         }
 
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             //for multi-threading reasons, we store in this object the 'Post' of this so if for some reason, the raising of the ValueChanged event takes long, and the GUI is closed, we don't throw an exception and crash.  This 'DisposedAlready' isn't foolproof but really unlikely that multiple things are handled at once :)
             if (DisposedAlready)

@@ -10,12 +10,12 @@ using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.Localization.Foundation.Private;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
-using VELVIVEX.LOG.Foundation.Implementation;
 
 using VELVIVEX.CLI.Aspect.Settings.HydraVision.Shared;
 
 namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
 {
+    using Hydravision = VELVIVEX.Localization.Foundation.Private.Hydravision;
     public sealed class DB_Settings : DBAspect
     {
         public static void Check(HAdapter adapter)
@@ -157,7 +157,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
             StringHolder = null;
         }
 
-        public override void BuildNavigationTree(IDBTreeNodeRoot aspectRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot)
         {
             if (aspectRoot == null) return;
             try
@@ -165,7 +165,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
                 IDBTreeNodeSub dbHydravisionTreeNode = null;
                 // Vendor users get the page under Display and, when it already exists, also under
                 // the workstation-graphics branch; other users get it directly under the root.
-                if (aspectRoot.UserType == UserType.PRIRETIA)
+                if (aspectRoot.UserType == UserType.Advanced)
                 {
                     IDBTreeNodeSub displayNode = null;
                     displayNode = aspectRoot.Add(DBTreeNodes.SUB_DISPLAY);

@@ -318,23 +318,23 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
             bool DefaultValues = true;
             if (SSettings != null)
             {
-                if (SSettings.KeyAttachToGridFeature.VisibleToPRIRETIA && SSettings.KeyAttachToGridFeature.Usability.Accessible != Privilege.NotAccessible)
+                if (SSettings.KeyAttachToGridFeature.VisibleToPRIRETIA && SSettings.KeyAttachToGridFeature.Usability.Accessible != Privilege.Nobody)
                 {
                     DefaultValues = SSettings.KeyAttachToGridFeature.Control.AtDefault();
                 }
-                if (DefaultValues && SSettings.KeyMaxToCornersFeature.VisibleToPRIRETIA && SSettings.KeyMaxToCornersFeature.Usability.Accessible != Privilege.NotAccessible)
+                if (DefaultValues && SSettings.KeyMaxToCornersFeature.VisibleToPRIRETIA && SSettings.KeyMaxToCornersFeature.Usability.Accessible != Privilege.Nobody)
                 {
                     DefaultValues = SSettings.KeyMaxToCornersFeature.Control.AtDefault();
                 }
-                if (DefaultValues && SSettings.KeyMaxToDesktopFeature.VisibleToPRIRETIA && SSettings.KeyMaxToDesktopFeature.Usability.Accessible != Privilege.NotAccessible)
+                if (DefaultValues && SSettings.KeyMaxToDesktopFeature.VisibleToPRIRETIA && SSettings.KeyMaxToDesktopFeature.Usability.Accessible != Privilege.Nobody)
                 {
                     DefaultValues = SSettings.KeyMaxToDesktopFeature.Control.AtDefault();
                 }
-                if (DefaultValues && SSettings.KeyMaxToDisplayFeature.VisibleToPRIRETIA && SSettings.KeyMaxToDisplayFeature.Usability.Accessible != Privilege.NotAccessible)
+                if (DefaultValues && SSettings.KeyMaxToDisplayFeature.VisibleToPRIRETIA && SSettings.KeyMaxToDisplayFeature.Usability.Accessible != Privilege.Nobody)
                 {
                     DefaultValues = SSettings.KeyMaxToDisplayFeature.Control.AtDefault();
                 }
-                if (DefaultValues && SSettings.KeyMaxToMainFeature.VisibleToPRIRETIA && SSettings.KeyMaxToMainFeature.Usability.Accessible != Privilege.NotAccessible)
+                if (DefaultValues && SSettings.KeyMaxToMainFeature.VisibleToPRIRETIA && SSettings.KeyMaxToMainFeature.Usability.Accessible != Privilege.Nobody)
                 {
                     DefaultValues = SSettings.KeyMaxToMainFeature.Control.AtDefault();
                 }
@@ -406,7 +406,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
             }
         }
 
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             if (DisposedAlready) throw new System.ObjectDisposedException(FORM_NAME);
             SAspect newSAspect = newSCCAA as SAspect;
