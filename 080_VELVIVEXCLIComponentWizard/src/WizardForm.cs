@@ -1582,9 +1582,13 @@ namespace VELVIVEX.CLI.Component.Wizard
         {
             bool forced = false;
             // Both forced values are reset on every call; an empty or null argument leaves its
-            // default in place. casteN is ignored.
+            // default in place. A caste name is where FindAspect looks first.
             ForceShowAdapter = "-1";
             ForceShowAspect = String.Empty;
+            if (!String.IsNullOrEmpty(casteN))
+            {
+                CasteName_ = casteN;
+            }
             if (adapterN != null && !adapterN.Equals(String.Empty))
             {
                 ForceShowAdapter = adapterN;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Message;
 
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Wizard.Shared;
@@ -100,23 +99,23 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
                     // Controls, so it sits behind the buttons. A value that matches no preset
                     // leaves the highlight where it was.
                     int prl = sHydraGrid.PresetLayoutFeature.Control.Requested;
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_2_HORIZONTAL == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_HORIZONTAL == prl)
                         pictureBoxBlue.Location = new Point(btnGridHorizontal.Left-6, btnGridHorizontal.Top-6);
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_2_VERTICAL == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_VERTICAL == prl)
                         pictureBoxBlue.Location = new Point(btnGridVertical.Left - 6, btnGridVertical.Top - 6);
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_2_SQUARE_LEFT == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUARELEFT == prl)
                         pictureBoxBlue.Location = new Point(btnGrid2SquareLeft.Left - 6, btnGrid2SquareLeft.Top - 6);
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_2_SQUARE_RIGHT == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUARERIGHT == prl)
                         pictureBoxBlue.Location = new Point(btnGrid2SquareRight.Left - 6, btnGrid2SquareRight.Top - 6);
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_2_SQUARE_TOP == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUARETOP == prl)
                         pictureBoxBlue.Location = new Point(btnGrid2SquareTop.Left - 6, btnGrid2SquareTop.Top - 6);
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_2_SQUARE_BOTTOM == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUAREBOTTOM == prl)
                         pictureBoxBlue.Location = new Point(btnGrid2SquareBottom.Left - 6, btnGrid2SquareBottom.Top - 6);
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_3_HORIZONTAL == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_3HORIZONTAL == prl)
                         pictureBoxBlue.Location = new Point(btnGrid3Horizontal.Left - 6, btnGrid3Horizontal.Top - 6);
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_3_VERTICAL == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_3VERTICAL == prl)
                         pictureBoxBlue.Location = new Point(btnGrid3Vertical.Left - 6, btnGrid3Vertical.Top - 6);
-                    if (HydraGridConstants.PresetLayoutEnums.HGPL_4_SQUARE == prl)
+                    if ((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_4PANE == prl)
                         pictureBoxBlue.Location = new Point(btnGrid4Pane.Left - 6, btnGrid4Pane.Top - 6);
                 }
                 populating = false;
@@ -189,7 +188,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_2_VERTICAL;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_VERTICAL;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }
@@ -200,7 +199,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_2_HORIZONTAL;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_HORIZONTAL;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }
@@ -211,7 +210,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_2_SQUARE_LEFT;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUARELEFT;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }
@@ -223,7 +222,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_2_SQUARE_RIGHT;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUARERIGHT;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }
@@ -234,7 +233,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_2_SQUARE_TOP;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUARETOP;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }
@@ -245,7 +244,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_2_SQUARE_BOTTOM;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUAREBOTTOM;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }
@@ -256,7 +255,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_3_HORIZONTAL;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_3HORIZONTAL;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }
@@ -267,7 +266,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_3_VERTICAL;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_3VERTICAL;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }
@@ -278,7 +277,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             {
                 if (null != sHydraGrid)
                 {
-                    sHydraGrid.PresetLayoutFeature.Control.Requested = HydraGridConstants.PresetLayoutEnums.HGPL_4_SQUARE;
+                    sHydraGrid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_4PANE;
                     sHydraGrid.IAspect.Put(sHydraGrid);
                 }
             }

@@ -21,7 +21,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
     /// every branch. A value reaches Refresh only if it is newer than the last one kept for its
     /// type, and it then becomes the new baseline.
     /// </summary>
-    public void NotifyeeValueChanges(SCCAA sCCAANew)
+    public void NotifyeeValueChanges(INamed sender, SCCAA sCCAANew)
     {
       if      (typeof(SHydraGrid) == sCCAANew.GetType())
       {

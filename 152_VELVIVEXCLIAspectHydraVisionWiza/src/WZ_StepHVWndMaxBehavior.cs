@@ -3,7 +3,6 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard {
 	using System.Windows.Forms;
 	using System.Globalization;
 	using VELVIVEX.CLI.Foundation;
-	using VELVIVEX.CLI.Component.Shared.Private;
 	using VELVIVEX.CLI.Component.Wizard.Shared;
 	using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 	using VELVIVEX.CLI.Caste.HydraVision.Shared;

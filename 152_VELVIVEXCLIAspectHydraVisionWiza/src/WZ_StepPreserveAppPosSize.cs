@@ -4,7 +4,6 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard {
 	using System.Drawing;
 	using System.Windows.Forms;
 	using VELVIVEX.CLI.Foundation;
-	using VELVIVEX.CLI.Component.Shared.Private;
 	using VELVIVEX.CLI.Component.Wizard.Shared;
 	using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 	using VELVIVEX.CLI.Caste.HydraVision.Shared;
