@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Xml;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.NEWAEM.Foundation;
 
 namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
 {
@@ -76,6 +78,7 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
                 aspect.RefType = DomainLoader.LoadAspectType(aspect.Location.File, aspect.Name);
                 aspect.LoadFail = aspect.RefType == null;
             }
+            RegisterHotKeyActions(this, string.Empty, string.Empty);
             foreach (HAdapter adapter in AdapterList)
             {
                 CreateAspects(adapter);
@@ -101,6 +104,47 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
                 {
                     LogMessages.Exception(x, aspect.Name + " on " + adapter.InstanceName);
                 }
+            }
+            if (adapter.SAdapter == null) { return; }
+            foreach (HAspect aspect in adapter.AspectList)
+            {
+                RegisterHotKeyActions(aspect, adapter.SAdapter.InstanceName + "." + adapter.SAdapter.UDID, aspect.InstanceName);
+            }
+        }
+
+        /// <summary>
+        /// Offers the [HotKeyAction] methods (object source, EventArgs eventArgs) of this caste or of an aspect on one
+        /// adapter to the event manager as actions of the "Aspect Actions" sink, named as the profile manager finds
+        /// them. A filtered action is first called with ActionFilterringEventArgs and runs only if not Ignored.
+        /// </summary>
+        private void RegisterHotKeyActions(object target, string adapterName, string aspectName)
+        {
+            IEventManager eventManager = null;
+            foreach (MethodInfo method in target.GetType().GetMethods())
+            {
+                HotKeyActionAttribute attribute = Attribute.GetCustomAttribute(method, typeof(HotKeyActionAttribute)) as HotKeyActionAttribute;
+                if (attribute == null) { continue; }
+                EventHandler run = Delegate.CreateDelegate(typeof(EventHandler), target, method, false) as EventHandler;
+                if (run == null)
+                {
+                    LogMessages.LogError("HotKeyAction Method[" + method.Name + "] has incorrect signature [" + attribute.ActionName + "]");
+                    continue;
+                }
+                eventManager = eventManager ?? Services.ConnectToObject("AEM") as IEventManager;
+                if (eventManager == null)
+                {
+                    LogMessages.LogError("Unable to connect to the event manager");
+                    return;
+                }
+                bool filtered = attribute.Filtered;
+                eventManager.RegisterSink(new SinkDescriptor(AspectActionDescriptor.AspectSinkName));
+                eventManager.AddAction(new AspectActionDescriptor(InstanceName, adapterName, aspectName, attribute.ActionName), VisibilityLevel.Basic,
+                    new RemoteActionAdapter(delegate(object source, EventArgs eventArgs)
+                    {
+                        ActionFilterringEventArgs filter = new ActionFilterringEventArgs();
+                        if (filtered) { run(source, filter); }
+                        if (!filter.Ignored) { run(source, eventArgs); }
+                    }));
             }
         }
 

@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using VELVIVEX.CLI.EXE;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VELVIVEX.UserJobs.Tests
+{
+    /// <summary>
+    /// What the tests share: a data folder of their own (log, registry-free settings, published objects, profiles).
+    /// </summary>
+    internal static class Host
+    {
+        internal static readonly string DataHome = Path.Combine(Path.GetTempPath(), "UserJobs.Tests." + Guid.NewGuid().ToString("N"));
+        internal static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+
+        static Host()
+        {
+            Directory.CreateDirectory(DataHome);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Directory.SetCurrentDirectory(Bin);
+        }
+
+        internal static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                if (condition()) { return true; }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// The Runtime with the Graphics caste and the given aspects (name, file) under it, in this process, run by the
+    /// shell as CLI.EXE runs it, on a thread of its own.
+    /// </summary>
+    internal sealed class InProcessRuntime : IDisposable
+    {
+        private readonly Shell shell = new Client();
+        private readonly Thread thread;
+
+        internal InProcessRuntime(params string[] aspects)
+        {
+            string entry = "";
+            for (int i = 0; i + 1 < aspects.Length; i += 2)
+            {
+                entry += "<aspect name=\"" + aspects[i] + "\" company=\"PRIRETIA\" filter=\"\"><location file=\"" + aspects[i + 1] + "\" ext=\"dll\"/></aspect>";
+            }
+            string file = Path.Combine(Host.DataHome, "Runtime.xml");
+            File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
+                "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + entry + "</caste></component></ace>");
+            XManifestation manifest = new XManifestation();
+            Assert.True(manifest.Read(file));
+            XComponent component = manifest.Components.Find("Runtime") as XComponent;
+            Assert.True((bool)typeof(Shell).GetMethod("Initialize", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(shell, new object[] { component.Name, component, new ArrayList() }));
+            thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
+            thread.Start();
+            Assert.True(Host.WaitFor(() => Services.ConnectToObject("ProfileManager") != null));
+        }
+
+        internal IComponent Component
+        {
+            get { return Services.ConnectToObject("Runtime") as IComponent; }
+        }
+
+        public void Dispose()
+        {
+            (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
+            Assert.True(thread.Join(30000));
+            Services.UnPublishObject("Component.Runtime");
+        }
+    }
+}
