@@ -107,38 +107,32 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Runtime
 
         protected override void DoApply()
         {
+            bool showGrid = S.ShowGridFeature.Control.UnApplied(), showIcon = S.ShowIconFeature.Control.UnApplied();
+            bool presetLayout = S.PresetLayoutFeature.Control.UnApplied(), enableGrid = S.EnableGridFeature.Control.UnApplied();
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(HKCUHydraGrid))
             {
-                IntPtr grid = User32APIs.FindWindow(null, SHydraGrid.GridTitleGUID);
-                if (S.ShowGridFeature.Control.UnApplied())
+                if (showGrid) { key.SetValue("ShowWhileMoving", S.ShowGridFeature.Control.Requested ? 1 : 0); }
+                if (showIcon) { key.SetValue("ShowIcon", S.ShowIconFeature.Control.Requested ? 1 : 0); }
+                if (presetLayout) { key.SetValue("PresetLayout", S.PresetLayoutFeature.Control.Requested); }
+                if (enableGrid) { key.SetValue("Enabled", S.EnableGridFeature.Control.Requested ? 1 : 0); }
+            }
+            // The values are in the registry once the key is closed; then the grid is told.
+            IntPtr grid = User32APIs.FindWindow(null, SHydraGrid.GridTitleGUID);
+            if (showGrid) { User32APIs.PostMessage(grid, XGRID_CHANGE_STATUS, S.ShowGridFeature.Control.Requested ? 1 : 0, (int)SHydraGrid.Grid_Commands.GRIDCMD_SHOWMOVE); }
+            if (showIcon) { User32APIs.PostMessage(grid, XGRID_CHANGE_STATUS, S.ShowIconFeature.Control.Requested ? 1 : 0, (int)SHydraGrid.Grid_Commands.GRIDCMD_SHOWICON); }
+            if (presetLayout) { User32APIs.PostMessage(grid, XGRID_CHANGE_STATUS, S.PresetLayoutFeature.Control.Requested, (int)SHydraGrid.Grid_Commands.GRIDCMD_PRESETLAYOUT); }
+            if (enableGrid)
+            {
+                IntPtr desktopManager = User32APIs.FindWindow(DMClassName, null);
+                if (desktopManager != IntPtr.Zero)
                 {
-                    key.SetValue("ShowWhileMoving", S.ShowGridFeature.Control.Requested ? 1 : 0);
-                    User32APIs.PostMessage(grid, XGRID_CHANGE_STATUS, S.ShowGridFeature.Control.Requested ? 1 : 0, (int)SHydraGrid.Grid_Commands.GRIDCMD_SHOWMOVE);
+                    User32APIs.PostMessage(desktopManager, User32APIs.RegisterWindowMessage(APPIANMESSAGESTRING), 0, 0);
                 }
-                if (S.ShowIconFeature.Control.UnApplied())
+                DateTime start = DateTime.Now;
+                while (desktopManager != IntPtr.Zero && S.EnableGridFeature.Control.Requested != (User32APIs.FindWindow(null, SHydraGrid.GridTitleGUID) != IntPtr.Zero)
+                    && DateTime.Now - start < TimeSpan.FromSeconds(LoadUnloadTimeOut))
                 {
-                    key.SetValue("ShowIcon", S.ShowIconFeature.Control.Requested ? 1 : 0);
-                    User32APIs.PostMessage(grid, XGRID_CHANGE_STATUS, S.ShowIconFeature.Control.Requested ? 1 : 0, (int)SHydraGrid.Grid_Commands.GRIDCMD_SHOWICON);
-                }
-                if (S.PresetLayoutFeature.Control.UnApplied())
-                {
-                    key.SetValue("PresetLayout", S.PresetLayoutFeature.Control.Requested);
-                    User32APIs.PostMessage(grid, XGRID_CHANGE_STATUS, S.PresetLayoutFeature.Control.Requested, (int)SHydraGrid.Grid_Commands.GRIDCMD_PRESETLAYOUT);
-                }
-                if (S.EnableGridFeature.Control.UnApplied())
-                {
-                    key.SetValue("Enabled", S.EnableGridFeature.Control.Requested ? 1 : 0);
-                    IntPtr desktopManager = User32APIs.FindWindow(DMClassName, null);
-                    if (desktopManager != IntPtr.Zero)
-                    {
-                        User32APIs.PostMessage(desktopManager, User32APIs.RegisterWindowMessage(APPIANMESSAGESTRING), 0, 0);
-                    }
-                    DateTime start = DateTime.Now;
-                    while (desktopManager != IntPtr.Zero && S.EnableGridFeature.Control.Requested != (User32APIs.FindWindow(null, SHydraGrid.GridTitleGUID) != IntPtr.Zero)
-                        && DateTime.Now - start < TimeSpan.FromSeconds(LoadUnloadTimeOut))
-                    {
-                        Thread.Sleep(100);
-                    }
+                    Thread.Sleep(100);
                 }
             }
             if (S.UnApplied())

@@ -49,6 +49,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Runtime
                 Usability usability = new Usability(true);
                 UsabilityAspect.SetValue(usability);
                 Array.ForEach(UsabilityFeatures, u => u.SetValue(usability));
+                SSettings.WM_BRALATIA_MULTIVIEW = User32APIs.RegisterWindowMessage(SSettings.APPIANMESSAGESTRING);
                 // As the Desktop Manager aspect has them.
                 EnableDM_Default.SetValue(true);
                 DialogPositionEnabled_Default.SetValue(true);
@@ -94,7 +95,10 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Runtime
                 SGraphicsAdapter adapter = graphics.ICaste.GetSAdapter(i) as SGraphicsAdapter;
                 active |= adapter != null && adapter.DisplaysManagerInfo.SLSMapInfo.SLSMapActive.Current;
             }
-            Registry.SetValue("HKEY_CURRENT_USER\\" + HKCUHydraVision, "SLSActive", active ? 1 : 0);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(HKCUHydraVision))
+            {
+                key.SetValue("SLSActive", active ? 1 : 0);
+            }
         }
 
         protected override void DoCancel()

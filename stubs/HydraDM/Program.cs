@@ -247,14 +247,21 @@ namespace HydraDM
             if (text.ToString() != Shown)
             {
                 Status.Text = Shown = text.ToString();
-                Registry.SetValue(@"HKEY_CURRENT_USER\" + MultiDeskKey + @"\CCCEvent", "Changed", DateTime.Now.Ticks.ToString());
+                using (RegistryKey changed = Registry.CurrentUser.CreateSubKey(MultiDeskKey + @"\CCCEvent"))
+                {
+                    changed.SetValue("Changed", DateTime.Now.Ticks.ToString());
+                }
             }
         }
 
+        /// <summary>Each read opens the key again: Mono reads another process's changes only into a newly opened key.</summary>
         private static int Value(string key, string name, int fallback)
         {
-            object value = Registry.GetValue(@"HKEY_CURRENT_USER\" + key, name, fallback);
-            return value is int ? (int)value : fallback;
+            using (RegistryKey opened = Registry.CurrentUser.OpenSubKey(key))
+            {
+                object value = opened == null ? null : opened.GetValue(name);
+                return value is int ? (int)value : fallback;
+            }
         }
     }
 }

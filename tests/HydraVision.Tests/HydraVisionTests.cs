@@ -1,0 +1,204 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Shared;
+using VELVIVEX.CLI.Aspect.Grid.HydraVision.Shared;
+using VELVIVEX.CLI.Aspect.HydraVision.Wizard;
+using VELVIVEX.CLI.Aspect.MDProp.HydraVision.Shared;
+using VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Shared;
+using VELVIVEX.CLI.Aspect.Settings.HydraVision.Shared;
+using VELVIVEX.CLI.Component.Client.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
+using VELVIVEX.CLI.Foundation;
+using Xunit;
+using static VELVIVEX.HydraVision.Tests.HydraVisionRuntime;
+
+namespace VELVIVEX.HydraVision.Tests
+{
+    /// <summary>
+    /// The HydraVision jobs through the Runtime's aspects over the engine stand-in, as the pages and the wizard put
+    /// and apply them, and through their hotkeys.
+    /// </summary>
+    public class HydraVisionTests : IClassFixture<HydraVisionRuntime>
+    {
+        private readonly HydraVisionRuntime runtime;
+
+        public HydraVisionTests(HydraVisionRuntime runtime)
+        {
+            this.runtime = runtime;
+        }
+
+        private SDeskMan DeskManOn()
+        {
+            SDeskMan deskMan = runtime.Get<SDeskMan>(SDeskMan.AspectName);
+            deskMan.EnableDMFeature.Control.Requested = true;
+            return runtime.Apply(deskMan);
+        }
+
+        private SMDProp MultipleDesktopsOn(int count)
+        {
+            DeskManOn();
+            SMDProp mdProp = runtime.Get<SMDProp>(SMDProp.AspectName);
+            mdProp.EnableMDFeature.Control.Requested = true;
+            mdProp.DeskCountFeature.Control.Requested = count;
+            return runtime.Apply(mdProp);
+        }
+
+        [Fact]
+        public void The_desktop_manager_runs_its_engine_when_on_and_its_window_and_dialog_choices_reach_the_registry_and_read_back()
+        {
+            SDeskMan deskMan = DeskManOn();
+            Assert.True(deskMan.EnableDMFeature.Control.Current);
+            Assert.NotNull(Window(SDeskMan.DMClassName));
+
+            deskMan.SingleWindowModeFeature.Control.Requested = true;
+            deskMan.MaximizeButtonControlFeature.Control.Requested = 1;
+            deskMan.DialogMonitorNumberFeature.Control.Requested = 1;
+            deskMan.DialogPositionControlFeature.Control.Requested = 4;
+            deskMan = runtime.Apply(deskMan);
+            Assert.Equal(new object[] { 1, 1, 1, 4 }, new[] { "SingleWindowMode", "MaximizeButtonControl", "DialogMonitorNumber", "DialogPositionControl" }.Select(v => Value("", v)));
+            Assert.True(deskMan.SingleWindowModeFeature.Control.Current);
+            Assert.Equal(4, deskMan.DialogPositionControlFeature.Control.Current);
+            Assert.False(deskMan.UnApplied());
+
+            // off: the engine is asked to close, and its window is gone
+            deskMan.EnableDMFeature.Control.Requested = false;
+            deskMan = runtime.Apply(deskMan);
+            Assert.False(deskMan.EnableDMFeature.Control.Current);
+            Assert.Null(Window(SDeskMan.DMClassName));
+        }
+
+        [Fact]
+        public void The_preserve_application_position_hotkey_turns_the_setting_over()
+        {
+            bool before = runtime.Get<SDeskMan>(SDeskMan.AspectName).PreserveAPSFeature.Control.Current;
+            Bind(SSettings.HK_EnablePreserveAPS, Keys.F5);
+            Press(Keys.F5);
+            Assert.True(WaitFor(() => runtime.Get<SDeskMan>(SDeskMan.AspectName).PreserveAPSFeature.Control.Current != before));
+            Assert.Equal(before ? 0 : 1, Value("", "PositionMemory"));
+        }
+
+        [Fact]
+        public void The_grid_shows_its_window_when_on_and_takes_a_preset_layout_but_refuses_one_past_the_last()
+        {
+            DeskManOn();
+            SHydraGrid grid = runtime.Get<SHydraGrid>(SHydraGrid.AspectName);
+            grid.EnableGridFeature.Control.Requested = true;
+            grid.ShowGridFeature.Control.Requested = true;
+            grid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_4PANE;
+            grid = runtime.Apply(grid);
+            Assert.True(grid.EnableGridFeature.Control.Current);
+            Assert.NotNull(Window(SHydraGrid.GridTitleGUID));
+            Assert.Equal(new object[] { 1, 1, 8 }, new[] { "Enabled", "ShowWhileMoving", "PresetLayout" }.Select(v => Value(@"\HydraGrid", v)));
+            Assert.Equal(8, grid.PresetLayoutFeature.Control.Current);
+
+            grid.PresetLayoutFeature.Control.Requested = (int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_NUMBER;
+            Assert.Equal(8, grid.PresetLayoutFeature.Control.Requested);
+        }
+
+        [Fact]
+        public void Multiple_desktops_open_the_engine_viewport_and_their_count_and_options_read_back()
+        {
+            SMDProp mdProp = MultipleDesktopsOn(4);
+            mdProp.MousewheelFeature.Control.Requested = true;
+            mdProp = runtime.Apply(mdProp);
+            Assert.True(mdProp.EnableMDFeature.Control.Current);
+            Assert.NotNull(Window(SMDProp.MDClassName));
+            Assert.Equal(new object[] { 1, 4, 1 }, new[] { "Enabled", "DeskCount", "MouseWheel" }.Select(v => Value(@"\MultiDesk", v)));
+            Assert.Equal(4, mdProp.DeskCountFeature.Control.Current);
+            Assert.True(mdProp.MousewheelFeature.Control.Current);
+        }
+
+        [Fact]
+        public void A_desktop_takes_its_name_and_state_and_the_desktop_hotkeys_switch_over_the_inactive_one()
+        {
+            MultipleDesktopsOn(3);
+            // the desktops as the MultiDesk page lists them when it is shown
+            for (int i = 1; i <= 3; i++)
+            {
+                using (RegistryKey desktop = Registry.CurrentUser.CreateSubKey(HKCUHydraVision + @"\MultiDesk\Desktop" + i))
+                {
+                    desktop.SetValue("Name", "Desktop " + i);
+                    desktop.SetValue("State", 0);
+                }
+            }
+            using (RegistryKey current = Registry.CurrentUser.CreateSubKey(HKCUHydraVision + @"\MultiDesk\Current"))
+            {
+                current.SetValue("Active", 0);
+            }
+            SMultiDesk multiDesk = runtime.Get<SMultiDesk>(SMultiDesk.AspectName);
+            ((IMultiDesk)multiDesk.IAspect).SetActiveDesktop(2);
+            multiDesk = runtime.Get<SMultiDesk>(SMultiDesk.AspectName);
+            Assert.Equal("Desktop 2", multiDesk.NameFeature.Control.Current);
+
+            multiDesk.NameFeature.Control.Requested = "Mail";
+            multiDesk.StateFeature.Control.Requested = SMultiDesk.DESKTOP_INACTIVE;
+            multiDesk = runtime.Apply(multiDesk);
+            Assert.Equal(new object[] { "Mail", 1 }, new[] { "Name", "State" }.Select(v => Value(@"\MultiDesk\Desktop2", v)));
+            Assert.Equal("Mail", multiDesk.NameFeature.Control.Current);
+
+            Bind(SMultiDesk.HK_NextDesktop, Keys.F6);
+            Bind(SMultiDesk.HK_PreviousDesktop, Keys.F7);
+            Bind(SMultiDesk.HK_SwitchToDesktop1, Keys.F8);
+            Press(Keys.F6);
+            Assert.True(WaitFor(() => 2.Equals(Value(@"\MultiDesk\Current", "Active"))));
+            Press(Keys.F7);
+            Assert.True(WaitFor(() => 0.Equals(Value(@"\MultiDesk\Current", "Active"))));
+            Press(Keys.F6);
+            Assert.True(WaitFor(() => 2.Equals(Value(@"\MultiDesk\Current", "Active"))));
+            Press(Keys.F8);
+            Assert.True(WaitFor(() => 0.Equals(Value(@"\MultiDesk\Current", "Active"))));
+        }
+
+        [Fact]
+        public void The_settings_keys_reach_the_registry_and_read_back_and_no_single_large_surface_is_noted()
+        {
+            SSettings settings = runtime.Get<SSettings>(SSettings.AspectName);
+            settings.KeyAttachToGridFeature.Control.Requested = (int)SSettings.KeyAccelerators.KEY_CTRL_ALT;
+            settings.KeyMaxToMainFeature.Control.Requested = (int)SSettings.KeyAccelerators.KEY_SHIFT;
+            settings = runtime.Apply(settings);
+            Assert.Equal(new object[] { 5, 4 }, new[] { "KeyAttachToGrid", "KeyMaxToMain" }.Select(v => Value("", v)));
+            Assert.Equal(5, settings.KeyAttachToGridFeature.Control.Current);
+            Assert.False(settings.UnApplied());
+
+            ((ISettings)settings.IAspect).CheckForSLS();
+            Assert.Equal(0, Value("", "SLSActive"));
+        }
+
+        [Fact]
+        public void The_wizard_grid_step_puts_a_chosen_layout_and_applies_it_when_it_moves_on()
+        {
+            new WZUI(runtime.Component, "Wizard").SetIWZForm(new WizardWindow());
+            SHydraGrid grid = runtime.Get<SHydraGrid>(SHydraGrid.AspectName);
+            Assembly wizard = typeof(WZ_HV).Assembly;
+            StringHolder strings = new StringHolder();
+            Control form = (Control)Activator.CreateInstance(wizard.GetType("VELVIVEX.CLI.Aspect.HydraVision.Wizard.GridForm"),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { null, strings }, null);
+            form.GetType().GetMethod("Populate", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(SHydraGrid), typeof(bool) }, null)
+                .Invoke(form, new object[] { grid, true });
+            form.Controls.Find("btnGrid2SquareTop", true).OfType<Button>().Single().PerformClick();
+
+            IStep step = (IStep)Activator.CreateInstance(wizard.GetType("VELVIVEX.CLI.Aspect.HydraVision.Wizard.WZ_StepHVGrid"),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { strings, grid }, null);
+            step.HideStep(null, true);
+            Assert.Equal((int)PresetLayout_Control.Grid_PresetLayouts.LAYOUT_2SQUARETOP, runtime.Get<SHydraGrid>(SHydraGrid.AspectName).PresetLayoutFeature.Control.Current);
+            Assert.Equal(4, Value(@"\HydraGrid", "PresetLayout"));
+        }
+
+        /// <summary>The wizard window the step forms reach through WZUI.</summary>
+        private sealed class WizardWindow : Form, IWZForm
+        {
+            Form IForm.Form { get { return this; } }
+            public void StartOver() { }
+            public void UpdateTask() { }
+            public void UpdateStep() { }
+            public void AddToolTip(Control control_, string tip_) { }
+            public void ReSkinPictureBox(PictureBox pictureBox_) { }
+            public void FixUnicodeTextOnControl(Control control_) { }
+            public void Run(WorkerThread run_, WorkerThread cleanUp_) { }
+        }
+    }
+}
