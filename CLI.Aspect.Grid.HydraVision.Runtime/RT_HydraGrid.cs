@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using Microsoft.Win32;
 using VELVIVEX.CLI.Aspect.Grid.HydraVision.Shared;
+using VELVIVEX.CLI.Caste.HydraVision.Runtime;
 using VELVIVEX.CLI.Caste.HydraVision.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
@@ -17,14 +17,13 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Runtime
     /// turn the grid on or off and waits for the window, and hands each other change to the grid as its
     /// SHydraGrid.Grid_Commands command.
     /// </summary>
-    internal sealed class RT_HydraGrid : RTAspect, IHydraGrid
+    internal sealed class RT_HydraGrid : RT_HVAspect, IHydraGrid
     {
         private static readonly object MyAspectLock = new object();
         private static readonly string HKCUHydraGrid = "Software\\PRIRETIA\\HydraVision2k\\HydraGrid";
         private static readonly string DMClassName = "wcBralatiaDesktop";
         private static readonly string APPIANMESSAGESTRING = "WM_BRALATIA_MULTIVIEW";
         private static readonly int XGRID_CHANGE_STATUS = 0x8058;
-        private static readonly int LoadUnloadTimeOut = 15;
 
         private readonly Secured<Usability, Value_Usability> UsabilityAspect;
         private readonly Secured<bool, Value_bool> ShowGrid_Current, ShowGrid_Default, ShowIcon_Current, ShowIcon_Default, EnableGrid_Current, EnableGrid_Default;
@@ -33,7 +32,7 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Runtime
         private readonly SHydraGrid S;
 
         private RT_HydraGrid(HAdapter adapter, bool nd)
-            : base(SHydraGrid.AspectName, adapter, MyAspectLock, SHVCaste.CasteName)
+            : base(SHydraGrid.AspectName, adapter, MyAspectLock)
         {
             NullDriver = nd;
             lock (LockCCAA)
@@ -56,53 +55,12 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Runtime
 
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            RT_HydraGrid rt = new RT_HydraGrid(adapter, false);
-            adapter.AspectList.Add(rt);
-            rt.DoRefresh();
-            rt.HasChanges.Dirty = true;
-            rt.HasUpdated.Dirty = true;
-            rt.ChangeAndNotify();
-            return CheckType.CheckType_Success;
-        }
-
-        public static void Cleanup()
-        {
-        }
-
-        public override void Destroy()
-        {
+            return Add(adapter, new RT_HydraGrid(adapter, false));
         }
 
         public void RequestRefresh()
         {
             Refresh();
-        }
-
-        protected override void DoCancel()
-        {
-            foreach (Feature feature in S.Features)
-            {
-                foreach (IWriteable control in feature.Writeables)
-                {
-                    if (control.UnApplied()) { control.SetRequestedValue(((IImmutable)control).GetCurrentValue()); }
-                }
-            }
-        }
-
-        protected override void DoFactory()
-        {
-            DoCancel();
-            foreach (Feature feature in S.Features)
-            {
-                foreach (IWriteable control in feature.Writeables)
-                {
-                    if (!control.AtDefault()) { control.SetRequestedValue(control.GetDefaultValue()); }
-                }
-            }
-            if (MadeChanges)
-            {
-                DoApply();
-            }
         }
 
         protected override void DoApply()
@@ -127,12 +85,7 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Runtime
                 if (desktopManager != IntPtr.Zero)
                 {
                     User32APIs.PostMessage(desktopManager, User32APIs.RegisterWindowMessage(APPIANMESSAGESTRING), 0, 0);
-                }
-                DateTime start = DateTime.Now;
-                while (desktopManager != IntPtr.Zero && S.EnableGridFeature.Control.Requested != (User32APIs.FindWindow(null, SHydraGrid.GridTitleGUID) != IntPtr.Zero)
-                    && DateTime.Now - start < TimeSpan.FromSeconds(LoadUnloadTimeOut))
-                {
-                    Thread.Sleep(100);
+                    WaitForWindow(null, SHydraGrid.GridTitleGUID, S.EnableGridFeature.Control.Requested);
                 }
             }
             if (S.UnApplied())
@@ -154,22 +107,6 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Runtime
             DoCancel();
         }
 
-        private static int Value(RegistryKey key, string name, int fallback)
-        {
-            object value = key == null ? null : key.GetValue(name);
-            return value is int ? (int)value : fallback;
-        }
-
-        protected override void PreNotify()
-        {
-            S.NoteChange();
-            SAspect = DoGet() as SAspect;
-        }
-
-        protected override void PostNotify()
-        {
-        }
-
         protected override void DoPut(SCCAA clientSAspect)
         {
             SHydraGrid client = clientSAspect as SHydraGrid;
@@ -183,14 +120,18 @@ namespace VELVIVEX.CLI.Aspect.Grid.HydraVision.Runtime
             S.PresetLayoutFeature.Control.Requested = client.PresetLayoutFeature.Control.Requested;
         }
 
+        protected override SAspect State
+        {
+            get { return S; }
+        }
+
+        public static void Cleanup()
+        {
+        }
+
         protected override SCCAA DoGet()
         {
             return new SHydraGrid(S);
-        }
-
-        protected override SCCAA DoRealGet()
-        {
-            return S;
         }
     }
 }

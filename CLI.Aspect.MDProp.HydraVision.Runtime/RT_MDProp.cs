@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using Microsoft.Win32;
 using VELVIVEX.CLI.Aspect.MDProp.HydraVision.Shared;
+using VELVIVEX.CLI.Caste.HydraVision.Runtime;
 using VELVIVEX.CLI.Caste.HydraVision.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
@@ -17,13 +17,12 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Runtime
     /// changed values, has the desktop manager (or the viewport) load them again, and waits for the viewport to
     /// come or go.
     /// </summary>
-    internal sealed class RT_MDProp : RTAspect, IMDProp
+    internal sealed class RT_MDProp : RT_HVAspect, IMDProp
     {
         private static readonly object MyAspectLock = new object();
         private static readonly string HKCUMultiDesk = "Software\\PRIRETIA\\HydraVision2k\\MultiDesk";
         private static readonly string DMClassName = "wcBralatiaDesktop";
         private static readonly int DefaultDeskCount = 9;
-        private static readonly int LoadUnloadTimeOut = 15;
 
         private readonly Secured<Usability, Value_Usability> UsabilityAspect;
         private readonly Secured<bool, Value_bool> EnableMD_Current, EnableMD_Default;
@@ -35,7 +34,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Runtime
         private readonly SMDProp S;
 
         private RT_MDProp(HAdapter adapter, bool nd)
-            : base(SMDProp.AspectName, adapter, MyAspectLock, SHVCaste.CasteName)
+            : base(SMDProp.AspectName, adapter, MyAspectLock)
         {
             NullDriver = nd;
             lock (LockCCAA)
@@ -63,53 +62,12 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Runtime
 
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            RT_MDProp rt = new RT_MDProp(adapter, false);
-            adapter.AspectList.Add(rt);
-            rt.DoRefresh();
-            rt.HasChanges.Dirty = true;
-            rt.HasUpdated.Dirty = true;
-            rt.ChangeAndNotify();
-            return CheckType.CheckType_Success;
-        }
-
-        public static void Cleanup()
-        {
-        }
-
-        public override void Destroy()
-        {
+            return Add(adapter, new RT_MDProp(adapter, false));
         }
 
         public void RequestRefresh()
         {
             Refresh();
-        }
-
-        protected override void DoCancel()
-        {
-            foreach (Feature feature in S.Features)
-            {
-                foreach (IWriteable control in feature.Writeables)
-                {
-                    if (control.UnApplied()) { control.SetRequestedValue(((IImmutable)control).GetCurrentValue()); }
-                }
-            }
-        }
-
-        protected override void DoFactory()
-        {
-            DoCancel();
-            foreach (Feature feature in S.Features)
-            {
-                foreach (IWriteable control in feature.Writeables)
-                {
-                    if (!control.AtDefault()) { control.SetRequestedValue(control.GetDefaultValue()); }
-                }
-            }
-            if (MadeChanges)
-            {
-                DoApply();
-            }
         }
 
         protected override void DoApply()
@@ -130,12 +88,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Runtime
                 if (window != IntPtr.Zero)
                 {
                     User32APIs.PostMessage(window, SMDProp.WM_BRALATIA_MULTIVIEW, 0, 0);
-                }
-                DateTime start = DateTime.Now;
-                while (window != IntPtr.Zero && S.EnableMDFeature.Control.Requested != (User32APIs.FindWindow(SMDProp.MDClassName, null) != IntPtr.Zero)
-                    && DateTime.Now - start < TimeSpan.FromSeconds(LoadUnloadTimeOut))
-                {
-                    Thread.Sleep(100);
+                    WaitForWindow(SMDProp.MDClassName, null, S.EnableMDFeature.Control.Requested);
                 }
                 HasChanges.Dirty = true;
             }
@@ -155,22 +108,6 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Runtime
             DoCancel();
         }
 
-        private static int Value(RegistryKey key, string name, int fallback)
-        {
-            object value = key == null ? null : key.GetValue(name);
-            return value is int ? (int)value : fallback;
-        }
-
-        protected override void PreNotify()
-        {
-            S.NoteChange();
-            SAspect = DoGet() as SAspect;
-        }
-
-        protected override void PostNotify()
-        {
-        }
-
         protected override void DoPut(SCCAA clientSAspect)
         {
             SMDProp client = clientSAspect as SMDProp;
@@ -185,14 +122,18 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Runtime
             S.ShowIconFeature.Control.Requested = client.ShowIconFeature.Control.Requested;
         }
 
+        protected override SAspect State
+        {
+            get { return S; }
+        }
+
+        public static void Cleanup()
+        {
+        }
+
         protected override SCCAA DoGet()
         {
             return new SMDProp(S);
-        }
-
-        protected override SCCAA DoRealGet()
-        {
-            return S;
         }
     }
 }

@@ -4,6 +4,7 @@ using Microsoft.Win32;
 using VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Shared;
 using VELVIVEX.CLI.Aspect.Settings.HydraVision.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Caste.HydraVision.Runtime;
 using VELVIVEX.CLI.Caste.HydraVision.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
@@ -18,7 +19,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Runtime
     /// too. The desktop manager is on while its window is there: a change of EnableDM is the Desktop Manager
     /// aspect's to apply. A new attach-to-grid key is also handed to the grid window.
     /// </summary>
-    internal sealed class RT_Settings : RTAspect, ISettings
+    internal sealed class RT_Settings : RT_HVAspect, ISettings
     {
         private static readonly object MyAspectLock = new object();
         private static readonly string HKCUHydraVision = "Software\\PRIRETIA\\HydraVision2k";
@@ -33,7 +34,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Runtime
         private readonly SSettings S;
 
         private RT_Settings(HAdapter adapter, bool nd)
-            : base(SSettings.AspectName, adapter, MyAspectLock, SHVCaste.CasteName)
+            : base(SSettings.AspectName, adapter, MyAspectLock)
         {
             NullDriver = nd;
             lock (LockCCAA)
@@ -65,21 +66,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Runtime
 
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            RT_Settings rt = new RT_Settings(adapter, false);
-            adapter.AspectList.Add(rt);
-            rt.DoRefresh();
-            rt.HasChanges.Dirty = true;
-            rt.HasUpdated.Dirty = true;
-            rt.ChangeAndNotify();
-            return CheckType.CheckType_Success;
-        }
-
-        public static void Cleanup()
-        {
-        }
-
-        public override void Destroy()
-        {
+            return Add(adapter, new RT_Settings(adapter, false));
         }
 
         /// <summary>
@@ -98,33 +85,6 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Runtime
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(HKCUHydraVision))
             {
                 key.SetValue("SLSActive", active ? 1 : 0);
-            }
-        }
-
-        protected override void DoCancel()
-        {
-            foreach (Feature feature in S.Features)
-            {
-                foreach (IWriteable control in feature.Writeables)
-                {
-                    if (control.UnApplied()) { control.SetRequestedValue(((IImmutable)control).GetCurrentValue()); }
-                }
-            }
-        }
-
-        protected override void DoFactory()
-        {
-            DoCancel();
-            foreach (Feature feature in S.Features)
-            {
-                foreach (IWriteable control in feature.Writeables)
-                {
-                    if (!control.AtDefault()) { control.SetRequestedValue(control.GetDefaultValue()); }
-                }
-            }
-            if (MadeChanges)
-            {
-                DoApply();
             }
         }
 
@@ -188,22 +148,6 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Runtime
             DoCancel();
         }
 
-        private static int Value(RegistryKey key, string name, int fallback)
-        {
-            object value = key == null ? null : key.GetValue(name);
-            return value is int ? (int)value : fallback;
-        }
-
-        protected override void PreNotify()
-        {
-            S.NoteChange();
-            SAspect = DoGet() as SAspect;
-        }
-
-        protected override void PostNotify()
-        {
-        }
-
         protected override void DoPut(SCCAA clientSAspect)
         {
             SSettings client = clientSAspect as SSettings;
@@ -217,14 +161,18 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Runtime
             }
         }
 
+        protected override SAspect State
+        {
+            get { return S; }
+        }
+
+        public static void Cleanup()
+        {
+        }
+
         protected override SCCAA DoGet()
         {
             return new SSettings(S);
-        }
-
-        protected override SCCAA DoRealGet()
-        {
-            return S;
         }
     }
 }
