@@ -52,23 +52,24 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
 
     /// <summary>
     /// The forms are static per step class, so one refresh updates a page whichever step instance
-    /// showed it. A desktop-manager change refreshes all three pages built on SDeskMan.
+    /// showed it. A desktop-manager change refreshes those of the three pages built on SDeskMan that
+    /// have been shown (a form exists only then).
     /// </summary>
     internal override void Refresh(SAspect s)
     {
           if      (typeof(SHydraGrid) == s.GetType())
           {
-            WZ_StepHVGrid         .form.Populate(s);
+            WZ_StepHVGrid         .form?.Populate(s);
           }
           else if (typeof(SDeskMan) == s.GetType())
           {
-            WZ_StepHVWndMaxBehavior.form.Populate(s);
-            WZ_StepHVDialogControl .form.Populate(s);
-            WZ_StepPreserveAppPosSize.form.Populate(s);
+            WZ_StepHVWndMaxBehavior.form?.Populate(s);
+            WZ_StepHVDialogControl .form?.Populate(s);
+            WZ_StepPreserveAppPosSize.form?.Populate(s);
         }
           else if (typeof(SMDProp) == s.GetType())
           {
-            WZ_StepHVMultiDesk    .form.Populate(s);
+            WZ_StepHVMultiDesk    .form?.Populate(s);
         }
     }
 
