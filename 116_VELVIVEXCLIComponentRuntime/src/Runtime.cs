@@ -49,6 +49,7 @@ namespace VELVIVEX.CLI.Component.Runtime
             : base(MyName, shell, args, new object())
         {
             EventManager_.RegisterSource(new HotKeySource.HotKeyEventSource(EventManager_));
+            EventManager_.RegisterSource(new WinMessagesSource.WinMessagesEventSource(EventManager_));
             Communications.PublishObject(EventManager_, "AEM");
             ApplicationLauncher_ = new ApplicationLauncher();
             try

@@ -1,6 +1,7 @@
 // Stand-in for the kernel32 power functions behind the program's wrapper WinAPIs, which no file declares;
 // Mono on Linux has no kernel32. GetSystemPowerStatus reads the power supplies the Linux kernel lists under
-// /sys/class/power_supply: the machine is on mains power unless a mains supply there reports that it is
+// /sys/class/power_supply (or in the folder the environment variable ACE_POWER_SUPPLY names, as the native
+// stand-in stubs/Win32Native does): the machine is on mains power unless a mains supply there reports that it is
 // offline (a desktop without such a supply is on mains power). The power broadcast numbers are the
 // Windows WM_POWERBROADCAST event codes.
 namespace VELVIVEX.LOG.Foundation
@@ -39,14 +40,14 @@ namespace VELVIVEX.LOG.Foundation
             public byte ACLineStatus;
         }
 
-        private const string PowerSupplies = "/sys/class/power_supply";
-
         public static bool GetSystemPowerStatus(ref SYSTEM_POWER_STATUS lpSystemPowerStatus)
         {
+            string supplies = System.Environment.GetEnvironmentVariable("ACE_POWER_SUPPLY");
+            supplies = string.IsNullOrEmpty(supplies) ? "/sys/class/power_supply" : supplies;
             lpSystemPowerStatus.ACLineStatus = (byte)PowerStatus.PoweredByMains;
-            if (Directory.Exists(PowerSupplies))
+            if (Directory.Exists(supplies))
             {
-                foreach (string supply in Directory.GetDirectories(PowerSupplies))
+                foreach (string supply in Directory.GetDirectories(supplies))
                 {
                     string type = Path.Combine(supply, "type");
                     string online = Path.Combine(supply, "online");

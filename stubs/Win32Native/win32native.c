@@ -83,3 +83,65 @@ void *LoadCursorFromFile(const char *file) { return NULL; }
 /* The system knows no display device; the program learns its displays through ADL and DEM. */
 int EnumDisplayDevices(const char *device, int index, void *info, int flags) { return 0; }
 int EnumDisplaySettings(const char *device, int mode, void *devmode) { return 0; }
+
+/* GetSystemPowerStatus (kernel32) from the power supplies the Linux kernel lists under /sys/class/power_supply,
+ * or under the folder the environment variable ACE_POWER_SUPPLY names (the same rule as the LOG.Foundation
+ * stand-in WinAPIs): the machine is on mains power unless a supply of type Mains reports that it is offline;
+ * the first supply of type Battery gives the charge (capacity) and whether it is charging (status). Without a
+ * battery the flag says so (128) and the charge is unknown (255); the remaining times are unknown (-1). */
+#include <dirent.h>
+#include <stdio.h>
+#include <stdlib.h>
+
+typedef struct
+{
+    uint8_t ACLineStatus, BatteryFlag, BatteryLifePercent, SystemStatusFlag;
+    uint32_t BatteryLifeTime, BatteryFullLifeTime;
+} SYSTEM_POWER_STATUS;
+
+static int read_line(const char *dir, const char *supply, const char *name, char *text, int max)
+{
+    char path[4096];
+    FILE *file;
+    int n;
+    snprintf(path, sizeof path, "%s/%s/%s", dir, supply, name);
+    if ((file = fopen(path, "r")) == NULL) return 0;
+    n = fgets(text, max, file) != NULL;
+    fclose(file);
+    text[strcspn(text, "\r\n")] = 0;
+    return n;
+}
+
+int GetSystemPowerStatus(SYSTEM_POWER_STATUS *status)
+{
+    const char *dir = getenv("ACE_POWER_SUPPLY");
+    char type[64], value[64];
+    struct dirent *entry;
+    DIR *supplies;
+    int battery = 0;
+    if (status == NULL) return 0;
+    if (dir == NULL || *dir == 0) dir = "/sys/class/power_supply";
+    status->ACLineStatus = 1;
+    status->BatteryFlag = 128;
+    status->BatteryLifePercent = 255;
+    status->SystemStatusFlag = 0;
+    status->BatteryLifeTime = status->BatteryFullLifeTime = 0xFFFFFFFFu;
+    if ((supplies = opendir(dir)) == NULL) return 1;
+    while ((entry = readdir(supplies)) != NULL)
+    {
+        if (entry->d_name[0] == '.' || !read_line(dir, entry->d_name, "type", type, sizeof type)) continue;
+        if (strcmp(type, "Mains") == 0 && read_line(dir, entry->d_name, "online", value, sizeof value) && strcmp(value, "0") == 0)
+            status->ACLineStatus = 0;
+        if (strcmp(type, "Battery") == 0 && !battery && read_line(dir, entry->d_name, "capacity", value, sizeof value))
+        {
+            int percent = atoi(value);
+            battery = 1;
+            status->BatteryLifePercent = (uint8_t)(percent < 0 ? 0 : percent > 100 ? 100 : percent);
+            status->BatteryFlag = percent > 66 ? 1 : percent < 5 ? 4 : percent < 33 ? 2 : 0;
+            if (read_line(dir, entry->d_name, "status", value, sizeof value) && strcmp(value, "Charging") == 0)
+                status->BatteryFlag |= 8;
+        }
+    }
+    closedir(supplies);
+    return 1;
+}
