@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using LOG = PRIRETIA.Logging;
 using FDN = VELVIVEX.CLI.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Shared {

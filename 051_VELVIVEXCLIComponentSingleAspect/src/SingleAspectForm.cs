@@ -476,8 +476,8 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
 
             /// <summary>
             /// Each call overwrites the controller, help URL and banner, so the last leaf added
-            /// directly to the root wins. Leaves added here are not filtered by name, unlike those
-            /// added through DBTreeNodeSub.
+            /// directly to the root wins. When the component names a sub page, only the leaf of that
+            /// name is taken, as through DBTreeNodeSub; others get a detached node.
             /// </summary>
             public IDBTreeNodeLeaf Add(
                 string name,
@@ -494,6 +494,11 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                 string helpRelativeURL,
                 bool hideAdapterList)
             {
+                string subPageName = Form_.SingleAspectComponent_.SubPageName;
+                if (subPageName != null && !subPageName.Equals(name, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    return new DBTreeNodeLeaf(Form_, this);
+                }
                 DBControler_ = iDBControl;
                 HelpUrl_ = helpRelativeURL;
                 BannerBitmap_ = bannerBitmap;
@@ -1667,7 +1672,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
         }
 
         /// <summary>
-        /// Shows the first aspect of the first adapter that has one. Adapters emptied when disabled
+        /// Shows the first aspect with a page of the first adapter that has one. Adapters emptied when disabled
         /// are skipped, and when every list is empty nothing is shown.
         /// </summary>
         void JumpAdapter()
@@ -1677,8 +1682,11 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             {
                 foreach (DBAspectItem da in ai.Aspects)
                 {
-                    DisplayAspect(da);
-                    break; // first one only
+                    if (da.DBController != null)
+                    {
+                        DisplayAspect(da);
+                        break; // first one only
+                    }
                 }
                 // DisplayAspect always sets DisplayedAspect_, so this ends the search once a page
                 // is shown.
@@ -1705,8 +1713,11 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                 }
                 foreach (DBAspectItem da in ai.Aspects)
                 {
-                    DisplayAspect(da);
-                    break; // first one only
+                    if (da.DBController != null)
+                    {
+                        DisplayAspect(da);
+                        break; // first one only
+                    }
                 }
                 if (DisplayedAspect_ != null)
                 {

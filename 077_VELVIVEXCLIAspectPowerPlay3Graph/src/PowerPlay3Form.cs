@@ -222,7 +222,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Dashboard
 
     /// <summary> Handles a change in the ValueChanges property of IDBAspect through either Refresh or Aspect</summary>
     /// <param name="newSCCAA"> The new value of the ValueChanges property </param>
-    private void AspectValueChangesOrUpdated(SCCAA newSCCAA)
+    private void AspectValueChangesOrUpdated(INamed sender, SCCAA newSCCAA)
     {
       // A null input and a non-SAspect input both end as a null newAspect and are reported the
       // same way below.

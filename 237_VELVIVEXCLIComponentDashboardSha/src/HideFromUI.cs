@@ -6,7 +6,12 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
   public enum HideFromUI
   {
 
-    NO
+    NO,
+
+    /// <summary>
+    /// The same value under the other spelling that callers use.
+    /// </summary>
+    No = NO
 
   } // end of enum
 }

@@ -3,8 +3,6 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Runtime
   using System.Xml.Schema;
   using System.Xml.Serialization;
 
-  using VELVIVEX.LOG.Foundation.Logger;
-  using VELVIVEX.LOG.Foundation.Common;
   
   /// <summary>
   /// Marks graphics power settings as either in effect or an unapplied copy.

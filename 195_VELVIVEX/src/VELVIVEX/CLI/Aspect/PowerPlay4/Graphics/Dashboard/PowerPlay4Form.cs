@@ -106,7 +106,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
         }
 
         // this function is called when the aspect has changed or has been fetched
-        private void AspectValueChangesOrUpdated(SCCAA newSCCAA)
+        private void AspectValueChangesOrUpdated(INamed sender, SCCAA newSCCAA)
         {
             SAspect sAspect = newSCCAA as SAspect;
 
