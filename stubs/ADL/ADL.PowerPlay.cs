@@ -1,6 +1,6 @@
 // Stand-in for the PowerPlay functions of the vendor's display library VELVIVEX.ADL (see ADL.cs), which the
-// PowerPlay runtime aspects call: the simulated card (SimulatedDevice.Device.PowerPlay, Device.Power.cs) has
-// Device.PowerPlayLevels performance levels, a preferred level for each power source, the battery charge below
+// PowerPlay runtime aspects call: the simulated card (SimulatedDevice.Device.PowerPlay, Device.Power.cs) has the
+// PowerPlay of one generation (ADL_PP_VERSION_*), Device.PowerPlayLevels performance levels, a preferred level for each power source, the battery charge below
 // which the low-battery level applies, three power-saving options and a VariBright level. The driver takes the
 // power source from the system (kernel32 GetSystemPowerStatus, stubs/Win32Native) and runs the card at the
 // preferred level of that source, or at the highest level while PowerPlay is off. The settings are kept in
@@ -11,10 +11,12 @@ namespace VELVIVEX.ADL
     using SimulatedDevice;
     using Result = VELVIVEX.ADL.ADLStatus;
 
-    /// <summary>What the card's PowerPlay offers: the number of levels, the options (ADL_PP_OPTION_* bits) and VariBright's range.</summary>
+    /// <summary>What the card's PowerPlay offers: its generation (ADL_PP_VERSION_*), the number of levels, the options
+    /// (ADL_PP_OPTION_* bits) and VariBright's range.</summary>
     [StructLayout(LayoutKind.Sequential)]
     public struct ADLPowerPlayCaps
     {
+        public int iVersion;
         public int iLevels;
         public int iOptions;
         public int iVariBrightMin;
@@ -52,6 +54,9 @@ namespace VELVIVEX.ADL
 
     public static partial class ADL
     {
+        public const int ADL_PP_VERSION_3 = 3;
+        public const int ADL_PP_VERSION_4 = 4;
+        public const int ADL_PP_VERSION_DPPE = 5;
         public const int ADL_PP_SOURCE_PLUGGEDIN = 0;
         public const int ADL_PP_SOURCE_HIGHBATTERY = 1;
         public const int ADL_PP_SOURCE_LOWBATTERY = 2;
@@ -83,7 +88,7 @@ namespace VELVIVEX.ADL
 
         private static int PowerPlayStatus(int adapterIndex)
         {
-            return !IsAdapter(adapterIndex) ? Result.ADL_ERR_INVALID_ADL_IDX : !Device.PowerPlay ? Result.ADL_ERR_NOT_SUPPORTED : Result.ADL_OK;
+            return !IsAdapter(adapterIndex) ? Result.ADL_ERR_INVALID_ADL_IDX : Device.PowerPlay == PowerPlayGeneration.None ? Result.ADL_ERR_NOT_SUPPORTED : Result.ADL_OK;
         }
 
         private static int PowerPlayCaps(int adapterIndex, ref ADLPowerPlayCaps caps)
@@ -91,6 +96,8 @@ namespace VELVIVEX.ADL
             int status = PowerPlayStatus(adapterIndex);
             if (status == Result.ADL_OK)
             {
+                caps.iVersion = Device.PowerPlay == PowerPlayGeneration.PowerPlay3 ? ADL_PP_VERSION_3
+                    : Device.PowerPlay == PowerPlayGeneration.PowerPlay4 ? ADL_PP_VERSION_4 : ADL_PP_VERSION_DPPE;
                 caps.iLevels = Device.PowerPlayLevels;
                 caps.iOptions = PowerPlayOptions;
                 caps.iVariBrightMin = 0;

@@ -83,7 +83,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Runtime
         }
 
         /// <summary>
-        /// One PowerPlay3 aspect on an adapter whose driver offers PowerPlay, or on any adapter that the user setting
+        /// One PowerPlay3 aspect on an adapter whose driver offers PowerPlay of that generation, or on any adapter that the user setting
         /// NullDriver\&lt;caste&gt;\PowerPlay3 runs without the driver.
         /// </summary>
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
@@ -100,7 +100,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Runtime
             }
             bool nullDriver = CheckForNullDriver(adapter, SPowerPlay3.AspectName);
             ADLPowerPlayCaps caps = new ADLPowerPlayCaps();
-            if (ADL.ADL.ADL_OK != ADL.ADL.ADL_PowerPlay_Caps(adapter.SAdapter.Index, ref caps))
+            if (ADL.ADL.ADL_OK != ADL.ADL.ADL_PowerPlay_Caps(adapter.SAdapter.Index, ref caps) || ADL.ADL.ADL_PP_VERSION_3 != caps.iVersion)
             {
                 if (!nullDriver)
                 {

@@ -79,7 +79,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
             if (!this.Showing_)
             {
                 this.Showing_ = true;
-                (myIDBAspect as HClientCCAA).ValueChanges += this.PowerPlayNotifyAspectValueChanges_;
+                myIDBAspect.ValueChanges += this.PowerPlayNotifyAspectValueChanges_;
             } else {
                 LogMessages.ReportErrorAndThrowException("Attempted to connect more than once");
             }
@@ -97,7 +97,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
             if (this.Showing_)
             {
                 this.Showing_ = false;
-                (myIDBAspect as HClientCCAA).ValueChanges -= this.PowerPlayNotifyAspectValueChanges_;
+                myIDBAspect.ValueChanges -= this.PowerPlayNotifyAspectValueChanges_;
             }
             else 
             {
