@@ -379,7 +379,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// The runtime's name: the integrated (other-brand) GPU is the one in use.
         /// </summary>
-        iGPU = OtherBrand
+        iGPU = OtherBrand,
+
+        /// <summary>
+        /// The pages' names: two LANLETRA GPUs (Type1), another brand's integrated GPU beside a LANLETRA one (Type2).
+        /// </summary>
+        Type1 = LANLETRABrand,
+        Type2 = OtherBrand
     }
 
     /// <summary>

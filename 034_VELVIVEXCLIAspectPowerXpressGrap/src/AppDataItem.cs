@@ -21,6 +21,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
     using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
     using VELVIVEX.LOG.Foundation;
     using VELVIVEX.Localization.Foundation.Private;
+    using PowerXpress = VELVIVEX.Localization.Foundation.Private.PowerXpress;
     #endregion
 
     /// <summary>

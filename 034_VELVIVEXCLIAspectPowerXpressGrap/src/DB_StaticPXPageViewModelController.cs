@@ -142,7 +142,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
             // defaults.
             bool areValuesAtDefault = true;
 
-            if (SPXFixed != null && SPXFixed.AutoSwitchingFeature.Usability.Accessible != Privilege.Blocked)
+            if (SPXFixed != null && SPXFixed.AutoSwitchingFeature.Usability.Accessible != Privilege.Nobody)
             {
                 areValuesAtDefault =
                 (SPXFixed.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl).AtDefault();
@@ -168,7 +168,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
         public void Default_Command_Execute(object param)
         {
             // Only the auto-switching value is restored; GPU assignment has no default here.
-            if (SPXFixed.AutoSwitchingFeature.Usability.Accessible != Privilege.Blocked)
+            if (SPXFixed.AutoSwitchingFeature.Usability.Accessible != Privilege.Nobody)
             {
                 SPXFixed.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Requested = SPXFixed.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Default;
                 Put(SPXFixed);

@@ -40,7 +40,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
             get
             {
                 // The adapter-state policy is fixed for this page.
-                return AdapterStateChangeOption.DeactivateAndDeactivate;
+                return AdapterStateChangeOption.Default;
             }
         }
 

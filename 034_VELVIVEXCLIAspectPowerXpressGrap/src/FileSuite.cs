@@ -20,6 +20,8 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
 
         BROWSED,
 
-        BOTH
+        BOTH,
+
+        IMPORTED
     }
 }

@@ -11,20 +11,24 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
     {
         None,
         Fixed,
-        Dynamic
+        Dynamic,
+        Undefined = None
     }
 
     /// <summary>
-    /// A graphics processor of a PowerXpress platform: the discrete (high performance) one, the
-    /// integrated (power saving) one, or both.
+    /// A graphics processor of a PowerXpress platform: the integrated (power saving) one, the
+    /// discrete (high performance) one, or both; the pages index their labels and images by these
+    /// values.
     /// </summary>
     [Serializable]
     public enum GpuAssignment
     {
         None,
-        Discrete,
         Integrated,
-        Both
+        Discrete,
+        Both,
+        Power_Saving = Integrated,
+        High_Performance = Discrete
     }
 
     /// <summary>

@@ -16,5 +16,15 @@ namespace VELVIVEX.LOG.Foundation
             image = file == null ? null : Image.FromFile(file);
             return image != null;
         }
+
+        /// <summary>
+        /// The same image as a WPF bitmap.
+        /// </summary>
+        public static bool TryGetBitmapImage(out System.Windows.Media.Imaging.BitmapImage image, string name)
+        {
+            string file = BrandingFile(name);
+            image = file == null ? null : new System.Windows.Media.Imaging.BitmapImage(new System.Uri(file));
+            return image != null;
+        }
     }
 }

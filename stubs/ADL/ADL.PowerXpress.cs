@@ -1,7 +1,9 @@
 // Stand-in for the PowerXpress (switchable graphics) functions of the vendor's display library
 // VELVIVEX.ADL (see ADL.cs). The simulated card is PowerXpress when SimulatedDevice.Device.PowerXpress is
 // set: a muxed laptop whose desktop is shown by the discrete or the integrated GPU, switched as a whole
-// (the fixed scheme only). The scheme and the active GPU are kept in SimulatedDevice.Device.Settings.
+// (the fixed scheme), or, where Device.PowerXpressDynamic offers it, one where each application runs on the
+// GPU assigned to it (the dynamic scheme, in which it then starts). The scheme and the active GPU are kept in
+// SimulatedDevice.Device.Settings.
 namespace VELVIVEX.ADL
 {
     using SimulatedDevice;
@@ -36,9 +38,9 @@ namespace VELVIVEX.ADL
             int status = PowerXpressStatus(adapterIndex);
             if (status == Result.ADL_OK)
             {
-                schemeRange = ADL_PX_SCHEMEMASK_FIXED;
-                schemeCurrent = AdapterValue(PXSchemeKey, ADL_PX_SCHEME_FIXED);
-                schemeDefault = ADL_PX_SCHEME_FIXED;
+                schemeRange = ADL_PX_SCHEMEMASK_FIXED | (Device.PowerXpressDynamic ? ADL_PX_SCHEMEMASK_DYNAMIC : 0);
+                schemeDefault = Device.PowerXpressDynamic ? ADL_PX_SCHEME_DYNAMIC : ADL_PX_SCHEME_FIXED;
+                schemeCurrent = AdapterValue(PXSchemeKey, schemeDefault);
             }
             return status;
         }
@@ -49,7 +51,7 @@ namespace VELVIVEX.ADL
             int status = PowerXpressStatus(adapterIndex);
             if (status == Result.ADL_OK)
             {
-                if (scheme != ADL_PX_SCHEME_FIXED)
+                if (scheme != ADL_PX_SCHEME_FIXED && (scheme != ADL_PX_SCHEME_DYNAMIC || !Device.PowerXpressDynamic))
                 {
                     return Result.ADL_ERR_INVALID_PARAM;
                 }

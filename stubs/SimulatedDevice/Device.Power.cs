@@ -23,6 +23,12 @@ namespace SimulatedDevice
         /// </summary>
         public static PowerPlayGeneration PowerPlay = ParsePowerPlay(Environment.GetEnvironmentVariable("SIMULATED_POWERPLAY"));
 
+        /// <summary>
+        /// Whether the PowerXpress platform (Device.PowerXpress) also runs the dynamic scheme, in which it then starts:
+        /// when the environment variable SIMULATED_POWERXPRESS is "dynamic".
+        /// </summary>
+        public static bool PowerXpressDynamic = "dynamic".Equals(Environment.GetEnvironmentVariable("SIMULATED_POWERXPRESS"), StringComparison.OrdinalIgnoreCase);
+
         /// <summary>The card's performance levels, the lowest power first.</summary>
         public const int PowerPlayLevels = 3;
 

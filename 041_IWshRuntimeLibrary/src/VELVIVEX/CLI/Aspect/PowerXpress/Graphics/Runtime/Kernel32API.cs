@@ -11,7 +11,8 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
     public abstract class Kernel32API
     {
         #region Get System Power Status
-        [StructLayout(LayoutKind.Sequential, Pack = 1)]
+        // The system writes the whole structure (12 bytes), of which only the first field is read here.
+        [StructLayout(LayoutKind.Sequential, Pack = 1, Size = 12)]
         internal struct SYSTEM_POWER_STATUS
         {
             internal Byte ACLineStatus;

@@ -1,19 +1,22 @@
 using System;
 using System.Collections.Generic;
+using VELVIVEX.AEM.Plugin.WinMessages.Shared;
 using VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 
 namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
 {
     /// <summary>
     /// Runtime side of the PowerXpress aspect on an adapter of a switchable-graphics platform: its switching
     /// scheme and the GPU that shows the desktop, as the driver library reports them (ADL_PowerXpress_*).
-    /// Apply writes a requested scheme; TransitGPU switches the desktop to the other GPU. The driver keeps no
-    /// per power source assignment or automatic switching, so those features are not supported.
+    /// Apply writes a requested scheme; TransitGPU switches the desktop to the other GPU. The GPU for each power source
+    /// and whether to switch to it automatically are the user's settings (PowerXpress, under the program's settings):
+    /// when the system broadcasts a change of power source, the aspect switches to that source's GPU if asked to.
     /// </summary>
     public sealed class RT_PowerXpress : RT_GraphicsAspect, IPowerXpressAspect
     {
@@ -29,6 +32,9 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
         private readonly Secured<Usability, Value_Usability> UsabilityGPUAssignment;
 
         private readonly SPowerXpress_Fixed S;
+        private PowerBroadcastBinding PowerBroadcast_;
+
+        private static readonly string[] SettingsPath = { SPowerXpress.AspectName };
 
         private RT_PowerXpress(HAdapter adapter, IGraphicsCaste iGraphicsCaste, IGraphicsAdapter iGraphicsAdapter, bool nullDriver, bool supportsDynamicScheme)
             : base(SPowerXpress.AspectName, adapter, MyAspectLock, SGraphicsCaste.CasteName, iGraphicsCaste, iGraphicsAdapter, true, true)
@@ -47,16 +53,21 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
                 Usability.SetValue(supported);
                 UsabilityPXScheme.SetValue(supported);
                 UsabilityGPUAssignment.SetValue(supported);
-                UsabilityAutoSwitching.SetValue(new Usability(false));
+                UsabilityAutoSwitching.SetValue(supported);
                 PXScheme_Current.SetValue(PXScheme.Fixed);
                 PXScheme_Default.SetValue(PXScheme.Fixed);
                 GpuStatus_Current.SetValue(GpuAssignment.Discrete);
+                AutoSwitchingDC_Default.SetValue(false);
+                AutoSwitchingAC_Default.SetValue(false);
+                GpuAssignmentDC_Default.SetValue(GpuAssignment.Power_Saving);
+                GpuAssignmentAC_Default.SetValue(GpuAssignment.High_Performance);
             }
         }
 
         /// <summary>
-        /// One PowerXpress aspect on an adapter whose driver reports a PowerXpress platform, or on any adapter
-        /// that the user setting NullDriver\&lt;caste&gt;\PowerXpress runs without the driver.
+        /// One PowerXpress aspect on an adapter whose driver reports a PowerXpress platform (RT_PowerXpressDynamic where
+        /// it runs the dynamic scheme), or on any adapter that the user setting NullDriver\&lt;caste&gt;\PowerXpress runs
+        /// without the driver.
         /// </summary>
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
@@ -78,13 +89,61 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
             {
                 return CheckType.CheckType_Unknown;
             }
+            if (powerXpress && !nullDriver && ADL.ADL.ADL_PX_SCHEME_DYNAMIC == current)
+            {
+                RT_PowerXpressDynamic dynamicAspect = new RT_PowerXpressDynamic(adapter, iGraphicsCaste, iGraphicsAdapter);
+                adapter.AspectList.Add(dynamicAspect);
+                dynamicAspect.Start();
+                return CheckType.CheckType_Success;
+            }
             RT_PowerXpress aspect = new RT_PowerXpress(adapter, iGraphicsCaste, iGraphicsAdapter, nullDriver, 0 != (range & ADL.ADL.ADL_PX_SCHEMEMASK_DYNAMIC));
             adapter.AspectList.Add(aspect);
             aspect.DoRefresh();
             aspect.HasChanges.Dirty = false;
             aspect.HasUpdated.Dirty = false;
             aspect.DoPreNotify();
+            aspect.PowerBroadcast_ = new PowerBroadcastBinding(aspect.PowerStatusChanged);
             return CheckType.CheckType_Success;
+        }
+
+        /// <summary>
+        /// On a change of power source, switches to the GPU of the new source when the user asked for that.
+        /// </summary>
+        private void PowerStatusChanged(int powerEvent)
+        {
+            Kernel32API.SYSTEM_POWER_STATUS status = new Kernel32API.SYSTEM_POWER_STATUS();
+            if (PowerBroadcastBinding.PBT_APMPOWERSTATUSCHANGE != powerEvent || !Kernel32API.GetSystemPowerStatus(ref status))
+            {
+                return;
+            }
+            GpuAssignment target = GpuAssignment.None;
+            lock (LockCCAA)
+            {
+                if (0 == status.ACLineStatus && S.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Current)
+                {
+                    target = S.GPUAssignmentFeature.AssignedGPUOnDC.Current;
+                }
+                else if (1 == status.ACLineStatus && S.AutoSwitchingFeature.AutoSwitchingToACModeGPUOnACControl.Current)
+                {
+                    target = S.GPUAssignmentFeature.AssignedGPUOnAC.Current;
+                }
+            }
+            if (GpuAssignment.None != target && target != GpuStatus_Current.Value.Value)
+            {
+                TransitGPU(target);
+            }
+        }
+
+        private static bool SettingOr(string name, bool fallback)
+        {
+            bool value;
+            return bool.TryParse(Settings.ReadSetting(SettingsPath, name), out value) ? value : fallback;
+        }
+
+        private static GpuAssignment SettingOr(string name, GpuAssignment fallback)
+        {
+            GpuAssignment value;
+            return Value_GpuAssignment.TryParse(Settings.ReadSetting(SettingsPath, name) ?? string.Empty, out value) ? value : fallback;
         }
 
         public static void Cleanup()
@@ -144,10 +203,15 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
         #region Overridables
 
         /// <summary>
-        /// Reads the scheme and the active GPU from the driver (without it, they stay as they were).
+        /// Reads the scheme and the active GPU from the driver (without it, they stay as they were), and the switching
+        /// settings.
         /// </summary>
         protected override void DoRefresh()
         {
+            AutoSwitchingDC_Current.SetValue(SettingOr("AutoSwitchingDC", AutoSwitchingDC_Default.Value.Value));
+            AutoSwitchingAC_Current.SetValue(SettingOr("AutoSwitchingAC", AutoSwitchingAC_Default.Value.Value));
+            GpuAssignmentDC_Current.SetValue(SettingOr("GpuAssignmentDC", GpuAssignmentDC_Default.Value.Value));
+            GpuAssignmentAC_Current.SetValue(SettingOr("GpuAssignmentAC", GpuAssignmentAC_Default.Value.Value));
             if (!NullDriver)
             {
                 int index = Adapter.SAdapter.Index;
@@ -166,10 +230,19 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
         }
 
         /// <summary>
-        /// Writes a changed scheme, then reads the state back.
+        /// Writes a changed scheme and the switching settings, then reads the state back.
         /// </summary>
         protected override void DoApply()
         {
+            AutoSwitching_Feature autoSwitching = S.AutoSwitchingFeature;
+            GPUAssignment_Feature assignment = S.GPUAssignmentFeature;
+            if (autoSwitching.UnApplied() || assignment.UnApplied())
+            {
+                Settings.WriteSetting(SettingsPath, "AutoSwitchingDC", autoSwitching.AutoSwitchingToDCModeGPUOnDCControl.Requested.ToString());
+                Settings.WriteSetting(SettingsPath, "AutoSwitchingAC", autoSwitching.AutoSwitchingToACModeGPUOnACControl.Requested.ToString());
+                Settings.WriteSetting(SettingsPath, "GpuAssignmentDC", assignment.AssignedGPUOnDC.Requested.ToString());
+                Settings.WriteSetting(SettingsPath, "GpuAssignmentAC", assignment.AssignedGPUOnAC.Requested.ToString());
+            }
             if (S.PXSchemeFeature.PXScheme.UnApplied())
             {
                 PXScheme requested = S.PXSchemeFeature.PXScheme.Requested;
@@ -188,12 +261,20 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
         protected override void DoCancel()
         {
             if (S.PXSchemeFeature.PXScheme.UnApplied()) { S.PXSchemeFeature.PXScheme.Requested = S.PXSchemeFeature.PXScheme.Current; }
+            S.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Requested = S.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Current;
+            S.AutoSwitchingFeature.AutoSwitchingToACModeGPUOnACControl.Requested = S.AutoSwitchingFeature.AutoSwitchingToACModeGPUOnACControl.Current;
+            S.GPUAssignmentFeature.AssignedGPUOnDC.Requested = S.GPUAssignmentFeature.AssignedGPUOnDC.Current;
+            S.GPUAssignmentFeature.AssignedGPUOnAC.Requested = S.GPUAssignmentFeature.AssignedGPUOnAC.Current;
         }
 
         protected override void DoFactory()
         {
             DoCancel();
             S.PXSchemeFeature.PXScheme.Requested = S.PXSchemeFeature.PXScheme.Default;
+            S.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Requested = S.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Default;
+            S.AutoSwitchingFeature.AutoSwitchingToACModeGPUOnACControl.Requested = S.AutoSwitchingFeature.AutoSwitchingToACModeGPUOnACControl.Default;
+            S.GPUAssignmentFeature.AssignedGPUOnDC.Requested = S.GPUAssignmentFeature.AssignedGPUOnDC.Default;
+            S.GPUAssignmentFeature.AssignedGPUOnAC.Requested = S.GPUAssignmentFeature.AssignedGPUOnAC.Default;
             if (MadeChanges)
             {
                 DoApply();
@@ -201,7 +282,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
         }
 
         /// <summary>
-        /// Takes the client's requested scheme.
+        /// Takes the client's requested scheme, and the requested switching settings of a fixed-scheme client.
         /// </summary>
         protected override void DoPut(SCCAA sCCAA)
         {
@@ -211,6 +292,14 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
                 LogMessages.ReportNullArgumentAndThrowException("sCCAA as SPowerXpress");
             }
             S.PXSchemeFeature.PXScheme.Requested = sClient.PXSchemeFeature.PXScheme.Requested;
+            SPowerXpress_Fixed sFixed = sClient as SPowerXpress_Fixed;
+            if (sFixed != null)
+            {
+                S.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Requested = sFixed.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Requested;
+                S.AutoSwitchingFeature.AutoSwitchingToACModeGPUOnACControl.Requested = sFixed.AutoSwitchingFeature.AutoSwitchingToACModeGPUOnACControl.Requested;
+                S.GPUAssignmentFeature.AssignedGPUOnDC.Requested = sFixed.GPUAssignmentFeature.AssignedGPUOnDC.Requested;
+                S.GPUAssignmentFeature.AssignedGPUOnAC.Requested = sFixed.GPUAssignmentFeature.AssignedGPUOnAC.Requested;
+            }
         }
 
         protected override SCCAA DoGet()
@@ -226,6 +315,11 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
 
         protected override void DoDestroy()
         {
+            if (PowerBroadcast_ != null)
+            {
+                PowerBroadcast_.Dispose();
+                PowerBroadcast_ = null;
+            }
         }
 
         #endregion
