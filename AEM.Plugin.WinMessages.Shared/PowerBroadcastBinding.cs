@@ -5,17 +5,25 @@ namespace VELVIVEX.AEM.Plugin.WinMessages.Shared
 {
     /// <summary>
     /// Binds an object's handler to the power broadcasts (WM_POWERBROADCAST) that the program receives, through the
-    /// event manager, until it is disposed; the handler gets each broadcast's event code (wParam, a PBT_ value).
+    /// event manager, until it is disposed.
     /// </summary>
     public sealed class PowerBroadcastBinding : IDisposable
     {
-        public const int PBT_APMPOWERSTATUSCHANGE = 0x000A;
+        private const int PBT_APMPOWERSTATUSCHANGE = 0x000A;
 
         private readonly Action<int> handler_;
         private PrivateEvent event_;
         private PrivateAction action_;
 
-        public PowerBroadcastBinding(Action<int> handler)
+        /// <summary>
+        /// A binding that runs onChange on each change of the power status (PBT_APMPOWERSTATUSCHANGE).
+        /// </summary>
+        public static PowerBroadcastBinding ForStatusChange(Action onChange)
+        {
+            return new PowerBroadcastBinding(powerEvent => { if (PBT_APMPOWERSTATUSCHANGE == powerEvent) { onChange(); } });
+        }
+
+        private PowerBroadcastBinding(Action<int> handler)
         {
             handler_ = handler;
             event_ = new PrivateEvent(new WinMessageEventDescriptor(WinMessageEvent.UWM_POWERBROADCAST));

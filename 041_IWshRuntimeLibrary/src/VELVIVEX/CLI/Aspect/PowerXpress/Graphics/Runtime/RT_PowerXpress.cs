@@ -102,17 +102,17 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
             aspect.HasChanges.Dirty = false;
             aspect.HasUpdated.Dirty = false;
             aspect.DoPreNotify();
-            aspect.PowerBroadcast_ = new PowerBroadcastBinding(aspect.PowerStatusChanged);
+            aspect.PowerBroadcast_ = PowerBroadcastBinding.ForStatusChange(aspect.PowerStatusChanged);
             return CheckType.CheckType_Success;
         }
 
         /// <summary>
         /// On a change of power source, switches to the GPU of the new source when the user asked for that.
         /// </summary>
-        private void PowerStatusChanged(int powerEvent)
+        private void PowerStatusChanged()
         {
             Kernel32API.SYSTEM_POWER_STATUS status = new Kernel32API.SYSTEM_POWER_STATUS();
-            if (PowerBroadcastBinding.PBT_APMPOWERSTATUSCHANGE != powerEvent || !Kernel32API.GetSystemPowerStatus(ref status))
+            if (!Kernel32API.GetSystemPowerStatus(ref status))
             {
                 return;
             }

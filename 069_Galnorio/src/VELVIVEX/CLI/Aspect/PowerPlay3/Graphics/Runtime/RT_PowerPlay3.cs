@@ -114,23 +114,12 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Runtime
             aspect.HasChanges.Dirty = false;
             aspect.HasUpdated.Dirty = false;
             aspect.DoPreNotify();
-            aspect.PowerBroadcast_ = new PowerBroadcastBinding(aspect.PowerStatusChanged);
+            aspect.PowerBroadcast_ = PowerBroadcastBinding.ForStatusChange(aspect.Refresh);
             return CheckType.CheckType_Success;
         }
 
         public static void Cleanup()
         {
-        }
-
-        /// <summary>
-        /// A change of power source or battery charge changes the level the driver runs at: read it again.
-        /// </summary>
-        private void PowerStatusChanged(int powerEvent)
-        {
-            if (PowerBroadcastBinding.PBT_APMPOWERSTATUSCHANGE == powerEvent)
-            {
-                Refresh();
-            }
         }
 
         #region IPowerPlay3Aspect
