@@ -13,7 +13,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlayDPPE.Graphics.Dashboard
     /// </summary>
     public class DB_PowerPlayDPPEPageViewModel : DBPageViewModel
     {
-        private static readonly string[] BindingLists = { "PowerSource_Text", "BatteryLevel_Text", "PowerPlan_Text", "PowerPlan_Visibility",
+        private static readonly string[] BindingLists = { "PowerSource_IsPluggedIn", "BatteryLevel", "PowerPlan_Text", "PowerPlan_Visibility",
             "PluggedIn_Items", "PluggedIn_SelectedIndex", "Battery_Items", "Battery_SelectedIndex", "VariBright_Visibility", "VariBright_IsChecked",
             "VariBright_Minimum", "VariBright_Maximum", "VariBright_Step", "VariBright_Value", "RefreshRateReduction_Visibility",
             "RefreshRateReduction_IsChecked", "ColorDepthReduction_Visibility", "ColorDepthReduction_IsChecked" };
@@ -72,15 +72,16 @@ namespace VELVIVEX.CLI.Aspect.PowerPlayDPPE.Graphics.Dashboard
             }
         }
 
-        public string PowerSource_Text
+        /// <summary>Whether the system runs plugged in (else on battery).</summary>
+        public bool PowerSource_IsPluggedIn
         {
-            get { return SPowerPlayDPPE_ == null ? null : SPowerPlayDPPE_.PluggedIn.ActivePowerSource.Current ? "PluggedIn" : "Battery"; }
+            get { return SPowerPlayDPPE_ != null && SPowerPlayDPPE_.PluggedIn.ActivePowerSource.Current; }
         }
 
-        /// <summary>The battery charge in percent, or nothing without a battery.</summary>
-        public string BatteryLevel_Text
+        /// <summary>The battery charge in percent, -1 without a battery.</summary>
+        public int BatteryLevel
         {
-            get { return SPowerPlayDPPE_ == null || SPowerPlayDPPE_.Battery.BatteryLevel.Current < 0 ? string.Empty : SPowerPlayDPPE_.Battery.BatteryLevel.Current + "%"; }
+            get { return SPowerPlayDPPE_ == null ? -1 : SPowerPlayDPPE_.Battery.BatteryLevel.Current; }
         }
 
         public string PowerPlan_Text
