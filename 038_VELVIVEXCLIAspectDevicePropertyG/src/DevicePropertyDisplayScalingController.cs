@@ -299,9 +299,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
             try
             {
-                // Defaults are restored only when Accessible is not Visible. A Visible option
+                // Defaults are restored only when Accessible is not Nobody. A Nobody option
                 // keeps its requested value.
-                if (customizedSettings.Usability.Accessible != Privilege.Visible && customizedSettings.Control.Requested != customizedSettings.Control.Default)
+                if (customizedSettings.Usability.Accessible != Privilege.Nobody && customizedSettings.Control.Requested != customizedSettings.Control.Default)
                 {
                     customizedSettings.Control.Requested = customizedSettings.Control.Default;
                     valueWasChanged = true;
@@ -377,7 +377,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
             // A disconnected display, or a missing settings interface, skips the driver read.
             // Current and Default then stay unchanged, while usability is still written back
             // below.
-            if (DevicePropertyState.Connected == deviceInfo.DisplayState && iDEMDeviceCommon3Settings != null)
+            if (DevicePropertyState.Enabled == deviceInfo.DisplayState && iDEMDeviceCommon3Settings != null)
             {
                 // -1 is the not-read status. With NullDriver set it stays -1, so the option is
                 // marked unsupported and unavailable.

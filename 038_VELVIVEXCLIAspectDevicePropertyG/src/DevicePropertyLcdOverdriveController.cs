@@ -52,7 +52,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
         IDEMMMVideoSettings_0804 _iDEMDeviceLCDRtcSettings;
 
         MMVideoDataStruct[] videoDataItemOut = new MMVideoDataStruct[1];
-        readonly Int32 VIDEOITEM_PROPERTY_LRTC = (int)MM_VIDEO_ITEM.lrtc;
+        readonly Int32 VIDEOITEM_PROPERTY_LRTC = (int)VIDEOITEMS.CONTROLLER_VIDEO_LRTC;
 
         #endregion Declerations
 
@@ -119,7 +119,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                     DeviceInfo iCurrentDeviceInfo = iLcdOverdrive_.GetDeviceInfo;
                     LcdOverdrive_Feature iLcdOverdrive = iLcdOverdrive_.GetLcdOverdrive;
 
-                    if (DevicePropertyState.ON == iCurrentDeviceInfo.DisplayState)
+                    if (DevicePropertyState.Enabled == iCurrentDeviceInfo.DisplayState)
                     {
                         if (this._iDEMDeviceLCDRtcSettings != null)
                         {
@@ -190,16 +190,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                         {
                             usability.Accessible = this._LcdOverdriveUsability.Value.Value.Accessible;
 
-                            if (usability.Accessible.Equals(Privilege.Detectable))
+                            if (usability.Accessible.Equals(Privilege.AllExceptPRIRETIA))
                             {
                                 PackageInfo gpcs_packageinfo = Settings.ReadPackage("Graphics-Previews-Common");
                                 String gpcs_fullpath = gpcs_packageinfo.Location + "CCCDsPreview.exe";
 
                                 Boolean previewExecPresent = File.Exists(gpcs_fullpath);
 
-                                // Without the preview executable, Detectable access is raised to
-                                // Obvious.
-                                if (previewExecPresent.Equals(false) && usability.Accessible.Equals(Privilege.Detectable)) usability.Accessible = Privilege.Obvious;
+                                // Without the preview executable, AllExceptPRIRETIA access is raised to
+                                // Everyone.
+                                if (previewExecPresent.Equals(false) && usability.Accessible.Equals(Privilege.AllExceptPRIRETIA)) usability.Accessible = Privilege.Everyone;
                             }
                         }
 
@@ -210,7 +210,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                             Mannerism currentMannerism = SA.DisplaysManagerInfo.Mapping.Control.Current.Manner;
                             // Overdrive stays supported but is shown as unavailable while displays
                             // are in extended mode.
-                            if (Mannerism.extended_windows == currentMannerism)
+                            if (Mannerism.Extended == currentMannerism)
                             {
                                 usability.Available = false;
                             }
@@ -347,8 +347,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
             {
                 LcdOverdrive_Feature iLcdOverdrive = iLcdOverdrive_.GetLcdOverdrive;
 
-                // Factory defaults are skipped when the feature is Unequipped.
-                if (iLcdOverdrive.Usability.Accessible != Privilege.Unequipped)
+                // Factory defaults are skipped when the feature is accessible to Nobody.
+                if (iLcdOverdrive.Usability.Accessible != Privilege.Nobody)
                 {
                     if (iLcdOverdrive.EnabledControl.Requested != iLcdOverdrive.EnabledControl.Default)
                     {

@@ -103,7 +103,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
                 // For an inactive display, or one not visible, Parse stores nothing and sends
                 // nothing to the adapter.
-                if (DevicePropertyState.Active == currentDeviceInfo.DisplayState && this.SD_Usability.Value.Value.VisibleToPRIRETIA)
+                if (DevicePropertyState.Enabled == currentDeviceInfo.DisplayState && this.SD_Usability.Value.Value.VisibleToPRIRETIA)
                 {
                     if (null != ADL.ADL.ADL_Display_SplitDisplay_Get)
                     {
@@ -211,14 +211,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                         else
                         {
                             // With a null driver, ADL is never called. The feature reports off,
-                            // NoSplitDisplay, type None, empty lists, and both supported and
+                            // None, type Disabled, empty lists, and both supported and
                             // available.
                             this.SDState_Current.SetValue(false);
                             this.SDState_Default.SetValue(false);
-                            this.SDMode_Current.SetValue(SplitDisplayMode.NoSplitDisplay);
-                            this.SDMode_Default.SetValue(SplitDisplayMode.NoSplitDisplay);
+                            this.SDMode_Current.SetValue(SplitDisplayMode.None);
+                            this.SDMode_Default.SetValue(SplitDisplayMode.None);
                             this.SDModeList_Current.SetValue(new SplitDisplayModeListStruct());
-                            this.SDType_Current.SetValue(SplitDisplayType.None);
+                            this.SDType_Current.SetValue(SplitDisplayType.Disabled);
                             this.SDSiblingList_Current.SetValue(new SplitDisplaySiblingListStruct());
 
                             usability.Supported = true;
@@ -298,8 +298,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
             try
             {
 
-                // A feature marked NotAccessible keeps its requests and the method returns false.
-                if (splitDisplay.Usability.Accessible != Privilege.NotAccessible)
+                // A feature accessible to Nobody keeps its requests and the method returns false.
+                if (splitDisplay.Usability.Accessible != Privilege.Nobody)
                 {
                     if (splitDisplay.SplitDisplayState.Requested != splitDisplay.SplitDisplayState.Default)
                     {
@@ -333,11 +333,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
             SplitDisplayFeature serverSplitDisplay = iServerSplitDisplay.GetSplitDisplay;
             SplitDisplayFeature clientSplitDisplay = iClientSplitDisplay.GetSplitDisplay;
 
-            // Sanity checking, if Mode is NoSplitDisplay, then the Requested state shall be False
-            if (clientSplitDisplay.SplitDisplayState.Requested && SplitDisplayMode.NoSplitDisplay == clientSplitDisplay.SplitDisplayMode.Requested)
+            // Sanity checking, if Mode is None, then the Requested state shall be False
+            if (clientSplitDisplay.SplitDisplayState.Requested && SplitDisplayMode.None == clientSplitDisplay.SplitDisplayMode.Requested)
             {
                 // This changes the client's object, not only the server copy. A request for "on"
-                // with NoSplitDisplay becomes "off" before it is merged.
+                // with mode None becomes "off" before it is merged.
                 clientSplitDisplay.SplitDisplayState.Requested = false;
             }
 
@@ -360,13 +360,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
         {
             // State and mode are set together so the pair stays consistent with the rule enforced
             // in Put.
-            iSplitDisplay.GetSplitDisplay.SplitDisplayMode.Requested = SplitDisplayMode.Span;
+            iSplitDisplay.GetSplitDisplay.SplitDisplayMode.Requested = SplitDisplayMode.Left_4_3;
             iSplitDisplay.GetSplitDisplay.SplitDisplayState.Requested = true;
         }
 
         public void TurnOffSplitDisplay(ISSplitDisplay iSplitDisplay)
         {
-            iSplitDisplay.GetSplitDisplay.SplitDisplayMode.Requested = SplitDisplayMode.NoSplitDisplay;
+            iSplitDisplay.GetSplitDisplay.SplitDisplayMode.Requested = SplitDisplayMode.None;
             iSplitDisplay.GetSplitDisplay.SplitDisplayState.Requested = false;
         }
 
@@ -400,7 +400,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
             DeviceInfo currentDeviceInfo = iSplitDisplay.GetDeviceInfo;
 
-            if (DevicePropertyState.Active == currentDeviceInfo.DisplayState)
+            if (DevicePropertyState.Enabled == currentDeviceInfo.DisplayState)
             {
                 if (this.SD_Usability.Value.Value.VisibleToPRIRETIA)
                 {
@@ -492,7 +492,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
                 // ADL is only called when the requested state or mode differs from the current
                 // one. When nothing changed, the method returns false without any call.
-                if (DevicePropertyState.Active == currentDeviceInfo.DisplayState && this.SD_Usability.Value.Value.VisibleToPRIRETIA &&
+                if (DevicePropertyState.Enabled == currentDeviceInfo.DisplayState && this.SD_Usability.Value.Value.VisibleToPRIRETIA &&
                    !(splitDisplay.SplitDisplayState.Current.Equals(splitDisplay.SplitDisplayState.Requested) &&
                      splitDisplay.SplitDisplayMode.Current.Equals(splitDisplay.SplitDisplayMode.Requested)))
                 {
@@ -573,30 +573,30 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
             if (1 == (1 & sdModeCurrent.SplitDisplayModeValue))
             {
-                modeCurrent = SplitDisplayMode.Span;
+                modeCurrent = SplitDisplayMode.Left_4_3;
             }
             else
             {
-                modeCurrent = SplitDisplayMode.NoSplitDisplay;
+                modeCurrent = SplitDisplayMode.None;
             }
 
             if (1 == (1 & sdModeDefault.SplitDisplayModeValue))
             {
-                modeDefault = SplitDisplayMode.Span;
+                modeDefault = SplitDisplayMode.Left_4_3;
             }
             else
             {
-                modeDefault = SplitDisplayMode.NoSplitDisplay;
+                modeDefault = SplitDisplayMode.None;
             }
 
             modeListCurrent = new SplitDisplayModeListStruct();
             // Caps is a bit field. Bit 0 (value 1) means supported, bit 1 (value 2) means
-            // available, and bit 2 (value 4) adds Span to the mode list. For example caps 5 gives
-            // supported, Span listed, not available. Caps 0 gives an empty mode list and both
+            // available, and bit 2 (value 4) adds Left_4_3 to the mode list. For example caps 5 gives
+            // supported, Left_4_3 listed, not available. Caps 0 gives an empty mode list and both
             // flags false.
             if (4 == (4 & sdCaps.SplitDisplayCapsValue))
             {
-                modeListCurrent.SplitDisplayModeList.Add(SplitDisplayMode.Span);
+                modeListCurrent.SplitDisplayModeList.Add(SplitDisplayMode.Left_4_3);
             }
 
             typeCurrent = this.ConvertSplitDisplayTypeFromADL(sdType);
@@ -634,17 +634,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
         private SplitDisplayType ConvertSplitDisplayTypeFromADL(ADLSplitDisplayType adlSDType)
         {
-            SplitDisplayType outSDType = SplitDisplayType.None;
+            SplitDisplayType outSDType = SplitDisplayType.Disabled;
 
-            // Bit 0 is tested first, so a value of 3 maps to Expansion, not Clone. A value with
-            // neither bit set stays None.
+            // Bit 0 is tested first, so a value of 3 maps to Stretched, not Cloned. A value with
+            // neither bit set stays Disabled.
             if (1 == (1 & adlSDType.SplitDisplayTypeValue))
             {
-                outSDType = SplitDisplayType.Expansion;
+                outSDType = SplitDisplayType.Stretched;
             }
             else if (2 == (2 & adlSDType.SplitDisplayTypeValue))
             {
-                outSDType = SplitDisplayType.Clone;
+                outSDType = SplitDisplayType.Cloned;
             }
 
             return outSDType;
@@ -685,12 +685,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
             adlRequestedMode = new ADLSplitDisplayMode();
             adlRequestedMode.AdapterIndex = adapterIndex;
             adlRequestedMode.DisplayID = adlDisplayID;
-            // Every mode other than Span is sent as 0, the same as NoSplitDisplay.
-            if (SplitDisplayMode.NoSplitDisplay == requestedMode)
+            // Every mode other than Left_4_3 is sent as 0, the same as None.
+            if (SplitDisplayMode.None == requestedMode)
             {
                 adlRequestedMode.SplitDisplayModeValue = 0;
             }
-            else if (SplitDisplayMode.Span == requestedMode)
+            else if (SplitDisplayMode.Left_4_3 == requestedMode)
             {
                 adlRequestedMode.SplitDisplayModeValue = 1;
             }

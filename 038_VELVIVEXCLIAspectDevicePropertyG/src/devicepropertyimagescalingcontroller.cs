@@ -47,7 +47,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
         }
 
         /// <summary>
-        /// Reads the driver's scaling support, current and default values for a display in Desired
+        /// Reads the driver's scaling support, current and default values for a display in Enabled
         /// state and stores them in the shared secured values. Other states leave them untouched.
         /// </summary>
         public void Parse(IDeviceInfo iDeviceInfo)
@@ -60,7 +60,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
 
             DeviceInfo deviceInfo = ((IDeviceInfo)(iDeviceInfo as ISImageScale)).GetDeviceInfo;
-            if (deviceInfo.DisplayState == DevicePropertyState.Desired)
+            if (deviceInfo.DisplayState == DevicePropertyState.Enabled)
             {
                 var defaults = new ImageScale(_ImageScale_Default.Value.Value);
                 var current = new ImageScale(_ImageScale_Current.Value.Value);
@@ -126,7 +126,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                 // On Windows 8 and later, a FALSE availability from the aspect-ratio query
                 // disables image scaling in both the current and default values; earlier systems
                 // always report it enabled.
-                if (Utilities.OSVersion >= OS_Version.OS_Win8 && defaultAvailibility == ADL.ADL.ADL_FALSE)
+                if (Utilities.OSVersion >= Utilities.OSType.OS_TYPE_WIN8 && defaultAvailibility == ADL.ADL.ADL_FALSE)
                 {
                     defaults.ImageScaleEnabled = false;
                     current.ImageScaleEnabled = false;
@@ -163,18 +163,18 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
                 // Availability is only derived on Windows 8 and later; on older systems the
                 // Available flag keeps whatever the shared usability value already held.
-                if (Utilities.OSVersion >= OS_Version.OS_Win8)
+                if (Utilities.OSVersion >= Utilities.OSType.OS_TYPE_WIN8)
                 {
                     usability.Available = (IX_HWScalingEnabled_MinCurrentRange == ADL.ADL.ADL_TRUE);
                 }
 
                 _UsabilityImageScale.SetValue(usability);
 
-                defaults.CurrentImageScale = IMAGESCALING.SCALE_EXTERNAL;
-                // Example: expansion on with preserved ratio TRUE gives MAINTAIN_ASPECT, expansion
-                // on with ratio FALSE gives STRETCH_FULLSCREEN, and expansion off gives
-                // SCALE_EXTERNAL regardless of the ratio.
-                current.CurrentImageScale = HWScalingEnabled_Current ? (currenttRatio == ADL.ADL.ADL_TRUE ? IMAGESCALING.MAINTAIN_ASPECT : IMAGESCALING.STRETCH_FULLSCREEN) : IMAGESCALING.SCALE_EXTERNAL;
+                defaults.CurrentImageScale = IMAGESCALING.UseCenterTiming;
+                // Example: expansion on with preserved ratio TRUE gives ScaleMaintainAspectRatio, expansion
+                // on with ratio FALSE gives ScaleFullPanelSize, and expansion off gives
+                // UseCenterTiming regardless of the ratio.
+                current.CurrentImageScale = HWScalingEnabled_Current ? (currenttRatio == ADL.ADL.ADL_TRUE ? IMAGESCALING.ScaleMaintainAspectRatio : IMAGESCALING.ScaleFullPanelSize) : IMAGESCALING.UseCenterTiming;
 
                 _ImageScale_Current.SetValue(current);
                 _ImageScale_Default.SetValue(defaults);
@@ -184,7 +184,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                 // On Windows 8 and later the defaults are overwritten with the values just read,
                 // so Reset and default comparisons treat the current driver state as the default;
                 // the defaults written at 161 and 163 only survive on older systems.
-                if (Utilities.OSVersion >= OS_Version.OS_Win8)
+                if (Utilities.OSVersion >= Utilities.OSType.OS_TYPE_WIN8)
                 {
                     _ImageScale_Default.SetValue(current);
                     _GPUScalingEnabled_Default.SetValue(IsDriverEnabled_Current_Value == ADL.ADL.ADL_TRUE);
@@ -212,7 +212,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
             int status_ImageExpansion = SUCCESS;
             bool IsRequestSet = false;
 
-            if (deviceInfo.DisplayState == DevicePropertyState.Desired)
+            if (deviceInfo.DisplayState == DevicePropertyState.Enabled)
             {
                 if (!NullDriver)
                 {
@@ -254,12 +254,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                         // otherwise status_ImageExpansion stays SUCCESS and no error is logged.
                         if (ADL.ADL.ADL_Display_PreservedAspectRatio_Set != null && ADL.ADL.ADL_Display_ImageExpansion_Set != null)
                         {
-                            if (imageScale.Control.Requested.CurrentImageScale == IMAGESCALING.STRETCH_FULLSCREEN)
+                            if (imageScale.Control.Requested.CurrentImageScale == IMAGESCALING.ScaleFullPanelSize)
                             {
 
                                 // Before Windows 8, stretching also clears the preserved-ratio
                                 // flag; on later systems only expansion is turned on.
-                                if (Utilities.OSVersion < OS_Version.OS_Win8)
+                                if (Utilities.OSVersion < Utilities.OSType.OS_TYPE_WIN8)
                                 {
                                     status_ImageExpansion = ADL.ADL.ADL_Display_PreservedAspectRatio_Set(deviceInfo.ActualAdapterIndex, deviceInfo.DisplayIndex, ADL.ADL.ADL_FALSE);
                                 }
@@ -271,20 +271,20 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 
                             }
 
-                            else if (imageScale.Control.Requested.CurrentImageScale == IMAGESCALING.MAINTAIN_ASPECT)
+                            else if (imageScale.Control.Requested.CurrentImageScale == IMAGESCALING.ScaleMaintainAspectRatio)
                             {
                                 status_ImageExpansion = ADL.ADL.ADL_Display_PreservedAspectRatio_Set(deviceInfo.ActualAdapterIndex, deviceInfo.DisplayIndex, ADL.ADL.ADL_TRUE);
 
                                 // Before Windows 8, keeping the aspect ratio also needs expansion
                                 // turned on; on later systems only the ratio flag is set.
-                                if (Utilities.OSVersion < OS_Version.OS_Win8)
+                                if (Utilities.OSVersion < Utilities.OSType.OS_TYPE_WIN8)
                                 {
                                     status_ImageExpansion = ADL.ADL.ADL_Display_ImageExpansion_Set(deviceInfo.ActualAdapterIndex, deviceInfo.DisplayIndex, ADL.ADL.ADL_TRUE);
                                 }
                             }
                             else
                             {
-                                if (Utilities.OSVersion < OS_Version.OS_Win8)
+                                if (Utilities.OSVersion < Utilities.OSType.OS_TYPE_WIN8)
                                 {
                                     status_ImageExpansion = ADL.ADL.ADL_Display_PreservedAspectRatio_Set(deviceInfo.ActualAdapterIndex, deviceInfo.DisplayIndex, ADL.ADL.ADL_FALSE);
                                 }
@@ -304,7 +304,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                     {
                         LogMessages.LogError("FAILED :ADL_Display_ImageExpansion_Set with status " + status_ImageExpansion);
                     }
-                    // Reports true whenever a non-null driver handled a Desired display, even if
+                    // Reports true whenever a non-null driver handled an Enabled display, even if
                     // nothing changed or a set call failed; failures are only logged.
                     IsRequestSet = true;
                 }

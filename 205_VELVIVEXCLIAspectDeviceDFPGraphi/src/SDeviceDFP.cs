@@ -143,7 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             ref Secured<SplitDisplayMode, Value_SplitDisplayMode> splitDisplayMode_CurrentValue,
             ref Secured<SplitDisplayMode, Value_SplitDisplayMode> splitDisplayMode_DefaultValue,
             ref Secured<SplitDisplayModeListStruct, Value_SplitDisplayModeList> splitDisplayModeList_CurrentValue,
-            ref Secured<SplitDisplayType, DeviceProperty.Graphics.Shared.Value_SplitDisplayType> splitDisplayType_CurrentValue,
+            ref Secured<SplitDisplayType, Value_SplitDisplayType> splitDisplayType_CurrentValue,
             ref Secured<SplitDisplaySiblingListStruct, Value_SplitDisplaySiblingList> splitDisplaySiblingList_CurrentValue,
             ref Secured<Usability, Value_Usability> usabilitySplitDisplay,
             // AllowOnlyCEModes
@@ -335,7 +335,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             ref Secured<SplitDisplayMode, Value_SplitDisplayMode> splitDisplayMode_CurrentValue,
             ref Secured<SplitDisplayMode, Value_SplitDisplayMode> splitDisplayMode_DefaultValue,
             ref Secured<SplitDisplayModeListStruct, Value_SplitDisplayModeList> splitDisplayModeList_CurrentValue,
-            ref Secured<SplitDisplayType, DeviceProperty.Graphics.Shared.Value_SplitDisplayType> splitDisplayType_CurrentValue,
+            ref Secured<SplitDisplayType, Value_SplitDisplayType> splitDisplayType_CurrentValue,
             ref Secured<SplitDisplaySiblingListStruct, Value_SplitDisplaySiblingList> splitDisplaySiblingList_CurrentValue,
             ref Secured<Usability, Value_Usability> usabilitySplitDisplay,
             // AllowOnlyCEModes

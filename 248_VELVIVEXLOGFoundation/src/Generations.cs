@@ -43,6 +43,7 @@ namespace VELVIVEX.LOG.Foundation
                 switch (Utilities.OSVersion)
                 {
                     case Utilities.OSType.OS_TYPE_VISTA:
+                    case Utilities.OSType.OS_TYPE_WIN8:
                         return 2;
                     case Utilities.OSType.OS_TYPE_XP:
                     case Utilities.OSType.Desktop:

@@ -23,9 +23,11 @@ namespace VELVIVEX.LOG.Foundation.Private
             Desktop = 1,
             OS_TYPE_XP = 2,
             DesktopXP = OS_TYPE_XP,
-            /// <summary>Windows Vista, Windows 7 and later.</summary>
+            /// <summary>Windows Vista and Windows 7.</summary>
             OS_TYPE_VISTA = 3,
-            DesktopVistaWin7 = OS_TYPE_VISTA
+            DesktopVistaWin7 = OS_TYPE_VISTA,
+            /// <summary>Windows 8 and later.</summary>
+            OS_TYPE_WIN8 = 4
         }
 
         /// <summary>
@@ -39,12 +41,13 @@ namespace VELVIVEX.LOG.Foundation.Private
                 switch (os.Platform)
                 {
                     case PlatformID.Win32NT:
-                        return os.Version.Major >= 6 ? OSType.OS_TYPE_VISTA
+                        return os.Version >= new Version(6, 2) ? OSType.OS_TYPE_WIN8
+                            : os.Version.Major >= 6 ? OSType.OS_TYPE_VISTA
                             : os.Version.Major == 5 && os.Version.Minor >= 1 ? OSType.OS_TYPE_XP
                             : os.Version.Major == 5 ? OSType.Desktop : OSType.OS_TYPE_NONE;
                     case PlatformID.Unix:
                     case PlatformID.MacOSX:
-                        return OSType.OS_TYPE_VISTA;
+                        return OSType.OS_TYPE_WIN8;
                     default:
                         return OSType.OS_TYPE_NONE;
                 }
