@@ -1,4 +1,5 @@
 using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared
 {

@@ -9,6 +9,7 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using ResourceManager = VELVIVEX.ResourceManagement.Foundation.Private.ResourceManager;
 
 namespace VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard
