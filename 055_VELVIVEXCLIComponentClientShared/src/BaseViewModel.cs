@@ -25,9 +25,9 @@ namespace VELVIVEX.CLI.Component.Client.Shared.Private
         public BaseViewModelController ViewModelController { get; set; }
 
         /// <summary>
-        /// Raises PropertyChanged for the named property; without subscribers it does nothing.
+        /// Raises PropertyChanged for the named property (by default the calling one); without subscribers it does nothing.
         /// </summary>
-        protected void OnPropertyChanged(string propertyName)
+        protected void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
         {
             PropertyChangedEventHandler handler = PropertyChanged;
             if (handler != null)

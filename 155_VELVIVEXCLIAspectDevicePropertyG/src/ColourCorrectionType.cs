@@ -9,7 +9,6 @@ using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.ISL.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
 {

@@ -48,7 +48,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
 
         /// <summary>
         /// Display text for the mode list. It is "W X H @ rate" plus the scan type when the mode is
-        /// EDITED, the new-mode label when it is NEW, and otherwise null.
+        /// SAVED, the new-mode label when it is NEW, and otherwise null.
         /// </summary>
         public string ModeDetails
         {
@@ -58,7 +58,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
 
                 try
                 {
-                    if (MODESTATE.EDITED == ModeState_)
+                    if (MODESTATE.SAVED == ModeState_)
                     {
                         if (MODESCANTYPE.INTERLACED == ScanType_)
                         {
@@ -264,8 +264,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         {
             get
             {
-                // The timing standard is locked once the mode is EDITED.
-                return MODESTATE.EDITED == ModeState_ ? false : true;
+                // The timing standard is locked once the mode is SAVED.
+                return MODESTATE.SAVED == ModeState_ ? false : true;
             }
         }
 
@@ -312,7 +312,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                     // the mode parameters, then sends the settings.
                     if (Recalculate_)
                     {
-                        (SAspect_ as ISCustomResolutions).GetCustomResolutions.ActionType.Requested = ACTIONTYPE.COMPUTE_MODE_PARAMETERS;
+                        (SAspect_ as ISCustomResolutions).GetCustomResolutions.ActionType.Requested = ACTIONTYPE.RECALCULATE;
                         Put(SAspect);
                     }
                 }
@@ -716,7 +716,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         }
 
         /// <summary>
-        /// The NOSTANDARD value shows as the custom standard text. Any other unknown value shows as
+        /// The CUSTOM value shows as the custom standard text. Any other unknown value shows as
         /// an empty string.
         /// </summary>
         public string SelectedTimingStandard
@@ -727,7 +727,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 {
                     return DeviceProperty.TimingStandardCVTText;
                 }
-                else if (TIMINGSTANDARD.CVT_RB == TimingStandard_)
+                else if (TIMINGSTANDARD.CVTRB == TimingStandard_)
                 {
                     return DeviceProperty.TimingStandardCVTRBText;
                 }
@@ -739,7 +739,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 {
                     return DeviceProperty.TimingStandardDMTText;
                 }
-                else if (TIMINGSTANDARD.NOSTANDARD == TimingStandard_)
+                else if (TIMINGSTANDARD.CUSTOM == TimingStandard_)
                 {
                     return DeviceProperty.TimingStandardCUSTOMText;
                 }
@@ -758,7 +758,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 }
                 else if (responded = string.Equals(DeviceProperty.TimingStandardCVTRBText, value))
                 {
-                    TimingStandard_ = TIMINGSTANDARD.CVT_RB;
+                    TimingStandard_ = TIMINGSTANDARD.CVTRB;
                 }
                 else if (responded = string.Equals(DeviceProperty.TimingStandardGTFText, value))
                 {
@@ -770,7 +770,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 }
                 else if (responded = string.Equals(DeviceProperty.TimingStandardCUSTOMText, value))
                 {
-                    TimingStandard_ = TIMINGSTANDARD.NOSTANDARD;
+                    TimingStandard_ = TIMINGSTANDARD.CUSTOM;
                 }
 
                 if (responded)
@@ -998,7 +998,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
 
                     // A change to the basic mode info (size, refresh rate, scan type or standard)
                     // asks the driver to recalculate the timings, unless the standard is
-                    // NOSTANDARD.
+                    // CUSTOM.
                     if (customMode.Width != HorizontalRes_
                         || customMode.Height != VerticalRes_
                         || customMode.RefreshRate != RefreshRate_
@@ -1007,9 +1007,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                        )
                     {
                         customResFeature.ActionType.Requested =
-                            ACTIONTYPE.CHANGE_BASIC_MODEINFO;
+                            ACTIONTYPE.EDIT;
 
-                        customMode.Recalculate = (TimingStandard_ != TIMINGSTANDARD.NOSTANDARD);
+                        customMode.Recalculate = (TimingStandard_ != TIMINGSTANDARD.CUSTOM);
                     }
                     else if (customMode.HDisplay != HDisplay_
                         || customMode.HSyncWidth != HSyncWidth_
@@ -1025,11 +1025,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                        )
                     {
                         customResFeature.ActionType.Requested =
-                            ACTIONTYPE.CHANGE_BASIC_MODEINFO;
+                            ACTIONTYPE.EDIT;
 
                         // Only the field is changed here, so no TimingStandard or
                         // SelectedTimingStandard change notification is raised for it.
-                        TimingStandard_ = TIMINGSTANDARD.NOSTANDARD;
+                        TimingStandard_ = TIMINGSTANDARD.CUSTOM;
                     }
 
                     customMode.Width = HorizontalRes_;

@@ -121,9 +121,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                         if (c.SelectedIndex.Requested != SelectedModeIndex_)
                         {
                             c.SelectedIndex.Requested = SelectedModeIndex_;
-                            // Both the index and the PUT action are set on the feature object
+                            // Both the index and the NONE action are set on the feature object
                             // before Put, which sends the whole aspect.
-                            c.ActionType.Requested = ACTIONTYPE.PUT;
+                            c.ActionType.Requested = ACTIONTYPE.NONE;
                             Put(SAspect_);
                         }
                     }
@@ -156,9 +156,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 // is replaced with a shorter list.
                 if (this.CustomModes_ != null && this.CustomModes_.Count > 0 && SelectedModeIndex_ != -1 && SelectedModeIndex_ < this.CustomModes_.Count )
                 {
-                    // Removal is offered only for modes in the ADDED or ENABLED state; any other
+                    // Removal is offered only for modes in the NEW or SAVED state; any other
                     // state keeps the button disabled.
-                    if (this.CustomModes_[SelectedModeIndex_].ModeState == MODESTATE.ADDED || this.CustomModes_[SelectedModeIndex_].ModeState == MODESTATE.ENABLED)
+                    if (this.CustomModes_[SelectedModeIndex_].ModeState == MODESTATE.NEW || this.CustomModes_[SelectedModeIndex_].ModeState == MODESTATE.SAVED)
                     {
                         removeButtonEnable = true;
                     }

@@ -77,7 +77,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
 
       if (RequestRevertDialog != null)
       {
-        VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated -= RequestRevertDialog;
+        VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated -= RequestRevertDialog;
         RequestRevertDialog = null;
       }
 
@@ -198,7 +198,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
     {
       try
       {
-        CustomResFeature.ActionType.Requested = ACTIONTYPE.GetCurrentMode;
+        CustomResFeature.ActionType.Requested = ACTIONTYPE.NEW;
         Put(SAspect);
       }
       catch (Exception ex)
@@ -215,9 +215,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         if (customModesList.DisplayCustomModes.Count > CustomResFeature.SelectedIndex.Requested)
         {
           var selectedMode = CustomResFeature.CustomModeList.Requested.DisplayCustomModes[CustomResFeature.SelectedIndex.Requested];
-          // Verify is enabled only when the pending action is GetCurrentMode or ModifyCustomMode.
+          // Verify is enabled only when the pending action is NEW or EDIT.
           // When the index is -1 or out of range, the button state is left as it was.
-          DB_CustomResPageViewModel_.Custom_Button_1_IsEnabled = (CustomResFeature.ActionType.Requested == ACTIONTYPE.GetCurrentMode) || (CustomResFeature.ActionType.Requested == ACTIONTYPE.ModifyCustomMode);
+          DB_CustomResPageViewModel_.Custom_Button_1_IsEnabled = (CustomResFeature.ActionType.Requested == ACTIONTYPE.NEW) || (CustomResFeature.ActionType.Requested == ACTIONTYPE.EDIT);
         }
       }
     }
@@ -322,7 +322,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
           {
             // A match needs an existing user mode with the same width, height, refresh rate and
             // scan type. Driver modes never trigger the replace prompt.
-            if (customMode.ModeState == MODESTATE.User &&
+            if (customMode.ModeState == MODESTATE.SAVED &&
               customMode.Width == requestedMode.Width &&
               customMode.Height == requestedMode.Height &&
               customMode.RefreshRate == requestedMode.RefreshRate &&
@@ -345,7 +345,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         var customModesList = CustomResFeature.CustomModeList.Requested;
         // The selected index is used without a range check. An out-of-range index throws here and
         // the catch below logs it.
-        if (MODESTATE.User == customModesList.DisplayCustomModes[CustomResFeature.SelectedIndex.Requested].ModeState)
+        if (MODESTATE.SAVED == customModesList.DisplayCustomModes[CustomResFeature.SelectedIndex.Requested].ModeState)
         {
           // The user mode currently in use on the display cannot be removed, so the user is only
           // told and nothing is sent.
@@ -358,14 +358,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
           else
           if (ShowDeleteModeWarning())
           {
-            CustomResFeature.ActionType.Requested = ACTIONTYPE.RemoveCustomMode;
+            CustomResFeature.ActionType.Requested = ACTIONTYPE.DELETE;
             apply = true;
           }
         }
         else
-        if (MODESTATE.Driver == customModesList.DisplayCustomModes[CustomResFeature.SelectedIndex.Requested].ModeState)
+        if (MODESTATE.NEW == customModesList.DisplayCustomModes[CustomResFeature.SelectedIndex.Requested].ModeState)
         {
-          CustomResFeature.ActionType.Requested = ACTIONTYPE.RemoveCustomMode;
+          CustomResFeature.ActionType.Requested = ACTIONTYPE.DELETE;
           apply = true;
         }
         if (apply)
@@ -417,7 +417,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
           }
           if (proceed)
           {
-            CustomResFeature.ActionType.Requested = ACTIONTYPE.VerifyNApply;
+            CustomResFeature.ActionType.Requested = ACTIONTYPE.VERIFY;
             Put(SAspect);
             IComponent_.Apply();
           }
@@ -482,12 +482,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
 
         long res = customWarningBox.ShowDialog(DBUI.WPFWindow);
 
-        // REVERT maps to RestoreResolution, APPLY_CHANGES to RestoreAndSaveResolutionChanges and
-        // SAVE to RestoreAndTakeNoChanges. Any other result sends nothing to the driver but still
+        // REVERT maps to IGNORE, APPLY_CHANGES to APPLY and SAVE to SAVE. Any other result sends nothing to the driver but still
         // returns true.
         if (res == BUTTON_REVERT)
         {
-          CustomResFeature.ActionType.Requested = ACTIONTYPE.RestoreResolution;
+          CustomResFeature.ActionType.Requested = ACTIONTYPE.IGNORE;
           applySelectedConfig = true;
         }
         else
@@ -495,12 +494,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
           switch (res)
           {
             case BUTTON_APPLY_CHANGES:
-              CustomResFeature.ActionType.Requested = ACTIONTYPE.RestoreAndSaveResolutionChanges;
+              CustomResFeature.ActionType.Requested = ACTIONTYPE.APPLY;
               applySelectedConfig = true;
               break;
 
             case BUTTON_SAVE:
-              CustomResFeature.ActionType.Requested = ACTIONTYPE.RestoreAndTakeNoChanges;
+              CustomResFeature.ActionType.Requested = ACTIONTYPE.SAVE;
               applySelectedConfig = true;
               break;
 

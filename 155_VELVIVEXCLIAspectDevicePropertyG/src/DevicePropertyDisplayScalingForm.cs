@@ -121,6 +121,27 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             this.Hide();
         }
 
+        public void Show(CLI.Component.Dashboard.Shared.IDBTreePage pageToShow)
+        {
+            if (this.disposed)
+            {
+                throw new System.ObjectDisposedException(FORM_NAME);
+            }
+            if (pageToShow == null)
+            {
+                LOG.Foundation.LogMessages.ReportNullArgumentAndThrowException("pageToShow");
+            }
+
+            this.CreateStringHolder();
+            this.iDBAspect = pageToShow.IDBAspect;
+            this.UpdateCashedValues();
+            this.nullDriver = this.sCCAA.NullDriver;
+
+            this.Show();
+            this.PopulateUI();
+            this.DBAspectConnect(this.iDBAspect);
+        }
+
         public void Show(CLI.Component.Dashboard.Shared.IDBTreePage pageToShow, CLI.Component.Dashboard.Shared.IDBTreePage pageToHide)
         {
             // pageToHide is not used; only the page being shown matters here.
@@ -161,14 +182,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
               && this.underscanScaling != null
               && this.customizedSettings != null)
             {
-                // Features whose Accessible is NA are left unchanged. Both requested values go out
+                // Features whose Accessible is Nobody are left unchanged. Both requested values go out
                 // together in the single Put below.
-                if (this.underscanScaling.Usability.Accessible != CLI.Foundation.Privilege.NA)
+                if (this.underscanScaling.Usability.Accessible != CLI.Foundation.Privilege.Nobody)
                 {
                     this.underscanScaling.UnderscanScaling.Requested =
                     this.underscanScaling.UnderscanScaling.Default;
                 }
-                if (this.customizedSettings.Usability.Accessible != CLI.Foundation.Privilege.NA)
+                if (this.customizedSettings.Usability.Accessible != CLI.Foundation.Privilege.Nobody)
                 {
                     this.customizedSettings.Control.Requested =
                     this.customizedSettings.Control.Default;
@@ -192,7 +213,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             if (this.underscanScaling != null
               && this.customizedSettings != null)
             {
-                if (this.underscanScaling.Usability.Accessible != CLI.Foundation.Privilege.NA)
+                if (this.underscanScaling.Usability.Accessible != CLI.Foundation.Privilege.Nobody)
                 {
                     AtDefault = this.underscanScaling.UnderscanScaling.AtDefault();
                 }
@@ -200,7 +221,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 // default, because one difference is enough.
                 if (AtDefault)
                 {
-                    if (this.customizedSettings.Usability.Accessible != CLI.Foundation.Privilege.NA)
+                    if (this.customizedSettings.Usability.Accessible != CLI.Foundation.Privilege.Nobody)
                     {
                         AtDefault = this.customizedSettings.Control.AtDefault();
                     }
@@ -304,7 +325,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                             this.iDBAspect.SAspect = newSCCAA as CLI.Foundation.SAspect;
                         }
 
-                        if (DevicePropertyState.Connected == this.deviceInfo.DisplayState)
+                        if (DevicePropertyState.Enabled == this.deviceInfo.DisplayState)
                         {
                             // During a drag or key change the controls are not repopulated, so the
                             // slider is not moved under the user. Only the Default button is
@@ -348,11 +369,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 // With nullDriver set, the display state is not consulted at all.
                 if (!this.nullDriver)
                 {
-                    if (DevicePropertyState.Connected != this.deviceInfo.DisplayState)
+                    if (DevicePropertyState.Enabled != this.deviceInfo.DisplayState)
                     {
                         this.ShowDisconnectedGroupBox(true);
                     }
-                    else if (DevicePropertyState.Connected == this.deviceInfo.DisplayState)
+                    else if (DevicePropertyState.Enabled == this.deviceInfo.DisplayState)
                     {
                         this.ShowDisconnectedGroupBox(false);
                             this.UpdateUseScalingValuesCheckBox();
@@ -732,19 +753,19 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             bmpDevice_CV = this.stringHolder.pbDevice_CV.BackgroundImage as Bitmap;     
             bmpDevice_DFP = this.stringHolder.pbDevice_DFP.BackgroundImage as Bitmap;
             this.pbDevice.Enabled = true;
-            CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.AddToolTip(trackBarUnderscanScaling, stringHolder.lblUnderscanSliderToolTip.Text);
+            CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(trackBarUnderscanScaling, stringHolder.lblUnderscanSliderToolTip.Text);
             // Only DFP and CV devices get a tooltip, label text and image here. For any other
             // type, pbDevice keeps whatever image it already had.
-            if (DeviceTypes.DFP == this.CurrentDeviceType)
+            if (DeviceTypes.Device_DFP == this.CurrentDeviceType)
             {
-                CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.AddToolTip(checkBoxUseScalingValues, stringHolder.lblCustSettingsCheckBoxDFPToolTip.Text);
+                CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(checkBoxUseScalingValues, stringHolder.lblCustSettingsCheckBoxDFPToolTip.Text);
                 this.lblScalingValues.Text = stringHolder.lblScalingValuesDFPText.Text;
                 this.pbDevice.Image = this.bmpDevice_DFP;
                
             }
-            else if (DeviceTypes.CV == this.CurrentDeviceType)
+            else if (DeviceTypes.Device_CV == this.CurrentDeviceType)
             {
-                CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.AddToolTip(checkBoxUseScalingValues, stringHolder.lblCustSettingsCheckBoxToolTip.Text);
+                CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(checkBoxUseScalingValues, stringHolder.lblCustSettingsCheckBoxToolTip.Text);
                 this.lblScalingValues.Text = stringHolder.lblScalingValuesCVText.Text;
                 this.pbDevice.Image = this.bmpDevice_CV;
             }

@@ -8,7 +8,6 @@ using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 
 namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
 {
@@ -151,13 +150,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         Usability usability = imageScale.Usability;
         // Features the user cannot access keep their values; the rest go back to their defaults,
         // and all of it is written in one Put.
-        if (usability.Accessible != Privilege.NotAccessible)
+        if (usability.Accessible != Privilege.Nobody)
         {
           _ImageScale.Control.Requested = _ImageScale.Control.Default;
         }
 
         GPUScalingEnabled_Feature gpuScalingEnabled = _GPUScaling;
-        if (gpuScalingEnabled.Usability.Accessible != Privilege.NotAccessible)
+        if (gpuScalingEnabled.Usability.Accessible != Privilege.Nobody)
         {
           _GPUScaling.Control.Requested = _GPUScaling.Control.Default;
         }
@@ -187,7 +186,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         isPopulating = true;
         if (!NullDriver)
         {
-          if (_DeviceInfo.DisplayState == DevicePropertyState.Active)
+          if (_DeviceInfo.DisplayState == DevicePropertyState.Enabled)
           {
             // enable the image scaling
             groupBoxImageScaling.Enabled = _ImageScale.Active || _GPUScaling.Active;
@@ -230,7 +229,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             ImageScale writeable = _ImageScale.Control.Requested;
             switch (writeable.CurrentImageScale)
             {
-              case IMAGESCALING.eAspectRatio:
+              case IMAGESCALING.ScaleMaintainAspectRatio:
                 // When the current mode is aspect ratio but that option is hidden, no button is
                 // checked and the preview image is left unchanged.
                 if (rbPreserveAspectRatio.Visible)
@@ -240,12 +239,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 }
                 break;
 
-              case IMAGESCALING.eCenter:
+              case IMAGESCALING.UseCenterTiming:
                 buttonToCheck = rbUseCenterTiming;
                 pbImageScale.Image = bmpImageUseCenterTransparent;
                 break;
 
-              case IMAGESCALING.eFullPanel:
+              case IMAGESCALING.ScaleFullPanelSize:
                 buttonToCheck = rbFullPanelSize;
                 pbImageScale.Image = bmpImageFullScreenTransparent;
                 break;
@@ -439,10 +438,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         if (bmpImageFullScreenTransparent != null) { bmpImageFullScreenTransparent.MakeTransparent(Color.Yellow); }
         if (bmpImageUseCenterTransparent != null) { bmpImageUseCenterTransparent.MakeTransparent(Color.Yellow); }
 
-        IDBForm.AddToolTip(rbPreserveAspectRatio, hold_stringHolder.lblScaleImageAspectRatioToolTip.Text);
-        IDBForm.AddToolTip(rbFullPanelSize, hold_stringHolder.lblScaleImgTooltip.Text);
-        IDBForm.AddToolTip(rbUseCenterTiming, hold_stringHolder.lblUseCenteredTimingsTooltip.Text);
-        IDBForm.AddToolTip(cbEnableGPUScaling, hold_stringHolder.lblGPUScalingToolTip.Text);
+        DBUI.IDBForm.AddToolTip(rbPreserveAspectRatio, hold_stringHolder.lblScaleImageAspectRatioToolTip.Text);
+        DBUI.IDBForm.AddToolTip(rbFullPanelSize, hold_stringHolder.lblScaleImgTooltip.Text);
+        DBUI.IDBForm.AddToolTip(rbUseCenterTiming, hold_stringHolder.lblUseCenteredTimingsTooltip.Text);
+        DBUI.IDBForm.AddToolTip(cbEnableGPUScaling, hold_stringHolder.lblGPUScalingToolTip.Text);
 
       }
     }// CREATE STRING HOLDER
@@ -476,9 +475,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
 
         switch ((sender as RadioButton).Name)
         {
-          case "rbPreserveAspectRatio": writeable.CurrentImageScale = IMAGESCALING.eAspectRatio; break;
-          case "rbFullPanelSize": writeable.CurrentImageScale = IMAGESCALING.eFullPanel; break;
-          case "rbUseCenterTiming": writeable.CurrentImageScale = IMAGESCALING.eCenter; break;
+          case "rbPreserveAspectRatio": writeable.CurrentImageScale = IMAGESCALING.ScaleMaintainAspectRatio; break;
+          case "rbFullPanelSize": writeable.CurrentImageScale = IMAGESCALING.ScaleFullPanelSize; break;
+          case "rbUseCenterTiming": writeable.CurrentImageScale = IMAGESCALING.UseCenterTiming; break;
 
         }
 

@@ -44,6 +44,17 @@ namespace VELVIVEX.LOG.Foundation.Private
             }
         }
 
+        public static void DeleteSetting(string[] location, string name)
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyOf(location), true))
+            {
+                if (key != null)
+                {
+                    key.DeleteValue(name, false);
+                }
+            }
+        }
+
         /// <summary>
         /// True once the user has asked not to be shown the named message again.
         /// </summary>
