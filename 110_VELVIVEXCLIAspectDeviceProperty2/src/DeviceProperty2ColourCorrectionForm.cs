@@ -224,7 +224,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Dashboard.Shared
         /// New state notification
         /// </summary>
         /// <param name="newSCCAA">device2 state</param>
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
             // The cast comes before the disposed check but only uses the argument. A null or
@@ -249,7 +249,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Dashboard.Shared
                         if (iDBAspect != null) { iDBAspect.SAspect = sDeviceProperty2; }
 
 #region handle display state changed
-                        if (sDeviceProperty2.DeviceInfo.DisplayState == DeviceProperty2State.CONNECTED)
+                        if (sDeviceProperty2.DeviceInfo.DisplayState == DeviceProperty2State.Connected)
                         {
                             // While the user is dragging or holding an arrow key, ChangingValues
                             // is true. The slider is not repopulated under the pointer, but the
@@ -295,9 +295,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Dashboard.Shared
 
                 // Disconnected shows only the notice. The sliders keep their previous values and
                 // ranges.
-                if (DeviceProperty2State.CONNECTED != s.DeviceInfo.DisplayState)
+                if (DeviceProperty2State.Connected != s.DeviceInfo.DisplayState)
                     ShowDisconnectedGroupBox(true);
-                else if (DeviceProperty2State.CONNECTED == s.DeviceInfo.DisplayState)
+                else if (DeviceProperty2State.Connected == s.DeviceInfo.DisplayState)
                 {
                     ShowDisconnectedGroupBox(false);
 
@@ -675,7 +675,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Dashboard.Shared
                 ResetColourCorrectionSetting(sDeviceProperty2.ColourCorrection.TemperatureControl);
         }
 
-        private void ResetColourCorrectionSetting(SDevice2ColourCorrection_Control ccc)
+        private void ResetColourCorrectionSetting(DeviceProperty.Graphics.Shared.Device2ColourCorrection_Control ccc)
         {
             // Reset goes back to Current, the value the device reports, not to Default. It sends
             // nothing when they already match or when the setting is locked.

@@ -84,6 +84,19 @@ namespace VELVIVEX.CLI.Foundation
             get { return _name; }
         }
 
+        /// <summary>
+        /// The name less its instance part: "DeviceTV2.1" (aspect DeviceTV2 of display 1) gives
+        /// "DeviceTV2"; a name without one is its own core name.
+        /// </summary>
+        public string CoreName
+        {
+            get
+            {
+                int instance = _name.IndexOf('.');
+                return instance < 0 ? _name : _name.Substring(0, instance);
+            }
+        }
+
         private string PersistentID_;
 
         public string PersistentID

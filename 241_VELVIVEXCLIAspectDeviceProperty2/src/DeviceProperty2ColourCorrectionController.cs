@@ -2,10 +2,11 @@ using System;
 using ADL = VELVIVEX.CLI.Foundation;
 using DEMA = VELVIVEX.DEM.Graphics;
 using DP2 = VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
-using LOG = VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime
 {
+    using LOG = VELVIVEX.LOG.Foundation;
+
     /// <summary>
     /// Reads one display's hue, saturation and temperature from the driver into the shared value
     /// holders, and pushes changes back in a single set call per apply.
@@ -26,48 +27,48 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime
         /// it to pick Current or Requested.
         /// </summary>
         private ApplyMode applyMode;
-        private readonly ADL._int_ Hue_Current;
-        private readonly ADL._int_ Hue_Default;
-        private readonly ADL._int_ Hue_MaxValue;
-        private readonly ADL._int_ Hue_MinValue;
-        private readonly ADL._int_ Hue_Step;
-        private readonly ADL._bool_ Hue_Adjustable;
-        private readonly ADL._int_ Saturation_Current;
-        private readonly ADL._int_ Saturation_Default;
-        private readonly ADL._int_ Saturation_MaxValue;
-        private readonly ADL._int_ Saturation_MinValue;
-        private readonly ADL._int_ Saturation_Step;
-        private readonly ADL._bool_ Saturation_Adjustable;
-        private readonly ADL._int_ Temperature_Current;
-        private readonly ADL._int_ Temperature_Default;
-        private readonly ADL._int_ Temperature_MaxValue;
-        private readonly ADL._int_ Temperature_MinValue;
-        private readonly ADL._int_ Temperature_Step;
-        private readonly ADL._bool_ Temperature_Adjustable;
-        private readonly ADL._Usability_ ColorCorrectionUsability;
+        private readonly ADL.Secured<int, ADL.Value_int> Hue_Current;
+        private readonly ADL.Secured<int, ADL.Value_int> Hue_Default;
+        private readonly ADL.Secured<int, ADL.Value_int> Hue_MaxValue;
+        private readonly ADL.Secured<int, ADL.Value_int> Hue_MinValue;
+        private readonly ADL.Secured<int, ADL.Value_int> Hue_Step;
+        private readonly ADL.Secured<bool, ADL.Value_bool> Hue_Adjustable;
+        private readonly ADL.Secured<int, ADL.Value_int> Saturation_Current;
+        private readonly ADL.Secured<int, ADL.Value_int> Saturation_Default;
+        private readonly ADL.Secured<int, ADL.Value_int> Saturation_MaxValue;
+        private readonly ADL.Secured<int, ADL.Value_int> Saturation_MinValue;
+        private readonly ADL.Secured<int, ADL.Value_int> Saturation_Step;
+        private readonly ADL.Secured<bool, ADL.Value_bool> Saturation_Adjustable;
+        private readonly ADL.Secured<int, ADL.Value_int> Temperature_Current;
+        private readonly ADL.Secured<int, ADL.Value_int> Temperature_Default;
+        private readonly ADL.Secured<int, ADL.Value_int> Temperature_MaxValue;
+        private readonly ADL.Secured<int, ADL.Value_int> Temperature_MinValue;
+        private readonly ADL.Secured<int, ADL.Value_int> Temperature_Step;
+        private readonly ADL.Secured<bool, ADL.Value_bool> Temperature_Adjustable;
+        private readonly ADL.Secured<ADL.Usability, ADL.Value_Usability> ColorCorrectionUsability;
         private DEMA.IDEMDeviceCommon2Settings_0601 iDEMDeviceCommon2Settings;
 
         public DeviceProperty2ColourCorrectionController(
             DEMA.IDEMDeviceCommon2Settings_0601 _iDEMDeviceCommon2Settings,
-            ADL._int_ hueCurrent_,
-            ADL._int_ hueDefault_,
-            ADL._int_ hueMaxValue_,
-            ADL._int_ hueMinValue_,
-            ADL._int_ hueStep_,
-            ADL._bool_ hueAdjustable_,
-            ADL._int_ saturationCurrent_,
-            ADL._int_ saturationDefault_,
-            ADL._int_ saturationMaxValue_,
-            ADL._int_ saturationMinValue_,
-            ADL._int_ saturationStep_,
-            ADL._bool_ saturationAdjustable_,
-            ADL._int_ temperatureCurrent_,
-            ADL._int_ temperatureDefault_,
-            ADL._int_ temperatureMaxValue_,
-            ADL._int_ temperatureMinValue_,
-            ADL._int_ temperatureStep_,
-            ADL._bool_ temperatureAdjustable_,
-            ADL._Usability_ colorCorrectionUsability_)
+            ADL.Secured<int, ADL.Value_int> hueCurrent_,
+            ADL.Secured<int, ADL.Value_int> hueDefault_,
+            ADL.Secured<int, ADL.Value_int> hueMaxValue_,
+            ADL.Secured<int, ADL.Value_int> hueMinValue_,
+            ADL.Secured<int, ADL.Value_int> hueStep_,
+            ADL.Secured<bool, ADL.Value_bool> hueAdjustable_,
+            ADL.Secured<int, ADL.Value_int> saturationCurrent_,
+            ADL.Secured<int, ADL.Value_int> saturationDefault_,
+            ADL.Secured<int, ADL.Value_int> saturationMaxValue_,
+            ADL.Secured<int, ADL.Value_int> saturationMinValue_,
+            ADL.Secured<int, ADL.Value_int> saturationStep_,
+            ADL.Secured<bool, ADL.Value_bool> saturationAdjustable_,
+            ADL.Secured<int, ADL.Value_int> temperatureCurrent_,
+            ADL.Secured<int, ADL.Value_int> temperatureDefault_,
+            ADL.Secured<int, ADL.Value_int> temperatureMaxValue_,
+            ADL.Secured<int, ADL.Value_int> temperatureMinValue_,
+            ADL.Secured<int, ADL.Value_int> temperatureStep_,
+            ADL.Secured<bool, ADL.Value_bool> temperatureAdjustable_,
+            ADL.Secured<ADL.Usability, ADL.Value_Usability> colorCorrectionUsability_)
         {
             iDEMDeviceCommon2Settings = _iDEMDeviceCommon2Settings;
             Hue_Current = hueCurrent_;
@@ -124,11 +125,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime
                 // Defaults are written before the state check. If the display is hidden or the
                 // driver query fails, the defaults are still 0/100/100 and the other holders keep
                 // their earlier values.
-                Hue_Default.W = 0;
-                Temperature_Default.W = 100;
-                Saturation_Default.W = 100;
+                Hue_Default.SetValue(0);
+                Temperature_Default.SetValue(100);
+                Saturation_Default.SetValue(100);
 
-                if (DP2.DeviceProperty2State.TargetIsShownAndDesktopIsVisible == sDeviceProperty2_.DeviceInfo.DisplayState)
+                if (DP2.DeviceProperty2State.Connected == sDeviceProperty2_.DeviceInfo.DisplayState)
                 {
                     DEMA.DeviceCommon2InfoStruct localDeviceCommon2Info = new DEMA.DeviceCommon2InfoStruct();
 
@@ -145,34 +146,34 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime
                         ADL.Usability usability = new ADL.Usability();
                         usability.Supported = false;
                         usability.Available = false;
-                        ColorCorrectionUsability.W = usability;
+                        ColorCorrectionUsability.SetValue(usability);
                         return;
                     }
                     // assign the display data to the display
-                    Hue_Adjustable.W = localDeviceCommon2Info.Hue.Adjustable;
-                    Hue_MinValue.W = localDeviceCommon2Info.Hue.MinValue;
-                    Hue_MaxValue.W = localDeviceCommon2Info.Hue.MaxValue;
-                    Hue_Step.W = localDeviceCommon2Info.Hue.Step;
-                    Hue_Current.W = localDeviceCommon2Info.Hue.CurrentValue;
-                    Hue_Default.W = localDeviceCommon2Info.Hue.DefaultValue;
-                    Saturation_Adjustable.W = localDeviceCommon2Info.Saturation.Adjustable;
-                    Saturation_MinValue.W = localDeviceCommon2Info.Saturation.MinValue;
-                    Saturation_MaxValue.W = localDeviceCommon2Info.Saturation.MaxValue;
-                    Saturation_Step.W = localDeviceCommon2Info.Saturation.Step;
-                    Saturation_Current.W = localDeviceCommon2Info.Saturation.CurrentValue;
-                    Saturation_Default.W = localDeviceCommon2Info.Saturation.DefaultValue;
-                    Temperature_Adjustable.W = localDeviceCommon2Info.Temperature.Adjustable;
-                    Temperature_MinValue.W = localDeviceCommon2Info.Temperature.MinValue;
-                    Temperature_MaxValue.W = localDeviceCommon2Info.Temperature.MaxValue;
-                    Temperature_Step.W = localDeviceCommon2Info.Temperature.Step;
-                    Temperature_Current.W = localDeviceCommon2Info.Temperature.CurrentValue;
-                    Temperature_Default.W = localDeviceCommon2Info.Temperature.DefaultValue;
+                    Hue_Adjustable.SetValue(localDeviceCommon2Info.Hue.Adjustable);
+                    Hue_MinValue.SetValue(localDeviceCommon2Info.Hue.MinValue);
+                    Hue_MaxValue.SetValue(localDeviceCommon2Info.Hue.MaxValue);
+                    Hue_Step.SetValue(localDeviceCommon2Info.Hue.Step);
+                    Hue_Current.SetValue(localDeviceCommon2Info.Hue.CurrentValue);
+                    Hue_Default.SetValue(localDeviceCommon2Info.Hue.DefaultValue);
+                    Saturation_Adjustable.SetValue(localDeviceCommon2Info.Saturation.Adjustable);
+                    Saturation_MinValue.SetValue(localDeviceCommon2Info.Saturation.MinValue);
+                    Saturation_MaxValue.SetValue(localDeviceCommon2Info.Saturation.MaxValue);
+                    Saturation_Step.SetValue(localDeviceCommon2Info.Saturation.Step);
+                    Saturation_Current.SetValue(localDeviceCommon2Info.Saturation.CurrentValue);
+                    Saturation_Default.SetValue(localDeviceCommon2Info.Saturation.DefaultValue);
+                    Temperature_Adjustable.SetValue(localDeviceCommon2Info.Temperature.Adjustable);
+                    Temperature_MinValue.SetValue(localDeviceCommon2Info.Temperature.MinValue);
+                    Temperature_MaxValue.SetValue(localDeviceCommon2Info.Temperature.MaxValue);
+                    Temperature_Step.SetValue(localDeviceCommon2Info.Temperature.Step);
+                    Temperature_Current.SetValue(localDeviceCommon2Info.Temperature.CurrentValue);
+                    Temperature_Default.SetValue(localDeviceCommon2Info.Temperature.DefaultValue);
                     ADL.Usability colorCorrectionUsability = new ADL.Usability();
                     colorCorrectionUsability.Supported = true;
                     colorCorrectionUsability.Available = true;
                     // Usability is set to supported only after every field has been copied, so a
                     // throw partway through leaves it unchanged.
-                    ColorCorrectionUsability.W = colorCorrectionUsability;
+                    ColorCorrectionUsability.SetValue(colorCorrectionUsability);
                 }
             }
             catch (Exception exception)
@@ -198,21 +199,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime
             if (sDeviceProperty2_.ColourCorrection.HueControl.Current !=
                 sDeviceProperty2_.ColourCorrection.HueControl.Requested)
             {
-                Hue_Current.W = sDeviceProperty2_.ColourCorrection.HueControl.Requested;
+                Hue_Current.SetValue(sDeviceProperty2_.ColourCorrection.HueControl.Requested);
                 ApplyHue(sDeviceProperty2_, ref localDeviceCommon2info);
                 applySettings = true;
             }
             if (sDeviceProperty2_.ColourCorrection.SaturationControl.Current !=
                 sDeviceProperty2_.ColourCorrection.SaturationControl.Requested)
             {
-                Saturation_Current.W = sDeviceProperty2_.ColourCorrection.SaturationControl.Requested;
+                Saturation_Current.SetValue(sDeviceProperty2_.ColourCorrection.SaturationControl.Requested);
                 ApplySaturation(sDeviceProperty2_, ref localDeviceCommon2info);
                 applySettings = true;
             }
             if (sDeviceProperty2_.ColourCorrection.TemperatureControl.Current !=
                 sDeviceProperty2_.ColourCorrection.TemperatureControl.Requested)
             {
-                Temperature_Current.W = sDeviceProperty2_.ColourCorrection.TemperatureControl.Requested;
+                Temperature_Current.SetValue(sDeviceProperty2_.ColourCorrection.TemperatureControl.Requested);
                 ApplyTemperature(sDeviceProperty2_, ref localDeviceCommon2info);
                 applySettings = true;
             }
