@@ -243,10 +243,15 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
-        /// <summary>The display adjustments the digital flat panel and the TV take: underscan percentages and whether underscan is automatic.</summary>
+        /// <summary>The display adjustments: brightness and contrast of every display; underscan percentages and whether underscan is automatic of the digital flat panel and the TV.</summary>
         static bool AdjustRange(Display display, int featureId, out AdjustmentDataStruct range)
         {
             range = new AdjustmentDataStruct();
+            if (featureId == (int)ATOG_COMMON_ADJUST_PARAMETERS.FC_BRIGHTNESS || featureId == (int)ATOG_COMMON_ADJUST_PARAMETERS.FC_CONTRAST)
+            {
+                range = Adjustment(-100, 100, 1, 0);
+                return true;
+            }
             if (display.Kind == DisplayKind.Crt)
             {
                 return false;

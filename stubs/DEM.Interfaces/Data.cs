@@ -26,6 +26,8 @@ namespace VELVIVEX.DEM.Graphics
         FC_UNDERSCAN_PERCENTAGE = 1,
         FC_NATIVE_UNDERSCAN_PERCENTAGE = 2,
         FC_NATIVE_UNDERSCAN_SETTINGS = 3,
+        FC_BRIGHTNESS = 4,
+        FC_CONTRAST = 5,
     }
 
     /// <summary>Bus the adapter sits on (PRIRETIAAdapterInfoDataStruct.BusType).</summary>
