@@ -33,9 +33,9 @@ namespace VELVIVEX.ADL
         public static ADL_Display_Value_Get_Delegate ADL_DFP_BaseAudioSupport_Get = (int a, int d, ref int v) => DfpFeatureGet(a, d, ADL_FALSE, out v);
         public static ADL_Display_Value_Get_Delegate ADL_DFP_MVPUAnalogSupport_Get = (int a, int d, ref int v) => DfpFeatureGet(a, d, ADL_FALSE, out v);
 
-        // The simulated displays cannot be split into several logical displays.
-        public static ADL_Display_SplitDisplay_Get_Delegate ADL_Display_SplitDisplay_Get;
-        public static ADL_Display_SplitDisplay_Set_Delegate ADL_Display_SplitDisplay_Set;
+        // The digital flat panel can be split (ADL.DeviceProperty.cs).
+        public static ADL_Display_SplitDisplay_Get_Delegate ADL_Display_SplitDisplay_Get = SplitDisplayGet;
+        public static ADL_Display_SplitDisplay_Set_Delegate ADL_Display_SplitDisplay_Set = SplitDisplaySet;
 
         // ADLDisplayInfo.DisplayType and DisplayOutputType values.
         private const int DisplayTypeMonitor = 0;
