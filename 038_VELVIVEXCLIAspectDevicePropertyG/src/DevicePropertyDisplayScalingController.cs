@@ -7,10 +7,11 @@ using VELVIVEX.DEM.Graphics;
 namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
 {
     /// <summary>
-    /// Keeps the customized-settings display option in sync with the driver for one display. Reads
-    /// go through ParseCustomizedSettings; writes go through SetDisplayOptionFeatureSettings with
-    /// CUSTSETTINGS_ID. When NullDriver is set, driver calls are skipped but the Secured values and
-    /// feature data are still updated.
+    /// Keeps the customized-settings display option and the underscan percentage in sync with the
+    /// driver for one display. Reads go through ParseCustomizedSettings and ParseUnderscanScaling;
+    /// writes go through SetDisplayOptionFeatureSettings with CUSTSETTINGS_ID and
+    /// SetDisplayAdjustFeatureSettings with UNDERSCAN_ID. When NullDriver is set, driver calls are
+    /// skipped but the Secured values and feature data are still updated.
     /// </summary>
     public sealed class DevicePropertyDisplayScalingController
     {
@@ -19,6 +20,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
         /// and writes address the same display option.
         /// </summary>
         private const int CUSTSETTINGS_ID = 7;
+
+        /// <summary>
+        /// The display adjustment that holds the underscan percentage.
+        /// </summary>
+        private const int UNDERSCAN_ID = (int)ATOG_COMMON_ADJUST_PARAMETERS.FC_UNDERSCAN_PERCENTAGE;
 
         /// <summary>
         /// Set by Apply, ApplyTempSettings and SubmitCurrentValue before they run.
@@ -130,8 +136,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                 LogMessages.ReportNullArgumentAndThrowException("iDeviceInfo");
             }
             DeviceInfo deviceInfo = iDeviceInfo.GetDeviceInfo;
-            // Read but not used. Only the customized-settings feature is parsed.
-            UnderscanScaling_Feature underscanScaling = (iDeviceInfo as ISUnderscanScaling).GetUnderscanScaling;
             // The "as" casts give null when iDeviceInfo lacks the interface. The dereference then
             // throws before the try block, so the exception is not logged here.
             CustomizedSettings_Feature customizedSettings = (iDeviceInfo as ISCustomizedSettings).GetCustomizedSettings;
@@ -141,6 +145,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
             try
             {
                 ParseCustomizedSettings(customizedSettings, deviceInfo);
+                ParseUnderscanScaling(deviceInfo);
             }
             catch (Exception e)
             {
@@ -188,6 +193,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                     }
 
                     // Stays false if any step above throws, since the exception is caught below.
+                    valueWasChanged = true;
+                }
+
+                UnderscanScaling_Feature underscanScaling = (iDeviceInfo as ISUnderscanScaling).GetUnderscanScaling;
+                if (!underscanScaling.UnderscanScaling.Current.Equals(underscanScaling.UnderscanScaling.Requested))
+                {
+                    UnderscanScaling_Current.SetValue(underscanScaling.UnderscanScaling.Requested);
+                    if (!this.NullDriver)
+                    {
+                        this.iDEMDeviceCommon3Settings.SetDisplayAdjustFeatureSettings(deviceInfo.ActualAdapterIndex, deviceInfo.ControllerIndex, deviceInfo.DisplayIndex, UNDERSCAN_ID, underscanScaling.UnderscanScaling.Requested.UnderscanCurrent, true);
+                    }
                     valueWasChanged = true;
                 }
             }
@@ -278,6 +294,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                     customizedSettings.Control.Requested = customizedSettings.Control.Current;
                     valueWasChanged = true;
                 }
+
+                UnderscanScaling_Control underscan = (iDeviceInfo as ISUnderscanScaling).GetUnderscanScaling.UnderscanScaling;
+                if (!underscan.Requested.Equals(underscan.Current))
+                {
+                    underscan.Requested = underscan.Current;
+                    valueWasChanged = true;
+                }
             }
             catch (Exception e)
             {
@@ -306,6 +329,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                     customizedSettings.Control.Requested = customizedSettings.Control.Default;
                     valueWasChanged = true;
                 }
+
+                UnderscanScaling_Feature underscan = (iDeviceInfo as ISUnderscanScaling).GetUnderscanScaling;
+                if (underscan.Usability.Accessible != Privilege.Nobody && !underscan.UnderscanScaling.Requested.Equals(underscan.UnderscanScaling.Default))
+                {
+                    underscan.UnderscanScaling.Requested = underscan.UnderscanScaling.Default;
+                    valueWasChanged = true;
+                }
             }
             catch (Exception e)
             {
@@ -331,6 +361,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                 if (customizedSettingsServer.Control.Requested != customizedSettingsClient.Control.Requested)
                 {
                     customizedSettingsServer.Control.Requested = customizedSettingsClient.Control.Requested;
+                    valueWasChanged = true;
+                }
+
+                UnderscanScaling_Control underscanServer = (iServerDeviceInfo as ISUnderscanScaling).GetUnderscanScaling.UnderscanScaling;
+                UnderscanScaling_Control underscanClient = (iClientDeviceInfo as ISUnderscanScaling).GetUnderscanScaling.UnderscanScaling;
+                if (!underscanServer.Requested.Equals(underscanClient.Requested))
+                {
+                    underscanServer.Requested = underscanClient.Requested;
                     valueWasChanged = true;
                 }
             }
@@ -365,6 +403,28 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                 valueWasChanged = true;
             }
             return (valueWasChanged);
+        }
+
+        /// <summary>
+        /// Reads the underscan percentage of a connected display: its range, step, current and
+        /// default value. A failed read marks it unsupported and keeps the values.
+        /// </summary>
+        private void ParseUnderscanScaling(DeviceInfo deviceInfo)
+        {
+            Usability usability = UnderscanScalingUsability.Value.Value;
+            if (DevicePropertyState.Enabled == deviceInfo.DisplayState && iDEMDeviceCommon3Settings != null && !this.NullDriver)
+            {
+                DisplayAdjustDataStruct data = new DisplayAdjustDataStruct();
+                int status = iDEMDeviceCommon3Settings.GetDisplayAdjustFeatureSettings(deviceInfo.ActualAdapterIndex, deviceInfo.ControllerIndex, deviceInfo.DisplayIndex, UNDERSCAN_ID, ref data);
+                usability.Supported = (0 == status) && data.Support;
+                usability.Available = (0 == status) && !data.FeatureTemporyNotFunction;
+                if (0 == status)
+                {
+                    UnderscanScaling_Current.SetValue(new UnderscanScaling(data.Support, data.MaxValue, data.MinValue, data.CurrentValue, data.Step));
+                    UnderscanScaling_Default.SetValue(new UnderscanScaling(data.Support, data.MaxValue, data.MinValue, data.DefaultValue, data.Step));
+                }
+            }
+            UnderscanScalingUsability.SetValue(usability);
         }
 
         private void ParseCustomizedSettings(CustomizedSettings_Feature CustomizedSettings, DeviceInfo deviceInfo)

@@ -1,6 +1,9 @@
-// Stand-in for the split display functions of the vendor's display library VELVIVEX.ADL (see ADL.cs):
-// the digital flat panel can be split into the two halves of its one split mode (mode value 1); its
-// state and mode are kept with the display, the other displays report no split support.
+// Stand-in for the GPU scaling and split display functions of the vendor's display library VELVIVEX.ADL
+// (see ADL.cs). GPU scaling of the flat panel behaves as the driver of Windows 8 and later: full panel
+// (image expansion), kept aspect ratio and centred are one choice, so turning image expansion on drops
+// the kept aspect ratio and keeping the aspect ratio turns expansion on. The digital flat panel can be
+// split into the two halves of its one split mode (mode value 1); its state and mode are kept with the
+// display, the other displays report no split support.
 namespace VELVIVEX.ADL
 {
     using System;
@@ -15,6 +18,18 @@ namespace VELVIVEX.ADL
         private const int SplitCapsMode = 4;
         // ADLSplitDisplayType.SplitDisplayTypeValue of a split panel: its halves are stretched (expansion).
         private const int SplitTypeExpansion = 1;
+
+        private static int ImageExpansionSet(int adapterIndex, int displayIndex, int value)
+        {
+            int status = ScalingSet(adapterIndex, displayIndex, "ImageExpansion", value);
+            return status == Result.ADL_OK && value == ADL_TRUE ? ScalingSet(adapterIndex, displayIndex, "PreservedAspectRatio", ADL_FALSE) : status;
+        }
+
+        private static int PreservedAspectRatioSet(int adapterIndex, int displayIndex, int value)
+        {
+            int status = ScalingSet(adapterIndex, displayIndex, "PreservedAspectRatio", value);
+            return status == Result.ADL_OK && value == ADL_TRUE ? ScalingSet(adapterIndex, displayIndex, "ImageExpansion", ADL_TRUE) : status;
+        }
 
         private static int SplitDisplayGet(int adapterIndex, ADLDisplayID displayID, ref ADLSplitDisplayCaps caps, ref ADLSplitDisplayState state,
             ref ADLSplitDisplayMode mode, ref ADLSplitDisplayType type, ref int numSiblingTypes, out IntPtr siblingTypes,

@@ -17,9 +17,9 @@ namespace VELVIVEX.ADL
         public static ADL_Display_PossibleMode_Get_Delegate ADL_Display_PossibleMode_Get = PossibleModeGet;
         public static ADL_Display_PossibleMapping_Get_Delegate ADL_Display_PossibleMapping_Get = PossibleMappingGet;
         public static ADL_Display_ImageExpansion_Get_Delegate ADL_Display_ImageExpansion_Get = (int a, int d, ref int s, ref int c, ref int f) => ScalingGet(a, d, "ImageExpansion", out s, out c, out f);
-        public static ADL_Display_Value_Set_Delegate ADL_Display_ImageExpansion_Set = (a, d, v) => ScalingSet(a, d, "ImageExpansion", v);
+        public static ADL_Display_Value_Set_Delegate ADL_Display_ImageExpansion_Set = ImageExpansionSet;
         public static ADL_Display_PreservedAspectRatio_Get_Delegate ADL_Display_PreservedAspectRatio_Get = (int a, int d, ref int s, ref int c, ref int f) => ScalingGet(a, d, "PreservedAspectRatio", out s, out c, out f);
-        public static ADL_Display_Value_Set_Delegate ADL_Display_PreservedAspectRatio_Set = (a, d, v) => ScalingSet(a, d, "PreservedAspectRatio", v);
+        public static ADL_Display_Value_Set_Delegate ADL_Display_PreservedAspectRatio_Set = PreservedAspectRatioSet;
         public static ADL_Display_Value_Get_Delegate ADL_Display_ForcibleDisplay_Get = ForcibleGet;
         public static ADL_Display_Value_Set_Delegate ADL_Display_ForcibleDisplay_Set = ForcibleSet;
         public static ADL_Display_Property_Delegate ADL_Display_Property_Get = PropertyGet;
