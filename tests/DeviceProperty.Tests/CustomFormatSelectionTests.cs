@@ -74,6 +74,32 @@ namespace VELVIVEX.DeviceProperty.Tests
             }
         }
 
+        /// <summary>The second-generation pages' check of a format; this one takes every one.</summary>
+        private sealed class SharedValidator : CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.ICustomFormatValidator
+        {
+            public bool IsCustomFormatValid(CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.CustomModeInfo mode)
+            {
+                return true;
+            }
+        }
+
+        [Fact]
+        public void The_Dashboard_Shared_factory_hands_out_the_same_dialog_in_its_own_form()
+        {
+            var args = new CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.CustomFormatSelectionDialogArgs("CustomFormatSelectionTests");
+            args.CurrentMode = new ModeInfo { XRes = 1920, YRes = 1080, RefreshRate = 30 };
+            args.MinWidth = 1728;
+            args.MinHeight = 972;
+            args.iCustomFormatValidator = new SharedValidator();
+            var dialog = CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.CustomFormatSelectionDialogFactory.NewICustomFormatSelectionDialog(args);
+            using ((Form)dialog)
+            {
+                Page.Raise(Page.Find<Button>((Form)dialog, "btnDecVert"), "OnClick", EventArgs.Empty);
+                Assert.Equal(1076u, dialog.GetAcceptedCustomFormat().ModeHeight);
+                Assert.Equal(1920u, dialog.GetAcceptedCustomFormat().BaseModeWidth);
+            }
+        }
+
         [Fact]
         public void The_warning_dialog_tells_whether_it_is_not_to_be_shown_again()
         {

@@ -18,7 +18,7 @@ namespace VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard
     /// Full-screen sizing dialog. The form covers the current mode and a panel inside it shows the
     /// candidate custom size, which the arrow buttons change in fixed steps.
     /// </summary>
-    internal sealed class CustomFormatSelectionDialogImpl : System.Windows.Forms.Form, ICustomFormatSelectionDialog
+    internal sealed partial class CustomFormatSelectionDialogImpl : System.Windows.Forms.Form, ICustomFormatSelectionDialog
     {
 
         private enum ChangeType

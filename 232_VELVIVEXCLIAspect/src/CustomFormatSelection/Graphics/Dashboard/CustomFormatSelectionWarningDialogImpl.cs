@@ -9,7 +9,7 @@ namespace VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard
     /// <summary>
     /// Modal warning box. HideMessage tells the caller whether the user asked not to see it again.
     /// </summary>
-    internal sealed class CustomFormatSelectionWarningDialogImpl : Form, ICustomFormatSelectionWarningDialog
+    internal sealed partial class CustomFormatSelectionWarningDialogImpl : Form, ICustomFormatSelectionWarningDialog
     {
         private Button btnOK;
         private CheckBox chbDismiss;
