@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
@@ -15,23 +14,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
     /// temperature sliders, and whether the colour temperature comes from the display's EDID or
     /// from the user. A slider's value is put to the device aspect when it is let go.
     /// </summary>
-    public sealed class DevicePropertyColourCorrectionForm : UserControl, IDBPageForm
+    public sealed class DevicePropertyColourCorrectionForm : DevicePropertyPageForm
     {
-        private const string FORM_NAME = "DevicePropertyColourCorrectionForm";
-
-        private readonly NotifyCCAA DeviceNotifyAspectValueChanges;
         private readonly ColourCorrectionComponents[] Components = new ColourCorrectionComponents[5];
-        private DBPageWinformHostViewModel myViewModel_;
-        private IDBAspect iDBAspect;
-        private SCCAA sCCAA;
         private ColourCorrection_Feature colourCorrection;
         private Usability colourAdjustments;
-        private DeviceInfo deviceInfo;
-        private bool NullDriver;
         private bool tempDisabled;
-        private bool showing;
-        private bool populating;
-        private bool disposed;
 
         private GroupBox groupBoxColourCorrection;
         private RadioButton rbTemperatureEDID;
@@ -40,11 +28,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         private Label labelDisconnected;
 
         public DevicePropertyColourCorrectionForm(DBPageWinformHostViewModel viewModel_)
+            : base(viewModel_)
         {
             InitializeComponent();
             ResourceManager.ApplyResources(this);
-            myViewModel_ = viewModel_;
-            DeviceNotifyAspectValueChanges = AspectValueChanges;
             foreach (ColourCorrectionType type in Enum.GetValues(typeof(ColourCorrectionType)))
             {
                 ColourCorrectionType channel = type;
@@ -60,39 +47,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             Hide();
         }
 
-        public void Show(IDBTreePage pageToShow)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (pageToShow == null) { LogMessages.ReportNullArgumentAndThrowException("pageToShow"); }
+        protected override GroupBox Settings { get { return groupBoxColourCorrection; } }
+        protected override GroupBox Disconnected { get { return gpBoxDisconnected; } }
 
-            iDBAspect = pageToShow.IDBAspect;
-            UpdateCachedValues(iDBAspect.SAspect);
-            NullDriver = sCCAA.NullDriver;
-            Show();
-            PopulateUI();
-            DBAspectConnect(iDBAspect);
-        }
-
-        public void Show(IDBTreePage pageToShow, IDBTreePage pageToHide)
+        public override void SetDefaults()
         {
-            Show(pageToShow);
-        }
-
-        public void Hide(IDBTreePage pageToHide)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (pageToHide == null) { LogMessages.ReportNullArgumentAndThrowException("pageToHide"); }
-            Reset();
-        }
-
-        public void Hide(IDBTreePage pageToHide, IDBTreePage pageToShow)
-        {
-            Hide(pageToHide);
-        }
-
-        public void SetDefaults()
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
             if (showing && colourCorrection != null && colourCorrection.Usability.Accessible != Privilege.Nobody)
             {
                 foreach (ColourCorrectionType type in Enum.GetValues(typeof(ColourCorrectionType)))
@@ -100,13 +59,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                     Setting(type).Requested = Setting(type).Default;
                 }
                 colourCorrection.TemperatureStateControl.Requested = colourCorrection.TemperatureStateControl.Default;
-                sCCAA.ICCAA.Put(sCCAA);
+                Put();
             }
-        }
-
-        public bool ShowDefault()
-        {
-            return true;
         }
 
         /// <summary>
@@ -133,58 +87,47 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             }
         }
 
-        private void UpdateCachedValues(SCCAA sCCAA_)
+        protected override void UpdateCachedValues(SCCAA sCCAA_)
         {
-            sCCAA = sCCAA_;
             ISColourCorrection iSColourCorrection = sCCAA_ as ISColourCorrection;
             colourCorrection = iSColourCorrection.GetColourCorrection;
             colourAdjustments = iSColourCorrection.GetColorAdjustmentsUsability;
-            deviceInfo = iSColourCorrection.GetDeviceInfo;
         }
 
-        private void PopulateUI()
+        protected override void ReleaseCachedValues()
         {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            populating = true;
-            try
+            colourCorrection = null;
+        }
+
+        protected override bool AtDefault()
+        {
+            return colourCorrection.AtDefault();
+        }
+
+        protected override void PopulateSettings()
+        {
+            TemperatureState_Control state = colourCorrection.TemperatureStateControl;
+            bool user = ColourTemperature.User == state.Requested;
+            foreach (ColourCorrectionType type in Enum.GetValues(typeof(ColourCorrectionType)))
             {
-                bool connected = NullDriver || DevicePropertyState.Enabled == deviceInfo.DisplayState;
-                ShowDisconnectedGroupBox(!connected);
-                if (connected)
+                Device2ColourCorrection_Control control = Setting(type);
+                bool adjustable = control.Adjustable && colourCorrection.Active && !tempDisabled;
+                if (ColourCorrectionType.Brightness == type || ColourCorrectionType.Contrast == type)
                 {
-                    TemperatureState_Control state = colourCorrection.TemperatureStateControl;
-                    bool user = ColourTemperature.User == state.Requested;
-                    foreach (ColourCorrectionType type in Enum.GetValues(typeof(ColourCorrectionType)))
-                    {
-                        Device2ColourCorrection_Control control = Setting(type);
-                        bool adjustable = control.Adjustable && colourCorrection.Active && !tempDisabled;
-                        if (ColourCorrectionType.Brightness == type || ColourCorrectionType.Contrast == type)
-                        {
-                            adjustable = adjustable && colourAdjustments.Active;
-                        }
-                        if (ColourCorrectionType.Temperature == type)
-                        {
-                            // The user's temperature counts only while the EDID one is not taken.
-                            adjustable = adjustable && user;
-                        }
-                        SetComponents(Components[(int)type], control);
-                        Components[(int)type].SetEnabled(adjustable);
-                    }
-                    rbTemperatureEDID.Checked = !user;
-                    rbTemperatureUser.Checked = user;
-                    rbTemperatureEDID.Enabled = state.EDIDSupported && !tempDisabled;
-                    rbTemperatureUser.Enabled = state.UserSupported && !tempDisabled;
+                    adjustable = adjustable && colourAdjustments.Active;
                 }
-                if (myViewModel_ != null)
+                if (ColourCorrectionType.Temperature == type)
                 {
-                    myViewModel_.Default_Button_IsEnabled = !colourCorrection.AtDefault();
+                    // The user's temperature counts only while the EDID one is not taken.
+                    adjustable = adjustable && user;
                 }
+                SetComponents(Components[(int)type], control);
+                Components[(int)type].SetEnabled(adjustable);
             }
-            catch (Exception ex)
-            {
-                LogMessages.Exception(ex);
-            }
-            populating = false;
+            rbTemperatureEDID.Checked = !user;
+            rbTemperatureUser.Checked = user;
+            rbTemperatureEDID.Enabled = state.EDIDSupported && !tempDisabled;
+            rbTemperatureUser.Enabled = state.UserSupported && !tempDisabled;
         }
 
         /// <summary>
@@ -209,63 +152,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             c.textBox.Text = value.ToString();
         }
 
-        private void ShowDisconnectedGroupBox(bool show)
-        {
-            groupBoxColourCorrection.Visible = !show;
-            gpBoxDisconnected.Location = new Point(0, 0);
-            gpBoxDisconnected.Visible = show;
-            if (show)
-            {
-                gpBoxDisconnected.BringToFront();
-            }
-        }
-
-        private void Reset()
-        {
-            Hide();
-            colourCorrection = null;
-            deviceInfo = null;
-            sCCAA = null;
-            IDBAspect holdAspect = iDBAspect;
-            iDBAspect = null;
-            if (showing) { DBAspectDisconnect(holdAspect); }
-        }
-
-        private void DBAspectConnect(IDBAspect myIDBAspect)
-        {
-            if (myIDBAspect == null) { LogMessages.ReportNullArgumentAndThrowException("myIDBAspect"); }
-            if (showing)
-            {
-                LogMessages.ReportErrorAndThrowException("Attempted to connect more than once");
-            }
-            showing = true;
-            myIDBAspect.ValueChanges += DeviceNotifyAspectValueChanges;
-        }
-
-        private void DBAspectDisconnect(IDBAspect myIDBAspect)
-        {
-            if (myIDBAspect == null) { LogMessages.ReportNullArgumentAndThrowException("myIDBAspect"); }
-            showing = false;
-            myIDBAspect.ValueChanges -= DeviceNotifyAspectValueChanges;
-        }
-
-        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (!(newSCCAA is SAspect)) { LogMessages.ReportNullArgumentAndThrowException("newSAspect"); }
-
-            // Older or repeated states are dropped, so a late notification cannot undo a newer one.
-            if (showing && newSCCAA.IsNewerThan(sCCAA))
-            {
-                UpdateCachedValues(newSCCAA);
-                if (iDBAspect != null)
-                {
-                    iDBAspect.SAspect = newSCCAA as SAspect;
-                }
-                PopulateUI();
-            }
-        }
-
         private void ShowValue(ColourCorrectionType type, int value)
         {
             ColourCorrectionComponents c = Components[(int)type];
@@ -278,7 +164,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             if (!populating && colourCorrection != null && Setting(type).Requested != value)
             {
                 Setting(type).Requested = value;
-                sCCAA.ICCAA.Put(sCCAA);
+                Put();
             }
         }
 
@@ -302,7 +188,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             if (colourCorrection != null && Setting(type).Requested != Setting(type).Current)
             {
                 Setting(type).Requested = Setting(type).Current;
-                sCCAA.ICCAA.Put(sCCAA);
+                Put();
             }
         }
 
@@ -311,26 +197,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             if (!populating && colourCorrection != null)
             {
                 colourCorrection.TemperatureStateControl.Requested = rbTemperatureEDID.Checked ? ColourTemperature.EDID : ColourTemperature.User;
-                sCCAA.ICCAA.Put(sCCAA);
-            }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (!disposed)
-            {
-                disposed = true;
-                try
-                {
-                    if (disposing)
-                    {
-                        Reset();
-                    }
-                }
-                finally
-                {
-                    base.Dispose(disposing);
-                }
+                Put();
             }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
@@ -14,20 +13,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
     /// The LCD overdrive page of a flat panel: overdrive on or off and its calibration. Each change
     /// is put to the device aspect at once.
     /// </summary>
-    public sealed class DevicePropertyLcdOverdriveForm : UserControl, IDBPageForm
+    public sealed class DevicePropertyLcdOverdriveForm : DevicePropertyPageForm
     {
-        private const string FORM_NAME = "DevicePropertyLcdOverdriveForm";
-
-        private readonly NotifyCCAA DeviceNotifyAspectValueChanges;
-        private DBPageWinformHostViewModel myViewModel_;
-        private IDBAspect iDBAspect;
-        private SCCAA sCCAA;
         private LcdOverdrive_Feature lcdOverdrive;
-        private DeviceInfo deviceInfo;
-        private bool NullDriver;
-        private bool showing;
-        private bool populating;
-        private bool disposed;
 
         private GroupBox groupBoxLcdOverdrive;
         private Label lblDisplayName;
@@ -44,11 +32,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         public string DisplayName { get; set; }
 
         public DevicePropertyLcdOverdriveForm(DBPageWinformHostViewModel viewModel_)
+            : base(viewModel_)
         {
             InitializeComponent();
             ResourceManager.ApplyResources(this);
-            myViewModel_ = viewModel_;
-            DeviceNotifyAspectValueChanges = AspectValueChanges;
             cbEnableLcdOverdrive.Click += cbEnableLcdOverdrive_Click;
             trackBarCalibration.Scroll += trackBarCalibration_Scroll;
             trackBarCalibration.MouseUp += trackBarCalibration_Changed;
@@ -56,51 +43,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             Hide();
         }
 
-        public void Show(IDBTreePage pageToShow)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (pageToShow == null) { LogMessages.ReportNullArgumentAndThrowException("pageToShow"); }
+        protected override GroupBox Settings { get { return groupBoxLcdOverdrive; } }
+        protected override GroupBox Disconnected { get { return gpBoxDisconnected; } }
 
-            iDBAspect = pageToShow.IDBAspect;
-            UpdateCachedValues(iDBAspect.SAspect);
-            NullDriver = sCCAA.NullDriver;
-            lblDisplayName.Text = DisplayName;
-            Show();
-            PopulateUI();
-            DBAspectConnect(iDBAspect);
-        }
-
-        public void Show(IDBTreePage pageToShow, IDBTreePage pageToHide)
+        public override void SetDefaults()
         {
-            Show(pageToShow);
-        }
-
-        public void Hide(IDBTreePage pageToHide)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (pageToHide == null) { LogMessages.ReportNullArgumentAndThrowException("pageToHide"); }
-            Reset();
-        }
-
-        public void Hide(IDBTreePage pageToHide, IDBTreePage pageToShow)
-        {
-            Hide(pageToHide);
-        }
-
-        public void SetDefaults()
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
             if (showing && lcdOverdrive != null && lcdOverdrive.Usability.Accessible != Privilege.Nobody)
             {
                 lcdOverdrive.EnabledControl.Requested = lcdOverdrive.EnabledControl.Default;
                 lcdOverdrive.CalibrationControl.Requested = lcdOverdrive.CalibrationControl.Default;
-                sCCAA.ICCAA.Put(sCCAA);
+                Put();
             }
-        }
-
-        public bool ShowDefault()
-        {
-            return true;
         }
 
         /// <summary>
@@ -111,101 +64,34 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             Reset();
         }
 
-        private void UpdateCachedValues(SCCAA sCCAA_)
+        protected override void UpdateCachedValues(SCCAA sCCAA_)
         {
-            sCCAA = sCCAA_;
             lcdOverdrive = (sCCAA_ as ISLcdOverdrive).GetLcdOverdrive;
-            deviceInfo = (sCCAA_ as ISLcdOverdrive).GetDeviceInfo;
         }
 
-        private void PopulateUI()
+        protected override void ReleaseCachedValues()
         {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            populating = true;
-            try
-            {
-                bool connected = NullDriver || DevicePropertyState.Enabled == deviceInfo.DisplayState;
-                ShowDisconnectedGroupBox(!connected);
-                if (connected)
-                {
-                    groupBoxLcdOverdrive.Enabled = lcdOverdrive.Active;
-                    cbEnableLcdOverdrive.Checked = lcdOverdrive.EnabledControl.Requested;
-
-                    LcdOverdriveCalibration_Control calibration = lcdOverdrive.CalibrationControl;
-                    // The range before the value, which the track bar checks against it.
-                    trackBarCalibration.SetRange(calibration.Device_MIN_VALUE, calibration.Device_MAX_VALUE);
-                    trackBarCalibration.SmallChange = Math.Max(1, calibration.Step);
-                    trackBarCalibration.Value = Math.Min(Math.Max(calibration.Requested, calibration.Device_MIN_VALUE), calibration.Device_MAX_VALUE);
-                    trackBarCalibration.Enabled = lcdOverdrive.EnabledControl.Requested;
-                    lblCalibrationValue.Text = trackBarCalibration.Value.ToString();
-                }
-                if (myViewModel_ != null)
-                {
-                    myViewModel_.Default_Button_IsEnabled = !lcdOverdrive.AtDefault();
-                }
-            }
-            catch (Exception ex)
-            {
-                LogMessages.Exception(ex);
-            }
-            populating = false;
-        }
-
-        private void ShowDisconnectedGroupBox(bool show)
-        {
-            groupBoxLcdOverdrive.Visible = !show;
-            gpBoxDisconnected.Location = new Point(0, 0);
-            gpBoxDisconnected.Visible = show;
-            if (show)
-            {
-                gpBoxDisconnected.BringToFront();
-            }
-        }
-
-        private void Reset()
-        {
-            Hide();
             lcdOverdrive = null;
-            deviceInfo = null;
-            sCCAA = null;
-            IDBAspect holdAspect = iDBAspect;
-            iDBAspect = null;
-            if (showing) { DBAspectDisconnect(holdAspect); }
         }
 
-        private void DBAspectConnect(IDBAspect myIDBAspect)
+        protected override bool AtDefault()
         {
-            if (myIDBAspect == null) { LogMessages.ReportNullArgumentAndThrowException("myIDBAspect"); }
-            if (showing)
-            {
-                LogMessages.ReportErrorAndThrowException("Attempted to connect more than once");
-            }
-            showing = true;
-            myIDBAspect.ValueChanges += DeviceNotifyAspectValueChanges;
+            return lcdOverdrive.AtDefault();
         }
 
-        private void DBAspectDisconnect(IDBAspect myIDBAspect)
+        protected override void PopulateSettings()
         {
-            if (myIDBAspect == null) { LogMessages.ReportNullArgumentAndThrowException("myIDBAspect"); }
-            showing = false;
-            myIDBAspect.ValueChanges -= DeviceNotifyAspectValueChanges;
-        }
+            lblDisplayName.Text = DisplayName;
+            groupBoxLcdOverdrive.Enabled = lcdOverdrive.Active;
+            cbEnableLcdOverdrive.Checked = lcdOverdrive.EnabledControl.Requested;
 
-        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (!(newSCCAA is SAspect)) { LogMessages.ReportNullArgumentAndThrowException("newSAspect"); }
-
-            // Older or repeated states are dropped, so a late notification cannot undo a newer one.
-            if (showing && newSCCAA.IsNewerThan(sCCAA))
-            {
-                UpdateCachedValues(newSCCAA);
-                if (iDBAspect != null)
-                {
-                    iDBAspect.SAspect = newSCCAA as SAspect;
-                }
-                PopulateUI();
-            }
+            LcdOverdriveCalibration_Control calibration = lcdOverdrive.CalibrationControl;
+            // The range before the value, which the track bar checks against it.
+            trackBarCalibration.SetRange(calibration.Device_MIN_VALUE, calibration.Device_MAX_VALUE);
+            trackBarCalibration.SmallChange = Math.Max(1, calibration.Step);
+            trackBarCalibration.Value = Math.Min(Math.Max(calibration.Requested, calibration.Device_MIN_VALUE), calibration.Device_MAX_VALUE);
+            trackBarCalibration.Enabled = lcdOverdrive.EnabledControl.Requested;
+            lblCalibrationValue.Text = trackBarCalibration.Value.ToString();
         }
 
         private void cbEnableLcdOverdrive_Click(object sender, EventArgs e)
@@ -213,7 +99,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             if (lcdOverdrive != null)
             {
                 lcdOverdrive.EnabledControl.Requested = cbEnableLcdOverdrive.Checked;
-                sCCAA.ICCAA.Put(sCCAA);
+                Put();
             }
         }
 
@@ -230,26 +116,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             if (!populating && lcdOverdrive != null && lcdOverdrive.CalibrationControl.Requested != trackBarCalibration.Value)
             {
                 lcdOverdrive.CalibrationControl.Requested = trackBarCalibration.Value;
-                sCCAA.ICCAA.Put(sCCAA);
-            }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (!disposed)
-            {
-                disposed = true;
-                try
-                {
-                    if (disposing)
-                    {
-                        Reset();
-                    }
-                }
-                finally
-                {
-                    base.Dispose(disposing);
-                }
+                Put();
             }
         }
 

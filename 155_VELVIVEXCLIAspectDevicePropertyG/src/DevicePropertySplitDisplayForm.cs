@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
@@ -15,20 +14,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
     /// The split display page of a display: whether the display is split into the halves of its
     /// split mode. The change is put to the device aspect at once and takes effect on Apply.
     /// </summary>
-    public sealed class DevicePropertySplitDisplayForm : UserControl, IDBPageForm
+    public sealed class DevicePropertySplitDisplayForm : DevicePropertyPageForm
     {
-        private const string FORM_NAME = "DevicePropertySplitDisplayForm";
-
-        private readonly NotifyCCAA DeviceNotifyAspectValueChanges;
-        private DBPageWinformHostViewModel myViewModel_;
-        private IDBAspect iDBAspect;
-        private SCCAA sCCAA;
         private SplitDisplayFeature splitDisplay;
-        private DeviceInfo deviceInfo;
-        private bool NullDriver;
-        private bool showing;
-        private bool populating;
-        private bool disposed;
 
         private GroupBox groupBoxSplitDisplay;
         private CheckBox cbEnableSplitDisplay;
@@ -37,150 +25,48 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
         private Label labelDisconnected;
 
         public DevicePropertySplitDisplayForm(DBPageWinformHostViewModel viewModel_)
+            : base(viewModel_)
         {
             InitializeComponent();
             ResourceManager.ApplyResources(this);
-            myViewModel_ = viewModel_;
-            DeviceNotifyAspectValueChanges = AspectValueChanges;
             cbEnableSplitDisplay.Click += cbEnableSplitDisplay_Click;
             Hide();
         }
 
-        public void Show(IDBTreePage pageToShow)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (pageToShow == null) { LogMessages.ReportNullArgumentAndThrowException("pageToShow"); }
+        protected override GroupBox Settings { get { return groupBoxSplitDisplay; } }
+        protected override GroupBox Disconnected { get { return gpBoxDisconnected; } }
 
-            iDBAspect = pageToShow.IDBAspect;
-            UpdateCachedValues(iDBAspect.SAspect);
-            NullDriver = sCCAA.NullDriver;
-            Show();
-            PopulateUI();
-            DBAspectConnect(iDBAspect);
-        }
-
-        public void Show(IDBTreePage pageToShow, IDBTreePage pageToHide)
+        public override void SetDefaults()
         {
-            Show(pageToShow);
-        }
-
-        public void Hide(IDBTreePage pageToHide)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (pageToHide == null) { LogMessages.ReportNullArgumentAndThrowException("pageToHide"); }
-            Reset();
-        }
-
-        public void Hide(IDBTreePage pageToHide, IDBTreePage pageToShow)
-        {
-            Hide(pageToHide);
-        }
-
-        public void SetDefaults()
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
             if (showing && splitDisplay != null && splitDisplay.Usability.Accessible != Privilege.Nobody)
             {
                 splitDisplay.SplitDisplayState.Requested = splitDisplay.SplitDisplayState.Default;
                 splitDisplay.SplitDisplayMode.Requested = splitDisplay.SplitDisplayMode.Default;
-                sCCAA.ICCAA.Put(sCCAA);
+                Put();
             }
         }
 
-        public bool ShowDefault()
+        protected override void UpdateCachedValues(SCCAA sCCAA_)
         {
-            return true;
-        }
-
-        private void UpdateCachedValues(SCCAA sCCAA_)
-        {
-            sCCAA = sCCAA_;
             splitDisplay = (sCCAA_ as ISSplitDisplay).GetSplitDisplay;
-            deviceInfo = (sCCAA_ as ISSplitDisplay).GetDeviceInfo;
         }
 
-        private void PopulateUI()
+        protected override void ReleaseCachedValues()
         {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            populating = true;
-            try
-            {
-                bool connected = NullDriver || DevicePropertyState.Enabled == deviceInfo.DisplayState;
-                ShowDisconnectedGroupBox(!connected);
-                if (connected)
-                {
-                    // Split display can be turned on only where the display offers a split mode.
-                    groupBoxSplitDisplay.Enabled = splitDisplay.Active
-                        && (splitDisplay.SplitDisplayState.Requested || SplitMode() != SplitDisplayMode.None);
-                    cbEnableSplitDisplay.Checked = splitDisplay.SplitDisplayState.Requested;
-                }
-                if (myViewModel_ != null)
-                {
-                    myViewModel_.Default_Button_IsEnabled = !splitDisplay.AtDefault();
-                }
-            }
-            catch (Exception ex)
-            {
-                LogMessages.Exception(ex);
-            }
-            populating = false;
-        }
-
-        private void ShowDisconnectedGroupBox(bool show)
-        {
-            groupBoxSplitDisplay.Visible = !show;
-            gpBoxDisconnected.Location = new Point(0, 0);
-            gpBoxDisconnected.Visible = show;
-            if (show)
-            {
-                gpBoxDisconnected.BringToFront();
-            }
-        }
-
-        private void Reset()
-        {
-            Hide();
             splitDisplay = null;
-            deviceInfo = null;
-            sCCAA = null;
-            IDBAspect holdAspect = iDBAspect;
-            iDBAspect = null;
-            if (showing) { DBAspectDisconnect(holdAspect); }
         }
 
-        private void DBAspectConnect(IDBAspect myIDBAspect)
+        protected override bool AtDefault()
         {
-            if (myIDBAspect == null) { LogMessages.ReportNullArgumentAndThrowException("myIDBAspect"); }
-            if (showing)
-            {
-                LogMessages.ReportErrorAndThrowException("Attempted to connect more than once");
-            }
-            showing = true;
-            myIDBAspect.ValueChanges += DeviceNotifyAspectValueChanges;
+            return splitDisplay.AtDefault();
         }
 
-        private void DBAspectDisconnect(IDBAspect myIDBAspect)
+        protected override void PopulateSettings()
         {
-            if (myIDBAspect == null) { LogMessages.ReportNullArgumentAndThrowException("myIDBAspect"); }
-            showing = false;
-            myIDBAspect.ValueChanges -= DeviceNotifyAspectValueChanges;
-        }
-
-        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
-        {
-            if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
-            if (!(newSCCAA is SAspect)) { LogMessages.ReportNullArgumentAndThrowException("newSAspect"); }
-
-            // Older or repeated states are dropped, so a late notification cannot undo a newer one.
-            if (showing && newSCCAA.IsNewerThan(sCCAA))
-            {
-                UpdateCachedValues(newSCCAA);
-                if (iDBAspect != null)
-                {
-                    iDBAspect.SAspect = newSCCAA as SAspect;
-                }
-                PopulateUI();
-            }
+            // Split display can be turned on only where the display offers a split mode.
+            groupBoxSplitDisplay.Enabled = splitDisplay.Active
+                && (splitDisplay.SplitDisplayState.Requested || SplitMode() != SplitDisplayMode.None);
+            cbEnableSplitDisplay.Checked = splitDisplay.SplitDisplayState.Requested;
         }
 
         /// <summary>
@@ -207,26 +93,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             {
                 splitDisplay.SplitDisplayMode.Requested = cbEnableSplitDisplay.Checked ? SplitMode() : SplitDisplayMode.None;
                 splitDisplay.SplitDisplayState.Requested = cbEnableSplitDisplay.Checked;
-                sCCAA.ICCAA.Put(sCCAA);
-            }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (!disposed)
-            {
-                disposed = true;
-                try
-                {
-                    if (disposing)
-                    {
-                        Reset();
-                    }
-                }
-                finally
-                {
-                    base.Dispose(disposing);
-                }
+                Put();
             }
         }
 
