@@ -77,7 +77,7 @@ namespace VELVIVEX.CLI.Component.Wizard
             if (!Disposed_)
             {
                 Disposed_ = true;
-                if (Window_.Handle != IntPtr.Zero)
+                if (disposing && Window_.Handle != IntPtr.Zero)
                 {
                     // Destroys the native tooltip window explicitly, because controls that are
                     // still registered do not release it.

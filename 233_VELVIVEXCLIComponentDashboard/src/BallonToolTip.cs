@@ -87,7 +87,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
 
 				// Dispose runs its body once; later calls do nothing. Only the native window is
 				// destroyed here.
-				if( m_window.Handle != IntPtr.Zero )
+				if( disposing && m_window.Handle != IntPtr.Zero )
 				{
 					m_window.DestroyHandle();
 				}

@@ -4,9 +4,12 @@
  * sends user32 and kernel32 here. The window handles in this process are Mono's own, not the
  * system's, and the windows of other programs that the callers look for are not running here; so
  * every window function answers "no such window" (NULL, 0 or FALSE), as Windows does for an invalid
- * handle. GetSysColor gives the system colours of Mono's System.Drawing; RegisterWindowMessage numbers
- * message names from 0xC000 up; GetCurrentThreadId gives the calling thread's id. */
+ * handle, but for the tooltip control's messages (SendMessage, below). GetSysColor gives the system colours of
+ * Mono's System.Drawing; RegisterWindowMessage numbers message names from 0xC000 up; GetCurrentThreadId gives the
+ * calling thread's id. */
 #define _GNU_SOURCE
+#include <X11/Xlib.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <string.h>
@@ -60,7 +63,160 @@ void *RemoveProp(void *hwnd, const char *name) { return NULL; }
 int RedrawWindow(void *hwnd, void *rect, void *rgn, unsigned flags) { return 0; }
 int SetWindowPos(void *hwnd, void *after, int x, int y, int cx, int cy, unsigned flags) { return 0; }
 intptr_t PostMessage(void *hwnd, int msg, intptr_t w, intptr_t l) { return 0; }
-intptr_t SendMessage(void *hwnd, int msg, intptr_t w, intptr_t l) { return 0; }
+/* The tooltip control (comctl32's "tooltips_class32"), which the project's BallonToolTips drive with SendMessage:
+ * TTM_ADDTOOL registers a tool, a window of this process (TTF_IDISHWND; Mono's window handles are X windows), with
+ * its text; while its tooltip is active (TTM_ACTIVATE), the text shows in a small window beside the pointer when
+ * the pointer enters the tool, and hides when it leaves. Under Mono the A messages come, with UTF-8 text.
+ * It draws through an X connection of its own, watched by a thread; without a display nothing shows. */
+enum { TTM_ACTIVATE = 0x401, TTM_ADDTOOLA = 0x404, TTM_DELTOOLA = 0x405, TTM_UPDATETIPTEXTA = 0x40C,
+       TTM_ADDTOOLW = 0x432, TTM_DELTOOLW = 0x433, TTM_UPDATETIPTEXTW = 0x439, TTF_IDISHWND = 1, MAX_TOOLS = 256 };
+
+typedef struct { int cbSize, flags; void *hwnd; uintptr_t uId; int rect[4]; void *hinst; const void *text; intptr_t lParam; } TOOLINFO;
+typedef struct { void *tip; Window window; char text[512]; } Tool;
+
+static Tool tools[MAX_TOOLS];
+static void *inactive_tips[MAX_TOOLS];
+static Display *tip_display;
+static Window tip_window;
+static XFontStruct *tip_font;
+static const Tool *tip_shown;
+static pthread_mutex_t tips_lock = PTHREAD_MUTEX_INITIALIZER;
+static int (*mono_x_errors)(Display *, XErrorEvent *);
+
+/* A tool window may be gone already; errors of this connection are dropped, Mono's go to Mono's handler. */
+static int tip_x_error(Display *display, XErrorEvent *error)
+{
+    return display == tip_display || mono_x_errors == NULL ? 0 : mono_x_errors(display, error);
+}
+
+static Tool *find_tool(void *tip, Window window)
+{
+    for (int i = 0; i < MAX_TOOLS; i++)
+        if (tools[i].window == window && (tip == NULL || tools[i].tip == tip)) return &tools[i];
+    return NULL;
+}
+
+static int tip_active(void *tip)
+{
+    for (int i = 0; i < MAX_TOOLS; i++)
+        if (inactive_tips[i] == tip) return 0;
+    return 1;
+}
+
+static void show_tip(const Tool *tool, int x, int y)
+{
+    int length = (int)strlen(tool->text);
+    int ascent = tip_font->ascent, height = ascent + tip_font->descent + 6;
+    tip_shown = tool;
+    XMoveResizeWindow(tip_display, tip_window, x, y + 20, XTextWidth(tip_font, tool->text, length) + 8, height);
+    XMapRaised(tip_display, tip_window);
+    XClearWindow(tip_display, tip_window);
+    XDrawString(tip_display, tip_window, DefaultGC(tip_display, DefaultScreen(tip_display)), 4, 3 + ascent, tool->text, length);
+    XFlush(tip_display);
+}
+
+static void hide_tip(void)
+{
+    tip_shown = NULL;
+    XUnmapWindow(tip_display, tip_window);
+    XFlush(tip_display);
+}
+
+static void *watch_tools(void *unused)
+{
+    struct pollfd x = { ConnectionNumber(tip_display), POLLIN, 0 };
+    for (;;)
+    {
+        poll(&x, 1, 200);
+        pthread_mutex_lock(&tips_lock);
+        while (XPending(tip_display))
+        {
+            XEvent event;
+            XNextEvent(tip_display, &event);
+            const Tool *tool = find_tool(NULL, event.xany.window);
+            if (event.type == EnterNotify && tool != NULL && tool->text[0] && tip_active(tool->tip))
+                show_tip(tool, event.xcrossing.x_root, event.xcrossing.y_root);
+            else if (event.type == LeaveNotify && tool != NULL && tool == tip_shown) hide_tip();
+            else if (event.type == Expose && event.xany.window == tip_window && tip_shown != NULL)
+                XDrawString(tip_display, tip_window, DefaultGC(tip_display, DefaultScreen(tip_display)), 4, 3 + tip_font->ascent,
+                            tip_shown->text, (int)strlen(tip_shown->text));
+        }
+        pthread_mutex_unlock(&tips_lock);
+    }
+    return NULL;
+}
+
+static int open_tips(void)
+{
+    if (tip_display != NULL) return 1;
+    if ((tip_display = XOpenDisplay(NULL)) == NULL) return 0;
+    mono_x_errors = XSetErrorHandler(tip_x_error);
+    int screen = DefaultScreen(tip_display);
+    XSetWindowAttributes attributes;
+    attributes.override_redirect = True;
+    attributes.event_mask = ExposureMask;
+    attributes.background_pixel = 0xFFFFE1;
+    attributes.border_pixel = BlackPixel(tip_display, screen);
+    tip_window = XCreateWindow(tip_display, RootWindow(tip_display, screen), 0, 0, 1, 1, 1, CopyFromParent, InputOutput, CopyFromParent,
+                               CWOverrideRedirect | CWEventMask | CWBackPixel | CWBorderPixel, &attributes);
+    tip_font = XQueryFont(tip_display, XGContextFromGC(DefaultGC(tip_display, screen)));
+    pthread_t thread;
+    pthread_create(&thread, NULL, watch_tools, NULL);
+    return 1;
+}
+
+static void copy_text(Tool *tool, const void *text, int wide)
+{
+    int i = 0;
+    for (; text != NULL && i < (int)sizeof tool->text - 1; i++)
+    {
+        int c = wide ? ((const uint16_t *)text)[i] : ((const unsigned char *)text)[i];
+        if (c == 0) break;
+        tool->text[i] = c < 0x100 ? (char)c : '?';
+    }
+    tool->text[i] = 0;
+}
+
+intptr_t SendMessage(void *hwnd, int msg, intptr_t w, intptr_t l)
+{
+    const TOOLINFO *info = (const TOOLINFO *)l;
+    int wide = msg >= TTM_ADDTOOLW;
+    intptr_t result = 0;
+    pthread_mutex_lock(&tips_lock);
+    if (msg == TTM_ACTIVATE)
+    {
+        for (int i = 0; i < MAX_TOOLS; i++)
+            if (inactive_tips[i] == hwnd) inactive_tips[i] = NULL;
+        for (int i = 0; !w && i < MAX_TOOLS; i++)
+            if (inactive_tips[i] == NULL) { inactive_tips[i] = hwnd; break; }
+        if (tip_shown != NULL && tip_shown->tip == hwnd && !w) hide_tip();
+    }
+    else if ((msg == TTM_ADDTOOLA || msg == TTM_ADDTOOLW) && (info->flags & TTF_IDISHWND) && open_tips())
+    {
+        Tool *tool = find_tool(hwnd, info->uId);
+        if (tool == NULL && (tool = find_tool(NULL, 0)) != NULL)
+        {
+            tool->tip = hwnd;
+            tool->window = info->uId;
+            XSelectInput(tip_display, tool->window, EnterWindowMask | LeaveWindowMask);
+            XFlush(tip_display);
+        }
+        if (tool != NULL) { copy_text(tool, info->text, wide); result = 1; }
+    }
+    else if ((msg == TTM_UPDATETIPTEXTA || msg == TTM_UPDATETIPTEXTW) && find_tool(hwnd, info->uId) != NULL)
+    {
+        copy_text(find_tool(hwnd, info->uId), info->text, wide);
+    }
+    else if ((msg == TTM_DELTOOLA || msg == TTM_DELTOOLW) && find_tool(hwnd, info->uId) != NULL)
+    {
+        Tool *tool = find_tool(hwnd, info->uId);
+        if (tool == tip_shown) hide_tip();
+        tool->tip = NULL;
+        tool->window = 0;
+    }
+    pthread_mutex_unlock(&tips_lock);
+    return result;
+}
 
 intptr_t SendMessageTimeout(void *hwnd, int msg, intptr_t w, intptr_t l, int flags, int timeout, intptr_t *result)
 {
