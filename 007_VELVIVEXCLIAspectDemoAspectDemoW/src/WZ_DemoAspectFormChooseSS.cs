@@ -66,6 +66,16 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             gb_ScreenSaverControl.Enabled = showControls;
             gb_ScreenSaverControl.Visible = showControls;
 
+            // As the Demo page does: the combo lists the aspect's screen savers in order, so that an index is an entry
+            // of screenSaverList, and selects the requested one.
+            cb_ScreenSaver.Items.Clear();
+            foreach (ScreenSaverInfo screenSaver in sDemoAspect.screenSaverList)
+            {
+                cb_ScreenSaver.Items.Add(screenSaver.Description);
+            }
+            cb_ScreenSaver.Enabled = sDemoAspect.screenSaverFeature.Active;
+            cb_ScreenSaver.SelectedIndex = sDemoAspect.screenSaverFeature.Control.Requested;
+
             Visible = true;
             this.Show();
             return;
@@ -171,8 +181,13 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         }
         #endregion
 
+        /// <summary>
+        /// The choice is put back to the aspect at once; the step's Apply applies it.
+        /// </summary>
         private void cb_ScreenSaver_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            sDemoAspect.screenSaverFeature.Control.Requested = cb_ScreenSaver.SelectedIndex;
+            sDemoAspect.IAspect.Put(sDemoAspect);
         }
     }
 }

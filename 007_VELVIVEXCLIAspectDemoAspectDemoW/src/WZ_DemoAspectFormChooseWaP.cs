@@ -41,6 +41,17 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 		/// <param name="e">Input event arg</param>
 		private void cb_EnablePassword_CheckedChanged(object sender, EventArgs e)
 		{
+			sDemoAspect.passwordFeature.Control.Requested = cb_EnablePassword.Checked;
+			sDemoAspect.IAspect.Put(sDemoAspect);
+		}
+
+		/// <summary>
+		/// The wait time in minutes is put back to the aspect at once, as the password is.
+		/// </summary>
+		private void nud_Timeout_ValueChanged(object sender, EventArgs e)
+		{
+			sDemoAspect.waitTimeFeature.Control.Requested = (int)nud_Timeout.Value;
+			sDemoAspect.IAspect.Put(sDemoAspect);
 		}
 		#endregion
 
@@ -80,6 +91,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 			iWZAspect = _iWZAspect;
 			// If SAspect is not an SDemoAspect, sDemoAspect is left null.
 			sDemoAspect = iWZAspect.SAspect as SDemoAspect;
+			cb_EnablePassword.Checked = sDemoAspect.passwordFeature.Control.Requested;
+			nud_Timeout.Value = sDemoAspect.waitTimeFeature.Control.Requested;
 			
 			this.Visible = true;
 			this.Show();
@@ -137,6 +150,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 																	  0,
 																	  0,
 																	  0});
+			this.nud_Timeout.ValueChanged += new System.EventHandler(this.nud_Timeout_ValueChanged);
 			// 
 			// l_Wait
 			// 

@@ -1,4 +1,5 @@
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
+using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared.Private;
@@ -6,7 +7,7 @@ using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 {
     /// <summary>
-    /// Last step in both tasks. Leaving it applies nothing and only hides the form.
+    /// Last step in both tasks. Leaving it forward (Finish) applies the wait time and password chosen on it.
     /// </summary>
     internal sealed class WZ_Step_ChooseWP : Step
     {
@@ -42,11 +43,12 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             return;
         }
 
-        /// <summary>
-        /// movingForward is ignored, so the form is hidden the same way in either direction.
-        /// </summary>
         public sealed override void HideStep(ITask iTask, bool movingForward)
         {
+            if (movingForward)
+            {
+                WZUI.Runtime.Apply(ApplyType.Restorable);
+            }
             form.Destroy();
         }
 
