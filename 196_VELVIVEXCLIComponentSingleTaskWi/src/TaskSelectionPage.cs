@@ -164,7 +164,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             try
             {
                 // PerformingTask is set before any step changes. This method resets it only on
-                // failure; ShowStep clears it after its own GoTask call.
+                // failure; ShowStep clears it when the page shows again.
                 MainForm_.PerformingTask = true;
                 if (CurTask_ != null && MainForm_ != null)
                 {
@@ -556,6 +556,9 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
 
                 // Setup tooltips
                 SetupToolTips();
+
+                // The page loads when it is first added to the form, before ShowStep finds the adapter.
+                MainForm_.FindAspect();
 
                 // Initialize current physical adapter.
                 if (MainForm_.GetNumOfPhysicalAdapter() > 1)
@@ -1522,13 +1525,12 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
 
                     // This uses the same rebuild order as an adapter change. SetFocus then removes
                     // empty tabs and reselects a node, which runs the task lookup skipped during
-                    // the rebuild, before GoTask starts CurTask_.
+                    // the rebuild; the user starts CurTask_ with Go.
                     MainForm_.FindAspect();
                     BuildAspectTree(CurPhyAdapterIdx_);
                     BuildEasyTaskTree(CurPhyAdapterIdx_);
 
                     SetFocus();
-                    GoTask();
                 }
             }
             catch (Exception ex)
@@ -1690,9 +1692,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
 
             ShowAnimation();
 
-            // GoTask runs last, and then the PerformingTask flag that GoTask set is cleared.
-            GoTask();
-
+            // The page waits for the user's choice (Go or a double-click); no task is performed meanwhile.
             MainForm_.PerformingTask = false;
         }
 
