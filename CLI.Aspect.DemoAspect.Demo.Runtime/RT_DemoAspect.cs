@@ -44,6 +44,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Runtime
         {
             lock (LockCCAA)
             {
+                // Its settings are kept in the logon and named profiles, as the runtime aspects' usually are.
+                ProfileControlling_ = ProfileControllingOptions.Default;
                 S = new SDemoAspect(this, FindScreenSavers(), out Usability, out HasChanges, out HasUpdated, ProfileControlling_, NullDriver,
                     out ScreenSaver_Current, out ScreenSaver_Default, out UsabilityScreenSaver,
                     out WaitTime_Current, out WaitTime_Default, out UsabilityWaitTime,
