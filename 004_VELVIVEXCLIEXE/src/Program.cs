@@ -3,6 +3,7 @@ using System.Collections;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Trunk.Tests")]
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("AEM.Tests")]
@@ -52,12 +53,26 @@ namespace VELVIVEX.CLI.EXE
 					Services.LogError("The manifest could not be read");
 					return 1;
 				}
+				// The components the manifest installs, for those that ask which are there (StartNow's link to the Dashboard).
+				for (int i = 0; i < manifest.Components.Count; i++)
+				{
+					XComponentBase installed = manifest.Components.Get(i);
+					Settings.WriteSetting(new string[] { "MOM", "Components" }, installed.Name, installed.Location.File);
+				}
 				XComponent xc = manifest.Components.Find(componentName) as XComponent;
+				// A name that no component has may be translated (the Wizard writes MOM\Translation\CCC = "Wizard,Dashboard"):
+				// the first component of the translation that the manifest holds runs.
+				string translation = xc == null ? Settings.ReadSetting(new string[] { "MOM", "Translation" }, componentName) : null;
+				foreach (string name in (translation ?? string.Empty).Split(','))
+				{
+					xc = xc ?? manifest.Components.Find(name.Trim()) as XComponent;
+				}
 				if (xc == null)
 				{
 					Services.LogError("No component " + componentName + " in the manifest");
 					return 1;
 				}
+				componentName = xc.Name;
 
 				using (CLISingleInstance instance = new CLISingleInstance(componentName))
 				{

@@ -65,7 +65,9 @@ namespace VELVIVEX.UserJobs.Tests
                 .Invoke(shell, new object[] { component.Name, component, new ArrayList() }));
             thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
             thread.Start();
-            Assert.True(Host.WaitFor(() => Services.ConnectToObject("ProfileManager") != null));
+            // the profile manager is published before it has applied the logon profile; the Runtime holds it once it has
+            FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.True(Host.WaitFor(() => Services.ConnectToObject("Runtime") != null && profileManager.GetValue(Services.ConnectToObject("Runtime")) != null));
         }
 
         internal IComponent Component

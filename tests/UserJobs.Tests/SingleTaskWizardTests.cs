@@ -73,6 +73,7 @@ namespace VELVIVEX.UserJobs.Tests
                     form.Close();
                 });
                 Assert.True(ui.Join(30000));
+                Services.UnPublishObject("Component.SingleTaskWizard");
 
                 using (FileStream stream = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {

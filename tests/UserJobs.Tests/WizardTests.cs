@@ -49,15 +49,16 @@ namespace VELVIVEX.UserJobs.Tests
         [Fact]
         public void The_demo_steps_show_the_current_screen_saver_settings_and_Finish_applies_what_the_user_picked()
         {
-            using (RegistryKey desktop = Registry.CurrentUser.CreateSubKey(@"Control Panel\Desktop"))
-            {
-                desktop.SetValue("ScreenSaveTimeOut", "180");
-                desktop.SetValue("ScreenSaverIsSecure", "0");
-                desktop.DeleteValue("SCRNSAVE.EXE", false);
-            }
             using (InProcessRuntime runtime = new InProcessRuntime("RT_DemoAspect", "CLI.Aspect.DemoAspect.Demo.Runtime"))
             {
-                new WZUI(runtime.Component, "Wizard");
+                SDemoAspect current = (SDemoAspect)runtime.Component.GetSCaste("Graphics").ICaste.GetSAdapter(0).IAdapter.GetSAspect(SDemoAspect.AspectName);
+                current.screenSaverFeature.Control.Requested = 0;
+                current.waitTimeFeature.Control.Requested = 3;
+                current.passwordFeature.Control.Requested = false;
+                current.IAspect.Put(current);
+                runtime.Component.Apply();
+                // as the Wizard joins its steps to the Runtime (a process holds one WZUI, which the other tests' wizard makes)
+                typeof(WZUI).GetField("Runtime_", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, runtime.Component);
                 Aspect aspect = new Aspect();
                 aspect.SAspect = runtime.Component.GetSCaste("Graphics").ICaste.GetSAdapter(0).IAdapter.GetSAspect(SDemoAspect.AspectName);
                 Assembly demo = Assembly.Load("CLI.Aspect.DemoAspect.Demo.Wizard");
