@@ -4,8 +4,8 @@ namespace VELVIVEX.CLI.Component.Dashboard
 {
     /// <summary>
     /// The dashboard's window (DashboardView): its title and the models of the views it holds, the
-    /// navigation and the sections of the left and right columns, the search, the Preferences menu and
-    /// the aspect area.
+    /// navigation and the sections of the left and right columns, the search, the Preferences, Profiles and
+    /// Hotkeys menus and the aspect area.
     /// </summary>
     public sealed class DBDashboardDialogViewModel : DBViewModel
     {
@@ -25,6 +25,8 @@ namespace VELVIVEX.CLI.Component.Dashboard
         public DBStandardNavigationViewModel Navigation { get; internal set; }
         public DBSearchViewModel Search { get; internal set; }
         public DBPreferencesMenuViewModel Preferences { get; internal set; }
+        public DBPreferencesMenuViewModel Profiles { get; internal set; }
+        public DBPreferencesMenuViewModel Hotkeys { get; internal set; }
 
         /// <summary>
         /// One section of menu entries for each section of the tree.

@@ -7,8 +7,9 @@ namespace VELVIVEX.CLI.Component.Dashboard
 {
     /// <summary>
     /// The controller of the Preferences menu: MenuBuilder puts its entries in, and it carries out the
-    /// choices that are the dashboard's own (Always On Top, the problem report wizard). Restore Factory
-    /// Defaults is carried out by the pages that listen to IPreferencesMenuEvents.FactoryRestored.
+    /// choices that are the dashboard's own (Always On Top, the problem report wizard, the profile and
+    /// hotkey manager windows of the Profiles and Hotkeys menus). Restore Factory Defaults is carried out by the pages that
+    /// listen to IPreferencesMenuEvents.FactoryRestored.
     /// </summary>
     public sealed class DBPreferencesMenuVMController : DBVMController<DBPreferencesMenuViewModel>
     {
@@ -18,6 +19,8 @@ namespace VELVIVEX.CLI.Component.Dashboard
             IPreferencesMenuEvents preferencesMenuEvents = ServiceLocator.Instance.GetService<IPreferencesMenuEvents>();
             preferencesMenuEvents.TopmostSet += TopmostSet;
             preferencesMenuEvents.PRWLaunched += PRWLaunched;
+            preferencesMenuEvents.HotkeysLaunched += HotkeysLaunched;
+            preferencesMenuEvents.ProfilesLaunched += ProfilesLaunched;
         }
 
         protected override void DoDestroy()
@@ -25,6 +28,24 @@ namespace VELVIVEX.CLI.Component.Dashboard
             IPreferencesMenuEvents preferencesMenuEvents = ServiceLocator.Instance.GetService<IPreferencesMenuEvents>();
             preferencesMenuEvents.TopmostSet -= TopmostSet;
             preferencesMenuEvents.PRWLaunched -= PRWLaunched;
+            preferencesMenuEvents.HotkeysLaunched -= HotkeysLaunched;
+            preferencesMenuEvents.ProfilesLaunched -= ProfilesLaunched;
+        }
+
+        private void ProfilesLaunched(object sender, MenuEventArgs e)
+        {
+            using (ProfileManager.DB_ProfileManager window = new ProfileManager.DB_ProfileManager())
+            {
+                window.ShowWindow();
+            }
+        }
+
+        private void HotkeysLaunched(object sender, MenuEventArgs e)
+        {
+            using (HotKeyManager.DB_HotKeyManager window = new HotKeyManager.DB_HotKeyManager())
+            {
+                window.ShowDialog();
+            }
         }
 
         /// <summary>

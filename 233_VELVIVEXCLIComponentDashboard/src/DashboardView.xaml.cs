@@ -24,6 +24,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
             Controller_ = controller;
             controller.SetAspectArea(new DBAspectAreaViewModel("DBAspectAreaViewModel"));
             MenuBuilder.BuildPreferencesMenu(controller.Preferences);
+            MenuBuilder.BuildProfilesAndHotkeysMenus(controller.Preferences, controller.ViewModel);
             InitializeComponent();
             DataContext = controller.ViewModel;
         }

@@ -36,6 +36,15 @@ namespace VELVIVEX.CLI.Component.Dashboard
         void LaunchHotkeys( DBMenuItem menuItem );
 
         /// <summary>
+        /// Profiles Event handler.
+        /// </summary>
+        event EventHandler<MenuEventArgs> ProfilesLaunched;
+        /// <summary>
+        /// Raises ProfilesLaunched with the clicked item.
+        /// </summary>
+        void LaunchProfiles(DBMenuItem menuItem);
+
+        /// <summary>
         /// Topmost Window Event handler.
         /// </summary>
         event EventHandler<MenuEventArgs> TopmostSet;

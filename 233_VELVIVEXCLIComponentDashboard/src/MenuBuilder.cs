@@ -69,6 +69,40 @@ namespace VELVIVEX.CLI.Component.Dashboard
         }
 
         /// <summary>
+        /// Builds the Profiles menu (the profile manager window, to save, load and activate profiles, and the event
+        /// manager, where actions and profiles get their hotkeys) and the Hotkeys menu (the hotkey manager window).
+        /// </summary>
+        public static void BuildProfilesAndHotkeysMenus(DBPreferencesMenuVMController preferencesMenuController, DBDashboardDialogViewModel dialog)
+        {
+            StringHolder strings = new StringHolder();
+            dialog.Profiles = new DBPreferencesMenuViewModel("DBProfilesMenuViewModel") { DBMenuHeaderText = strings.ButtonProfiles.Text };
+            dialog.Profiles.DBMenuItemsVM = new ObservableCollection<DBMenuItemViewModel>
+            {
+                SetupMenuItem(preferencesMenuController, strings.menuManagerProfiles.Text, "ProfileManagerMenuItem", (events, item) => events.LaunchProfiles(item)),
+                SetupMenuItem(preferencesMenuController, strings.menuLoadProfiles.Text, "LoadProfilesMenuItem", (events, item) => events.LaunchProfiles(item)),
+                SetupMenuItem(preferencesMenuController, strings.menuEventManager.Text, "EventManagerMenuItem", (events, item) => events.LaunchHotkeys(item))
+            };
+            dialog.Hotkeys = new DBPreferencesMenuViewModel("DBHotkeysMenuViewModel") { DBMenuHeaderText = strings.ButtonHotkeys.Text };
+            dialog.Hotkeys.DBMenuItemsVM = new ObservableCollection<DBMenuItemViewModel>
+            {
+                SetupMenuItem(preferencesMenuController, strings.menuManagerHotkeys.Text, "HotkeyManagerMenuItem", (events, item) => events.LaunchHotkeys(item))
+            };
+        }
+
+        /// <summary>
+        /// An item whose click tells the preferences service (IPreferencesMenuEvents) through launch.
+        /// </summary>
+        private static DBMenuItemViewModel SetupMenuItem(BaseViewModelController parent, string header, string persistentName,
+            System.Action<IPreferencesMenuEvents, DBMenuItem> launch)
+        {
+            DBMenuItem menuItem = new DBMenuItem { Header = header };
+            return new DBMenuItemVMController(parent, menuItem, persistentName, (o) =>
+            {
+                launch(ServiceLocator.Instance.GetService<IPreferencesMenuEvents>(), menuItem);
+            }).Create();
+        }
+
+        /// <summary>
         /// Builds the Always On Top item; its click looks up IPreferencesMenuEvents at click time
         /// rather than when the menu is built.
         /// </summary>

@@ -186,6 +186,18 @@ namespace VELVIVEX.CLI.Component.Dashboard
         #endregion
         #endregion  // Hotkeys Menu Clicked
 
+        #region Profiles Menu Clicked
+        public event EventHandler<MenuEventArgs> ProfilesLaunched;
+
+        /// <summary>
+        /// Forwards the clicked profiles item unchanged inside MenuEventArgs.
+        /// </summary>
+        public void LaunchProfiles(DBMenuItem menuItem)
+        {
+            ProfilesLaunched(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+        }
+        #endregion  // Profiles Menu Clicked
+
         #region Topmost Window Menu Clicked
         #region -- Events --
         private EventHandler<MenuEventArgs> MyTopmostSet;

@@ -1,15 +1,21 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using AEM.Plugin.HotKeys.Shared;
+using VELVIVEX.CLI.Component.Dashboard.HotKeyManager;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 
 using VELVIVEX.APM.Foundation;
 using VELVIVEX.LOG.Foundation;
 
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("UserJobs.Tests")]
+
 namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 {
 	/// <summary>
 	/// The profile manager window of the Dashboard: lists the profiles the Runtime's profile manager keeps,
-	/// activates and deletes them, and saves an aspect's current settings as a profile (SaveProfile).
+	/// activates and deletes them, saves the current settings of the aspects chosen as a profile with the hotkey
+	/// typed, and saves an aspect's current settings as a profile (SaveProfile).
 	/// </summary>
 	public sealed class DB_ProfileManager : System.Windows.Forms.Form, IDBProfile
 	{
@@ -24,10 +30,21 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 		//!< handed on to SaveProfile
 		private Foundation.ResManager resManager = null;
 
+		//!< the aspects the profile manager can keep, in the order of the list to choose from
+		internal PAspect[] supportedAspects = new PAspect[0];
+
+		//!< the key combination typed for the profile
+		internal Keys hotKey;
+		internal HotKeyModifiers hotKeyModifiers;
+
 		private System.Windows.Forms.ListBox lbProfiles;
 		private System.Windows.Forms.Button btnActivate;
 		private System.Windows.Forms.Button btnDelete;
 		private System.Windows.Forms.Button btnClose;
+		internal System.Windows.Forms.TextBox tbName;
+		internal System.Windows.Forms.CheckedListBox clbAspects;
+		internal System.Windows.Forms.TextBox tbHotKey;
+		private System.Windows.Forms.Button btnSave;
 
 		public DB_ProfileManager()
 		{
@@ -37,6 +54,35 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 			resManager = new Foundation.ResManager();
 
 			UpdateList();
+			if (refProfileManager != null)
+			{
+				supportedAspects = refProfileManager.GetSupportedAspects();
+			}
+			foreach (PAspect aspect in supportedAspects)
+			{
+				clbAspects.Items.Add(aspect.Name + " (" + aspect.Adapter.Name + ")", true);
+			}
+		}
+
+		/// <summary>
+		/// Saves the current settings of the aspects as the profile of that name, which the profiles menu offers and,
+		/// with a key, the hotkey applies. A name that is taken is replaced only when the user agrees.
+		/// </summary>
+		internal bool Save(string name, PAspect[] aspects, Keys key, HotKeyModifiers modifiers)
+		{
+			if (name.Length == 0 || (Array.Exists(profileList, p => string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase)) &&
+				ProfileMsgBox.Show(this, ProfileMsgBox.MessageOption.ProfileNameWarning) != DialogResult.Yes))
+			{
+				return false;
+			}
+			Profile profile = new Profile(name, EventType.ProfilesMenu | (Keys.None == key ? 0 : EventType.Hotkey), "");
+			if (Keys.None != key)
+			{
+				profile.HotKey = new PHotkey(HotKeyHelper.ModifiersToString(modifiers), key.ToString());
+			}
+			refProfileManager.SaveProfile(false, profile, aspects, (POption)(-1));
+			UpdateList();
+			return true;
 		}
 
 		/// <summary>
@@ -113,6 +159,21 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 		{
 			this.Close();
 		}
+
+		private void tbHotKey_KeyDown(object sender, KeyEventArgs e)
+		{
+			tbHotKey.Text = DB_HotKeyManager.ReadKey(e, out hotKey, out hotKeyModifiers);
+		}
+
+		private void btnSave_Click(object sender, System.EventArgs e)
+		{
+			List<PAspect> aspects = new List<PAspect>();
+			foreach (int index in clbAspects.CheckedIndices)
+			{
+				aspects.Add(supportedAspects[index]);
+			}
+			Save(tbName.Text.Trim(), aspects.ToArray(), hotKey, hotKeyModifiers);
+		}
 		#endregion
 
 		private void InitializeComponent()
@@ -121,6 +182,10 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 			this.btnActivate = new System.Windows.Forms.Button();
 			this.btnDelete = new System.Windows.Forms.Button();
 			this.btnClose = new System.Windows.Forms.Button();
+			this.tbName = new System.Windows.Forms.TextBox();
+			this.clbAspects = new System.Windows.Forms.CheckedListBox();
+			this.tbHotKey = new System.Windows.Forms.TextBox();
+			this.btnSave = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 
 			this.lbProfiles.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
@@ -153,7 +218,39 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 			this.btnClose.Text = "btnClose";
 			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
 
-			this.ClientSize = new System.Drawing.Size(411, 223);
+			this.tbName.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			this.tbName.Location = new System.Drawing.Point(12, 223);
+			this.tbName.Name = "tbName";
+			this.tbName.Size = new System.Drawing.Size(190, 20);
+			this.tbName.TabIndex = 4;
+
+			this.tbHotKey.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+			this.tbHotKey.Location = new System.Drawing.Point(210, 223);
+			this.tbHotKey.Name = "tbHotKey";
+			this.tbHotKey.Size = new System.Drawing.Size(102, 20);
+			this.tbHotKey.TabIndex = 5;
+			this.tbHotKey.KeyDown += new KeyEventHandler(this.tbHotKey_KeyDown);
+
+			this.btnSave.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+			this.btnSave.Location = new System.Drawing.Point(324, 221);
+			this.btnSave.Name = "btnSave";
+			this.btnSave.Size = new System.Drawing.Size(75, 23);
+			this.btnSave.TabIndex = 6;
+			this.btnSave.Text = "btnSave";
+			this.btnSave.Click += new System.EventHandler(this.btnSave_Click);
+
+			this.clbAspects.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			this.clbAspects.CheckOnClick = true;
+			this.clbAspects.Location = new System.Drawing.Point(12, 251);
+			this.clbAspects.Name = "clbAspects";
+			this.clbAspects.Size = new System.Drawing.Size(387, 94);
+			this.clbAspects.TabIndex = 7;
+
+			this.ClientSize = new System.Drawing.Size(411, 357);
+			this.Controls.Add(this.clbAspects);
+			this.Controls.Add(this.btnSave);
+			this.Controls.Add(this.tbHotKey);
+			this.Controls.Add(this.tbName);
 			this.Controls.Add(this.btnClose);
 			this.Controls.Add(this.btnDelete);
 			this.Controls.Add(this.btnActivate);
