@@ -124,7 +124,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.HotKeyManager
                     HotKeyActionType type = TypeOf(action);
                     ListViewItem row = new ListViewItem(new string[] { "", DisplayName(action),
                         HotKeyActionType.PROFILE == type ? Strings.lblstrmyprofiles.Text : (HotKeyActionType.LAUNCH == type ? Strings.lblstrLaunchApp.Text :
-                        (HotKeyActionType.CASTE == type ? aspect.CasteName : aspect.AspectName)), null == hotKey || Keys.None == hotKey.Key ? "" : hotKey.Name });
+                        (HotKeyActionType.ASPECT == type ? aspect.AspectName : aspect.CasteName)), null == hotKey || Keys.None == hotKey.Key ? "" : hotKey.Name });
                     row.Checked = null != binding && binding.Enabled;
                     row.Tag = action;
                     lvHotkeys.Items.Add(row);

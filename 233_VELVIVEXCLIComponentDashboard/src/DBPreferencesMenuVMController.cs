@@ -8,8 +8,8 @@ namespace VELVIVEX.CLI.Component.Dashboard
     /// <summary>
     /// The controller of the Preferences menu: MenuBuilder puts its entries in, and it carries out the
     /// choices that are the dashboard's own (Always On Top, the problem report wizard, the profile and
-    /// hotkey manager windows of the Profiles and Hotkeys menus). Restore Factory Defaults is carried out by the pages that
-    /// listen to IPreferencesMenuEvents.FactoryRestored.
+    /// hotkey manager windows of the Profiles and Hotkeys menus). Restore Factory Defaults is carried out
+    /// by the pages that listen to IPreferencesMenuEvents.FactoryRestored.
     /// </summary>
     public sealed class DBPreferencesMenuVMController : DBVMController<DBPreferencesMenuViewModel>
     {

@@ -55,16 +55,16 @@ namespace VELVIVEX.UserJobs.Tests
             using (InProcessRuntime runtime = new InProcessRuntime("RT_DemoAspect", "CLI.Aspect.DemoAspect.Demo.Runtime"))
             using (DB_ProfileManager window = new DB_ProfileManager())
             {
-                Host.SetWaitTime(runtime, 7);
+                ScreenSaver.SetWaitTime(runtime, 7);
                 PAspect[] demo = window.supportedAspects.Where(a => a.Name == "DemoAspect").ToArray();
                 Assert.Single(demo);
                 Assert.False(window.Save("", demo, Keys.F6, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt));
                 Assert.True(window.Save("Seven by key", demo, Keys.F6, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt));
                 Assert.Contains(window.GetListOfProfiles(), p => p.Name == "Seven by key" && 0 != (p.EventType & EventType.Hotkey));
 
-                Host.SetWaitTime(runtime, 12);
+                ScreenSaver.SetWaitTime(runtime, 12);
                 Assert.True(KeySource.Press(Keys.F6 | Keys.Control | Keys.Alt));
-                Assert.True(Host.WaitFor(() => "420" == Host.WaitTime()));
+                Assert.True(Host.WaitFor(() => "420" == ScreenSaver.WaitTime()));
             }
         }
 

@@ -6,8 +6,6 @@ using System.Threading;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
-using Microsoft.Win32;
-using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,28 +25,6 @@ namespace VELVIVEX.UserJobs.Tests
             Directory.CreateDirectory(DataHome);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
             Directory.SetCurrentDirectory(Bin);
-        }
-
-        /// <summary>
-        /// Applies the Demo aspect's screen saver wait time through the Runtime.
-        /// </summary>
-        internal static void SetWaitTime(InProcessRuntime runtime, int minutes)
-        {
-            SDemoAspect demo = (SDemoAspect)runtime.Component.GetSCaste("Graphics").ICaste.GetSAdapter(0).IAdapter.GetSAspect(SDemoAspect.AspectName);
-            demo.waitTimeFeature.Control.Requested = minutes;
-            demo.IAspect.Put(demo);
-            runtime.Component.Apply();
-        }
-
-        /// <summary>
-        /// The screen saver wait time in seconds as the registry holds it.
-        /// </summary>
-        internal static string WaitTime()
-        {
-            using (RegistryKey desktop = Registry.CurrentUser.OpenSubKey(@"Control Panel\Desktop"))
-            {
-                return desktop.GetValue("ScreenSaveTimeOut") as string;
-            }
         }
 
         internal static bool WaitFor(Func<bool> condition)
