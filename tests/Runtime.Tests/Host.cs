@@ -96,7 +96,9 @@ namespace VELVIVEX.Runtime.Tests
             Assert.True(Host.Initialize(shell, Host.Runtime(castes)));
             thread = new Thread(() => Host.Run(shell, "Runtime"));
             thread.Start();
-            Assert.True(Host.WaitFor(() => Services.ConnectToObject("ProfileManager") != null));
+            // The profile manager is published before it has read the profiles; the Runtime holds it once it has.
+            FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.True(Host.WaitFor(() => Services.ConnectToObject("Runtime") != null && profileManager.GetValue(Services.ConnectToObject("Runtime")) != null));
         }
 
         internal IComponent Component
