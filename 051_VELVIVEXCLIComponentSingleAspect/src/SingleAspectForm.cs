@@ -476,8 +476,8 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
 
             /// <summary>
             /// Each call overwrites the controller, help URL and banner, so the last leaf added
-            /// directly to the root wins. Leaves added here are not filtered by name, unlike those
-            /// added through DBTreeNodeSub.
+            /// directly to the root wins. As with those added through DBTreeNodeSub, only the leaf
+            /// that the command line names is kept; another aspect's leaf is detached.
             /// </summary>
             public IDBTreeNodeLeaf Add(
                 string name,
@@ -494,6 +494,11 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                 string helpRelativeURL,
                 bool hideAdapterList)
             {
+                string subPageName = Form_.SingleAspectComponent_.SubPageName;
+                if (subPageName != null && !subPageName.Equals(name, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    return new DBTreeNodeLeaf(Form_, this);
+                }
                 DBControler_ = iDBControl;
                 HelpUrl_ = helpRelativeURL;
                 BannerBitmap_ = bannerBitmap;
@@ -1675,7 +1680,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             // display the first aspect
             foreach (AdapterItem ai in AdapterItems_)
             {
-                foreach (DBAspectItem da in ai.Aspects)
+                foreach (DBAspectItem da in ai.Aspects.FindAll(item => item.DBController != null))
                 {
                     DisplayAspect(da);
                     break; // first one only
@@ -1703,7 +1708,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                 {
                     continue;
                 }
-                foreach (DBAspectItem da in ai.Aspects)
+                foreach (DBAspectItem da in ai.Aspects.FindAll(item => item.DBController != null))
                 {
                     DisplayAspect(da);
                     break; // first one only

@@ -20,6 +20,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
     [Serializable]
     public sealed class DisableSmartSave_Control : Writeable<ED, Value_ED>
     {
+        private static readonly string MyName;
         //---------------------CONSTRUCTORS---------------------
 
         static DisableSmartSave_Control()
@@ -37,8 +38,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
                 MyName,
                 hasChanges,
                 hasUpdated,
-                ref currentValue,
-                ref defaultValue
+                out currentValue,
+                out defaultValue
             )
         {
             // do nothing
@@ -51,8 +52,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
         internal DisableSmartSave_Control(DisableSmartSave_Control cousin, out Secured<ED, Value_ED> currentValue, out Secured<ED, Value_ED> defaultValue)
             : base(
                 cousin,
-                ref currentValue,
-                ref defaultValue
+                out currentValue,
+                out defaultValue
             )
         {
             // do nothing
@@ -83,6 +84,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
     [Serializable]
     public sealed partial class DisableSmartSave_Feature : Feature
     {
+        public static readonly string MyName;
+        public readonly DisableSmartSave_Control Control;
         //---------------------CONSTRUCTORS---------------------
         static DisableSmartSave_Feature()
         {
@@ -94,7 +97,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
                 MyName,
                 hasChanges,
                 hasUpdated,
-                ref usability
+                out usability
             )
         {
             // The control is built from the same tracking objects as the feature, and the
@@ -109,7 +112,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
         internal DisableSmartSave_Feature(DisableSmartSave_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<ED, Value_ED> currentValue, out Secured<ED, Value_ED> defaultValue)
             : base(
                 (Feature)cousin,
-                ref usability
+                out usability
             )
         {
             // The cousin's control, not the cousin feature, seeds the new control, so the value
@@ -134,6 +137,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
     [Serializable]
     public sealed class VPUEnableSubmissionBox_Control : Writeable<DE, Value_DE>
     {
+        private static readonly string MyName;
         //---------------------CONSTRUCTORS---------------------
 
         static VPUEnableSubmissionBox_Control()
@@ -146,8 +150,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
                 MyName,
                 hasChanges,
                 hasUpdated,
-                ref currentValue,
-                ref defaultValue
+                out currentValue,
+                out defaultValue
             )
         {
             // do nothing
@@ -156,8 +160,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
         internal VPUEnableSubmissionBox_Control(VPUEnableSubmissionBox_Control cousin, out Secured<DE, Value_DE> currentValue, out Secured<DE, Value_DE> defaultValue)
             : base(
                 cousin,
-                ref currentValue,
-                ref defaultValue
+                out currentValue,
+                out defaultValue
             )
         {
             // do nothing
@@ -184,6 +188,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
     [Serializable]
     public sealed partial class VPUEnableSubmissionBox_Feature : Feature
     {
+        public static readonly string MyName;
+        public readonly VPUEnableSubmissionBox_Control Control;
         //---------------------CONSTRUCTORS---------------------
         static VPUEnableSubmissionBox_Feature()
         {
@@ -195,7 +201,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
                 MyName,
                 hasChanges,
                 hasUpdated,
-                ref usability
+                out usability
             )
         {
             // The control shares hasChanges and hasUpdated with the feature, so a write through
@@ -209,7 +215,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
         internal VPUEnableSubmissionBox_Feature(VPUEnableSubmissionBox_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<DE, Value_DE> currentValue, out Secured<DE, Value_DE> defaultValue)
             : base(
                 (Feature)cousin,
-                ref usability
+                out usability
             )
         {
             // The new control is seeded from the cousin's control and returns new current and
@@ -234,6 +240,9 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
     [Serializable]
     public sealed partial class SVPURecover : SAspect
     {
+        public static readonly string AspectName;
+        public readonly VPUEnableSubmissionBox_Feature EnableSubmission;
+        public readonly DisableSmartSave_Feature DisableSmartSave;
         //---------------------CONSTRUCTORS---------------------
         static SVPURecover()
         {
@@ -252,9 +261,9 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
             : base(
                 AspectName,
                 iAspect,
-                ref usabilityAspect,
-                ref hasChanges,
-                ref hasUpdated,
+                out usabilityAspect,
+                out hasChanges,
+                out hasUpdated,
                 profileOptions,
                 nulldriver
             )
@@ -280,9 +289,9 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared
             : base(
                 AspectName,
                 iAspect,
-                ref usabilityAspect,
-                ref hasChanges,
-                ref hasUpdated,
+                out usabilityAspect,
+                out hasChanges,
+                out hasUpdated,
                 profileOptions,
                 cousin
             )

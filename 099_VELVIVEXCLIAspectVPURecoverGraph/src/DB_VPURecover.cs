@@ -319,7 +319,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
                     if (Generations.Version < 2)
                     {
                         aspectRoot.
-                            Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.NotHidden, advTreeTextRootLeaf, iconBitmapIcon,
+                            Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.NO, advTreeTextRootLeaf, iconBitmapIcon,
                             ADV_NAME_ROOT_LEAF, true,
 
                             myDBControlMainController,
@@ -332,7 +332,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
                     else
                     {
                         aspectRoot.
-                            Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.NotHidden, advTreeTextRootLeaf, iconBitmapIcon,
+                            Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.NO, advTreeTextRootLeaf, iconBitmapIcon,
                             ADV_NAME_ROOT_LEAF, true,
 
                             myDBControlMainController,

@@ -142,10 +142,10 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
                 case "checkBoxDisableSmartSave":
                     // The two settings use different enum types, ED for smart save and DE for
                     // submission, so they must not be swapped.
-                    sVPURecover.DisableSmartSave.Control.Requested = (checkBoxDisableSmartSave.Checked) ? ED.Enabled : ED.Disabled;
+                    sVPURecover.DisableSmartSave.Control.Requested = (checkBoxDisableSmartSave.Checked) ? ED.Enable : ED.Disable;
                     break;
                 case "checkBoxVPUEnableSubmissionBox":
-                    sVPURecover.EnableSubmission.Control.Requested = (checkBoxVPUEnableSubmissionBox.Checked) ? DE.Enabled : DE.Disabled;
+                    sVPURecover.EnableSubmission.Control.Requested = (checkBoxVPUEnableSubmissionBox.Checked) ? DE.Enable : DE.Disable;
                     break;
             }
             // The whole snapshot is written back even when the sender matched neither case. It
@@ -247,12 +247,12 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
 
             // Read-only settings keep their requested value; the others take their default. This
             // requires that a snapshot has already been received.
-            if (sVPURecover.DisableSmartSave.Usability.Accessible != Privilege.ReadOnly)
+            if (sVPURecover.DisableSmartSave.Usability.Accessible != Privilege.Nobody)
             {
                 sVPURecover.DisableSmartSave.Control.Requested = sVPURecover.DisableSmartSave.Control.Default;
             }
 
-            if (sVPURecover.EnableSubmission.Usability.Accessible != Privilege.ReadOnly)
+            if (sVPURecover.EnableSubmission.Usability.Accessible != Privilege.Nobody)
             {
                 sVPURecover.EnableSubmission.Control.Requested = sVPURecover.EnableSubmission.Control.Default;
             }
@@ -294,13 +294,13 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
 
                         switch (sVPURecover.DisableSmartSave.Control.Requested)
                         {
-                            case ED.Enabled:
+                            case ED.Enable:
                                 this.cbDisableSmartSave = true;
                                 // The submission box is enabled only while smart save is requested
                                 // Enabled. Unrecognised values leave both boxes unchanged.
                                 this.cbVPUEnableSubmissionBox_E = true;
                                 break;
-                            case ED.Disabled:
+                            case ED.Disable:
                                 this.cbDisableSmartSave = false;
                                 this.cbVPUEnableSubmissionBox_E = false;
                                 break;
@@ -337,10 +337,10 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
                     {
                         switch (sVPURecover.EnableSubmission.Control.Requested)
                         {
-                            case DE.Disabled:
+                            case DE.Disable:
                                 this.cbVPUEnableSubmissionBox = false;
                                 break;
-                            case DE.Enabled:
+                            case DE.Enable:
                                 this.cbVPUEnableSubmissionBox = true;
                                 break;
                         }
@@ -407,7 +407,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
             throw new ApplicationException(message);
         }
 
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
 

@@ -28,7 +28,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
         #endregion Object private static readonly fields
 
         #region Object private fields
-        private DEM.Graphics.AspectSetting[] aL;
+        private DEM.Graphics.AspectSetting[] aL = new DEM.Graphics.AspectSetting[1];
 
         private readonly Secured<Usability, Value_Usability> UsabilityEnableSubmission;
         private readonly Secured<Usability, Value_Usability> UsabilityDisableSmartSave;
@@ -55,7 +55,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
             this.iDEMVPURecoverInfo = iDEMVPURecoverInfo;
             NullDriver = nd;
 
-            ProfileControlling_ = ProfileControllingOptions.Display;
+            ProfileControlling_ = ProfileControllingOptions.Default;
 
             // The cousin lookup and the creation of shared state sit under one lock, so two
             // instances for the same adapter cannot both decide they are first and each build
@@ -119,7 +119,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
         public static CheckType Check(HAdapter adapter, String aspectFilter,
                                       List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            CheckType checkType = CheckType.None;
+            CheckType checkType = CheckType.CheckType_Unknown;
 
             IGraphicsAdapter iGraphicsAdapter = adapter as IGraphicsAdapter;
             if (iGraphicsAdapter == null)
@@ -133,7 +133,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
             }
             // With a null driver, the two DEM interfaces stay null. Every later driver call is
             // guarded by NullDriver for that reason.
-            Boolean nd = BaseRuntime.CheckForNullDriver(adapter, SVPURecover.AspectName);
+            Boolean nd = CheckForNullDriver(adapter, SVPURecover.AspectName);
 
             IDEMDriverSettings_0601 iDEMDriverSettings = null;
             IDEMVPURecoverInfo_0601 iDEMVPURecoverInfo = null;
@@ -188,7 +188,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
                 rt_VPURecover.Make();
 
                 adapter.AspectList.Add(rt_VPURecover);
-                checkType = CheckType.Allocated;
+                checkType = CheckType.CheckType_Success;
 
                 // Only the first instance reads the driver and clears the dirty flags. A cousin
                 // shares state that has already been refreshed, and refreshing again would mark it
@@ -230,7 +230,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
             SVPURecover svpurecover = Get() as SVPURecover;
             // Disabling smart save to No is how this hotkey turns recovery on; the opposite hotkey
             // sets Yes. EnableSubmission is left untouched.
-            svpurecover.DisableSmartSave.Control.Requested = ED.No;
+            svpurecover.DisableSmartSave.Control.Requested = ED.Disable;
             // Goes through Get/Put on a copy, like any client would, then applies at once.
             Put(svpurecover);
             IRTComponent.Apply();
@@ -240,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
         public void Action_DisableVPURecover(Object source, EventArgs eventArgs)
         {
             SVPURecover svpurecover = Get() as SVPURecover;
-            svpurecover.DisableSmartSave.Control.Requested = ED.Yes;
+            svpurecover.DisableSmartSave.Control.Requested = ED.Enable;
             Put(svpurecover);
             IRTComponent.Apply();
         }
@@ -270,14 +270,14 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
             Usability usability = S.EnableSubmission.Usability;
             // Hidden features are never reset. Users who cannot see a setting cannot have it
             // changed behind them.
-            if (usability.Accessible != Privilege.Hidden)
+            if (usability.Accessible != Privilege.Nobody)
             {
                 if (!S.EnableSubmission.AtDefault())
                 {
                     S.EnableSubmission.Control.Requested = S.EnableSubmission.Control.Default;
                 }
             }
-            if (S.DisableSmartSave.Usability.Accessible != Privilege.Hidden)
+            if (S.DisableSmartSave.Usability.Accessible != Privilege.Nobody)
             {
                 if (!S.DisableSmartSave.AtDefault())
                 {
@@ -323,7 +323,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
             DoCancel();
         }
 
-        protected override void DoPut(SCCAspect clientSAspect)
+        protected override void DoPut(SCCAA clientSAspect)
         {
             SVPURecover sClient = clientSAspect as SVPURecover;
             if (sClient == null)
@@ -346,12 +346,12 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
         /// Clients receive a copy, so editing it changes nothing until it is passed back through
         /// Put. DoRealGet below hands out the live instance.
         /// </summary>
-        protected override SCCAspect DoGet()
+        protected override SCCAA DoGet()
         {
             return new SVPURecover(S);
         }
 
-        protected sealed override SCCAspect DoRealGet()
+        protected sealed override SCCAA DoRealGet()
         {
             return S;
         }
@@ -491,7 +491,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
             if (!(UsabilityEnableSubmission.Value.Value.VisibleToAnyone || UsabilityDisableSmartSave.Value.Value.VisibleToAnyone))
             {
                 Usability usability = Usability.Value.Value;
-                usability.Accessible = Privilege.Hidden;
+                usability.Accessible = Privilege.Nobody;
                 Usability.SetValue(usability);
             }
         }
@@ -516,8 +516,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
 
             // Both values are reset first. A null driver, a missing property or a parse failure
             // then leaves them at NotAvailable rather than at a stale value.
-            EnableSubmission_Current.SetValue(DE.NotAvailable);
-            EnableSubmission_Default.SetValue(DE.NotAvailable);
+            EnableSubmission_Current.SetValue(DE.Disable);
+            EnableSubmission_Default.SetValue(DE.Disable);
 
             if (!NullDriver)
             {
@@ -543,13 +543,13 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
                         // Client is set to NotAvailable before parsing. If Int32.Parse throws,
                         // Client holds NotAvailable, Current is not updated, and the catch below
                         // logs the error.
-                        s.EnableSubmission.Control.Client = DE.NotAvailable;
+                        s.EnableSubmission.Control.Client = DE.Disable;
                         s.EnableSubmission.Control.Client = (DE)Int32.Parse(propertySettingList[1].WriteRead.PropertyValue);
                         EnableSubmission_Current.SetValue(s.EnableSubmission.Control.Client);
                     }
                     if (propertySettingList[2].ReadOnly.PropertyValue != null)
                     {
-                        s.EnableSubmission.Control.Client = DE.NotAvailable;
+                        s.EnableSubmission.Control.Client = DE.Disable;
                         s.EnableSubmission.Control.Client = (DE)Int32.Parse(propertySettingList[2].ReadOnly.PropertyValue);
                         EnableSubmission_Default.SetValue(s.EnableSubmission.Control.Client);
                     }
@@ -587,8 +587,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
 
             // Without a driver, or when a read fails, both values fall back to Yes (smart save
             // disabled).
-            DisableSmartSave_Current.SetValue(ED.Yes);
-            DisableSmartSave_Default.SetValue(ED.Yes);
+            DisableSmartSave_Current.SetValue(ED.Enable);
+            DisableSmartSave_Default.SetValue(ED.Enable);
 
             if (!NullDriver)
             {
@@ -618,7 +618,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
                     {
                         // As for EnableSubmission, Client holds the fallback until the cast value
                         // replaces it.
-                        s.DisableSmartSave.Control.Client = ED.Yes;
+                        s.DisableSmartSave.Control.Client = ED.Enable;
                         s.DisableSmartSave.Control.Client = (ED)value;
                         DisableSmartSave_Current.SetValue(s.DisableSmartSave.Control.Client);
                     }
@@ -629,7 +629,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
                     nRet = iDEMDriverSettings.Get(Adapter.SAdapter.Index, DisableSmartSave_Feature.MyName + "_DEF", ref defaultValue);
                     if (nRet == 0)
                     {
-                        s.DisableSmartSave.Control.Client = ED.Yes;
+                        s.DisableSmartSave.Control.Client = ED.Enable;
                         s.DisableSmartSave.Control.Client = (ED)defaultValue;
                         DisableSmartSave_Default.SetValue(s.DisableSmartSave.Control.Client);
                     }

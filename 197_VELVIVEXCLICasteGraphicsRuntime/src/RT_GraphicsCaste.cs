@@ -453,7 +453,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Whether the manifest gives the caste an aspect of this name.
+        /// Whether the manifest gives the caste an aspect of this name, the runtime aspect's class being
+        /// named RT_&lt;aspect name&gt; there (RT_VPURecover for VPURecover).
         /// </summary>
         internal bool IsManifestAspect(string aspectName)
         {
@@ -463,7 +464,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 XCasteBase caste = castes.Get(i);
                 if (caste != null && caste.RefCaste == this)
                 {
-                    return caste.Aspects != null && caste.Aspects.Find(aspectName) != null;
+                    for (int a = 0; caste.Aspects != null && a < caste.Aspects.Count; a++)
+                    {
+                        string name = caste.Aspects.Get(a).Name;
+                        if (name.Equals(aspectName, StringComparison.OrdinalIgnoreCase) || name.Equals("RT_" + aspectName, StringComparison.OrdinalIgnoreCase)) { return true; }
+                    }
+                    return false;
                 }
             }
             return false;

@@ -72,7 +72,7 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Runtime {
                     // If neither toggle is visible to anyone, the aspect as a whole is made
                     // inaccessible even when the aspect name itself would grant access.
                     if (!this.usabilityAForce.Value.Value.VisibleToAnyone && !this.usabilityNForce.Value.Value.VisibleToAnyone) {
-                        val.Accessible = Privilege.None;
+                        val.Accessible = Privilege.Nobody;
                     }
                     this.Usability.SetValue(val);
                     // The reboot flag starts false here; DoApply raises it and DoIsRebootRequire
@@ -171,7 +171,7 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Runtime {
         /// <returns>CheckType.Created if new object created</returns>
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList,
                                 List<HAspect> hAspectDestroyList) {
-            CheckType check_type = CheckType.None;
+            CheckType check_type = CheckType.CheckType_Unknown;
             if (adapter == null) return check_type;
             IGraphicsAdapter iGA = adapter as IGraphicsAdapter;
             if (iGA == null) return check_type;
@@ -221,7 +221,7 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Runtime {
                 link.DoPreNotify();
                 adapter.AspectList.Add(link);
 
-                check_type = CheckType.Created;
+                check_type = CheckType.CheckType_Success;
             }
 
             return check_type;
@@ -324,7 +324,7 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Runtime {
         private readonly Secured<bool, Value_bool> AForce_D;
         private readonly Secured<bool, Value_bool> NForce_C;
         private readonly Secured<bool, Value_bool> NForce_D;
-        private Secured<bool, Value_bool> RebootRequire;
+        private Secured<bool, Value_bool> RebootRequire = new Secured<bool, Value_bool>();
         private readonly SAForce s;
         private IDEMDriverSettings_0601 iDEMDriverSettings;
         private int adapterIndex;
