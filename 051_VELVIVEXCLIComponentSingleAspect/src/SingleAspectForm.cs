@@ -1483,6 +1483,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                     if (CancelButton_.Enabled)
                     {
                         SingleAspectComponent_.IRuntime.Apply(ApplyType.Restorable);
+                        AskToRestart();
                     }
                 }
             }
@@ -1493,6 +1494,23 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
 
             // The form closes even when Apply throws.
             Close();
+        }
+
+        /// <summary>
+        /// After an apply, each page whose change takes effect only at the next start asks whether to restart
+        /// now; a restart that is chosen is logged, and this window restarts no machine itself.
+        /// </summary>
+        void AskToRestart()
+        {
+            RequestRebootDialog pages = RebootAfterComponentUpdated;
+            foreach (RequestRebootDialog page in null == pages ? new Delegate[0] : pages.GetInvocationList())
+            {
+                RebootAction action = page();
+                if (RebootAction.No != action)
+                {
+                    LogMessages.LogDebug("SingleAspectPage: restart chosen (" + action + ")");
+                }
+            }
         }
 
         void CancelButton_Click(object sender, EventArgs e)

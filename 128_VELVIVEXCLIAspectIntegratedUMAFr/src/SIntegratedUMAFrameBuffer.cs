@@ -7,6 +7,9 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared
     [Serializable]
     public sealed partial class SIntegratedUMAFrameBuffer : SAspect
     {
+        public static readonly string AspectName;
+        public readonly UMA_Feature UMAFeature;
+        private readonly List<int> _UMAList;
         static SIntegratedUMAFrameBuffer()
         {
             AspectName = "IntegratedUMAFrameBuffer";

@@ -6,6 +6,8 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared
     [Serializable]
     public sealed partial class UMA_Feature : Feature
     {
+        public static readonly string MyName;
+        public readonly UMA_Control Control;
         static UMA_Feature()
         {
             MyName = "UMA";

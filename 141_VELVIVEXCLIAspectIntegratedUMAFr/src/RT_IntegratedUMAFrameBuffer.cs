@@ -21,7 +21,7 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Runtime
 
         IDEMUMAFrameBufferSettings_0601 iDEMUMAFrameBufferSettings;
 
-        Secured<bool, Value_bool>   RebootRequire;
+        Secured<bool, Value_bool>   RebootRequire = new Secured<bool, Value_bool>();
 
         readonly Secured<int, Value_int>     umaCurrent;
         readonly Secured<int, Value_int>     umaDefault;
@@ -115,7 +115,7 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Runtime
 
         // ----------------------------------------------------------------
         static public void Check(HAdapter adapter,
-                                 string aspectFilter)
+                                 string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
             try
             {

@@ -304,14 +304,10 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Dashboard
           icon = System.Drawing.Icon.FromHandle(bitmap.GetHicon());
         }
 
-        // add the sub root!
-        IDBTreeNodeSub anSub = aspectRoot_.Add(ADV_NAME_ROOT_SUB, true, AdvTreeTextRootSub, icon);
-        anSub.Visible = true;
-
         //add the leaf
-        IDBTreeNodeLeaf leaf = anSub.Add(ADV_NAME_ROOT_SUB_UMA_LEAF, true, AdvTreeTextRootSubUMAFrameBufferLeaf,
-                                         null, AdvTreeTextRootSubUMAFrameBufferLeaf, false,
-                                         umaFrameBufferControl, AdvBannerText, stringHolder.pbBanner.BackgroundImage, UMAFRAMEBUFFER_HELP);
+        IDBTreeNodeLeaf leaf = aspectRoot_.Add(ADV_NAME_ROOT_SUB_UMA_LEAF, true, HideFromUI.NO, AdvTreeTextRootSubUMAFrameBufferLeaf,
+                                         icon, AdvTreeTextRootSubUMAFrameBufferLeaf, false,
+                                         umaFrameBufferControl, AdvBannerText, stringHolder.pbBanner.BackgroundImage, null, UMAFRAMEBUFFER_HELP, false);
         leaf.Visible = true;
       }
       catch(Exception e)
@@ -387,16 +383,18 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Dashboard
     //<returns>RebootAction.Require if the aspect requires a reboot</returns>
     private RebootAction iDBForm_RebootAfterComponentUpdated()
     {
-      // Undefined is returned unless the aspect reports a reboot, in which case Require is
-      // returned.
-      RebootAction returnValue = RebootAction.Undefined;
+      // No is returned unless the aspect reports a reboot and the user chooses to restart now.
+      RebootAction returnValue = RebootAction.No;
 
       // This reads the current SAspect, which UMAFrameBufferForm replaces on every driver change,
       // so the reboot answer follows the latest values received.
       if (SAspect.IAspect.IsRebootRequire())
       {
-        //the aspect reports that a reboot is required
-        returnValue = RebootAction.Require;
+        //the aspect reports that a reboot is required: the reboot dialog asks whether to restart now
+        using (UMAFrameBufferRebootDlg dialog = new UMAFrameBufferRebootDlg(null))
+        {
+          returnValue = DialogResult.OK == dialog.ShowDialog() ? RebootAction.Yes : RebootAction.No;
+        }
       }
 
       return returnValue;

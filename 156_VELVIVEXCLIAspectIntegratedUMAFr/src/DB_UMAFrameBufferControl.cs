@@ -381,7 +381,7 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Dashboard
         if ( s != null)
         {
           // A read-only feature keeps its Requested value, but the aspect is still sent with Put.
-          if (s.UMAFeature.Usability.Accessible != Privilege.ReadOnly)
+          if (s.UMAFeature.Usability.Accessible != Privilege.Nobody)
           {
             s.UMAFeature.Control.Requested = s.UMAFeature.Control.Default;
           }
@@ -403,7 +403,7 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Dashboard
     //that our SAspect has changed.
     //</summary>
     //<param name="newSCCAA_">the new SAspect</param>
-    public void AspectValueChanges(SCCAA newSCCAA_)
+    public void AspectValueChanges(INamed sender, SCCAA newSCCAA_)
     {
       // This gives null when the argument is not an SAspect.
       SAspect newSAspect = newSCCAA_ as SAspect;

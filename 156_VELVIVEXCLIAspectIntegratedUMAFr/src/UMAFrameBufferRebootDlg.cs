@@ -8,6 +8,7 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Dashboard
 
     using VELVIVEX.LOG.Foundation;
     using VELVIVEX.LOG.Foundation.Private;
+    using VELVIVEX.CLI.Foundation;
 
 	/// <summary>
 	/// Summary description for UMAFrameBufferRebootDlg.

@@ -1,6 +1,7 @@
 // Stand-in for the adapter settings of ATIDEMOS.DLL: what the simulated adapter is, the features its driver
 // offers, its desktop gamma ramp and black and white level, and the operating system's view of it. The
-// adapter is a discrete PCI Express card without shared system memory, stereo or recovery dumps.
+// adapter is a PCI Express card whose platform's integrated GPU takes a frame buffer from system memory
+// (its size is set here); it has no stereo or recovery dumps.
 using System;
 using System.IO;
 using SimulatedDevice;
@@ -24,11 +25,13 @@ namespace VELVIVEX.DEM.OS
         const int SurfaceWidth = 4096;
         const string ActiveKey = "Active";
         const string AspectListKey = "DriverSettings\\AspectList";
+        const string UMAKey = "UMAFrameBuffer";
+        static readonly int[] UMASizes = { 32, 64, 128, 256 };
 
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5;AForce;VPURecover";
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer";
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
@@ -185,15 +188,27 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
+        /// <summary>The sizes in MB of system memory the integrated GPU may take, and the index of the one set.</summary>
         public int GetUMAFrameBufferInfo(int adapterIndex, ref int current, ref int count, out int[] sizes)
         {
-            sizes = new int[0];
-            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
+            sizes = (int[])UMASizes.Clone();
+            if (!IsAdapter(adapterIndex))
+            {
+                return BadParameter;
+            }
+            current = Load(Device.Settings, UMAKey, 1);
+            count = sizes.Length;
+            return Ok;
         }
 
         public int SetUMAFrameBufferInfo(int adapterIndex, int index, int count)
         {
-            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
+            if (!IsAdapter(adapterIndex) || count != UMASizes.Length || index < 0 || index >= count)
+            {
+                return BadParameter;
+            }
+            Keep(Device.Settings, UMAKey, index);
+            return Ok;
         }
 
         /// <summary>The simulated adapter never hangs, so there is no dump of a recovery.</summary>
