@@ -1498,7 +1498,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
 
         /// <summary>
         /// After an apply, each page whose change takes effect only at the next start asks whether to restart
-        /// now; a restart that is chosen is logged, and this window restarts no machine itself.
+        /// now; a restart asked for is logged, and this window restarts no machine itself.
         /// </summary>
         void AskToRestart()
         {
@@ -1508,7 +1508,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                 RebootAction action = page();
                 if (RebootAction.No != action)
                 {
-                    LogMessages.LogDebug("SingleAspectPage: restart chosen (" + action + ")");
+                    LogMessages.LogDebug("SingleAspectPage: " + page.Target + " asks to restart the computer (" + action + ")");
                 }
             }
         }

@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Shared
     /// </summary>
     public
       _OffOn_()
-      : base(null)
+      : base((_boolean_)null)
     {
     }
 

@@ -243,7 +243,7 @@ namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Dashboard
 				(aspectRoot_.Add(
 					ADVNameRootLeaf,
 					true,
-					HideFromUI.No,
+					HideFromUI.NO,
 					ADVTreeTextRootLeaf,
 					ic,
 					ADVNameRootLeaf,

@@ -1175,7 +1175,7 @@ namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Dashboard
 
 
 		//handle_Aspect
-		private void AspectValueChanges(SCCAA newSCCAA_)
+		private void AspectValueChanges(INamed sender, SCCAA newSCCAA_)
 		{
 			// The cast comes before the disposed check so that both a null argument and a
 			// non-SAspect argument go down the same throwing path.
@@ -1204,7 +1204,7 @@ namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Dashboard
 		{
 
 			var result = DialogResult.None;
-			var rebootFlag = RebootAction.NoReboot;
+			var rebootFlag = RebootAction.No;
 			var bmessage = false;
 			String message = "";
 
@@ -1252,7 +1252,7 @@ namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Dashboard
 					// being taken as consent to reboot.
 					if (result == DialogResult.OK && (!bmessage))
 					{
-						rebootFlag = RebootAction.Reboot;
+						rebootFlag = RebootAction.Yes;
 					}
 				}
 			}

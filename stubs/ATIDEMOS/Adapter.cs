@@ -31,7 +31,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer";
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart";
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
@@ -53,7 +53,9 @@ namespace VELVIVEX.DEM.OS
             info.DeviceID = Device.DeviceId;
             info.BusType = (uint)BUSTYPE.BUSTYPE_PCIE;
             info.CurrentPCIELaneWidth = info.MaxPCIELaneWidth = PcieLanes;
-            info.CurrentAGPSpeed = info.SupportedAGPSpeed = 0;
+            // The bus bridge offers AGP 1x, 2x, 4x and 8x (a mask), and runs at the fastest.
+            info.SupportedAGPSpeed = 1 | 2 | 4 | 8;
+            info.CurrentAGPSpeed = 8;
             info.CoreClock = CoreClock;
             info.MemoryClock = MemoryClock;
             info.MemorySize = MemorySize;
