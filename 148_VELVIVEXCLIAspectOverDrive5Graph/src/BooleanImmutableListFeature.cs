@@ -68,7 +68,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 		    // property objects.
 		    this.ValueList.CopyTo(base.Immutables, 0);
             // Profiles query this feature's values live rather than storing them.
-            ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+            ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
 		/// <summary> Internal Cloning constructor given another
@@ -101,7 +101,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 		    // properties.
 		    base.Immutables = new IImmutable[this.NumberOfGPUs];
 		    this.ValueList.CopyTo(base.Immutables, 0);
-            ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+            ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
 		/// <summary> Internal Copy constructor given another BooleanImmutableListFeature. </summary>
@@ -121,7 +121,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
             }
             base.Immutables = new IImmutable[this.NumberOfGPUs];
             this.ValueList.CopyTo(base.Immutables, 0);
-			ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+			ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
         /// <summary> Indexer to support the convenient acccess to the Property

@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
       Writeables = new IWriteable[] { Want };
       // Every constructor path sets the same profile-controlling option, including copies, so it
       // is not inherited from the cousin or old instance.
-      ProfileControlling_ = ProfileControllingOptions.DefaultValue;
+      ProfileControlling_ = ProfileControllingOptions.Default;
     }
 
     internal BooleanWriteableFeature(BooleanWriteableFeature cousin, out Secured<Usability, Value_Usability> usability, out Secured<bool, Value_bool> currentValue, out Secured<bool, Value_bool> defaultValue)
@@ -35,7 +35,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
       Want = new BooleanWriteableProperty(cousin.Want, out currentValue, out defaultValue);
 
       Writeables = new IWriteable[] { Want };
-      ProfileControlling_ = ProfileControllingOptions.DefaultValue;
+      ProfileControlling_ = ProfileControllingOptions.Default;
     }
 
     internal BooleanWriteableFeature(BooleanWriteableFeature old)
@@ -44,7 +44,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
       Want = new BooleanWriteableProperty(old.Want);
 
       Writeables = new IWriteable[] { Want };
-      ProfileControlling_ = ProfileControllingOptions.DefaultValue;
+      ProfileControlling_ = ProfileControllingOptions.Default;
     }
   }
 

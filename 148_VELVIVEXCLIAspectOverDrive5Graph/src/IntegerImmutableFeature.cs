@@ -43,7 +43,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 		    // The base class sees this single integer as its one immutable property.
 		    base.Immutables = new IImmutable[1] { this.Value };
             // Profiles query the integer live rather than storing it.
-            ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+            ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
 		/// <summary> Internal Cloning constructor given another IntegerImmutableFeature. </summary>
@@ -65,7 +65,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 		    // The base view is pointed at the cloned property.
 		    base.Immutables = new IImmutable[1]{this.Value};
             // The clone keeps the same live-query profile setting as a freshly built feature.
-            ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+            ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
 		/// <summary> Internal Copy constructor given another IntegerImmutableFeature. </summary>
@@ -78,7 +78,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 		    // The base view is rebuilt so the copy exposes its own property.
 		    base.Immutables = new IImmutable[1]{this.Value};
 			// The copy keeps the same live-query profile setting as a freshly built feature.
-			ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+			ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 	}
 }

@@ -62,7 +62,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 		    // index 0, 1 and 2 always mean the same property.
 		    base.Immutables = new IImmutable[3]{ this.Min, this.Max, this.Now };
             // Profiles query the range and the current value live rather than storing them.
-            ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+            ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
 		/// <summary> Internal Cloning constructor given another IntegerRangeFeature. </summary>
@@ -90,7 +90,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 		    // The same Min, Max, Now order is kept as in the building constructor.
 		    base.Immutables = new IImmutable[3]{this.Min, this.Max, this.Now};
             // The clone keeps the same live-query profile setting as a freshly built feature.
-            ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+            ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
 		/// <summary> Internal Copy constructor given another IntegerRangeFeature. </summary>
@@ -106,7 +106,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 		    // The same Min, Max, Now order is kept as in the other two constructors.
 		    base.Immutables = new IImmutable[3]{ this.Min, this.Max, this.Now };
 			// The copy keeps the same live-query profile setting as a freshly built feature.
-			ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+			ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 	}
 }

@@ -275,7 +275,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 			Writeables = new IWriteable[1];
 			Writeables[0] = Want;
 			// Excluded from profiles in every constructor.
-			ProfileControlling_ = ProfileControllingOptions.NoProfiling;
+			ProfileControlling_ = ProfileControllingOptions.None;
 		}
 
 		internal IntegerWriteableFeature(IntegerWriteableFeature cousin, out Secured<Usability, Value_Usability> usability, out Secured<int, Value_int> currentMinValue, out Secured<int, Value_int> currentMaxValue, out Secured<int, Value_int> currentValue, out Secured<int, Value_int> defaultValue) : base(cousin, out usability)
@@ -288,7 +288,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 			Immutables[1] = Max;
 			Writeables = new IWriteable[1];
 			Writeables[0] = Want;
-			ProfileControlling_ = ProfileControllingOptions.NoProfiling;
+			ProfileControlling_ = ProfileControllingOptions.None;
 		}
 
 		internal IntegerWriteableFeature(IntegerWriteableFeature old) : base(old)
@@ -303,7 +303,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 			Immutables[1] = Max;
 			Writeables = new IWriteable[1];
 			Writeables[0] = Want;
-			ProfileControlling_ = ProfileControllingOptions.NoProfiling;
+			ProfileControlling_ = ProfileControllingOptions.None;
 		}
 	}
 
@@ -359,7 +359,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 
 			Writeables = new IWriteable[1];
 			Writeables[0] = Want;
-			ProfileControlling_ = ProfileControllingOptions.NoProfiling;
+			ProfileControlling_ = ProfileControllingOptions.None;
 		}
 
 		internal ResultFeature(ResultFeature cousin, out Secured<Usability, Value_Usability> usability, out Secured<Result, Value_result> currentValue, out Secured<Result, Value_result> defaultValue) : base(cousin, out usability)
@@ -368,7 +368,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 
 			Writeables = new IWriteable[1];
 			Writeables[0] = Want;
-			ProfileControlling_ = ProfileControllingOptions.NoProfiling;
+			ProfileControlling_ = ProfileControllingOptions.None;
 		}
 
 		internal ResultFeature(ResultFeature old) : base(old)
@@ -377,7 +377,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 
 			Writeables = new IWriteable[1];
 			Writeables[0] = Want;
-			ProfileControlling_ = ProfileControllingOptions.NoProfiling;
+			ProfileControlling_ = ProfileControllingOptions.None;
 		}
 	}
 }

@@ -257,7 +257,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
             AutoOverclock_D_List = new Dictionary<int, Secured<bool, Value_bool>>();
 
             Secured<Usability, Value_Usability> NumberOfGPUs_U; Secured<int, Value_int> NumberOfGPUs_C;
-            NumberOfGPUs = new IntegerImmutableFeature(hasNoChanges, out NumberOfGPUs_U, out NumberOfGPUs_C, FeatureName_NumberOfGPUs);
+            NumberOfGPUs = new IntegerImmutableFeature(hasNoChanges, out NumberOfGPUs_U, out NumberOfGPUs_C, FeatureName_NumberOfGPUs, FeatureName_NumberOfGPUs);
             features.Add(NumberOfGPUs);
             // With no cards the count is reported as 0, never a negative number, and it is always
             // marked usable. This feature is therefore present whatever the count.
@@ -283,25 +283,25 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 
                 // Progress and support are read-only, so they are tied only to hasUpdated and
                 // never to hasChanges.
-                AutoTuneProgress = new IntegerImmutableFeature(hasUpdated, out AutoTuneProgress_U, out AutoTuneProgress_C, FeatureName_AutoTuneProgress);
+                AutoTuneProgress = new IntegerImmutableFeature(hasUpdated, out AutoTuneProgress_U, out AutoTuneProgress_C, FeatureName_AutoTuneProgress, FeatureName_AutoTuneProgress);
                 features.Add(AutoTuneProgress);
 
-                AutoTuneAbort = new BooleanWriteableFeature(hasChanges, hasUpdated, out AutoTuneAbort_U, out AutoTuneAbort_C, out AutoTuneAbort_D, FeatureName_AutoTuneAbort);
+                AutoTuneAbort = new BooleanWriteableFeature(hasChanges, hasUpdated, out AutoTuneAbort_U, out AutoTuneAbort_C, out AutoTuneAbort_D, FeatureName_AutoTuneAbort, FeatureName_AutoTuneAbort);
                 features.Add(AutoTuneAbort);
 
-                AutoTuneResume = new BooleanWriteableFeature(hasChanges, hasUpdated, out AutoTuneResume_U, out AutoTuneResume_C, out AutoTuneResume_D, FeatureName_AutoTuneResume);
+                AutoTuneResume = new BooleanWriteableFeature(hasChanges, hasUpdated, out AutoTuneResume_U, out AutoTuneResume_C, out AutoTuneResume_D, FeatureName_AutoTuneResume, FeatureName_AutoTuneResume);
                 features.Add(AutoTuneResume);
 
-                AutoTuneResult = new ResultFeature(hasChanges, hasUpdated, out AutoTuneResult_U, out AutoTuneResult_C, out AutoTuneResult_D, FeatureName_AutoTuneResult);
+                AutoTuneResult = new ResultFeature(hasChanges, hasUpdated, out AutoTuneResult_U, out AutoTuneResult_C, out AutoTuneResult_D, FeatureName_AutoTuneResult, FeatureName_AutoTuneResult);
                 features.Add(AutoTuneResult);
 
                 Secured<bool, Value_bool> AutoTuneSupport_C = new Secured<bool, Value_bool>();
-                AutoTuneSupportFeature = new BooleanImmutableFeature(hasUpdated, out AutoTuneSupport_U, out AutoTuneSupport_C, FeatureName_AutoTuneSupport);
+                AutoTuneSupportFeature = new BooleanImmutableFeature(hasUpdated, out AutoTuneSupport_U, out AutoTuneSupport_C, FeatureName_AutoTuneSupport, FeatureName_AutoTuneSupport);
                 features.Add(AutoTuneSupportFeature);
 
                 // Polling rate is a single global setting, not one per card. Its outs follow the
                 // writeable order: usability, min, max, current, wanted.
-                PollingRate = new IntegerWriteableFeature(hasChanges, hasUpdated, out PollingRate_U, out PollingRate_Min, out PollingRate_Max, out PollingRate_C, out PollingRate_D, FeatureName_PollingRate);
+                PollingRate = new IntegerWriteableFeature(hasChanges, hasUpdated, out PollingRate_U, out PollingRate_Min, out PollingRate_Max, out PollingRate_C, out PollingRate_D, FeatureName_PollingRate, FeatureName_PollingRate);
                 features.Add(PollingRate);
 
                 // UDID and performanceLevels are indexed from 0 to numberOfGPUs - 1 without a
@@ -314,7 +314,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     // current, wanted. IntegerStepsFeature uses usability, current, wanted, min,
                     // max, step. The order has to match the signature being called, because the
                     // values are all the same type and a swap still compiles.
-                    LoadFactorList[index] = new IntegerWriteableFeature(hasChanges, hasUpdated, out Load_U, out Load_Min,out Load_Max,out Load_C, out Load_D, FeatureName_LoadFactor + "_" + index.ToString());
+                    LoadFactorList[index] = new IntegerWriteableFeature(hasChanges, hasUpdated, out Load_U, out Load_Min,out Load_Max,out Load_C, out Load_D, FeatureName_LoadFactor + "_" + index.ToString(), FeatureName_LoadFactor + "_" + index.ToString());
                     features.Add(LoadFactorList[index]);
                     // Each per-card feature lives only in its dictionary, and the single-card
                     // member is left null. Code that reads LoadFactor directly sees null whenever
@@ -329,7 +329,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     Secured<Usability, Value_Usability> PerformanceLevel_U; Secured<int, Value_int> PerformanceLevel_C;
                     // The card index is the suffix here, as in FeatureName_PerformanceLevel + "_0"
                     // for the first card.
-                    PerformanceLevelList[index] = new IntegerImmutableFeature(hasNoChanges, out PerformanceLevel_U, out PerformanceLevel_C, FeatureName_PerformanceLevel + "_" + index.ToString());
+                    PerformanceLevelList[index] = new IntegerImmutableFeature(hasNoChanges, out PerformanceLevel_U, out PerformanceLevel_C, FeatureName_PerformanceLevel + "_" + index.ToString(), FeatureName_PerformanceLevel + "_" + index.ToString());
                     features.Add(PerformanceLevelList[index]);
                     PerformanceLevel = null;
                     int performanceLevel = performanceLevels[index];
@@ -340,7 +340,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     PerformanceLevel_U.SetValue(new Usability(performanceLevel > 0 ? true: false));
 
                     Secured<Usability, Value_Usability> AutoTuneRequest_U; Secured<bool, Value_bool> AutoTuneRequest_C, AutoTuneRequest_D;
-                    AutoTuneRequestList[index] = new BooleanWriteableFeature(hasChanges, hasUpdated, out AutoTuneRequest_U, out AutoTuneRequest_C, out AutoTuneRequest_D, FeatureName_AutoTuneRequest + "_" + index.ToString());
+                    AutoTuneRequestList[index] = new BooleanWriteableFeature(hasChanges, hasUpdated, out AutoTuneRequest_U, out AutoTuneRequest_C, out AutoTuneRequest_D, FeatureName_AutoTuneRequest + "_" + index.ToString(), FeatureName_AutoTuneRequest + "_" + index.ToString());
                     features.Add(AutoTuneRequestList[index]);
                     AutoTuneRequest = null;
                     AutoTune_U_List[index] = AutoTuneRequest_U;
@@ -348,14 +348,14 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     AutoTune_D_List[index] = AutoTuneRequest_D;
 
                     Secured<Usability, Value_Usability> TestOnceRequest_U; Secured<bool, Value_bool> TestOnceRequest_C, TestOnceRequest_D;
-                    TestOnceRequestList[index] = new BooleanWriteableFeature(hasChanges, hasUpdated, out TestOnceRequest_U, out TestOnceRequest_C, out TestOnceRequest_D, FeatureName_TestOnceRequest + "_" + index.ToString());
+                    TestOnceRequestList[index] = new BooleanWriteableFeature(hasChanges, hasUpdated, out TestOnceRequest_U, out TestOnceRequest_C, out TestOnceRequest_D, FeatureName_TestOnceRequest + "_" + index.ToString(), FeatureName_TestOnceRequest + "_" + index.ToString());
                     TestOnceRequest = null;
                     TestOnce_U_List[index] = TestOnceRequest_U;
                     TestOnce_C_List[index] = TestOnceRequest_C;
                     TestOnce_D_List[index] = TestOnceRequest_D;
 
                     Secured<Usability, Value_Usability> TestOnceResults_U; Secured<Result, Value_result> TestOnceResults_C, TestOnceResults_D;
-                    TestOnceResultsList[index] = new ResultFeature(hasChanges, hasUpdated, out TestOnceResults_U, out TestOnceResults_C, out TestOnceResults_D, FeatureName_TestOnceResults + "_" + index.ToString());
+                    TestOnceResultsList[index] = new ResultFeature(hasChanges, hasUpdated, out TestOnceResults_U, out TestOnceResults_C, out TestOnceResults_D, FeatureName_TestOnceResults + "_" + index.ToString(), FeatureName_TestOnceResults + "_" + index.ToString());
                     features.Add(TestOnceResultsList[index]);
                     TestOnceResults = null;
                     TestResult_U_List[index] = TestOnceResults_U;
@@ -365,21 +365,21 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     Secured<Usability, Value_Usability> Temperature_U; Secured<int, Value_int> Temperature_C;
                     // Live readings are tied to hasUpdated only, because they are never written
                     // back.
-                    TemperatureList[index] = new IntegerImmutableFeature(hasUpdated, out Temperature_U, out Temperature_C, FeatureName_Temperature + "_" + index.ToString());
+                    TemperatureList[index] = new IntegerImmutableFeature(hasUpdated, out Temperature_U, out Temperature_C, FeatureName_Temperature + "_" + index.ToString(), FeatureName_Temperature + "_" + index.ToString());
                     features.Add(TemperatureList[index]);
                     Temperature = null;
                     Temperature_Use_List[index] = Temperature_U;
                     Temperature_Now_List[index] = Temperature_C;
 
                     Secured<Usability, Value_Usability> Activity_U; Secured<int, Value_int> Activity_C;
-                    ActivityList[index] = new IntegerImmutableFeature(hasUpdated, out Activity_U, out Activity_C, FeatureName_Activity + "_" + index.ToString());
+                    ActivityList[index] = new IntegerImmutableFeature(hasUpdated, out Activity_U, out Activity_C, FeatureName_Activity + "_" + index.ToString(), FeatureName_Activity + "_" + index.ToString());
                     features.Add(ActivityList[index]);
                     Activity = null;
                     Activity_Use_List[index] = Activity_U;
                     Activity_Now_List[index] = Activity_C;
 
                     Secured<Usability, Value_Usability> PrimaryController_U; Secured<int, Value_int> PrimaryController_C;
-                    PrimaryControllerList[index] = new IntegerImmutableFeature(hasUpdated, out PrimaryController_U, out PrimaryController_C, FeatureName_Primary + "_" + index.ToString());
+                    PrimaryControllerList[index] = new IntegerImmutableFeature(hasUpdated, out PrimaryController_U, out PrimaryController_C, FeatureName_Primary + "_" + index.ToString(), FeatureName_Primary + "_" + index.ToString());
                     features.Add(PrimaryControllerList[index]);
                     Primary = null;
                     Primarys_U_List[index] = PrimaryController_U;
@@ -388,7 +388,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     Secured<Usability, Value_Usability> MasterGPU_U; Secured<bool, Value_bool>[] MasterGPU_C;
                     // The list is sized by numberOfGPUs, so each card gets one flag per card. With
                     // 3 cards, MasterGPUs_C_List[0] is an array of 3 entries.
-                    MasterGPUList[index] = new BooleanImmutableListFeature(hasUpdated, out MasterGPU_U, numberOfGPUs, out MasterGPU_C, FeatureName_MasterGPU + "_" + index.ToString());
+                    MasterGPUList[index] = new BooleanImmutableListFeature(hasUpdated, out MasterGPU_U, numberOfGPUs, out MasterGPU_C, FeatureName_MasterGPU + "_" + index.ToString(), FeatureName_MasterGPU + "_" + index.ToString());
                     features.Add(MasterGPUList[index]);
                     Master = null;
                     MasterGPUs_U_List[index] = MasterGPU_U;
@@ -398,7 +398,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     Secured<bool, Value_bool>[] SlaveGPU_C;
                     // Sized the same way as the master list: one flag per card in every card's
                     // entry.
-                    SlaveGPUList[index] = new BooleanImmutableListFeature(hasUpdated, out SlaveGPU_U, numberOfGPUs, out SlaveGPU_C, FeatureName_SlaveGPU + "_" + index.ToString());
+                    SlaveGPUList[index] = new BooleanImmutableListFeature(hasUpdated, out SlaveGPU_U, numberOfGPUs, out SlaveGPU_C, FeatureName_SlaveGPU + "_" + index.ToString(), FeatureName_SlaveGPU + "_" + index.ToString());
                     features.Add(SlaveGPUList[index]);
                     Slave = null;
                     SlaveGPUs_U_List[index] = SlaveGPU_U;
@@ -410,7 +410,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     // use the index, as in FeatureName_Temperature + "_1". If two cards share a
                     // UDID, their clock, voltage, fan, power and target temperature features get
                     // the same name.
-                    CoreClockActualList[index] = new IntegerRangeFeature(hasUpdated, out CoreClockActual_U, out CoreClockActual_Min, out CoreClockActual_Max, out CoreClockActual_C, FeatureName_CoreClockActual + "_" + UDID[index]);
+                    CoreClockActualList[index] = new IntegerRangeFeature(hasUpdated, out CoreClockActual_U, out CoreClockActual_Min, out CoreClockActual_Max, out CoreClockActual_C, FeatureName_CoreClockActual + "_" + UDID[index], FeatureName_CoreClockActual + "_" + UDID[index]);
                     features.Add(CoreClockActualList[index]);
                     CoreClockActual = null;
                     CCA_Use_List[index] = CoreClockActual_U;
@@ -449,7 +449,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     PC_S_List[index] = FrontIRPowerControl_S;
 
                     Secured<Usability, Value_Usability> MemoryClockActual_U; Secured<int, Value_int> MemoryClockActual_C, MemoryClockActual_Min, MemoryClockActual_Max;
-                    MemoryClockActualList[index] = new IntegerRangeFeature(hasUpdated, out MemoryClockActual_U, out MemoryClockActual_Min, out MemoryClockActual_Max, out MemoryClockActual_C, FeatureName_MemoryClockActual + "_" + UDID[index]);
+                    MemoryClockActualList[index] = new IntegerRangeFeature(hasUpdated, out MemoryClockActual_U, out MemoryClockActual_Min, out MemoryClockActual_Max, out MemoryClockActual_C, FeatureName_MemoryClockActual + "_" + UDID[index], FeatureName_MemoryClockActual + "_" + UDID[index]);
                     features.Add(MemoryClockActualList[index]);
                     MemoryClockActual = null;
                     MCA_Use_List[index] = MemoryClockActual_U;
@@ -471,7 +471,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     MCT_Min_List[index] = MemoryClockTarget_Min;
 
                     Secured<Usability, Value_Usability> CoreVoltageActual_U; Secured<int, Value_int> CoreVoltageActual_C, CoreVoltageActual_Min, CoreVoltageActual_Max;
-                    CoreVoltageActualList[index] = new IntegerRangeFeature(hasUpdated, out CoreVoltageActual_U, out CoreVoltageActual_Min, out CoreVoltageActual_Max, out CoreVoltageActual_C, FeatureName_CoreVoltageActual + "_" + UDID[index]);
+                    CoreVoltageActualList[index] = new IntegerRangeFeature(hasUpdated, out CoreVoltageActual_U, out CoreVoltageActual_Min, out CoreVoltageActual_Max, out CoreVoltageActual_C, FeatureName_CoreVoltageActual + "_" + UDID[index], FeatureName_CoreVoltageActual + "_" + UDID[index]);
                     features.Add(CoreVoltageActualList[index]);
                     CoreVoltageActual = null;
                     CVA_Use_List[index] = CoreVoltageActual_U;
@@ -493,7 +493,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     CVT_Min_List[index] = CoreVoltageTarget_Min;
 
                     Secured<Usability, Value_Usability> MemoryVoltageActual_U; Secured<int, Value_int> MemoryVoltageActual_C, MemoryVoltageActual_Min, MemoryVoltageActual_Max;
-                    MemoryVoltageActualList[index] = new IntegerRangeFeature(hasUpdated, out MemoryVoltageActual_U, out MemoryVoltageActual_Min, out MemoryVoltageActual_Max, out MemoryVoltageActual_C, FeatureName_MemoryVoltageActual + "_" + UDID[index]);
+                    MemoryVoltageActualList[index] = new IntegerRangeFeature(hasUpdated, out MemoryVoltageActual_U, out MemoryVoltageActual_Min, out MemoryVoltageActual_Max, out MemoryVoltageActual_C, FeatureName_MemoryVoltageActual + "_" + UDID[index], FeatureName_MemoryVoltageActual + "_" + UDID[index]);
                     features.Add(MemoryVoltageActualList[index]);
                     MemoryVoltageActual = null;
                     MVA_Use_List[index] = MemoryVoltageActual_U;
@@ -531,7 +531,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     FSC_D_List[index] = FanSpeedAlgorithmFeature_D;
 
                     Secured<Usability, Value_Usability> FanSpeedRPMActual_U; Secured<int, Value_int> FanSpeedRPMActual_C, FanSpeedRPMActual_Min, FanSpeedRPMActual_Max;
-                    FanSpeedRPMActualList[index] = new IntegerRangeFeature(hasUpdated, out FanSpeedRPMActual_U, out FanSpeedRPMActual_Min, out FanSpeedRPMActual_Max, out FanSpeedRPMActual_C, FeatureName_FanSpeedRPMActual + "_" + UDID[index]);
+                    FanSpeedRPMActualList[index] = new IntegerRangeFeature(hasUpdated, out FanSpeedRPMActual_U, out FanSpeedRPMActual_Min, out FanSpeedRPMActual_Max, out FanSpeedRPMActual_C, FeatureName_FanSpeedRPMActual + "_" + UDID[index], FeatureName_FanSpeedRPMActual + "_" + UDID[index]);
                     features.Add(FanSpeedRPMActualList[index]);
                     FanSpeedRPMActual = null;
                     FSRA_Use_List[index] = FanSpeedRPMActual_U;
@@ -552,7 +552,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     FSRT_S_List[index] = FanSpeedRPMTarget_S;
 
                     Secured<Usability, Value_Usability> FanSpeedPercentActual_U; Secured<int, Value_int> FanSpeedPercentActual_C, FanSpeedPercentActual_Min, FanSpeedPercentActual_Max;
-                    FanSpeedPercentActualList[index] = new IntegerRangeFeature(hasUpdated, out FanSpeedPercentActual_U, out FanSpeedPercentActual_Min, out FanSpeedPercentActual_Max, out FanSpeedPercentActual_C, FeatureName_FanSpeedPercentActual + "_" + UDID[index]);
+                    FanSpeedPercentActualList[index] = new IntegerRangeFeature(hasUpdated, out FanSpeedPercentActual_U, out FanSpeedPercentActual_Min, out FanSpeedPercentActual_Max, out FanSpeedPercentActual_C, FeatureName_FanSpeedPercentActual + "_" + UDID[index], FeatureName_FanSpeedPercentActual + "_" + UDID[index]);
                     features.Add(FanSpeedPercentActualList[index]);
                     FanSpeedPercentActual = null;
                     FSPA_Use_List[index] = FanSpeedPercentActual_U;
@@ -604,7 +604,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     Secured<Usability, Value_Usability> HeatMapSupport_U; Secured<bool, Value_bool> HeatMapSupport_C;
                     // Heat map support uses the card index in its name, like the features at the
                     // top of the loop, not the UDID.
-                    HeatMapSupportList[index] = new BooleanImmutableFeature(hasUpdated, out HeatMapSupport_U, out HeatMapSupport_C, FeatureName_HeatMapSupport + "_" + index.ToString());
+                    HeatMapSupportList[index] = new BooleanImmutableFeature(hasUpdated, out HeatMapSupport_U, out HeatMapSupport_C, FeatureName_HeatMapSupport + "_" + index.ToString(), FeatureName_HeatMapSupport + "_" + index.ToString());
                     features.Add(HeatMapSupportList[index]);
                     HeatMapSupportFeature = null;
                     HeatMapSupport_U_List[index] = HeatMapSupport_U;

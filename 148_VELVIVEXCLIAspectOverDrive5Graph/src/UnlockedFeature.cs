@@ -41,7 +41,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
             // This single unlock property is the only writeable that the base class exposes.
             base.Writeables = new IWriteable[1]{ this.Want };
             // Profiles query the unlock state live rather than storing it.
-            ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+            ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
 		/// <summary> Internal Cloning constructor given another UnlockedFeature. </summary>
@@ -65,7 +65,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
             // The base writeable list must point at this instance's own property, not the
             // cousin's.
             base.Writeables = new IWriteable[1]{this.Want};
-            ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+            ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 
 		/// <summary> Internal Copy constructor given another UnlockedFeature. </summary>
@@ -77,7 +77,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 			this.Want = new UnlockedProperty(old.Want);
             // The base writeable list is rebuilt so the copy exposes its own property.
             base.Writeables = new IWriteable[1]{this.Want};
-			ProfileControlling_ = ProfileControllingOptions.DynamicQuery;
+			ProfileControlling_ = ProfileControllingOptions.DoNotSaveOrRestore;
 		}
 	}
 }
