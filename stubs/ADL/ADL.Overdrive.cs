@@ -1,7 +1,8 @@
 // Stand-in for the Overdrive functions of the vendor's display library VELVIVEX.ADL (see ADL.cs). The
 // simulated card is an Overdrive 6 part with two performance levels (clocks in units of 10 kHz), a
 // fan, a power limit, a target temperature and a thermal-limit unlock; what is set is kept in
-// SimulatedDevice.Device.Settings and read back. Overdrive 5 power control does not exist on it.
+// SimulatedDevice.Device.Settings and read back, its load and heat are the device's (ADL.OverDriveHeat.cs).
+// Overdrive 5 power control does not exist on it.
 namespace VELVIVEX.ADL
 {
     using System;
@@ -88,8 +89,6 @@ namespace VELVIVEX.ADL
 
         private const int OverdriveVersion = 6;
         private const int FanMaxRPM = 4000;
-        private const int FanAutoPercent = 30;
-        private const int IdleTemperature = 45000;
 
         // ADLOD6ThermalControllerCaps.Capabilities, ADLOD6CapabilitiesEx.Capabilities and
         // ADLOD6FanSpeedInfo.SpeedType bits.
@@ -266,7 +265,7 @@ namespace VELVIVEX.ADL
             return Result.ADL_OK;
         }
 
-        /// <summary>The card is idle: it runs at its lowest level, with no load.</summary>
+        /// <summary>The level the card runs at for its load, and the load.</summary>
         private static int OD6CurrentStatusGet(int adapterIndex, out ADLOD6CurrentStatus status)
         {
             status = new ADLOD6CurrentStatus();
@@ -274,11 +273,13 @@ namespace VELVIVEX.ADL
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
-            ADLOD6PerformanceLevel idle = CustomLevel(0);
-            status.CoreClock = idle.CoreClock;
-            status.MemoryClock = idle.MemoryClock;
-            status.ActivityPercent = 0;
-            status.CurrentPerformanceLevel = 0;
+            int level, activity, fan;
+            OD6Heat(out level, out activity, out fan);
+            ADLOD6PerformanceLevel inUse = CustomLevel(level);
+            status.CoreClock = inUse.CoreClock;
+            status.MemoryClock = inUse.MemoryClock;
+            status.ActivityPercent = activity;
+            status.CurrentPerformanceLevel = level;
             status.CurrentBusSpeed = 25000;
             return Result.ADL_OK;
         }
@@ -290,7 +291,8 @@ namespace VELVIVEX.ADL
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
-            temperature = IdleTemperature;
+            int level, activity, fan;
+            temperature = OD6Heat(out level, out activity, out fan) * 1000;
             return Result.ADL_OK;
         }
 
@@ -318,9 +320,10 @@ namespace VELVIVEX.ADL
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
             int percent = Device.Get(Device.Settings, "OD6.FanSpeedPercent", -1);
+            int level, activity;
             info.SpeedType = (int)(ADL_OD6_FANCTRL.ADL_OD6_FANCTRL_SPEED_TYPE_PERCENT | ADL_OD6_FANCTRL.ADL_OD6_FANCTRL_SPEED_TYPE_RPM)
                 | (percent < 0 ? FanSpeedTypeAutomatic : 0);
-            info.FanSpeedPercent = percent < 0 ? FanAutoPercent : percent;
+            OD6Heat(out level, out activity, out info.FanSpeedPercent);
             info.FanSpeedRPM = info.FanSpeedPercent * FanMaxRPM / 100;
             return Result.ADL_OK;
         }

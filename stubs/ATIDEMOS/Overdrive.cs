@@ -1,7 +1,8 @@
 // Stand-in for the multi-processor and Overdrive 5 settings of ATIDEMOS.DLL. The simulated adapter is one
 // graphics processor, so it offers no MultiVPU or QuadVPU set. Its Overdrive 5 clocks, voltages and fan are
 // kept in SimulatedDevice.Device.Settings: clocks in 10 kHz, voltages in mV, temperature in degrees Celsius,
-// fan speed in percent of the fan's 4000 RPM.
+// fan speed in percent of the fan's 4000 RPM. Its load, and the heat and fan speed that follow, are the
+// device's (Device.OverDrive.cs): busy, it runs its highest level, and a hang puts its levels back to the defaults.
 using System.Collections.Generic;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -21,7 +22,6 @@ namespace VELVIVEX.DEM.OS
             new ODPerformanceLevel { CoreClock = 50000, MemoryClock = 90000, CoreVoltage = 1050 },
             new ODPerformanceLevel { CoreClock = 75000, MemoryClock = 90000, CoreVoltage = 1150 },
         };
-        const int Temperature = 45;
         const int MaximumFanSpeedRpm = 4000;
         const int DefaultFanSpeedPercent = 30;
         const string FanSpeedKey = "OD5.FanSpeedPercent";
@@ -108,25 +108,53 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
-        /// <summary>The idle adapter: busy 0 %, at its first performance level.</summary>
         public int GetOD5Activity(int adapterIndex, string udid, ref List<ODPerformanceLevel> currentLevels, ref int activityPercent, ref int performanceLevelCount)
         {
             if (!IsAdapter(adapterIndex))
             {
                 return BadParameter;
             }
+            int fan;
+            Heat(out activityPercent, out fan);
             currentLevels = CurrentLevels();
-            activityPercent = 0;
             performanceLevelCount = currentLevels.Count;
             return Ok;
         }
 
+        /// <summary>The level the adapter runs at (its highest when busy, else its first), and its load.</summary>
         public int GetOD5Activity(int adapterIndex, string udid, out ODPerformanceLevel currentLevel, out int activityPercent, out int currentVoltage)
         {
-            currentLevel = CurrentLevels()[0];
-            activityPercent = 0;
+            int fan;
+            Heat(out activityPercent, out fan);
+            List<ODPerformanceLevel> levels = CurrentLevels();
+            currentLevel = levels[activityPercent >= Device.BusyActivity ? levels.Count - 1 : 0];
             currentVoltage = currentLevel.CoreVoltage;
             return IsAdapter(adapterIndex) ? Ok : BadParameter;
+        }
+
+        /// <summary>
+        /// The temperature the load and the level in use give, and the fan speed then. A hang (the busy level's
+        /// clock more than its voltage holds, or heat past the limit) is recovered: the levels go back to the defaults.
+        /// </summary>
+        static int Heat(out int activity, out int fanPercent)
+        {
+            lock (Device.Sync)
+            {
+                activity = Device.Activity;
+                List<ODPerformanceLevel> levels = CurrentLevels();
+                ODPerformanceLevel level = levels[activity >= Device.BusyActivity ? levels.Count - 1 : 0];
+                int temperature = Device.Temperature(level.CoreClock / 100, level.MemoryClock / 100, level.CoreVoltage, activity, Load(Device.Settings, FanSpeedKey, -1), out fanPercent);
+                if (activity >= Device.BusyActivity && (temperature > Device.ThermalLimit || !Device.Holds(level.CoreClock / 100, level.MemoryClock / 100, level.CoreVoltage)))
+                {
+                    for (int i = 0; i < DefaultLevels.Length; i++)
+                    {
+                        Device.Settings.Remove("DEM.OD5.Level" + i);
+                    }
+                    Device.Hangs++;
+                    return Heat(out activity, out fanPercent);
+                }
+                return temperature;
+            }
         }
 
         /// <summary>Keeps one value set per performance level, each in range and on its steps, the levels not falling.</summary>
@@ -163,7 +191,8 @@ namespace VELVIVEX.DEM.OS
             {
                 return BadParameter;
             }
-            temperature = Temperature;
+            int activity, fan;
+            temperature = Heat(out activity, out fan);
             offset = 0;
             return Ok;
         }
@@ -176,9 +205,9 @@ namespace VELVIVEX.DEM.OS
             {
                 return BadParameter;
             }
-            int percent = Load(Device.Settings, FanSpeedKey, -1);
-            int mode = percent < 0 ? 0 : 1;
-            percent = percent < 0 ? DefaultFanSpeedPercent : percent;
+            int activity, percent;
+            Heat(out activity, out percent);
+            int mode = Load(Device.Settings, FanSpeedKey, -1) < 0 ? 0 : 1;
             fanSpeeds.Add(new FanSpeedInfo { speedType = (int)SpeedType.PERCENTAGE, ReadSupport = true, WriteSupport = true, SpeedControlMode = mode,
                 MinSpeed = 0, MaxSpeed = 100, DefaultSpeed = DefaultFanSpeedPercent, CurrentSpeed = percent });
             fanSpeeds.Add(new FanSpeedInfo { speedType = (int)SpeedType.RPM, ReadSupport = true, WriteSupport = true, SpeedControlMode = mode,
