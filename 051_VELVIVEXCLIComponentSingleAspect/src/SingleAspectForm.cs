@@ -1483,7 +1483,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                     if (CancelButton_.Enabled)
                     {
                         SingleAspectComponent_.IRuntime.Apply(ApplyType.Restorable);
-                        AskToRestart();
+                        AskAfterApply();
                     }
                 }
             }
@@ -1497,11 +1497,17 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
         }
 
         /// <summary>
-        /// After an apply, each page whose change takes effect only at the next start asks whether to restart
-        /// now; a restart asked for is logged, and this window restarts no machine itself.
+        /// After an apply, each page may have its change kept or reverted (RevertAfterComponentUpdated), and each
+        /// page whose change takes effect only at the next start asks whether to restart now; a restart asked
+        /// for is logged, and this window restarts no machine itself.
         /// </summary>
-        void AskToRestart()
+        void AskAfterApply()
         {
+            RequestRevertDialog reverts = RevertAfterComponentUpdated;
+            foreach (RequestRevertDialog page in null == reverts ? new Delegate[0] : reverts.GetInvocationList())
+            {
+                page();
+            }
             RequestRebootDialog pages = RebootAfterComponentUpdated;
             foreach (RequestRebootDialog page in null == pages ? new Delegate[0] : pages.GetInvocationList())
             {

@@ -248,7 +248,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
 			{
                 // From Generations.Version 2 onward the banner caption shows the tree text.
                 // Earlier versions show the separate banner text.
-                IDBTreeNode node = aspectRoot_.Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.None, advTreeTextRootLeaf, advTreeIconRootLeaf, ADV_NAME_ROOT_LEAF, true, myDBControlMainController, VELVIVEX.LOG.Foundation.Generations.Version >= 2 ? advTreeTextRootLeaf : advBannerTextRootLeaf, null, advBannerImageRootLeaf, HELP_FILE_NAME);
+                IDBTreeNode node = aspectRoot_.Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.NO, advTreeTextRootLeaf, advTreeIconRootLeaf, ADV_NAME_ROOT_LEAF, true, myDBControlMainController, VELVIVEX.LOG.Foundation.Generations.Version >= 2 ? advTreeTextRootLeaf : advBannerTextRootLeaf, null, advBannerImageRootLeaf, HELP_FILE_NAME, false);
                 node.Visible = true;
 			}
 			catch (Exception e)
@@ -286,21 +286,14 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Returns true only when a restore is available and the user picked it in Revert_OD3. If
-        /// the user declines, Keep is called. If no restore is available, neither Restore nor Keep
-        /// is called.
+        /// When applied clocks can be restored, starts the keep/revert dialog of the Reverting component for
+        /// this adapter (it restores them through the Runtime unless they are kept) and returns true.
         /// </summary>
-        private bool OD_RevertAfterComponentUpdated(System.Windows.Forms.IWin32Window owner_)
+        private bool OD_RevertAfterComponentUpdated()
         {
             if (((IAspect_OverDrive3)SAspect.IAspect).IsRestoreAvailable())
             {
-                if (Revert_Overdrive3.Revert_OD3(owner_))
-                {
-                    ((IAspect_OverDrive3)SAspect.IAspect).Restore();
-                    return true;
-                }
-                else
-                    ((IAspect_OverDrive3)SAspect.IAspect).Keep();
+                return Communications.CallMOM(new string[] { "Start", "Reverting", "-overdrive3", Adapter.SAdapter.Index.ToString() });
             }
             return false;
         }

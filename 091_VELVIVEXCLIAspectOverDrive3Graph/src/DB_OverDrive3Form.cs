@@ -14,6 +14,7 @@ using VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.ResourceManagement.Foundation.Private;
+using ResourceManager = VELVIVEX.ResourceManagement.Foundation.Private.ResourceManager;
 /// <summary>
 /// Universal Display/Graphics Dashboard
 /// </summary>    
@@ -590,10 +591,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
 
         /// <summary>Responds to Aspect value changes</summary>
         /// <remarks></remarks>
-        private void AspectValueChanges
-        (
-          SCCAA newSCCAA_
-        )
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA_)
         {
             // The cast is done before the disposed check, but both failures throw. Updates are
             // ignored unless the form is connected and showing.
@@ -686,19 +684,19 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
             if (disposed) { throw new ObjectDisposedException(FORM_NAME); }
             // Only settings the user may access are reset to their defaults. Settings with
             // Disabled privilege keep their current request.
-            if (this.sOverDrive3.CoreClock.Usability.Accessible != Privilege.Disabled)
+            if (this.sOverDrive3.CoreClock.Usability.Accessible != Privilege.Nobody)
             {
                 sOverDrive3.CoreClock.Control.Requested = sOverDrive3.CoreClock.Control.Default;
             }
-            if (this.sOverDrive3.MemoryClock.Usability.Accessible != Privilege.Disabled)
+            if (this.sOverDrive3.MemoryClock.Usability.Accessible != Privilege.Nobody)
             {
                 sOverDrive3.MemoryClock.Control.Requested = sOverDrive3.MemoryClock.Control.Default;
             }
-            if (this.sOverDrive3.EnableLogon.Usability.Accessible != Privilege.Disabled) 
+            if (this.sOverDrive3.EnableLogon.Usability.Accessible != Privilege.Nobody) 
             {
                 sOverDrive3.EnableLogon.Control.Requested = sOverDrive3.EnableLogon.Control.Default;
             }
-            if (this.sOverDrive3.Enable3D.Usability.Accessible != Privilege.Disabled)
+            if (this.sOverDrive3.Enable3D.Usability.Accessible != Privilege.Nobody)
             {
                 sOverDrive3.Enable3D.Control.Requested = sOverDrive3.Enable3D.Control.Default;
             }
