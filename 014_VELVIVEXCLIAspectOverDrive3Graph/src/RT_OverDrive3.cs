@@ -108,10 +108,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Runtime
             bool applied;
             lock (LockCCAA)
             {
+                int coreClock = S.CoreClock.Control.Requested, memoryClock = S.MemoryClock.Control.Requested;
                 applied = Write(!isTest_ && !noRevert_);
                 DoRefresh();
-                TestPassed = applied && S.CoreClock.Control.Current == S.CoreClock.Control.Requested && S.MemoryClock.Control.Current == S.MemoryClock.Control.Requested;
-                DoCancel();
+                TestPassed = applied && S.CoreClock.Control.Current == coreClock && S.MemoryClock.Control.Current == memoryClock;
             }
             ChangeAndNotify();
             return applied;

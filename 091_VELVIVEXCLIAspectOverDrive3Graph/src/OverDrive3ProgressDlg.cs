@@ -12,7 +12,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
     /// The auto-clock diagnostics: with the 3D stress program loading the card, the core clock and then the
     /// memory clock are raised a tenth of their range at a time, each tried (IAspect_OverDrive3.Apply as a
     /// test) until the card fails one; the highest clocks that passed are left requested and applied, and the
-    /// dialog closes with DialogResult.OK. Cancel stops the diagnostics (DialogResult.Cancel).
+    /// dialog closes with DialogResult.OK. Cancel stops the diagnostics (DialogResult.Cancel). The stress program
+    /// is looked for in the folder given, or in the current folder when none is.
     /// </summary>
     sealed class OverDrive3ProgressDlg : Form
     {
@@ -38,7 +39,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
 
             sOverDrive3 = sOverDrive3_;
             iRTAspect = sOverDrive3.IAspect as IAspect_OverDrive3;
-            stressProgram = Path.Combine(path_ ?? string.Empty, file_);
+            stressProgram = Path.GetFullPath(Path.Combine(path_ ?? string.Empty, file_));
             core = sOverDrive3.CoreClock.Control.Requested;
             memoryClock = sOverDrive3.MemoryClock.Control.Requested;
             InitializeComponent();
