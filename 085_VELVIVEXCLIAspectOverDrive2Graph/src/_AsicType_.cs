@@ -22,7 +22,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Shared
 
 
         public _AsicType_()
-            : base(null)
+            : base((_boolean_)null)
         {
             return;
         }

@@ -87,7 +87,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
                 LogMessages.ReportNullArgumentAndThrowException( 
                     "sOverDrive2" );
             }
-            ((BaseAspect)this).SAspect = sOverDrive2_;
+            SAspect = sOverDrive2_;
 
             // Build the advanced tree text for this Aspect
             string caste          =
@@ -361,6 +361,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
                 // Add the root-leaf and make sure it is visible
                 aspectRoot_.Add(ADV_NAME_ROOT_LEAF,
                                 true,
+                                HideFromUI.NO,
                                 advTreeTextRootLeaf,
                                 advTreeIconRootLeaf,
                                 ADV_NAME_ROOT_LEAF,
@@ -368,7 +369,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
                                 myDBControlMainController,
                                 advBannerTextRootLeaf, 
                                 advBannerImageRootLeaf,
-                                HELP_FILE_NAME).Visible = true;
+                                null,
+                                HELP_FILE_NAME,
+                                false).Visible = true;
             }
             catch( Exception e )
             {

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Aspect.Graphics.Shared;
+
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.LOG.Foundation;
 

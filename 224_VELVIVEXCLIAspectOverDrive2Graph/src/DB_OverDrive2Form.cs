@@ -470,7 +470,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
             }
             // The requested state is reset to its default only when the setting is not forbidden.
             // The aspect is still put in either case.
-            if (this.sOverDrive2.OverDrive.Usability.Accessible != Privilege.Forbidden)
+            if (this.sOverDrive2.OverDrive.Usability.Accessible != Privilege.Nobody)
             {
                 this.sOverDrive2.OverDrive.Control.Requested = this.sOverDrive2.OverDrive.Control.Default;
             }
@@ -518,7 +518,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
             }
         }
 
-        private void AspectValueChanges(SCCAA newSCCAA_)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA_)
         {
             SAspect newSAspect = newSCCAA_ as SAspect;
 
