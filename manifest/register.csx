@@ -17,3 +17,5 @@ foreach (string file in Directory.GetFiles(folder, "*.xml"))
     }
     Console.WriteLine("Registered " + file);
 }
+// The install's settings key, which pages open for writing (the OverDrive3 tutorial keeps its DOT Level there).
+Registry.LocalMachine.CreateSubKey(@"Software\PRIRETIA\ACE\Settings").Close();

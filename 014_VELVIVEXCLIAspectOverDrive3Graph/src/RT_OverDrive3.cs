@@ -13,7 +13,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Runtime
 {
     /// <summary>
     /// Runtime side of OverDrive3: the core and memory clocks of the card's highest performance level (the
-    /// driver's Overdrive 5 levels, in 10 kHz), the clocks it runs now, its temperature, and two switches kept
+    /// driver's Overdrive 5 levels, in 10 kHz; from the card's own clock up), the clocks it runs now, its temperature, and two switches kept
     /// as driver settings: OverDrive for 3D applications only (Enable3D) and at logon (EnableLogon). The clocks
     /// take a request only after the user accepted the warning (Unlock keeps its time, per user, as the clocks'
     /// user agreement). Clocks applied can be restored (Revert) until they are kept; a test apply
@@ -36,6 +36,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Runtime
         /// <summary>The settings before the clocks applied last, while they can be restored.</summary>
         private PREOD3SETTINGS Previous;
         private bool TestPassed;
+        /// <summary>The highest level as written last.</summary>
+        private ODPerformanceLevel Written;
 
         private RT_OverDrive3(HAdapter adapter, IGraphicsCaste iGraphicsCaste, IGraphicsAdapter iGraphicsAdapter, bool nullDriver,
             IDEMPMOverdrive5Settings_0703 overdrive, IDEMDriverSettings_0601 driverSettings)
@@ -108,10 +110,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Runtime
             bool applied;
             lock (LockCCAA)
             {
-                int coreClock = S.CoreClock.Control.Requested, memoryClock = S.MemoryClock.Control.Requested;
                 applied = Write(!isTest_ && !noRevert_);
                 DoRefresh();
-                TestPassed = applied && S.CoreClock.Control.Current == coreClock && S.MemoryClock.Control.Current == memoryClock;
+                TestPassed = applied && S.CoreClock.Control.Current == Written.CoreClock && S.MemoryClock.Control.Current == Written.MemoryClock;
             }
             ChangeAndNotify();
             return applied;
@@ -155,8 +156,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Runtime
                     && 0 == Overdrive.GetOD5ParameterInfo(index, udid, ref parameters, out defaults, out current, ref activityReported)
                     && 0 == Overdrive.GetOD5Activity(index, udid, out inUse, out activity, out voltage))
                 {
-                    Set(CoreClock_Min, CoreClock_Max, CoreClock_Step, parameters.CoreClockRange);
-                    Set(MemoryClock_Min, MemoryClock_Max, MemoryClock_Step, parameters.MemoryClockRange);
+                    Set(CoreClock_Min, CoreClock_Max, CoreClock_Step, defaults[defaults.Count - 1].CoreClock, parameters.CoreClockRange);
+                    Set(MemoryClock_Min, MemoryClock_Max, MemoryClock_Step, defaults[defaults.Count - 1].MemoryClock, parameters.MemoryClockRange);
                     CoreClock_C.SetValue(current[current.Count - 1].CoreClock);
                     CoreClock_D.SetValue(defaults[defaults.Count - 1].CoreClock);
                     MemoryClock_C.SetValue(current[current.Count - 1].MemoryClock);
@@ -175,9 +176,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Runtime
             DoCancel();
         }
 
-        private static void Set(Secured<int, Value_int> min, Secured<int, Value_int> max, Secured<int, Value_int> step, ODParameterRange range)
+        /// <summary>OverDrive raises a clock from the card's own (its default) up to the top of its range.</summary>
+        private static void Set(Secured<int, Value_int> min, Secured<int, Value_int> max, Secured<int, Value_int> step, int stock, ODParameterRange range)
         {
-            min.SetValue(range.Min);
+            min.SetValue(stock);
             max.SetValue(range.Max);
             step.SetValue(range.Step);
         }
@@ -223,16 +225,22 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Runtime
             {
                 return false;
             }
+            // the driver takes clocks on the steps of its ranges
             ODPerformanceLevel highest = levels[levels.Count - 1];
-            highest.CoreClock = coreClock;
-            highest.MemoryClock = memoryClock;
-            levels[levels.Count - 1] = highest;
+            highest.CoreClock = OnStep(coreClock, parameters.CoreClockRange);
+            highest.MemoryClock = OnStep(memoryClock, parameters.MemoryClockRange);
+            levels[levels.Count - 1] = Written = highest;
             int result = Overdrive.SetOD5PerformanceLevels(index, udid, levels);
             if (0 != result)
             {
                 LogMessages.LogError("OverDrive3: the driver refused the clocks " + coreClock + " and " + memoryClock + ": " + result);
             }
             return 0 == result;
+        }
+
+        private static int OnStep(int clock, ODParameterRange range)
+        {
+            return range.Step > 0 ? range.Min + (clock - range.Min) / range.Step * range.Step : clock;
         }
 
         #region Overridables

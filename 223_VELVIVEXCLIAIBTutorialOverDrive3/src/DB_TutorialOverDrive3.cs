@@ -331,7 +331,7 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard
                 // ADV_NAME_ROOT_LEAF serves both as the node name and as a later argument, while
                 // the visible text and banner come from the localised statics, so
                 // Initialize_Client must have run first or they are null.
-                aspectRoot.Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.None, 
+                aspectRoot.Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.NO, 
                                advTreeTextRootLeaf, 
                                menuIcon, ADV_NAME_ROOT_LEAF, 
                                true, myDBTutorialOverDrive3AdvController, 

@@ -153,7 +153,7 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
             }
             this.stringHolder = inStringHolder;
 
-            this.iDBForm = Component.Dashboard.Shared.Private.DBUI.IDBForm;
+            this.iDBForm = Component.Dashboard.Shared.DBUI.IDBForm;
 
             this.showing = false;
             this.populating = false;
@@ -440,7 +440,7 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
             // so Show and Hide must alternate.
             if(this.showing == false) {
                 this.showing = true;
-                ((HClientCCAA)myIDBAspect).ValueChanges += myNotifyCCAAValueChanges;
+                myIDBAspect.ValueChanges += myNotifyCCAAValueChanges;
             } else {
                 LogMessages.ReportErrorAndThrowException(
                     "Attempted to connect more than once");
@@ -457,7 +457,7 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
             // Unsubscribes and clears showing. Calling it while not connected throws.
             if(this.showing) {
                 this.showing = false;
-                ((HClientCCAA)myIDBAspect).ValueChanges -= myNotifyCCAAValueChanges;
+                myIDBAspect.ValueChanges -= myNotifyCCAAValueChanges;
             } else {
                 LogMessages.ReportErrorAndThrowException(
                     "Attempted to connect more than once");
@@ -471,7 +471,7 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
         /// to the OverDrive3 values in its local object.  
         /// </summary>
         /// <param name="newSCCAA">The new instance of SOverDrive3.</param>
-        private void AspectValueChanges(SCCAA newSCCAA) {
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA) {
             if(this.disposed) {
                 throw(new ObjectDisposedException(FORM_NAME));
             }
