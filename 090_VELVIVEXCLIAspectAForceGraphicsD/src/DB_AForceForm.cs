@@ -324,7 +324,7 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Dashboard
 			} //else []
 		} //DBAspectDisconnect (myIDBAspect_)
 
-		private void AspectValueChanges(SCCAA newSCCAA)
+		private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
 		{
 			// The cast runs first. An argument that is not an SAspect is reported as a null
 			// argument.
@@ -570,7 +570,7 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Dashboard
                 // Add the common performance node on the root node
                 IDBTreeNodeSub myParentNode = treeRoot.Add(DBTreeNodes.SUB_PERFORMANCE); 
 
-                if (treeRoot.UserType == UserType.PRIRETIA)
+                if (treeRoot.UserType == UserType.Advanced)
                 {
                     
                     if (myParentNode != null) 
@@ -668,11 +668,11 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Dashboard
         /// </summary>
         private RebootAction RebootAfterComponentUpdated()
         {
-            RebootAction rebootAction = RebootAction.NoAction;
+            RebootAction rebootAction = RebootAction.No;
 
             if (SAspect.IAspect.IsRebootRequire())
             {
-                rebootAction = RebootAction.Prompt;
+                rebootAction = RebootAction.Yes;
             }
             
             return rebootAction;
@@ -749,7 +749,7 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Dashboard
         /// and DoHide do nothing.
         /// </summary>
         internal DB_AForceControl(string name)
-            : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.SubnavOnly)
+            : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Global)
         {
             DBPageWinformHostViewModel_ = this.ViewModel as DBPageWinformHostViewModel;
         } //DB_AForceControl ()

@@ -51,7 +51,21 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
             return null != withAspect && withAspect.Adapter == Adapter;
         }
 
-        public abstract void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot_);
+        /// <summary>
+        /// Puts the aspect's pages into the tree; an aspect whose pages stand in the navigation tree
+        /// (BuildNavigationTree) puts them there.
+        /// </summary>
+        public virtual void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot_)
+        {
+            BuildNavigationTree(aspectRoot_);
+        }
+
+        /// <summary>
+        /// Puts the aspect's pages into the navigation tree (sub nodes and pages with their controllers).
+        /// </summary>
+        public virtual void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        {
+        }
 
         /// <summary>
         /// On the single aspect page: when the shown page's adapter goes, show another adapter's.
