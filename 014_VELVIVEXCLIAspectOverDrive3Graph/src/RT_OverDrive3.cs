@@ -13,10 +13,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Runtime
 {
     /// <summary>
     /// Runtime side of OverDrive3: the core and memory clocks of the card's highest performance level (the
-    /// driver's Overdrive 5 levels, in 10 kHz; from the card's own clock up), the clocks it runs now, its temperature, and two switches kept
-    /// as driver settings: OverDrive for 3D applications only (Enable3D) and at logon (EnableLogon). The clocks
-    /// take a request only after the user accepted the warning (Unlock keeps its time, per user, as the clocks'
-    /// user agreement). Clocks applied can be restored (Revert) until they are kept; a test apply
+    /// driver's Overdrive 5 levels, in 10 kHz; from the card's own clock up), the clocks it runs now, its
+    /// temperature, and two switches kept as driver settings: OverDrive for 3D applications only (Enable3D) and
+    /// at logon (EnableLogon). The clocks take a request other than the card's own only after the user accepted
+    /// the warning (Unlock keeps its time, per user, as the clocks' user agreement). Clocks applied can be restored (Revert) until they are kept; a test apply
     /// (Apply(true, ...)) tries them on the loaded card, and GetTestResult tells whether the card held them.
     /// </summary>
     public sealed class RT_OverDrive3 : RT_GraphicsAspect, IAspect_OverDrive3

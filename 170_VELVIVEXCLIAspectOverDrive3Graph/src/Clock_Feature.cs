@@ -70,8 +70,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Shared
         {
             // Both limits are inclusive. With min 500 and max 2000, the values 500 and 2000 pass
             // and 2001 fails. Step is not checked here, so values off the step grid still pass
-            // this check.
-            return !UserAgreement_.Equals(DateTime.MinValue.ToString())
+            // this check. Before the user agreed (the agreement date is DateTime.MinValue) only the
+            // card's own clock, the default, passes.
+            return (UserAgreement_.Value.Value != DateTime.MinValue.ToString() || value == Default)
                 && Value_int.TryValidate(value)
                 && value <= MaxLimit_.Value.Value
                 && value >= MinLimit_.Value.Value

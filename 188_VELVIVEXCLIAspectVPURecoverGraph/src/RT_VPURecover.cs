@@ -228,8 +228,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
         public void Action_EnableVPURecover(Object source, EventArgs eventArgs)
         {
             SVPURecover svpurecover = Get() as SVPURecover;
-            // Disabling smart save to No is how this hotkey turns recovery on; the opposite hotkey
-            // sets Yes. EnableSubmission is left untouched.
+            // Setting DisableSmartSave to Disable is how this hotkey turns recovery on; the opposite
+            // hotkey sets Enable. EnableSubmission is left untouched.
             svpurecover.DisableSmartSave.Control.Requested = ED.Disable;
             // Goes through Get/Put on a copy, like any client would, then applies at once.
             Put(svpurecover);
@@ -515,7 +515,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
             Boolean supported = true;
 
             // Both values are reset first. A null driver, a missing property or a parse failure
-            // then leaves them at NotAvailable rather than at a stale value.
+            // then leaves them at Disable rather than at a stale value.
             EnableSubmission_Current.SetValue(DE.Disable);
             EnableSubmission_Default.SetValue(DE.Disable);
 
@@ -540,8 +540,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
                     }
                     if (propertySettingList[1].WriteRead.PropertyValue != null)
                     {
-                        // Client is set to NotAvailable before parsing. If Int32.Parse throws,
-                        // Client holds NotAvailable, Current is not updated, and the catch below
+                        // Client is set to Disable before parsing. If Int32.Parse throws,
+                        // Client holds Disable, Current is not updated, and the catch below
                         // logs the error.
                         s.EnableSubmission.Control.Client = DE.Disable;
                         s.EnableSubmission.Control.Client = (DE)Int32.Parse(propertySettingList[1].WriteRead.PropertyValue);
@@ -585,8 +585,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
         {
             Boolean supported = true;
 
-            // Without a driver, or when a read fails, both values fall back to Yes (smart save
-            // disabled).
+            // Without a driver, or when a read fails, both values fall back to Enable (the
+            // driver's default).
             DisableSmartSave_Current.SetValue(ED.Enable);
             DisableSmartSave_Default.SetValue(ED.Enable);
 
@@ -612,7 +612,7 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Runtime
                     Int32 value = 0;
 
                     // Read by name, separately from the batch in aL. A nonzero return leaves
-                    // Current at Yes.
+                    // Current at Enable.
                     nRet = iDEMDriverSettings.Get(Adapter.SAdapter.Index, DisableSmartSave_Feature.MyName, ref value);
                     if (nRet == 0)
                     {

@@ -1,0 +1,246 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using AEM.Plugin.HotKeys.Shared;
+using HotKeySource;
+using SimulatedDevice;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
+using VELVIVEX.CLI.Aspect.AForce.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.SmartGart.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
+using VELVIVEX.CLI.EXE;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
+using VELVIVEX.NEWAEM.Foundation;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VELVIVEX.Performance.Tests
+{
+    /// <summary>
+    /// The Runtime with the Graphics caste and the performance group's runtime aspects (as manifest/Core.xml names
+    /// them), in this process, run by the shell as CLI.EXE runs it, over the simulated adapter of this process.
+    /// </summary>
+    public sealed class RuntimeFixture : IDisposable
+    {
+        private static readonly string DataHome = Path.Combine(Path.GetTempPath(), "Performance.Tests." + Guid.NewGuid().ToString("N"));
+        private static readonly string[] Aspects =
+        {
+            "RT_AForce", "CLI.Aspect.AForce.Graphics.Runtime", "RT_VPURecover", "CLI.Aspect.VPURecover.Graphics.Runtime",
+            "RT_IntegratedUMAFrameBuffer", "CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Runtime", "RT_SmartGart", "CLI.Aspect.SmartGart.Graphics.Runtime",
+            "RT_OverDrive3", "CLI.Aspect.OverDrive3.Graphics.Runtime", "RT_OverDrive2", "CLI.Aspect.OverDrive2.Graphics.Runtime",
+        };
+        private static readonly string[] OverDrive3Settings = { "Runtime", "Graphics", SOverDrive3.AspectName };
+        private readonly Shell shell = new Client();
+        private readonly Thread thread;
+        /// <summary>The user's OverDrive3 agreement (a setting of the user's, which the tests change) as it was.</summary>
+        private readonly string agreement = Settings.ReadSetting(OverDrive3Settings, "UserAgreement") ?? DateTime.MinValue.ToString();
+
+        public RuntimeFixture()
+        {
+            Directory.CreateDirectory(DataHome);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            string entries = "";
+            for (int i = 0; i < Aspects.Length; i += 2)
+            {
+                entries += "<aspect name=\"" + Aspects[i] + "\" company=\"PRIRETIA\" filter=\"\"><location file=\"" + Aspects[i + 1] + "\" ext=\"dll\"/></aspect>";
+            }
+            string file = Path.Combine(DataHome, "Runtime.xml");
+            File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
+                "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + entries + "</caste></component></ace>");
+            XManifestation manifest = new XManifestation();
+            Assert.True(manifest.Read(file));
+            XComponent component = manifest.Components.Find("Runtime") as XComponent;
+            Assert.True((bool)typeof(Shell).GetMethod("Initialize", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(shell, new object[] { component.Name, component, new ArrayList() }));
+            thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
+            thread.Start();
+            for (int i = 0; i < 600 && Services.ConnectToObject("ProfileManager") == null; i++) { Thread.Sleep(100); }
+        }
+
+        public IComponent Component
+        {
+            get { return Services.ConnectToObject("Runtime") as IComponent; }
+        }
+
+        /// <summary>What the adapter publishes of the aspect.</summary>
+        public T Get<T>(string aspectName) where T : SAspect
+        {
+            return Component.GetSCaste("Graphics").ICaste.GetSAdapter(0).IAdapter.GetSAspect(aspectName) as T;
+        }
+
+        /// <summary>A page's Put and OK.</summary>
+        public T Apply<T>(T aspect) where T : SAspect
+        {
+            aspect.IAspect.Put(aspect);
+            Component.Apply();
+            return Get<T>(aspect.InstanceName);
+        }
+
+        public void Dispose()
+        {
+            (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
+            Assert.True(thread.Join(30000));
+            Services.UnPublishObject("Component.Runtime");
+            Settings.WriteSetting(OverDrive3Settings, "UserAgreement", agreement);
+        }
+    }
+
+    public class PerformanceTests : IClassFixture<RuntimeFixture>
+    {
+        private readonly RuntimeFixture runtime;
+
+        public PerformanceTests(RuntimeFixture runtime)
+        {
+            this.runtime = runtime;
+        }
+
+        private static string DriverSetting(string name)
+        {
+            return Device.Get<string>(Device.Settings, "DriverSettings\\" + name, null);
+        }
+
+        /// <summary>Loads the simulated GPU, as the stress program does, while the action runs.</summary>
+        private static void UnderLoad(Action action)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Device.LoadFile));
+            File.WriteAllText(Device.LoadFile, Process.GetCurrentProcess().Id + " 100");
+            try { action(); }
+            finally { File.Delete(Device.LoadFile); }
+        }
+
+        [Fact]
+        public void VPU_Recover_applies_its_settings_to_the_driver_and_its_hotkey_switches_recovery_off()
+        {
+            SVPURecover vpu = runtime.Get<SVPURecover>(SVPURecover.AspectName);
+            vpu.DisableSmartSave.Control.Requested = ED.Disable;
+            vpu = runtime.Apply(vpu);
+            Assert.Equal(ED.Disable, vpu.DisableSmartSave.Control.Current);
+            Assert.Equal("1", DriverSetting("DisableSmartSave"));
+
+            IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+            AspectActionDescriptor action = events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>()
+                .Single(a => a.DisplayName == "Disable VPU Recover");
+            HotKeyEventDescriptor key = new HotKeyEventDescriptor(Keys.F9, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
+            events.StartFiringEvent(key, VisibilityLevel.Basic);
+            events.Bind(action, key);
+            Assert.True(KeySource.Press(Keys.F9 | Keys.Control | Keys.Alt));
+            for (int i = 0; i < 100 && "0" != DriverSetting("DisableSmartSave"); i++) { Thread.Sleep(100); }
+            Assert.Equal(ED.Enable, runtime.Get<SVPURecover>(SVPURecover.AspectName).DisableSmartSave.Control.Current);
+        }
+
+        [Fact]
+        public void AForce_goes_to_the_driver_and_asks_for_one_restart()
+        {
+            SAForce aForce = runtime.Get<SAForce>(SAForce.AspectName);
+            aForce.AForce.Control.Requested = !aForce.AForce.Control.Current;
+            aForce = runtime.Apply(aForce);
+            Assert.Equal(aForce.AForce.Control.Current ? "42" : "0", DriverSetting("aForce"));
+            Assert.True(aForce.IAspect.IsRebootRequire());
+            Assert.False(aForce.IAspect.IsRebootRequire());
+        }
+
+        [Fact]
+        public void The_UMA_frame_buffer_takes_only_a_size_the_platform_offers_and_the_change_needs_a_restart()
+        {
+            SIntegratedUMAFrameBuffer uma = runtime.Get<SIntegratedUMAFrameBuffer>(SIntegratedUMAFrameBuffer.AspectName);
+            Assert.Equal(new[] { 32, 64, 128, 256 }, uma.UMAList);
+            uma.UMAFeature.Control.Requested = 100;
+            uma.IAspect.Put(uma);
+            Assert.NotEqual(100, runtime.Get<SIntegratedUMAFrameBuffer>(SIntegratedUMAFrameBuffer.AspectName).UMAFeature.Control.Requested);
+
+            uma.UMAFeature.Control.Requested = uma.UMAFeature.Control.Current == 256 ? 32 : 256;
+            int size = uma.UMAFeature.Control.Requested;
+            uma = runtime.Apply(uma);
+            Assert.Equal(size, uma.UMAFeature.Control.Current);
+            Assert.True(uma.IAspect.IsRebootRequire());
+        }
+
+        [Fact]
+        public void SmartGart_keeps_fast_write_for_the_next_start_within_the_AGP_speeds_of_the_bus()
+        {
+            SSmartGart smartGart = runtime.Get<SSmartGart>(SSmartGart.AspectName);
+            Assert.Equal(4, smartGart.AGPSpeed.Control.AGPRange);
+            smartGart.AGPSpeed.Control.Requested = 16;
+            Assert.NotEqual(16, smartGart.AGPSpeed.Control.Requested);
+
+            OffOn fastWrite = smartGart.FastWrite.Control.Current == OffOn.On ? OffOn.Off : OffOn.On;
+            smartGart.FastWrite.Control.Requested = fastWrite;
+            smartGart = runtime.Apply(smartGart);
+            Assert.Equal(fastWrite, smartGart.FastWrite.Control.Current);
+            Assert.Equal(((int)fastWrite).ToString(), DriverSetting("FastWrite"));
+            Assert.True(smartGart.IAspect.IsRebootRequire());
+        }
+
+        [Fact]
+        public void OverDrive2_switches_on_and_reports_the_heat_of_the_loaded_card()
+        {
+            SOverDrive2 overDrive = runtime.Get<SOverDrive2>(SOverDrive2.AspectName);
+            overDrive.OverDrive.Control.Requested = true;
+            overDrive = runtime.Apply(overDrive);
+            Assert.True(overDrive.OverDrive.Control.Current);
+            Assert.Equal("1", DriverSetting("OverDrive2"));
+
+            int idle = overDrive.Temperature.Control.Current;
+            int busy = 0;
+            UnderLoad(() => { ((BaseRuntime)overDrive.IAspect).Refresh(); busy = runtime.Get<SOverDrive2>(SOverDrive2.AspectName).Temperature.Control.Current; });
+            Assert.True(busy > idle + 20, idle + " °C idle, " + busy + " °C busy");
+        }
+
+        [Fact]
+        public void OverDrive3_takes_clocks_once_unlocked_and_a_revert_restores_the_clocks_before()
+        {
+            SOverDrive3 overDrive = runtime.Get<SOverDrive3>(SOverDrive3.AspectName);
+            int stock = overDrive.CoreClock.Control.Current;
+            IAspect_OverDrive3 aspect = (IAspect_OverDrive3)overDrive.IAspect;
+            Settings.WriteSetting(new[] { "Runtime", "Graphics", SOverDrive3.AspectName }, "UserAgreement", DateTime.MinValue.ToString());
+            ((BaseRuntime)overDrive.IAspect).Refresh();
+            overDrive = runtime.Get<SOverDrive3>(SOverDrive3.AspectName);
+            overDrive.CoreClock.Control.Requested = stock + 10000;
+            Assert.Equal(stock, overDrive.CoreClock.Control.Requested);
+
+            aspect.Unlock(DateTime.Now);
+            overDrive = runtime.Get<SOverDrive3>(SOverDrive3.AspectName);
+            overDrive.CoreClock.Control.Requested = stock + 10000;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(stock + 10000, overDrive.CoreClock.Control.Current);
+            Assert.True(overDrive.IAspect.IsRestoreAvailable());
+
+            runtime.Component.Revert("Graphics", SOverDrive3.AspectName, new[] { "0" });
+            Assert.Equal(stock, runtime.Get<SOverDrive3>(SOverDrive3.AspectName).CoreClock.Control.Current);
+        }
+
+        [Fact]
+        public void An_OverDrive3_test_under_load_passes_a_clock_the_card_holds_and_fails_one_past_it()
+        {
+            IAspect_OverDrive3 aspect = (IAspect_OverDrive3)runtime.Get<SOverDrive3>(SOverDrive3.AspectName).IAspect;
+            aspect.Unlock(DateTime.Now);
+            UnderLoad(() =>
+            {
+                SOverDrive3 overDrive = runtime.Get<SOverDrive3>(SOverDrive3.AspectName);
+                overDrive.CoreClock.Control.Requested = 90000;
+                overDrive.IAspect.Put(overDrive);
+                Assert.True(aspect.Apply(true, true) && aspect.GetTestResult());
+
+                overDrive.CoreClock.Control.Requested = 110000;
+                overDrive.IAspect.Put(overDrive);
+                Assert.True(aspect.Apply(true, true));
+                Assert.False(aspect.GetTestResult());
+                Assert.Equal(overDrive.CoreClock.Control.Default, runtime.Get<SOverDrive3>(SOverDrive3.AspectName).CoreClock.Control.Current);
+            });
+        }
+    }
+}
