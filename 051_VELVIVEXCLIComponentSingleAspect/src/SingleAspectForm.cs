@@ -476,8 +476,8 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
 
             /// <summary>
             /// Each call overwrites the controller, help URL and banner, so the last leaf added
-            /// directly to the root wins. As with those added through DBTreeNodeSub, only the leaf
-            /// that the command line names is kept; another aspect's leaf is detached.
+            /// directly to the root wins. When the component names a sub page, only the leaf of that
+            /// name is taken, as through DBTreeNodeSub; others get a detached node.
             /// </summary>
             public IDBTreeNodeLeaf Add(
                 string name,
@@ -1696,7 +1696,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
         }
 
         /// <summary>
-        /// Shows the first aspect of the first adapter that has one. Adapters emptied when disabled
+        /// Shows the first aspect with a page of the first adapter that has one. Adapters emptied when disabled
         /// are skipped, and when every list is empty nothing is shown.
         /// </summary>
         void JumpAdapter()
@@ -1704,10 +1704,13 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             // display the first aspect
             foreach (AdapterItem ai in AdapterItems_)
             {
-                foreach (DBAspectItem da in ai.Aspects.FindAll(item => item.DBController != null))
+                foreach (DBAspectItem da in ai.Aspects)
                 {
-                    DisplayAspect(da);
-                    break; // first one only
+                    if (da.DBController != null)
+                    {
+                        DisplayAspect(da);
+                        break; // first one only
+                    }
                 }
                 // DisplayAspect always sets DisplayedAspect_, so this ends the search once a page
                 // is shown.
@@ -1732,10 +1735,13 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                 {
                     continue;
                 }
-                foreach (DBAspectItem da in ai.Aspects.FindAll(item => item.DBController != null))
+                foreach (DBAspectItem da in ai.Aspects)
                 {
-                    DisplayAspect(da);
-                    break; // first one only
+                    if (da.DBController != null)
+                    {
+                        DisplayAspect(da);
+                        break; // first one only
+                    }
                 }
                 if (DisplayedAspect_ != null)
                 {

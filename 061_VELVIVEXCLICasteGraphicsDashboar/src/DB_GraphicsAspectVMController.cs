@@ -7,27 +7,32 @@ using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
 {
     /// <summary>
-    /// Base of the Graphics caste's page controllers: the page model it shows, of a scope (global, a display,
-    /// an adapter or a GPU), with the caste's selector shown and hidden with the page (Show/HideSelectorInvoker,
-    /// nothing to do unless a page has a selector). A controller made without a model hands out the one its
-    /// Create makes.
+    /// Base of the page controllers that the Graphics caste's aspects add to the dashboard tree: a page of one adapter,
+    /// beside which the caste's selector may be shown or hidden (ShowSelectorInvoker, HideSelectorInvoker). An aspect
+    /// that keeps its page in a page controller of its own makes this one without a view model and hands out the page
+    /// controller's from Create. A page of another scope (global, a display) names it when it is made.
     /// </summary>
     public abstract class DB_GraphicsAspectVMController : DBAspectViewModelController, IDBGraphicsAspectVMController
     {
-        private readonly PageScopeLevel PageScopeLevel_;
+        private readonly PageScopeLevel PageScopeLevel_ = PageScopeLevel.Adapter;
 
         protected DB_GraphicsAspectVMController()
-            : base(null, "DB_GraphicsAspectVMController", null)
+            : base(null, "Graphics Aspect Page", null)
         {
         }
 
-        protected DB_GraphicsAspectVMController(DBPageViewModel viewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent, PageScopeLevel pageScopeLevel)
-            : base(viewModel, aspectDictionaries, name, parent)
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent)
+            : base(dbPageViewModel, aspectDictionaries, name, parent)
+        {
+        }
+
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent, PageScopeLevel pageScopeLevel)
+            : base(dbPageViewModel, aspectDictionaries, name, parent)
         {
             PageScopeLevel_ = pageScopeLevel;
         }
 
-        public PageScopeLevel PageScopeLevel
+        public virtual PageScopeLevel PageScopeLevel
         {
             get { return PageScopeLevel_; }
         }
@@ -42,6 +47,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
             DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
+        /// <summary>
+        /// A page shows no selector of its own unless it overrides this.
+        /// </summary>
         protected virtual void DoShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
         }

@@ -453,8 +453,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Whether the manifest gives the caste an aspect of this name, the runtime aspect's class being
-        /// named RT_&lt;aspect name&gt; there (RT_VPURecover for VPURecover).
+        /// Whether the manifest gives the caste an aspect of this name; the manifest names a runtime aspect with the
+        /// prefix RT_ (RT_DemoAspect for the aspect DemoAspect), in any case (RT_OverDrive3 for Overdrive3).
         /// </summary>
         internal bool IsManifestAspect(string aspectName)
         {
