@@ -55,26 +55,17 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Runtime
         /// </summary>
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            IGraphicsAdapter iGraphicsAdapter = adapter as IGraphicsAdapter;
-            IGraphicsCaste iGraphicsCaste = adapter.Caste as IGraphicsCaste;
-            if (iGraphicsAdapter == null || iGraphicsCaste == null)
-            {
-                LogMessages.ReportNullArgumentAndThrowException("adapter as IGraphicsAdapter");
-            }
-            bool nullDriver = CheckForNullDriver(adapter, SOverDrive2.AspectName);
-            if (!nullDriver && !(iGraphicsAdapter.Available(SOverDrive2.AspectName) && iGraphicsAdapter.Find(SOverDrive2.AspectName)))
+            IGraphicsAdapter iGraphicsAdapter;
+            IGraphicsCaste iGraphicsCaste;
+            bool nullDriver;
+            if (!Belongs(adapter, SOverDrive2.AspectName, out iGraphicsAdapter, out iGraphicsCaste, out nullDriver))
             {
                 return CheckType.CheckType_Unknown;
             }
             RT_OverDrive2 aspect = new RT_OverDrive2(adapter, iGraphicsCaste, iGraphicsAdapter, nullDriver,
                 nullDriver ? null : G.GetIDEMI(typeof(IDEMPMOverdrive5Settings_0703).ToString()) as IDEMPMOverdrive5Settings_0703,
                 nullDriver ? null : G.GetIDEMI(typeof(IDEMDriverSettings_0601).ToString()) as IDEMDriverSettings_0601);
-            adapter.AspectList.Add(aspect);
-            aspect.DoRefresh();
-            aspect.HasChanges.Dirty = false;
-            aspect.HasUpdated.Dirty = false;
-            aspect.DoPreNotify();
-            return CheckType.CheckType_Success;
+            return Place(adapter, aspect);
         }
 
         public static void Cleanup()

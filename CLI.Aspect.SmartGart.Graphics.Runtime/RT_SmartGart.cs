@@ -71,26 +71,17 @@ namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Runtime
         /// </summary>
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            IGraphicsAdapter iGraphicsAdapter = adapter as IGraphicsAdapter;
-            IGraphicsCaste iGraphicsCaste = adapter.Caste as IGraphicsCaste;
-            if (iGraphicsAdapter == null || iGraphicsCaste == null)
-            {
-                LogMessages.ReportNullArgumentAndThrowException("adapter as IGraphicsAdapter");
-            }
-            bool nullDriver = CheckForNullDriver(adapter, SSmartGart.AspectName);
-            if (!nullDriver && !(iGraphicsAdapter.Available(SSmartGart.AspectName) && iGraphicsAdapter.Find(SSmartGart.AspectName)))
+            IGraphicsAdapter iGraphicsAdapter;
+            IGraphicsCaste iGraphicsCaste;
+            bool nullDriver;
+            if (!Belongs(adapter, SSmartGart.AspectName, out iGraphicsAdapter, out iGraphicsCaste, out nullDriver))
             {
                 return CheckType.CheckType_Unknown;
             }
             RT_SmartGart aspect = new RT_SmartGart(adapter, iGraphicsCaste, iGraphicsAdapter, nullDriver,
                 nullDriver ? null : G.GetIDEMI(typeof(IDEMDriverSettings_0601).ToString()) as IDEMDriverSettings_0601,
                 nullDriver ? null : G.GetIDEMI(typeof(IDEMATIAdapterInfo_0601).ToString()) as IDEMATIAdapterInfo_0601);
-            adapter.AspectList.Add(aspect);
-            aspect.DoRefresh();
-            aspect.HasChanges.Dirty = false;
-            aspect.HasUpdated.Dirty = false;
-            aspect.DoPreNotify();
-            return CheckType.CheckType_Success;
+            return Place(adapter, aspect);
         }
 
         public static void Cleanup()

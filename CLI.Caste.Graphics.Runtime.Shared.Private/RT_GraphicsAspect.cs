@@ -97,6 +97,35 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private
         private const string NullDriver_Name = "NullDriver";
 
         /// <summary>
+        /// Whether an aspect of that name belongs on the adapter: its driver offers it, or the user setting NullDriver
+        /// runs it without the driver (nullDriver). The adapter and its caste must be the Graphics caste's (reported).
+        /// </summary>
+        protected static bool Belongs(HAdapter adapter, string aspectName, out IGraphicsAdapter iGraphicsAdapter, out IGraphicsCaste iGraphicsCaste, out bool nullDriver)
+        {
+            iGraphicsAdapter = adapter as IGraphicsAdapter;
+            iGraphicsCaste = adapter == null ? null : adapter.Caste as IGraphicsCaste;
+            if (iGraphicsAdapter == null || iGraphicsCaste == null)
+            {
+                LogMessages.ReportNullArgumentAndThrowException("adapter as IGraphicsAdapter");
+            }
+            nullDriver = CheckForNullDriver(adapter, aspectName);
+            return nullDriver || (iGraphicsAdapter.Available(aspectName) && iGraphicsAdapter.Find(aspectName));
+        }
+
+        /// <summary>
+        /// Puts a new aspect on its adapter with its first reading, published as unchanged.
+        /// </summary>
+        protected static CheckType Place(HAdapter adapter, RT_GraphicsAspect aspect)
+        {
+            adapter.AspectList.Add(aspect);
+            aspect.DoRefresh();
+            aspect.HasChanges.Dirty = false;
+            aspect.HasUpdated.Dirty = false;
+            aspect.DoPreNotify();
+            return CheckType.CheckType_Success;
+        }
+
+        /// <summary>
         /// The aspect of this name on a cousin adapter, whose state this one shares; null when there is none.
         /// </summary>
         protected RT_GraphicsAspect GetCousinAspect()
