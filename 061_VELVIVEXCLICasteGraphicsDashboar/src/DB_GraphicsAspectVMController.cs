@@ -10,10 +10,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
     /// Base of the page controllers that the Graphics caste's aspects add to the dashboard tree: a page of one adapter,
     /// beside which the caste's selector may be shown or hidden (ShowSelectorInvoker, HideSelectorInvoker). An aspect
     /// that keeps its page in a page controller of its own makes this one without a view model and hands out the page
-    /// controller's from Create.
+    /// controller's from Create. A page of another scope (global, a display) names it when it is made.
     /// </summary>
     public abstract class DB_GraphicsAspectVMController : DBAspectViewModelController, IDBGraphicsAspectVMController
     {
+        private readonly PageScopeLevel PageScopeLevel_ = PageScopeLevel.Adapter;
+
         protected DB_GraphicsAspectVMController()
             : base(null, "Graphics Aspect Page", null)
         {
@@ -24,9 +26,15 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
         {
         }
 
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent, PageScopeLevel pageScopeLevel)
+            : base(dbPageViewModel, aspectDictionaries, name, parent)
+        {
+            PageScopeLevel_ = pageScopeLevel;
+        }
+
         public virtual PageScopeLevel PageScopeLevel
         {
-            get { return PageScopeLevel.Adapter; }
+            get { return PageScopeLevel_; }
         }
 
         public void ShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
