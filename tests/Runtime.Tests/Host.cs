@@ -93,6 +93,8 @@ namespace VELVIVEX.Runtime.Tests
 
         internal InProcessRuntime(params string[] castes)
         {
+            // Each runtime starts without the profiles of the one before, which may hold castes this one lacks.
+            File.Delete(Services.LocalAppDataPath + "Profiles.xml");
             Assert.True(Host.Initialize(shell, Host.Runtime(castes)));
             thread = new Thread(() => Host.Run(shell, "Runtime"));
             thread.Start();
