@@ -33,6 +33,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         bool Available(string aspectName, ShellType shellType);
 
         /// <summary>
+        /// The same for the adapter of that index, and for the GPU at that bus address.
+        /// </summary>
+        bool Supported(int adapterIndex, string name);
+        bool Supported(int adapterIndex, BDF bdf, string name);
+        bool Available(int adapterIndex, string aspectName);
+
+        /// <summary>
         /// True when the aspect is loaded on this adapter.
         /// </summary>
         bool Find(string aspectName);

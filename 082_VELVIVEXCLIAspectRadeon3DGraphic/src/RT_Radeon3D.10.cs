@@ -37,76 +37,76 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             // mode.
             switch (sRadeon3D.Main.Control.Requested)
             {
-                case COPBQO.PerformanceWithoutTradeOffs:
-                    sRadeon3D.AA.Control.Requested = OAO.Performance;
-                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.iD;
+                case COPBQO.OptPerformance:
+                    sRadeon3D.AA.Control.Requested = OAO.App;
+                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     sRadeon3D.AA.Samples.Requested = 0;
-                    sRadeon3D.AF.Control.Requested = APQ.AppControlled;
+                    sRadeon3D.AF.Control.Requested = APQ.App;
                     sRadeon3D.AF.Samples.Requested = 0;
-                    sRadeon3D.VS_OGL.Control.Requested = OPQO.AppControlled;
-                    sRadeon3D.TL.Control.Requested = HQPH.PerformanceMode;
-                    sRadeon3D.TB_OGL.Control.Requested = DE.Disabled;
-                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disabled;
-                    sRadeon3D.CAI.Control.Requested = DEE.Enhanced;
+                    sRadeon3D.VS_OGL.Control.Requested = OPQO.Off;
+                    sRadeon3D.TL.Control.Requested = HQPH.Performance;
+                    sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    sRadeon3D.CAI.Control.Requested = DEE.Enable2;
 
                     break;
                 // Differs from the performance preset above only in the TL setting.
-                case COPBQO.BalancedWithoutTradeOffs:
-                    sRadeon3D.AA.Control.Requested = OAO.Performance;
-                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.iD;
+                case COPBQO.HiPerformance:
+                    sRadeon3D.AA.Control.Requested = OAO.App;
+                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     sRadeon3D.AA.Samples.Requested = 0;
-                    sRadeon3D.AF.Control.Requested = APQ.AppControlled;
+                    sRadeon3D.AF.Control.Requested = APQ.App;
                     sRadeon3D.AF.Samples.Requested = 0;
-                    sRadeon3D.VS_OGL.Control.Requested = OPQO.AppControlled;
+                    sRadeon3D.VS_OGL.Control.Requested = OPQO.Off;
                     sRadeon3D.TL.Control.Requested = HQPH.Quality;
-                    sRadeon3D.TB_OGL.Control.Requested = DE.Disabled;
-                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disabled;
-                    sRadeon3D.CAI.Control.Requested = DEE.Enhanced;
+                    sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    sRadeon3D.CAI.Control.Requested = DEE.Enable2;
 
                     break;
                 // From here on the OGL VS setting moves to Optimized430, TL to HighQuality and CAI
                 // from Enhanced to Enabled.
-                case COPBQO.PerformanceWithTradeOffs:
-                    sRadeon3D.AA.Control.Requested = OAO.Performance;
-                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.iD;
+                case COPBQO.Balanced:
+                    sRadeon3D.AA.Control.Requested = OAO.App;
+                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     sRadeon3D.AA.Samples.Requested = 0;
-                    sRadeon3D.AF.Control.Requested = APQ.AppControlled;
+                    sRadeon3D.AF.Control.Requested = APQ.App;
                     sRadeon3D.AF.Samples.Requested = 0;
-                    sRadeon3D.VS_OGL.Control.Requested = OPQO.Optimized430;
-                    sRadeon3D.TL.Control.Requested = HQPH.HighQuality;
-                    sRadeon3D.TB_OGL.Control.Requested = DE.Disabled;
-                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disabled;
-                    sRadeon3D.CAI.Control.Requested = DEE.Enabled;
+                    sRadeon3D.VS_OGL.Control.Requested = OPQO.On;
+                    sRadeon3D.TL.Control.Requested = HQPH.HiQuality;
+                    sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    sRadeon3D.CAI.Control.Requested = DEE.Enable;
 
                     break;
 
                 // Example: this preset requests 2 AA samples and 8 AF samples, while the full
                 // quality preset below requests 4 and 16.
-                case COPBQO.BalancedWithTradeOffs:
-                    sRadeon3D.AA.Control.Requested = OAO.Quality;
-                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.iD;
+                case COPBQO.HiQuality:
+                    sRadeon3D.AA.Control.Requested = OAO.On;
+                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     sRadeon3D.AA.Samples.Requested = 2;
-                    sRadeon3D.AF.Control.Requested = APQ.AppControlled;
+                    sRadeon3D.AF.Control.Requested = APQ.App;
                     sRadeon3D.AF.Samples.Requested = 8;
-                    sRadeon3D.VS_OGL.Control.Requested = OPQO.Optimized430;
-                    sRadeon3D.TL.Control.Requested = HQPH.HighQuality;
-                    sRadeon3D.TB_OGL.Control.Requested = DE.Disabled;
-                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disabled;
-                    sRadeon3D.CAI.Control.Requested = DEE.Enabled;
+                    sRadeon3D.VS_OGL.Control.Requested = OPQO.On;
+                    sRadeon3D.TL.Control.Requested = HQPH.HiQuality;
+                    sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    sRadeon3D.CAI.Control.Requested = DEE.Enable;
 
                     break;
 
-                case COPBQO.QualityWithoutTradeOffs:
-                    sRadeon3D.AA.Control.Requested = OAO.Quality;
-                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.iD;
+                case COPBQO.OptQuality:
+                    sRadeon3D.AA.Control.Requested = OAO.On;
+                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     sRadeon3D.AA.Samples.Requested = 4;
-                    sRadeon3D.AF.Control.Requested = APQ.AppControlled;
+                    sRadeon3D.AF.Control.Requested = APQ.App;
                     sRadeon3D.AF.Samples.Requested = 16;
-                    sRadeon3D.VS_OGL.Control.Requested = OPQO.Optimized430;
-                    sRadeon3D.TL.Control.Requested = HQPH.HighQuality;
-                    sRadeon3D.TB_OGL.Control.Requested = DE.Disabled;
-                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disabled;
-                    sRadeon3D.CAI.Control.Requested = DEE.Enabled;
+                    sRadeon3D.VS_OGL.Control.Requested = OPQO.On;
+                    sRadeon3D.TL.Control.Requested = HQPH.HiQuality;
+                    sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    sRadeon3D.CAI.Control.Requested = DEE.Enable;
 
                     break;
 
@@ -290,9 +290,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             if (isAPISpecificSupported)
             {
                 // A supported feature is still reported as unavailable unless access is
-                // Privilege.Normal.
+                // Privilege.Everyone.
                 Privilege accessPermission = IGraphicsAdapter.Accessible(AspectName_, APISpecific_Name);
-                if (Privilege.Normal != accessPermission)
+                if (Privilege.Everyone != accessPermission)
                 {
                     isAPISpecificSupported = false;
                 }
@@ -309,7 +309,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                 // Same rule as the API-specific check: support alone is not enough without normal
                 // access.
                 Privilege accessPermission = IGraphicsAdapter.Accessible(AspectName_, OGL_Specific_Name);
-                if (Privilege.Normal != accessPermission)
+                if (Privilege.Everyone != accessPermission)
                 {
                     isOGLSpecificSupported = false;
                 }
@@ -439,7 +439,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                     {
                         XFireUse.Available = false;
                         XFireUse.Supported = false;
-                        XFireUse.Accessible = Privilege.Unsupported;
+                        XFireUse.Accessible = Privilege.Nobody;
                     }
                 }
             }

@@ -95,7 +95,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
                 // The default is reset to Unset before parsing, so a missing or unknown driver
                 // default never leaves a stale value behind.
-                this.CrossFireModeControl_Default.SetValue(PredefinedCrossFireMode.Unset);
+                this.CrossFireModeControl_Default.SetValue(PredefinedCrossFireMode.NotSet);
 
                 if (isCFXEnabled)
                 {
@@ -121,7 +121,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                 {
                     u.Available = false;
                     u.Supported = false;
-                    u.Accessible = Privilege.User;
+                    u.Accessible = Privilege.Everyone;
                 }
 
                 
@@ -158,8 +158,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         private void Parse_AntiStuttering(SRadeon3D s, FeatureSetting f)
         {
             // Both values start at Auto, so a null driver or a parse failure leaves Auto in place.
-            this.AntiStuttering_Current.SetValue(DE.Auto);
-            this.AntiStuttering_Default.SetValue(DE.Auto);
+            this.AntiStuttering_Current.SetValue(DE.Disable);
+            this.AntiStuttering_Default.SetValue(DE.Disable);
 
             if (!NullDriver)
             {
@@ -180,7 +180,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                         {
                             u.Available = false;
                             u.Supported = false;
-                            u.Accessible = Privilege.User;
+                            u.Accessible = Privilege.Everyone;
                         }
                     }
 
@@ -190,7 +190,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                     {
                         u.Available = false;
                         u.Supported = false;
-                        u.Accessible = Privilege.User;
+                        u.Accessible = Privilege.Everyone;
                     }
 
                     this.UsabilityAntiStuttering.SetValue(u);
@@ -204,7 +204,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                     else
                     {
                        // When no default is stored, the default is On rather than Auto.
-                       this.AntiStuttering_Default.SetValue(DE.On);
+                       this.AntiStuttering_Default.SetValue(DE.Enable);
                     }
 
                     if (r[0].WriteRead.PropertyValue != null && r[0].WriteRead.PropertyValue.Length > 0)
@@ -425,7 +425,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                         {
                             if (builtInApp.Area.Equals(CFXArea) || builtInApp.Area.Equals(UDXArea))
                             {
-                                builtInApp.Type |= BuiltIn3DApplicationTypes.Direct3D;
+                                builtInApp.Type |= BuiltIn3DApplicationTypes.DirectX;
                             }
                             else if (builtInApp.Area.Equals(OGLArea))
                             {

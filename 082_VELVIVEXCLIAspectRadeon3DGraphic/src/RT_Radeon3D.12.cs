@@ -138,7 +138,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 							if (_actual_settings.TryGetValue(sRadeon3D.EQAA.Control.InstanceName, out valueStr))
 							{
 								sRadeon3D.EQAA.Control.Requested = (EQAA_CoverageSamples)int.Parse(valueStr);
-								EqaaSm1 = (sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.EQC_EQAA_1_COVERAGE_SAMPLE);
+								EqaaSm1 = (sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.Enhance);
 							}
 						}
 						if (_actual_settings.TryGetValue(sRadeon3D.AA.Control.InstanceName, out valueStr))
@@ -328,18 +328,18 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 							// value turns both off, so exactly one is enabled or neither is.
 							if (device == 0)
 							{
-								sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.EC_ENABLED;
-								sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.EC_DISABLED;
+								sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Enable;
+								sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Disable;
 							}
 							else if (1 == device)
 							{
-								sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.EC_DISABLED;
-								sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.EC_ENABLED;
+								sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Disable;
+								sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Enable;
 							}
 							else
 							{
-								sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.EC_DISABLED;
-								sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.EC_DISABLED;
+								sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Disable;
+								sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Disable;
 							}
 						}
 						if (_actual_settings.TryGetValue(sRadeon3D.TessellationPerformance.Samples.InstanceName, out valueStr))

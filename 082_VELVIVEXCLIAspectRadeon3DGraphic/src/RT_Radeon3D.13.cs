@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using VELVIVEX.EM.Actions;
 
 using VELVIVEX.DEM.Foundation;
 using VELVIVEX.DEM.Graphics;
@@ -80,7 +79,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                             EQAAProperty[2].WriteRead.PropertyValue += cMappingStruct.ToString() + ",";
 
                         // Only the 8xQ coverage mode switches to the EQAA translation below.
-                        EQAAMode = (EQAA_Val == EQAA_CoverageSamples.eEQAA_8xQ);
+                        EQAAMode = (EQAA_Val == EQAA_CoverageSamples.Enhance);
                         a3DRequest.Add(new FeatureSetting(sRadeon3D.EQAA.InstanceName, EQAAProperty));
                     }
 

@@ -419,12 +419,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                 try
                 {
                     // Application profile exists
-                    if (ADL.ADL.ADL_ApplicationProfiles_ProfileOfAnApplicationX2_Search(applicationName,
+                    if (ADL.ADL_ApplicationProfiles_ProfileOfAnApplicationX2_Search(applicationName,
                                                                                          applicationPath,
                                                                                          applicationVersion,
                                                                                          CFXArea,
                                                                                          out Buffer) ==
-                        ADL.ADL.ADL_OK && IntPtr.Zero != Buffer)
+                        ADL.ADL_OK && IntPtr.Zero != Buffer)
                     {
                         profileExists = 1;
                     }
@@ -437,7 +437,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                 {
                     // The buffer is freed on every path, including after an exception, because the
                     // finally block always runs.
-                    ADL.ADL.ADL_Main_Memory_Free(Buffer);
+                    ADL.ADL_Main_Memory_Free(Buffer);
                 }
 
                 // The UDX area is searched only when the CFX area search found nothing.
@@ -448,12 +448,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                         // Buffer is reset first so that a failed search leaves no pointer from the
                         // earlier call to be freed a second time.
                         Buffer = IntPtr.Zero;
-                        if (ADL.ADL.ADL_ApplicationProfiles_ProfileOfAnApplicationX2_Search(applicationName,
+                        if (ADL.ADL_ApplicationProfiles_ProfileOfAnApplicationX2_Search(applicationName,
                                                                                              applicationPath,
                                                                                              applicationVersion,
                                                                                              UDXArea,
                                                                                              out Buffer) ==
-                            ADL.ADL.ADL_OK && IntPtr.Zero != Buffer)
+                            ADL.ADL_OK && IntPtr.Zero != Buffer)
                         {
                             profileExists = 1;
                         }
@@ -464,7 +464,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                     }
                     finally
                     {
-                        ADL.ADL.ADL_Main_Memory_Free(Buffer);
+                        ADL.ADL_Main_Memory_Free(Buffer);
                     }
                 }
 

@@ -21,11 +21,11 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         {
             // Drops any pending requests first, so the defaults below start from the current
             // values and no unapplied edit is carried into the final apply.
-            base.DoCancel();
+            DoCancel();
 
             // 3D > Basic Settings > Main setting
 
-            if (sRadeon3D.Main.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.Main.Usability.Accessible != Privilege.Nobody)
             {
                 // Each setting gets a request only when it is not already at its default, so
                 // untouched settings add nothing to the apply.
@@ -34,7 +34,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             }
 
             // 3D > Anti-Aliasing > Standard AA 
-            if (sRadeon3D.AA.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.AA.Usability.Accessible != Privilege.Nobody)
             {
                 // Control and Samples are checked separately; either one can be away from its
                 // default while the other is not.
@@ -46,21 +46,21 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
 
             // 3D > Anti-Aliasing > EQAA
-            if (sRadeon3D.EQAA.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.EQAA.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.EQAA.Control.AtDefault())
                     sRadeon3D.EQAA.Control.Requested = sRadeon3D.EQAA.Control.Default;
             }
 
             // 3D > Anti-Aliasing > Anti-Aliasing Filter
-            if (sRadeon3D.AAF.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.AAF.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.AAF.Filter.AtDefault())
                     sRadeon3D.AAF.Filter.Requested = sRadeon3D.AAF.Filter.Default;
             }
 
             // 3D > Anisotropic Filtering > AF
-            if (sRadeon3D.AF.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.AF.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.AF.Control.AtDefault())
                     sRadeon3D.AF.Control.Requested = sRadeon3D.AF.Control.Default;
@@ -75,7 +75,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
 
             // 3D > TL
-            if (sRadeon3D.TL.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.TL.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.TL.Control.AtDefault())
                     sRadeon3D.TL.Control.Requested = sRadeon3D.TL.Control.Default;
@@ -83,70 +83,70 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
 
             // 3D > VS_OGL
-            if (sRadeon3D.VS_OGL.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.VS_OGL.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.VS_OGL.Control.AtDefault())
                     sRadeon3D.VS_OGL.Control.Requested = sRadeon3D.VS_OGL.Control.Default;
             }
 
             // 3D > H3D
-            if (sRadeon3D.H3D.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.H3D.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.H3D.Control.AtDefault())
                     sRadeon3D.H3D.Control.Requested = sRadeon3D.H3D.Control.Default;
             }
 
             // 3D > TB_OGL
-            if (sRadeon3D.TB_OGL.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.TB_OGL.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.TB_OGL.Control.AtDefault())
                     sRadeon3D.TB_OGL.Control.Requested = sRadeon3D.TB_OGL.Control.Default;
             }
 
             // 3D > TAA_D3D
-            if (sRadeon3D.TAA_D3D.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.TAA_D3D.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.TAA_D3D.Control.AtDefault())
                     sRadeon3D.TAA_D3D.Control.Requested = sRadeon3D.TAA_D3D.Control.Default;
             }
 
             // 3D > Morphological Filtering
-            if (sRadeon3D.MorphologicalFiltering.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.MorphologicalFiltering.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.MorphologicalFiltering.Control.AtDefault())
                     sRadeon3D.MorphologicalFiltering.Control.Requested = sRadeon3D.MorphologicalFiltering.Control.Default;
             }
 
             // 3D > Surface Format Replacements
-            if (sRadeon3D.SurfaceFormatReplacements.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.SurfaceFormatReplacements.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.SurfaceFormatReplacements.Control.AtDefault())
                     sRadeon3D.SurfaceFormatReplacements.Control.Requested = sRadeon3D.SurfaceFormatReplacements.Control.Default;
             }
 
             // 3D > Texture Filtering Quality
-            if (sRadeon3D.TextureFilteringQuality.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.TextureFilteringQuality.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.TextureFilteringQuality.Control.AtDefault())
                     sRadeon3D.TextureFilteringQuality.Control.Requested = sRadeon3D.TextureFilteringQuality.Control.Default;
             }
 
             // 3D > CAI
-            if (sRadeon3D.CAI.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.CAI.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.CAI.Control.AtDefault())
                     sRadeon3D.CAI.Control.Requested = sRadeon3D.CAI.Control.Default;
             }
 
             // 3D > GI_D3D
-            if (sRadeon3D.GI_D3D.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.GI_D3D.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.GI_D3D.Control.AtDefault())
                     sRadeon3D.GI_D3D.Control.Requested = sRadeon3D.GI_D3D.Control.Default;
             }
 
             // 3D > AAA
-            if (sRadeon3D.AAA.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.AAA.Usability.Accessible != Privilege.Nobody)
             {
                 // All four AAA values are reset together under the single AAA accessibility check;
                 // control, method and both level values return to their defaults as a set.
@@ -161,7 +161,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             }
 
             // 3D > AAMode
-            if (sRadeon3D.AAMode.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.AAMode.Usability.Accessible != Privilege.Nobody)
             {
                 // The three AAMode values are each compared with their own default, so only those
                 // that changed get a request.
@@ -174,12 +174,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             }
 
             // 3D > MultiGPU logo in watermark
-            if (sRadeon3D.MultiVPULogo.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.MultiVPULogo.Usability.Accessible != Privilege.Nobody)
                 sRadeon3D.MultiVPULogo.Control.Requested = sRadeon3D.MultiVPULogo.Control.Default;
 
 
             // 3D > Tessellation performance
-            if (sRadeon3D.TessellationPerformance.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.TessellationPerformance.Usability.Accessible != Privilege.Nobody)
             {
                 // The driver-controlled flag, the application-controlled flag and the sample level
                 // are reset together so the tessellation group returns to one consistent default
@@ -193,7 +193,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             }
             
             // 3D > CrossFire (Compatibility)
-            if (sRadeon3D.CrossFireMode.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.CrossFireMode.Usability.Accessible != Privilege.Nobody)
             {
                 // Both CrossFire compatibility values fall under one accessibility check and are
                 // reset as a pair.
@@ -204,7 +204,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             }
 
             // 3D > AntiStuttering
-            if (sRadeon3D.AntiStuttering.Usability.Accessible != Privilege.None)
+            if (sRadeon3D.AntiStuttering.Usability.Accessible != Privilege.Nobody)
             {
                 if (!sRadeon3D.AntiStuttering.Control.AtDefault())
                     sRadeon3D.AntiStuttering.Control.Requested = sRadeon3D.AntiStuttering.Control.Default;
@@ -214,7 +214,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             {
 
                 // remove 3D applications profiles 
-                foreach (var profile in Application3DList.Current.Application3DProfiles)
+                foreach (var profile in Application3DList.Value.Value.Application3DProfiles)
                 {
                     // The full file path is built as folder plus backslash plus file name. The
                     // false argument is passed on every call in this loop, so no deletion here
@@ -229,9 +229,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
                 // Refreshes the application view so it shows the emptied profile list before the
                 // changes are applied.
-                View3DApplications();
+                SyncApplication3DListToAll3DAspects();
 
-                (this as BaseRuntime).DoApply();
+                DoApply();
             }
         }		
     }

@@ -322,7 +322,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             int aaDriver = -1, mVPUState = -1;
             // The EQAA translation is used only when EQAA is visible and its coverage control is
             // at _1; otherwise plain AA translation applies if AA is visible.
-            if(sRadeon3D.EQAA.VisibleToPRIRETIA && sRadeon3D.EQAA.Control.Current == CCC.Shared.EQAA_CoverageSamples._1)
+            if(sRadeon3D.EQAA.VisibleToPRIRETIA && sRadeon3D.EQAA.Control.Current == CCC.Shared.EQAA_CoverageSamples.Enhance)
             {
                 TranslateEQAAToDriver(sRadeon3D.AA.Samples.Current, ref aaDriver, ref mVPUState);
             }

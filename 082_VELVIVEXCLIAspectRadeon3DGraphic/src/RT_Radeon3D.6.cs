@@ -1,20 +1,15 @@
 using System;
 using System.Collections;
 using VELVIVEX.DEM.Graphics;
-using VELVIVEX.GEM.Display;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Graphics;
 using VELVIVEX.CLI.Caste.Graphics;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
-using VELVIVEX.ILM.AdapterDriver;
 using VELVIVEX.ADL;
-using VELVIVEX.DAL.Display;  // For predefined group GuidIDs
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.ADL.Private;
-using VELVIVEX.AspectsOnly.Display.Adapter;
 using VELVIVEX.AEM.Plugin.REG.Shared;
 
 
@@ -81,7 +76,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 						properties[0].WriteRead.PropertyValue = ((int)cs).ToString();
 						properties[0].WriteRead.SubKeyName = umdRegistryPath;
 						// The EQAA translation path is chosen only for Mode1x coverage samples.
-						isEQAA = (cs == EQAA_CoverageSamples.Mode1x);
+						isEQAA = (cs == EQAA_CoverageSamples.Enhance);
 						settings.Add(new FeatureSetting(sRadeon3D.EQAA.InstanceName, properties));
 					}
 
@@ -408,7 +403,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                     if (sRadeon3D.H3D.VisibleToPRIRETIA)
                     {
                         isH3DInitialized = true;
-                        bool isMaxPowerSaving = getCurrent ? sRadeon3D.H3D.Control.Current == DE.Enabled : sRadeon3D.H3D.Control.Requested == DE.Enabled;
+                        bool isMaxPowerSaving = getCurrent ? sRadeon3D.H3D.Control.Current == DE.Enable : sRadeon3D.H3D.Control.Requested == DE.Enable;
                         
                         if (!NullDriver && ADL.ADL.ADL_Adapter_Speed_Set != null)
                         {

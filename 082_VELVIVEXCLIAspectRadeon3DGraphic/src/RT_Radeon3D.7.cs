@@ -5,11 +5,7 @@ using VELVIVEX;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Actions;
-using VELVIVEX.CLI.Foundation.Aspects;
-using VELVIVEX.CLI.Foundation.Attributes;
-using VELVIVEX.CLI.Foundation.Containers;
-using VELVIVEX.CLI.Foundation.Extensions;
+using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.LOG.Foundation;
 
 //--------------------------------------------------------------------------------------------------
@@ -208,8 +204,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         private void Parse_Main(SRadeon3D s, FeatureSetting f)
         {
             //reset
-            this.main3D_Current.SetValue(COPBQO.Disabled);
-            this.main3D_Default.SetValue(COPBQO.Disabled);
+            this.main3D_Current.SetValue(COPBQO.CusSelection);
+            this.main3D_Default.SetValue(COPBQO.CusSelection);
 
             if (NullDriver == false)
             {

@@ -28,8 +28,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
     /// </summary>
     private void Parse_CAI(SRadeon3D s, FeatureSetting f)
     {
-      AI_Current.SetValue(DEE.DEE_Inhibited);
-      AI_Default.SetValue(DEE.DEE_Inhibited);
+      AI_Current.SetValue(DEE.Disable);
+      AI_Default.SetValue(DEE.Disable);
 
       if (!this.NullDriver)
       {
@@ -61,7 +61,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         }
         catch
         {
-          LogMessages.LogError(Runtime.Shared.DXCollection.Invalid + "Parse_CAI");
+          LogMessages.LogError(Invalid + "Parse_CAI");
         }
       }
     }
@@ -74,17 +74,17 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
     {
       PropertySetting[] ps = new PropertySetting[2]; 
       ps[0].WriteRead.PropertyName = s.GI_D3D.Control.InstanceName;
-      ps[0].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[0].WriteRead.SubKeyName = umdRegistryPath;
       ps[1].ReadOnly.PropertyName = s.GI_D3D.Control.InstanceName + regkeyName_DEF;
-      ps[1].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[1].ReadOnly.SubKeyName = umdRegistryPath;
       f.Name = s.GI_D3D.InstanceName;
       f.PropertyList = ps;
     }
 
     private void Parse_GI_D3D(SRadeon3D s, FeatureSetting f)
     {
-      GI_Current.SetValue(DE.DE_Inhibited);
-      GI_Default.SetValue(DE.DE_Inhibited);
+      GI_Current.SetValue(DE.Disable);
+      GI_Default.SetValue(DE.Disable);
 
       if (!this.NullDriver)
       {
@@ -113,7 +113,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         }
         catch
         {
-          LogMessages.LogError(Runtime.Shared.DXCollection.Invalid + "Parse_DXT_D3D");
+          LogMessages.LogError(Invalid + "Parse_DXT_D3D");
         }
       }
     }
@@ -126,41 +126,41 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
     {
       PropertySetting[] ps = new PropertySetting[10]; 
       ps[0].WriteRead.PropertyName = s.AAA.AAAControl.InstanceName;
-      ps[0].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[0].WriteRead.SubKeyName = umdRegistryPath;
       ps[1].ReadOnly.PropertyName = s.AAA.AAAControl.InstanceName + regkeyName_DEF;
-      ps[1].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[1].ReadOnly.SubKeyName = umdRegistryPath;
       ps[2].ReadOnly.PropertyName = s.AAA.SSAAALevel.InstanceName + regkeyName_NA;
-      ps[2].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[2].ReadOnly.SubKeyName = umdRegistryPath;
       ps[3].WriteRead.PropertyName = s.AAA.SSAAALevel.InstanceName;
-      ps[3].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[3].WriteRead.SubKeyName = umdRegistryPath;
       ps[4].ReadOnly.PropertyName = s.AAA.SSAAALevel.InstanceName + regkeyName_DEF;
-      ps[4].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[4].ReadOnly.SubKeyName = umdRegistryPath;
       ps[5].ReadOnly.PropertyName = s.AAA.MSAAALevel.InstanceName + regkeyName_NA;
-      ps[5].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[5].ReadOnly.SubKeyName = umdRegistryPath;
       ps[6].WriteRead.PropertyName = s.AAA.MSAAALevel.InstanceName;
-      ps[6].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[6].WriteRead.SubKeyName = umdRegistryPath;
       ps[7].ReadOnly.PropertyName = s.AAA.MSAAALevel.InstanceName + regkeyName_DEF;
-      ps[7].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[7].ReadOnly.SubKeyName = umdRegistryPath;
       ps[8].WriteRead.PropertyName = s.AAA.AAAMethod.InstanceName;
-      ps[8].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[8].WriteRead.SubKeyName = umdRegistryPath;
       ps[9].ReadOnly.PropertyName = s.AAA.AAAMethod.InstanceName + regkeyName_DEF;
-      ps[9].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[9].ReadOnly.SubKeyName = umdRegistryPath;
       f.Name = s.AAA.InstanceName;
       f.PropertyList = ps;
     }
 
     private void Parse_AAA(SRadeon3D s, FeatureSetting f)
     {
-      AAA_Current.SetValue(DE.DE_Inhibited);
-      AAA_Default.SetValue(DE.DE_Inhibited);
-      AAA_Method_Current.SetValue(AAAMethod.Multisampling);
-      AAA_Method_Default.SetValue(AAAMethod.Multisampling);
-      ED SSAAA_Current_ED = ED.ED_Disabled;
-      SSAAA_Level_Current.SetValue(SSAAA.SSAAA_NA);
-      SSAAA_Level_Default.SetValue(SSAAA.SSAAA_NA);
-      ED MSAAA_Current_ED = ED.ED_Disabled;
-      MSAAA_Level_Current.SetValue(MSAAA.MSAAA_2X);
-      MSAAA_Level_Default.SetValue(MSAAA.MSAAA_2X);
+      AAA_Current.SetValue(DE.Disable);
+      AAA_Default.SetValue(DE.Disable);
+      AAA_Method_Current.SetValue(AAAMethod.MultiSample);
+      AAA_Method_Default.SetValue(AAAMethod.MultiSample);
+      ED SSAAA_Current_ED = ED.Disable;
+      SSAAA_Level_Current.SetValue(SSAAA.Disabled);
+      SSAAA_Level_Default.SetValue(SSAAA.Disabled);
+      ED MSAAA_Current_ED = ED.Disable;
+      MSAAA_Level_Current.SetValue(MSAAA.Smoothest);
+      MSAAA_Level_Default.SetValue(MSAAA.Smoothest);
 
       if (!this.NullDriver)
       {
@@ -192,9 +192,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
           // level values are forced to SSAAA_NA and the stored level keys are ignored.
           if (ps[2].ReadOnly.PropertyValue != null && ps[2].ReadOnly.PropertyValue.Length > 0 && Int32.Parse(ps[2].ReadOnly.PropertyValue) == 1)
           {
-            SSAAA_Current_ED = ED.ED_Enabled;
+            SSAAA_Current_ED = ED.Enable;
           }
-          if (SSAAA_Current_ED == ED.ED_Disabled)
+          if (SSAAA_Current_ED == ED.Disable)
           {
             if (ps[4].ReadOnly.PropertyValue != null && ps[4].ReadOnly.PropertyValue.Length > 0)
             { 
@@ -212,17 +212,17 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
           }
           else
           {
-            SSAAA_Level_Current.SetValue(SSAAA.SSAAA_NA);
-            SSAAA_Level_Default.SetValue(SSAAA.SSAAA_NA);
+            SSAAA_Level_Current.SetValue(SSAAA.Disabled);
+            SSAAA_Level_Default.SetValue(SSAAA.Disabled);
           }
 
           // The multisampling level follows the same rule as the supersampling level above: a flag
           // of 1 forces both level values to MSAAA_NA.
           if (ps[5].ReadOnly.PropertyValue != null && ps[5].ReadOnly.PropertyValue.Length > 0 && Int32.Parse(ps[5].ReadOnly.PropertyValue) == 1)
           {
-            MSAAA_Current_ED = ED.ED_Enabled;
+            MSAAA_Current_ED = ED.Enable;
           }
-          if (MSAAA_Current_ED == ED.ED_Disabled)
+          if (MSAAA_Current_ED == ED.Disable)
           {
             if (ps[7].ReadOnly.PropertyValue != null && ps[7].ReadOnly.PropertyValue.Length > 0)
             { 
@@ -240,8 +240,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
           }
           else
           {
-            MSAAA_Level_Current.SetValue(MSAAA.MSAAA_NA);
-            MSAAA_Level_Default.SetValue(MSAAA.MSAAA_NA);
+            MSAAA_Level_Current.SetValue(MSAAA.Disabled);
+            MSAAA_Level_Default.SetValue(MSAAA.Disabled);
           }
 
           if (ps[9].ReadOnly.PropertyValue != null && ps[9].ReadOnly.PropertyValue.Length > 0)
@@ -268,7 +268,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         }
         catch
         {
-          LogMessages.LogError(Runtime.Shared.DXCollection.Invalid + "Parse_TRAA");
+          LogMessages.LogError(Invalid + "Parse_TRAA");
         }
       }
     }
@@ -277,29 +277,29 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
     {
       PropertySetting[] ps = new PropertySetting[6]; 
       ps[0].WriteRead.PropertyName = s.AAMode.ASTTValue.InstanceName;
-      ps[0].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[0].WriteRead.SubKeyName = umdRegistryPath;
       ps[1].ReadOnly.PropertyName = s.AAMode.ASTTValue.InstanceName + regkeyName_DEF;
-      ps[1].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[1].ReadOnly.SubKeyName = umdRegistryPath;
       ps[2].WriteRead.PropertyName = s.AAMode.ASDValue.InstanceName;
-      ps[2].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[2].WriteRead.SubKeyName = umdRegistryPath;
       ps[3].ReadOnly.PropertyName = s.AAMode.ASDValue.InstanceName + regkeyName_DEF;
-      ps[3].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[3].ReadOnly.SubKeyName = umdRegistryPath;
       ps[4].WriteRead.PropertyName = s.AAMode.ASEValue.InstanceName;
-      ps[4].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[4].WriteRead.SubKeyName = umdRegistryPath;
       ps[5].ReadOnly.PropertyName = s.AAMode.ASEValue.InstanceName + regkeyName_DEF;
-      ps[5].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[5].ReadOnly.SubKeyName = umdRegistryPath;
       f.Name = s.AAMode.InstanceName;
       f.PropertyList = ps;
     }
 
     private void Parse_AAMode(SRadeon3D s, FeatureSetting f)
     {
-      ASTT_Value_Current.SetValue(DE.DE_Inhibited);
-      ASTT_Value_Default.SetValue(DE.DE_Inhibited);
-      ASD_Value_Current.SetValue(SSAAA.SSAAA_NA);
-      ASD_Value_Default.SetValue(SSAAA.SSAAA_NA);
-      ASE_Value_Current.SetValue(AAMode.AAMode_NA);
-      ASE_Value_Default.SetValue(AAMode.AAMode_NA);
+      ASTT_Value_Current.SetValue(DE.Disable);
+      ASTT_Value_Default.SetValue(DE.Disable);
+      ASD_Value_Current.SetValue(SSAAA.Disabled);
+      ASD_Value_Default.SetValue(SSAAA.Disabled);
+      ASE_Value_Current.SetValue(AAMode.MS);
+      ASE_Value_Default.SetValue(AAMode.MS);
 
       if (!this.NullDriver)
       {
@@ -350,7 +350,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         }
         catch
         {
-          LogMessages.LogError(Runtime.Shared.DXCollection.Invalid + "Parse_AAMode");
+          LogMessages.LogError(Invalid + "Parse_AAMode");
         }
       }
     }
@@ -359,13 +359,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
     {
       PropertySetting[] ps = new PropertySetting[4]; 
       ps[0].WriteRead.PropertyName = s.AAF.Filter.InstanceName;
-      ps[0].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[0].WriteRead.SubKeyName = umdRegistryPath;
       ps[1].ReadOnly.PropertyName = s.AAF.Filter.InstanceName + regkeyName_DEF;
-      ps[1].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[1].ReadOnly.SubKeyName = umdRegistryPath;
       ps[2].WriteRead.PropertyName = s.AAF.Filter.InstanceName + "_Value_SET";
-      ps[2].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[2].WriteRead.SubKeyName = umdRegistryPath;
       ps[3].WriteRead.PropertyName = s.AAF.Filter.InstanceName + "_Mapping_SET";
-      ps[3].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[3].WriteRead.SubKeyName = umdRegistryPath;
       f.Name = s.AAF.InstanceName;
       f.PropertyList = ps;
     }
@@ -478,7 +478,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         catch (Exception ex)
         {
           LogMessages.Exception(ex);
-          LogMessages.LogError(Runtime.Shared.DXCollection.Invalid + "Parse_AAF");
+          LogMessages.LogError(Invalid + "Parse_AAF");
         }
       }
     }
@@ -487,9 +487,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
     {
       PropertySetting[] ps = new PropertySetting[2]; 
       ps[0].WriteRead.PropertyName = s.MultiVPULogo.InstanceName;
-      ps[0].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[0].WriteRead.SubKeyName = umdRegistryPath;
       ps[1].ReadOnly.PropertyName = s.MultiVPULogo.InstanceName + regkeyName_DEF;
-      ps[1].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[1].ReadOnly.SubKeyName = umdRegistryPath;
       f.Name = s.MultiVPULogo.InstanceName;
       f.PropertyList = ps;
     }
@@ -537,7 +537,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         }
         catch
         {
-          LogMessages.LogError(Runtime.Shared.DXCollection.Invalid + "Parse_MultiVPULogo");
+          LogMessages.LogError(Invalid + "Parse_MultiVPULogo");
         }
       }
     }
@@ -552,15 +552,15 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
       string subFeatureName = s.TessellationPerformance.InstanceName;
       PropertySetting[] ps = new PropertySetting[5]; 
       ps[0].ReadOnly.PropertyName = subFeatureName + regkeyName_DEF;
-      ps[0].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[0].ReadOnly.SubKeyName = umdRegistryPath;
       ps[1].WriteRead.PropertyName = subFeatureName;
-      ps[1].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[1].WriteRead.SubKeyName = umdRegistryPath;
       ps[2].ReadOnly.PropertyName = subFeatureName + "_OPTION_DEF";
-      ps[2].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[2].ReadOnly.SubKeyName = umdRegistryPath;
       ps[3].WriteRead.PropertyName = subFeatureName + "_OPTION";
-      ps[3].WriteRead.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[3].WriteRead.SubKeyName = umdRegistryPath;
       ps[4].ReadOnly.PropertyName = subFeatureName + regkeyName_SET;
-      ps[4].ReadOnly.SubKeyName = Runtime.DAL.DAL.umdRegistryPath;
+      ps[4].ReadOnly.SubKeyName = umdRegistryPath;
       f.Name = subFeatureName;
       f.PropertyList = ps;
     }

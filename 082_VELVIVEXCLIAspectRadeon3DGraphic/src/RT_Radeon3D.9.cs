@@ -26,10 +26,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
                 // Start from the OFF pairing (vendor control enabled, application control
                 // disabled) so NullDriver and failed reads still leave a consistent state.
-                TessellationLanletraCtrl_Default.SetValue(DE.TESS_amdctrl_enable);
-                TessellationLanletraCtrl_Current.SetValue(DE.TESS_amdctrl_enable);
-                TessellationUseAppCtrl_Current.SetValue(DE.TESS_useapp_disable);
-                TessellationUseAppCtrl_Default.SetValue(DE.TESS_useapp_disable);
+                TessellationLanletraCtrl_Default.SetValue(DE.Enable);
+                TessellationLanletraCtrl_Current.SetValue(DE.Enable);
+                TessellationUseAppCtrl_Current.SetValue(DE.Disable);
+                TessellationUseAppCtrl_Default.SetValue(DE.Disable);
                 _TessLevels.Clear();
                 Tessellation_Samples_Default.SetValue(DefaultSamples);
                 Tessellation_Samples_Current.SetValue(DefaultSamples);
@@ -161,15 +161,15 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
             if (TessellationLANLETRACtrlProperty_Value == 1 && TessellationUseAppCtrlProperty_Value == 0)
             {
-                OptionValue = Tessellation_Option.OFF;
+                OptionValue = Tessellation_Option.LANLETRA;
             }
             else if (TessellationLANLETRACtrlProperty_Value == 0 && TessellationUseAppCtrlProperty_Value == 1)
             {
-                OptionValue = Tessellation_Option.LANLETRA;
+                OptionValue = Tessellation_Option.UseApp;
             }
             else if (TessellationLANLETRACtrlProperty_Value == 0 && TessellationUseAppCtrlProperty_Value == 0)
             {
-                OptionValue = Tessellation_Option.APP;
+                OptionValue = Tessellation_Option.UserSelect;
             }
 
             return (Int32)OptionValue;
@@ -184,38 +184,38 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         {
             if (isCurrent)
             {
-                if (OptionValue_ == (Int32)Tessellation_Option.OFF)
+                if (OptionValue_ == (Int32)Tessellation_Option.LANLETRA)
                 {
-                    TessellationLanletraCtrl_Current.SetValue(DE.TESS_amdctrl_enable);
-                    TessellationUseAppCtrl_Current.SetValue(DE.TESS_useapp_disable);
+                    TessellationLanletraCtrl_Current.SetValue(DE.Enable);
+                    TessellationUseAppCtrl_Current.SetValue(DE.Disable);
                 }
-                else if (OptionValue_ == (Int32)Tessellation_Option.LANLETRA)
+                else if (OptionValue_ == (Int32)Tessellation_Option.UseApp)
                 {
-                    TessellationLanletraCtrl_Current.SetValue(DE.TESS_amdctrl_disable);
-                    TessellationUseAppCtrl_Current.SetValue(DE.TESS_useapp_enable);
+                    TessellationLanletraCtrl_Current.SetValue(DE.Disable);
+                    TessellationUseAppCtrl_Current.SetValue(DE.Enable);
                 }
                 else
                 {
-                    TessellationLanletraCtrl_Current.SetValue(DE.TESS_amdctrl_disable);
-                    TessellationUseAppCtrl_Current.SetValue(DE.TESS_useapp_disable);
+                    TessellationLanletraCtrl_Current.SetValue(DE.Disable);
+                    TessellationUseAppCtrl_Current.SetValue(DE.Disable);
                 }
             }
             else
             {
-                if (OptionValue_ == (Int32)Tessellation_Option.OFF)
+                if (OptionValue_ == (Int32)Tessellation_Option.LANLETRA)
                 {
-                    TessellationLanletraCtrl_Default.SetValue(DE.TESS_amdctrl_enable);
-                    TessellationUseAppCtrl_Default.SetValue(DE.TESS_useapp_disable);
+                    TessellationLanletraCtrl_Default.SetValue(DE.Enable);
+                    TessellationUseAppCtrl_Default.SetValue(DE.Disable);
                 }
-                else if (OptionValue_ == (Int32)Tessellation_Option.LANLETRA)
+                else if (OptionValue_ == (Int32)Tessellation_Option.UseApp)
                 {
-                    TessellationLanletraCtrl_Default.SetValue(DE.TESS_amdctrl_disable);
-                    TessellationUseAppCtrl_Default.SetValue(DE.TESS_useapp_enable);
+                    TessellationLanletraCtrl_Default.SetValue(DE.Disable);
+                    TessellationUseAppCtrl_Default.SetValue(DE.Enable);
                 }
                 else
                 {
-                    TessellationLanletraCtrl_Default.SetValue(DE.TESS_amdctrl_disable);
-                    TessellationUseAppCtrl_Default.SetValue(DE.TESS_useapp_disable);
+                    TessellationLanletraCtrl_Default.SetValue(DE.Disable);
+                    TessellationUseAppCtrl_Default.SetValue(DE.Disable);
                 }
             }
         }
@@ -233,64 +233,64 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                     break;
                 // The first three presets keep the application's anti-aliasing (Preserve) with
                 // zero samples, and differ only in texture quality, VS_OGL and CAI.
-                case COPBQO.Performance:
-                    s.AA.Control.Requested = OAO.Preserve;
-                    s.EQAA.Control.Requested = EQAA_CoverageSamples.MSAA;
+                case COPBQO.OptPerformance:
+                    s.AA.Control.Requested = OAO.App;
+                    s.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     s.AA.Samples.Requested = 0;
-                    s.AF.Control.Requested = APQ.Default;
+                    s.AF.Control.Requested = APQ.App;
                     s.AF.Samples.Requested = 0;
                     s.VS_OGL.Control.Requested = OPQO.Off;
-                    s.TL.Control.Requested = HQPH.Standard;
+                    s.TL.Control.Requested = HQPH.Performance;
                     s.TB_OGL.Control.Requested = DE.Disable;
                     s.TAA_D3D.Control.Requested = DEE.Disable;
-                    s.CAI.Control.Requested = DEE.Enhanced;
+                    s.CAI.Control.Requested = DEE.Enable2;
+                    break;
+                case COPBQO.HiPerformance:
+                    s.AA.Control.Requested = OAO.App;
+                    s.EQAA.Control.Requested = EQAA_CoverageSamples.None;
+                    s.AA.Samples.Requested = 0;
+                    s.AF.Control.Requested = APQ.App;
+                    s.AF.Samples.Requested = 0;
+                    s.VS_OGL.Control.Requested = OPQO.Off;
+                    s.TL.Control.Requested = HQPH.Quality;
+                    s.TB_OGL.Control.Requested = DE.Disable;
+                    s.TAA_D3D.Control.Requested = DEE.Disable;
+                    s.CAI.Control.Requested = DEE.Enable2;
                     break;
                 case COPBQO.Balanced:
-                    s.AA.Control.Requested = OAO.Preserve;
-                    s.EQAA.Control.Requested = EQAA_CoverageSamples.MSAA;
+                    s.AA.Control.Requested = OAO.App;
+                    s.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     s.AA.Samples.Requested = 0;
-                    s.AF.Control.Requested = APQ.Default;
-                    s.AF.Samples.Requested = 0;
-                    s.VS_OGL.Control.Requested = OPQO.Off;
-                    s.TL.Control.Requested = HQPH.Preferred;
-                    s.TB_OGL.Control.Requested = DE.Disable;
-                    s.TAA_D3D.Control.Requested = DEE.Disable;
-                    s.CAI.Control.Requested = DEE.Enhanced;
-                    break;
-                case COPBQO.Quality:
-                    s.AA.Control.Requested = OAO.Preserve;
-                    s.EQAA.Control.Requested = EQAA_CoverageSamples.MSAA;
-                    s.AA.Samples.Requested = 0;
-                    s.AF.Control.Requested = APQ.Default;
+                    s.AF.Control.Requested = APQ.App;
                     s.AF.Samples.Requested = 0;
                     s.VS_OGL.Control.Requested = OPQO.On;
-                    s.TL.Control.Requested = HQPH.HighQuality;
+                    s.TL.Control.Requested = HQPH.HiQuality;
                     s.TB_OGL.Control.Requested = DE.Disable;
                     s.TAA_D3D.Control.Requested = DEE.Disable;
                     s.CAI.Control.Requested = DEE.Enable;
                     break;
                 // Named presets override anti-aliasing: 2 AA samples with 8 AF samples here, 4 and
                 // 16 in the next preset.
-                case COPBQO.AAA_AF_8S_AA_2X:
-                    s.AA.Control.Requested = OAO.Override;
-                    s.EQAA.Control.Requested = EQAA_CoverageSamples.MSAA;
+                case COPBQO.HiQuality:
+                    s.AA.Control.Requested = OAO.On;
+                    s.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     s.AA.Samples.Requested = 2;
-                    s.AF.Control.Requested = APQ.Default;
+                    s.AF.Control.Requested = APQ.App;
                     s.AF.Samples.Requested = 8;
                     s.VS_OGL.Control.Requested = OPQO.On;
-                    s.TL.Control.Requested = HQPH.HighQuality;
+                    s.TL.Control.Requested = HQPH.HiQuality;
                     s.TB_OGL.Control.Requested = DE.Disable;
                     s.TAA_D3D.Control.Requested = DEE.Disable;
                     s.CAI.Control.Requested = DEE.Enable;
                     break;
-                case COPBQO.AAA_AF_16S_AA_4X:
-                    s.AA.Control.Requested = OAO.Override;
-                    s.EQAA.Control.Requested = EQAA_CoverageSamples.MSAA;
+                case COPBQO.OptQuality:
+                    s.AA.Control.Requested = OAO.On;
+                    s.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     s.AA.Samples.Requested = 4;
-                    s.AF.Control.Requested = APQ.Default;
+                    s.AF.Control.Requested = APQ.App;
                     s.AF.Samples.Requested = 16;
                     s.VS_OGL.Control.Requested = OPQO.On;
-                    s.TL.Control.Requested = HQPH.HighQuality;
+                    s.TL.Control.Requested = HQPH.HiQuality;
                     s.TB_OGL.Control.Requested = DE.Disable;
                     s.TAA_D3D.Control.Requested = DEE.Disable;
                     s.CAI.Control.Requested = DEE.Enable;

@@ -8,7 +8,6 @@ using VELVIVEX.CLI.Component.Runtime.Shared;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 using VELVIVEX.DEM.Graphics;
-using VELVIVEX.PLUGIN.REG.Shared;
 using VELVIVEX.ADL;
 
 namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
@@ -57,8 +56,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         {
             // Every output is reset before the driver check. When NullDriver is true, or parsing
             // throws early, callers still see disabled values and a 0/2/4/8/16 sample list.
-            AF_Default.SetValue(APQ.AF_DIS);
-            AF_Current.SetValue(APQ.AF_DIS);
+            AF_Default.SetValue(APQ.App);
+            AF_Current.SetValue(APQ.App);
             AFSet.Clear();
 
             AFSet.Add(0);
@@ -73,8 +72,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             // hqControl availability starts false and only becomes true once the driver path
             // reaches its lookup further down.
             s.AF.hqControl.isAvailable = false;
-            HQAF_Current.SetValue(DE.DE_DISABLE);
-            HQAF_Default.SetValue(DE.DE_DISABLE);
+            HQAF_Current.SetValue(DE.Disable);
+            HQAF_Default.SetValue(DE.Disable);
 
             if (!NullDriver)
             {
@@ -186,8 +185,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             // One flag drives both Available and Supported. Accessible is left at whatever the
             // Usability constructor gives it.
             bool avail = false;
-            TL_Current.SetValue(HQPH.DIS);
-            TL_Default.SetValue(HQPH.DIS);
+            TL_Current.SetValue(HQPH.HiQuality);
+            TL_Default.SetValue(HQPH.HiQuality);
 
             if (!NullDriver)
             {
@@ -245,8 +244,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         {
             // Both values start at OPT_DISABLED. A null driver or a parse failure leaves them
             // there.
-            VS_Current.SetValue(OPQO.OPT_DISABLED);
-            VS_Default.SetValue(OPQO.OPT_DISABLED);
+            VS_Current.SetValue(OPQO.Off);
+            VS_Default.SetValue(OPQO.Off);
 
             if (!NullDriver)
             {
@@ -287,8 +286,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         // Enable Stereo 3D ADL 6.2.0
         private void Parse_H3D(SRadeon3D s)
         {           
-            H3D_Current.SetValue(DE.DE_DISABLE);
-            H3D_Default.SetValue(DE.DE_DISABLE);
+            H3D_Current.SetValue(DE.Disable);
+            H3D_Default.SetValue(DE.Disable);
 
             if (!NullDriver)
             {
@@ -317,8 +316,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                                 {
                                     // Only the value 1 maps to enabled. Every other status
                                     // returned by ADL is shown as disabled.
-                                    H3D_Current.SetValue((currentStatus == 1) ? DE.DE_ENABLE : DE.DE_DISABLE);
-                                    H3D_Default.SetValue((defaultStatus == 1) ? DE.DE_ENABLE : DE.DE_DISABLE);
+                                    H3D_Current.SetValue((currentStatus == 1) ? DE.Enable : DE.Disable);
+                                    H3D_Default.SetValue((defaultStatus == 1) ? DE.Enable : DE.Disable);
                                 }
                             }
                         }
@@ -359,8 +358,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         {
             // Unlike the other features, triple buffering starts enabled, so a null driver or a
             // parse failure shows it as on.
-            TB_Current.SetValue(DE.DE_ENABLE);
-            TB_Default.SetValue(DE.DE_ENABLE);
+            TB_Current.SetValue(DE.Enable);
+            TB_Default.SetValue(DE.Enable);
 
             if (!NullDriver)
             {
@@ -414,8 +413,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         {
             // TAA_D3D holds the default value here. It is paired with TAA_Current and used as the
             // fallback below.
-            TAA_Current.SetValue(DEE.DEE_DISABLE);
-            TAA_D3D.SetValue(DEE.DEE_DISABLE);
+            TAA_Current.SetValue(DEE.Disable);
+            TAA_D3D.SetValue(DEE.Disable);
 
             if (!NullDriver)
             {
@@ -469,8 +468,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
         private void Parse_MorphologicalFiltering(SRadeon3D s, FeatureSetting f)
         {
-            MLF_Current.SetValue(DE.DE_DISABLE);
-            MLF_Default.SetValue(DE.DE_DISABLE);
+            MLF_Current.SetValue(DE.Disable);
+            MLF_Default.SetValue(DE.Disable);
 
             if (!NullDriver)
             {
@@ -524,8 +523,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
         private void Parse_SurfaceFormatReplacements(SRadeon3D s, FeatureSetting f)
         {
-            SurfaceFormatReplacements_Current.SetValue(DE.DE_DISABLE);
-            SurfaceFormatReplacements_Default.SetValue(DE.DE_DISABLE);
+            SurfaceFormatReplacements_Current.SetValue(DE.Disable);
+            SurfaceFormatReplacements_Default.SetValue(DE.Disable);
 
             if (!NullDriver)
             {
@@ -588,8 +587,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         {
             // Texture filtering quality starts at TFQ_HIGH rather than a disabled value. A null
             // driver or a parse failure keeps that level.
-            TFQ_Current.SetValue(TFQ_HQP.TFQ_HIGH);
-            TFQ_Default.SetValue(TFQ_HQP.TFQ_HIGH);
+            TFQ_Current.SetValue(TFQ_HQP.HiQuality);
+            TFQ_Default.SetValue(TFQ_HQP.HiQuality);
 
             if (!NullDriver)
             {

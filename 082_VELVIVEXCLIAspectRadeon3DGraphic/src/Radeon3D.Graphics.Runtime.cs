@@ -76,7 +76,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
          NullDriver = nd;
 
-         ProfileControlling_ = ProfileControllingOptions.UMD;
+         ProfileControlling_ = ProfileControllingOptions.Default;
 
          var sGA = adapter.SAdapter;
 
@@ -115,7 +115,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                sRadeon3D = new SRadeon3D(
                this,
                aspectNameExtra,
-               ref this.Usability,
+               out this.Usability,
                ProfileControlling_,
                nd,
                svName,
@@ -123,30 +123,30 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                isAPISpecificSupported,
                isNoPreviewSupported,
                currentAvailablity,
-               ref HasChanges, ref HasUpdated,
-               ref main3D_Current, ref main3D_Default, ref UsabilityMain3D,
-               ref AA_Current, ref AA_Default, ref AA_Samples_Current, ref AA_Samples_Default, ref AA_Set, ref AA_Mapping_Set, ref AA_MVPU_Current, ref UsabilityAA,
-               ref EQAA_Current, ref EQAA_Default, ref EQAA_Set, ref EQAA_Mapping_Set, ref UsabilityEQAA,
-               ref AF_Current, ref AF_Default, ref AF_Samples_Current, ref AF_Samples_Default, ref HQAF_Current, ref HQAF_Default, ref AFSet, ref UsabilityAF,
-               ref TL_Current, ref TL_Default, ref UsabilityTL,
-               ref VS_Current, ref VS_Default, ref UsabilityVS,
-               ref H3D_Current, ref H3D_Default, ref UsabilityH3D,
-               ref TB_Current, ref TB_Default, ref UsabilityTB,
-               ref TAA_Current, ref TAA_D3D, ref UsabilityTAA,
-               ref MLF_Current, ref MLF_Default,ref UsabilityMLF,
-               ref SurfaceFormatReplacements_Current, ref SurfaceFormatReplacements_Default, ref UsabilitySurfaceFormatReplacements,
-               ref TFQ_Current, ref TFQ_Default, ref UsabilityTFQ,
-               ref AI_Current, ref AI_Default, ref UsabilityAI,
-               ref GI_Current, ref GI_Default, ref UsabilityGI,
-               ref AAA_Current, ref AAA_Default, ref AAA_Method_Current, ref AAA_Method_Default, ref SSAAA_Level_Current, ref SSAAA_Level_Default, 
-               ref MSAAA_Level_Current, ref MSAAA_Level_Default, ref UsabilityAAA, 
-               ref ASTT_Value_Current, ref ASTT_Value_Default, ref ASD_Value_Current, ref ASD_Value_Default, ref ASE_Value_Current, ref ASE_Value_Default, ref UsabilityAAMode,
-               ref AAF_Filter_Current, ref AAF_Filter_Default, ref AAF_Value_Set, ref AAF_Mapping_Set, ref UsabilityAAF,
-               ref MultiVPULogo_Current, ref MultiVPULogo_Default, ref UsabilityMultiVPULogo,
-               ref TessellationLanletraCtrl_Current, ref TessellationLanletraCtrl_Default, ref TessellationUseAppCtrl_Current, ref TessellationUseAppCtrl_Default, ref Tessellation_Samples_Current, ref Tessellation_Samples_Default, ref TessellationSet, ref UsabilityTessellation,
-               ref CrossFireModeControl_Current, ref CrossFireModeControl_Default,ref CrossFireModeOtherApp_Current, ref CrossFireModeOtherApp_Default, ref CrossFireModes, ref UsabilityCrossFireMode,
-               ref Application3DList, ref UsabilityApplication3DList,
-               ref AntiStuttering_Current, ref AntiStuttering_Default, ref UsabilityAntiStuttering);
+               out HasChanges, out HasUpdated,
+               out main3D_Current, out main3D_Default, out UsabilityMain3D,
+               out AA_Current, out AA_Default, out AA_Samples_Current, out AA_Samples_Default, out AA_Set, out AA_Mapping_Set, out AA_MVPU_Current, out UsabilityAA,
+               out EQAA_Current, out EQAA_Default, out EQAA_Set, out EQAA_Mapping_Set, out UsabilityEQAA,
+               out AF_Current, out AF_Default, out AF_Samples_Current, out AF_Samples_Default, out HQAF_Current, out HQAF_Default, out AFSet, out UsabilityAF,
+               out TL_Current, out TL_Default, out UsabilityTL,
+               out VS_Current, out VS_Default, out UsabilityVS,
+               out H3D_Current, out H3D_Default, out UsabilityH3D,
+               out TB_Current, out TB_Default, out UsabilityTB,
+               out TAA_Current, out TAA_D3D, out UsabilityTAA,
+               out MLF_Current, out MLF_Default,out UsabilityMLF,
+               out SurfaceFormatReplacements_Current, out SurfaceFormatReplacements_Default, out UsabilitySurfaceFormatReplacements,
+               out TFQ_Current, out TFQ_Default, out UsabilityTFQ,
+               out AI_Current, out AI_Default, out UsabilityAI,
+               out GI_Current, out GI_Default, out UsabilityGI,
+               out AAA_Current, out AAA_Default, out AAA_Method_Current, out AAA_Method_Default, out SSAAA_Level_Current, out SSAAA_Level_Default, 
+               out MSAAA_Level_Current, out MSAAA_Level_Default, out UsabilityAAA, 
+               out ASTT_Value_Current, out ASTT_Value_Default, out ASD_Value_Current, out ASD_Value_Default, out ASE_Value_Current, out ASE_Value_Default, out UsabilityAAMode,
+               out AAF_Filter_Current, out AAF_Filter_Default, out AAF_Value_Set, out AAF_Mapping_Set, out UsabilityAAF,
+               out MultiVPULogo_Current, out MultiVPULogo_Default, out UsabilityMultiVPULogo,
+               out TessellationLanletraCtrl_Current, out TessellationLanletraCtrl_Default, out TessellationUseAppCtrl_Current, out TessellationUseAppCtrl_Default, out Tessellation_Samples_Current, out Tessellation_Samples_Default, out TessellationSet, out UsabilityTessellation,
+               out CrossFireModeControl_Current, out CrossFireModeControl_Default,out CrossFireModeOtherApp_Current, out CrossFireModeOtherApp_Default, out CrossFireModes, out UsabilityCrossFireMode,
+               out Application3DList, out UsabilityApplication3DList,
+               out AntiStuttering_Current, out AntiStuttering_Default, out UsabilityAntiStuttering);
 
                Usability new_usability = new Usability(true);
 
@@ -168,37 +168,37 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                sRadeon3D = new SRadeon3D(
                this,
                aspectNameExtra,
-               ref this.Usability,
+               out this.Usability,
                ProfileControlling_,
                svName,
                isOGLSpecificSupported,
                isAPISpecificSupported,
                isNoPreviewSupported,
                currentAvailablity,
-               ref HasChanges, ref HasUpdated,
-               ref main3D_Current, ref main3D_Default, ref UsabilityMain3D,
-               ref AA_Current, ref AA_Default, ref AA_Samples_Current, ref AA_Samples_Default, ref AA_Set, ref AA_Mapping_Set, ref AA_MVPU_Current, ref UsabilityAA,
-               ref EQAA_Current, ref EQAA_Default, ref EQAA_Set, ref EQAA_Mapping_Set, ref UsabilityEQAA,
-               ref AF_Current, ref AF_Default, ref AF_Samples_Current, ref AF_Samples_Default, ref HQAF_Current, ref HQAF_Default, ref AFSet, ref UsabilityAF,
-               ref TL_Current, ref TL_Default, ref UsabilityTL,
-               ref VS_Current, ref VS_Default, ref UsabilityVS,
-               ref H3D_Current, ref H3D_Default, ref UsabilityH3D,
-               ref TB_Current, ref TB_Default, ref UsabilityTB,
-               ref TAA_Current, ref TAA_D3D, ref UsabilityTAA,
-               ref MLF_Current, ref MLF_Default, ref UsabilityMLF,
-               ref SurfaceFormatReplacements_Current, ref SurfaceFormatReplacements_Default, ref UsabilitySurfaceFormatReplacements,
-               ref TFQ_Current, ref TFQ_Default, ref UsabilityTFQ,
-               ref AI_Current, ref AI_Default, ref UsabilityAI,
-               ref GI_Current, ref GI_Default, ref UsabilityGI,
-               ref AAA_Current, ref AAA_Default, ref AAA_Method_Current, ref AAA_Method_Default, ref SSAAA_Level_Current, ref SSAAA_Level_Default,
-               ref MSAAA_Level_Current, ref MSAAA_Level_Default, ref UsabilityAAA,
-               ref ASTT_Value_Current, ref ASTT_Value_Default, ref ASD_Value_Current, ref ASD_Value_Default, ref ASE_Value_Current, ref ASE_Value_Default, ref UsabilityAAMode,
-               ref AAF_Filter_Current, ref AAF_Filter_Default, ref AAF_Value_Set, ref AAF_Mapping_Set, ref UsabilityAAF,
-               ref MultiVPULogo_Current, ref MultiVPULogo_Default, ref UsabilityMultiVPULogo,
-               ref TessellationLanletraCtrl_Current, ref TessellationLanletraCtrl_Default, ref TessellationUseAppCtrl_Current, ref TessellationUseAppCtrl_Default, ref Tessellation_Samples_Current, ref Tessellation_Samples_Default, ref TessellationSet, ref UsabilityTessellation,
-               ref CrossFireModeControl_Current, ref CrossFireModeControl_Default, ref CrossFireModeOtherApp_Current, ref CrossFireModeOtherApp_Default, ref CrossFireModes, ref UsabilityCrossFireMode,
-               ref Application3DList, ref UsabilityApplication3DList,
-               ref AntiStuttering_Current, ref AntiStuttering_Default, ref UsabilityAntiStuttering,
+               out HasChanges, out HasUpdated,
+               out main3D_Current, out main3D_Default, out UsabilityMain3D,
+               out AA_Current, out AA_Default, out AA_Samples_Current, out AA_Samples_Default, out AA_Set, out AA_Mapping_Set, out AA_MVPU_Current, out UsabilityAA,
+               out EQAA_Current, out EQAA_Default, out EQAA_Set, out EQAA_Mapping_Set, out UsabilityEQAA,
+               out AF_Current, out AF_Default, out AF_Samples_Current, out AF_Samples_Default, out HQAF_Current, out HQAF_Default, out AFSet, out UsabilityAF,
+               out TL_Current, out TL_Default, out UsabilityTL,
+               out VS_Current, out VS_Default, out UsabilityVS,
+               out H3D_Current, out H3D_Default, out UsabilityH3D,
+               out TB_Current, out TB_Default, out UsabilityTB,
+               out TAA_Current, out TAA_D3D, out UsabilityTAA,
+               out MLF_Current, out MLF_Default, out UsabilityMLF,
+               out SurfaceFormatReplacements_Current, out SurfaceFormatReplacements_Default, out UsabilitySurfaceFormatReplacements,
+               out TFQ_Current, out TFQ_Default, out UsabilityTFQ,
+               out AI_Current, out AI_Default, out UsabilityAI,
+               out GI_Current, out GI_Default, out UsabilityGI,
+               out AAA_Current, out AAA_Default, out AAA_Method_Current, out AAA_Method_Default, out SSAAA_Level_Current, out SSAAA_Level_Default,
+               out MSAAA_Level_Current, out MSAAA_Level_Default, out UsabilityAAA,
+               out ASTT_Value_Current, out ASTT_Value_Default, out ASD_Value_Current, out ASD_Value_Default, out ASE_Value_Current, out ASE_Value_Default, out UsabilityAAMode,
+               out AAF_Filter_Current, out AAF_Filter_Default, out AAF_Value_Set, out AAF_Mapping_Set, out UsabilityAAF,
+               out MultiVPULogo_Current, out MultiVPULogo_Default, out UsabilityMultiVPULogo,
+               out TessellationLanletraCtrl_Current, out TessellationLanletraCtrl_Default, out TessellationUseAppCtrl_Current, out TessellationUseAppCtrl_Default, out Tessellation_Samples_Current, out Tessellation_Samples_Default, out TessellationSet, out UsabilityTessellation,
+               out CrossFireModeControl_Current, out CrossFireModeControl_Default, out CrossFireModeOtherApp_Current, out CrossFireModeOtherApp_Default, out CrossFireModes, out UsabilityCrossFireMode,
+               out Application3DList, out UsabilityApplication3DList,
+               out AntiStuttering_Current, out AntiStuttering_Default, out UsabilityAntiStuttering,
                cousinRT.sRadeon3D);
 
                // The reboot flag object is shared with the cousin, so a reboot requested through
@@ -247,7 +247,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
          HAdapter adapter, string aspectFilter,
          List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
       {
-         CheckType whatHappeded = CheckType.NA;
+         CheckType whatHappeded = CheckType.CheckType_Unknown;
 
 
          IGraphicsAdapter iGA;
@@ -290,7 +290,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
             // With a null driver no DEM interface is fetched, so all of them reach the constructor
             // as null.
-            bool nullDriver = BaseRuntime.CheckForNullDriver(adapter, SRadeon3D.AspectName);
+            bool nullDriver = CheckForNullDriver(adapter, SRadeon3D.AspectName);
 
             if (nullDriver == false)
             {
@@ -358,8 +358,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
                bool isPXAdapterFound = false;
 
-               CGPXLMethod _pxMethod;
-               _isPxEnabled = iGC.GetPxLinkInfo(out _pxMethod, out iBdfADP, out dBdfADP, out isPXAdapterFound);
+               CGPXLMethod _pxMethod = CGPXLMethod.NotAvailable;
+               _isPxEnabled = iGC.GetPxLinkInfo(ref _pxMethod, ref iBdfADP.BDF, ref dBdfADP.BDF, ref isPXAdapterFound);
                // PX handling needs both the link to be enabled and the PX adapter to have been
                // found. Either one alone falls back to a single aspect per adapter.
                _isPxEnabled = _isPxEnabled && isPXAdapterFound;
@@ -489,7 +489,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
                   // The result reports Create as soon as one aspect has been added. With an empty
                   // adapter list it stays NA.
-                  whatHappeded = CheckType.Create;
+                  whatHappeded = CheckType.CheckType_Success;
                }
             }
          }
@@ -524,7 +524,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
          // return an SRadeon3D, otherwise the next line throws.
          SRadeon3D sRadeon3D_ = this.Get() as SRadeon3D;
 
-         sRadeon3D_.Main.Control.Requested = COPBQO.Quality;
+         sRadeon3D_.Main.Control.Requested = COPBQO.OptQuality;
 
          Main3DPostProcessing(ref sRadeon3D_);
 
@@ -552,7 +552,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
       {
          SRadeon3D sRadeon3D_ = this.Get() as SRadeon3D;
 
-         sRadeon3D_.Main.Control.Requested = COPBQO.Performance;
+         sRadeon3D_.Main.Control.Requested = COPBQO.OptPerformance;
 
          Main3DPostProcessing(ref sRadeon3D_);
 

@@ -189,7 +189,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             value.Value.Application3DProfiles.Sort();
             // Each other aspect gets APPPROFILE_SYNC with this list through its own runtime invoke
             // handler. Aspects without an IRTComponent are skipped.
-            foreach (RT_Radeon3D radeond in base.GetNotCousinable3DAspects())
+            foreach (RT_Radeon3D radeond in this.GetNotCousinable3DAspects())
             {
                 if (radeond.IRTComponent != null)
                 {
@@ -211,7 +211,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
             int num = -1;
             string path = string.Empty;
             string fileName = string.Empty;
-            base.GetFileNameAndPath(FullPath, out fileName, out path);
+            this.GetFileNameAndPath(FullPath, out fileName, out path);
             Application3D rvalue = new Application3D();
             rvalue.FileName = fileName;
             rvalue.Path = path;

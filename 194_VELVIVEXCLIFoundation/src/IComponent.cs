@@ -29,8 +29,8 @@ namespace VELVIVEX.CLI.Foundation
         /// Both Invoke overloads take the same target and routine; only the second lets the caller
         /// choose whether the UI is locked during the call.
         /// </summary>
-        void Invoke(string casteName, int adapterIndex, string aspectName, RuntimeInvokeRoutine runtimeInvokeRoutine, object[] runtimeInvokeArguments);
-        void Invoke(bool lockUI, string casteName, int adapterIndex, string aspectName, RuntimeInvokeRoutine runtimeInvokeRoutine, object[] runtimeInvokeArguments);
+        void Invoke(string casteName, int adapterIndex, string aspectName, RuntimeInvokeRoutine runtimeInvokeRoutine, params object[] runtimeInvokeArguments);
+        void Invoke(bool lockUI, string casteName, int adapterIndex, string aspectName, RuntimeInvokeRoutine runtimeInvokeRoutine, params object[] runtimeInvokeArguments);
 
         bool UseOSLanguage { get; }
         Tongue[] Languages { get; }

@@ -593,6 +593,26 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
+        /// The same questions for an adapter of the caste by its index (PowerXpress aspects ask for either
+        /// GPU), and with its bus address for the GPU at that address; false when there is no such adapter.
+        /// </summary>
+        public bool Supported(int adapterIndex, string name)
+        {
+            RT_GraphicsAdapter adapter = RT_GraphicsCaste.IsAdapterIndexValid(adapterIndex) ? RT_GraphicsCaste.AdapterList[adapterIndex] as RT_GraphicsAdapter : null;
+            return adapter != null && adapter.Supported(name);
+        }
+
+        public bool Supported(int adapterIndex, BDF bdf, string name)
+        {
+            return RT_GraphicsCaste.AdapterList.Exists(a => a is RT_GraphicsAdapter && ((RT_GraphicsAdapter)a).BDFInfo.Equals(bdf) && ((RT_GraphicsAdapter)a).Supported(name));
+        }
+
+        public bool Available(int adapterIndex, string aspectName)
+        {
+            return RT_GraphicsCaste.IsAdapterIndexValid(adapterIndex) && Available(aspectName);
+        }
+
+        /// <summary>
         /// Whether the driver's aspect list for the adapter names the aspect (always on the null driver).
         /// </summary>
         public bool Find(string aspectName)
