@@ -612,7 +612,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         /// <summary>
         /// The application engine settings of this aspect.
         /// </summary>
-        private AspectSetting[] aL;
+        private AspectSetting[] aL = new AspectSetting[1];
 
         /// <summary>
         /// Current set of application profile
@@ -648,7 +648,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         /// the active display driver was altered and,
         /// configuring the adapter requires a reboot
         /// </summary>
-        private VELVIVEX.CLI.Foundation.Secured<bool, VELVIVEX.CLI.Foundation.Value_bool> RebootRequire;
+        private VELVIVEX.CLI.Foundation.Secured<bool, VELVIVEX.CLI.Foundation.Value_bool> RebootRequire = new VELVIVEX.CLI.Foundation.Secured<bool, VELVIVEX.CLI.Foundation.Value_bool>();
 
         /// <summary>
         /// These capability flags are plain bools rather than Secured values. They stay false until

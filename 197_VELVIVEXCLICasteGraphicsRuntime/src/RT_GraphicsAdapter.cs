@@ -580,11 +580,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Whether the manifest offers the aspect to the caste.
+        /// Whether the manifest offers the aspect to the caste; a feature of an aspect (a name that is no
+        /// aspect of the driver's) is offered with its aspect.
         /// </summary>
         public bool Available(string aspectName)
         {
-            return RT_GraphicsCaste.IsManifestAspect(aspectName);
+            return RT_GraphicsCaste.IsManifestAspect(aspectName) || !Find(aspectName);
         }
 
         public bool Available(string aspectName, ShellType shellType)

@@ -463,7 +463,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 XCasteBase caste = castes.Get(i);
                 if (caste != null && caste.RefCaste == this)
                 {
-                    return caste.Aspects != null && caste.Aspects.Find(aspectName) != null;
+                    // The manifest names a runtime aspect RT_<aspect name>.
+                    return caste.Aspects != null && (caste.Aspects.Find(aspectName) != null || caste.Aspects.Find("RT_" + aspectName) != null);
                 }
             }
             return false;

@@ -21,7 +21,8 @@ namespace VELVIVEX.DEM.OS
 
         static string ReadSetting(string subKeyName, string keyName)
         {
-            return Device.Get<string>(Device.Settings, SettingKey(subKeyName, keyName), null);
+            return Device.Get<string>(Device.Settings, SettingKey(subKeyName, keyName), null)
+                ?? Device.Radeon3DDriverDefault((string.IsNullOrEmpty(subKeyName) ? "" : subKeyName + "\\") + keyName);
         }
 
         static void WriteSetting(string subKeyName, string keyName, string keyValue)
