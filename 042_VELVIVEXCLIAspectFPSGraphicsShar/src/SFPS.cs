@@ -17,7 +17,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
             out Secured<Boolean, Value_bool> currentValue,
             out Secured<Boolean, Value_bool> defaultValue,
             String myName)
-            : base(myName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+            : base(myName, hasChanges, hasUpdated, out currentValue, out defaultValue)
         {
             // empty
         }
@@ -30,7 +30,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
             BooleanWriteableProperty cousin,
             out Secured<Boolean, Value_bool> currentValue,
             out Secured<Boolean, Value_bool> defaultValue)
-            : base(cousin, ref currentValue, ref defaultValue)
+            : base(cousin, out currentValue, out defaultValue)
         {
             // empty
         }
@@ -58,7 +58,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
             Tracking hasUpdated,
             out Secured<Int32, Value_int> currentValue,
             String myName)
-            : base(myName, hasUpdated, ref currentValue)
+            : base(myName, hasUpdated, out currentValue)
         {
             // empty
         }
@@ -69,7 +69,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
         internal IntegerImmutableProperty (
             IntegerImmutableProperty cousin,
             out Secured<Int32, Value_int> currentValue)
-            : base(cousin, ref currentValue)
+            : base(cousin, out currentValue)
         {
             // empty
         }
@@ -99,7 +99,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
             IntegerImmutableProperty step,
             BooleanWriteableProperty checkedStatus,
             String myName)
-            : base(myName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+            : base(myName, hasChanges, hasUpdated, out currentValue, out defaultValue)
         {
             this._Min = min;
             this._Max = max;
@@ -115,7 +115,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
             IntegerImmutableProperty max,
             IntegerImmutableProperty step,
             BooleanWriteableProperty checkedStatus)
-            : base(cousin, ref currentValue, ref defaultValue)
+            : base(cousin, out currentValue, out defaultValue)
         {
             // The min, max, step and checkedStatus arguments are not read here. The limit
             // references come from the cousin, just as in the shorter overload below.
@@ -129,7 +129,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
             IntegerStepsProperty cousin,
             out Secured<Int32, Value_int> currentValue,
             out Secured<Int32, Value_int> defaultValue)
-            : base(cousin, ref currentValue, ref defaultValue)
+            : base(cousin, out currentValue, out defaultValue)
         {
             // A linked instance shares the cousin's Min, Max, Step and CheckedStatus objects
             // instead of getting new ones. Limits changed through the cousin therefore also apply
@@ -225,7 +225,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
                     out Secured<Int32, Value_int> maxValue,
                     out Secured<Int32, Value_int> stepValue,
                     String myName)
-            : base(myName, SFPS.AspectName, hasChanges, hasUpdated, ref usability)
+            : base(myName, SFPS.AspectName, hasChanges, hasUpdated, out usability)
         {
             // Min, Max and Step share only the hasUpdated tracker. They are immutable here, so
             // they have no changes tracker and no default value.
@@ -264,7 +264,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
                     out Secured<Int32, Value_int> minValue,
                     out Secured<Int32, Value_int> maxValue,
                     out Secured<Int32, Value_int> stepValue)
-            : base(cousin, ref usability)
+            : base(cousin, out usability)
         {
             // Each linked property gets its own Secured handle through the out parameter, while
             // the base links it to the cousin's matching property.
@@ -349,7 +349,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
                     out Secured<Int32, Value_int> GDCFPS_Step,
                 out Secured<Usability, Value_Usability> usabilityGlobalDCFPSSettings)
 
-            : base(SFPS.AspectName, iAspect, ref usabilityAspect, ref hasChanges, ref hasUpdated, profileOptions, nulldriver)
+            : base(SFPS.AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, nulldriver)
 
         {
             // The mains and battery features share the aspect's hasChanges and hasUpdated
@@ -411,7 +411,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
                 out Secured<Usability, Value_Usability> usabilityGlobalDCFPSSettings,
 
             SFPS cousin)
-            : base(SFPS.AspectName, iAspect, ref usabilityAspect, ref hasChanges, ref hasUpdated, profileOptions, cousin)
+            : base(SFPS.AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, cousin)
 
         {
             this.GlobalACFPSSettings = new GlobalFPSSettingsFeature(cousin.GlobalACFPSSettings, out usabilityGlobalACFPSSettings,

@@ -6,8 +6,6 @@ using VELVIVEX;
 
 using VELVIVEX.ADL;
 using VELVIVEX.AEM;
-using VELVIVEX.AEM.Plugin; 
-using VELVIVEX.AEM.Plugin.GD;
 using VELVIVEX.AEM.Plugin.GD.Shared;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -80,16 +78,16 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Runtime
                 {
                     cousinAspect = false;
                     this.S = new CLI.Aspect.FPS.Graphics.Shared.SFPS(
-                        this, ref this.UsabilityAspect, ref this.HasChanges, ref this.HasUpdated, ProfileControlling_, NullDriver, 
-                        ref this.GACFPSEnabled_Current, ref this.GACFPSEnabled_Default,
-                        ref this.GACFPS_Current, ref this.GACFPS_Default,
-                        ref this.GACFPS_Minimum, ref this.GACFPS_Maximum, ref this.GACFPS_Step,
-                        ref this.UsabilityGlobalACFPSSettings,
+                        this, out this.UsabilityAspect, out this.HasChanges, out this.HasUpdated, ProfileControlling_, NullDriver, 
+                        out this.GACFPSEnabled_Current, out this.GACFPSEnabled_Default,
+                        out this.GACFPS_Current, out this.GACFPS_Default,
+                        out this.GACFPS_Minimum, out this.GACFPS_Maximum, out this.GACFPS_Step,
+                        out this.UsabilityGlobalACFPSSettings,
 
-                        ref this.GDCFPSEnabled_Current, ref this.GDCFPSEnabled_Default,
-                        ref this.GDCFPS_Current, ref this.GDCFPS_Default,
-                        ref this.GDCFPS_Minimum, ref this.GDCFPS_Maximum, ref this.GDCFPS_Step,
-                        ref this.UsabilityGlobalDCFPSSettings);
+                        out this.GDCFPSEnabled_Current, out this.GDCFPSEnabled_Default,
+                        out this.GDCFPS_Current, out this.GDCFPS_Default,
+                        out this.GDCFPS_Minimum, out this.GDCFPS_Maximum, out this.GDCFPS_Step,
+                        out this.UsabilityGlobalDCFPSSettings);
 
                     // A single Usability value is reused for three SetValue calls, so each
                     // Supported and Accessible pair is set again before it is stored.
@@ -111,16 +109,16 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Runtime
                 {
                     cousinAspect = true;
                     this.S = new CLI.Aspect.FPS.Graphics.Shared.SFPS(
-                        this, ref this.UsabilityAspect, ref this.HasChanges, ref this.HasUpdated, ProfileControlling_, 
-                        ref this.GACFPSEnabled_Current, ref this.GACFPSEnabled_Default,
-                        ref this.GACFPS_Current, ref this.GACFPS_Default,
-                        ref this.GACFPS_Minimum, ref this.GACFPS_Maximum, ref this.GACFPS_Step,
-                        ref this.UsabilityGlobalACFPSSettings,
+                        this, out this.UsabilityAspect, out this.HasChanges, out this.HasUpdated, ProfileControlling_, 
+                        out this.GACFPSEnabled_Current, out this.GACFPSEnabled_Default,
+                        out this.GACFPS_Current, out this.GACFPS_Default,
+                        out this.GACFPS_Minimum, out this.GACFPS_Maximum, out this.GACFPS_Step,
+                        out this.UsabilityGlobalACFPSSettings,
 
-                        ref this.GDCFPSEnabled_Current, ref this.GDCFPSEnabled_Default,
-                        ref this.GDCFPS_Current, ref this.GDCFPS_Default,
-                        ref this.GDCFPS_Minimum, ref this.GDCFPS_Maximum, ref this.GDCFPS_Step,
-                        ref this.UsabilityGlobalDCFPSSettings, cousinRT_FPS.S);
+                        out this.GDCFPSEnabled_Current, out this.GDCFPSEnabled_Default,
+                        out this.GDCFPS_Current, out this.GDCFPS_Default,
+                        out this.GDCFPS_Minimum, out this.GDCFPS_Maximum, out this.GDCFPS_Step,
+                        out this.UsabilityGlobalDCFPSSettings, cousinRT_FPS.S);
                 }
 
                 // The power event is registered inside the lock, so a PowerPlay refresh cannot
@@ -182,7 +180,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Runtime
                 
                 // With a null driver, every driver call is replaced by reads and writes of stored
                 // settings. In that case the ADL entry points are not required.
-                bool nullDriver = BaseRuntime.CheckForNullDriver(adapter, SFPS.AspectName);
+                bool nullDriver = CheckForNullDriver(adapter, SFPS.AspectName);
 
                 if (!nullDriver)
                 {
@@ -495,9 +493,9 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Runtime
                 {
                     tmpUsability = this.UsabilityGlobalDCFPSSettings.Value.Value;
                     // Battery-power settings are marked supported only when the caste is an
-                    // SGraphicsCaste whose current platform is LANLETRA. This test overrides the
+                    // SGraphicsCaste whose current platform is a mobile one. This test overrides the
                     // value set in the constructor.
-                    tmpUsability.Supported = (this.Adapter.Caste.SCaste as SGraphicsCaste != null) && ((this.Adapter.Caste.SCaste as SGraphicsCaste).Platform.Platform.Current == Platform.LANLETRA);
+                    tmpUsability.Supported = (this.Adapter.Caste.SCaste as SGraphicsCaste != null) && ((this.Adapter.Caste.SCaste as SGraphicsCaste).Platform.Platform.Current == Platform.Mobile);
                     this.UsabilityGlobalDCFPSSettings.SetValue(tmpUsability);
 
                     this.GACFPSEnabled_Current.SetValue(adlFPSSettingsOutput.iACFPSEnabled == 1);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using SimulatedDevice;
+using VELVIVEX.CLI.Aspect.FPS.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.EXE;
@@ -38,7 +39,8 @@ namespace VELVIVEX.Radeon3D.Tests
             File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
                 "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
                 "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/><aspect name=\"RT_Radeon3D\" company=\"PRIRETIA\" filter=\"\">" +
-                "<location file=\"CLI.Aspect.Radeon3D.Graphics.Runtime\" ext=\"dll\"/></aspect></caste></component></ace>");
+                "<location file=\"CLI.Aspect.Radeon3D.Graphics.Runtime\" ext=\"dll\"/></aspect><aspect name=\"RT_FPS\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Aspect.FPS.Graphics.Runtime\" ext=\"dll\"/></aspect></caste></component></ace>");
             XManifestation manifest = new XManifestation();
             Assert.True(manifest.Read(file));
             XComponent component = manifest.Components.Find("Runtime") as XComponent;
@@ -58,6 +60,12 @@ namespace VELVIVEX.Radeon3D.Tests
         internal SRadeon3D Radeon3D
         {
             get { return Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0).IAdapter.GetSAspect(SRadeon3D.AspectName) as SRadeon3D; }
+        }
+
+        /// <summary>The frame-rate targets that the adapter publishes, or null when it has no such aspect.</summary>
+        internal SFPS FPS
+        {
+            get { return Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0).IAdapter.GetSAspect(SFPS.AspectName) as SFPS; }
         }
 
         internal static string Log
@@ -98,6 +106,25 @@ namespace VELVIVEX.Radeon3D.Tests
                 Assert.Equal(COPBQO.OptQuality, s.Main.Control.Current);
                 Assert.Equal(OAO.On, s.AA.Control.Current);
                 Assert.Equal(4, s.AA.Samples.Current);
+            }
+        }
+    
+
+        [Fact]
+        public void A_frame_rate_target_on_mains_power_reaches_the_card_and_reads_back()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SFPS fps = runtime.FPS;
+                Assert.True(fps != null, InProcessRuntime.Log);
+                fps.GlobalACFPSSettings.CheckedStatus.Requested = true;
+                fps.GlobalACFPSSettings.Want.Requested = 45;
+                fps.IAspect.Put(fps, false, PutType.Client);
+                runtime.Component.Apply();
+                Assert.Equal(45, Device.Get(Device.Settings, "FPS.AC", 0));
+                fps = runtime.FPS;
+                Assert.True(fps.GlobalACFPSSettings.CheckedStatus.Current);
+                Assert.Equal(45, fps.GlobalACFPSSettings.Want.Current);
             }
         }
     }
