@@ -130,7 +130,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Dashboard
 
         #region Navigation Tree (Added)
 
-        public override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             if (treeRoot != null)
             {
@@ -139,11 +139,11 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Dashboard
                 // gets no node, so no page is added.
                 switch (treeRoot.UserType)
                 {
-                    case UserType.User_Simple:
+                    case UserType.Standard:
                         _performanceNode = treeRoot.Add(DBTreeNodes.SUB_PERFORMANCE);
                         break;
 
-                    case UserType.User_Professional:
+                    case UserType.Advanced:
                         _performanceNode = treeRoot.Add(DBTreeNodes.SUB_PERFORMANCE);
                         break;
                 }

@@ -2,6 +2,7 @@ using VELVIVEX.Localization.Foundation.Private;
 
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 
@@ -22,6 +23,11 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Dashboard
         /// Cleanup releases it.
         /// </summary>
         private static DB_FPSPageViewModelController DB_FPSPageViewModelController = null;
+
+        internal DB_FPSViewModelController(string name)
+            : base(name)
+        {
+        }
 
         protected override void DoDestroy()
         {       
