@@ -11,7 +11,8 @@ FILE.resx beside FILE.cs with one entry per key:
   Location/Size a plain column (buttons in a row below it) so every control shows, and
   $this.ClientSize / $this.Size big enough to hold it.
 --set KEY=VALUE replaces one value (same type), e.g. a text that must carry a code placeholder.
-ApplyResources(ctl, "name") reads are not handled; the script says so if it meets one.
+ApplyResources(this.ctl, "ctl") reads the control's Text (where it has one), Location and Size; a
+container (this.box.Controls.Add) holds its controls in a column and is as big as they need.
 """
 import os, re, sys
 from xml.sax.saxutils import escape, quoteattr
@@ -39,7 +40,9 @@ ENUM_DEFAULTS = {  # System.Windows.Forms enums: the property's default
 }
 TRUE_BOOLS = {'Enabled', 'Visible', 'TabStop', 'ControlBox', 'MaximizeBox', 'MinimizeBox',
               'ShowInTaskbar', 'UseMnemonic', 'CausesValidation'}
-SIZES = {'Button': (75, 23), 'Label': (360, 48), 'LinkLabel': (360, 48)}
+SIZES = {'Button': (75, 23), 'Label': (360, 48), 'LinkLabel': (360, 48), 'TrackBar': (200, 45),
+         'ListView': (360, 100), 'CheckBox': (300, 23), 'PictureBox': (32, 32)}
+TEXT_KINDS = {'Label', 'LinkLabel', 'CheckBox', 'RadioButton', 'Button', 'GroupBox'}
 MARGIN, GAP = 12, 6
 
 
@@ -74,15 +77,17 @@ def main(argv):
             args.append(a)
     path, cls = args[0], (args[1] if len(args) > 1 else None)
     cls, base, body = method_body(open(path, encoding='utf-8-sig').read(), cls)
-    if 'ApplyResources' in body:
-        print('warning: ApplyResources reads are not handled', file=sys.stderr)
     kinds = {n: t.split('.')[-1] for n, t in re.findall(r'this\.(\w+)\s*=\s*new\s+([\w.]+)\s*\(', body)}
     kinds['$this'] = base
+    parents = {c: p for p, c in re.findall(r'this\.(\w+)\.Controls\.Add\(\s*this\.(\w+)\s*\)', body)}
     reads = []  # (key, short cast type) in read order, each key once
-    for cast, how, key in re.findall(
-            r'(?:\(\s*\(\s*([\w.]+)\s*\)\s*\(\s*)?\w+\s*\.\s*(GetObject|GetString)\s*\(\s*"([^"]+)"', body):
-        if key not in [k for k, _ in reads]:
-            reads.append((key, 'string' if how == 'GetString' else (cast or 'object').split('.')[-1]))
+    for cast, how, key, applied in re.findall(
+            r'(?:\(\s*\(\s*([\w.]+)\s*\)\s*\(\s*)?\w+\s*\.\s*(?:(GetObject|GetString)\s*\(\s*"([^"]+)"'
+            r'|ApplyResources\s*\(\s*this(?:\.\w+)?\s*,\s*"([^"]+)")', body):
+        keys = [(key, 'string' if how == 'GetString' else (cast or 'object').split('.')[-1])] if key else \
+            [(applied + '.Text', 'string')] * (kinds.get(applied) in TEXT_KINDS) + \
+            [(applied + '.Location', 'Point'), (applied + '.Size', 'Size')] * (applied != '$this')
+        reads.extend(k for k in keys if k[0] not in [r for r, _ in reads])
 
     # Layout: every control that reads a Location or Size, in read order; buttons in a row below.
     ctls = []
@@ -91,17 +96,29 @@ def main(argv):
         if ctl != '$this' and prop in ('Location', 'Size') and ctl not in ctls:
             ctls.append(ctl)
     place, y, x, row_h = {}, MARGIN, MARGIN, 0
-    for ctl in [c for c in ctls if kinds.get(c) != 'Button']:
-        w, h = SIZES.get(kinds.get(ctl), (200, 23))
+
+    def size(ctl):  # a container's size holds its own controls, placed in a column
+        inner = [c for c in ctls if parents.get(c) == ctl]
+        if not inner:
+            return SIZES.get(kinds.get(ctl), (200, 23))
+        cy, cw = 2 * MARGIN, 0
+        for c in inner:
+            w, h = size(c)
+            place[c] = (MARGIN, cy, w, h)
+            cy, cw = cy + h + GAP, max(cw, w)
+        return cw + 2 * MARGIN, cy + MARGIN
+    for ctl in [c for c in ctls if kinds.get(c) != 'Button' and c not in parents]:
+        w, h = size(ctl)
         place[ctl] = (MARGIN, y, w, h)
         y += h + GAP
-    for ctl in [c for c in ctls if kinds.get(c) == 'Button']:
+    for ctl in [c for c in ctls if kinds.get(c) == 'Button' and c not in parents]:
         w, h = SIZES['Button']
         place[ctl] = (x, y, w, h)
         x, row_h = x + w + GAP, max(row_h, h + GAP)
     y += row_h
-    width = max([px + w for px, _, w, _ in place.values()] or [0]) + MARGIN
-    height = max([py + h for _, py, _, h in place.values()] or [0]) + MARGIN
+    top = [v for c, v in place.items() if c not in parents]
+    width = max([px + w for px, _, w, _ in top] or [0]) + MARGIN
+    height = max([py + h for _, py, _, h in top] or [0]) + MARGIN
 
     tab = 0
     out = []

@@ -43,16 +43,16 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 // enhance-application choice.
                 if (AAViewModel.SettingValues[AAViewModel.SelectedIndex] == Radeon3D.lblstrAASettingOverride)
                 {
-                    requestedAA_AAD = (OAO)(int)OAO.Override;
+                    requestedAA_AAD = (OAO)(int)OAO.On;
                     isEQAAChecked = true;
                 }
                 else
                 {
-                    requestedAA_AAD = (OAO)(int)OAO.OAO1x;
+                    requestedAA_AAD = (OAO)(int)OAO.App;
                     isEQAAChecked = false;
-                    requestedEQAA_AAD = (EQAA_CoverageSamples)(int)EQAA_CoverageSamples.CS0;
+                    requestedEQAA_AAD = (EQAA_CoverageSamples)(int)EQAA_CoverageSamples.None;
                     if (AAViewModel.SettingValues[AAViewModel.SelectedIndex] == Radeon3D.lblstrAASettingEnhanceApp)
-                        requestedEQAA_AAD = (EQAA_CoverageSamples)(int)EQAA_CoverageSamples.CS4X;
+                        requestedEQAA_AAD = (EQAA_CoverageSamples)(int)EQAA_CoverageSamples.Enhance;
 
                 }
                 sRadeon3D.AA.Control.Requested = requestedAA_AAD;
@@ -66,30 +66,30 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             {
                 if (AAViewModel.SettingValues[AAViewModel.SelectedIndex] == Radeon3D.Multisampling)
                 {
-                    sRadeon3D.AAMode.ASTTValue.Requested = (DE)(int)DE.Off;
-                    sRadeon3D.AAMode.ASDValue.Requested = (SSAAA)(int)SSAAA.Off;
-                    sRadeon3D.AAMode.ASEValue.Requested = (AAMode)(int)AAMode.Multisampling;
+                    sRadeon3D.AAMode.ASTTValue.Requested = (DE)(int)DE.Disable;
+                    sRadeon3D.AAMode.ASDValue.Requested = (SSAAA)(int)SSAAA.Disabled;
+                    sRadeon3D.AAMode.ASEValue.Requested = (AAMode)(int)AAMode.MS;
 
-                    sRadeon3D.AAA.AAAControl.Requested = (DE)(int)DE.Off;
-                    sRadeon3D.AAA.SSAAALevel.Requested = (SSAAA)(int)SSAAA.Off;
+                    sRadeon3D.AAA.AAAControl.Requested = (DE)(int)DE.Disable;
+                    sRadeon3D.AAA.SSAAALevel.Requested = (SSAAA)(int)SSAAA.Disabled;
                 }
                 else if (AAViewModel.SettingValues[AAViewModel.SelectedIndex] == Radeon3D.AdaptiveMultisampling)
                 {
-                    sRadeon3D.AAMode.ASTTValue.Requested = (DE)(int)DE.On;
-                    sRadeon3D.AAMode.ASDValue.Requested = (SSAAA)(int)SSAAA.Adaptive;
-                    sRadeon3D.AAMode.ASEValue.Requested = (AAMode)(int)AAMode.Multisampling;
+                    sRadeon3D.AAMode.ASTTValue.Requested = (DE)(int)DE.Enable;
+                    sRadeon3D.AAMode.ASDValue.Requested = (SSAAA)(int)SSAAA.Quality;
+                    sRadeon3D.AAMode.ASEValue.Requested = (AAMode)(int)AAMode.MS;
 
-                    sRadeon3D.AAA.AAAControl.Requested = (DE)(int)DE.On;
-                    sRadeon3D.AAA.SSAAALevel.Requested = (SSAAA)(int)SSAAA.Adaptive;
+                    sRadeon3D.AAA.AAAControl.Requested = (DE)(int)DE.Enable;
+                    sRadeon3D.AAA.SSAAALevel.Requested = (SSAAA)(int)SSAAA.Quality;
                 }
                 else
                 {
-                    sRadeon3D.AAMode.ASTTValue.Requested = (DE)(int)DE.On;
-                    sRadeon3D.AAMode.ASDValue.Requested = (SSAAA)(int)SSAAA.Adaptive;
-                    sRadeon3D.AAMode.ASEValue.Requested = (AAMode)(int)AAMode.Supersampling;
+                    sRadeon3D.AAMode.ASTTValue.Requested = (DE)(int)DE.Enable;
+                    sRadeon3D.AAMode.ASDValue.Requested = (SSAAA)(int)SSAAA.Quality;
+                    sRadeon3D.AAMode.ASEValue.Requested = (AAMode)(int)AAMode.SS;
 
-                    sRadeon3D.AAA.AAAControl.Requested = (DE)(int)DE.On;
-                    sRadeon3D.AAA.SSAAALevel.Requested = (SSAAA)(int)SSAAA.Adaptive;
+                    sRadeon3D.AAA.AAAControl.Requested = (DE)(int)DE.Enable;
+                    sRadeon3D.AAA.SSAAALevel.Requested = (SSAAA)(int)SSAAA.Quality;
                 }
             }
 
@@ -129,12 +129,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                         if (selectedAalevel.IndexOf(DB_Radeon3D.EQAASuffix) > 0)
                         {
                             adjustedAALevel = selectedAalevel.Replace(DB_Radeon3D.EQAASuffix, string.Empty);
-                            requestedEQAAMASK = EQAA_CoverageSamples.CS4X;
+                            requestedEQAAMASK = EQAA_CoverageSamples.Enhance;
                         }
                         else
                         {
                             adjustedAALevel = selectedAalevel.Replace(DB_Radeon3D.AASuffix, string.Empty);
-                            requestedEQAAMASK = EQAA_CoverageSamples.CS0;
+                            requestedEQAAMASK = EQAA_CoverageSamples.None;
                         }
                         int adjustedAALevelValue = -1;
                         // If the parse fails, the result is 0 (TryParse overwrites the -1), and 0
@@ -264,7 +264,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         private void ParseAA(ref List<Radeon3DFeatureSettingViewModel> settingViewModels)
         {
             bool EQAAChecked = false;
-            var EQAAMASK = EQAA_CoverageSamples.CS0;
+            var EQAAMASK = EQAA_CoverageSamples.None;
             try
             {
                 if (sRadeon3D.AA.VisibleToPRIRETIA)
@@ -281,12 +281,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     }
                     // PlatformDefault, or 1x without extra coverage samples, maps to using the
                     // application's settings. 1x with 4x coverage samples maps to enhancing them.
-                    if (requestedAA == (OAO)(int)OAO.PlatformDefault || ((requestedAA == (OAO)(int)OAO.OAO1x) && EQAAMASK == EQAA_CoverageSamples.CS0))
+                    if (requestedAA == (OAO)(int)OAO.Off || ((requestedAA == (OAO)(int)OAO.App) && EQAAMASK == EQAA_CoverageSamples.None))
                     {
                         EQAAChecked = false;
                         settingViewModel.SelectedIndex = 0;
                     }
-                    else if (requestedAA == (OAO)(int)OAO.OAO1x && EQAAMASK == EQAA_CoverageSamples.CS4X)
+                    else if (requestedAA == (OAO)(int)OAO.App && EQAAMASK == EQAA_CoverageSamples.Enhance)
                     {
                         EQAAChecked = false;
                         settingViewModel.SelectedIndex = 1;
@@ -334,11 +334,11 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 settingViewModel.SettingValues.Add(Radeon3D.Supersampling);
 
                 // If none of the three combinations match, SelectedIndex keeps its default value.
-                if (aaModeASTT == (DE)(int)DE.Off && aaModeASD == (SSAAA)(int)SSAAA.Off && aaModeASE == (AAMode)(int)AAMode.Multisampling)
+                if (aaModeASTT == (DE)(int)DE.Disable && aaModeASD == (SSAAA)(int)SSAAA.Disabled && aaModeASE == (AAMode)(int)AAMode.MS)
                     settingViewModel.SelectedIndex = 0;
-                else if (aaModeASTT == (DE)(int)DE.On && aaModeASD == (SSAAA)(int)SSAAA.Adaptive && aaModeASE == (AAMode)(int)AAMode.Multisampling)
+                else if (aaModeASTT == (DE)(int)DE.Enable && aaModeASD == (SSAAA)(int)SSAAA.Quality && aaModeASE == (AAMode)(int)AAMode.MS)
                     settingViewModel.SelectedIndex = 1;
-                else if (aaModeASTT == (DE)(int)DE.On && aaModeASD == (SSAAA)(int)SSAAA.Adaptive && aaModeASE == (AAMode)(int)AAMode.Supersampling)
+                else if (aaModeASTT == (DE)(int)DE.Enable && aaModeASD == (SSAAA)(int)SSAAA.Quality && aaModeASE == (AAMode)(int)AAMode.SS)
                     settingViewModel.SelectedIndex = 2;
 
                 settingViewModels.Add(settingViewModel);
@@ -477,7 +477,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                                 }
                                 else
                                 {
-                                    if(eqaaValue == (int)EQAA_CoverageSamples.CS4X)
+                                    if(eqaaValue == (int)EQAA_CoverageSamples.Enhance)
                                     {
                                         selectedLevel = effectiveAA + DB_Radeon3D.EQAASuffix;
                                     }
@@ -493,7 +493,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                             }
                             else
                             {
-                                if (eqaaValue == (int)EQAA_CoverageSamples.CS4X)
+                                if (eqaaValue == (int)EQAA_CoverageSamples.Enhance)
                                     AAViewModel.SettingValues.Add(Radeon3D.lblstrAASettingEnhanceApp);
                                 else
                                     AAViewModel.SettingValues.Add(Radeon3D.lblstrAASettingUseApp);

@@ -92,7 +92,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                         string app = "";
                         // Only Predefined mode keeps an application; any other mode stores an
                         // empty string, which clears a previously chosen application.
-                        if (i == (int)Value_CrossFireModeSet.CrossFireMode.CrossFireMode_Predefined)
+                        if (i == (int)PredefinedCrossFireMode.NotSet)
                         {
                             BuiltIn3DApplication temp = crossFireViewModel.SelectedProfile;
                             if (temp != null)
@@ -137,40 +137,40 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             // The entries follow the order of the predefined mode set, and the selected index is
             // later taken as the numeric mode value. Modes not matched below add no entry and
             // would shift the indices.
-            foreach (Value_CrossFireModeSet.CrossFireMode cfmValue in (sRadeon3D.CrossFireMode.CrossFireMode_PredefinedModesSet.Current.CrossFireModes))
+            foreach (PredefinedCrossFireMode cfmValue in (sRadeon3D.CrossFireMode.CrossFireMode_PredefinedModesSet.Current.CrossFireModes))
             {
                 //Add each value to the combo box, with corresponding tooltip text.
-                if (cfmValue == Value_CrossFireModeSet.CrossFireMode.DefaultCM)
+                if (cfmValue == PredefinedCrossFireMode.Default)
                 {
                     crossFireModeViewModel.SettingValues.Add(Localization.Foundation.Private.Radeon3D.DefaultCFM);
                     tooltip += "\n" + DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.DefaultCFM) + "\n" +
                                         DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.DefaultCFMTooltip) + "\n";
                 }
-                else if (cfmValue == Value_CrossFireModeSet.CrossFireMode.NoAF)
+                else if (cfmValue == PredefinedCrossFireMode.Disabled)
                 {
                     crossFireModeViewModel.SettingValues.Add(Localization.Foundation.Private.Radeon3D.DisabledCFM);
                     tooltip += "\n" + DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.DisabledCFM) + "\n" +
                                         DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.DisabledCFMTooltip) + "\n";
                 }
-                else if (cfmValue == Value_CrossFireModeSet.CrossFireMode.AFR)
+                else if (cfmValue == PredefinedCrossFireMode.AFRFriendly)
                 {
                     crossFireModeViewModel.SettingValues.Add(Localization.Foundation.Private.Radeon3D.AFRCFM);
                     tooltip += "\n" + DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.AFRCFM) + "\n" +
                                         DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.AFRCFMTooltip) + "\n";
                 }
-                else if (cfmValue == Value_CrossFireModeSet.CrossFireMode.Render11)
+                else if (cfmValue == PredefinedCrossFireMode.RenderAll_1by1)
                 {
                     crossFireModeViewModel.SettingValues.Add(Localization.Foundation.Private.Radeon3D.Render11CFM);
                     tooltip += "\n" + DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.Render11CFM) + "\n" +
                                         DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.Render11CFMTooltip) + "\n";
                 }
-                else if (cfmValue == Value_CrossFireModeSet.CrossFireMode.CrossFireMode_Predefined)
+                else if (cfmValue == PredefinedCrossFireMode.NotSet)
                 {
                     crossFireModeViewModel.SettingValues.Add(Localization.Foundation.Private.Radeon3D.PredefinedCFM);
                     tooltip += "\n" + DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.PredefinedCFM) + "\n" +
                                         DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.PredefinedCFMTooltip) + "\n";
                 }
-                else if (cfmValue == Value_CrossFireModeSet.CrossFireMode.AFRForced)
+                else if (cfmValue == PredefinedCrossFireMode.CompatibleAFR)
                 {
                     crossFireModeViewModel.SettingValues.Add(Localization.Foundation.Private.Radeon3D.CompatibleAFRCFM);
                     tooltip += "\n" + DB_Radeon3D.GetCrossFireText(Localization.Foundation.Private.Radeon3D.CompatibleAFRCFM) + "\n" +
@@ -202,7 +202,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 int up_vsi = int.Parse(crossFireSettings[sRadeon3D.CrossFireMode.InstanceName]);
                 crossFireModeViewModel.SelectedIndex = up_vsi;
                 //Handle Predefined CF Mode Data
-                if (up_vsi == (int)Value_CrossFireModeSet.CrossFireMode.CrossFireMode_Predefined)
+                if (up_vsi == (int)PredefinedCrossFireMode.NotSet)
                 {
                     crossFireViewModel.BuiltInAppsVisibility = Visibility.Visible;
 
@@ -301,7 +301,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 {
                     // This maps the default onto the Off/On order added above: On is 1, anything
                     // else 0.
-                    antiStutteringViewModel.SelectedIndex = sRadeon3D.AntiStuttering.Control.Default == DE.On ? 1 : 0;
+                    antiStutteringViewModel.SelectedIndex = sRadeon3D.AntiStuttering.Control.Default == DE.Enable ? 1 : 0;
                     Radeon3DFeatureViewModel settingsVM = crossFireViewModel.CrossFireFeatureSetting;
                     settingsVM.FeatureSettings.Add(antiStutteringViewModel);
                 }
@@ -379,7 +379,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 antiStutteringViewModel.SettingValues.Add(Localization.Foundation.Private.Radeon3D.lblstrOff);
                 antiStutteringViewModel.SettingValues.Add(Localization.Foundation.Private.Radeon3D.lblstrOn);
                 // Any Requested value other than On shows as Off.
-                antiStutteringViewModel.SelectedIndex = sRadeon3D.AntiStuttering.Control.Requested == DE.On ? 1 : 0;
+                antiStutteringViewModel.SelectedIndex = sRadeon3D.AntiStuttering.Control.Requested == DE.Enable ? 1 : 0;
                 Radeon3DFeatureViewModel settingsVM = crossFireViewModel.CrossFireFeatureSetting;
                 settingsVM.FeatureSettings.Add(antiStutteringViewModel);
             }

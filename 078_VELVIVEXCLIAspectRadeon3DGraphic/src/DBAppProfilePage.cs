@@ -7,6 +7,7 @@ using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard

@@ -371,9 +371,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         {
             // Deletion happens only after the user answers Yes in a modal dialog. Any other answer
             // leaves the profile untouched.
-            CCCMessageBox messBox = new CCCMessageBox(Radeon3D.ProfileManageConfirmDeleteDialog, Radeon3D.ProfileManageConfirmDeleteTitle, CCCMessageBox.IMAGEID.IMAGE_QUESTION, CCCMessageBox.BUTTONID.BUTTON_YES, CCCMessageBox.BUTTONID.BUTTON_NO);
+            CCCMessageBox messBox = new CCCMessageBox(Radeon3D.ProfileManageConfirmDeleteDialog, Radeon3D.ProfileManageConfirmDeleteTitle, CCCMessageBox.IMAGEID.WARNING, new long[] { CCCMessageBox.IDYES, CCCMessageBox.IDNO });
             long retVal = messBox.ShowDialog(DBUI.WPFWindow);
-            if (CCCMessageBox.BUTTONID.BUTTON_YES == retVal)
+            if (CCCMessageBox.IDYES == retVal)
             {
                 IRadeon3DApplicationProfilesAspect radeon3DApp = SRadeon3D.IAspect as IRadeon3DApplicationProfilesAspect;
                 try
@@ -398,9 +398,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         {
             // The dialog text passes through GetCrossFireText, the same as the button tooltip set
             // in DoAspectValueChanges.
-            CCCMessageBox messBox = new CCCMessageBox(DB_Radeon3D.GetCrossFireText(Radeon3D.ProfileManageConfirmUseAsCurrentDialog), DB_Radeon3D.GetCrossFireText(Radeon3D.ProfileManageConfirmUseAsCurrentTitle), CCCMessageBox.IMAGEID.IMAGE_QUESTION, CCCMessageBox.BUTTONID.BUTTON_YES, CCCMessageBox.BUTTONID.BUTTON_NO);
+            CCCMessageBox messBox = new CCCMessageBox(DB_Radeon3D.GetCrossFireText(Radeon3D.ProfileManageConfirmUseAsCurrentDialog), DB_Radeon3D.GetCrossFireText(Radeon3D.ProfileManageConfirmUseAsCurrentTitle), CCCMessageBox.IMAGEID.WARNING, new long[] { CCCMessageBox.IDYES, CCCMessageBox.IDNO });
             long retVal = messBox.ShowDialog(DBUI.WPFWindow);
-            if (CCCMessageBox.BUTTONID.BUTTON_YES == retVal)
+            if (CCCMessageBox.IDYES == retVal)
             {
                 IRadeon3DApplicationProfilesAspect radeon3DApp = SRadeon3D.IAspect as IRadeon3DApplicationProfilesAspect;
                 try

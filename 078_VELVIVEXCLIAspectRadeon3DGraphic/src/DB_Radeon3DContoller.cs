@@ -4,7 +4,6 @@ using System;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 

@@ -338,7 +338,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         {
             get
             {
-                CanNavigateResult canNavigate = CanNavigateResult.YES;
+                CanNavigateResult canNavigate = CanNavigateResult.Yes;
 
                 List<AppProfileSettings> settingsToSave = new List<AppProfileSettings>();
 
@@ -369,7 +369,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                                Environment.NewLine +
                                appProfiles.ToString(),
                                Radeon3D.ApplicationProfileGroupTitle, 
-                                CCCMessageBox.IMAGEID.WARNING_IMAGEID,
+                                CCCMessageBox.IMAGEID.WARNING,
 									new long[] {
 									   21L,
                                        22L,
@@ -389,15 +389,15 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                             item.Save();
                         }
 
-                        canNavigate = CanNavigateResult.YES;
+                        canNavigate = CanNavigateResult.Yes;
                     }
                     else if (22L == result)
                     {
-                        canNavigate = CanNavigateResult.YES;
+                        canNavigate = CanNavigateResult.Yes;
                     }
                     else if (23L == result)
                     {
-                        canNavigate = CanNavigateResult.CANCEL;
+                        canNavigate = CanNavigateResult.No;
                     }
                 }
 
@@ -468,17 +468,17 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                               Radeon3D.ProfileAlreadyExistsWarning + Environment.NewLine +
                               DB_Radeon3DPageViewModel_.SelectedSettings.AppFileName,
                               Radeon3D.ApplicationProfileGroupTitle,
-                              CCCMessageBox.IMAGEID.WARNING_IMAGEID,
+                              CCCMessageBox.IMAGEID.WARNING,
                                   new long[] {
-                                   CCCMessageBox.RESULTS.BUTTON_YES,
-                                   CCCMessageBox.RESULTS.BUTTON_NO,
+                                   CCCMessageBox.IDYES,
+                                   CCCMessageBox.IDNO,
                                   
                                   }
                               );
 
                   long result = messageBox.ShowDialog(DBUI.WPFWindow);
 
-                  if (CCCMessageBox.RESULTS.BUTTON_YES == result)
+                  if (CCCMessageBox.IDYES == result)
                   {
                       DB_Radeon3DPageViewModel_.SelectedSettings.AppSettings.Save();
                       ShowProfileUpdatedDialog();
@@ -491,17 +491,17 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
               CCCMessageBox messageBox = new CCCMessageBox(
                               Radeon3D.ProfileManageConfirmDeleteDialog,
                               Radeon3D.ProfileManageConfirmDeleteTitle,
-                              CCCMessageBox.IMAGEID.WARNING_IMAGEID,
+                              CCCMessageBox.IMAGEID.WARNING,
                                   new long[] {
-                                   CCCMessageBox.RESULTS.BUTTON_YES,
-                                   CCCMessageBox.RESULTS.BUTTON_NO,
+                                   CCCMessageBox.IDYES,
+                                   CCCMessageBox.IDNO,
                                   
                                   }
                               );
 
               long result = messageBox.ShowDialog(DBUI.WPFWindow);
 
-              if (CCCMessageBox.RESULTS.BUTTON_YES == result)
+              if (CCCMessageBox.IDYES == result)
               {
                   IRadeon3DApplicationProfilesAspect iA = SRadeon3D.IAspect as IRadeon3DApplicationProfilesAspect;
 
@@ -567,14 +567,14 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                           CCCMessageBox messageBox = new CCCMessageBox(
                               Radeon3D.PredefinedProfileExistsWarning,
                               Radeon3D.ApplicationProfileGroupTitle,
-                               CCCMessageBox.IMAGEID.WARNING_IMAGEID,
+                               CCCMessageBox.IMAGEID.WARNING,
                                   new long[] {
-                                       CCCMessageBox.RESULTS.BUTTON_YES,
-                                       CCCMessageBox.RESULTS.BUTTON_NO,
+                                       CCCMessageBox.IDYES,
+                                       CCCMessageBox.IDNO,
                                   
                                   });
 
-                          if (CCCMessageBox.RESULTS.BUTTON_NO == messageBox.ShowDialog(DBUI.WPFWindow))
+                          if (CCCMessageBox.IDNO == messageBox.ShowDialog(DBUI.WPFWindow))
                           {
                               createNew = false;
                           }
@@ -694,12 +694,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                   {
                       if (
                             (
-                                 (app.Type & BuiltIn3DApplicationTypes.DIRECTX) != 0 &&
+                                 (app.Type & BuiltIn3DApplicationTypes.DirectX) != 0 &&
                                  DB_Radeon3DPageViewModel_.CrossFireMode.DirectXChecked
                             )
                             ||
                             (
-                                 (app.Type & BuiltIn3DApplicationTypes.OPENGL) != 0 &&
+                                 (app.Type & BuiltIn3DApplicationTypes.OpenGL) != 0 &&
                                  DB_Radeon3DPageViewModel_.CrossFireMode.OpenGLChecked
                             )
                          )
@@ -709,13 +709,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                           // leaves Area as it was.
                           switch (app.Type)
                           {
-                              case BuiltIn3DApplicationTypes.DIRECTX | BuiltIn3DApplicationTypes.OPENGL:
+                              case BuiltIn3DApplicationTypes.DirectX | BuiltIn3DApplicationTypes.OpenGL:
                                   app.Area = Radeon3D.DirectX + " " + Radeon3D.OpenGL;
                                   break;
-                              case BuiltIn3DApplicationTypes.DIRECTX:
+                              case BuiltIn3DApplicationTypes.DirectX:
                                   app.Area = Radeon3D.DirectX;
                                   break;
-                              case BuiltIn3DApplicationTypes.OPENGL:
+                              case BuiltIn3DApplicationTypes.OpenGL:
                                   app.Area = Radeon3D.OpenGL;
                                   break;
 
@@ -734,25 +734,25 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                   {
                       if (
                             (
-                                    (app.Type & BuiltIn3DApplicationTypes.DIRECTX) != 0 &&
+                                    (app.Type & BuiltIn3DApplicationTypes.DirectX) != 0 &&
                                     DB_Radeon3DPageViewModel_.CrossFireMode.DirectXChecked
                             )
                             ||
                             (
-                                    (app.Type & BuiltIn3DApplicationTypes.OPENGL) != 0 &&
+                                    (app.Type & BuiltIn3DApplicationTypes.OpenGL) != 0 &&
                                      DB_Radeon3DPageViewModel_.CrossFireMode.OpenGLChecked
                             )
                          )
                       {
                           switch (app.Type)
                           {
-                              case BuiltIn3DApplicationTypes.DIRECTX | BuiltIn3DApplicationTypes.OPENGL:
+                              case BuiltIn3DApplicationTypes.DirectX | BuiltIn3DApplicationTypes.OpenGL:
                                   app.Area = Radeon3D.DirectX + " " + Radeon3D.OpenGL;
                                   break;
-                              case BuiltIn3DApplicationTypes.DIRECTX:
+                              case BuiltIn3DApplicationTypes.DirectX:
                                   app.Area = Radeon3D.DirectX;
                                   break;
-                              case BuiltIn3DApplicationTypes.OPENGL:
+                              case BuiltIn3DApplicationTypes.OpenGL:
                                   app.Area = Radeon3D.OpenGL;
                                   break;
 
@@ -795,17 +795,17 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                               Radeon3D.ProfileManageConfirmUseAsCurrentDialog),
                               DB_Radeon3D.GetCrossFireText(
                               Radeon3D.ProfileManageConfirmUseAsCurrentTitle),
-                               CCCMessageBox.IMAGEID.WARNING_IMAGEID,
+                               CCCMessageBox.IMAGEID.WARNING,
                                    new long[] {
-                                   CCCMessageBox.RESULTS.BUTTON_YES,
-                                   CCCMessageBox.RESULTS.BUTTON_NO,
+                                   CCCMessageBox.IDYES,
+                                   CCCMessageBox.IDNO,
                                   
                                   }
                               );
 
               long result = messageBox.ShowDialog(DBUI.WPFWindow);
 
-              if (CCCMessageBox.RESULTS.BUTTON_YES == result)
+              if (CCCMessageBox.IDYES == result)
               {
                   IRadeon3DApplicationProfilesAspect iA = SRadeon3D.IAspect as IRadeon3DApplicationProfilesAspect;
 
@@ -851,13 +851,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                                Radeon3D.ProfileAlreadyExistsWarning + Environment.NewLine +
                                app.FileName,
                                Radeon3D.ApplicationProfileGroupTitle,
-                               CCCMessageBox.IMAGEID.WARNING_IMAGEID,
+                               CCCMessageBox.IMAGEID.WARNING,
 									new long[] {
-                                       CCCMessageBox.RESULTS.BUTTON_YES,
-                                       CCCMessageBox.RESULTS.BUTTON_NO,
+                                       CCCMessageBox.IDYES,
+                                       CCCMessageBox.IDNO,
 									});
 
-                  if (CCCMessageBox.RESULTS.BUTTON_YES == messageBox.ShowDialog(DBUI.WPFWindow))
+                  if (CCCMessageBox.IDYES == messageBox.ShowDialog(DBUI.WPFWindow))
                   {
                       // Unlike delete and load, this path joins Path and FileName with a
                       // backslash.
@@ -879,9 +879,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                       CCCMessageBox messageBox = new CCCMessageBox(
                                   Radeon3D.ApplicationProfileUpdated,
                                   Radeon3D.ApplicationProfileGroupTitle,
-                                  CCCMessageBox.IMAGEID.INFORMATION_IMAGEID,
+                                  CCCMessageBox.IMAGEID.INFO,
                                       new long[] {
-                                                    CCCMessageBox.RESULTS.BUTTON_OK
+                                                    CCCMessageBox.IDOK
                                       }
                                   );
 

@@ -116,7 +116,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 // If any listed setting still has a pending change, the main control is requested
                 // as COPBQauto; otherwise its current value is kept, so Put carries no change to
                 // it.
-                this.sRadeon3D.Main.Control.Requested = COPBQO.COPBQauto;
+                this.sRadeon3D.Main.Control.Requested = COPBQO.CusSelection;
             }
             else
             {

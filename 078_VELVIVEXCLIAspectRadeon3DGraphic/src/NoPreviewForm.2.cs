@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard.Properties;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
@@ -61,15 +60,15 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                         {
                             AAEnabled = false;
                             sRadeon3D.AA.Samples.Requested = 0;
-                            sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.s00;
-                            sRadeon3D.AA.Control.Requested = OAO.Application;
+                            sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
+                            sRadeon3D.AA.Control.Requested = OAO.App;
                         }
                         else if (PreviewForm.strAASettingsType[index + 1] == strAASettings)
                         {
                             AAEnabled = false;
                             sRadeon3D.AA.Samples.Requested = 0;
-                            sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.s01;
-                            sRadeon3D.AA.Control.Requested = OAO.Application;
+                            sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.Enhance;
+                            sRadeon3D.AA.Control.Requested = OAO.App;
                         }
                         else if (PreviewForm.strAASettingsType[index + 2] == strAASettings)
                         {
@@ -86,9 +85,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                                 SetAASample(dbNoPreviewController.dbRadeon3DContoller.userSettings.aaSamples);
                             }
 
-                            // Set after SetAASample, which also requests OAO.Dashboard, so the
+                            // Set after SetAASample, which also requests OAO.On, so the
                             // control ends up page-driven whichever branch ran.
-                            sRadeon3D.AA.Control.Requested = OAO.Dashboard;
+                            sRadeon3D.AA.Control.Requested = OAO.On;
                         }
                         else
                         {
@@ -96,7 +95,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                         }
 
                         //Important Note: If we move from Customized to System Controlled, then Aniosotropic Filtering must be in Application controlled state
-                        sRadeon3D.AF.Control.Requested = APQ.Application;
+                        sRadeon3D.AF.Control.Requested = APQ.App;
                     }
                     else
                     {
@@ -109,12 +108,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     // leaves the previous method in place.
                     if (comboBoxAAA_NP.Text == strAAAMethod[0])
                     {
-                        sRadeon3D.AAA.AAAMethod.Requested = AAAMethod.EdgeDetect;
+                        sRadeon3D.AAA.AAAMethod.Requested = AAAMethod.MultiSample;
                     }
 
                     if (comboBoxAAA_NP.Text == strAAAMethod[1])
                     {
-                        sRadeon3D.AAA.AAAMethod.Requested = AAAMethod.Supersampling;
+                        sRadeon3D.AAA.AAAMethod.Requested = AAAMethod.SuperSample;
                     }
 
                     break;
@@ -161,7 +160,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 case ("checkBoxAAAEnabled_NP"):
                     if (checkBox.Checked)
                     {
-                        sRadeon3D.AAA.AAAControl.Requested = DE.Enhanced;
+                        sRadeon3D.AAA.AAAControl.Requested = DE.Enable;
                     }
                     else
                     {
@@ -172,12 +171,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     // the method currently shown in the combo box.
                     if (comboBoxAAA_NP.Text == strAAAMethod[0])
                     {
-                        sRadeon3D.AAA.AAAMethod.Requested = AAAMethod.EdgeDetect;
+                        sRadeon3D.AAA.AAAMethod.Requested = AAAMethod.MultiSample;
                     }
 
                     if (comboBoxAAA_NP.Text == strAAAMethod[1])
                     {
-                        sRadeon3D.AAA.AAAMethod.Requested = AAAMethod.Supersampling;
+                        sRadeon3D.AAA.AAAMethod.Requested = AAAMethod.SuperSample;
                     }
 
                     break;
@@ -200,12 +199,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
                     // Both branches keep AF under application control. Only the sample count and
                     // the page flags differ.
-                    sRadeon3D.AF.Control.Requested = APQ.Application;
+                    sRadeon3D.AF.Control.Requested = APQ.App;
                     break;
                 case ("cbHighQualityAF_NP"):
                     if (checkBox.Checked)
                     {
-                        sRadeon3D.AF.hqControl.Requested = DE.Enhanced;
+                        sRadeon3D.AF.hqControl.Requested = DE.Enable;
                     }
                     else
                     {
@@ -216,7 +215,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 case ("checkBoxMLF_NP"):
                     if (checkBox.Checked)
                     {
-                        sRadeon3D.MorphologicalFiltering.Control.Requested = DE.Enhanced;
+                        sRadeon3D.MorphologicalFiltering.Control.Requested = DE.Enable;
                     }
                     else
                     {
@@ -227,7 +226,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 case ("checkBoxSurfaceFormatReplacements_NP"):
                     if (checkBox.Checked)
                     {
-                        sRadeon3D.SurfaceFormatReplacements.Control.Requested = DE.Enhanced;
+                        sRadeon3D.SurfaceFormatReplacements.Control.Requested = DE.Enable;
                     }
                     else
                     {
@@ -241,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                         //Important Note: Whenever we move from Customized AA Settings to System Controlled state, make sure that AA mode is in Disbale mode
                         AAEnabled = false;
                         sRadeon3D.AA.Samples.Requested = 0;
-                        sRadeon3D.AA.Control.Requested = OAO.Application;
+                        sRadeon3D.AA.Control.Requested = OAO.App;
                         sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
                     }
                     else
@@ -258,7 +257,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                             sRadeon3D.AA.Samples.Requested = AASet[dbNoPreviewController.dbRadeon3DContoller.userSettings.aaSamples];
                         }
 
-                        sRadeon3D.AA.Control.Requested = OAO.Dashboard;
+                        sRadeon3D.AA.Control.Requested = OAO.On;
                         sRadeon3D.TAA_D3D.Control.Requested = (DEE)Convert.ToInt32(dbNoPreviewController.dbRadeon3DContoller.userSettings.taaSettings);
                     }
 
@@ -266,7 +265,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 case ("checkBoxTA_NP"):
                     if (checkBox.Checked)
                     {
-                        sRadeon3D.TAA_D3D.Control.Requested = DEE.Dashboard;
+                        sRadeon3D.TAA_D3D.Control.Requested = DEE.Enable;
                     }
                     else
                     {
@@ -282,7 +281,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 case ("checkBoxGI"):
                     if (checkBox.Checked)
                     {
-                        sRadeon3D.GI_D3D.Control.Requested = DE.Enhanced;
+                        sRadeon3D.GI_D3D.Control.Requested = DE.Enable;
                     }
                     else
                     {
@@ -294,7 +293,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 case ("checkBoxTB"):
                     if (checkBox.Checked)
                     {
-                        sRadeon3D.TB_OGL.Control.Requested = DE.Enhanced;
+                        sRadeon3D.TB_OGL.Control.Requested = DE.Enable;
                     }
                     else
                     {
@@ -308,7 +307,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     {
                         // The two tessellation overrides are kept mutually exclusive: enabling one
                         // forces the other off. Unchecking only clears its own flag.
-                        sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Enhanced;
+                        sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Enable;
                         sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Disable;
                     }
                     else
@@ -325,7 +324,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 case ("cbUseAppCtrl_NP"):
                     if (checkBox.Checked)
                     {
-                        sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Enhanced;
+                        sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Enable;
                         sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Disable;
                     }
                     else
@@ -371,7 +370,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 if (strSamples.IndexOf(PreviewForm.EQAASuffix) > 0)
                 {
                     str = strSamples.Replace(PreviewForm.EQAASuffix, String.Empty);
-                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.s01;
+                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.Enhance;
                     // If the remaining text is not a number, the sample count stays unchanged
                     // while the EQAA mode and control are still updated.
                     if (Int32.TryParse(str, out i))
@@ -382,7 +381,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 else
                 {
                     str = strSamples.Replace(PreviewForm.AASuffix, String.Empty);
-                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.s00;
+                    sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
 
                     if (Int32.TryParse(str, out i))
                     {
@@ -390,7 +389,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     }
                 }
 
-                sRadeon3D.AA.Control.Requested = OAO.Dashboard;
+                sRadeon3D.AA.Control.Requested = OAO.On;
                 // The position is stored rather than the sample count, so it is later re-indexed
                 // against whichever list is current.
                 dbNoPreviewController.dbRadeon3DContoller.userSettings.aaSamples = trackbarPosition;

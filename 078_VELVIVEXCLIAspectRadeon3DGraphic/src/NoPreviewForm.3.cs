@@ -44,13 +44,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
             switch (sRadeon3D.AA.Control.Requested)
             {
-                case OAO.DEFAULT:
-                case OAO.OFF:
+                case OAO.Off:
+                case OAO.App:
                     AAEnabled = false;
                     AAApplication = true;
                     break;
 
-                case OAO.ON:
+                case OAO.On:
                     AAEnabled = true;
                     AAApplication = false;
                     // Only an explicit ON copies the matched position into the user settings; OFF
@@ -97,7 +97,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             int index = -1;
             string s = string.Empty;
 
-            if (sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.ENABLED)
+            if (sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.Enhance)
             {
                 s = sRadeon3D.AA.Samples.Requested + PreviewForm.EQAASuffix;
             }
@@ -113,7 +113,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             // the highest entry of the matching set.
             if (index < 0)
             {   // Old settings not found in table
-                if (sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.ENABLED)
+                if (sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.Enhance)
                 {
                     sRadeon3D.AA.Samples.Requested = EQAASet[EQAASet.Count - 1];
                     s = sRadeon3D.AA.Samples.Requested + PreviewForm.EQAASuffix;
@@ -137,17 +137,17 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             // OFF with enhanced quality off, or DEFAULT in any case, maps to the first type entry;
             // OFF with enhanced quality on maps to the second; every other control value counts as
             // application-overridden and stores the found index.
-            if ((sRadeon3D.AA.Control.Requested == OAO.OFF || sRadeon3D.AA.Control.Requested == OAO.DEFAULT) && sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.DISABLED)
+            if ((sRadeon3D.AA.Control.Requested == OAO.App || sRadeon3D.AA.Control.Requested == OAO.Off) && sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.None)
             {
                 comboBoxAASettingsType_NP.SelectedIndex = 0;
                 AAEnabled = false;
             }
-            else if (sRadeon3D.AA.Control.Requested == OAO.OFF && sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.ENABLED)
+            else if (sRadeon3D.AA.Control.Requested == OAO.App && sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.Enhance)
             {
                 comboBoxAASettingsType_NP.SelectedIndex = 1;
                 AAEnabled = false;
             }
-            else if (sRadeon3D.AA.Control.Requested == OAO.DEFAULT)
+            else if (sRadeon3D.AA.Control.Requested == OAO.Off)
             {
                 comboBoxAASettingsType_NP.SelectedIndex = 0;
                 AAEnabled = false;
@@ -181,7 +181,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         private void ArrangeMLF()
         {
             MLFEnabled = sRadeon3D.MorphologicalFiltering.Active;
-            checkBoxMLF_NP.Checked = sRadeon3D.MorphologicalFiltering.Control.Requested != DE.DISABLED;
+            checkBoxMLF_NP.Checked = sRadeon3D.MorphologicalFiltering.Control.Requested != DE.Disable;
         }
 
         private void ArrangeTAA()
@@ -224,13 +224,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 {
                     switch (sRadeon3D.TAA_D3D.Control.Requested)
                     {
-                        case DEE.EXT:
+                        case DEE.Enable2:
                             checkBoxTA_NP.Checked = true;
                             break;
                         // ON leaves the box as it was, while EXT checks it and OFF clears it.
-                        case DEE.ON:
+                        case DEE.Enable:
                             break;
-                        case DEE.OFF:
+                        case DEE.Disable:
                             checkBoxTA_NP.Checked = false;
                             break;
                         default:
@@ -245,7 +245,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             int aaIndex = 0;
             // Enhanced quality counts as on only when the hardware supports it and it is
             // requested, so ArrangeAAF picks the EQAASet and the EQAA suffix only in that case.
-            bool EQAA_Enabled = (isEQAASupported && sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.ENABLED);
+            bool EQAA_Enabled = (isEQAASupported && sRadeon3D.EQAA.Control.Requested == EQAA_CoverageSamples.Enhance);
             List<int> AACoverageSamples = new List<int>();
             if (EQAA_Enabled)
             {
@@ -376,12 +376,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 // methods are listed; the list is filled once and kept on later calls.
                 if ((int)sRadeon3D.AAA.SSAAALevel.Default != -1)
                 {
-                    comboBoxAAA_NP.Items.Add(strAAAMethod[(int)AAAMethod.SSAAA]);
+                    comboBoxAAA_NP.Items.Add(strAAAMethod[(int)AAAMethod.SuperSample]);
                 }
 
                 if ((int)sRadeon3D.AAA.MSAAALevel.Default != -1)
                 {
-                    comboBoxAAA_NP.Items.Add(strAAAMethod[(int)AAAMethod.MSAAA]);
+                    comboBoxAAA_NP.Items.Add(strAAAMethod[(int)AAAMethod.MultiSample]);
                 }
             }
 
@@ -396,7 +396,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 comboBoxAAA_NP.SelectedIndex = 0;
             }
 
-            if (sRadeon3D.AAA.AAAControl.Requested == DE.DISABLED)
+            if (sRadeon3D.AAA.AAAControl.Requested == DE.Disable)
             {
                 AAAEnabled = false;
                 checkBoxAAAEnabled_NP.Checked = false;
@@ -418,7 +418,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             {
                 // OPTIMIZED goes to the middle position; any other level is placed as 2 minus its
                 // value, so the slider runs the other way from the enum.
-                trackBarSSAAA_NP.Value = (sRadeon3D.AAA.SSAAALevel.Requested == SSAAA.OPTIMIZED) ? 1 : 2 - (int)sRadeon3D.AAA.SSAAALevel.Requested;
+                trackBarSSAAA_NP.Value = (sRadeon3D.AAA.SSAAALevel.Requested == SSAAA.Disabled) ? 1 : 2 - (int)sRadeon3D.AAA.SSAAALevel.Requested;
             }
 
 

@@ -41,7 +41,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
                     (this.sRadeon3D.TAA_D3D.Control.UnApplied()))
                 {
-                    this.sRadeon3D.Main.Control.Requested = COPBQO.Unspecified_O;
+                    this.sRadeon3D.Main.Control.Requested = COPBQO.CusSelection;
                 }
                 else
                 {
@@ -64,77 +64,77 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             {
 
                 // For a custom preset, the individual settings keep whatever the user set them to.
-                case COPBQO.Unspecified_O:
-                    this.sRadeon3D.Main.Control.Requested = COPBQO.Unspecified_O;
+                case COPBQO.CusSelection:
+                    this.sRadeon3D.Main.Control.Requested = COPBQO.CusSelection;
                     break;
 
                 // The three application-optimization presets turn off anti-aliasing enhancement
                 // and use zero samples. They differ only in the TL, VS_OGL and CAI values.
-                case COPBQO.ApplicationOptimizationDefault:
-                    this.sRadeon3D.AA.Control.Requested = OAO.NoEnhancementOption_O;
-                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.Unspecified_O;
+                case COPBQO.OptPerformance:
+                    this.sRadeon3D.AA.Control.Requested = OAO.App;
+                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     this.sRadeon3D.AA.Samples.Requested = 0;
-                    this.sRadeon3D.AF.Control.Requested = APQ.Unspecified_O;
+                    this.sRadeon3D.AF.Control.Requested = APQ.App;
                     this.sRadeon3D.AF.Samples.Requested = 0;
-                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.Unspecified_O;
-                    this.sRadeon3D.TL.Control.Requested = HQPH.FastOption;
-                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Unspecified_O;
-                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Unspecified_O;
-                    this.sRadeon3D.CAI.Control.Requested = DEE.Off_O;
+                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.Off;
+                    this.sRadeon3D.TL.Control.Requested = HQPH.Performance;
+                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    this.sRadeon3D.CAI.Control.Requested = DEE.Enable2;
                     break;
 
-                case COPBQO.ApplicationOptimizationQuality:
-                    this.sRadeon3D.AA.Control.Requested = OAO.NoEnhancementOption_O;
-                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.Unspecified_O;
+                case COPBQO.HiPerformance:
+                    this.sRadeon3D.AA.Control.Requested = OAO.App;
+                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     this.sRadeon3D.AA.Samples.Requested = 0;
-                    this.sRadeon3D.AF.Control.Requested = APQ.Unspecified_O;
+                    this.sRadeon3D.AF.Control.Requested = APQ.App;
                     this.sRadeon3D.AF.Samples.Requested = 0;
-                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.Unspecified_O;
-                    this.sRadeon3D.TL.Control.Requested = HQPH.QualityOption;
-                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Unspecified_O;
-                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Unspecified_O;
-                    this.sRadeon3D.CAI.Control.Requested = DEE.Off_O;
+                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.Off;
+                    this.sRadeon3D.TL.Control.Requested = HQPH.Quality;
+                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    this.sRadeon3D.CAI.Control.Requested = DEE.Enable2;
                     break;
 
-                case COPBQO.ApplicationOptimizationPerformance:
-                    this.sRadeon3D.AA.Control.Requested = OAO.NoEnhancementOption_O;
-                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.Unspecified_O;
+                case COPBQO.Balanced:
+                    this.sRadeon3D.AA.Control.Requested = OAO.App;
+                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     this.sRadeon3D.AA.Samples.Requested = 0;
-                    this.sRadeon3D.AF.Control.Requested = APQ.Unspecified_O;
+                    this.sRadeon3D.AF.Control.Requested = APQ.App;
                     this.sRadeon3D.AF.Samples.Requested = 0;
-                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.ImmediateMode_O;
-                    this.sRadeon3D.TL.Control.Requested = HQPH.Unspecified_O;
-                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Unspecified_O;
-                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Unspecified_O;
-                    this.sRadeon3D.CAI.Control.Requested = DEE.On_O;
+                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.On;
+                    this.sRadeon3D.TL.Control.Requested = HQPH.HiQuality;
+                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    this.sRadeon3D.CAI.Control.Requested = DEE.Enable;
                     break;
 
                 // The enhanced presets pair the anti-aliasing sample count with the AF sample
                 // count: 2x with 8, and 4x with 16.
-                case COPBQO.EnhanceGraphicsSpeed2xAntiAliasing:
-                    this.sRadeon3D.AA.Control.Requested = OAO.AntiAliasingModeOption_O;
-                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.Unspecified_O;
+                case COPBQO.HiQuality:
+                    this.sRadeon3D.AA.Control.Requested = OAO.On;
+                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     this.sRadeon3D.AA.Samples.Requested = 2;
-                    this.sRadeon3D.AF.Control.Requested = APQ.Unspecified_O;
+                    this.sRadeon3D.AF.Control.Requested = APQ.App;
                     this.sRadeon3D.AF.Samples.Requested = 8;
-                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.ImmediateMode_O;
-                    this.sRadeon3D.TL.Control.Requested = HQPH.Unspecified_O;
-                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Unspecified_O;
-                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Unspecified_O;
-                    this.sRadeon3D.CAI.Control.Requested = DEE.On_O;
+                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.On;
+                    this.sRadeon3D.TL.Control.Requested = HQPH.HiQuality;
+                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    this.sRadeon3D.CAI.Control.Requested = DEE.Enable;
                     break;
 
-                case COPBQO.EnhanceGraphicsBalance4xAntiAliasing:
-                    this.sRadeon3D.AA.Control.Requested = OAO.AntiAliasingModeOption_O;
-                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.Unspecified_O;
+                case COPBQO.OptQuality:
+                    this.sRadeon3D.AA.Control.Requested = OAO.On;
+                    this.sRadeon3D.EQAA.Control.Requested = EQAA_CoverageSamples.None;
                     this.sRadeon3D.AA.Samples.Requested = 4;
-                    this.sRadeon3D.AF.Control.Requested = APQ.Unspecified_O;
+                    this.sRadeon3D.AF.Control.Requested = APQ.App;
                     this.sRadeon3D.AF.Samples.Requested = 16;
-                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.ImmediateMode_O;
-                    this.sRadeon3D.TL.Control.Requested = HQPH.Unspecified_O;
-                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Unspecified_O;
-                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Unspecified_O;
-                    this.sRadeon3D.CAI.Control.Requested = DEE.On_O;
+                    this.sRadeon3D.VS_OGL.Control.Requested = OPQO.On;
+                    this.sRadeon3D.TL.Control.Requested = HQPH.HiQuality;
+                    this.sRadeon3D.TB_OGL.Control.Requested = DE.Disable;
+                    this.sRadeon3D.TAA_D3D.Control.Requested = DEE.Disable;
+                    this.sRadeon3D.CAI.Control.Requested = DEE.Enable;
                     break;
 
             };

@@ -6,13 +6,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
     using System.Drawing;
     using System.Windows.Forms;
     using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
-    using VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared;
     using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
     using VELVIVEX.CLI.Component.Client.Shared;
     using VELVIVEX.CLI.Component.Dashboard.Shared;
     using VELVIVEX.CLI.Foundation;
-    using VELVIVEX.Utilities.Localization;
-    using VELVIVEX.Utilities.Logging;
 
     /// <summary>
     /// No preview mode form

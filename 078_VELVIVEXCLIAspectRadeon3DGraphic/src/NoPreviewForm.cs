@@ -279,7 +279,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             SRadeon3D newRadeon3DAspect = newSAspect as SRadeon3D;
             if (newRadeon3DAspect == null)
             {
-                LogMessages.LogError(new string[1] { "Invalid SRadeon3D Aspect" });
+                LogMessages.LogError("Invalid SRadeon3D Aspect");
                 return;
             }
 
@@ -603,10 +603,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         public bool TessellationSampleEnabled
         {
             // The manual slider applies only when both the Lanletra control and the app control
-            // requests are at DE.Stock. If either override is requested, the slider has no effect.
+            // requests are at DE.Disable. If either override is requested, the slider has no effect.
             get
             {
-                return ((this.sRadeon3D.TessellationPerformance.LanletraControl.Requested == DE.Stock) && (DE.Stock == this.sRadeon3D.TessellationPerformance.UseAppControl.Requested));
+                return ((this.sRadeon3D.TessellationPerformance.LanletraControl.Requested == DE.Disable) && (DE.Disable == this.sRadeon3D.TessellationPerformance.UseAppControl.Requested));
             }
 
             set
@@ -705,7 +705,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         /// </summary>
         private void LoadToolTips()
         {
-            VELVIVEX.CLI.Component.Dashboard.Shared.IDBForm dbForm = VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm;
+            VELVIVEX.CLI.Component.Dashboard.Shared.IDBForm dbForm = VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm;
             if (dbForm != null)
             {
                 StringHolder stringHolder = DB_Radeon3D.stringHolder;

@@ -158,7 +158,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             // added twice and fire twice.
             if (!this.showing)
             {
-                ((HClientCCAA)this.iDBAspect).ValueChanges += this.NotAvailableNotifyAspectValueChanges;
+                this.iDBAspect.ValueChanges += this.NotAvailableNotifyAspectValueChanges;
 
                 this.showing = true;
             }
@@ -171,7 +171,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         {
             if (this.showing)
             {
-                ((HClientCCAA)this.iDBAspect).ValueChanges -= this.NotAvailableNotifyAspectValueChanges;
+                this.iDBAspect.ValueChanges -= this.NotAvailableNotifyAspectValueChanges;
 
                 this.showing = false;
             }

@@ -46,21 +46,21 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 // control flags turned off.
                 if (viewModel.SelectedIndex == 0)
                 {
-                    sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.ON;
-                    sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.OFF;
+                    sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Enable;
+                    sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Disable;
 
                     isOverride = false; 
                 }
                 else if (viewModel.SelectedIndex == 1)
                 {
-                    sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.OFF;
-                    sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.ON;
+                    sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Disable;
+                    sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Enable;
                     isOverride = false;
                 }
                 else
                 {
-                    sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.OFF;
-                    sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.OFF;
+                    sRadeon3D.TessellationPerformance.LanletraControl.Requested = DE.Disable;
+                    sRadeon3D.TessellationPerformance.UseAppControl.Requested = DE.Disable;
                     isOverride = true;
                 }
             }
@@ -124,13 +124,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                         // Any flag pair other than exactly (on, off) or (off, on) is shown as
                         // override, including both on. This mirrors Update, which writes both
                         // flags off for override.
-                        if ((sRadeon3D.TessellationPerformance.LanletraControl.Requested == DE.ON) && (sRadeon3D.TessellationPerformance.UseAppControl.Requested == DE.OFF)) //Start at LANLETRA Setting
+                        if ((sRadeon3D.TessellationPerformance.LanletraControl.Requested == DE.Enable) && (sRadeon3D.TessellationPerformance.UseAppControl.Requested == DE.Disable)) //Start at LANLETRA Setting
                         {
                             sampleIndex = 0;
                             tessControl = false;
                             startOn = true;
                         }
-                        else if ((sRadeon3D.TessellationPerformance.LanletraControl.Requested == DE.OFF) && (sRadeon3D.TessellationPerformance.UseAppControl.Requested == DE.ON)) //Start at Use App
+                        else if ((sRadeon3D.TessellationPerformance.LanletraControl.Requested == DE.Disable) && (sRadeon3D.TessellationPerformance.UseAppControl.Requested == DE.Enable)) //Start at Use App
                         {
                             sampleIndex = 1;
                             tessControl = false;

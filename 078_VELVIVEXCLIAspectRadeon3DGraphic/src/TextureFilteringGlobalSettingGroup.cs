@@ -40,7 +40,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 // Override is detected by comparing the selected display string with the override
                 // label, so the mode list text must match the labels added in ParseAF.
                 smoothVision = viewModel.SettingValues[viewModel.SelectedIndex] == Radeon3D.lblstrAASettingOverride;
-                sRadeon3D.AF.Control.Requested = APQ.DoNotCare_APQ;
+                sRadeon3D.AF.Control.Requested = APQ.App;
             }
 
             if (viewModelDictionary.TryGetValue(Radeon3D.SmoothAFLevel, out viewModel))

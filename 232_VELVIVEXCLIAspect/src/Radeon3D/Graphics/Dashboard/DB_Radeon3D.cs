@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Security.Permissions;
 using System.Windows.Forms;
-using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard.UI;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
@@ -24,7 +23,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
     /// <summary>
     /// Radeon3D Dashboard Page
     /// </summary>
-    public sealed class DB_Radeon3D : DB_GraphicAspects
+    public sealed partial class DB_Radeon3D : DB_GraphicAspects
     {
         //-----------------------------------------------------------------------------
         #region Features
@@ -196,8 +195,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     BDFAdapter dPxLinkGPU    = new BDFAdapter();
                     bool       pxEnabled     = false;
                     bool       dynamicMode   = false;
-                    PowerXpressLinkMethods m = PowerXpressLinkMethods.None;
-                    pxEnabled = igcaste.GetPxLinkInfo(ref m, ref iPxLinkGPU, ref dPxLinkGPU, ref dynamicMode);// at least on acpi check.
+                    PowerXpressLinkMethods m = PowerXpressLinkMethods.NotAvailable;
+                    pxEnabled = igcaste.GetPxLinkInfo(ref m, ref iPxLinkGPU.BDF, ref dPxLinkGPU.BDF, ref dynamicMode);// at least on acpi check.
 
                     pxEnabled = pxEnabled && dynamicMode;
                     // is PX C and D platform and this instance is the iGPU?
@@ -291,7 +290,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         //---------------------------------------------------------------------------------------
         /// <summary> building tree form this aspect </summary>
         /// <param name="treeRoot">Tree Root</param>
-        public override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             if (treeRoot == null)
             {
@@ -386,7 +385,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 				}					
 						
                 }
-                else if (userType == UserType.Basic)
+                else if (userType == UserType.Standard)
                 {
                     //Standard Users : if "Graphics Performance" Not Supported, skip to create this subNode
                     IDBTreeNodeSub SubGraphicsPerformance;
@@ -783,7 +782,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         //-----------------------------------------------------------------------------
         /// <summary>Shows or hides the pages when the aspect is updated externally.</summary>
         /// <param name="newSCCAA">The updated SCCAA object of this aspect.</param>
-        private void DB_Radeon3D_AspectValueUpdated(SCCAA newSCCAA)
+        private void DB_Radeon3D_AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             DB_Radeon3D aspect = this;
             SAspect newSASpect = newSCCAA as SAspect;
@@ -868,11 +867,11 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
         private RebootAction iDBForm_RebootAfterComponentUpdated()
         {
-            RebootAction rebootAction = RebootAction.NoAction;
+            RebootAction rebootAction = RebootAction.No;
 
             if (((ICCAA)SAspect.IAspect).IsRebootRequire())
             {
-                rebootAction = RebootAction.RestartNow;
+                rebootAction = RebootAction.Yes;
             }
 
             return rebootAction;
