@@ -1601,8 +1601,17 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                         DBAspectItem aspectItem = new DBAspectItem(this, iDBAspect, iDBAdapter.SAdapter);
                         adapterItem.Aspects.Add(aspectItem);
 
-                        iDBAspect.Initialize_Client(AspectPagePanel_);
-                        iDBAspect.BuildTreeForAdvancedView(aspectItem);
+                        // An aspect whose pages can't be built here (a page controller on WPF, which
+                        // Mono lacks) is logged and leaves the other aspects' pages standing.
+                        try
+                        {
+                            iDBAspect.Initialize_Client(AspectPagePanel_);
+                            iDBAspect.BuildTreeForAdvancedView(aspectItem);
+                        }
+                        catch (Exception ex)
+                        {
+                            LogMessages.Exception(ex, "SingleAspectPage: the pages of " + iDBAspect.InstanceName + " can't be built");
+                        }
                     }
                 }
 
@@ -1677,6 +1686,10 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             {
                 foreach (DBAspectItem da in ai.Aspects)
                 {
+                    if (da.DBController == null)
+                    {
+                        continue; // this aspect has no page of the name asked for
+                    }
                     DisplayAspect(da);
                     break; // first one only
                 }
@@ -1705,6 +1718,10 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                 }
                 foreach (DBAspectItem da in ai.Aspects)
                 {
+                    if (da.DBController == null)
+                    {
+                        continue; // this aspect has no page of the name asked for
+                    }
                     DisplayAspect(da);
                     break; // first one only
                 }
