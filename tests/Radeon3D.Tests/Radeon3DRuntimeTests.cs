@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -35,6 +37,9 @@ namespace VELVIVEX.Radeon3D.Tests
 
         internal InProcessRuntime()
         {
+            // The Runtime saves its state at exit as the Logon profile and applies it at its next start; without it a
+            // start reads what the card holds.
+            File.Delete(Path.Combine(DataHome, "PRIRETIA", "ACE", "Profiles.xml"));
             string file = Path.Combine(DataHome, "Runtime.xml");
             File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
                 "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
@@ -88,6 +93,27 @@ namespace VELVIVEX.Radeon3D.Tests
             return Device.Get<string>(Device.Settings, @"DriverSettings\UMD\" + name, null);
         }
 
+        /// <summary>Each test starts from the card's own 3D settings: what an earlier test set is dropped.</summary>
+        public Radeon3DRuntimeTests()
+        {
+            lock (Device.Sync)
+            {
+                foreach (string key in new List<string>(Device.Settings.Keys))
+                {
+                    if (key.StartsWith(@"DriverSettings\UMD\") || key == "ApplicationProfiles" || key == "Speed")
+                    {
+                        Device.Settings.Remove(key);
+                    }
+                }
+            }
+        }
+
+        private static void Apply(InProcessRuntime runtime, SRadeon3D s)
+        {
+            s.IAspect.Put(s, false, PutType.Client);
+            runtime.Component.Apply();
+        }
+
         [Fact]
         public void The_optimal_quality_preset_reaches_the_driver_as_4x_anti_aliasing_and_16x_filtering_and_reads_back()
         {
@@ -125,6 +151,157 @@ namespace VELVIVEX.Radeon3D.Tests
                 fps = runtime.FPS;
                 Assert.True(fps.GlobalACFPSSettings.CheckedStatus.Current);
                 Assert.Equal(45, fps.GlobalACFPSSettings.Want.Current);
+            }
+        }
+
+        [Fact]
+        public void Anti_aliasing_overridden_at_8x_enhanced_with_a_wide_tent_filter_adaptive_and_morphological_reaches_the_driver_and_reads_back()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SRadeon3D s = runtime.Radeon3D;
+                Assert.Equal(OAO.App, s.AA.Control.Current);
+                s.AA.Control.Requested = OAO.On;
+                s.AA.Samples.Requested = 8;
+                s.EQAA.Control.Requested = EQAA_CoverageSamples.Enhance;
+                s.AAF.Filter.Requested = "Wide-tent";
+                s.AAA.AAAControl.Requested = DE.Enable;
+                s.MorphologicalFiltering.Control.Requested = DE.Enable;
+                Apply(runtime, s);
+                Assert.Equal("2", DriverSetting("AntiAlias"));
+                // 8 samples enhanced (EQAA) is the driver's value 7 of its EQAA set "5(0:2) 6(0:4) 7(0:8)"
+                Assert.Equal("7", DriverSetting("AntiAliasSamples"));
+                Assert.Equal("1", DriverSetting("EQAA"));
+                Assert.Equal("Wide-tent", DriverSetting("AAF"));
+                Assert.Equal("1", DriverSetting("AAA"));
+                Assert.Equal("1", DriverSetting("MorphologicalFiltering"));
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SRadeon3D s = runtime.Radeon3D;
+                Assert.Equal(OAO.On, s.AA.Control.Current);
+                Assert.Equal(8, s.AA.Samples.Current);
+                Assert.Equal(EQAA_CoverageSamples.Enhance, s.EQAA.Control.Current);
+                Assert.Equal("Wide-tent", s.AAF.Filter.Current);
+                Assert.Equal(DE.Enable, s.AAA.AAAControl.Current);
+                Assert.Equal(DE.Enable, s.MorphologicalFiltering.Control.Current);
+            }
+        }
+
+        [Fact]
+        public void Texture_filtering_and_tessellation_reach_the_driver_and_read_back()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SRadeon3D s = runtime.Radeon3D;
+                s.AF.Control.Requested = APQ.Quality;
+                s.AF.Samples.Requested = 8;
+                s.TextureFilteringQuality.Control.Requested = TFQ_HQP.Performance;
+                s.SurfaceFormatReplacements.Control.Requested = DE.Disable;
+                s.TessellationPerformance.Samples.Requested = 16;
+                Apply(runtime, s);
+                Assert.Equal("2", DriverSetting("AnisoType"));
+                Assert.Equal("8", DriverSetting("AnisoDegree"));
+                Assert.Equal("2", DriverSetting("TextureFilteringQuality"));
+                Assert.Equal("0", DriverSetting("SurfaceFormatReplacements"));
+                Assert.Equal("0", DriverSetting("Tessellation_OPTION"));
+                Assert.Equal("16", DriverSetting("Tessellation"));
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SRadeon3D s = runtime.Radeon3D;
+                Assert.Equal(APQ.Quality, s.AF.Control.Current);
+                Assert.Equal(8, s.AF.Samples.Current);
+                Assert.Equal(TFQ_HQP.Performance, s.TextureFilteringQuality.Control.Current);
+                Assert.Equal(DE.Disable, s.SurfaceFormatReplacements.Control.Current);
+                Assert.Equal(16, s.TessellationPerformance.Samples.Current);
+            }
+        }
+
+        [Fact]
+        public void OpenGL_vertical_sync_and_triple_buffering_reach_the_driver_and_read_back()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SRadeon3D s = runtime.Radeon3D;
+                Assert.True(s.isOGLSpecificSupported);
+                Assert.Equal(DE.Enable, s.TB_OGL.Control.Current);
+                s.VS_OGL.Control.Requested = OPQO.On;
+                s.TB_OGL.Control.Requested = DE.Disable;
+                Apply(runtime, s);
+                Assert.Equal("3", DriverSetting("VSyncControl"));
+                Assert.Equal("0", DriverSetting("EnableTripleBuffering"));
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SRadeon3D s = runtime.Radeon3D;
+                Assert.Equal(OPQO.On, s.VS_OGL.Control.Current);
+                Assert.Equal(DE.Disable, s.TB_OGL.Control.Current);
+            }
+        }
+
+        [Fact]
+        public void An_application_profile_is_created_kept_by_the_card_used_as_current_and_deleted()
+        {
+            const string game = @"C:\Games\Quake\quake3.exe";
+            Dictionary<string, Dictionary<string, string>> table = new Dictionary<string, Dictionary<string, string>>
+            {
+                { "AntiAlias", new Dictionary<string, string> { { "0xFFFF", "2" } } },
+                { "AntiAliasSamples", new Dictionary<string, string> { { "0xFFFF", "2" } } },
+                { "MultiVPU", new Dictionary<string, string> { { "0xFFFF", "0" } } },
+                { "TextureFilteringQuality", new Dictionary<string, string> { { "0xFFFF", "0" } } },
+            };
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                IRadeon3DApplicationProfilesAspect profiles = runtime.Radeon3D.IAspect as IRadeon3DApplicationProfilesAspect;
+                profiles.Init3DApplicationProfiles();
+                Assert.Empty(((SRadeon3D)profiles.Get()).Application3DList.AppList.Current.Application3DProfiles);
+                profiles.Create3DApplicationProfileFromTable(game, table);
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                // a new start finds the profile where the card keeps it
+                IRadeon3DApplicationProfilesAspect profiles = runtime.Radeon3D.IAspect as IRadeon3DApplicationProfilesAspect;
+                profiles.Init3DApplicationProfiles();
+                Application3D app = ((SRadeon3D)profiles.Get()).Application3DList.AppList.Current.Application3DProfiles.Single();
+                Assert.Equal("quake3.exe", app.FileName);
+                Assert.Equal("2", app.GetProfileDataTableByGPU()["0xFFFF"]["AntiAlias"]);
+
+                // used as current (the pages name an application by its profile's path): its settings are requested,
+                // and Apply gives them to the card
+                string profilePath = app.Path + @"\" + app.FileName;
+                profiles.Load3DApplicationProfile(profilePath);
+                Apply(runtime, (SRadeon3D)profiles.Get());
+                Assert.Equal("2", DriverSetting("AntiAlias"));
+                Assert.Equal("2", DriverSetting("AntiAliasSamples"));
+                Assert.Equal("0", DriverSetting("TextureFilteringQuality"));
+                Assert.Equal(TFQ_HQP.HiQuality, ((SRadeon3D)profiles.Get()).TextureFilteringQuality.Control.Current);
+
+                profiles.Delete3DApplicationProfile(profilePath);
+                Assert.Empty(((SRadeon3D)profiles.Get()).Application3DList.AppList.Current.Application3DProfiles);
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                IRadeon3DApplicationProfilesAspect profiles = runtime.Radeon3D.IAspect as IRadeon3DApplicationProfilesAspect;
+                profiles.Init3DApplicationProfiles();
+                Assert.Empty(((SRadeon3D)profiles.Get()).Application3DList.AppList.Current.Application3DProfiles);
+            }
+        }
+
+        [Fact]
+        public void H3D_sets_the_adapter_speed_and_reads_back()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SRadeon3D s = runtime.Radeon3D;
+                Assert.Equal(DE.Disable, s.H3D.Control.Current);
+                s.H3D.Control.Requested = DE.Enable;
+                Apply(runtime, s);
+                Assert.Equal(1, Device.Get(Device.Settings, "Speed", 0));
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                Assert.Equal(DE.Enable, runtime.Radeon3D.H3D.Control.Current);
             }
         }
     }
