@@ -5,6 +5,11 @@ using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
+using AEM.Plugin.HotKeys.Shared;
+using HotKeySource;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
+using VELVIVEX.NEWAEM.Foundation;
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.FPS.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
@@ -303,6 +308,43 @@ namespace VELVIVEX.Radeon3D.Tests
             {
                 Assert.Equal(DE.Enable, runtime.Radeon3D.H3D.Control.Current);
             }
+        }
+
+        [Fact]
+        public void The_restore_hotkeys_set_the_optimal_performance_balanced_and_optimal_quality_presets()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+                AspectActionDescriptor[] actions = events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>()
+                    .Where(a => a.AspectName == SRadeon3D.AspectName).ToArray();
+                string[] names = { "Restore optimal performance setting", "Restore balanced setting", "Restore optimal quality setting" };
+                string[] driverValues = { "1", "3", "5" };
+                COPBQO[] presets = { COPBQO.OptPerformance, COPBQO.Balanced, COPBQO.OptQuality };
+                Keys[] keys = { Keys.F5, Keys.F6, Keys.F7 };
+                for (int i = 0; i < names.Length; i++)
+                {
+                    HotKeyEventDescriptor key = new HotKeyEventDescriptor(keys[i], HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
+                    events.StartFiringEvent(key, VisibilityLevel.Basic);
+                    events.Bind(actions.Single(a => a.DisplayName == names[i]), key);
+                }
+                for (int i = 0; i < names.Length; i++)
+                {
+                    Assert.True(KeySource.Press(keys[i] | Keys.Control | Keys.Alt));
+                    Assert.True(WaitFor(() => DriverSetting("Main") == driverValues[i]), names[i] + ": " + DriverSetting("Main"));
+                    Assert.Equal(presets[i], runtime.Radeon3D.Main.Control.Current);
+                }
+            }
+        }
+
+        private static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                if (condition()) { return true; }
+                Thread.Sleep(50);
+            }
+            return false;
         }
     }
 }
