@@ -254,6 +254,9 @@ namespace Graphics.Tests
         public bool Supported(string name) { return false; }
         public bool Available(string aspectName) { return false; }
         public bool Available(string aspectName, ShellType shellType) { return false; }
+        public bool Supported(int adapterIndex, string name) { return false; }
+        public bool Supported(int adapterIndex, BDF bdf, string name) { return false; }
+        public bool Available(int adapterIndex, string aspectName) { return false; }
         public bool Find(string aspectName) { return false; }
         public GraphicsAdapterVersions GetGraphicsAdapterVersions() { return new GraphicsAdapterVersions(); }
         public GraphicsAdapterVersions GetGraphicsAdapterVersions(int adapterIndex, bool refresh) { return new GraphicsAdapterVersions(); }
