@@ -42,9 +42,12 @@ namespace VELVIVEX.Radeon3D.Tests
 
         internal InProcessRuntime()
         {
-            // The Runtime saves its state at exit as the Logon profile and applies it at its next start; without it a
-            // start reads what the card holds.
-            File.Delete(Path.Combine(DataHome, "PRIRETIA", "ACE", "Profiles.xml"));
+            // The Runtime saves its state at exit as the Logon profile and applies it at its next start, and without a
+            // profile file it applies a snapshot of what it read, on its own thread while the test goes on. With an
+            // empty Logon profile a start only reads what the card holds.
+            Directory.CreateDirectory(Path.Combine(DataHome, "PRIRETIA", "ACE"));
+            File.WriteAllText(Path.Combine(DataHome, "PRIRETIA", "ACE", "Profiles.xml"),
+                "<Profiles version=\"1.1\"><Profile name=\"Logon\" event=\"2\" description=\"Logon\" /></Profiles>");
             string file = Path.Combine(DataHome, "Runtime.xml");
             File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
                 "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
@@ -194,7 +197,7 @@ namespace VELVIVEX.Radeon3D.Tests
         }
 
         [Fact]
-        public void Texture_filtering_and_tessellation_reach_the_driver_and_read_back()
+        public void Texture_filtering_mipmap_detail_and_tessellation_reach_the_driver_and_read_back()
         {
             using (InProcessRuntime runtime = new InProcessRuntime())
             {
@@ -202,12 +205,14 @@ namespace VELVIVEX.Radeon3D.Tests
                 s.AF.Control.Requested = APQ.Quality;
                 s.AF.Samples.Requested = 8;
                 s.TextureFilteringQuality.Control.Requested = TFQ_HQP.Performance;
+                s.TL.Control.Requested = HQPH.Performance;
                 s.SurfaceFormatReplacements.Control.Requested = DE.Disable;
                 s.TessellationPerformance.Samples.Requested = 16;
                 Apply(runtime, s);
                 Assert.Equal("2", DriverSetting("AnisoType"));
                 Assert.Equal("8", DriverSetting("AnisoDegree"));
                 Assert.Equal("2", DriverSetting("TextureFilteringQuality"));
+                Assert.Equal("2", DriverSetting("TextureLod"));
                 Assert.Equal("0", DriverSetting("SurfaceFormatReplacements"));
                 Assert.Equal("0", DriverSetting("Tessellation_OPTION"));
                 Assert.Equal("16", DriverSetting("Tessellation"));
@@ -218,6 +223,7 @@ namespace VELVIVEX.Radeon3D.Tests
                 Assert.Equal(APQ.Quality, s.AF.Control.Current);
                 Assert.Equal(8, s.AF.Samples.Current);
                 Assert.Equal(TFQ_HQP.Performance, s.TextureFilteringQuality.Control.Current);
+                Assert.Equal(HQPH.Performance, s.TL.Control.Current);
                 Assert.Equal(DE.Disable, s.SurfaceFormatReplacements.Control.Current);
                 Assert.Equal(16, s.TessellationPerformance.Samples.Current);
             }
