@@ -7,47 +7,40 @@ using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
 {
     /// <summary>
-    /// Base of the page controllers of the Graphics caste's aspects: a page applies to a scope (a display, an
-    /// adapter, a GPU or the whole system), and showing a page also shows the selector of that scope before the
-    /// page (ShowSelectorInvoker), hiding it the other way round.
+    /// Base of the page controllers that the Graphics caste's aspects add to the dashboard tree: a page of one adapter,
+    /// beside which the caste's selector may be shown or hidden (ShowSelectorInvoker, HideSelectorInvoker). An aspect
+    /// that keeps its page in a page controller of its own makes this one without a view model and hands out the page
+    /// controller's from Create.
     /// </summary>
     public abstract class DB_GraphicsAspectVMController : DBAspectViewModelController, IDBGraphicsAspectVMController
     {
-        private readonly PageScopeLevel PageScopeLevel_;
-
         protected DB_GraphicsAspectVMController()
-            : this(null, null, null, null, PageScopeLevel.Global)
+            : base(null, "Graphics Aspect Page", null)
         {
         }
 
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent)
+            : base(dbPageViewModel, aspectDictionaries, name, parent)
+        {
+        }
+
+        /// <summary>
+        /// An aspect's controller of its own name (the 3D and frame-rate aspects), and a page hosted with its
+        /// dictionaries and no parent.
+        /// </summary>
         protected DB_GraphicsAspectVMController(string name)
-            : this(null, null, name, null, PageScopeLevel.Global)
+            : base(null, name, null)
         {
         }
 
         protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name)
-            : this(dbPageViewModel, aspectDictionaries, name, null, PageScopeLevel.Global)
+            : this(dbPageViewModel, aspectDictionaries, name, null)
         {
         }
 
-        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent, PageScopeLevel pageScopeLevel)
-            : base(dbPageViewModel, aspectDictionaries ?? new List<string>(), name, parent)
+        public virtual PageScopeLevel PageScopeLevel
         {
-            PageScopeLevel_ = pageScopeLevel;
-        }
-
-        public PageScopeLevel PageScopeLevel
-        {
-            get { return PageScopeLevel_; }
-        }
-
-        /// <summary>
-        /// Two pages share their scope when both are Graphics pages of the same scope level.
-        /// </summary>
-        public override bool PageScopeLevelCompare(IDBAspectViewModelController pageIDBAspectViewModelController)
-        {
-            IDBGraphicsAspectVMController other = pageIDBAspectViewModelController as IDBGraphicsAspectVMController;
-            return other != null && other.PageScopeLevel == PageScopeLevel_;
+            get { return PageScopeLevel.Adapter; }
         }
 
         public void ShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
@@ -61,30 +54,14 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Brings the scope selector up to date for the page about to show.
+        /// A page shows no selector of its own unless it overrides this.
         /// </summary>
         protected virtual void DoShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            RefreshSelectorViewModel();
         }
 
         protected virtual void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-        }
-
-        /// <summary>
-        /// Showing one page in place of another shows the selector first.
-        /// </summary>
-        protected override void DoShow(IDBTreePage pageToShow, IDBTreePage pageToHide)
-        {
-            ShowSelectorInvoker(pageToShow, pageToHide);
-            DoShow(pageToShow);
-        }
-
-        protected override void DoHide(IDBTreePage pageToHide, IDBTreePage pageToShow)
-        {
-            DoHide(pageToHide);
-            HideSelectorInvoker(pageToShow, pageToHide);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
             if (!this.Showing_)
             {
                 this.Showing_ = true;
-                (myIDBAspect as HClientCCAA).ValueChanges += this.PowerPlayNotifyAspectValueChanges_;
+                myIDBAspect.ValueChanges += this.PowerPlayNotifyAspectValueChanges_;
             } else {
                 LogMessages.ReportErrorAndThrowException("Attempted to connect more than once");
             }
@@ -97,7 +97,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
             if (this.Showing_)
             {
                 this.Showing_ = false;
-                (myIDBAspect as HClientCCAA).ValueChanges -= this.PowerPlayNotifyAspectValueChanges_;
+                myIDBAspect.ValueChanges -= this.PowerPlayNotifyAspectValueChanges_;
             }
             else 
             {
@@ -106,7 +106,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
         }
 
         // this function is called when the aspect has changed or has been fetched
-        private void AspectValueChangesOrUpdated(SCCAA newSCCAA)
+        private void AspectValueChangesOrUpdated(INamed sender, SCCAA newSCCAA)
         {
             SAspect sAspect = newSCCAA as SAspect;
 
