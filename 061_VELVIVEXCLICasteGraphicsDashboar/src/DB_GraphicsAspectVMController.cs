@@ -32,6 +32,20 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
             PageScopeLevel_ = pageScopeLevel;
         }
 
+        /// <summary>
+        /// An aspect's controller of its own name (the 3D and frame-rate aspects), and a page hosted with its
+        /// dictionaries and no parent.
+        /// </summary>
+        protected DB_GraphicsAspectVMController(string name)
+            : base(null, name, null)
+        {
+        }
+
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name)
+            : this(dbPageViewModel, aspectDictionaries, name, null)
+        {
+        }
+
         public virtual PageScopeLevel PageScopeLevel
         {
             get { return PageScopeLevel_; }
