@@ -11,5 +11,15 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
         Single,
         Extended,
         Clone,
+
+        // The names the runtime and the pages use for the same modes (XFIRE: the older name of a cloned desktop).
+        SINGLE = Single,
+        None = Single,
+        Off = Single,
+        OverlayOnly = Single,
+        MULTIPLE = Extended,
+        Extend = Extended,
+        Cloning = Clone,
+        XFIRE = Clone
     }
 }

@@ -31,10 +31,19 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
                         out Secured<float, Value_float> hueStepValue, out Secured<bool, Value_bool> hueAdjustableValue, out Secured<bool, Value_bool> appDecideCurrent, out Secured<bool, Value_bool> appDecideDefault,
                         out Secured<Usability, Value_Usability> overlayUsability_,
                         out Secured<int, Value_int> displayModeCurrent, out Secured<int, Value_int> displayModeDefault, out Secured<int, Value_int> theaterSettings_C_, out Secured<int, Value_int> theaterSettings_D_, out Secured<OverlayDisplay, Value_OverlayDisplay> displayMngrMode_C_, out Secured<Usability, Value_Usability> theaterUsability_,
+                        out Secured<int, Value_int> deinterlacingCurrent, out Secured<int, Value_int> deinterlacingDefault, out Secured<bool, Value_bool> enableDeinterlacingCurrent, out Secured<bool, Value_bool> enableDeinterlacingDefault, out Secured<VIDEOCAPS_DEINTERLACE, Value_DeinterlaceCaps> deinterlaceCapsCurrent, out Secured<Usability, Value_Usability> deinterlacingUsability_,
                         out Secured<bool, Value_bool> videoAccelerationCurrent, out Secured<bool, Value_bool> videoAccelerationDefault, out Secured<Usability, Value_Usability> accelerationUsability_,
                         out Secured<bool, Value_bool> videoPlaybackCurrent, out Secured<bool, Value_bool> videoPlaybackDefault, out Secured<Usability, Value_Usability> playbackUsability_,
+                        out Secured<bool, Value_bool> pullDownCurrent, out Secured<bool, Value_bool> pullDownDefault, out Secured<Usability, Value_Usability> pullDownUsability_,
+                        out Secured<bool, Value_bool> dynamicContrastCurrent, out Secured<bool, Value_bool> dynamicContrastDefault, out Secured<Usability, Value_Usability> dynamicContrastUsability_,
+                        out Secured<int, Value_int> edgeEnhanceCurrent, out Secured<int, Value_int> edgeEnhanceDefault, out Secured<int, Value_int> edgeEnhanceMinValue, out Secured<int, Value_int> edgeEnhanceMaxValue, out Secured<int, Value_int> edgeEnhanceStep,
+                        out Secured<bool, Value_bool> edgeEnhanceAdjustableValue, out Secured<bool, Value_bool> enableEdgeEnhanceCurrent, out Secured<bool, Value_bool> enableEdgeEnhanceDefault, out Secured<Usability, Value_Usability> edgeEnhanceUsability_,
+                        out Secured<int, Value_int> denoiseCurrent, out Secured<int, Value_int> denoiseDefault, out Secured<int, Value_int> denoiseMinValue, out Secured<int, Value_int> denoiseMaxValue, out Secured<int, Value_int> denoiseStep,
+                        out Secured<bool, Value_bool> denoiseAdjustableValue, out Secured<bool, Value_bool> enableDenoiseCurrent, out Secured<bool, Value_bool> enableDenoiseDefault, out Secured<Usability, Value_Usability> denoiseUsability_,
                         out Secured<int, Value_int> fleshToneCurrent, out Secured<int, Value_int> fleshToneDefault, out Secured<int, Value_int> fleshToneMinValue, out Secured<int, Value_int> fleshToneMaxValue, out Secured<int, Value_int> fleshToneStep,
                         out Secured<bool, Value_bool> fleshToneAdjustableValue, out Secured<bool, Value_bool> enableFleshToneCurrent, out Secured<bool, Value_bool> enableFleshToneDefault, out Secured<Usability, Value_Usability> fleshToneUsability_,
+                        out Secured<int, Value_int> colorVibranceCurrent, out Secured<int, Value_int> colorVibranceDefault, out Secured<int, Value_int> colorVibranceMinValue, out Secured<int, Value_int> colorVibranceMaxValue, out Secured<int, Value_int> colorVibranceStep,
+                        out Secured<bool, Value_bool> colorVibranceAdjustableValue, out Secured<bool, Value_bool> enableColorVibranceCurrent, out Secured<bool, Value_bool> enableColorVibranceDefault, out Secured<Usability, Value_Usability> colorVibranceUsability_,
                         out Secured<float, Value_float> staticGammaCurrent, out Secured<float, Value_float> staticGammaDefault, out Secured<float, Value_float> staticGammaMinValue, out Secured<float, Value_float> staticGammaMaxValue, out Secured<float, Value_float> staticGammaStep,
                         out Secured<bool, Value_bool> staticGammaAdjustableValue, out Secured<bool, Value_bool> isGammaOrStaticGammaValue, out Secured<bool, Value_bool> enableStaticGammaCurrent, out Secured<bool, Value_bool> enableStaticGammaDefault, out Secured<Usability, Value_Usability> staticGammaUsability_,
                         out Secured<int, Value_int> dynamicRangeCurrent, out Secured<int, Value_int> dynamicRangeDefault,
@@ -42,6 +51,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
                         out Secured<int, Value_int> demoModeCurrent, out Secured<int, Value_int> demoModeDefault, out Secured<bool, Value_bool> enableDemoModeCurrent, out Secured<bool, Value_bool> enableDemoModeDefault,
                         out Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps> demoModeSCaps, out Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps> demoModeACaps, out Secured<Usability, Value_Usability> demoModeUsability_,
                         out Secured<bool, Value_bool> blueStretchCurrent, out Secured<bool, Value_bool> blueStretchDefault, out Secured<Usability, Value_Usability> blueStretchUsability_,
+                        out Secured<int, Value_int> mosquitoNoiseRemovalCurrent, out Secured<int, Value_int> mosquitoNoiseRemovalDefault, out Secured<int, Value_int> mosquitoNoiseRemovalMinValue, out Secured<int, Value_int> mosquitoNoiseRemovalMaxValue, out Secured<int, Value_int> mosquitoNoiseRemovalStep,
+                        out Secured<bool, Value_bool> mosquitoNoiseRemovalAdjustableValue, out Secured<bool, Value_bool> enableMosquitoNoiseRemovalCurrent, out Secured<bool, Value_bool> enableMosquitoNoiseRemovalDefault, out Secured<Usability, Value_Usability> mosquitoNoiseRemovalUsability_,
+                        out Secured<int, Value_int> deblockingCurrent, out Secured<int, Value_int> deblockingDefault, out Secured<int, Value_int> deblockingMinValue, out Secured<int, Value_int> deblockingMaxValue, out Secured<int, Value_int> deblockingStep,
+                        out Secured<bool, Value_bool> deblockingAdjustableValue, out Secured<bool, Value_bool> enableDeblockingCurrent, out Secured<bool, Value_bool> enableDeblockingDefault, out Secured<Usability, Value_Usability> deblockingUsability_,
                         out Secured<bool, Value_bool> internetVideoCurrent, out Secured<bool, Value_bool> internetVideoDefault, out Secured<Usability, Value_Usability> internetVideoUsability_,
                         out Dictionary<int, Secured<FeatureCaps, Value_FeatureCaps>> featureCapsCurrent,
                         out Dictionary<int, Secured<FeatureValues, Value_FeatureValues>> featureValuesCurrent, out Dictionary<int, Secured<FeatureValues, Value_FeatureValues>> featureValuesDefault,
@@ -78,6 +91,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             dynamicRangeFeature = new SMMDynamicRangeFeature(out dynamicRangeCurrent, out dynamicRangeDefault, out enableDynamicRangeCurrent, out enableDynamicRangeDefault, out dynamicRangeUsability_, hasChanges, hasUpdated);
             demoModeFeature = new SMMDemoModeFeature(out demoModeCurrent, out demoModeDefault, out enableDemoModeCurrent, out enableDemoModeDefault, out demoModeSCaps, out demoModeACaps, out demoModeUsability_, hasChanges, hasUpdated);
             internetVideoFeature = new SMMInternetVideoFeature(out internetVideoCurrent, out internetVideoDefault, out internetVideoUsability_, hasChanges, hasUpdated);
+            pulldownFeature = new SPulldownFeature(out pullDownCurrent, out pullDownDefault, out pullDownUsability_, hasChanges, hasUpdated);
+            dynamicContrastFeature = new SDynamicContrastFeature(out dynamicContrastCurrent, out dynamicContrastDefault, out dynamicContrastUsability_, hasChanges, hasUpdated);
+            deinterlacingFeature = new SMMDeinterlacingFeature(out deinterlacingCurrent, out deinterlacingDefault, out enableDeinterlacingCurrent, out enableDeinterlacingDefault, out deinterlaceCapsCurrent, out deinterlacingUsability_, hasChanges, hasUpdated);
+            edgeEnhanceFeature = new SMMEdgeEnhanceFeature(out edgeEnhanceCurrent, out edgeEnhanceDefault, out enableEdgeEnhanceCurrent, out enableEdgeEnhanceDefault, out edgeEnhanceMinValue, out edgeEnhanceMaxValue, out edgeEnhanceStep, out edgeEnhanceAdjustableValue, out edgeEnhanceUsability_, hasChanges, hasUpdated);
+            denoiseFeature = new SMMDenoiseFeature(out denoiseCurrent, out denoiseDefault, out enableDenoiseCurrent, out enableDenoiseDefault, out denoiseMinValue, out denoiseMaxValue, out denoiseStep, out denoiseAdjustableValue, out denoiseUsability_, hasChanges, hasUpdated);
+            colorVibranceFeature = new SMMColorVibranceFeature(out colorVibranceCurrent, out colorVibranceDefault, out enableColorVibranceCurrent, out enableColorVibranceDefault, out colorVibranceMinValue, out colorVibranceMaxValue, out colorVibranceStep, out colorVibranceAdjustableValue, out colorVibranceUsability_, hasChanges, hasUpdated);
+            mosquitoNoiseRemovalFeature = new SMMMosquitoNoiseRemovalFeature(out mosquitoNoiseRemovalCurrent, out mosquitoNoiseRemovalDefault, out enableMosquitoNoiseRemovalCurrent, out enableMosquitoNoiseRemovalDefault, out mosquitoNoiseRemovalMinValue, out mosquitoNoiseRemovalMaxValue, out mosquitoNoiseRemovalStep, out mosquitoNoiseRemovalAdjustableValue, out mosquitoNoiseRemovalUsability_, hasChanges, hasUpdated);
+            deblockingFeature = new SMMDeblockingFeature(out deblockingCurrent, out deblockingDefault, out enableDeblockingCurrent, out enableDeblockingDefault, out deblockingMinValue, out deblockingMaxValue, out deblockingStep, out deblockingAdjustableValue, out deblockingUsability_, hasChanges, hasUpdated);
 
             // The order here fixes each standard feature's position in Features. Main set is at 0
             // and internet video is at 10, so inserting or reordering shifts every later position,
@@ -97,6 +118,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             //Theater Mode
 
             tempFeatures.Add(internetVideoFeature);
+            tempFeatures.Add(pulldownFeature);
+            tempFeatures.Add(dynamicContrastFeature);
+            tempFeatures.Add(deinterlacingFeature);
+            tempFeatures.Add(edgeEnhanceFeature);
+            tempFeatures.Add(denoiseFeature);
+            tempFeatures.Add(colorVibranceFeature);
+            tempFeatures.Add(mosquitoNoiseRemovalFeature);
+            tempFeatures.Add(deblockingFeature);
 
             // These four dictionaries are created even when there are no extra features. Callers
             // always get empty, non-null dictionaries rather than null.
@@ -105,7 +134,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             featureValuesDefault = new Dictionary<int, Secured<FeatureValues, Value_FeatureValues>>();
             videoFeatureUsability_ = new Dictionary<int, Secured<Usability, Value_Usability>>();
 
-            // A null list and an empty list both leave the extra features out. Only the eleven
+            // A null list and an empty list both leave the extra features out. Only the nineteen
             // standard features are registered.
             if (SupportedFeatures != null)
             {
@@ -127,8 +156,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
                         featureValuesCurrent[i] = out_feature_currentValues;
                         featureValuesDefault[i] = out_feature_defaultValues;
                         videoFeatureUsability_[i] = out_feature_usability;
-                        // Extra features go after the eleven fixed ones, so the feature under key
-                        // i sits at Features[11 + i]. For example, key 2 is at Features[13].
+                        // Extra features go after the nineteen fixed ones, so the feature under key
+                        // i sits at Features[19 + i]. For example, key 2 is at Features[21].
                         tempFeatures.Add(videoFeatureList[i]);
                     }
                 }
@@ -205,10 +234,19 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
                         out Secured<float, Value_float> hueStepValue, out Secured<bool, Value_bool> hueAdjustableValue, out Secured<bool, Value_bool> appDecideCurrent, out Secured<bool, Value_bool> appDecideDefault,
                         out Secured<Usability, Value_Usability> overlayUsability_,
                         out Secured<int, Value_int> displayModeCurrent, out Secured<int, Value_int> displayModeDefault, out Secured<int, Value_int> theaterSettings_C_, out Secured<int, Value_int> theaterSettings_D_, out Secured<OverlayDisplay, Value_OverlayDisplay> displayMngrMode_C_, out Secured<Usability, Value_Usability> theaterUsability_,
+                        out Secured<int, Value_int> deinterlacingCurrent, out Secured<int, Value_int> deinterlacingDefault, out Secured<bool, Value_bool> enableDeinterlacingCurrent, out Secured<bool, Value_bool> enableDeinterlacingDefault, out Secured<VIDEOCAPS_DEINTERLACE, Value_DeinterlaceCaps> deinterlaceCapsCurrent, out Secured<Usability, Value_Usability> deinterlacingUsability_,
                         out Secured<bool, Value_bool> videoAccelerationCurrent, out Secured<bool, Value_bool> videoAccelerationDefault, out Secured<Usability, Value_Usability> accelerationUsability_,
                         out Secured<bool, Value_bool> videoPlaybackCurrent, out Secured<bool, Value_bool> videoPlaybackDefault, out Secured<Usability, Value_Usability> playbackUsability_,
+                        out Secured<bool, Value_bool> pullDownCurrent, out Secured<bool, Value_bool> pullDownDefault, out Secured<Usability, Value_Usability> pullDownUsability_,
+                        out Secured<bool, Value_bool> dynamicContrastCurrent, out Secured<bool, Value_bool> dynamicContrastDefault, out Secured<Usability, Value_Usability> dynamicContrastUsability_,
+                        out Secured<int, Value_int> edgeEnhanceCurrent, out Secured<int, Value_int> edgeEnhanceDefault, out Secured<int, Value_int> edgeEnhanceMinValue, out Secured<int, Value_int> edgeEnhanceMaxValue, out Secured<int, Value_int> edgeEnhanceStep,
+                        out Secured<bool, Value_bool> edgeEnhanceAdjustableValue, out Secured<bool, Value_bool> enableEdgeEnhanceCurrent, out Secured<bool, Value_bool> enableEdgeEnhanceDefault, out Secured<Usability, Value_Usability> edgeEnhanceUsability_,
+                        out Secured<int, Value_int> denoiseCurrent, out Secured<int, Value_int> denoiseDefault, out Secured<int, Value_int> denoiseMinValue, out Secured<int, Value_int> denoiseMaxValue, out Secured<int, Value_int> denoiseStep,
+                        out Secured<bool, Value_bool> denoiseAdjustableValue, out Secured<bool, Value_bool> enableDenoiseCurrent, out Secured<bool, Value_bool> enableDenoiseDefault, out Secured<Usability, Value_Usability> denoiseUsability_,
                         out Secured<int, Value_int> fleshToneCurrent, out Secured<int, Value_int> fleshToneDefault, out Secured<int, Value_int> fleshToneMinValue, out Secured<int, Value_int> fleshToneMaxValue, out Secured<int, Value_int> fleshToneStep,
                         out Secured<bool, Value_bool> fleshToneAdjustableValue, out Secured<bool, Value_bool> enableFleshToneCurrent, out Secured<bool, Value_bool> enableFleshToneDefault, out Secured<Usability, Value_Usability> fleshToneUsability_,
+                        out Secured<int, Value_int> colorVibranceCurrent, out Secured<int, Value_int> colorVibranceDefault, out Secured<int, Value_int> colorVibranceMinValue, out Secured<int, Value_int> colorVibranceMaxValue, out Secured<int, Value_int> colorVibranceStep,
+                        out Secured<bool, Value_bool> colorVibranceAdjustableValue, out Secured<bool, Value_bool> enableColorVibranceCurrent, out Secured<bool, Value_bool> enableColorVibranceDefault, out Secured<Usability, Value_Usability> colorVibranceUsability_,
                         out Secured<float, Value_float> staticGammaCurrent, out Secured<float, Value_float> staticGammaDefault, out Secured<float, Value_float> staticGammaMinValue, out Secured<float, Value_float> staticGammaMaxValue, out Secured<float, Value_float> staticGammaStep,
                         out Secured<bool, Value_bool> staticGammaAdjustableValue, out Secured<bool, Value_bool> isGammaOrStaticGammaValue, out Secured<bool, Value_bool> enableStaticGammaCurrent, out Secured<bool, Value_bool> enableStaticGammaDefault, out Secured<Usability, Value_Usability> staticGammaUsability_,
                         out Secured<int, Value_int> dynamicRangeCurrent, out Secured<int, Value_int> dynamicRangeDefault,
@@ -216,6 +254,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
                         out Secured<int, Value_int> demoModeCurrent, out Secured<int, Value_int> demoModeDefault, out Secured<bool, Value_bool> enableDemoModeCurrent, out Secured<bool, Value_bool> enableDemoModeDefault,
                         out Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps> demoModeSCaps, out Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps> demoModeACaps, out Secured<Usability, Value_Usability> demoModeUsability_,
                         out Secured<bool, Value_bool> blueStretchCurrent, out Secured<bool, Value_bool> blueStretchDefault, out Secured<Usability, Value_Usability> blueStretchUsability_,
+                        out Secured<int, Value_int> mosquitoNoiseRemovalCurrent, out Secured<int, Value_int> mosquitoNoiseRemovalDefault, out Secured<int, Value_int> mosquitoNoiseRemovalMinValue, out Secured<int, Value_int> mosquitoNoiseRemovalMaxValue, out Secured<int, Value_int> mosquitoNoiseRemovalStep,
+                        out Secured<bool, Value_bool> mosquitoNoiseRemovalAdjustableValue, out Secured<bool, Value_bool> enableMosquitoNoiseRemovalCurrent, out Secured<bool, Value_bool> enableMosquitoNoiseRemovalDefault, out Secured<Usability, Value_Usability> mosquitoNoiseRemovalUsability_,
+                        out Secured<int, Value_int> deblockingCurrent, out Secured<int, Value_int> deblockingDefault, out Secured<int, Value_int> deblockingMinValue, out Secured<int, Value_int> deblockingMaxValue, out Secured<int, Value_int> deblockingStep,
+                        out Secured<bool, Value_bool> deblockingAdjustableValue, out Secured<bool, Value_bool> enableDeblockingCurrent, out Secured<bool, Value_bool> enableDeblockingDefault, out Secured<Usability, Value_Usability> deblockingUsability_,
                         out Secured<bool, Value_bool> internetVideoCurrent, out Secured<bool, Value_bool> internetVideoDefault, out Secured<Usability, Value_Usability> internetVideoUsability_,
                         out Dictionary<int, Secured<FeatureCaps, Value_FeatureCaps>> featureCapsCurrent,
                         out Dictionary<int, Secured<FeatureValues, Value_FeatureValues>> featureValuesCurrent, out Dictionary<int, Secured<FeatureValues, Value_FeatureValues>> featureValuesDefault,
@@ -267,6 +309,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             dynamicRangeFeature = new SMMDynamicRangeFeature(out dynamicRangeCurrent, out dynamicRangeDefault, out enableDynamicRangeCurrent, out enableDynamicRangeDefault, out dynamicRangeUsability_, cousin.dynamicRangeFeature);
             demoModeFeature = new SMMDemoModeFeature(out demoModeCurrent, out demoModeDefault, out enableDemoModeCurrent, out enableDemoModeDefault, out demoModeSCaps, out demoModeACaps, out demoModeUsability_, cousin.demoModeFeature);
             internetVideoFeature = new SMMInternetVideoFeature(out internetVideoCurrent, out internetVideoDefault, out internetVideoUsability_, cousin.internetVideoFeature);
+            pulldownFeature = new SPulldownFeature(out pullDownCurrent, out pullDownDefault, out pullDownUsability_, cousin.pulldownFeature);
+            dynamicContrastFeature = new SDynamicContrastFeature(out dynamicContrastCurrent, out dynamicContrastDefault, out dynamicContrastUsability_, cousin.dynamicContrastFeature);
+            deinterlacingFeature = new SMMDeinterlacingFeature(out deinterlacingCurrent, out deinterlacingDefault, out enableDeinterlacingCurrent, out enableDeinterlacingDefault, out deinterlaceCapsCurrent, out deinterlacingUsability_, cousin.deinterlacingFeature);
+            edgeEnhanceFeature = new SMMEdgeEnhanceFeature(out edgeEnhanceCurrent, out edgeEnhanceDefault, out enableEdgeEnhanceCurrent, out enableEdgeEnhanceDefault, out edgeEnhanceMinValue, out edgeEnhanceMaxValue, out edgeEnhanceStep, out edgeEnhanceAdjustableValue, out edgeEnhanceUsability_, cousin.edgeEnhanceFeature);
+            denoiseFeature = new SMMDenoiseFeature(out denoiseCurrent, out denoiseDefault, out enableDenoiseCurrent, out enableDenoiseDefault, out denoiseMinValue, out denoiseMaxValue, out denoiseStep, out denoiseAdjustableValue, out denoiseUsability_, cousin.denoiseFeature);
+            colorVibranceFeature = new SMMColorVibranceFeature(out colorVibranceCurrent, out colorVibranceDefault, out enableColorVibranceCurrent, out enableColorVibranceDefault, out colorVibranceMinValue, out colorVibranceMaxValue, out colorVibranceStep, out colorVibranceAdjustableValue, out colorVibranceUsability_, cousin.colorVibranceFeature);
+            mosquitoNoiseRemovalFeature = new SMMMosquitoNoiseRemovalFeature(out mosquitoNoiseRemovalCurrent, out mosquitoNoiseRemovalDefault, out enableMosquitoNoiseRemovalCurrent, out enableMosquitoNoiseRemovalDefault, out mosquitoNoiseRemovalMinValue, out mosquitoNoiseRemovalMaxValue, out mosquitoNoiseRemovalStep, out mosquitoNoiseRemovalAdjustableValue, out mosquitoNoiseRemovalUsability_, cousin.mosquitoNoiseRemovalFeature);
+            deblockingFeature = new SMMDeblockingFeature(out deblockingCurrent, out deblockingDefault, out enableDeblockingCurrent, out enableDeblockingDefault, out deblockingMinValue, out deblockingMaxValue, out deblockingStep, out deblockingAdjustableValue, out deblockingUsability_, cousin.deblockingFeature);
 
             List<Feature> tempFeatures = new List<Feature>();
             //Video Direct Standart Controls
@@ -282,6 +332,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             tempFeatures.Add(demoModeFeature);
             //Theater Mode
             tempFeatures.Add(internetVideoFeature);
+            tempFeatures.Add(pulldownFeature);
+            tempFeatures.Add(dynamicContrastFeature);
+            tempFeatures.Add(deinterlacingFeature);
+            tempFeatures.Add(edgeEnhanceFeature);
+            tempFeatures.Add(denoiseFeature);
+            tempFeatures.Add(colorVibranceFeature);
+            tempFeatures.Add(mosquitoNoiseRemovalFeature);
+            tempFeatures.Add(deblockingFeature);
 
             //Features
             featureCapsCurrent = new Dictionary<int, Secured<FeatureCaps, Value_FeatureCaps>>();
@@ -338,6 +396,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             dynamicRangeFeature = new SMMDynamicRangeFeature(old.dynamicRangeFeature);
             demoModeFeature = new SMMDemoModeFeature(old.demoModeFeature);
             internetVideoFeature = new SMMInternetVideoFeature(old.internetVideoFeature);
+            pulldownFeature = new SPulldownFeature(old.pulldownFeature);
+            dynamicContrastFeature = new SDynamicContrastFeature(old.dynamicContrastFeature);
+            deinterlacingFeature = new SMMDeinterlacingFeature(old.deinterlacingFeature);
+            edgeEnhanceFeature = new SMMEdgeEnhanceFeature(old.edgeEnhanceFeature);
+            denoiseFeature = new SMMDenoiseFeature(old.denoiseFeature);
+            colorVibranceFeature = new SMMColorVibranceFeature(old.colorVibranceFeature);
+            mosquitoNoiseRemovalFeature = new SMMMosquitoNoiseRemovalFeature(old.mosquitoNoiseRemovalFeature);
+            deblockingFeature = new SMMDeblockingFeature(old.deblockingFeature);
 
             List<Feature> tempFeatures = new List<Feature>();
             //Video Direct Standart Controls
@@ -353,11 +419,19 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             tempFeatures.Add(demoModeFeature);
             //Theater Mode
             tempFeatures.Add(internetVideoFeature);
+            tempFeatures.Add(pulldownFeature);
+            tempFeatures.Add(dynamicContrastFeature);
+            tempFeatures.Add(deinterlacingFeature);
+            tempFeatures.Add(edgeEnhanceFeature);
+            tempFeatures.Add(denoiseFeature);
+            tempFeatures.Add(colorVibranceFeature);
+            tempFeatures.Add(mosquitoNoiseRemovalFeature);
+            tempFeatures.Add(deblockingFeature);
 
             //Features
             for (int i = 0; i < old.videoFeatureList.Count; i++)
             {
-                // The copy keeps old's keys, so key i still maps to Features[11 + i].
+                // The copy keeps old's keys, so key i still maps to Features[19 + i].
                 videoFeatureList[i] = new Video_Feature(old.videoFeatureList[i]);
                 tempFeatures.Add(videoFeatureList[i]);
             }
@@ -548,11 +622,19 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
         public readonly SBlueStretchFeature blueStretchFeature;
         public readonly SOverridePAFeature videoPlaybackFeature;
         public readonly SMMInternetVideoFeature internetVideoFeature;
+        public readonly SPulldownFeature pulldownFeature;
+        public readonly SDynamicContrastFeature dynamicContrastFeature;
+        public readonly SMMDeinterlacingFeature deinterlacingFeature;
+        public readonly SMMEdgeEnhanceFeature edgeEnhanceFeature;
+        public readonly SMMDenoiseFeature denoiseFeature;
+        public readonly SMMColorVibranceFeature colorVibranceFeature;
+        public readonly SMMMosquitoNoiseRemovalFeature mosquitoNoiseRemovalFeature;
+        public readonly SMMDeblockingFeature deblockingFeature;
         
         /// <summary>
         /// Keys must stay contiguous from 0. The name lookups, the cousin constructor and the copy
         /// constructor all index this dictionary from 0 to Count - 1. A key also gives the
-        /// feature's slot in Features as 11 + key.
+        /// feature's slot in Features as 19 + key.
         /// </summary>
         public Dictionary<int, Video_Feature> videoFeatureList = new Dictionary<int, Video_Feature>();
         #endregion

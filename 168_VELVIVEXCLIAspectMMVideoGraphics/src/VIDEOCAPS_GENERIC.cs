@@ -33,7 +33,16 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             /// </summary>
             DMC_DEMOMODE = MMCAPS_GENERIC_DEMOMODE_FULLSCREEN,
             DMC_DISP_SETTINGS = MMCAPS_GENERIC_DEMOMODE_SPLIT_VIDEOPREVIEW,
-            DemoSupported = DMC_DEMOMODE
+            DemoSupported = DMC_DEMOMODE,
+
+            // The names the runtime and the pages use: the demo mode and split screen bits of the
+            // driver's caps (DemoModeACaps), and the same bits as the supported set (DemoModeSCaps).
+            VIDEOCAPS_GENERIC_NOCAPS = 0,
+            VIDEOCAPS_GENERIC_DEMOMODE = MMCAPS_GENERIC_DEMOMODE_FULLSCREEN,
+            VIDEOCAPS_GENERIC_DEMOHAVEWATERMARK = MMCAPS_GENERIC_DEMOMODE_SPLIT_VIDEOPREVIEW,
+            VIDEOCAPS_GENERIC_SUPPORTED = DMC_DEMOMODE,
+            VIDEOCAPS_GENERIC_MULTICONFIG = DMC_DISP_SETTINGS,
+            DEMOMODE_SPLITSCREEN = MMCAPS_GENERIC_DEMOMODE_SPLIT_VIDEOPREVIEW
 
         }
         

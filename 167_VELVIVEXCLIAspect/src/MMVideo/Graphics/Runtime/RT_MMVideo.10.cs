@@ -2,16 +2,11 @@ using System;
 using System.Globalization;
 using System.IO;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Private;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
-using VELVIVEX.GRAPHICS.Common;
 using VELVIVEX.DEM.Graphics;
-using VELVIVEX.GD.Graphics;
-using VELVIVEX.GD.Graphics.WEHandle;
-using VELVIVEX.GD.Graphics.WaitEvent;
-using VELVIVEX.GD.Graphics.MessageQueue;
-using VELVIVEX.SS.Graphics;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
@@ -515,7 +510,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 			// With a null driver, the family default preview is returned without any lookup.
 			if (!NullDriver)
 			{
-				if ((this.dGPUlinkedMode == pxAAPlatform) && (pxLinkMethods == PowerXpressLinkMethods.pxMethodMbxNoPx2dPxSwitch))
+				if ((this.dGPUlinkedMode == pxAAPlatform) && (pxLinkMethods == PowerXpressLinkMethods.FixedGPU))
 				{
 					// For a PX switch platform, the dGPU defaults to a different preview.
 					tmpPreviewRegistry = "Video_PreviewPXDiscrete";
@@ -703,7 +698,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 			// PX platforms where the dGPU is not master use a different one.
 			string previewExe = "MMLoadDrv.exe";
 			if ((this.dGPUlinkedMode == pxAAPlatform) &&
-					(pxLinkMethods == PowerXpressLinkMethods.pxMethodMbxNoPx2dPxSwitch))
+					(pxLinkMethods == PowerXpressLinkMethods.FixedGPU))
 			{
 				previewExe = "MMLoadDrvPXDiscrete.exe";
 			}
@@ -720,7 +715,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 			{
 				bRet = true;
 				if ((this.dGPUlinkedMode == pxAAPlatform) &&
-					(pxLinkMethods == PowerXpressLinkMethods.pxMethodMbxNoPx2dPxSwitch))
+					(pxLinkMethods == PowerXpressLinkMethods.FixedGPU))
 				{
 					// PX: find the discrete MMLoadDrv.
 					loadDrvPreviewNamePXDiscrete = ret;

@@ -5,6 +5,7 @@ using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
@@ -679,11 +680,11 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
             {
                 overlayDisp = OverlayDisplay.MULTIPLE;
                 isChanged = true;
-            } else if (curManner == VELVIVEX.CLI.Caste.Graphics.Shared.Mannerism.OneUp)
+            } else if (curManner == VELVIVEX.CLI.Caste.Graphics.Shared.Mannerism.Single)
             {
                 overlayDisp = OverlayDisplay.SINGLE;
             } else
-                if (curManner == VELVIVEX.CLI.Caste.Graphics.Shared.Mannerism.XFire)
+                if (curManner == VELVIVEX.CLI.Caste.Graphics.Shared.Mannerism.Clone)
                 {
                     overlayDisp = OverlayDisplay.XFIRE;
                 }

@@ -4,6 +4,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
     using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
     using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
     using VELVIVEX.CLI.Component.Runtime.Shared;
+    using VELVIVEX.CLI.Component.Runtime.Shared.Private;
     using VELVIVEX.CLI.Foundation.Private;
     using VELVIVEX.DEM.Graphics;
     using VELVIVEX.LOG.Foundation;

@@ -2,6 +2,7 @@ using System;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
@@ -16,7 +17,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
         /// refresh runs only when the display layout differs or the display mapping manner asks for
         /// one.
         /// </summary>
-        public void NotifyeeValueUpdated(SCCAA newSCCAA)
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             // Updates that are not newer are ignored entirely: the stored adapter is not replaced
             // and nothing is refreshed.

@@ -18,6 +18,7 @@ using VELVIVEX.DEM.Graphics.I0912;
 using VELVIVEX.DEM.Graphics.I1010;
 using VELVIVEX.DEM.Graphics.I1011;
 using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
@@ -42,7 +43,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 #pragma warning disable 0414
 
         private static bool isPXAALinkMode = false;
-        private static PowerXpressLinkMethods pxLinkMethods = PowerXpressLinkMethods.PX_NONE;
+        private static PowerXpressLinkMethods pxLinkMethods = PowerXpressLinkMethods.NotAvailable;
         private static bool pxAAPlatform = false;
         private static BDFDataStruct masterGPUBDF = new BDFDataStruct();
         private static BDFDataStruct shadowGPUBDF = new BDFDataStruct();

@@ -120,7 +120,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 					FirstMMVideoClientLaunch = false; //false means MM Client exe just completed launched.
 					OldSAdapter = adapter.SAdapter;
 					MMVideoNotifyAdapterValueUpdated = new NotifyCCAA(NotifyeeValueUpdated);
-					ProfileControlling_ = ProfileControllingOptions.GET_AEM | ProfileControllingOptions.LOG_PROFILE;
+					ProfileControlling_ = ProfileControllingOptions.UserLogon | ProfileControllingOptions.Named;
 					// When a cousin aspect already exists, its mmVideoSettings is passed in so the
 					// two GPUs are built from shared settings. Otherwise this instance builds its
 					// own.
@@ -129,61 +129,63 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 					{
 						// The same _AdjustableValue is passed by ref for several features, so they
 						// all write into one shared field.
-						mmVideoSettings = new SMMVideo(this, ref aspectUsability,
+						mmVideoSettings = new SMMVideo(this, out aspectUsability,
 							ProfileControlling_, nd, previewName, videoName, systemLonghorn, sameOnAllAsStandard,
-							ref MainSet_Current, ref MainSet_Default, ref mainSetUsability,
-							ref Brightness_Current, ref Brightness_Default, ref Brightness_MinValue, ref Brightness_MaxValue, ref Brightness_Step, ref Brightness_Adjustable,
-							ref Contrast_Current, ref Contrast_Default, ref Contrast_MinValue, ref Contrast_MaxValue, ref Contrast_Step, ref Contrast_Adjustable,
-							ref Saturation_Current, ref Saturation_Default, ref Saturation_MinValue, ref Saturation_MaxValue, ref Saturation_Step, ref Saturation_Adjustable,
-							ref Hue_Current, ref Hue_Default, ref Hue_MinValue, ref Hue_MaxValue, ref Hue_Step, ref Hue_Adjustable,
-							ref AppDecide_Current, ref AppDecide_Default, ref overlayUsability,
-							ref DisplayMode_Current, ref DisplayMode_Default, ref TheaterSettings_Current, ref TheaterSettings_Default, ref DisplayMngrMode_Current, ref theaterUsability,
-							ref Deinterlacing_Current, ref Deinterlacing_Default, ref EnableDeinterlacing_Current, ref EnableDeinterlacing_Default, ref DeinterlaceCaps_Current, ref deinterlacingUsability,
-							ref VideoAcceleration_Current, ref VideoAcceleration_Default, ref accelerationUsability,
-							ref VideoPlayback_Current, ref VideoPlayback_Default, ref VideoPlaybackUsability,
-							ref PullDown_Current, ref PullDown_Default, ref pullDownUsability,
-							ref DynamicContrast_Current, ref DynamicContrast_Default, ref dynamicContrastUsability,
-							ref DIEdge_Current, ref DIEdge_Default, ref DIEdge_MinValue, ref DIEdge_MaxValue, ref DIEdge_Step, ref _AdjustableValue, ref EnableDIEdge_Current, ref EnableDIEdge_Default, ref DIEdgeUsability,
-							ref DIDenoise_Current, ref DIDenoise_Default, ref DIDenoise_MinValue, ref DIDenoise_MaxValue, ref DIDenoise_Step, ref _AdjustableValue, ref EnableDIDenoise_Current, ref EnableDIDenoise_Default, ref DIDenoiseUsability,
-							ref FleshTone_Current, ref FleshTone_Default, ref FleshTone_MinValue, ref FleshTone_MaxValue, ref FleshTone_Step, ref _AdjustableValue, ref EnableFleshTone_Current, ref EnableFleshTone_Default, ref FleshToneUsability,
-							ref Vibrance_Current, ref Vibrance_Default, ref Vibrance_MinValue, ref Vibrance_MaxValue, ref Vibrance_Step, ref _AdjustableValue, ref EnableVibrance_Current, ref EnableVibrance_Default, ref VibranceUsability,
-							ref StaticGamma_Current, ref StaticGamma_Default, ref StaticGamma_MinValue, ref StaticGamma_MaxValue, ref StaticGamma_Step, ref _AdjustableValue, ref IsGammaOrStaticGamma, ref EnableStaticGamma_Current, ref EnableStaticGamma_Default, ref StaticGammaUsability,
-							ref DynamicRange_Current, ref DynamicRange_Default, ref EnableDynamicRange_Current, ref EnableDynamicRange_Default, ref DynamicRangeUsability,
-							ref DemoMode_Current, ref DemoMode_Default, ref EnableDemoMode_Current, ref EnableDemoMode_Default, ref DemoModeSCaps_Current, ref DemoModeACaps_Current, ref DemoModeUsability,
-							ref BlueStretch_Current, ref BlueStretch_Default, ref blueStretchUsability,
-							ref DIMosquitoNoiseRemoval_Current, ref DIMosquitoNoiseRemoval_Default, ref DIMosquitoNoiseRemoval_MinValue, ref DIMosquitoNoiseRemoval_MaxValue, ref DIMosquitoNoiseRemoval_Step, ref _AdjustableValue, ref EnableDIMosquitoNoiseRemoval_Current, ref EnableDIMosquitoNoiseRemoval_Default, ref DIMosquitoNoiseRemovalUsability,
-							ref DIDeblocking_Current, ref DIDeblocking_Default, ref DIDeblocking_MinValue, ref DIDeblocking_MaxValue, ref DIDeblocking_Step, ref _AdjustableValue, ref EnableDIDeblocking_Current, ref EnableDIDeblocking_Default, ref DIDeblockingUsability,
-							ref InternetVideo_Current, ref InternetVideo_Default, ref InternetVideoUsability,
-							ref HasChanges, ref HasUpdated, isNoPreviewAvailable, gpuLinkedName);
+							out MainSet_Current, out MainSet_Default, out mainSetUsability,
+							out Brightness_Current, out Brightness_Default, out Brightness_MinValue, out Brightness_MaxValue, out Brightness_Step, out Brightness_Adjustable,
+							out Contrast_Current, out Contrast_Default, out Contrast_MinValue, out Contrast_MaxValue, out Contrast_Step, out Contrast_Adjustable,
+							out Saturation_Current, out Saturation_Default, out Saturation_MinValue, out Saturation_MaxValue, out Saturation_Step, out Saturation_Adjustable,
+							out Hue_Current, out Hue_Default, out Hue_MinValue, out Hue_MaxValue, out Hue_Step, out Hue_Adjustable,
+							out AppDecide_Current, out AppDecide_Default, out overlayUsability,
+							out DisplayMode_Current, out DisplayMode_Default, out TheaterSettings_Current, out TheaterSettings_Default, out DisplayMngrMode_Current, out theaterUsability,
+							out Deinterlacing_Current, out Deinterlacing_Default, out EnableDeinterlacing_Current, out EnableDeinterlacing_Default, out DeinterlaceCaps_Current, out deinterlacingUsability,
+							out VideoAcceleration_Current, out VideoAcceleration_Default, out accelerationUsability,
+							out VideoPlayback_Current, out VideoPlayback_Default, out VideoPlaybackUsability,
+							out PullDown_Current, out PullDown_Default, out pullDownUsability,
+							out DynamicContrast_Current, out DynamicContrast_Default, out dynamicContrastUsability,
+							out DIEdge_Current, out DIEdge_Default, out DIEdge_MinValue, out DIEdge_MaxValue, out DIEdge_Step, out _AdjustableValue, out EnableDIEdge_Current, out EnableDIEdge_Default, out DIEdgeUsability,
+							out DIDenoise_Current, out DIDenoise_Default, out DIDenoise_MinValue, out DIDenoise_MaxValue, out DIDenoise_Step, out _AdjustableValue, out EnableDIDenoise_Current, out EnableDIDenoise_Default, out DIDenoiseUsability,
+							out FleshTone_Current, out FleshTone_Default, out FleshTone_MinValue, out FleshTone_MaxValue, out FleshTone_Step, out _AdjustableValue, out EnableFleshTone_Current, out EnableFleshTone_Default, out FleshToneUsability,
+							out Vibrance_Current, out Vibrance_Default, out Vibrance_MinValue, out Vibrance_MaxValue, out Vibrance_Step, out _AdjustableValue, out EnableVibrance_Current, out EnableVibrance_Default, out VibranceUsability,
+							out StaticGamma_Current, out StaticGamma_Default, out StaticGamma_MinValue, out StaticGamma_MaxValue, out StaticGamma_Step, out _AdjustableValue, out IsGammaOrStaticGamma, out EnableStaticGamma_Current, out EnableStaticGamma_Default, out StaticGammaUsability,
+							out DynamicRange_Current, out DynamicRange_Default, out EnableDynamicRange_Current, out EnableDynamicRange_Default, out DynamicRangeUsability,
+							out DemoMode_Current, out DemoMode_Default, out EnableDemoMode_Current, out EnableDemoMode_Default, out DemoModeSCaps_Current, out DemoModeACaps_Current, out DemoModeUsability,
+							out BlueStretch_Current, out BlueStretch_Default, out blueStretchUsability,
+							out DIMosquitoNoiseRemoval_Current, out DIMosquitoNoiseRemoval_Default, out DIMosquitoNoiseRemoval_MinValue, out DIMosquitoNoiseRemoval_MaxValue, out DIMosquitoNoiseRemoval_Step, out _AdjustableValue, out EnableDIMosquitoNoiseRemoval_Current, out EnableDIMosquitoNoiseRemoval_Default, out DIMosquitoNoiseRemovalUsability,
+							out DIDeblocking_Current, out DIDeblocking_Default, out DIDeblocking_MinValue, out DIDeblocking_MaxValue, out DIDeblocking_Step, out _AdjustableValue, out EnableDIDeblocking_Current, out EnableDIDeblocking_Default, out DIDeblockingUsability,
+							out InternetVideo_Current, out InternetVideo_Default, out InternetVideoUsability,
+							out FeatureCaps_Current, out FeatureValues_Current, out FeatureValues_Default, NumOfFeatures, Features_Supported, out VideoFeature_Usability,
+							out HasChanges, out HasUpdated, isNoPreviewAvailable, gpuLinkedName, isAC4PowerPlayEvent);
 					}
 					else
 					{
-						mmVideoSettings = new SMMVideo(this, ref aspectUsability,
+						mmVideoSettings = new SMMVideo(this, out aspectUsability,
 							ProfileControlling_, nd, previewName, videoName, systemLonghorn, sameOnAllAsStandard,
-							ref MainSet_Current, ref MainSet_Default, ref mainSetUsability,
-							ref Brightness_Current, ref Brightness_Default, ref Brightness_MinValue, ref Brightness_MaxValue, ref Brightness_Step, ref Brightness_Adjustable,
-							ref Contrast_Current, ref Contrast_Default, ref Contrast_MinValue, ref Contrast_MaxValue, ref Contrast_Step, ref Contrast_Adjustable,
-							ref Saturation_Current, ref Saturation_Default, ref Saturation_MinValue, ref Saturation_MaxValue, ref Saturation_Step, ref Saturation_Adjustable,
-							ref Hue_Current, ref Hue_Default, ref Hue_MinValue, ref Hue_MaxValue, ref Hue_Step, ref Hue_Adjustable,
-							ref AppDecide_Current, ref AppDecide_Default, ref overlayUsability,
-							ref DisplayMode_Current, ref DisplayMode_Default, ref TheaterSettings_Current, ref TheaterSettings_Default, ref DisplayMngrMode_Current, ref theaterUsability,
-							ref Deinterlacing_Current, ref Deinterlacing_Default, ref EnableDeinterlacing_Current, ref EnableDeinterlacing_Default, ref DeinterlaceCaps_Current, ref deinterlacingUsability,
-							ref VideoAcceleration_Current, ref VideoAcceleration_Default, ref accelerationUsability,
-							ref VideoPlayback_Current, ref VideoPlayback_Default, ref VideoPlaybackUsability,
-							ref PullDown_Current, ref PullDown_Default, ref pullDownUsability,
-							ref DynamicContrast_Current, ref DynamicContrast_Default, ref dynamicContrastUsability,
-							ref DIEdge_Current, ref DIEdge_Default, ref DIEdge_MinValue, ref DIEdge_MaxValue, ref DIEdge_Step, ref _AdjustableValue, ref EnableDIEdge_Current, ref EnableDIEdge_Default, ref DIEdgeUsability,
-							ref DIDenoise_Current, ref DIDenoise_Default, ref DIDenoise_MinValue, ref DIDenoise_MaxValue, ref DIDenoise_Step, ref _AdjustableValue, ref EnableDIDenoise_Current, ref EnableDIDenoise_Default, ref DIDenoiseUsability,
-							ref FleshTone_Current, ref FleshTone_Default, ref FleshTone_MinValue, ref FleshTone_MaxValue, ref FleshTone_Step, ref _AdjustableValue, ref EnableFleshTone_Current, ref EnableFleshTone_Default, ref FleshToneUsability,
-							ref Vibrance_Current, ref Vibrance_Default, ref Vibrance_MinValue, ref Vibrance_MaxValue, ref Vibrance_Step, ref _AdjustableValue, ref EnableVibrance_Current, ref EnableVibrance_Default, ref VibranceUsability,
-							ref StaticGamma_Current, ref StaticGamma_Default, ref StaticGamma_MinValue, ref StaticGamma_MaxValue, ref StaticGamma_Step, ref _AdjustableValue, ref IsGammaOrStaticGamma, ref EnableStaticGamma_Current, ref EnableStaticGamma_Default, ref StaticGammaUsability,
-							ref DynamicRange_Current, ref DynamicRange_Default, ref EnableDynamicRange_Current, ref EnableDynamicRange_Default, ref DynamicRangeUsability,
-							ref DemoMode_Current, ref DemoMode_Default, ref EnableDemoMode_Current, ref EnableDemoMode_Default, ref DemoModeSCaps_Current, ref DemoModeACaps_Current, ref DemoModeUsability,
-							ref BlueStretch_Current, ref BlueStretch_Default, ref blueStretchUsability,
-							ref DIMosquitoNoiseRemoval_Current, ref DIMosquitoNoiseRemoval_Default, ref DIMosquitoNoiseRemoval_MinValue, ref DIMosquitoNoiseRemoval_MaxValue, ref DIMosquitoNoiseRemoval_Step, ref _AdjustableValue, ref EnableDIMosquitoNoiseRemoval_Current, ref EnableDIMosquitoNoiseRemoval_Default, ref DIMosquitoNoiseRemovalUsability,
-							ref DIDeblocking_Current, ref DIDeblocking_Default, ref DIDeblocking_MinValue, ref DIDeblocking_MaxValue, ref DIDeblocking_Step, ref _AdjustableValue, ref EnableDIDeblocking_Current, ref EnableDIDeblocking_Default, ref DIDeblockingUsability,
-							ref InternetVideo_Current, ref InternetVideo_Default, ref InternetVideoUsability,
-							ref HasChanges, ref HasUpdated, isNoPreviewAvailable, gpuLinkedName, cousinAspect.mmVideoSettings);
+							out MainSet_Current, out MainSet_Default, out mainSetUsability,
+							out Brightness_Current, out Brightness_Default, out Brightness_MinValue, out Brightness_MaxValue, out Brightness_Step, out Brightness_Adjustable,
+							out Contrast_Current, out Contrast_Default, out Contrast_MinValue, out Contrast_MaxValue, out Contrast_Step, out Contrast_Adjustable,
+							out Saturation_Current, out Saturation_Default, out Saturation_MinValue, out Saturation_MaxValue, out Saturation_Step, out Saturation_Adjustable,
+							out Hue_Current, out Hue_Default, out Hue_MinValue, out Hue_MaxValue, out Hue_Step, out Hue_Adjustable,
+							out AppDecide_Current, out AppDecide_Default, out overlayUsability,
+							out DisplayMode_Current, out DisplayMode_Default, out TheaterSettings_Current, out TheaterSettings_Default, out DisplayMngrMode_Current, out theaterUsability,
+							out Deinterlacing_Current, out Deinterlacing_Default, out EnableDeinterlacing_Current, out EnableDeinterlacing_Default, out DeinterlaceCaps_Current, out deinterlacingUsability,
+							out VideoAcceleration_Current, out VideoAcceleration_Default, out accelerationUsability,
+							out VideoPlayback_Current, out VideoPlayback_Default, out VideoPlaybackUsability,
+							out PullDown_Current, out PullDown_Default, out pullDownUsability,
+							out DynamicContrast_Current, out DynamicContrast_Default, out dynamicContrastUsability,
+							out DIEdge_Current, out DIEdge_Default, out DIEdge_MinValue, out DIEdge_MaxValue, out DIEdge_Step, out _AdjustableValue, out EnableDIEdge_Current, out EnableDIEdge_Default, out DIEdgeUsability,
+							out DIDenoise_Current, out DIDenoise_Default, out DIDenoise_MinValue, out DIDenoise_MaxValue, out DIDenoise_Step, out _AdjustableValue, out EnableDIDenoise_Current, out EnableDIDenoise_Default, out DIDenoiseUsability,
+							out FleshTone_Current, out FleshTone_Default, out FleshTone_MinValue, out FleshTone_MaxValue, out FleshTone_Step, out _AdjustableValue, out EnableFleshTone_Current, out EnableFleshTone_Default, out FleshToneUsability,
+							out Vibrance_Current, out Vibrance_Default, out Vibrance_MinValue, out Vibrance_MaxValue, out Vibrance_Step, out _AdjustableValue, out EnableVibrance_Current, out EnableVibrance_Default, out VibranceUsability,
+							out StaticGamma_Current, out StaticGamma_Default, out StaticGamma_MinValue, out StaticGamma_MaxValue, out StaticGamma_Step, out _AdjustableValue, out IsGammaOrStaticGamma, out EnableStaticGamma_Current, out EnableStaticGamma_Default, out StaticGammaUsability,
+							out DynamicRange_Current, out DynamicRange_Default, out EnableDynamicRange_Current, out EnableDynamicRange_Default, out DynamicRangeUsability,
+							out DemoMode_Current, out DemoMode_Default, out EnableDemoMode_Current, out EnableDemoMode_Default, out DemoModeSCaps_Current, out DemoModeACaps_Current, out DemoModeUsability,
+							out BlueStretch_Current, out BlueStretch_Default, out blueStretchUsability,
+							out DIMosquitoNoiseRemoval_Current, out DIMosquitoNoiseRemoval_Default, out DIMosquitoNoiseRemoval_MinValue, out DIMosquitoNoiseRemoval_MaxValue, out DIMosquitoNoiseRemoval_Step, out _AdjustableValue, out EnableDIMosquitoNoiseRemoval_Current, out EnableDIMosquitoNoiseRemoval_Default, out DIMosquitoNoiseRemovalUsability,
+							out DIDeblocking_Current, out DIDeblocking_Default, out DIDeblocking_MinValue, out DIDeblocking_MaxValue, out DIDeblocking_Step, out _AdjustableValue, out EnableDIDeblocking_Current, out EnableDIDeblocking_Default, out DIDeblockingUsability,
+							out InternetVideo_Current, out InternetVideo_Default, out InternetVideoUsability,
+							out FeatureCaps_Current, out FeatureValues_Current, out FeatureValues_Default, out VideoFeature_Usability,
+							out HasChanges, out HasUpdated, isNoPreviewAvailable, gpuLinkedName, isAC4PowerPlayEvent, cousinAspect.mmVideoSettings);
 
 					}
 					// Whether the aspect is supported and accessible comes from the adapter's
@@ -218,7 +220,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 		public static CheckType Check(HAdapter adapter, string aspectFilter,
 			List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
 		{
-			CheckType iRetVal = CheckType.NotPresent;
+			CheckType iRetVal = CheckType.CheckType_Unknown;
 			IDEMDriverSettings_0601 iDEM_0601ds = null;
 			IDEMVideoTheaterModeSettings_0601 iDEM_0601tm = null;
 			IDEMMMDeIntLacingSettings_0601 iDEM_0601dl = null;
@@ -252,7 +254,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 					return iRetVal;
 
 
-				bool bNullDriver = BaseRuntime.CheckForNullDriver(adapter, "MMVideo");
+				bool bNullDriver = CheckForNullDriver(adapter, "MMVideo");
 
 				// With a null driver no driver interfaces are looked up, and all of them stay
 				// null.
@@ -354,10 +356,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 						for (int idx = 0; idx < gpuSMMVideoParamsList.Count; idx++)
 						{
 							RT_MMVideo rtAspect = new RT_MMVideo(adapter, iGAda, iGC, iDEM_0601ds, iDEM_0601tm, iDEM_0601dl, iDEM_0601vc_0906, iDEM_0804rs, iDEM_0601dl_1010, iDEMVideoCaps_1010, iDEMVideoSettings_1010, bNullDriver, gpuSMMVideoParamsList[idx].sMMVideoLinkedModeName, gpuSMMVideoParamsList[idx].bdfData);
-							bool aspect_features = rtAspect.mmVideoSettings.Features;
+							bool aspect_features = rtAspect.mmVideoSettings.Features.Length != 0;
 
 							adapter.AspectList.Add(rtAspect);
-							iRetVal = CheckType.Present;
+							iRetVal = CheckType.CheckType_Success;
 							// Loading the first values sets the dirty flags. They are cleared
 							// right after, so the initial load is not reported as a user change
 							// before pre-notification.

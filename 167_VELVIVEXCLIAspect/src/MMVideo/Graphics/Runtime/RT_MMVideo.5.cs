@@ -8,7 +8,6 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 
-using CC = VELVIVEX.CLI.Caste.Graphics.Shared.SCConstants;
 
 #endregion
 

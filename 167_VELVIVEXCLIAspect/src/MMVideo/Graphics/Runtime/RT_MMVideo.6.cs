@@ -2,15 +2,13 @@ using System;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Private;
-using VELVIVEX.CLI.Foundation.Implementation;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Implementation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
-using VELVIVEX.Foundation.Heir;
 using VELVIVEX.NEWAEM.Foundation;
 using VELVIVEX.AEM.Actions.CCAA.Shared;
 
@@ -189,10 +187,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
                 lock (LockCCAA)
                 {
                     int iResult = 0;
-                    // VIDEOITEMS.None is passed so that no single item is named and the whole
-                    // colour set goes to the driver; a non-zero return is logged and reported as
-                    // failure.
-                    iResult = SetMMVideoAdjustInfo(VIDEOITEMS.None, commitFlag, current, firstTime);
+                    // Naming one of the four colour items sends the whole colour set to the driver; a
+                    // non-zero return is logged and reported as failure.
+                    iResult = SetMMVideoAdjustInfo(VIDEOITEMS.VIDEO_ITEM_BRIGHTNESS, commitFlag, current, firstTime);
                     if (iResult != 0)
                         LogMessages.LogError("RT_MMVideo::SetColorSettingsToDriver return= " + iResult);
                     return (iResult == 0);
@@ -445,7 +442,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
             if (s.demoModeFeature.DemoModeState.Requested == false)
               s.demoModeFeature.DemoModeState.Requested = true;
 
-            s.demoModeFeature.DemoModeMode.Requested = (int)DEMOMODE_MODE.DEMO_ENHANCEDVIDEOOFF;
+            s.demoModeFeature.DemoModeMode.Requested = (int)VIDEO_DEMOMODE.DEMO_MODE_ENHANCED_FEATURES_DISABLED;
             this.Put(s);
             ((IComponent)IRTComponent).Apply();           
           }
@@ -460,7 +457,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
              if (s.demoModeFeature.DemoModeState.Requested == false)
                s.demoModeFeature.DemoModeState.Requested = true;
 
-             s.demoModeFeature.DemoModeMode.Requested = (int)DEMOMODE_MODE.DEMO_ENHANCEDVIDEOON;
+             s.demoModeFeature.DemoModeMode.Requested = (int)VIDEO_DEMOMODE.DEMO_MODE_ENHANCED_FEATURES_ENABLED;
               this.Put(s);
               ((IComponent)IRTComponent).Apply();  
            }                                     
@@ -498,13 +495,13 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
                   s.demoModeFeature.DemoModeState.Requested = true;
                   // Split video is used as the normal demo mode only when it is both supported and
                   // available; otherwise enhanced video on is chosen.
-                  if (((int)s.demoModeFeature.DemoModeSupported_Set.Current & (int)DEMOMODE_MODE.DEMO_SPLITVIDEO) == (int)DEMOMODE_MODE.DEMO_SPLITVIDEO && ((int)s.demoModeFeature.DemoModeAvailable_Set.Current & (int)DEMOMODE_MODE.DEMO_SPLITVIDEO) == (int)DEMOMODE_MODE.DEMO_SPLITVIDEO)
+                  if (((int)s.demoModeFeature.DemoModeSupported_Set.Current & (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN) == (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN && ((int)s.demoModeFeature.DemoModeAvailable_Set.Current & (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN) == (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN)
                   {
-                      s.demoModeFeature.DemoModeMode.Requested = (int)DEMOMODE_MODE.DEMO_NORMALMODE;
+                      s.demoModeFeature.DemoModeMode.Requested = (int)VIDEO_DEMOMODE.DEMO_MODE_SPLIT_VIDEOPREVIEW;
                   }
                   else
                   {
-                      s.demoModeFeature.DemoModeMode.Requested = (int)DEMOMODE_MODE.DEMO_ENHANCEDVIDEOON;
+                      s.demoModeFeature.DemoModeMode.Requested = (int)VIDEO_DEMOMODE.DEMO_MODE_ENHANCED_FEATURES_ENABLED;
                   }
                   this.Put(s);
                   ((IComponent)IRTComponent).Apply();              

@@ -8,10 +8,7 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared;
 using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.Welcome.Graphics.Shared;
 
 using VELVIVEX.LOG.Foundation;
 

@@ -5,7 +5,6 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
     using VELVIVEX.CLI.Component.Runtime.Shared.Private;
     using VELVIVEX.CLI.Foundation;
     using VELVIVEX.DEM.Graphics;
-    using VELVIVEX.LOG.Foundation.Implementation;
     using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 
     internal sealed partial class RT_MMVideo : RT_GraphicsAspect, IMMVideo
@@ -24,7 +23,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
             Usability mainSetUsability = this.mmVideoSettings.mainSetFeature.Usability;
             // Main set and basic colour are skipped when no privilege level may access them. The
             // detail features below are skipped instead when their usability is visible to nobody.
-            if (mainSetUsability.Accessible != Privilege.NOBODY)
+            if (mainSetUsability.Accessible != Privilege.Nobody)
             {
                 if (!this.mmVideoSettings.mainSetFeature.mainSet.AtDefault())
                 {
@@ -37,7 +36,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 
             // Basic Vidoe Color
             Usability OverlayUsability = this.mmVideoSettings.overlayFeature.Usability;
-            if (OverlayUsability.Accessible != Privilege.NOBODY)
+            if (OverlayUsability.Accessible != Privilege.Nobody)
             {
                 if (!this.mmVideoSettings.overlayFeature.brightness.AtDefault())
                 {
@@ -389,8 +388,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
                 // Fixed ranges: brightness and hue use the Bmin/Bmax and Hmin/Hmax fields, and
                 // contrast and saturation run 0.0 to 2.0 in 0.01 steps with 1.0 as neutral. For
                 // example 2.0 / 0.01 gives 200 steps.
-                this.Brightness_MinValue.SetValue(this.Bmin);
-                this.Brightness_MaxValue.SetValue(this.Bmax);
+                this.Brightness_MinValue.SetValue(Bmin);
+                this.Brightness_MaxValue.SetValue(Bmax);
                 this.Brightness_Step.SetValue(1.0F);
                 this.Brightness_Adjustable.SetValue(true);
                 this.Brightness_Current.SetValue(0.0F);
@@ -401,8 +400,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
                 this.Contrast_Adjustable.SetValue(true);
                 this.Contrast_Current.SetValue(1.0F);
                 this.Contrast_Default.SetValue(1.0F);
-                this.Hue_MinValue.SetValue(this.Hmin);
-                this.Hue_MaxValue.SetValue(this.Hmax);
+                this.Hue_MinValue.SetValue(Hmin);
+                this.Hue_MaxValue.SetValue(Hmax);
                 this.Hue_Step.SetValue(0.5F);
                 this.Hue_Adjustable.SetValue(true);
                 this.Hue_Current.SetValue(0.0F);

@@ -1,16 +1,13 @@
 using System;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Helper;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared;
 using System.Runtime.CompilerServices;
 using VELVIVEX.DEM.Graphics;
 using IMMPlayback = VELVIVEX.DEM.Graphics.IDEMMMPlayback_0601;
 using SMMFeatureDataStruct = VELVIVEX.DEM.Graphics.MMFeatureDataStruct_0601;
-using VELVIVEX.CLI.Foundation.Logs;
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 {

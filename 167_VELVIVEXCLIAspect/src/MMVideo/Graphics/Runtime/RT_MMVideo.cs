@@ -11,7 +11,6 @@ using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Implementation;
 using VELVIVEX.NEWAEM.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
@@ -24,216 +23,214 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 	{
 		#region security variables
 		/// <summary>
-		/// Usability of the whole aspect, kept in a Secured holder like the other settings. The
-		/// string given to each holder is its key name, so renaming one changes the key it is
-		/// stored under.
+		/// Usability of the whole aspect, kept in a Secured holder like the other settings.
 		/// </summary>
-		readonly Secured<Usability, Value_Usability> aspectUsability = new Secured<Usability, Value_Usability>("aspectUsability");
+		readonly Secured<Usability, Value_Usability> aspectUsability = new Secured<Usability, Value_Usability>();
 
 #region Name of conventioned setting items
-		readonly Secured<int, Value_int> MainSet_Current = new Secured<int, Value_int>("MainSet_Current");
-		readonly Secured<int, Value_int> MainSet_Default = new Secured<int, Value_int>("MainSet_Default");
-		readonly Secured<Usability, Value_Usability> mainSetUsability = new Secured<Usability, Value_Usability>("mainSetUsability");
+		readonly Secured<int, Value_int> MainSet_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> MainSet_Default = new Secured<int, Value_int>();
+		readonly Secured<Usability, Value_Usability> mainSetUsability = new Secured<Usability, Value_Usability>();
 #endregion 
 
 		#region Setting item with discrete values [Begin]
-		readonly Secured<float, Value_float> Brightness_Current = new Secured<float, Value_float>("Brightness_Current");
-		readonly Secured<float, Value_float> Brightness_Default = new Secured<float, Value_float>("Brightness_Default");
-		readonly Secured<float, Value_float> Brightness_MinValue = new Secured<float, Value_float>("Brightness_MinValue");
-		readonly Secured<float, Value_float> Brightness_MaxValue = new Secured<float, Value_float>("Brightness_MaxValue");
-		readonly Secured<float, Value_float> Brightness_Step = new Secured<float, Value_float>("Brightness_Step");
-		readonly Secured<bool, Value_bool> Brightness_Adjustable = new Secured<bool, Value_bool>("Brightness_Adjustable");
+		readonly Secured<float, Value_float> Brightness_Current = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Brightness_Default = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Brightness_MinValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Brightness_MaxValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Brightness_Step = new Secured<float, Value_float>();
+		readonly Secured<bool, Value_bool> Brightness_Adjustable = new Secured<bool, Value_bool>();
 
-		readonly Secured<float, Value_float> Contrast_Current = new Secured<float, Value_float>("Contrast_Current");
-		readonly Secured<float, Value_float> Contrast_Default = new Secured<float, Value_float>("Contrast_Default");
-		readonly Secured<float, Value_float> Contrast_MinValue = new Secured<float, Value_float>("Contrast_MinValue");
-		readonly Secured<float, Value_float> Contrast_MaxValue = new Secured<float, Value_float>("Contrast_MaxValue");
-		readonly Secured<float, Value_float> Contrast_Step = new Secured<float, Value_float>("Contrast_Step");
-		readonly Secured<bool, Value_bool> Contrast_Adjustable = new Secured<bool, Value_bool>("Contrast_Adjustable");
+		readonly Secured<float, Value_float> Contrast_Current = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Contrast_Default = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Contrast_MinValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Contrast_MaxValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Contrast_Step = new Secured<float, Value_float>();
+		readonly Secured<bool, Value_bool> Contrast_Adjustable = new Secured<bool, Value_bool>();
 
-		readonly Secured<float, Value_float> Saturation_Current = new Secured<float, Value_float>("Saturation_Current");
-		readonly Secured<float, Value_float> Saturation_Default = new Secured<float, Value_float>("Saturation_Default");
-		readonly Secured<float, Value_float> Saturation_MinValue = new Secured<float, Value_float>("Saturation_MinValue");
-		readonly Secured<float, Value_float> Saturation_MaxValue = new Secured<float, Value_float>("Saturation_MaxValue");
-		readonly Secured<float, Value_float> Saturation_Step = new Secured<float, Value_float>("Saturation_Step");
-		readonly Secured<bool, Value_bool> Saturation_Adjustable = new Secured<bool, Value_bool>("Saturation_Adjustable");
-		readonly Secured<float, Value_float> Hue_Current = new Secured<float, Value_float>("Hue_Current");
-		readonly Secured<float, Value_float> Hue_Default = new Secured<float, Value_float>("Hue_Default");
-		readonly Secured<float, Value_float> Hue_MinValue = new Secured<float, Value_float>("Hue_MinValue");
-		readonly Secured<float, Value_float> Hue_MaxValue = new Secured<float, Value_float>("Hue_MaxValue");
-		readonly Secured<float, Value_float> Hue_Step = new Secured<float, Value_float>("Hue_Step");
-		readonly Secured<bool, Value_bool> Hue_Adjustable = new Secured<bool, Value_bool>("Hue_Adjustable");
+		readonly Secured<float, Value_float> Saturation_Current = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Saturation_Default = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Saturation_MinValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Saturation_MaxValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Saturation_Step = new Secured<float, Value_float>();
+		readonly Secured<bool, Value_bool> Saturation_Adjustable = new Secured<bool, Value_bool>();
+		readonly Secured<float, Value_float> Hue_Current = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Hue_Default = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Hue_MinValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Hue_MaxValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> Hue_Step = new Secured<float, Value_float>();
+		readonly Secured<bool, Value_bool> Hue_Adjustable = new Secured<bool, Value_bool>();
 		// In Advanced Section
-		readonly Secured<bool, Value_bool> AppDecide_Current = new Secured<bool, Value_bool>("AppDecideColor_Current");
-		readonly Secured<bool, Value_bool> AppDecide_Default = new Secured<bool, Value_bool>("AppDecideColor_Default");
-		readonly Secured<Usability, Value_Usability> overlayUsability = new Secured<Usability, Value_Usability>("overlayUsability");
+		readonly Secured<bool, Value_bool> AppDecide_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> AppDecide_Default = new Secured<bool, Value_bool>();
+		readonly Secured<Usability, Value_Usability> overlayUsability = new Secured<Usability, Value_Usability>();
 
 #region Display Manager [Begin]
-		readonly Secured<OverlayDisplay, Value_OverlayDisplay> DisplayMngrMode_Current = new Secured<OverlayDisplay, Value_OverlayDisplay>("DisplayMngrMode_Current");
-		readonly Secured<int, Value_int> DisplayMode_Current = new Secured<int, Value_int>("DisplayMode_Current");
-		readonly Secured<int, Value_int> DisplayMode_Default = new Secured<int, Value_int>("DisplayMode_Default");
+		readonly Secured<OverlayDisplay, Value_OverlayDisplay> DisplayMngrMode_Current = new Secured<OverlayDisplay, Value_OverlayDisplay>();
+		readonly Secured<int, Value_int> DisplayMode_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DisplayMode_Default = new Secured<int, Value_int>();
 #endregion Display Manager [End]
 
 #region Theater mode [Begin]
-		readonly Secured<int, Value_int> TheaterSettings_Current = new Secured<int, Value_int>("TheaterSettings_Current");
-		readonly Secured<int, Value_int> TheaterSettings_Default = new Secured<int, Value_int>("TheaterSettings_Default");
-		readonly Secured<Usability, Value_Usability> theaterUsability = new Secured<Usability, Value_Usability>("theaterUsability");
+		readonly Secured<int, Value_int> TheaterSettings_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> TheaterSettings_Default = new Secured<int, Value_int>();
+		readonly Secured<Usability, Value_Usability> theaterUsability = new Secured<Usability, Value_Usability>();
 #endregion Theater mode [End]
 
 #region Deinterlacing [Begin]		
-		readonly Secured<int, Value_int> Deinterlacing_Current = new Secured<int, Value_int>("Deinterlacing_Current");
-		readonly Secured<int, Value_int> Deinterlacing_Default = new Secured<int, Value_int>("Deinterlacing_Default");
-		readonly Secured<bool, Value_bool> EnableDeinterlacing_Current = new Secured<bool, Value_bool>("EnableDeinterlacing_Current");
-		readonly Secured<bool, Value_bool> EnableDeinterlacing_Default = new Secured<bool, Value_bool>("EnableDeinterlacing_Default");
-		readonly Secured<VIDEOCAPS_DEINTERLACE, Value_DeinterlaceCaps> DeinterlaceCaps_Current = new Secured<VIDEOCAPS_DEINTERLACE, Value_DeinterlaceCaps>("DeinterlaceCaps_Current");
-		readonly Secured<Usability, Value_Usability> deinterlacingUsability = new Secured<Usability, Value_Usability>("deinterlacingUsability");
+		readonly Secured<int, Value_int> Deinterlacing_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> Deinterlacing_Default = new Secured<int, Value_int>();
+		readonly Secured<bool, Value_bool> EnableDeinterlacing_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableDeinterlacing_Default = new Secured<bool, Value_bool>();
+		readonly Secured<VIDEOCAPS_DEINTERLACE, Value_DeinterlaceCaps> DeinterlaceCaps_Current = new Secured<VIDEOCAPS_DEINTERLACE, Value_DeinterlaceCaps>();
+		readonly Secured<Usability, Value_Usability> deinterlacingUsability = new Secured<Usability, Value_Usability>();
 #endregion Deinterlacing [End]
 
 #region Video acceleration & playback
-		readonly Secured<bool, Value_bool> VideoAcceleration_Current = new Secured<bool, Value_bool>("VideoAcceleration_Current");
-		readonly Secured<bool, Value_bool> VideoAcceleration_Default = new Secured<bool, Value_bool>("VideoAcceleration_Default");
-		readonly Secured<Usability, Value_Usability> accelerationUsability = new Secured<Usability, Value_Usability>("accelerationUsability");		
+		readonly Secured<bool, Value_bool> VideoAcceleration_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> VideoAcceleration_Default = new Secured<bool, Value_bool>();
+		readonly Secured<Usability, Value_Usability> accelerationUsability = new Secured<Usability, Value_Usability>();		
 		
-		readonly Secured<bool, Value_bool> VideoPlayback_Current = new Secured<bool, Value_bool>("VideoPlayback_Current");
-		readonly Secured<bool, Value_bool> VideoPlayback_Default = new Secured<bool, Value_bool>("VideoPlayback_Default");
-		readonly Secured<Usability, Value_Usability> VideoPlaybackUsability = new Secured<Usability, Value_Usability>("VideoPlaybackUsability");
+		readonly Secured<bool, Value_bool> VideoPlayback_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> VideoPlayback_Default = new Secured<bool, Value_bool>();
+		readonly Secured<Usability, Value_Usability> VideoPlaybackUsability = new Secured<Usability, Value_Usability>();
 #endregion
 
 #region Pull Down (External table) [Begin]
-		readonly Secured<bool, Value_bool> PullDown_Current = new Secured<bool, Value_bool>("PullDown_Current");
-		readonly Secured<bool, Value_bool> PullDown_Default = new Secured<bool, Value_bool>("PullDown_Default");
-		readonly Secured<Usability, Value_Usability> pullDownUsability = new Secured<Usability, Value_Usability>("pullDownUsability");
+		readonly Secured<bool, Value_bool> PullDown_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> PullDown_Default = new Secured<bool, Value_bool>();
+		readonly Secured<Usability, Value_Usability> pullDownUsability = new Secured<Usability, Value_Usability>();
 #endregion Pull Down (External table) [End]
 
 #region Advanced
 #region Dynamic contrast [Begin]
-		readonly Secured<bool, Value_bool> DynamicContrast_Current = new Secured<bool, Value_bool>("DynamicContrast_Current");
-		readonly Secured<bool, Value_bool> DynamicContrast_Default = new Secured<bool, Value_bool>("DynamicContrast_Default");
-		readonly Secured<Usability, Value_Usability> dynamicContrastUsability = new Secured<Usability, Value_Usability>("dynamicContrastUsability");
+		readonly Secured<bool, Value_bool> DynamicContrast_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> DynamicContrast_Default = new Secured<bool, Value_bool>();
+		readonly Secured<Usability, Value_Usability> dynamicContrastUsability = new Secured<Usability, Value_Usability>();
 #endregion Dynamic contrast [End]
 
 #region Image Quality
 #region Flesh Tone [Begin]
-		readonly Secured<Usability, Value_Usability> FleshToneUsability = new Secured<Usability, Value_Usability>("FleshToneUsability");
-		readonly Secured<bool, Value_bool> EnableFleshTone_Current = new Secured<bool, Value_bool>("EnableFleshTone_Current");
-		readonly Secured<bool, Value_bool> EnableFleshTone_Default = new Secured<bool, Value_bool>("EnableFleshTone_Default");
+		readonly Secured<Usability, Value_Usability> FleshToneUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableFleshTone_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableFleshTone_Default = new Secured<bool, Value_bool>();
 
-		readonly Secured<int, Value_int> FleshTone_Current = new Secured<int, Value_int>("FleshTone_Current");
-		readonly Secured<int, Value_int> FleshTone_Default = new Secured<int, Value_int>("FleshTone_Default");
-		readonly Secured<int, Value_int> FleshTone_MinValue = new Secured<int, Value_int>("FleshTone_MinValue");
-		readonly Secured<int, Value_int> FleshTone_MaxValue = new Secured<int, Value_int>("FleshTone_MaxValue");
-		readonly Secured<int, Value_int> FleshTone_Step = new Secured<int, Value_int>("FleshTone_Step");
+		readonly Secured<int, Value_int> FleshTone_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> FleshTone_Default = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> FleshTone_MinValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> FleshTone_MaxValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> FleshTone_Step = new Secured<int, Value_int>();
 #endregion Flesh Tone [End]
 
 #region Vibrance [Begin]
-		readonly Secured<Usability, Value_Usability> VibranceUsability = new Secured<Usability, Value_Usability>("VibranceUsability");
-		readonly Secured<bool, Value_bool> EnableVibrance_Current = new Secured<bool, Value_bool>("EnableVibrance_Current");
-		readonly Secured<bool, Value_bool> EnableVibrance_Default = new Secured<bool, Value_bool>("EnableVibrance_Default");
+		readonly Secured<Usability, Value_Usability> VibranceUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableVibrance_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableVibrance_Default = new Secured<bool, Value_bool>();
 
-		readonly Secured<int, Value_int> Vibrance_Current = new Secured<int, Value_int>("Vibrance_Current");
-		readonly Secured<int, Value_int> Vibrance_Default = new Secured<int, Value_int>("Vibrance_Default");
-		readonly Secured<int, Value_int> Vibrance_MinValue = new Secured<int, Value_int>("Vibrance_MinValue");
-		readonly Secured<int, Value_int> Vibrance_MaxValue = new Secured<int, Value_int>("Vibrance_MaxValue");
-		readonly Secured<int, Value_int> Vibrance_Step = new Secured<int, Value_int>("Vibrance_Step");
+		readonly Secured<int, Value_int> Vibrance_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> Vibrance_Default = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> Vibrance_MinValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> Vibrance_MaxValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> Vibrance_Step = new Secured<int, Value_int>();
 #endregion Vibrance [End]
 
 #region Static gamma [Begin]
-		readonly Secured<Usability, Value_Usability> StaticGammaUsability = new Secured<Usability, Value_Usability>("StaticGammaUsability");
-		readonly Secured<bool, Value_bool> EnableStaticGamma_Current = new Secured<bool, Value_bool>("EnableStaticGamma_Current");
-		readonly Secured<bool, Value_bool> EnableStaticGamma_Default = new Secured<bool, Value_bool>("EnableStaticGamma_Default");
-		readonly Secured<bool, Value_bool> IsGammaOrStaticGamma = new Secured<bool, Value_bool>("IsGammaOrStaticGamma");
+		readonly Secured<Usability, Value_Usability> StaticGammaUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableStaticGamma_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableStaticGamma_Default = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> IsGammaOrStaticGamma = new Secured<bool, Value_bool>();
 
-		readonly Secured<float, Value_float> StaticGamma_Current = new Secured<float, Value_float>("StaticGamma_Current");
-		readonly Secured<float, Value_float> StaticGamma_Default = new Secured<float, Value_float>("StaticGamma_Default");
-		readonly Secured<float, Value_float> StaticGamma_MinValue = new Secured<float, Value_float>("StaticGamma_MinValue");
-		readonly Secured<float, Value_float> StaticGamma_MaxValue = new Secured<float, Value_float>("StaticGamma_MaxValue");
-		readonly Secured<float, Value_float> StaticGamma_Step = new Secured<float, Value_float>("StaticGamma_Step");
+		readonly Secured<float, Value_float> StaticGamma_Current = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> StaticGamma_Default = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> StaticGamma_MinValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> StaticGamma_MaxValue = new Secured<float, Value_float>();
+		readonly Secured<float, Value_float> StaticGamma_Step = new Secured<float, Value_float>();
 #endregion Static gamma [End]
 #endregion	Image Quality
 
 #region Dynamic range [Begin]
-		readonly Secured<Usability, Value_Usability> DynamicRangeUsability = new Secured<Usability, Value_Usability>("DynamicRangeUsability");
-		readonly Secured<bool, Value_bool> EnableDynamicRange_Current = new Secured<bool, Value_bool>("EnableDynamicRange_Current");
-		readonly Secured<bool, Value_bool> EnableDynamicRange_Default = new Secured<bool, Value_bool>("EnableDynamicRange_Default");
+		readonly Secured<Usability, Value_Usability> DynamicRangeUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableDynamicRange_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableDynamicRange_Default = new Secured<bool, Value_bool>();
 
-		readonly Secured<int, Value_int> DynamicRange_Current = new Secured<int, Value_int>("DynamicRange_Current");
-		readonly Secured<int, Value_int> DynamicRange_Default = new Secured<int, Value_int>("DynamicRange_Default");
+		readonly Secured<int, Value_int> DynamicRange_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DynamicRange_Default = new Secured<int, Value_int>();
 #endregion Dynamic range [End]
 
 #region Display Demo Mode [Begin]
-		readonly Secured<Usability, Value_Usability> DemoModeUsability = new Secured<Usability, Value_Usability>("DemoModeUsability");
-		readonly Secured<bool, Value_bool> EnableDemoMode_Current = new Secured<bool, Value_bool>("EnableDemoMode_Current");
-		readonly Secured<bool, Value_bool> EnableDemoMode_Default = new Secured<bool, Value_bool>("EnableDemoMode_Default");
+		readonly Secured<Usability, Value_Usability> DemoModeUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableDemoMode_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableDemoMode_Default = new Secured<bool, Value_bool>();
 
-		readonly Secured<int, Value_int> DemoMode_Current = new Secured<int, Value_int>("DemoMode_Current");
-		readonly Secured<int, Value_int> DemoMode_Default = new Secured<int, Value_int>("DemoMode_Default");
+		readonly Secured<int, Value_int> DemoMode_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DemoMode_Default = new Secured<int, Value_int>();
 
 		readonly Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps> DemoModeSCaps_Current
-			= new Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps>("DemoModeSCaps_Current");
+			= new Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps>();
 
 		readonly Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps> DemoModeACaps_Current
-			= new Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps>("DemoModeACaps_Current");
+			= new Secured<VIDEOCAPS_GENERIC, Value_DemoModeCaps>();
 
 #region De-interlacing edge [Begin]
-		readonly Secured<Usability, Value_Usability> DIEdgeUsability = new Secured<Usability, Value_Usability>("DIEdgeUsability");
-		readonly Secured<bool, Value_bool> EnableDIEdge_Current = new Secured<bool, Value_bool>("EnableDIEdge_Current");
-		readonly Secured<bool, Value_bool> EnableDIEdge_Default = new Secured<bool, Value_bool>("EnableDIEdge_Default");
+		readonly Secured<Usability, Value_Usability> DIEdgeUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableDIEdge_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableDIEdge_Default = new Secured<bool, Value_bool>();
 
-		readonly Secured<int, Value_int> DIEdge_Current = new Secured<int, Value_int>("DIEdge_Current");
-		readonly Secured<int, Value_int> DIEdge_Default = new Secured<int, Value_int>("DIEdge_Default");
-		readonly Secured<int, Value_int> DIEdge_MinValue = new Secured<int, Value_int>("DIEdge_MinValue");
-		readonly Secured<int, Value_int> DIEdge_MaxValue = new Secured<int, Value_int>("DIEdge_MaxValue");
-		readonly Secured<int, Value_int> DIEdge_Step = new Secured<int, Value_int>("DIEdge_Step");
+		readonly Secured<int, Value_int> DIEdge_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIEdge_Default = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIEdge_MinValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIEdge_MaxValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIEdge_Step = new Secured<int, Value_int>();
 #endregion De-interlacing edge [End]
 
 #region De-interlacing denoise [Begin]
-		readonly Secured<Usability, Value_Usability> DIDenoiseUsability = new Secured<Usability, Value_Usability>("DIDenoiseUsability");
-		readonly Secured<bool, Value_bool> EnableDIDenoise_Current = new Secured<bool, Value_bool>("EnableDIDenoise_Current");
-		readonly Secured<bool, Value_bool> EnableDIDenoise_Default = new Secured<bool, Value_bool>("EnableDIDenoise_Default");
+		readonly Secured<Usability, Value_Usability> DIDenoiseUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableDIDenoise_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableDIDenoise_Default = new Secured<bool, Value_bool>();
 
-		readonly Secured<int, Value_int> DIDenoise_Current = new Secured<int, Value_int>("DIDenoise_Current");
-		readonly Secured<int, Value_int> DIDenoise_Default = new Secured<int, Value_int>("DIDenoise_Default");
-		readonly Secured<int, Value_int> DIDenoise_MinValue = new Secured<int, Value_int>("DIDenoise_MinValue");
-		readonly Secured<int, Value_int> DIDenoise_MaxValue = new Secured<int, Value_int>("DIDenoise_MaxValue");
-		readonly Secured<int, Value_int> DIDenoise_Step = new Secured<int, Value_int>("DIDenoise_Step");
+		readonly Secured<int, Value_int> DIDenoise_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIDenoise_Default = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIDenoise_MinValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIDenoise_MaxValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIDenoise_Step = new Secured<int, Value_int>();
 #endregion De-interlacing denoise [End]
 
 #region De-interlacing mosquito noise removal [Begin]
-		readonly Secured<Usability, Value_Usability> DIMosquitoNoiseRemovalUsability = new Secured<Usability, Value_Usability>("DIMosquitoNoiseRemovalUsability");
-		readonly Secured<bool, Value_bool> EnableDIMosquitoNoiseRemoval_Current = new Secured<bool, Value_bool>("EnableDIMosquitoNoiseRemoval_Current");
-		readonly Secured<bool, Value_bool> EnableDIMosquitoNoiseRemoval_Default = new Secured<bool, Value_bool>("EnableDIMosquitoNoiseRemoval_Default");
+		readonly Secured<Usability, Value_Usability> DIMosquitoNoiseRemovalUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableDIMosquitoNoiseRemoval_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableDIMosquitoNoiseRemoval_Default = new Secured<bool, Value_bool>();
 
-		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_Current = new Secured<int, Value_int>("DIMosquitoNoiseRemoval_Current");
-		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_Default = new Secured<int, Value_int>("DIMosquitoNoiseRemoval_Default");
-		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_MinValue = new Secured<int, Value_int>("DIMosquitoNoiseRemoval_MinValue");
-		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_MaxValue = new Secured<int, Value_int>("DIMosquitoNoiseRemoval_MaxValue");
-		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_Step = new Secured<int, Value_int>("DIMosquitoNoiseRemoval_Step");
+		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_Default = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_MinValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_MaxValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIMosquitoNoiseRemoval_Step = new Secured<int, Value_int>();
 #endregion De-interlacing mosquito noise removal [End]
 
 #region De-interlacing blocking [Begin]
-		readonly Secured<Usability, Value_Usability> DIDeblockingUsability = new Secured<Usability, Value_Usability>("DIDeblockingUsability");
-		readonly Secured<bool, Value_bool> EnableDIDeblocking_Current = new Secured<bool, Value_bool>("EnableDIDeblocking_Current");
-		readonly Secured<bool, Value_bool> EnableDIDeblocking_Default = new Secured<bool, Value_bool>("EnableDIDeblocking_Default");
+		readonly Secured<Usability, Value_Usability> DIDeblockingUsability = new Secured<Usability, Value_Usability>();
+		readonly Secured<bool, Value_bool> EnableDIDeblocking_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> EnableDIDeblocking_Default = new Secured<bool, Value_bool>();
 
-		readonly Secured<int, Value_int> DIDeblocking_Current = new Secured<int, Value_int>("DIDeblocking_Current");
-		readonly Secured<int, Value_int> DIDeblocking_Default = new Secured<int, Value_int>("DIDeblocking_Default");
-		readonly Secured<int, Value_int> DIDeblocking_MinValue = new Secured<int, Value_int>("DIDeblocking_MinValue");
-		readonly Secured<int, Value_int> DIDeblocking_MaxValue = new Secured<int, Value_int>("DIDeblocking_MaxValue");
-		readonly Secured<int, Value_int> DIDeblocking_Step = new Secured<int, Value_int>("DIDeblocking_Step");
+		readonly Secured<int, Value_int> DIDeblocking_Current = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIDeblocking_Default = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIDeblocking_MinValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIDeblocking_MaxValue = new Secured<int, Value_int>();
+		readonly Secured<int, Value_int> DIDeblocking_Step = new Secured<int, Value_int>();
 #endregion De-interlacing blocking [End]
 #endregion 
 
 #region Video Quality
 #region Blue stretch [Begin]
-		readonly Secured<bool, Value_bool> BlueStretch_Current = new Secured<bool, Value_bool>("BlueStretch_Current");
-		readonly Secured<bool, Value_bool> BlueStretch_Default = new Secured<bool, Value_bool>("BlueStretch_Default");
-		readonly Secured<Usability, Value_Usability> blueStretchUsability = new Secured<Usability, Value_Usability>("blueStretchUsability");
+		readonly Secured<bool, Value_bool> BlueStretch_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> BlueStretch_Default = new Secured<bool, Value_bool>();
+		readonly Secured<Usability, Value_Usability> blueStretchUsability = new Secured<Usability, Value_Usability>();
 #endregion Blue stretch [End]
 
 #region Internet video [Begin]
-		readonly Secured<bool, Value_bool> InternetVideo_Current = new Secured<bool, Value_bool>("InternetVideo_Current");
-		readonly Secured<bool, Value_bool> InternetVideo_Default = new Secured<bool, Value_bool>("InternetVideo_Default");
-		readonly Secured<Usability, Value_Usability> InternetVideoUsability = new Secured<Usability, Value_Usability>("InternetVideoUsability");
+		readonly Secured<bool, Value_bool> InternetVideo_Current = new Secured<bool, Value_bool>();
+		readonly Secured<bool, Value_bool> InternetVideo_Default = new Secured<bool, Value_bool>();
+		readonly Secured<Usability, Value_Usability> InternetVideoUsability = new Secured<Usability, Value_Usability>();
 #endregion Internet video [End]
 #endregion
 
@@ -395,22 +392,22 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 		/// while theater mode, pull down, dynamic contrast, deinterlacing, static gamma, blue
 		/// stretch, playback and internet video start Available.
 		/// </summary>
-		Usability theaterUsabilityStatic = Usability.Available;
-		Usability pullDownUsabilityStatic = Usability.Available;
-		Usability dynamicContrastUsabilityStatic = Usability.Available;
-		Usability deinterlacingUsabilityStatic = Usability.Available;
-		Usability VibranceUsabilityStatic = Usability.Unavailable;
-		Usability StaticGammaUsabilityStatic = Usability.Available;
-		Usability DynamicRangeUsabilityStatic = Usability.Unavailable;
-		Usability DemoModeUsabilityStatic = Usability.Unavailable;
-		Usability FleshToneUsabilityStatic = Usability.Unavailable;
-		Usability DIEdgeUsabilityStatic = Usability.Unavailable;
-		Usability DIDenoiseUsabilityStatic = Usability.Unavailable;
-		Usability MosquitoNoiseRemovalUsabilityStatic = Usability.Unavailable;
-		Usability DeblockingUsabilityStatic = Usability.Unavailable;
-		Usability blueStretchUsabilityStatic = Usability.Available;
-		Usability VideoPlaybackUsabilityStatic = Usability.Available;
-		Usability InternetVideoUsabilityStatic = Usability.Available;
+		Usability theaterUsabilityStatic = new Usability(true);
+		Usability pullDownUsabilityStatic = new Usability(true);
+		Usability dynamicContrastUsabilityStatic = new Usability(true);
+		Usability deinterlacingUsabilityStatic = new Usability(true);
+		Usability VibranceUsabilityStatic = new Usability(false);
+		Usability StaticGammaUsabilityStatic = new Usability(true);
+		Usability DynamicRangeUsabilityStatic = new Usability(false);
+		Usability DemoModeUsabilityStatic = new Usability(false);
+		Usability FleshToneUsabilityStatic = new Usability(false);
+		Usability DIEdgeUsabilityStatic = new Usability(false);
+		Usability DIDenoiseUsabilityStatic = new Usability(false);
+		Usability MosquitoNoiseRemovalUsabilityStatic = new Usability(false);
+		Usability DeblockingUsabilityStatic = new Usability(false);
+		Usability blueStretchUsabilityStatic = new Usability(true);
+		Usability VideoPlaybackUsabilityStatic = new Usability(true);
+		Usability InternetVideoUsabilityStatic = new Usability(true);
 		#endregion
 
 		RTCaste rtCastes;
@@ -463,7 +460,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 			try {
 				// The PXDiscrete preview name is used only when the linked mode matches
 				// pxAAPlatform and the link method is DRS; every other case takes the normal name.
-				if (dGPUlinkedMode == pxAAPlatform && pxLinkMethods == PowerXpressLinkMethods.DRS) {
+				if (dGPUlinkedMode == pxAAPlatform && pxLinkMethods == PowerXpressLinkMethods.FixedGPU) {
 					loadDrvPreviewName = loadDrvPreviewNamePXDiscrete;
 				}
 				else {
