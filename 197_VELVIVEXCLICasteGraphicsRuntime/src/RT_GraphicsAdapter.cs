@@ -580,11 +580,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Whether the manifest offers the aspect to the caste.
+        /// Whether the manifest offers the aspect to the caste; a name the driver lists as no aspect (a feature
+        /// of an aspect) comes with its aspect.
         /// </summary>
         public bool Available(string aspectName)
         {
-            return RT_GraphicsCaste.IsManifestAspect(aspectName);
+            return RT_GraphicsCaste.IsManifestAspect(aspectName) || !DEMAspectList.Exists(a => a.IsAspectInDEMList(aspectName));
         }
 
         public bool Available(string aspectName, ShellType shellType)

@@ -453,7 +453,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Whether the manifest gives the caste an aspect of this name.
+        /// Whether the manifest gives the caste an aspect of this name (its entry there is RT_ and the name).
         /// </summary>
         internal bool IsManifestAspect(string aspectName)
         {
@@ -463,7 +463,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 XCasteBase caste = castes.Get(i);
                 if (caste != null && caste.RefCaste == this)
                 {
-                    return caste.Aspects != null && caste.Aspects.Find(aspectName) != null;
+                    return caste.Aspects != null && (caste.Aspects.Find(aspectName) != null || caste.Aspects.Find("RT_" + aspectName) != null);
                 }
             }
             return false;

@@ -1,7 +1,8 @@
 // Stand-in for the video settings of ATIDEMOS.DLL: overlay colour, theater mode, video colour and quality
 // items, de-interlacing and video capabilities of the simulated adapter, kept in SimulatedDevice.Device.Settings.
 // The adapter has every video capability; its items are the 23 video items the program knows (0 brightness,
-// 1 contrast, 2 hue, 3 saturation, 4 gamma, then the quality items) and its five de-interlacing methods.
+// 1 contrast, 2 hue, 3 saturation, 4 gamma, in the video pages' ranges, then the quality items) and its five
+// de-interlacing methods.
 using System;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -84,7 +85,10 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
-        /// <summary>The colour items (0 to 4) have the overlay's ranges and are on by default; the quality items go from 0 to 100.</summary>
+        /// <summary>Video colour items in order: brightness, contrast, hue, saturation, gamma (minimum, maximum, step, default).</summary>
+        static readonly float[,] ColourRanges = { { -100, 100, 1, 0 }, { 0, 2, 0.01f, 1 }, { -30, 30, 0.5f, 0 }, { 0, 2, 0.01f, 1 }, { -1, 6, 1, 0 } };
+
+        /// <summary>The colour items (0 to 4) are on by default; the quality items go from 0 to 100.</summary>
         static MMVideoDataStruct InitialVideoItem(int item)
         {
             MMVideoDataStruct data = new MMVideoDataStruct();
@@ -93,9 +97,10 @@ namespace VELVIVEX.DEM.OS
             data.Step = 1;
             if (item < ColourItems)
             {
-                data.MinValue = OverlayRanges[item, 0];
-                data.MaxValue = OverlayRanges[item, 1];
-                data.DefaultValue = OverlayRanges[item, 2];
+                data.MinValue = ColourRanges[item, 0];
+                data.MaxValue = ColourRanges[item, 1];
+                data.Step = ColourRanges[item, 2];
+                data.DefaultValue = ColourRanges[item, 3];
                 data.Enable = EnabledByDefault | EnabledNow;
             }
             else

@@ -194,6 +194,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 					tmp.Supported = IGraphicsAdapter.Supported("MMVideo");
 					tmp.Accessible = IGraphicsAdapter.Accessible("MMVideo");
 					aspectUsability.SetValue(tmp);
+					aspectAvailable = GetAvailability("MMVideo");
 					// The event, the launch delegates and the driver-event registration exist only
 					// when the aspect is available. Code using them must expect null otherwise.
 					if (aspectAvailable)

@@ -305,7 +305,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 		/// </summary>
 		private bool systemLonghorn;
 		private bool isFirstTime;
-		private bool isSet2Driver;
+		private bool isSet2Driver = true;
 		/// <summary>
 		/// Reading Debug Settings
 		/// </summary>
@@ -325,7 +325,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 		private IDEMMMVideoSettings_1010 demVideoSettings1010;
 
 		private MMVideoDataStruct[] VideoData;
-		private MMVideoDataStruct[] videoDataItemOut;
+		private MMVideoDataStruct[] videoDataItemOut = new MMVideoDataStruct[1];
 		private bool appDecideVideoColor;
 		private MMDeIntLacingDataStruct deinterlacingData;
 		private VIDEOCAPS_DEINTERLACE deinterlaceCapsStatic;
@@ -416,7 +416,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 		/// Guards MMAppStarted. Every read and write of that flag in this region is done while
 		/// holding this lock.
 		/// </summary>
-		readonly object LockLoadMMApp;
+		readonly object LockLoadMMApp = new object();
 		readonly LoadMMAppRoutine loadMMAppRoutine;
 		readonly AsyncCallback loadMMAppCallback;
 		bool MMAppStarted;
