@@ -41,7 +41,9 @@ namespace VELVIVEX.CLI.Foundation
     /// <summary>
     /// you have to know not only what level of privilege you have, but also how deep you are in.
     /// </summary>
-    public enum Privilege { Everyone, AllExceptPRIRETIA, Nobody };
+    public enum Privilege { Everyone, AllExceptPRIRETIA, Nobody,
+        // The names the video pages use for no access.
+        Locked = Nobody, NoAccess = Nobody, Disabled = Nobody, Hidden = Nobody, None = Nobody, unavailable = Nobody };
     
     /// <summary>
     /// Who does the handling of persitence

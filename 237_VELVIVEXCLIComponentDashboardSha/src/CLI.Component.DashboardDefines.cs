@@ -65,7 +65,11 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
   { 
 
     Standard,
-    Advanced
+    Advanced,
+
+    // The names the video pages use: the standard view (features marked standard) and the advanced one.
+    OD_USER = Standard, DEFAULT = Standard, User = Standard, External_ = Standard, Any = Standard,
+    Admin = Advanced, PRIRETIA = Advanced, Internal_ = Advanced, PreSales = Advanced
 
   } // end of enum
 
