@@ -56,6 +56,7 @@ namespace VELVIVEX.Localization.Foundation.Private
         public static string VideoOtherSettingsKeyWord => S();
         public static string VideoOverlayKeyWord => S();
         public static string VideoPresetsKeyWord => S();
+        public static string VideoTransCodeKeyWord => S();
         public static string VQONDX11_CONTROL => S();
     }
 }

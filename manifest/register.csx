@@ -17,3 +17,10 @@ foreach (string file in Directory.GetFiles(folder, "*.xml"))
     }
     Console.WriteLine("Registered " + file);
 }
+
+// What the simulated card's video driver leaves at its install: its decoder converts a video file dropped on the
+// video converter with the graphics processor's help (TranscodeThreshold 65: on, on any number of cores).
+using (RegistryKey decoder = Registry.LocalMachine.CreateSubKey(@"software\LANLETRA\MFTVDecoder"))
+{
+    decoder.SetValue("TranscodeThreshold", 65);
+}

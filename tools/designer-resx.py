@@ -11,7 +11,7 @@ FILE.resx beside FILE.cs with one entry per key:
   Location/Size a plain column (buttons in a row below it) so every control shows, and
   $this.ClientSize / $this.Size big enough to hold it.
 --set KEY=VALUE replaces one value (same type), e.g. a text that must carry a code placeholder.
-ApplyResources(ctl, "name") reads are not handled; the script says so if it meets one.
+ApplyResources(this.ctl, "name") reads name.Text (for controls that show a text), name.Location and name.Size.
 """
 import os, re, sys
 from xml.sax.saxutils import escape, quoteattr
@@ -41,6 +41,7 @@ TRUE_BOOLS = {'Enabled', 'Visible', 'TabStop', 'ControlBox', 'MaximizeBox', 'Min
               'ShowInTaskbar', 'UseMnemonic', 'CausesValidation'}
 SIZES = {'Button': (75, 23), 'Label': (360, 48), 'LinkLabel': (360, 48)}
 MARGIN, GAP = 12, 6
+TEXT_KINDS = {'Label', 'LinkLabel', 'Button', 'CheckBox', 'RadioButton', 'GroupBox', 'Form', 'TabPage'}
 
 
 def method_body(text, cls):
@@ -74,11 +75,18 @@ def main(argv):
             args.append(a)
     path, cls = args[0], (args[1] if len(args) > 1 else None)
     cls, base, body = method_body(open(path, encoding='utf-8-sig').read(), cls)
-    if 'ApplyResources' in body:
-        print('warning: ApplyResources reads are not handled', file=sys.stderr)
-    kinds = {n: t.split('.')[-1] for n, t in re.findall(r'this\.(\w+)\s*=\s*new\s+([\w.]+)\s*\(', body)}
+    kinds = {n: t.split('.')[-1] for n, t in re.findall(r'(?:this\.)?\b(\w+)\s*=\s*new\s+([\w.]+)\s*\(', body)}
     kinds['$this'] = base
     reads = []  # (key, short cast type) in read order, each key once
+    applied = set()  # texts ApplyResources reads, whose value is the control's own name
+    # ApplyResources(this.ctl, "name") reads name.<Property> for any property: its text, place and size.
+    for ctl, bare, name in re.findall(r'ApplyResources\s*\(\s*(?:this\.(\w+)|this|(\w+))\s*,\s*"([^"]+)"', body):
+        kinds.setdefault(name, kinds.get(ctl or bare or '$this', ''))
+        if kinds[name] in TEXT_KINDS:
+            reads.append((name + '.Text', 'string'))
+            applied.add(name + '.Text')
+        if name != '$this':
+            reads += [(name + '.Location', 'Point'), (name + '.Size', 'Size')]
     for cast, how, key in re.findall(
             r'(?:\(\s*\(\s*([\w.]+)\s*\)\s*\(\s*)?\w+\s*\.\s*(GetObject|GetString)\s*\(\s*"([^"]+)"', body):
         if key not in [k for k, _ in reads]:
@@ -110,7 +118,7 @@ def main(argv):
         kind = kinds.get(ctl, '')
         rtype = TYPES.get(cast)
         if cast in ('string', 'String'):
-            value = '' if prop.startswith('Accessible') else key
+            value = '' if prop.startswith('Accessible') else ctl if key in applied else key
         elif cast in NULL_TYPES:
             rtype, value = NULLREF, None
         elif cast in ('bool', 'Boolean'):

@@ -184,7 +184,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Runtime
 
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            CheckType ct = CheckType.Continue;
+            CheckType ct = CheckType.CheckType_Unknown;
 
             if (null == adapter)
             {
@@ -208,7 +208,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Runtime
                 return ct;
             }
 
-            bool nullDriver = BaseRuntime.CheckForNullDriver(adapter, STransCode.AspectName);
+            bool nullDriver = CheckForNullDriver(adapter, STransCode.AspectName);
 
             bool newRT = false;
             // An instance is created for a null driver, for any non-empty aspect filter, or when
@@ -236,7 +236,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Runtime
                                     "Expecting " + nFeatures + " features, but got " + foundFeatures + " instead");
                 }
 
-                ct = CheckType.ValidatedAndListed;
+                ct = CheckType.CheckType_Success;
                 // Only the owning instance reads the registry and then clears its change flags, so
                 // the initial read is not reported as a user change.
                 if (!cousinAspect)

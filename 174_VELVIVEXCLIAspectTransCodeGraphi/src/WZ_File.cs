@@ -7,8 +7,7 @@ using System.Security.AccessControl ;
 using System.Windows.Forms ;
 
 using VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared ;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI ;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZEngine ;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI ;
 using VELVIVEX.ResourceManagement.Foundation.Private ;
 using VELVIVEX.LOG.Foundation ;
 
@@ -147,7 +146,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
         /// <summary>
         /// Returns true when the folder's ACL does not block inherited rules; write access itself
         /// is not tested. A protected folder shows a message box. An empty path returns false
-        /// without one. Any exception, such as for a missing folder, is logged and returns false.
+        /// without one. A system that keeps no folder access rules blocks nothing; any other exception,
+        /// such as for a missing folder, is logged and returns false.
         /// </summary>
         private bool IsOutputDriectoryWritable(string strOutputFolder)
         {
@@ -172,6 +172,11 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
                 {
                     bRetVal = true;
                 }
+            }
+            catch(PlatformNotSupportedException)
+            {
+                // The system keeps no access rules on folders (Mono), so none blocks this one.
+                bRetVal = true;
             }
             catch(Exception ex)
             {

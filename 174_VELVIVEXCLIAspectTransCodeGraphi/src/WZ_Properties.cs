@@ -7,8 +7,7 @@ using System.Windows.Forms ;
 
 
 using VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared ;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI ;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZEngine ;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI ;
 using VELVIVEX.ResourceManagement.Foundation.Private ;
 using VELVIVEX.LOG.Foundation ;
 

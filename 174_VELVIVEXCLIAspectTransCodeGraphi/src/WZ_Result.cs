@@ -11,6 +11,7 @@ using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 using VELVIVEX.PCKGHLP.Foundation.Private;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 
 namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
@@ -85,7 +86,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
 		private void btnOpenFolder_Click(object sender, System.EventArgs e)
 		{
             // The shell opens the destination's folder.
-            Process.Start(Path.GetDirectoryName(_TcCom.EncodingDestination));
+            Utilities.Open(Path.GetDirectoryName(_TcCom.EncodingDestination));
 		}
 
 		private void btnPlayFile_Click(object sender, System.EventArgs e)
@@ -94,7 +95,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
 			// instead of propagating.
 			try
 			{
-                Process.Start(_TcCom.EncodingDestination);
+                Utilities.Open(_TcCom.EncodingDestination);
 			}
 			catch
 			{

@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
 		
 		private bool				_Destroyed = false;
 		/// <summary>
-		/// Shared by all instances and disposed in Cleanup_Client.
+		/// Shared by all instances and disposed in Cleanup_WZ.
 		/// </summary>
 		private static UC_StringHolder	_StringHolder = null;
 		private WZ_TransCodeControl	_TaskControl = null;
@@ -61,7 +61,20 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
 		
 			_DestroyIndex = -1;
 			
-			base.Initialize_Client();
+			Initialize_Client();
+		}
+		/// <summary>
+		/// Makes the aspect's task (the converter's steps) and offers it in the wizard's list.
+		/// </summary>
+		public sealed override void Initialize_Client()
+		{
+			if (_StringHolder == null)
+			{
+				_StringHolder = new UC_StringHolder();
+			}
+			MenuText_ = _StringHolder.lblTranscoderTitle.Text;
+			_TaskControl = new WZ_TransCodeControl(this, _StringHolder);
+			DoExposeMe();
 		}
 		internal void DoNotExposeMe()
 		{
@@ -100,7 +113,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
 			}
 		}
 
-		public static void Cleanup_Client()
+		public static void Cleanup_WZ()
 		{			
 			if (_StringHolder != null)
 			{

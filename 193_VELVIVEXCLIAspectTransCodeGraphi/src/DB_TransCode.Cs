@@ -115,7 +115,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Dashboard
 
         #region BuildTree
 
-        public sealed override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public sealed override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             if (treeRoot == null)
             {

@@ -30,7 +30,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Dashboard
         #region Construction
 
         internal DB_TransCodeControl(string name) :
-            base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string>(new[] { DB_AdjustmentsAdvController_Selector_Dictionary }), name, null, PageScopeLevel.System)
+            base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string>(new[] { DB_AdjustmentsAdvController_Selector_Dictionary }), name, null, PageScopeLevel.Global)
         {
             DBPageWinformHostViewModel_ = ViewModel as DBPageWinformHostViewModel;
         }

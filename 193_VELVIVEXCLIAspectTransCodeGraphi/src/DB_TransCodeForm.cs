@@ -241,7 +241,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Dashboard
         /// We get notified of changes of the wrapped Aspect's value with this method.
         /// </summary>
         /// <param name="newSCCAA">Transcode Property Aspect object</param>
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             // A value that is not an SAspect becomes null here and is reported the same way as a
             // null argument.

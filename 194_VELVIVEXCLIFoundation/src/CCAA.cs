@@ -42,8 +42,10 @@ namespace VELVIVEX.CLI.Foundation
     /// you have to know not only what level of privilege you have, but also how deep you are in.
     /// </summary>
     public enum Privilege { Everyone, AllExceptPRIRETIA, Nobody,
-        // The names the video pages use for no access.
-        Locked = Nobody, NoAccess = Nobody, Disabled = Nobody, Hidden = Nobody, None = Nobody, unavailable = Nobody };
+        // The names the video pages use for no access,
+        Locked = Nobody, NoAccess = Nobody, Disabled = Nobody, Hidden = Nobody, None = Nobody, unavailable = Nobody, NotAccessible = Nobody,
+        // and for access by anyone.
+        Full = Everyone, Accessible = Everyone, Enabled = Everyone };
     
     /// <summary>
     /// Who does the handling of persitence

@@ -84,6 +84,8 @@ namespace atixclib
         public int bEOSReceived;
         public uint dwProgressPercentage;
         public long llTotalTimeForTranscoding;
+        /// <summary>The output's average bit rate (kbit/s): the pass-through's is the source's, which it cannot read, so 0.</summary>
+        public double dAvgBitrate;
     }
 
     public interface IATITranscodeComp
@@ -103,7 +105,10 @@ namespace atixclib
 
     public class ATIXCodeComponentClass : IATITranscodeComp
     {
-        private _TRANSCODE_PARAMETERS parms;
+        /// <summary>The encoding standard a new transcoder is set up for: MPEG-1, the first the program lists.</summary>
+        private const uint DefaultEncodingStandard = 1;
+
+        private _TRANSCODE_PARAMETERS parms = new _TRANSCODE_PARAMETERS { dwEncodingStandard = DefaultEncodingStandard };
         private _SOURCE_FILE_INFO source;
         private string sourcePath;
         private string destination;
@@ -130,9 +135,14 @@ namespace atixclib
             sourcePath = pszSource;
         }
 
+        /// <summary>
+        /// The parameters set so far, for the encoding standard the caller names (or the one set so far).
+        /// </summary>
         public void GetDefaultParms(ref _TRANSCODE_PARAMETERS pParms)
         {
+            uint standard = pParms.dwEncodingStandard != 0 ? pParms.dwEncodingStandard : parms.dwEncodingStandard;
             pParms = parms;
+            pParms.dwEncodingStandard = standard;
         }
 
         public void GetOutputParamFromDestinationFileSize(long llFileSize, out _TRANSCODE_PARAMETERS pParms)

@@ -54,7 +54,20 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 		ASPECT_RATIO_16_BY_9_CROP					= 7,
 		ASPECT_RATIO_16_BY_9_ANAMORPHIC_STRETCH		= 8,
 		ASPECT_RATIO_14_BY_9_CROP_AND_PILLARBOX		= 9,
-		ASPECT_RATIO_14_BY_9_CROP_AND_LETTERBOX		= 10
+		ASPECT_RATIO_14_BY_9_CROP_AND_LETTERBOX		= 10,
+
+		// The names the converter's property page uses.
+		Auto = ASPECT_RATIO_AUTO,
+		Square04x3 = ASPECT_RATIO_4_BY_3,
+		LetterboxTV04x3 = ASPECT_RATIO_4_BY_3_LETTERBOX,
+		Crop04x3 = ASPECT_RATIO_4_BY_3_CROP,
+		AnamorphicTV04x3 = ASPECT_RATIO_4_BY_3_ANAMORPHIC_SQUEEZ,
+		LetterboxFilm16x9 = ASPECT_RATIO_16_BY_9,
+		Pillarbox16x9 = ASPECT_RATIO_16_BY_9_PILLARBOX,
+		Crop16x9 = ASPECT_RATIO_16_BY_9_CROP,
+		Anamorphic16x9 = ASPECT_RATIO_16_BY_9_ANAMORPHIC_STRETCH,
+		CropAnamorphicPillarbox = ASPECT_RATIO_14_BY_9_CROP_AND_PILLARBOX,
+		CropAnamorphicLetterbox = ASPECT_RATIO_14_BY_9_CROP_AND_LETTERBOX
 	} // end of enum
 
 	public enum TC_FlipRotation
@@ -64,14 +77,25 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 		FLIP_VERTICAL				= 2,
 		ROTATE_90_DEGREES			= 3,
 		ROTATE_180_DEGREES			= 4,
-		ROTATE_270_DEGREES			= 5
+		ROTATE_270_DEGREES			= 5,
+
+		// The names the converter's property page uses.
+		HorizontalFlip = FLIP_HORIZONTAL,
+		VerticalFlip = FLIP_VERTICAL,
+		Rotation90 = ROTATE_90_DEGREES,
+		Rotation180 = ROTATE_180_DEGREES,
+		Rotation270 = ROTATE_270_DEGREES
 	} // end of enum
 	
 	public enum TC_VideoSoap
 	{
 		VIDEO_SOAP_NONE				= 0,
 		VIDEO_SOAP_SPATIAL			= 1,
-		VIDEO_SOAP_TEMPORAL			= 2
+		VIDEO_SOAP_TEMPORAL			= 2,
+
+		// The names the converter's property page uses.
+		Spatial = VIDEO_SOAP_SPATIAL,
+		Temporal = VIDEO_SOAP_TEMPORAL
 	} // end of enum
 	
 	public enum TC_AudioChannel

@@ -434,7 +434,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
             {
                 if (itcc != null)
                 {
-                    Marshal.ReleaseComObject(itcc);
+                    if (Marshal.IsComObject(itcc)) Marshal.ReleaseComObject(itcc);
                 }
             }
             return isFound;
@@ -465,7 +465,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
             }
             finally
             {
-                Marshal.ReleaseComObject(itcc);
+                if (Marshal.IsComObject(itcc)) Marshal.ReleaseComObject(itcc);
             }
         }
 
@@ -488,7 +488,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
             }
             finally
             {
-                Marshal.ReleaseComObject(itcc);
+                if (Marshal.IsComObject(itcc)) Marshal.ReleaseComObject(itcc);
             }
         }
 
@@ -592,7 +592,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
             }
             finally
             {
-                Marshal.ReleaseComObject(itcc);
+                if (Marshal.IsComObject(itcc)) Marshal.ReleaseComObject(itcc);
             }
         }
 
@@ -650,7 +650,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
             }
             finally
             {
-                Marshal.ReleaseComObject(itcc);
+                if (Marshal.IsComObject(itcc)) Marshal.ReleaseComObject(itcc);
             }
         }
 
@@ -720,7 +720,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
             }
             finally
             {
-                Marshal.ReleaseComObject(comp);
+                if (Marshal.IsComObject(comp)) Marshal.ReleaseComObject(comp);
             }
 
             return conf;

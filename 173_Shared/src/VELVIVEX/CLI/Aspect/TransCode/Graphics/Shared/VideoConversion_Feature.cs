@@ -22,7 +22,9 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
                            (Tracking                                              hasChanges,
                             Tracking                                              hasUpdated,
                         out Secured<Usability, Value_Usability>   usability,
-                                      string         MyName
+                                      string         MyName,
+                        out Secured<bool, Value_bool> dragAndDropCurrent,
+                        out Secured<bool, Value_bool> dragAndDropDefault
                             )
                      : base
                             (
@@ -32,6 +34,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
                          out usability
                             )
         {
+            DragAndDropAccelaration = new DragAndDrop_Control(hasChanges, hasUpdated, out dragAndDropCurrent, out dragAndDropDefault, DragAndDropAccelarationName);
+            Writeables = new IWriteable[] { DragAndDropAccelaration };
         }
 
         //The CLONE constructor.
@@ -41,11 +45,13 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
         /// <param name="cousin">cousin</param>
         /// <param name="usability">usability</param>
         internal VideoConversion_Feature
-                       (VideoConversion_Feature cousin, out Secured<Usability, Value_Usability> usability)
+                       (VideoConversion_Feature cousin, out Secured<Usability, Value_Usability> usability,
+                        out Secured<bool, Value_bool> dragAndDropCurrent, out Secured<bool, Value_bool> dragAndDropDefault)
                     : base
                        (cousin, out usability)
         {
-
+            DragAndDropAccelaration = new DragAndDrop_Control(cousin.DragAndDropAccelaration, out dragAndDropCurrent, out dragAndDropDefault);
+            Writeables = new IWriteable[] { DragAndDropAccelaration };
         }
         //The copy constructor.
         /// <summary>
@@ -53,7 +59,18 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
         /// </summary>
         /// <param name="old">Old VideoConversion_Feature</param>
         internal VideoConversion_Feature
-                       (VideoConversion_Feature old) : base(old) {}
+                       (VideoConversion_Feature old) : base(old)
+        {
+            DragAndDropAccelaration = new DragAndDrop_Control(old.DragAndDropAccelaration);
+            Writeables = new IWriteable[] { DragAndDropAccelaration };
+        }
+
+        private const string DragAndDropAccelarationName = "DragAndDropAccelaration";
+
+        /// <summary>
+        /// Whether a video file dropped on the converter is transcoded with the graphics processor's help.
+        /// </summary>
+        public readonly DragAndDrop_Control DragAndDropAccelaration;
     }
 #endregion
 }
