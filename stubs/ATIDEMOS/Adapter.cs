@@ -28,7 +28,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5";
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;TransCode;Overdrive5";
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";

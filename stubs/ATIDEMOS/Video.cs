@@ -18,6 +18,7 @@ namespace VELVIVEX.DEM.OS
         static readonly int[,] OverlayRanges = { { -100, 100, 0 }, { 0, 200, 100 }, { -180, 180, 0 }, { 0, 200, 100 }, { 50, 250, 100 } };
         const int VideoItems = 23;
         const int ColourItems = 5;
+        const int DemoModeItem = 19;
         const int DeinterlacingMethods = 5;
         const uint EnabledByDefault = (uint)VideoDataStruct.flagList.FLAG_DEF;
         const uint EnabledNow = (uint)VideoDataStruct.flagList.FLAG_CUR;
@@ -88,7 +89,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>Video colour items in order: brightness, contrast, hue, saturation, gamma (minimum, maximum, step, default).</summary>
         static readonly float[,] ColourRanges = { { -100, 100, 1, 0 }, { 0, 2, 0.01f, 1 }, { -30, 30, 0.5f, 0 }, { 0, 2, 0.01f, 1 }, { -1, 6, 1, 0 } };
 
-        /// <summary>The colour items (0 to 4) are on by default; the quality items go from 0 to 100.</summary>
+        /// <summary>The colour items (0 to 4) are on by default; demo mode (19) is a mode from 0 (off) to 3; the quality items go from 0 to 100.</summary>
         static MMVideoDataStruct InitialVideoItem(int item)
         {
             MMVideoDataStruct data = new MMVideoDataStruct();
@@ -102,6 +103,11 @@ namespace VELVIVEX.DEM.OS
                 data.Step = ColourRanges[item, 2];
                 data.DefaultValue = ColourRanges[item, 3];
                 data.Enable = EnabledByDefault | EnabledNow;
+            }
+            else if (item == DemoModeItem)
+            {
+                // Off, split screen, enhanced video on, enhanced video off.
+                data.MaxValue = 3;
             }
             else
             {

@@ -1,35 +1,81 @@
-using System;
+using System.Linq;
+using System.Windows.Forms;
+using AEM.Plugin.HotKeys.Shared;
+using HotKeySource;
 using SimulatedDevice;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
+using VELVIVEX.LOG.Foundation;
+using VELVIVEX.NEWAEM.Foundation;
+using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
 namespace VELVIVEX.Video.Tests
 {
+    /// <summary>
+    /// The video aspect (RT_MMVideo) in the Runtime over the simulated card: what a page or a hotkey sets reaches
+    /// the card's video items and reads back.
+    /// </summary>
     public class MMVideoTests
     {
-        private static MMVideoDataStruct DeviceItem(VIDEOITEMS item)
+        internal static MMVideoDataStruct DeviceItem(VIDEOITEMS item)
         {
             return Device.Get(Device.Settings, "DEM.Video." + (int)item, new MMVideoDataStruct());
+        }
+
+        internal static SMMVideo Video(InProcessRuntime runtime)
+        {
+            return runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0).IAdapter.GetSAspect(SMMVideo.AspectName) as SMMVideo;
         }
 
         [Fact]
         public void Brightness_and_contrast_applied_on_the_page_reach_the_card_and_read_back()
         {
-            using (InProcessRuntime runtime = new InProcessRuntime())
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
             {
-                SMMVideo video = runtime.Aspect(SMMVideo.AspectName) as SMMVideo;
-                Assert.NotNull(video);
+                SMMVideo video = Video(runtime);
                 video.overlayFeature.brightness.Requested = 25;
                 video.overlayFeature.contrast.Requested = 1.5f;
                 video.IAspect.Put(video, false, PutType.Client);
                 runtime.Component.Apply();
+
                 Assert.Equal(25f, DeviceItem(VIDEOITEMS.CONTROLLER_VIDEO_BRIGHTNESS).CurrentValue);
-                SMMVideo after = runtime.Aspect(SMMVideo.AspectName) as SMMVideo;
+                Assert.Equal(1.5f, DeviceItem(VIDEOITEMS.CONTROLLER_VIDEO_CONTRAST).CurrentValue);
+                SMMVideo after = Video(runtime);
                 Assert.Equal(25f, after.overlayFeature.brightness.Current);
                 Assert.Equal(1.5f, after.overlayFeature.contrast.Current);
             }
+        }
+
+        [Fact]
+        public void The_overlay_brightness_and_demo_mode_hotkeys_change_the_card()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
+            {
+                float before = Video(runtime).overlayFeature.brightness.Current;
+                IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+                HotKeyEventDescriptor brighter = Bind(events, SMMVideo.hkIncOverlayBrightness, Keys.F8);
+                HotKeyEventDescriptor demoOn = Bind(events, SMMVideo.hkDemoModeOn, Keys.F9);
+
+                Assert.True(KeySource.Press(Keys.F8 | Keys.Control | Keys.Alt));
+                Assert.True(Host.WaitFor(() => DeviceItem(VIDEOITEMS.CONTROLLER_VIDEO_BRIGHTNESS).CurrentValue == before + 5));
+                Assert.True(KeySource.Press(Keys.F9 | Keys.Control | Keys.Alt));
+                Assert.True(Host.WaitFor(() => DeviceItem(VIDEOITEMS.CONTROLLER_VIDEO_DEMOMODE).CurrentValue != 0));
+                Assert.True(Video(runtime).demoModeFeature.DemoModeState.Current);
+            }
+        }
+
+        private static HotKeyEventDescriptor Bind(IEventManager events, string actionName, Keys key)
+        {
+            AspectActionDescriptor action = events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>()
+                .Single(a => a.DisplayName == actionName);
+            HotKeyEventDescriptor hotKey = new HotKeyEventDescriptor(key, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
+            events.StartFiringEvent(hotKey, VisibilityLevel.Basic);
+            events.Bind(action, hotKey);
+            return hotKey;
         }
     }
 }

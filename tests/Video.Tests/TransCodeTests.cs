@@ -1,0 +1,68 @@
+using System.IO;
+using Microsoft.Win32;
+using VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.UserJobs.Tests;
+using Xunit;
+
+namespace VELVIVEX.Video.Tests
+{
+    /// <summary>
+    /// The video converter: its drag-and-drop acceleration through the Runtime (the decoder's per-user setting),
+    /// and a conversion through the converter's component over the transcoder stand-in.
+    /// </summary>
+    public class TransCodeTests
+    {
+        private const string Decoder = @"software\LANLETRA\MFTVDecoder";
+
+        private static object UserSetting()
+        {
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(Decoder))
+            {
+                return key == null ? null : key.GetValue("TranscodeThreshold");
+            }
+        }
+
+        [Fact]
+        public void Drag_and_drop_acceleration_applied_on_the_page_is_kept_in_the_decoder_setting_and_reads_back()
+        {
+            using (RegistryKey machine = Registry.LocalMachine.CreateSubKey(Decoder))
+            {
+                machine.SetValue("TranscodeThreshold", 65);
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_TransCode", "CLI.Aspect.TransCode.Graphics.Runtime"))
+            {
+                SAdapter adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0);
+                STransCode transCode = adapter.IAdapter.GetSAspect(STransCode.AspectName) as STransCode;
+                transCode.DragAndDrop.DragAndDropAccelaration.Requested = !transCode.DragAndDrop.DragAndDropAccelaration.Current;
+                bool wanted = transCode.DragAndDrop.DragAndDropAccelaration.Requested;
+                transCode.IAspect.Put(transCode, false, PutType.Client);
+                runtime.Component.Apply();
+
+                Assert.Equal(wanted ? 65 : 0, UserSetting());
+                STransCode after = adapter.IAdapter.GetSAspect(STransCode.AspectName) as STransCode;
+                Assert.Equal(wanted, after.DragAndDrop.DragAndDropAccelaration.Current);
+            }
+        }
+
+        [Fact]
+        public void A_conversion_writes_the_destination_in_the_chosen_format_and_reports_its_end()
+        {
+            string source = Path.Combine(Host.DataHome, "clip.mpg");
+            string destination = Path.Combine(Host.DataHome, "clip0.wmv");
+            File.WriteAllBytes(source, new byte[200000]);
+            TC_Component component = new TC_Component();
+            component.EncodingStandard = 5;
+            component.InitParam(source, TC_FileType.GetInstance(5));
+            component.EncodingDestination = destination;
+            bool? cancelled = null;
+
+            component.Encode(null, null, null, byCancel => cancelled = byCancel);
+
+            Assert.False(cancelled);
+            Assert.Equal(5, component.EncodingStandard);
+            Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(destination));
+        }
+    }
+}
