@@ -11,6 +11,8 @@ namespace VELVIVEX.Localization.Foundation.Private
 
         public static string COLORSTRETCHADV_VISUALGROUPNAME => S();
         public static string GBVideoPlayback => S();
+        public static string DemoModeWarningText => S();
+        public static string DemoModeWarningHide => S();
         public static string lblAdaptive => S();
         public static string lblAutoDetect => S();
         public static string lblBob => S();

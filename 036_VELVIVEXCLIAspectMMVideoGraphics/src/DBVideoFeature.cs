@@ -11,7 +11,6 @@ using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
-using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.Private.Schedule;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 
 using VELVIVEX.LOG.Foundation;
@@ -457,7 +456,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         {
             Visibility V = Visibility.Visible;
             // Read on each call, so a change of role shows up the next time the bindings are read.
-            UserType userType = VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.UserType;
+            UserType userType = VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.UserType;
             // check feature visibility
             if (false == SMMVideo.videoFeatureList[SMMVideo.GetVideoFeatureID(dbvf.FeatureKeyName_)].VisibleToPRIRETIA)
                 V = Visibility.Collapsed;

@@ -1,7 +1,6 @@
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.Localization.Foundation.Private;
 using VELVIVEX.LOG.Foundation;
@@ -739,9 +738,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 Feature_Visibility = Visibility.Collapsed;
             }
-            else if (((UserType)(int)eAccessMode.AM_CLIENT != IDBForm.UserType || (dbvf.FeatureProperties_ & (int)MMVideo.eFP_PRIRETIA.FP_OEMOnly) != (int)MMVideo.eFP_PRIRETIA.FP_OEMOnly))
+            else if (((UserType)(int)eAccessMode.AM_CLIENT != DBUI.IDBForm.UserType || (dbvf.FeatureProperties_ & (int)MMVideo.eFP_PRIRETIA.FP_OEMOnly) != (int)MMVideo.eFP_PRIRETIA.FP_OEMOnly))
             {
-                if ((IDBForm.UserType != (UserType)(int)eAccessMode.AM_PRIRETIA || (dbvf.FeatureProperties_ & (int)MMVideo.eFP_PRIRETIA.FP_PRIRETIAOnly) != (int)MMVideo.eFP_PRIRETIA.FP_PRIRETIAOnly))
+                if ((DBUI.IDBForm.UserType != (UserType)(int)eAccessMode.AM_PRIRETIA || (dbvf.FeatureProperties_ & (int)MMVideo.eFP_PRIRETIA.FP_PRIRETIAOnly) != (int)MMVideo.eFP_PRIRETIA.FP_PRIRETIAOnly))
                 {
                     Feature_Visibility = Visibility.Collapsed;
                 }

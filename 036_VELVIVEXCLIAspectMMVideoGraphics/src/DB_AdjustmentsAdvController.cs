@@ -25,14 +25,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// Static, so one form is shared by every instance of this controller and survives
         /// Destroy_Client until Cleanup_Client runs.
         /// </summary>
-        private static AdjustmentsFormAdv adFormAdv;
+        private static NoPreviewForm adFormAdv;
         private DBPageWinformHostViewModel DBPageWinformHostViewModel_;
         /// <summary>
         /// Constructor
         /// </summary>
         internal DB_AdjustmentsAdvController(string name, IDBAspect iDBAspect) :
             base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"),
-            new List<string>() { DB_AdjustmentsAdvController_Selector_Dictionary }, name, null, PageScopeLevel.Application_ModuleLevel)
+            new List<string>() { DB_AdjustmentsAdvController_Selector_Dictionary }, name, null, PageScopeLevel.Adapter)
         {
             this.iDBAspect = iDBAspect;
             DBPageWinformHostViewModel_ = this.ViewModel as DBPageWinformHostViewModel;
@@ -71,7 +71,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             // that first created it.
             if (adFormAdv == null)
             {
-                adFormAdv = new AdjustmentsFormAdv(iDBAspect, DBPageWinformHostViewModel_);
+                adFormAdv = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
             }
 
             DBPageWinformHostViewModel_.IDBPageForm = adFormAdv;

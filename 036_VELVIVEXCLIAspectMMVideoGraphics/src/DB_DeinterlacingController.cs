@@ -18,7 +18,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// Static, so one form is shared by every instance of this controller and outlives
         /// Destroy_Client until Cleanup_Client runs.
         /// </summary>
-        private static DeinterlacingForm diForm;
+        private static NoPreviewForm diForm;
         private IDBAspect iDBAspect;
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// </summary>
         internal DB_DeinterlacingController(string name, IDBAspect iDBAspect) :
             base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"),
-            new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Application_ModuleLevel)
+            new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Adapter)
         {
             this.iDBAspect = iDBAspect;
             DBPageWinformHostViewModel_ = this.ViewModel as DBPageWinformHostViewModel;
@@ -43,7 +43,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             // created it.
             if (diForm == null)
             {
-                diForm = new DeinterlacingForm(iDBAspect, DBPageWinformHostViewModel_);
+                diForm = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
             }
 
             DBPageWinformHostViewModel_.IDBPageForm = diForm;

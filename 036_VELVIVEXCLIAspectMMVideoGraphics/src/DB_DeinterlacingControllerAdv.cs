@@ -19,14 +19,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// Static, so all instances share one form, which survives Destroy_Client until
         /// Cleanup_Client disposes it.
         /// </summary>
-        private static DeinterlacingFormAdv diFormAdv;
+        private static NoPreviewForm diFormAdv;
         private DBPageWinformHostViewModel DBPageWinformHostViewModel_;
         /// <summary>
         /// Constructor
         /// </summary>
         internal DB_DeinterlacingControllerAdv(string name, IDBAspect iDBAspect) :
             base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"),
-            new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Application_ModuleLevel)
+            new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Adapter)
         {
             this.iDBAspect = iDBAspect;
             DBPageWinformHostViewModel_ = this.ViewModel as DBPageWinformHostViewModel;
@@ -65,7 +65,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             // Built on first show and reused afterwards, tied to the first creator's view model.
             if (diFormAdv == null)
             {
-                diFormAdv = new DeinterlacingFormAdv(iDBAspect, DBPageWinformHostViewModel_);
+                diFormAdv = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
             }
 
             DBPageWinformHostViewModel_.IDBPageForm = diFormAdv;

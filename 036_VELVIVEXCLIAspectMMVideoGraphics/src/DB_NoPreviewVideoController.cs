@@ -33,7 +33,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// </summary>
         /// <param name="iDBAspect"></param>
         internal DB_NoPreviewVideoController(string name, IDBAspect iDBAspect)
-            : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Aspect)
+            : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Adapter)
         {
             this.iDBAspect = iDBAspect;
 

@@ -17,7 +17,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// Static, so every instance shares one form and it outlives Destroy_Client until
         /// Cleanup_Client.
         /// </summary>
-        private static AdjusmentsForm ovForm;
+        private static NoPreviewForm ovForm;
         private IDBAspect iDBAspect;
         private DBPageWinformHostViewModel DBPageWinformHostViewModel_;
         /// <summary>
@@ -25,7 +25,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// </summary>
         internal DB_OverlayController(string name, IDBAspect iDBAspect) :
             base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"),
-            new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Application_ModuleLevel)
+            new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Adapter)
         {
             this.iDBAspect = iDBAspect;
             DBPageWinformHostViewModel_ = this.ViewModel as DBPageWinformHostViewModel;
@@ -42,7 +42,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             // that created it.
             if (ovForm == null)
             {
-                ovForm = new AdjusmentsForm(iDBAspect, DBPageWinformHostViewModel_);
+                ovForm = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
             }
 
             DBPageWinformHostViewModel_.IDBPageForm = ovForm;

@@ -18,7 +18,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
         /// Created on the first show and kept until Cleanup_Client disposes it, so all controllers
         /// reuse one form.
         /// </summary>
-        private static StandardForm stForm;
+        private static NoPreviewForm stForm;
 
         private IDBAspect iDBAspect;
 
@@ -39,7 +39,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
             // Only the first show creates the form. Later shows reattach the same instance, so its
             // state carries over between visits.
             if (null == stForm) {
-                stForm = new StandardForm(iDBAspect, DBPageWinformHostViewModel_);
+                stForm = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
             }
 
             // The form is reassigned on every show because Cleanup_Client may have replaced the

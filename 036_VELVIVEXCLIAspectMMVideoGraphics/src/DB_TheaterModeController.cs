@@ -16,7 +16,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
 
         private DBPageWinformHostViewModel DBPageWinformHostViewModel_;
 
-        private static OTMSettingsForm otmForm;
+        private static NoPreviewForm otmForm;
 
         private IDBAspect iDBAspect;
         private IMMVideo iMMVideo;
@@ -42,7 +42,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
             }
             
             if (null == otmForm) {
-                otmForm = new OTMSettingsForm(iDBAspect, DBPageWinformHostViewModel_);
+                otmForm = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
             }
 
             DBPageWinformHostViewModel_.IDBPageForm = otmForm as IDBPageForm;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -23,6 +24,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
         private IDBAspect IDBAspect_;
         private IMMVideo IMMVideo_;
+
+        // The page's view model comes from the page controller the first show creates (Create).
+        internal DB_VideoGlobalSettingsVMController(string name, IDBAspect iDBAspect)
+            : base(null, new List<string> { DB_VS2_Page_Dictionary, DB_GraphicsSelector_Dictionary }, name)
+        {
+            IDBAspect_ = iDBAspect;
+            IMMVideo_ = iDBAspect.SAspect.IAspect as IMMVideo;
+        }
 
         protected override void DoShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {

@@ -187,7 +187,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                         // Only Advanced groups with a group name get an anchor, and only the first
                         // item of each group is checked. The key is the current section count, so
                         // keys run "0", "1", "2" in insertion order.
-                        if (DB_VideoMMRSettingsPageViewModel_.FeatureCollection[key][0].Group_Visibility == SMMVideo.GroupVisibility.Advanced && DB_VideoMMRSettingsPageViewModel_.FeatureCollection[key][0].VisualGroupName != null)
+                        if (DB_VideoMMRSettingsPageViewModel_.FeatureCollection[key][0].Group_Visibility == System.Windows.Visibility.Visible && DB_VideoMMRSettingsPageViewModel_.FeatureCollection[key][0].VisualGroupName != null)
                         {
                             DB_VideoMMRSettingsPageViewModel_.AddAnchorSection(DB_VideoMMRSettingsPageViewModel_.AnchorSections.Count.ToString(), DB_VideoMMRSettingsPageViewModel_.FeatureCollection[key][0].VisualGroupName, null, DB_VideoMMRSettingsPageViewModel_.AnchorSections.Count, true);
                         }
@@ -338,6 +338,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         private IDBAspect IDBAspect_;
 
         private IMMVideo IMMVideo_;
+
+        // The page's view model comes from the page controller the first show creates (Create).
+        internal DB_VideoMMRSettingsVMController(string name, IDBAspect iDBAspect)
+            : base(null, new List<string> { DB_VS2_Page_Dictionary, DB_GraphicsSelector_Dictionary }, name)
+        {
+            IDBAspect_ = iDBAspect;
+            IMMVideo_ = iDBAspect.SAspect.IAspect as IMMVideo;
+        }
 
         private int currentPageID; 
 

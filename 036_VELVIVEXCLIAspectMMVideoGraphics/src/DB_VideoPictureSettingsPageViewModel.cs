@@ -255,7 +255,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                     // The item is read, changed and stored back under the same key. Whatever the
                     // item's type, the dictionary then holds the updated visibility before the
                     // controller rebuilds the anchor list from it.
-                    Component.Dashboard.Shared.AnchorSectionItem item = AnchorSections["AnchorSectionBasicColor"];
+                    AnchorSectionItem item = AnchorSections["AnchorSectionBasicColor"];
                     // Only Visible counts as visible. Hidden and Collapsed both mark the anchor
                     // entry as not visible.
                     item.IsVisible = (Visibility.Visible == value);
@@ -287,7 +287,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 {
                     // The item is read, changed and written back, so the dictionary entry reflects
                     // the new visibility before UpdateAnchorSection runs.
-                    Component.Dashboard.Shared.AnchorSectionItem item = AnchorSections["AnchorSectionAdvancedColor"];
+                    AnchorSectionItem item = AnchorSections["AnchorSectionAdvancedColor"];
                     // Hidden and Collapsed are both treated as not visible.
                     item.IsVisible = (Visibility.Visible == value);
                     AnchorSections["AnchorSectionAdvancedColor"] = item;
@@ -1200,7 +1200,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// Jump-to sections keyed by id. Created in the constructor, so it is non-null unless
         /// reassigned.
         /// </summary>
-        internal Dictionary<string, Component.Dashboard.Shared.AnchorSectionItem> AnchorSections;
+        internal Dictionary<string, AnchorSectionItem> AnchorSections;
 
         #endregion Public Proporites
 
@@ -1211,7 +1211,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// </summary>
         internal DB_VideoPictureSettingsPageViewModel(String name) : base(name)
         {
-            AnchorSections = new Dictionary<string, Component.Dashboard.Shared.AnchorSectionItem>();
+            AnchorSections = new Dictionary<string, AnchorSectionItem>();
         }
         #endregion Constructors
 
@@ -1247,7 +1247,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// </summary>
         public void AddAnchorSection(String id, String title, FrameworkElement element, int priorty, bool isVisible)
         {
-            AnchorSections[id] = new CUI.AnchorSectionItem(title, element, priorty, isVisible);
+            AnchorSections[id] = new AnchorSectionItem(title, element, priorty, isVisible);
         }
         /// <summary>
         /// Requires ViewModelController to be a DB_VideoPictureSettingsPageVMController, because

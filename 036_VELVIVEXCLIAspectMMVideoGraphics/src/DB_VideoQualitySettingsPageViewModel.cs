@@ -7,7 +7,6 @@ using System.Collections.ObjectModel;
 using System.Windows.Controls;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
 
@@ -628,20 +627,20 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// </summary>
         public void navigateTo()
         {
-            UserType UserMode = IDBForm.UserType;
+            UserType UserMode = DBUI.IDBForm.UserType;
 
             // The constant sits on the left, matching the comparison style used across this class.
             if (UserType.NORMAL == UserMode)
             {
-                IDBForm.SelectCurrentView(UserMode,
-                    IDBForm.CasteName,
-                    IDBForm.AdapterName,
+                DBUI.IDBForm.SelectCurrentView(UserMode,
+                    DBUI.IDBForm.CasteName,
+                    DBUI.IDBForm.AdapterName,
                     DB_MMVideo.aspectNameDispMngr,
                     "Leaf_Displays_DnD");
             }
             else
             {
-                IDBForm.SelectCurrentView(UserMode, DBTreeNodes.SUB_DISPLAY);
+                DBUI.IDBForm.SelectCurrentView(UserMode, DBUI.IDBForm.CasteName, DBUI.IDBForm.AdapterName, DBTreeNodes.SUB_DISPLAY, "");
             }
         }
 

@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System;
 
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 
@@ -39,6 +41,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// show or hide the page.
         /// </summary>
         private IMMVideo IMMVideo_;
+
+        // The page's view model comes from the page controller the first show creates (Create).
+        internal DB_VideoQualitySettingsVMController(string name, IDBAspect iDBAspect)
+            : base(null, new List<string> { DB_VS2_Page_Dictionary, DB_GraphicsSelector_Dictionary }, name)
+        {
+            IDBAspect_ = iDBAspect;
+            IMMVideo_ = iDBAspect.SAspect.IAspect as IMMVideo;
+        }
 
         #endregion Private Fields: COMPONENTS
 

@@ -314,7 +314,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             }
             else
             {
-                DBUI.IDBForm.SelectCurrentView(uType, DBTreeNodes.SUB_DISPLAY);
+                DBUI.IDBForm.SelectCurrentView(uType, DBUI.IDBForm.CasteName, DBUI.IDBForm.AdapterName, DBTreeNodes.SUB_DISPLAY, "");
             }
         }
         #endregion
@@ -2572,9 +2572,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                     }
                     break;
                 case 1: //theater
-                    // Rows 1 and 2 test the static OTMSettingsForm.isExtendedSupported rather than
+                    // Rows 1 and 2 test the static NoPreviewForm.isExtendedSupported rather than
                     // the adapter flag read above, so the two flags can give different paths.
-                    if (OTMSettingsForm.isExtendedSupported)
+                    if (NoPreviewForm.isExtendedSupported)
                     {
                         if (otmSelModeIndex == 0)//standard
                         {
@@ -2605,7 +2605,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                     }
                     break;
                 case 2://SameOnAll+Theater
-                    if (OTMSettingsForm.isExtendedSupported)
+                    if (NoPreviewForm.isExtendedSupported)
                     {
                         if (otmSelModeIndex == 0)//standard+theater
                         {

@@ -127,9 +127,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard /// <aspect date='Fri O
                             // (Any and bit 8). Bit 4 marks features a PreSales user may see and
                             // bit 8 features an Any user may see. Any other user type matches
                             // neither, so it is never checked or reset.
-                            if (Component.Dashboard.Shared.Private.DBUI.IDBForm.UserType == Component.Dashboard.Shared.UserType.PreSales &&
+                            if (Component.Dashboard.Shared.DBUI.IDBForm.UserType == Component.Dashboard.Shared.UserType.PreSales &&
                                 (sMMVideo.videoFeatureList[k].CapsControl.Current.FeatureProperties_ & 4) == 4 ||
-                                Component.Dashboard.Shared.Private.DBUI.IDBForm.UserType == Component.Dashboard.Shared.UserType.Any &&
+                                Component.Dashboard.Shared.DBUI.IDBForm.UserType == Component.Dashboard.Shared.UserType.Any &&
                                 (sMMVideo.videoFeatureList[k].CapsControl.Current.FeatureProperties_ & 8) == 8)
                             {
                                 atDefault &= sMMVideo.videoFeatureList[k].ValuesControl.AtDefault();
@@ -169,9 +169,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard /// <aspect date='Fri O
                         {
                             // This uses the same user-type and property-bit rule as AtDefault, so
                             // a page reset leaves hidden features alone.
-                            if (Component.Dashboard.Shared.Private.DBUI.IDBForm.UserType == Component.Dashboard.Shared.UserType.PreSales &&
+                            if (Component.Dashboard.Shared.DBUI.IDBForm.UserType == Component.Dashboard.Shared.UserType.PreSales &&
                                 (sMMVideo.videoFeatureList[k].CapsControl.Current.FeatureProperties_ & 4) == 4 ||
-                                Component.Dashboard.Shared.Private.DBUI.IDBForm.UserType == Component.Dashboard.Shared.UserType.Any &&
+                                Component.Dashboard.Shared.DBUI.IDBForm.UserType == Component.Dashboard.Shared.UserType.Any &&
                                 (sMMVideo.videoFeatureList[k].CapsControl.Current.FeatureProperties_ & 8) == 8)
                             {
                                 // Only Requested is set to Default. Applying the request is left

@@ -1,15 +1,10 @@
 using System;
 using System.Windows.Forms;
-using VELVIVEX.GalaxyProject.WinForm.Foundation.Private;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Notification.Private;
-using VELVIVEX.CLI.Foundation.Notification;
-using VELVIVEX.Foundation.Logging;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
-using VELVIVEX.LanguageTools.Lexicography;
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 {

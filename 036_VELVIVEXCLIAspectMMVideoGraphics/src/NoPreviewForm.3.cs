@@ -6,7 +6,6 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard.Misc;
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 {
@@ -106,7 +105,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         {
             // This value is saved so the extended-mode combo index is set only when the adapter
             // supports extended mode.
-            this.isExtendedSupported = this.EnableExtendedMode();
+            isExtendedSupported = this.EnableExtendedMode();
 
             // Theater groups appear only when the feature is available and the page is not for
             // other settings. Otherwise they are both hidden and disabled.
@@ -193,7 +192,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                         this.cbOTMMode_NP.SelectedIndex = 1 - (int)cloneMode;
                 }
                 else if (this.currOverlayDisplay == OverlayDisplay.Extended 
-                    && (int)extendedMode != (int)DB_MMVideo.DisplayMode.Invalid && true == this.isExtendedSupported)
+                    && (int)extendedMode != (int)DB_MMVideo.DisplayMode.Invalid && true == isExtendedSupported)
                 {
                     this.cbOTMMode_NP.SelectedIndex = 1 - (int)extendedMode;
                 }
@@ -473,7 +472,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 // Update the context enabled against DemoMode Supported caps;
                 //
                 this.rbDMSplitScreen.Visible = isDemoModeSupported &&
-                                          (sMMVideo.demoModeFeature.DemoModeSupported_Set.Current & (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN) == (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN;
+                                          ((int)sMMVideo.demoModeFeature.DemoModeSupported_Set.Current & (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN) == (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN;
 
                 // With demo mode off, all three mode buttons are disabled and their checked state
                 // is left as it was.
@@ -490,7 +489,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                     //
                     // Update the context enabled against DemoMode Available caps;
                     //
-                    this.rbDMSplitScreen.Enabled = (sMMVideo.demoModeFeature.DemoModeAvailable_Set.Current &
+                    this.rbDMSplitScreen.Enabled = ((int)sMMVideo.demoModeFeature.DemoModeAvailable_Set.Current &
                               (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN) == (int)VIDEOCAPS_GENERIC.DEMOMODE_SPLITSCREEN;
 
                     this.rbDMFSEnhancedVideoOn.Enabled = true;

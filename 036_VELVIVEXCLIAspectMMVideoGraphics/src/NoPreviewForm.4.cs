@@ -4,7 +4,6 @@ using System.Drawing;
 
 
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Component.Client.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
@@ -525,7 +524,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             }
             else
             {
-                iDBForm.SelectCurrentView(userType, DBTreeNodes.SUB_DISPLAY);
+                iDBForm.SelectCurrentView(userType, iDBForm.CasteName, iDBForm.AdapterName, DBTreeNodes.SUB_DISPLAY, "");
             }
         }
 

@@ -837,13 +837,4 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
         }
     }
 
-    /// <summary>
-    /// Red, green and blue channels, each from 0 to 255.
-    /// </summary>
-    internal struct rgbTriple
-    {
-        public byte rgbtRed;
-        public byte rgbtGreen;
-        public byte rgbtBlue;
-    }
 }

@@ -111,6 +111,12 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Dashboard
         {
             DB_TransCodeControl.Cleanup_Client();
         }
+
+        // The dashboard castes call the aspects' shutdown by this name (DBCaste.Destroy_Client).
+        public static void Cleanup_DB()
+        {
+            Cleanup_Client();
+        }
         #endregion Construction
 
         #region BuildTree

@@ -69,7 +69,9 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
 
     // The names the video pages use: the standard view (features marked standard) and the advanced one.
     OD_USER = Standard, DEFAULT = Standard, User = Standard, External_ = Standard, Any = Standard,
-    Admin = Advanced, PRIRETIA = Advanced, Internal_ = Advanced, PreSales = Advanced
+    Admin = Advanced, PRIRETIA = Advanced, Internal_ = Advanced, PreSales = Advanced,
+    GENERAL_USER = Standard, NORMAL = Standard, EndUser = Standard, USER_EndUser = Standard,
+    ADMINISTRATOR = Advanced, PowerUser = Advanced, PRIRETIA_INTERNAL_USER = Advanced
 
   } // end of enum
 

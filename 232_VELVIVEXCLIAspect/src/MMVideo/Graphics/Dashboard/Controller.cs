@@ -22,12 +22,12 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// is never set stays null.
         /// </summary>
         protected Model _model;
-        protected DeinterlacingForm diForm;
+        protected NoPreviewForm diForm;
         internal NoPreviewForm npForm;
-        internal AdjusmentsForm adForm;
-        internal OTMSettingsForm otmForm;
-        internal DeinterlacingFormAdv diFormAdv;
-        internal AdjustmentsFormAdv adFormAdv;
+        internal NoPreviewForm adForm;
+        internal NoPreviewForm otmForm;
+        internal NoPreviewForm diFormAdv;
+        internal NoPreviewForm adFormAdv;
 
         abstract internal void handleEvent(Object sender, EventArgs i_event, ref SMMVideo sMMVideo);
 
@@ -36,11 +36,11 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             get { return _model; }
             set { _model = value; }
         }
-        internal DeinterlacingForm CurrentPreviewForm
+        internal NoPreviewForm CurrentPreviewForm
         {
             set { this.diForm = value; }
         }
-        internal DeinterlacingFormAdv DIAdvForm
+        internal NoPreviewForm DIAdvForm
         {
             set { this.diFormAdv = value; }
         }
@@ -48,15 +48,15 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         {
             set { this.npForm = value; }
         }
-        internal AdjusmentsForm Adjustments
+        internal NoPreviewForm Adjustments
         {
             set { this.adForm = value; }
         }
-        internal AdjustmentsFormAdv AdjustmentsAdv
+        internal NoPreviewForm AdjustmentsAdv
         {
             set { this.adFormAdv = value; }
         }
-        internal OTMSettingsForm OTMForm
+        internal NoPreviewForm OTMForm
         {
             set { this.otmForm = value; }
         }
@@ -243,7 +243,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
                 // The overlay type comes from the form named by the model's Source. Any Source
                 // other than srcOTMSettings reads npForm, which must then be set.
-                if (!OTMSettingsForm.isExtendedSupported)
+                if (!NoPreviewForm.isExtendedSupported)
                     overlayDisplayType = 0;
                 else if (CurrentModel.Source.Equals(TrackbarController.srcOTMSettings))
                     overlayDisplayType = otmForm.CurrentSelectedIndex;
@@ -254,7 +254,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             switch (selectDisplayMode)
             {
                 case 0:
-                    if (OTMSettingsForm.isExtendedSupported)
+                    if (NoPreviewForm.isExtendedSupported)
                     {
                         if (overlayDisplayType == 0)
 							displayModeVal = (CurrentModel.SharedAspect.sameOnAllAsStandard) ? 3 : 6;
@@ -268,7 +268,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 					}
 					break;
                 case 1:
-                    if (OTMSettingsForm.isExtendedSupported)
+                    if (NoPreviewForm.isExtendedSupported)
                     {
 						if (overlayDisplayType == 0)
 							displayModeVal = (CurrentModel.SharedAspect.sameOnAllAsStandard) ? 2 : 3;
@@ -281,7 +281,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 					}
 					break;
                 case 2:
-                    if (OTMSettingsForm.isExtendedSupported)
+                    if (NoPreviewForm.isExtendedSupported)
                     {
 						if (overlayDisplayType == 0)
 							displayModeVal = 2;

@@ -21,17 +21,15 @@ using PackageInfo=VELVIVEX.LOG.Foundation.Private.PackageInfo;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Implementation;
 using VELVIVEX.LOG.Foundation.Private;
 
-using VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 {
     /// <summary>
     /// This is the Dashboard implementation of the MMVideo aspect
     /// </summary>
-   public sealed class DB_MMVideo : DB_GraphicAspects
+   public sealed partial class DB_MMVideo : DB_GraphicAspects
     {
         #region Private data members
         /// <summary>
@@ -927,7 +925,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 if (inDemoMode)
                 {
                     DemoModeWarningMsgBox demoModeWarningMsgBox = new DemoModeWarningMsgBox(DBUI.IDBForm);
-                    demoModeWarningMsgBox.ShowDialog(DBUI.IDBForm.FormHandle);
+                    demoModeWarningMsgBox.ShowDialog(((IWPFWindow)DBUI.IDBForm).FormHandle);
                     // The setting is written only when the user ticks hide. An unticked dialog
                     // never writes false, so the warning simply shows again next time.
                     if (demoModeWarningMsgBox.HideWarningDialog)
@@ -947,7 +945,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 string linkModeName = string.Empty;
                 List<gpuAspectParams> numberOfGPUCores = null;
 
-                PowerXpressLinkMethods linkMethod = PowerXpressLinkMethods.PXLinkingMethod_Invalid;
+                PowerXpressLinkMethods linkMethod = PowerXpressLinkMethods.NotAvailable;
                 BDF igpuBdf = new BDF(), dgpuBdf = new BDF();
 
                 SGraphicsAdapter sGAdapter = adapter.SAdapter as SGraphicsAdapter;
@@ -1160,7 +1158,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// to the aspect specific dashboard controller
         /// </summary>
         /// <param name="treeRoot"></param>
-        public override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             // A null root is ignored without any error.
             if (treeRoot == null)
