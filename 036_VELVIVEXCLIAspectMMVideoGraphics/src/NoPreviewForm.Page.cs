@@ -411,7 +411,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             scrollbarController.CurrentModel.Source = TrackbarController.srcNoPreview;
             scrollbarController.handleEvent(sender, e, ref sMMVideo);
             (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
-            BeginInvoke(new MethodInvoker(UpdateUI));
+            UpdateUI();
         }
 
         /// <summary>

@@ -71,7 +71,8 @@ namespace VELVIVEX.DEM.OS
                 return BadParameter;
             }
             displayMode = Load(Device.Settings, "TheaterMode.DisplayMode", 0);
-            theaterSettings = Load(Device.Settings, "TheaterMode.Settings", 0);
+            // (the low nibble is the scale ratio; a card starts with 1, the video's own size)
+            theaterSettings = Load(Device.Settings, "TheaterMode.Settings", 1);
             return Ok;
         }
 

@@ -51,6 +51,23 @@ namespace VELVIVEX.Video.Tests
         }
 
         [Fact]
+        public void Theater_mode_s_full_screen_ratio_reaches_the_card_and_keeps_the_settings_high_bits()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
+            {
+                SMMVideo video = Video(runtime);
+                int high = video.theaterFeature.theaterSettings.Current & 0xF0;
+                // as the theater page's full screen choice writes it
+                video.theaterFeature.theaterSettings.Requested = (video.theaterFeature.theaterSettings.Requested & 0xF0) + 0x02;
+                video.IAspect.Put(video, false, PutType.Client);
+                runtime.Component.Apply();
+
+                Assert.Equal(high + 0x02, Device.Get(Device.Settings, "DEM.TheaterMode.Settings", -1));
+                Assert.Equal(high + 0x02, Video(runtime).theaterFeature.theaterSettings.Current);
+            }
+        }
+
+        [Fact]
         public void The_overlay_brightness_and_demo_mode_hotkeys_change_the_card()
         {
             using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))

@@ -109,6 +109,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
 						systemLonghorn = graphicsCaste.IsOSTypeVistaOrAbove();
 
 					previewName = GetPreviewName();
+					videoName = GetVideoName();
 					sameOnAllAsStandard = GetSameOnAllAsStandard();
 					isNoPreviewAvailable = GetAvailability(noPreviewName);
 					GetMMLoadDrvPreviewName();

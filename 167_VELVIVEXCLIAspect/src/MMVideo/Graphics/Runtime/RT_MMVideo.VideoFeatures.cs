@@ -33,5 +33,21 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime
                 return !WinAPIs.GetSystemPowerStatus(ref status) || status.ACLineStatus != (byte)WinAPIs.PowerStatus.PoweredByBattery;
             }
         }
+
+        /// <summary>
+        /// The suffix the driver gives the video names of this adapter (its VIDEO_NAME_SUFFIX setting: standard,
+        /// primary, secondary); empty where it gives none. SMMVideo.nameModifier, which the pages' and hotkeys'
+        /// names are made with.
+        /// </summary>
+        private string GetVideoName()
+        {
+            string suffix = string.Empty;
+            if (!NullDriver && demDriverSettings != null
+                && demDriverSettings.Get(Adapter.SAdapter.Index, videoNameSuffixReg, ref suffix) != 0)
+            {
+                suffix = string.Empty;
+            }
+            return suffix ?? string.Empty;
+        }
     }
 }

@@ -1,0 +1,175 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using VELVIVEX.CLI.Component.Dashboard;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
+using VELVIVEX.CLI.EXE;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using Xunit;
+using DashboardComponent = VELVIVEX.CLI.Component.Dashboard.Dashboard;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VELVIVEX.VideoPages.Tests
+{
+    /// <summary>
+    /// The Runtime with the video aspect (RT_MMVideo) over the simulated card, and a Dashboard over it with the
+    /// video pages (DB_MMVideo), in this process as CLI.EXE runs them: the Runtime on a thread of its own, the
+    /// Dashboard's user interface made where no window can be made, on a thread that runs its messages. The
+    /// pages' controllers name a few WPF types, which Mono lacks; the tests get them from VELVIVEX.Tests.Wpf.
+    /// </summary>
+    public sealed class PagesFixture : IDisposable
+    {
+        internal static readonly string DataHome = Path.Combine(Path.GetTempPath(), "VideoPages.Tests." + Guid.NewGuid().ToString("N"));
+        private readonly Shell runtimeShell = new Client();
+        private readonly Thread runtimeThread;
+        private readonly Thread uiThread;
+        private readonly ApplicationContext context = new ApplicationContext();
+        internal readonly DashboardComponent Dashboard;
+
+        /// <summary>
+        /// The window's aspect area: it shows the page of the entry clicked, and has Apply and Discard.
+        /// </summary>
+        internal readonly DBAspectAreaVMController Area;
+
+        public PagesFixture()
+        {
+            VELVIVEX.Tests.Wpf.Install();
+            Directory.CreateDirectory(DataHome);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+
+            XComponent runtime = Component("Runtime", "CLI.Component.Runtime", "RT_GraphicsCaste_2", "CLI.Caste.Graphics.Runtime",
+                "RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime");
+            Assert.True((bool)Call(runtimeShell, "Initialize", runtime.Name, runtime, new ArrayList()));
+            runtimeThread = new Thread(() => Call(runtimeShell, "Run", new string[0], "Runtime"));
+            runtimeThread.Start();
+            Assert.True(WaitFor(() => Services.ConnectToObject("ProfileManager") != null));
+
+            Dashboard = new DashboardComponent(new string[0], new AutoResetEvent(false));
+            Assert.True(Dashboard.Initialize(Component("Dashboard", "CLI.Component.Dashboard", "DB_GraphicsCaste", "CLI.Caste.Graphics.Dashboard",
+                "DB_MMVideo", "CLI.Aspect.MMVideo.Graphics.Dashboard").Castes));
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Exception failure = null;
+            uiThread = new Thread(() =>
+            {
+                try
+                {
+                    Call(Dashboard, "Create_UI");
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                ready.Set();
+                if (null == failure)
+                {
+                    Application.Run(context);
+                }
+            });
+            uiThread.SetApartmentState(ApartmentState.STA);
+            uiThread.IsBackground = true;
+            uiThread.Start();
+            ready.WaitOne();
+            if (null != failure)
+            {
+                throw failure;
+            }
+            Area = new DBAspectAreaVMController(Controller, null);
+        }
+
+        internal IDBTreeNodeRoot Tree
+        {
+            get { return (IDBTreeNodeRoot)Property(Dashboard, "Tree"); }
+        }
+
+        internal DBDashboardDialogController Controller
+        {
+            get { return (DBDashboardDialogController)Property(Dashboard, "Controller"); }
+        }
+
+        internal IComponent Runtime
+        {
+            get { return Services.ConnectToObject("Runtime") as IComponent; }
+        }
+
+        /// <summary>
+        /// Runs the action on the dashboard's thread, as the window's clicks run.
+        /// </summary>
+        internal void OnUI(Action action)
+        {
+            DBUI.IDBForm.Form.Invoke(action);
+        }
+
+        /// <summary>
+        /// A click on a navigation entry.
+        /// </summary>
+        internal void Click(IDBTreeLocation location)
+        {
+            OnUI(() => ServiceLocator.Instance.GetService<IMenuItemEvent>().MenuItemClick(new DBMenuItem { Tag = location }));
+        }
+
+        internal static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 300; i++)
+            {
+                if (condition()) { return true; }
+                Thread.Sleep(100);
+            }
+            return false;
+        }
+
+        private static XComponent Component(string name, string file, string casteName, string casteFile, string aspectName, string aspectFile)
+        {
+            string path = Path.Combine(DataHome, name + ".xml");
+            File.WriteAllText(path, "<ace version=\"1\"><component name=\"" + name + "\" company=\"PRIRETIA\" multiInstance=\"false\">" +
+                "<location file=\"" + file + "\" ext=\"dll\"/><caste name=\"" + casteName + "\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"" + casteFile + "\" ext=\"dll\"/><aspect name=\"" + aspectName + "\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"" + aspectFile + "\" ext=\"dll\"/></aspect></caste></component></ace>");
+            XManifestation manifest = new XManifestation();
+            Assert.True(manifest.Read(path));
+            return manifest.Components.Find(name) as XComponent;
+        }
+
+        private static object Property(object target, string name)
+        {
+            return target.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
+        }
+
+        internal static object Call(object target, string method, params object[] arguments)
+        {
+            try
+            {
+                return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, arguments);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        public void Dispose()
+        {
+            OnUI(() =>
+            {
+                Area.Destroy();
+                Call(Dashboard, "Destroy_UI");
+                context.ExitThread();
+            });
+            Dashboard.Destroy();
+            Services.UnPublishObject("Component.Dashboard");
+            (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
+            Assert.True(runtimeThread.Join(30000));
+            Services.UnPublishObject("Component.Runtime");
+        }
+    }
+
+    [CollectionDefinition("Video pages")]
+    public class PagesCollection : ICollectionFixture<PagesFixture>
+    {
+    }
+}
