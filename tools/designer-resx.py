@@ -7,13 +7,14 @@ Reads every resources.GetObject("key") (with its cast type) and resources.GetStr
 CLASS's InitializeComponent (default: the first class of FILE.cs that has one) and writes
 FILE.resx beside FILE.cs with one entry per key:
   texts = the key itself, accessible names/descriptions empty, images/fonts/icons null,
-  enums and flags their WinForms defaults, TabIndex in read order, ImageIndex -1,
+  enums and flags their WinForms defaults, TabIndex in read order, ImageIndex -1, an image list's
+  ImageStream as many blank 16x16 images as the list names keys for,
   Location/Size a plain column (buttons in a row below it) so every control shows, and
   $this.ClientSize / $this.Size big enough to hold it.
 --set KEY=VALUE replaces one value (same type), e.g. a text that must carry a code placeholder.
 ApplyResources(this.ctl, "name") reads name.Text (for controls that show a text), name.Location and name.Size.
 """
-import os, re, sys
+import base64, os, re, struct, sys
 from xml.sax.saxutils import escape, quoteattr
 
 MSCORLIB = ', mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089'
@@ -42,6 +43,32 @@ TRUE_BOOLS = {'Enabled', 'Visible', 'TabStop', 'ControlBox', 'MaximizeBox', 'Min
 SIZES = {'Button': (75, 23), 'Label': (360, 48), 'LinkLabel': (360, 48)}
 MARGIN, GAP = 12, 6
 TEXT_KINDS = {'Label', 'LinkLabel', 'Button', 'CheckBox', 'RadioButton', 'GroupBox', 'Form', 'TabPage'}
+
+
+def image_list_stream(count, cx=16, cy=16):
+    """A list of `count` blank grey images of cx by cy, as ImageList.ImageStream reads it: an ImageListStreamer
+    serialized by BinaryFormatter, whose Data is 'MSFt' and the run-length coded list header and bitmap."""
+    width, row = count * cx, count * cx * 3
+    bmp = b'BM' + struct.pack('<IIIIiiHHIIiiII', 54 + row * cy, 0, 54, 40, width, cy, 1, 24, 0, 0, 2835, 2835, 0, 0) \
+        + b'\x80' * (row * cy)
+    raw = struct.pack('<HHHHHHHIH4h', 0x4c49, 0x101, count, count, 4, cx, cy, 0xFFFFFFFF, 0, -1, -1, -1, -1) + bmp
+    data, i = bytearray(b'MSFt'), 0
+    while i < len(raw):
+        n = 1
+        while i + n < len(raw) and raw[i + n] == raw[i] and n < 255:
+            n += 1
+        data += bytes([n, raw[i]])
+        i += n
+    def text(s):
+        return bytes([len(s)]) + s.encode()
+    lib = 'System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089'
+    blob = (b'\x00' + struct.pack('<iiii', 1, -1, 1, 0)
+            + b'\x0c' + struct.pack('<i', 2) + text(lib)
+            + b'\x05' + struct.pack('<i', 1) + text('System.Windows.Forms.ImageListStreamer') + struct.pack('<i', 1) + text('Data')
+            + b'\x07\x02' + struct.pack('<i', 2)
+            + b'\x09' + struct.pack('<i', 3)
+            + b'\x0f' + struct.pack('<ii', 3, len(data)) + b'\x02' + bytes(data) + b'\x0b')
+    return base64.b64encode(blob).decode()
 
 
 def method_body(text, cls):
@@ -142,12 +169,18 @@ def main(argv):
                 else 'MiddleCenter'
         elif cast == 'Color':
             value = 'ControlText' if prop == 'ForeColor' else 'Control'
+        elif cast == 'ImageListStreamer':
+            # as many blank images as the list names keys for (SetKeyName), at least one
+            keys = [int(k) for k in re.findall(r'\b%s\.Images\.SetKeyName\s*\(\s*(\d+)' % re.escape(ctl), body)]
+            rtype, value = None, image_list_stream(max(keys) + 1 if keys else 1)
         elif cast in ENUM_DEFAULTS:
             rtype, value = 'System.Windows.Forms.' + cast + FORMS, ENUM_DEFAULTS[cast]
         else:
             sys.exit('%s: no default known for type %s; add it to the script' % (key, cast))
         value = sets.pop(key, value)
         attrs = ' type=%s' % quoteattr(rtype) if rtype else ' xml:space="preserve"'
+        if cast == 'ImageListStreamer':
+            attrs = ' mimetype="application/x-microsoft.net.object.binary.base64"'
         out.append('  <data name=%s%s>\n    %s\n  </data>\n' % (
             quoteattr(key), attrs, '<value />' if value is None else '<value>%s</value>' % escape(value)))
     if sets:

@@ -8,13 +8,12 @@ using System.Runtime.InteropServices;
 
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Aspect.Component.Shared;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 using Marshal = System.Runtime.InteropServices.Marshal;
 
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
@@ -159,8 +158,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
             wizardAspect.InitializeTimer();
 
             #region ToolTip     
-            IWZForm.AddToolTip(cbListPresets,   sh.lblstrTTPresets.Text);
-            IWZForm.AddToolTip(chboxApplication,  sh.lblstrTTApplication.Text);
+            VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI.IWZForm.AddToolTip(cbListPresets,   sh.lblstrTTPresets.Text);
+            VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI.IWZForm.AddToolTip(chboxApplication,  sh.lblstrTTApplication.Text);
             #endregion
           
             procAmpControl = new ProcAmpControl();

@@ -44,6 +44,26 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
         private object BlockEventTimerLock = null;
 
         private IMMVideo iRTAspect;
+
+        /// <summary>
+        /// What the runtime aspect keeps while the steps block its read-backs: a plain object of this aspect's
+        /// (the aspect itself would cross to the Runtime with its WPF-typed members, which Mono can't load).
+        /// </summary>
+        private readonly IMBRO blocker = new Blocker();
+
+        private sealed class Blocker : MBRO
+        {
+        }
+
+        /// <summary>
+        /// The object the wizard aspect's steps register with the runtime aspect (preview mode, blocked
+        /// read-backs): its blocker, or nothing for another aspect.
+        /// </summary>
+        internal static IMBRO BlockerOf(IWZAspect iWZAspect)
+        {
+            WZ_MMVideo aspect = iWZAspect as WZ_MMVideo;
+            return aspect == null ? null : aspect.blocker;
+        }
         private SMMVideo sMMVideo;
 
         #endregion
@@ -84,6 +104,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
 
             this.SAspect = sMMVideo;
             this.sMMVideo = sMMVideo;
+            // the runtime aspect the steps block the driver's read-backs with while the user changes values
+            this.iRTAspect = ((SAspect)sMMVideo).IAspect as IMMVideo;
 
             this.theaterModeVisible = sMMVideo.theaterFeature.VisibleToPRIRETIA;
         }
@@ -157,6 +179,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
                 this.taskQ2 = new WZ_VideoDisplayModeTask(this, WZ_MMVideo.stringHolder);
             }
 
+            // The tasks are offered in the wizard's list (nothing else calls DoExposeMe).
+            DoExposeMe();
             Initialize_Client();
 
         }
@@ -299,7 +323,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
                 }
                 else
                 {
-                    this.iRTAspect.RegisterBlockGDQueryVideoValuesEvent(this);
+                    this.iRTAspect.RegisterBlockGDQueryVideoValuesEvent(this.blocker);
                     this.BlockEventTimer.Start();
                 }
             }
@@ -315,7 +339,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
             lock (BlockEventTimerLock)
             {
                 this.BlockEventTimer.Stop();
-                this.iRTAspect.UnregisterBlockGDQueryVideoValuesEvent(this);
+                this.iRTAspect.UnregisterBlockGDQueryVideoValuesEvent(this.blocker);
             }
         }
 
@@ -363,7 +387,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
 
         private SAspect oldSAspect;
 
-        private void ValueChangesHandler(SCCAA newSCCAA)
+        private void ValueChangesHandler(INamed sender, SCCAA newSCCAA)
         {
             SAspect tSAspect = newSCCAA as SAspect;
 
@@ -596,7 +620,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
 
                 form.Populate(sMMVideo);
 
-                this.PreviewModeRegister(true, iTask.IWZAspect as IMBRO);
+                this.PreviewModeRegister(true, WZ_MMVideo.BlockerOf(iTask.IWZAspect));
 
             }
             catch (Exception exp)
@@ -617,7 +641,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
             {
                 wzMMVideo.RegisterBlockGDQueryVideoValuesEvent();
             }
-            this.PreviewModeRegister(false, iTask.IWZAspect as IMBRO);
+            this.PreviewModeRegister(false, WZ_MMVideo.BlockerOf(iTask.IWZAspect));
 
             if (null != form)
             {
@@ -757,7 +781,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
 
                 form.Populate(iTask.IWZAspect, isInjectedProperties);
 
-                this.PreviewModeRegister(true, iTask.IWZAspect as IMBRO);
+                this.PreviewModeRegister(true, WZ_MMVideo.BlockerOf(iTask.IWZAspect));
             }
             catch (Exception exp)
             {
@@ -780,7 +804,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
             // Cleared so a second HideStep without a ShowStep sends no further release requests.
             iMMVideo = null;
 
-            this.PreviewModeRegister(false, iTask.IWZAspect as IMBRO);
+            this.PreviewModeRegister(false, WZ_MMVideo.BlockerOf(iTask.IWZAspect));
 
             if (movingForward)
             {
@@ -837,4 +861,13 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
         }
     }
 
+    /// <summary>
+    /// Red, green and blue channels, each from 0 to 255.
+    /// </summary>
+    internal struct rgbTriple
+    {
+        public byte rgbtRed;
+        public byte rgbtGreen;
+        public byte rgbtBlue;
+    }
 }

@@ -40,7 +40,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
         internal StringHolder()
         {
             this.InitializeComponent();
-            ACE.ResourceManagement.Foundation.Private.ResourceManager.ApplyResources(this);
+            VELVIVEX.ResourceManagement.Foundation.Private.ResourceManager.ApplyResources(this);
         }
 
         protected override void Dispose(bool disposing)

@@ -51,6 +51,29 @@ namespace VELVIVEX.Video.Tests
         }
 
         [Fact]
+        public void The_wizard_s_colour_preset_is_applied_and_reads_back_and_application_settings_clear_it()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
+            {
+                // as the adjustments step's preset list writes it (the second preset), then Finish
+                SMMVideo video = Video(runtime);
+                video.mainSetFeature.mainSet.Requested = (int)MAINOVERLAYSET.MAIN_PRESET2;
+                video.IAspect.Put(video, false, PutType.Client);
+                runtime.Component.Apply();
+                Assert.Equal((int)MAINOVERLAYSET.MAIN_PRESET2, Video(runtime).mainSetFeature.mainSet.Current);
+
+                // "let the application decide" drops the preset
+                video = Video(runtime);
+                video.overlayFeature.appDecide.Requested = true;
+                video.mainSetFeature.mainSet.Requested = 0;
+                video.IAspect.Put(video, false, PutType.Client);
+                runtime.Component.Apply();
+                Assert.Equal(0, Video(runtime).mainSetFeature.mainSet.Current);
+                Assert.True(Device.Get(Device.Settings, "DEM.Video.ApplicationDecides", false));
+            }
+        }
+
+        [Fact]
         public void Theater_mode_s_full_screen_ratio_reaches_the_card_and_keeps_the_settings_high_bits()
         {
             using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
