@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// </summary>
         internal DB_DeinterlacingController(string name, IDBAspect iDBAspect) :
             base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"),
-            new List<string>() { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Adapter)
+            new List<string>() { DB_Controller_Selector_Dictionary }, name, null)
         {
             this.iDBAspect = iDBAspect;
             DBPageWinformHostViewModel_ = this.ViewModel as DBPageWinformHostViewModel;

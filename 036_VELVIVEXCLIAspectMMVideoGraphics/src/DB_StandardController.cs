@@ -24,7 +24,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
 
         private DBPageWinformHostViewModel DBPageWinformHostViewModel_;
 
-        internal DB_StandardController(string name, IDBAspect iDBAspect) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name) {
+        internal DB_StandardController(string name, IDBAspect iDBAspect) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null) {
             this.iDBAspect = iDBAspect;
             // The host view model comes from the base class, since the constructor passes it to
             // base().

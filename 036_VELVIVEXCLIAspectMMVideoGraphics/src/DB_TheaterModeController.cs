@@ -22,7 +22,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
         private IMMVideo iMMVideo;
 
 
-        internal DB_TheaterModeController(string name, IDBAspect iDBAspect) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name) {
+        internal DB_TheaterModeController(string name, IDBAspect iDBAspect) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null) {
             this.iDBAspect = iDBAspect;
             // This is null when the aspect does not implement IMMVideo. In that case the load and
             // unload requests are skipped.

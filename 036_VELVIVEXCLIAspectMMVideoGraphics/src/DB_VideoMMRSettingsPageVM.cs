@@ -341,7 +341,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
         // The page's view model comes from the page controller the first show creates (Create).
         internal DB_VideoMMRSettingsVMController(string name, IDBAspect iDBAspect)
-            : base(null, new List<string> { DB_VS2_Page_Dictionary, DB_GraphicsSelector_Dictionary }, name)
+            : base(null, new List<string> { DB_VS2_Page_Dictionary, DB_GraphicsSelector_Dictionary }, name, null)
         {
             IDBAspect_ = iDBAspect;
             IMMVideo_ = iDBAspect.SAspect.IAspect as IMMVideo;

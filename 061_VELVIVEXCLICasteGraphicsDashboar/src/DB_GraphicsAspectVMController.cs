@@ -7,35 +7,38 @@ using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
 {
     /// <summary>
-    /// Base of the page controllers of the Graphics caste's aspects: a page controller that knows the scope of
-    /// the pages it hosts (a page of the same scope can take the place of another) and shows or hides the
-    /// page selector around them.
+    /// Base of the page controllers that the Graphics caste's aspects add to the dashboard tree: a page of one adapter,
+    /// beside which the caste's selector may be shown or hidden (ShowSelectorInvoker, HideSelectorInvoker). An aspect
+    /// that keeps its page in a page controller of its own makes this one without a view model and hands out the page
+    /// controller's from Create.
     /// </summary>
     public abstract class DB_GraphicsAspectVMController : DBAspectViewModelController, IDBGraphicsAspectVMController
     {
-        private readonly PageScopeLevel PageScopeLevel_;
-
-        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name)
-            : this(dbPageViewModel, aspectDictionaries, name, null, PageScopeLevel.Global)
+        protected DB_GraphicsAspectVMController()
+            : base(null, "Graphics Aspect Page", null)
         {
         }
 
-        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name,
-            BaseViewModelController parent, PageScopeLevel pageScopeLevel)
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent)
             : base(dbPageViewModel, aspectDictionaries, name, parent)
+        {
+        }
+
+        /// <summary>
+        /// A page controller whose pages are of the given scope (one adapter, or every adapter: Global).
+        /// </summary>
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent,
+            PageScopeLevel pageScopeLevel)
+            : this(dbPageViewModel, aspectDictionaries, name, parent)
         {
             PageScopeLevel_ = pageScopeLevel;
         }
 
-        public PageScopeLevel PageScopeLevel
+        private readonly PageScopeLevel PageScopeLevel_ = PageScopeLevel.Adapter;
+
+        public virtual PageScopeLevel PageScopeLevel
         {
             get { return PageScopeLevel_; }
-        }
-
-        public override bool PageScopeLevelCompare(IDBAspectViewModelController pageIDBAspectViewModelController)
-        {
-            IDBGraphicsAspectVMController other = pageIDBAspectViewModelController as IDBGraphicsAspectVMController;
-            return other != null && other.PageScopeLevel == PageScopeLevel_;
         }
 
         public void ShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
@@ -49,11 +52,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
         }
 
         /// <summary>
-        /// The selector follows the page that is shown.
+        /// A page shows no selector of its own unless it overrides this.
         /// </summary>
         protected virtual void DoShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            RefreshSelectorViewModel();
         }
 
         protected virtual void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)

@@ -453,7 +453,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Whether the manifest gives the caste an aspect of this name (its entry there is RT_ and the name).
+        /// Whether the manifest gives the caste an aspect of this name; the manifest names a runtime aspect with the
+        /// prefix RT_ (RT_DemoAspect for the aspect DemoAspect).
         /// </summary>
         internal bool IsManifestAspect(string aspectName)
         {
