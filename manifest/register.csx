@@ -22,6 +22,8 @@ using (RegistryKey hydraVision = Registry.LocalMachine.CreateSubKey((IntPtr.Size
 {
     hydraVision.SetValue("InstallDir", Path.GetFullPath("bin") + Path.DirectorySeparatorChar);
 }
+// The install's settings key, which pages open for writing (the OverDrive3 tutorial keeps its DOT Level there).
+Registry.LocalMachine.CreateSubKey(@"Software\PRIRETIA\ACE\Settings").Close();
 
 // What the simulated card's video driver leaves at its install: its decoder converts a video file dropped on the
 // video converter with the graphics processor's help (TranscodeThreshold 65: on, on any number of cores).
