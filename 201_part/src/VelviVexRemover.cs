@@ -6,6 +6,7 @@ using Interop.NewIWshRuntimeLibrary;
 class VelviVexRemover
 {
     const string PRIRETIA_ACE_KEY_PATH = "Software\\PRIRETIA\\ACE";
+    const string WOW6432NODE_PRIRETIA_ACE_KEY_PATH = "Software\\Wow6432Node\\PRIRETIA\\ACE";
     const string VELVIVEX_KEY_PATH = "Software\\PRIRETIA Technologies\\VELVIVEX";
     const string PRIRETIA_ACE_PATH = "PRIRETIA\\ACE";
     const string ACE_NAME="ACE";
@@ -38,6 +39,23 @@ class VelviVexRemover
            }
          }
 
+         // A 64-bit process finds the install's key under Wow6432Node, where the program's readers
+         // look; and where the registry is Mono's, the current user's hive is not under HKEY_USERS.
+         RegistryKey[] roots = { Microsoft.Win32.Registry.LocalMachine, Microsoft.Win32.Registry.CurrentUser };
+         string[] paths = { IntPtr.Size == 8 ? WOW6432NODE_PRIRETIA_ACE_KEY_PATH : PRIRETIA_ACE_KEY_PATH, PRIRETIA_ACE_KEY_PATH };
+         for (int i = 0; i < roots.Length; i++)
+         {
+           if ( roots[i].OpenSubKey(paths[i]) != null )
+           {
+             try {
+                roots[i].DeleteSubKeyTree( paths[i] );
+             }
+             catch (Exception r) {
+                System.Console.Write( r.ToString() );
+             }
+           }
+         }
+
 		 // Each loaded user hive under HKEY_USERS is checked, so only users whose hive is loaded
 		 // are cleaned.
 		 string[] s = Microsoft.Win32.Registry.Users.GetSubKeyNames();
@@ -67,11 +85,11 @@ class VelviVexRemover
          // "\AppData\Roaming\PRIRETIA\ACE\", the path relative to a profile folder, so it can be
          // appended to every profile. If the user name is not in the path, the full path is left
          // as is.
-         int index = appdataPath.IndexOf( userName + "\\" );
+         int index = appdataPath.IndexOf( userName + Path.DirectorySeparatorChar );
          if ( 0 <= index )
             appdataPath = appdataPath.Substring( index + userName.Length ) + "\\";
 
-         index = localDataPath.IndexOf( userName + "\\" );
+         index = localDataPath.IndexOf( userName + Path.DirectorySeparatorChar );
          if ( 0 <= index )
             localDataPath = localDataPath.Substring( index + userName.Length ) + "\\";
 
@@ -80,7 +98,7 @@ class VelviVexRemover
          // The desktop path gives both the profile root ("C:\Users", before the user name) and the
          // desktop path relative to a profile; if the user name is not found, no per-profile
          // cleanup happens at all.
-         index = allUserProfile.IndexOf( userName + "\\" );
+         index = allUserProfile.IndexOf( userName + Path.DirectorySeparatorChar );
          if ( 0 <= index )
          {
              
