@@ -55,14 +55,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared
                            out _float_ ContrastGreen_D_,
                            out _float_ ContrastBlue_C_,
                            out _float_ ContrastBlue_D_,
-                           out _bool_ available_,
-                           out _bool_ supported_,
+                           out _Usability_ usability_,
                             _boolean_ hasChanges_,
                             _boolean_ hasUpdated_)
             :
             base(name_,
-                 out available_,
-                 out supported_,
+                 out usability_,
                  hasChanges_,
                  hasUpdated_)
         {
@@ -127,12 +125,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared
                            out _float_ ContrastGreen_D_,
                            out _float_ ContrastBlue_C_,
                            out _float_ ContrastBlue_D_,
-                           out _bool_ available_,
-                           out _bool_ supported_,
+                           out _Usability_ usability_,
                             SDisplaysColourFeature cousin_)
             :
-            base(out available_,
-                 out supported_,
+            base(out usability_,
                  cousin_)
         {
             // Every out pair is assigned here only by handing it on to a control constructor. C#

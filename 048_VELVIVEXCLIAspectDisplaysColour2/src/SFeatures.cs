@@ -113,11 +113,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared
      public sealed class SLUT_Control : SPropertySetting_string
     {
         internal SLUT_Control(out _string_ current_, out _string_ default_, _boolean_ hasChanges_, _boolean_ hasUpdated_, string name_)
-            : base(ref current_, ref default_, hasChanges_, hasUpdated_, name_)
+            : base(out current_, out default_, hasChanges_, hasUpdated_, name_)
         {
         }
          internal SLUT_Control(out _string_ current_, out _string_ default_, SLUT_Control cousin_)
-             : base(ref current_, ref default_, cousin_)
+             : base(out current_, out default_, cousin_)
         {
         }
 

@@ -135,7 +135,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Shared
             Control = new VeryLargeDesktopInfo_Control(hasChanges, hasUpdated, out currentValue, out defaultValue);
             // The control is the only writeable of this feature.
             Writeables = new IWriteable[] { Control };
-            ProfileControlling_ = ProfileControllingOptions.ApplyToYes | ProfileControllingOptions.SaveToYes;
+            ProfileControlling_ = ProfileControllingOptions.ProfileControllable;
         }
 
         internal VeryLargeDesktopInfo_Feature(VeryLargeDesktopInfo_Feature cousin,
@@ -147,7 +147,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Shared
             Control = new VeryLargeDesktopInfo_Control(cousin.Control, out currentValue, out defaultValue);
             Writeables = new IWriteable[] { Control };
 
-            ProfileControlling_ = ProfileControllingOptions.ApplyToYes | ProfileControllingOptions.SaveToYes;
+            ProfileControlling_ = ProfileControllingOptions.ProfileControllable;
         }
 
         internal VeryLargeDesktopInfo_Feature(VeryLargeDesktopInfo_Feature old)
@@ -156,7 +156,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Shared
             Control = new VeryLargeDesktopInfo_Control(old.Control);
             Writeables = new IWriteable[] { Control };
 
-            ProfileControlling_ = ProfileControllingOptions.ApplyToYes | ProfileControllingOptions.SaveToYes;
+            ProfileControlling_ = ProfileControllingOptions.ProfileControllable;
         }
     }
 

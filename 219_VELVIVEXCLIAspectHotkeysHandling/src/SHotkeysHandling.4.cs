@@ -3,44 +3,8 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Shared
    /// <summary>
    /// SHotkeysHandling : serializable version of HotkeysHandling aspect.
    /// </summary>
-   [global::System.Serializable]
    public sealed partial class SHotkeysHandling : global::VELVIVEX.CLI.Foundation.SAspect
    {
-      /// <summary>
-      /// Initializes a new instance of the <see cref="SHotkeysHandling"/> class.
-      /// </summary>
-      /// <param name="iAspect">The i aspect.</param>
-      /// <param name="usabilityAspect">The usability aspect.</param>
-      /// <param name="hasChanges">The has changes.</param>
-      /// <param name="hasUpdated">The has updated.</param>
-      /// <param name="profileOptions">The profile options.</param>
-      public SHotkeysHandling(global::VELVIVEX.CLI.Foundation.IAspect iAspect, out global::VELVIVEX.CLI.Foundation.Secured<global::VELVIVEX.CLI.Foundation.Usability, global::VELVIVEX.CLI.Foundation.Value_Usability> usabilityAspect, out global::VELVIVEX.CLI.Foundation.Tracking hasChanges, out global::VELVIVEX.CLI.Foundation.Tracking hasUpdated, global::VELVIVEX.CLI.Foundation.ProfileControllingOptions profileOptions)
-         : base(SHotkeysHandling.AspectName, iAspect, ref usabilityAspect, ref hasChanges, ref hasUpdated, profileOptions)
-      {
-         // The feature list is set to an empty array, not left null, so code that walks Features
-         // finds no entries and does not fail. The base constructor has already run with the
-         // aspect name and the out tracking values at this point, so replacing Features here does
-         // not affect what the base set up from them.
-         base.Features = new global::VELVIVEX.CLI.Foundation.Feature[]
-         {
-         };
-      }
-
-      /// <summary>
-      /// Initializes a new instance of the <see cref="SHotkeysHandling"/> class.
-      /// </summary>
-      /// <param name="old">The old.</param>
-      public SHotkeysHandling(SHotkeysHandling old)
-         : base(old)
-      {
-         // The copy constructor does not carry over the Features array from the old instance. It
-         // starts again with an empty array, the same as the other constructor, so the two
-         // constructors give the same starting state.
-         base.Features = new global::VELVIVEX.CLI.Foundation.Feature[]
-         {
-         };
-      }
-
       /// <summary>
       /// This name is passed to the base constructor to identify the aspect. Static initializers
       /// run before any instance constructor, so the value is always set when the constructor uses
@@ -126,6 +90,28 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Shared
       [global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1600:DoNotUseRefsOutsideTechnicalAdapter")]
       public static string DM_Hotkey_Microsoft_MCE_black_white = DM_Hotkey_Microsoft_MCE_black_white_;
       #endregion
+
+      public static string DM_Hotkey_Toggle_CrossDisplayMode = DM_Hotkey_Toggle_CrossDisplayMode_;
+      #endregion
+
+      #region action names
+      // The hotkey action names: those of the Displays Manager actions of the caste are their key names; the
+      // three that RT_HotkeysHandling dispatches are the names it compares with.
+      private const string DM_Hotkey_Rotate0_ = "DM_Hotkey_Rotate0";
+      private const string DM_Hotkey_Rotate90_ = "DM_Hotkey_Rotate90";
+      private const string DM_Hotkey_Rotate180_ = "DM_Hotkey_Rotate180";
+      private const string DM_Hotkey_Rotate270_ = "DM_Hotkey_Rotate270";
+      private const string DM_Hotkey_ToggleRotation0_180_ = "DM_Hotkey_ToggleRotation0_180";
+      private const string DM_Hotkey_SwapDisplayMapping_ = "DM_Hotkey_SwapDisplayMapping";
+      private const string DM_Hotkey_SwitchAmongstDisplay_ = "DM_Hotkey_SwitchAmongstDisplay";
+      private const string DM_Hotkey_DisableAllNonPrimary_ = "DM_Hotkey_DisableAllNonPrimary";
+      private const string DM_Hotkey_EnableClone_ = "DM_Hotkey_EnableClone";
+      private const string DM_Hotkey_EnableExtended_ = "DM_Hotkey_EnableExtended";
+      private const string DM_Hotkey_SwitchAmongstPanelScalingModes_ = "Toggle notebook panel scaling modes";
+      private const string DM_Hotkey_TogglePossibleModes_ = "DM_Hotkey_TogglePossibleModes";
+      private const string DM_Hotkey_PC_Standard_black_white_ = "PC Standard black/white levels";
+      private const string DM_Hotkey_Microsoft_MCE_black_white_ = "Microsoft MCE black/white levels";
+      private const string DM_Hotkey_Toggle_CrossDisplayMode_ = "DM_Hotkey_Toggle_CrossDisplayMode";
       #endregion
    } // SHotkeysHandling
 } // VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Shared

@@ -1,7 +1,6 @@
 using System;
 
 using VELVIVEX.CLI.Foundation;
-using LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Shared
 {
@@ -17,7 +16,7 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Shared
 	#endregion
 
 	[Serializable]
-	public sealed class SHotkeysHandling : SAspect
+	public sealed partial class SHotkeysHandling : SAspect
 	{
 		#region Construction
 		public SHotkeysHandling(IAspect iAspect, out Secured<Usability, Value_Usability> usabilityAspect, out Tracking hasChanges, out Tracking hasUpdated,

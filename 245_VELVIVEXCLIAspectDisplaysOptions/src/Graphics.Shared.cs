@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using LOG=VELVIVEX.LOG.Foundation;
-using CLI = VELVIVEX.CLI.Foundation;
 namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared
 {
+  using LOG=VELVIVEX.LOG.Foundation;
+  using CLI = VELVIVEX.CLI.Foundation;
   /// <summary>
   /// Wraps one RefreshRateOverrideInfo and raises a shared dirty flag only when an accepted value
   /// actually differs from the held one.
@@ -43,9 +43,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared
       get { return _W; }
       set
       {
-        // Values whose RefreshRateType is not Unknown, SameAsDesktop or SelectedValue are dropped
+        // Values whose RefreshRateType is not Disabled, SameAsDesktop or SelectedValue are dropped
         // silently: no copy and no dirty flag.
-        if ((RefreshRateOvrType.Unknown != value.RefreshRateType)
+        if ((RefreshRateOvrType.Disabled != value.RefreshRateType)
           && (RefreshRateOvrType.SameAsDesktop != value.RefreshRateType)
           && (RefreshRateOvrType.SelectedValue != value.RefreshRateType))
         { return; }
@@ -143,7 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared
     protected virtual bool Validate(RefreshRateOverrideInfo Source)
     {
       bool b = false;
-      if ((RefreshRateOvrType.Unknown == Source.RefreshRateType)
+      if ((RefreshRateOvrType.Disabled == Source.RefreshRateType)
         || (RefreshRateOvrType.SameAsDesktop == Source.RefreshRateType)
         || (RefreshRateOvrType.SelectedValue == Source.RefreshRateType))
       {
