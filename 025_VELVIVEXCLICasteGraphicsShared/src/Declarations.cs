@@ -407,7 +407,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// Muxless PowerXpress platform.
         /// </summary>
-        Muxless = 2
+        Muxless = 2,
+
+        /// <summary>
+        /// Another brand's (Intel) integrated GPU beside this one; the caste of this card does not report it.
+        /// </summary>
+        Intel = 3
     }
 
     /// <summary>

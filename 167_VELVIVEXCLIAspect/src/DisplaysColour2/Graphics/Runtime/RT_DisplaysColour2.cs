@@ -142,7 +142,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
             List<HAspect> hAspectCreateList,
             List<HAspect> hAspectDestroyList)
         {
-            CheckType returnValue = CheckType.NotRecognized;
+            CheckType returnValue = CheckType.CheckType_Unknown;
             IDEMDriverSettings_0601 iDEM_ds_ = null;
             IDEMDisplaysColourSettings_0601 iDEM_cs_ = null;
 
@@ -167,7 +167,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
 		        }
                 
 
-                bool nd_ = BaseRuntime.CheckForNullDriver( adapter, SDisplaysColour2.AspectName );
+                bool nd_ = CheckForNullDriver( adapter, SDisplaysColour2.AspectName );
                 if (!nd_)
                 {
                     iDEM_ds_ = InterfaceLocator.GetIDEMI(typeof(IDEMDriverSettings_0601).ToString()) as IDEMDriverSettings_0601;
@@ -228,7 +228,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                         rt_a.GetDefaults();
 
                         adapter.AspectList.Add(rt_a);
-                        returnValue = CheckType.ExpectingDuplicate;
+                        returnValue = CheckType.CheckType_Success;
                         // A freshly created aspect starts clean. A cousin keeps its flags so it
                         // stays consistent with the shared instance.
                         if (!cousinAspect_)
@@ -650,7 +650,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
             if (!(base.Adapter as IRTAdapter).Destroying)
             {
                 ControllerGamma16Data triGamma16;
-                if (TypeSettings.Target == type_)
+                if (TypeSettings.Requested == type_)
                 {
                     triGamma16 = this.GammaTable_Desktop_T;
                 }
@@ -665,10 +665,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                         PointF temp1;
                         switch (colourMode_)
                         {
-                            case ColourMode.Colour_green:
+                            case ColourMode.Green:
                                 temp1 = new PointF(i, triGamma16.TriGamma16[i].RgbtGreen);
                                 break;
-                            case ColourMode.Colour_blue:
+                            case ColourMode.Blue:
                                 temp1 = new PointF(i, triGamma16.TriGamma16[i].RgbtBlue);
                                 break;
                             default:
@@ -789,7 +789,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
 
                 if (hasChanged)
                 {
-                    this.SetTable(TypeSettings.Target);
+                    this.SetTable(TypeSettings.Requested);
                     // The LUT string is always regenerated from the computed target here, so a LUT
                     // requested directly is overwritten whenever anything else changed.
                     this.LUTDesktop_C.SetValue(this.WriteLUTToString(GammaTable_Desktop_T));
@@ -1388,7 +1388,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
             }
         }
 
-        private void NotifyeeAdapterValueUpdated(
+        private void NotifyeeAdapterValueUpdated(INamed sender,
             SCCAA newSCCAA)
         {
             // Only newer adapter snapshots are processed, and replays of the same snapshot are
@@ -1419,7 +1419,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
         {
             if (this.s.PRIRETIAModeDesktop.Control.Current)
             {
-                this.SetGamma(TypeSettings.Target);
+                this.SetGamma(TypeSettings.Requested);
             }
         }
 

@@ -37,7 +37,7 @@ public sealed class RT_DisplaysOptions
 
 
 
-	private static readonly int NUM_FEATURES = 2;
+	private static readonly int NUM_FEATURES = 4;
 		
 	private static readonly int SUCCESS = 0;
 
@@ -94,6 +94,22 @@ public sealed class RT_DisplaysOptions
 	private readonly Foundation.Secured< Foundation.Usability , Foundation.Value_Usability >
 		UsabilityForceCVDetection_;
 
+	private readonly Foundation.Secured< Shared.RefreshRateOverrideInfo , Shared.Value_RefreshRateOverrideInfo >
+		RefreshRateOverrideCurrent_;
+	private readonly Foundation.Secured< Shared.RefreshRateOverrideInfo , Shared.Value_RefreshRateOverrideInfo >
+		RefreshRateOverrideDefault_;
+	private readonly Foundation.Secured< bool , Foundation.Value_bool >
+		MouseTracksOrientationCurrent_;
+	private readonly Foundation.Secured< bool , Foundation.Value_bool >
+		MouseTracksOrientationDefault_;
+	private readonly Foundation.Secured< Foundation.Usability , Foundation.Value_Usability >
+		UsabilityRefreshRateOverride_;
+	private readonly Foundation.Secured< Foundation.Usability , Foundation.Value_Usability >
+		UsabilityMouseTracksOrientation_;
+	// the refresh rates the displays of the adapter can run, offered for the 3D override
+	private readonly List< int >
+		RefreshRateList_;
+
 	private readonly Shared.SDisplaysOptions 
 		S_;
 
@@ -145,7 +161,7 @@ public sealed class RT_DisplaysOptions
 					
 			// This must be set before S_ is created, because both SDisplaysOptions constructors
 			// take ProfileControlling_.
-			ProfileControlling_ = Foundation.ProfileControllingOptions.DefaultToCurrent;
+			ProfileControlling_ = Foundation.ProfileControllingOptions.Default;
 
 			lock( LockCCAA )
 				{
@@ -163,12 +179,19 @@ public sealed class RT_DisplaysOptions
 						out HasUpdated ,
 						ProfileControlling_ ,
 						nullDriver ,
+						out RefreshRateOverrideCurrent_ ,
+						out RefreshRateOverrideDefault_ ,
+						out MouseTracksOrientationCurrent_ ,
+						out MouseTracksOrientationDefault_ ,
 						out ForceTVDetectionCurrent_ ,
 						out ForceTVDetectionDefault_ ,
 						out ForceCVDetectionCurrent_ ,
 						out ForceCVDetectionDefault_ ,
+						out UsabilityRefreshRateOverride_ ,
+						out UsabilityMouseTracksOrientation_ ,
 						out UsabilityForceTVDetection_ ,
-						out UsabilityForceCVDetection_ );
+						out UsabilityForceCVDetection_ ,
+						out RefreshRateList_ );
 
 					UsabilityAspect_.SetValue( UpdateUsability(
 							true ,
@@ -190,6 +213,20 @@ public sealed class RT_DisplaysOptions
 						IGraphicsAdapter_.Accessible( Shared.SDisplaysOptions.AspectName , Shared.ForceCVDetection_Feature.MyName )
 						)
 						);
+
+					UsabilityRefreshRateOverride_.SetValue( UpdateUsability (
+						true ,
+						IGraphicsAdapter_.Supported( Shared.RefreshRateOverrideInfo_Feature.MyName ) ,
+						IGraphicsAdapter_.Accessible( Shared.SDisplaysOptions.AspectName , Shared.RefreshRateOverrideInfo_Feature.MyName )
+						)
+						);
+
+					UsabilityMouseTracksOrientation_.SetValue( UpdateUsability (
+						true ,
+						IGraphicsAdapter_.Supported( Shared.MouseTracksOrientation_Feature.MyName ) ,
+						IGraphicsAdapter_.Accessible( Shared.SDisplaysOptions.AspectName , Shared.MouseTracksOrientation_Feature.MyName )
+						)
+						);
 					}
 				else
 					{
@@ -199,12 +236,19 @@ public sealed class RT_DisplaysOptions
 						out HasChanges ,
 						out HasUpdated ,
 						ProfileControlling_ ,
+						out RefreshRateOverrideCurrent_ ,
+						out RefreshRateOverrideDefault_ ,
+						out MouseTracksOrientationCurrent_ ,
+						out MouseTracksOrientationDefault_ ,
 						out ForceTVDetectionCurrent_ ,
 						out ForceTVDetectionDefault_ ,
 						out ForceCVDetectionCurrent_ ,
 						out ForceCVDetectionDefault_ ,
+						out UsabilityRefreshRateOverride_ ,
+						out UsabilityMouseTracksOrientation_ ,
 						out UsabilityForceTVDetection_ ,
 						out UsabilityForceCVDetection_ ,
+						out RefreshRateList_ ,
 						rtCousinAspect.S_ );
 					}
 				}
@@ -241,7 +285,7 @@ public sealed class RT_DisplaysOptions
 			)
 	{
 		Component.Runtime.Shared.Private.CheckType 
-			rV = Component.Runtime.Shared.Private.CheckType.ERROR;
+			rV = Component.Runtime.Shared.Private.CheckType.CheckType_Unknown;
 
 		DEM.Graphics.IDEMDriverSettings_0601 
 			iDEMDriverSettings = null;
@@ -355,7 +399,7 @@ public sealed class RT_DisplaysOptions
 					// later step throws, the aspect stays in the list and the result stays
 					// SUCCESS.
 					adapter.AspectList.Add( rt );
-					rV = Component.Runtime.Shared.Private.CheckType.SUCCESS;
+					rV = Component.Runtime.Shared.Private.CheckType.CheckType_Success;
 
 					rt.DoRefresh();
 					
@@ -450,6 +494,14 @@ public sealed class RT_DisplaysOptions
 		{
 			w1.Requested = w1.Current;
 		}
+		if ( S_.RefreshRateOverride.Control.UnApplied() )
+		{
+			S_.RefreshRateOverride.Control.Requested = S_.RefreshRateOverride.Control.Current;
+		}
+		if ( S_.MouseTracksOrientation.Control.UnApplied() )
+		{
+			S_.MouseTracksOrientation.Control.Requested = S_.MouseTracksOrientation.Control.Current;
+		}
 		
 		return;
 	}
@@ -463,7 +515,7 @@ public sealed class RT_DisplaysOptions
 
 		Foundation.Usability _usability = S_.ForceTVDetection.Usability;
 		// Features with no access are left unchanged by a reset to defaults.
-		if ( _usability.Accessible != Foundation.Privilege.NONE )
+		if ( _usability.Accessible != Foundation.Privilege.Nobody )
 		{
 			// Check for change.
 			if ( ! S_.ForceTVDetection.AtDefault() )
@@ -474,7 +526,7 @@ public sealed class RT_DisplaysOptions
 		}	
 		
 		// handling ForceCVDetection same as ForceTVDetection
-		if ( S_.ForceCVDetection.Usability.Accessible != Foundation.Privilege.NONE )
+		if ( S_.ForceCVDetection.Usability.Accessible != Foundation.Privilege.Nobody )
 		{
 			// Check for change.
 			if ( ! S_.ForceCVDetection.AtDefault() )
@@ -483,6 +535,14 @@ public sealed class RT_DisplaysOptions
 				S_.ForceCVDetection.Control.Requested = S_.ForceCVDetection.Control.Default;
 			}
 		}	
+		if ( S_.RefreshRateOverride.Usability.Accessible != Foundation.Privilege.Nobody && ! S_.RefreshRateOverride.AtDefault() )
+		{
+			S_.RefreshRateOverride.Control.Requested = S_.RefreshRateOverride.Control.Default;
+		}
+		if ( S_.MouseTracksOrientation.Usability.Accessible != Foundation.Privilege.Nobody && ! S_.MouseTracksOrientation.AtDefault() )
+		{
+			S_.MouseTracksOrientation.Control.Requested = S_.MouseTracksOrientation.Control.Default;
+		}
 
 		// If we've made changes, apply them.
 		if ( MadeChanges )
@@ -511,6 +571,19 @@ public sealed class RT_DisplaysOptions
 		if ( S_.ForceCVDetection.Control.Current != S_.ForceCVDetection.Control.Requested )
 		{
 			ApplyForceCVDetection( );
+			needRefresh = true;
+		}
+		if ( ! S_.RefreshRateOverride.Control.Current.Equals( S_.RefreshRateOverride.Control.Requested ) )
+		{
+			// the override is the same for Direct3D and OpenGL
+			string rate = S_.RefreshRateOverride.Control.Requested.ToString();
+			ApplyDriverSetting( Shared.RefreshRateOverrideInfo_Feature.DX_REFRESH_RATE_KEY , rate );
+			ApplyDriverSetting( Shared.RefreshRateOverrideInfo_Feature.OGL_REFRESH_RATE_KEY , rate );
+			needRefresh = true;
+		}
+		if ( S_.MouseTracksOrientation.Control.Current != S_.MouseTracksOrientation.Control.Requested )
+		{
+			ApplyDriverSetting( Shared.MouseTracksOrientation_Feature.MyName , S_.MouseTracksOrientation.Control.Requested ? "1" : "0" );
 			needRefresh = true;
 		}
 
@@ -572,6 +645,14 @@ public sealed class RT_DisplaysOptions
 			// One has: update it in our SAspect.
 			S_.ForceCVDetection.Control.Requested = cS_.ForceCVDetection.Control.Requested;
 		}
+		if( ! S_.RefreshRateOverride.Control.Requested.Equals( cS_.RefreshRateOverride.Control.Requested ) )
+		{
+			S_.RefreshRateOverride.Control.Requested = cS_.RefreshRateOverride.Control.Requested;
+		}
+		if( S_.MouseTracksOrientation.Control.Requested != cS_.MouseTracksOrientation.Control.Requested )
+		{
+			S_.MouseTracksOrientation.Control.Requested = cS_.MouseTracksOrientation.Control.Requested;
+		}
 
 		return;
 		}
@@ -609,6 +690,8 @@ public sealed class RT_DisplaysOptions
 
 		Make_ForceTVDetection( out FL_[ 0 ] );
 		Make_ForceCVDetection( out FL_[ 1 ] );
+		Make_RefreshRateOverride( out FL_[ 2 ] );
+		Make_MouseTracksOrientation( out FL_[ 3 ] );
 		
 		// Another check: here we're making sure that both features are
 		// filled out.
@@ -666,6 +749,39 @@ public sealed class RT_DisplaysOptions
 		return;
 		}
 
+	private void Make_RefreshRateOverride( out DEM.Graphics.FeatureSetting f )
+	{
+		// The Direct3D and the OpenGL override, each a driver setting in the text form of the value.
+		var PL_ =
+			new DEM.Graphics.PropertySetting[2];
+		PL_[ 0 ].WriteRead.PropertyName = Shared.RefreshRateOverrideInfo_Feature.DX_REFRESH_RATE_KEY;
+		PL_[ 1 ].WriteRead.PropertyName = Shared.RefreshRateOverrideInfo_Feature.OGL_REFRESH_RATE_KEY;
+		f.Name = Shared.RefreshRateOverrideInfo_Feature.MyName;
+		f.PropertyList = PL_;
+		return;
+		}
+	private void Make_MouseTracksOrientation( out DEM.Graphics.FeatureSetting f )
+	{
+		var PL_ =
+			new DEM.Graphics.PropertySetting[1];
+		PL_[ 0 ].WriteRead.PropertyName = Shared.MouseTracksOrientation_Feature.MyName;
+		f.Name = Shared.MouseTracksOrientation_Feature.MyName;
+		f.PropertyList = PL_;
+		return;
+		}
+	/// <summary>
+	/// Writes one driver setting of the adapter; a failure is logged.
+	/// </summary>
+	private void
+		ApplyDriverSetting( string keyName, string keyValue )
+	{
+		if ( NullDriver )
+			return;
+		int iStatus = IDEMDriverSettings_.Set( Adapter.SAdapter.Index , keyName , keyValue );
+		if ( iStatus != SUCCESS )
+			LOG.Foundation.LogMessages.LogError( "IDEMDriverSettings_.Set of " + keyName + " failed: " + iStatus.ToString() );
+		return;
+		}
 	private void
 		ApplyForceTVDetection()
 	{
@@ -880,6 +996,8 @@ public sealed class RT_DisplaysOptions
 
 			// handle ForceCVDetection registry value
 			Parse_ForceCVDetection () ;
+			Parse_RefreshRateOverride ( AL_[ 0 ].FeatureList[ 2 ] ) ;
+			Parse_MouseTracksOrientation ( AL_[ 0 ].FeatureList[ 3 ] ) ;
 			}
 		catch ( Exception ex )
 			{
@@ -976,6 +1094,44 @@ public sealed class RT_DisplaysOptions
 		return;
 		}
 
+	/// <summary>
+	/// The override the driver keeps (its Direct3D setting), off when it keeps none; the rates offered are those of
+	/// the adapter's possible modes.
+	/// </summary>
+	private void Parse_RefreshRateOverride( DEM.Graphics.FeatureSetting f )
+	{
+		var off = new Shared.RefreshRateOverrideInfo( 0 , Shared.RefreshRateOvrType.Disabled );
+		RefreshRateOverrideDefault_.SetValue( off );
+		Shared.RefreshRateOverrideInfo current;
+		if ( NullDriver || ! Shared.RefreshRateOverrideInfo.TryParse( f.PropertyList[ 0 ].WriteRead.PropertyValue , out current ) )
+			current = off;
+		RefreshRateOverrideCurrent_.SetValue( current );
+		RefreshRateList_.Clear();
+		int numModes = 0;
+		var modes = new List< ADLMode >();
+		if ( ! NullDriver && GetADLAllPossibleModes( Adapter.SAdapter.Index , ref numModes , ref modes ) )
+		{
+			foreach ( ADLMode mode in modes )
+			{
+				int rate = (int)mode.RefreshRate;
+				if ( ! RefreshRateList_.Contains( rate ) )
+					RefreshRateList_.Add( rate );
+			}
+			RefreshRateList_.Sort();
+		}
+		UsabilityRefreshRateOverride_.SetValue( UpdateUsability( RefreshRateList_.Count > 0 , true , UsabilityRefreshRateOverride_.Value.Value.Accessible ) );
+		return;
+		}
+	/// <summary>
+	/// Whether the mouse follows the rotation of the desktop, as the driver keeps it; off when it keeps nothing.
+	/// </summary>
+	private void Parse_MouseTracksOrientation( DEM.Graphics.FeatureSetting f )
+	{
+		MouseTracksOrientationDefault_.SetValue( false );
+		MouseTracksOrientationCurrent_.SetValue( ! NullDriver && "1" == f.PropertyList[ 0 ].WriteRead.PropertyValue );
+		UsabilityMouseTracksOrientation_.SetValue( UpdateUsability( true , true , UsabilityMouseTracksOrientation_.Value.Value.Accessible ) );
+		return;
+		}
 	private bool GetDefaultForceTV()
 	{
 		bool bREG_VALUE = false;
@@ -1130,7 +1286,7 @@ public sealed class RT_DisplaysOptions
                         // Each entry sits at base + item * struct size. For example, with a
                         // 20-byte struct the fourth entry (item 3) starts 60 bytes past the base.
                         mode = (ADLMode)Marshal.PtrToStructure(
-                                            new IntPtr(ModesPointer.ToInt32() + (item * Marshal.SizeOf(mode))),
+                                            new IntPtr(ModesPointer.ToInt64() + (item * Marshal.SizeOf(mode))),
                                             mode.GetType()
                                 );
 
@@ -1186,7 +1342,7 @@ public sealed class RT_DisplaysOptions
 					// Display information is sorted by the physical index. We need
 					// to iterate through the list to pick proper display index
 					displayInfo = (ADLDisplayInfo) Marshal.PtrToStructure(
-                                                        new IntPtr(displayInfoBuffer.ToInt32() + (i * Marshal.SizeOf(displayInfo))),
+                                                        new IntPtr(displayInfoBuffer.ToInt64() + (i * Marshal.SizeOf(displayInfo))),
                                                         displayInfo.GetType()
                                                     );
 
