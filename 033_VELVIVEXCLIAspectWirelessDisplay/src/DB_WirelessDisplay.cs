@@ -101,7 +101,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
         {
             try
             {
-                DB_WirelessDisplayViewModelController = new DB_WirelessDisplayViewModelController("DB_WirelessDisplayViewModelController");
+                DB_WirelessDisplayViewModelController = new DB_WirelessDisplayViewModelController();
             }
             catch (System.Exception e)
             {
@@ -135,7 +135,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             DB_WirelessDisplayViewModelController.Cleanup();
         }
 
-        public override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             if (treeRoot != null)
             {
@@ -144,12 +144,12 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                 // wireless-display page at all.
                 switch (treeRoot.UserType)
                 {
-                    case UserType.Simple:
+                    case UserType.Standard:
                         {
                             sub = treeRoot.Add(DBTreeNodes.SUB_WIRELESSDISPLAY);
                         }
                         break;
-                    case UserType.Advance:
+                    case UserType.Advanced:
                         {
                             sub = treeRoot.Add(DBTreeNodes.SUB_WIRELESSDISPLAY);
                         }

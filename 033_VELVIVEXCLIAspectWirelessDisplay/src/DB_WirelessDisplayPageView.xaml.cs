@@ -6,13 +6,9 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Client.Shared.DashboardAspect;
-using VELVIVEX.CLI.Component.Dashboard.Graphics;
-using VELVIVEX.Localization.Foundation.Client;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Common;
 using System.Xml.Serialization;
 using System.Diagnostics;
 using VELVIVEX.LOG.Foundation.Private;
@@ -181,7 +177,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             // If the capability is neither PIN nor PBC, the instruction text and PIN box keep
             // their XAML defaults.
             PairingControlFeature HWPairingControlFeature_ = S_.GetWirelessDisplaysPairingControlFeature(WDSelectedIndex_);
-            if (HWPairingControlFeature_.WD_PairingCapability.Current.Equals(PairingCapability.PIN))
+            if (HWPairingControlFeature_.WD_PairingCapability.Current.Equals(PairingCapability.PinNumber))
             {
                 // PIN mode shows and enables the text box whose text btnOK_Click sends as the
                 // requested PIN.
@@ -189,7 +185,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                 PINNumberText.Visibility = Visibility.Visible;
                 PINNumberText.IsEnabled = true;
             }
-            else if (HWPairingControlFeature_.WD_PairingCapability.Current.Equals(PairingCapability.PBC))
+            else if (HWPairingControlFeature_.WD_PairingCapability.Current.Equals(PairingCapability.PushButton))
             {
                 PINNumberOrPushButtonInstructionText.Text = @"Please push the button on the display.";
                 // Push-button mode hides and disables the PIN box because no PIN is sent.
@@ -253,13 +249,13 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                 // The capability is read again on OK instead of being cached from Loaded, so the
                 // request matches the display's current mode.
                 PairingControlFeature HWPairingControlFeature_ = S_.GetWirelessDisplaysPairingControlFeature(WDSelectedIndex_);
-                if (HWPairingControlFeature_.WD_PairingCapability.Current.Equals(PairingCapability.PBC))
+                if (HWPairingControlFeature_.WD_PairingCapability.Current.Equals(PairingCapability.PushButton))
                 {
                     // For push-button pairing only the request flag is set. Any typed PIN text is
                     // ignored.
                     HWPairingControlFeature_.WD_PushedButton.Requested = true;
                 }
-                else if (HWPairingControlFeature_.WD_PairingCapability.Current.Equals(PairingCapability.PIN))
+                else if (HWPairingControlFeature_.WD_PairingCapability.Current.Equals(PairingCapability.PinNumber))
                 {
                     HWPairingControlFeature_.WD_PinNumber.Requested = PINNumberText.Text;
                 }

@@ -78,7 +78,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             DB_WirelessDisplayPageViewModel_.WDPageDescriptionText = Localization.Foundation.Private.WirelessDisplay.PageDescription;
 
             // Win7
-            if (Utilities.OSType.Win7 == Utilities.OSVersion)
+            if (Utilities.OSType.DesktopVistaWin7 == Utilities.OSVersion)
             {
                 ShowScanStartStopButton_ = Services.TRUE(Settings.ReadSetting(DASHBOARD_REGISTRY_PREFIX, SHOW_SCAN_START_STOP_BUTTON));
                 if(!ShowScanStartStopButton_)
@@ -106,7 +106,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             GetSignalStrengthLevel("SignalStrengthLevel3", ref SignalStrengthLevel3_);
             ShowSignalStrengthColumn_ = DoesShowSignalStrengthColumn();
 
-            if (Utilities.OSType.Win10 != Utilities.OSVersion)
+            if (Utilities.OSType.OS_TYPE_WIN8 != Utilities.OSVersion)
             {
                 EnableChangeDeviceName_ = Services.TRUE(Settings.ReadSetting(DASHBOARD_REGISTRY_PREFIX, ENABLE_CHANGE_DEVICENAME));
             }
@@ -309,7 +309,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                         {
                             string warningMessage = Localization.Foundation.Private.WirelessDisplay.AdapterWarningMsgContent;
                             string warningTitle = Localization.Foundation.Private.WirelessDisplay.WarningMsgTitle;
-                            CCCMessageBox adapterWrongStateWarningMsg = new CCCMessageBox(warningMessage, warningTitle, CCCMessageBox.IMAGEID.Warning, new long[] { 1L });
+                            CCCMessageBox adapterWrongStateWarningMsg = new CCCMessageBox(warningMessage, warningTitle, CCCMessageBox.IMAGEID.WARNING, new long[] { 1L });
                             adapterWrongStateWarningMsg.ShowDialog(DBUI.WPFWindow);
 
                             if (DB_WirelessDisplayPageViewModel_.WDInfoCollection != null)
@@ -340,13 +340,13 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                         {
                             string warningMessage = Localization.Foundation.Private.WirelessDisplay.RadioStateWarningMsgContent;
                             string warningTitle = Localization.Foundation.Private.WirelessDisplay.WarningMsgTitle;
-                            CCCMessageBox radioStateOffWarningMsg = new CCCMessageBox(warningMessage, warningTitle, CCCMessageBox.IMAGEID.Warning, new long[] { 1L });
+                            CCCMessageBox radioStateOffWarningMsg = new CCCMessageBox(warningMessage, warningTitle, CCCMessageBox.IMAGEID.WARNING, new long[] { 1L });
                             radioStateOffWarningMsg.ShowDialog(DBUI.WPFWindow);
 
                             FindNumberOfDiscoveredWDs(ref numberOfDiscoveredWDs);
 
                             // Win7
-                            if (Utilities.OSType.Win7 == Utilities.OSVersion)
+                            if (Utilities.OSType.DesktopVistaWin7 == Utilities.OSVersion)
                             {
                                 if (DB_WirelessDisplayPageViewModel_.WDInfoCollection != null)
                                 {
@@ -440,12 +440,12 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                                 int index = selectedWDInfoPageViewModel.Index;
                                 WirelessDisplayInfoFeature wirelessDisplayInfoFeature = S_.GetWirelessDisplaysInfoFeature(index);
 
-                                if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Connected))
+                                if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.ConnectedByYourPC))
                                 {
                                     LogMessages.LogError("About to set button text to Disconnect");
                                     UpdateConnectDisconnectButton(true, Localization.Foundation.Private.WirelessDisplay.Disconnect);
                                 }
-                                else if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Available))
+                                else if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.AvailableForConnection))
                                 {
                                     LogMessages.LogError("About to set button text to Connect");
                                     UpdateConnectDisconnectButton(true, Localization.Foundation.Private.WirelessDisplay.Connect);
@@ -504,7 +504,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                             }
 
                             // Win7
-                            if (Utilities.OSType.Win7 == Utilities.OSVersion)
+                            if (Utilities.OSType.DesktopVistaWin7 == Utilities.OSVersion)
                             {
                                 if (0 < numberOfDiscoveredWDs)
                                 {
@@ -556,7 +556,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
                             // Discovery and stop-scanning failures are only logged. No box is
                             // shown to the user.
-                            if ((GenericAction.Discover == S_.WDGenericAction.GenericAction.Requested)   // If the last request was Discovery
+                            if ((GenericAction.StartScanning == S_.WDGenericAction.GenericAction.Requested)   // If the last request was Discovery
                                && (false == S_.WDGenericAction.ScanAvailable.Current))                  // AND
                             {
                                 // There was an error while discovering the WDs
@@ -599,7 +599,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                                 if (WDUserAction.Connect == wdUserActionControlFeature.WD_UserAction.Current)
                                 {
                                     // Windows 10
-                                    if (Utilities.OSType.Win10 == Utilities.OSVersion)
+                                    if (Utilities.OSType.OS_TYPE_WIN8 == Utilities.OSVersion)
                                     {
                                         // On Win10 the pairing dialog opens only while the display
                                         // is still Available, has no connect error and no pairing
@@ -608,14 +608,14 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                                         // button press for push-button pairing. If any of these is
                                         // left out, a refresh during a scan could open the dialog
                                         // again.
-                                        if (WDDeviceStatus.Device_Available == wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus)// About to connect but not actually connected
+                                        if (WDDeviceStatus.AvailableForConnection == wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus)// About to connect but not actually connected
                                             // This is to avoid pairing window getting open during scan and trying to connect again by scan
                                         {
                                             if (0 != wdUserActionControlFeature.WD_ConnectActionErrorCode.Current)// Some error while connection
                                             {
                                                 string errorMessage = Localization.Foundation.Private.WirelessDisplay.ConnectionFailureWarningMsgContent;
                                                 string title = Localization.Foundation.Private.WirelessDisplay.WarningMsgTitle;
-                                                CCCMessageBox cccErrorMessage = new CCCMessageBox(errorMessage, title, CCCMessageBox.IMAGEID.Error, new long[] { 1L });
+                                                CCCMessageBox cccErrorMessage = new CCCMessageBox(errorMessage, title, CCCMessageBox.IMAGEID.ERROR, new long[] { 1L });
                                                 cccErrorMessage.ShowDialog(DBUI.WPFWindow);
                                             }
                                             else
@@ -625,8 +625,8 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                                                 {
                                                     LogMessages.LogError("Pairing Process for the selected WD failed!");
                                                 }
-                                                else if ((PairingCapability.PIN_BASED == wirelessDisplayPairingControlFeature.WD_PairingCapability.Current) && (wirelessDisplayPairingControlFeature.WD_PinNumber.Requested.Equals(String.Empty)) ||    // PIN based WD
-                                                         (PairingCapability.PUSH_BUTTON == wirelessDisplayPairingControlFeature.WD_PairingCapability.Current) && (false == wirelessDisplayPairingControlFeature.WD_PushedButton.Requested))                   // Push Button based WD
+                                                else if ((PairingCapability.PinNumber == wirelessDisplayPairingControlFeature.WD_PairingCapability.Current) && (wirelessDisplayPairingControlFeature.WD_PinNumber.Requested.Equals(String.Empty)) ||    // PIN based WD
+                                                         (PairingCapability.PushButton == wirelessDisplayPairingControlFeature.WD_PairingCapability.Current) && (false == wirelessDisplayPairingControlFeature.WD_PushedButton.Requested))                   // Push Button based WD
                                                 {
                                                     // The dialog is given 60 seconds. It is modal, so
                                                     // the refresh does not continue until it closes.
@@ -645,14 +645,14 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                                 {
                                     // A disconnect error is reported only while the display still
                                     // reads Connected, meaning the disconnect did not take effect.
-                                    if (WDDeviceStatus.Device_Connected == wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus)    // About to dis-connect but not actually dis-connected
+                                    if (WDDeviceStatus.ConnectedByYourPC == wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus)    // About to dis-connect but not actually dis-connected
                                         // This is to avoid pairing window getting open during scan and trying to connect again by scan
                                     {
                                         if (0 != wdUserActionControlFeature.WD_DisconnectActionErrorCode.Current)// Some error while dis-connection
                                         {
                                             string errorMessage = Localization.Foundation.Private.WirelessDisplay.DisconnectionFailureWarningMsgContent;
                                             string title = Localization.Foundation.Private.WirelessDisplay.WarningMsgTitle;
-                                            CCCMessageBox cccErrorMessage = new CCCMessageBox(errorMessage, title, CCCMessageBox.IMAGEID.Error, new long[] { 1L });
+                                            CCCMessageBox cccErrorMessage = new CCCMessageBox(errorMessage, title, CCCMessageBox.IMAGEID.ERROR, new long[] { 1L });
                                             cccErrorMessage.ShowDialog(DBUI.WPFWindow);
                                         }
                                     }
@@ -660,31 +660,31 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
                                 // Some error when trying to connect/dis-connect
                                 // In either case enable the UI
-                                if (WDDeviceStatus.Device_Connected == wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus) //WD is in connected state
+                                if (WDDeviceStatus.ConnectedByYourPC == wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus) //WD is in connected state
                                 {
                                     DB_WirelessDisplayPageViewModel_.WDsGrid_IsEnabled = true;
                                     if (0 != wdUserActionControlFeature.WD_ConnectActionErrorCode.Current)
                                     {
                                         string errorMessage = Localization.Foundation.Private.WirelessDisplay.ConnectionFailureWarningMsgContent;
                                         string title = Localization.Foundation.Private.WirelessDisplay.WarningMsgTitle;
-                                        CCCMessageBox cccErrorMessage = new CCCMessageBox(errorMessage, title, CCCMessageBox.IMAGEID.Error, new long[] { 1L });
+                                        CCCMessageBox cccErrorMessage = new CCCMessageBox(errorMessage, title, CCCMessageBox.IMAGEID.ERROR, new long[] { 1L });
                                         cccErrorMessage.ShowDialog(DBUI.WPFWindow);
 
                                     }
                                 }
                             }
-                            else if ((Utilities.OSType.Win7 == Utilities.OSVersion) && (null != selectedWDInfoPageViewModel) &&     // Win7
+                            else if ((Utilities.OSType.DesktopVistaWin7 == Utilities.OSVersion) && (null != selectedWDInfoPageViewModel) &&     // Win7
                                      (DB_WirelessDisplayPageViewModel_.WDsGrid_IsEnabled))                                  // Last selected WD
                             {
                                 int index = selectedWDInfoPageViewModel.Index;
                                 var wdUserActionControlFeature = S_.GetWirelessDisplaysUserActionControlFeature(index);
                                 if (wdUserActionControlFeature != null)
                                 {
-                                    if (wdUserActionControlFeature.WD_UserAction.Current.Equals(WDUserAction.NoAction) && 0 != wdUserActionControlFeature.WD_ConnectActionErrorCode.Current)   // No action is in progress
+                                    if (wdUserActionControlFeature.WD_UserAction.Current.Equals(WDUserAction.Undefined) && 0 != wdUserActionControlFeature.WD_ConnectActionErrorCode.Current)   // No action is in progress
                                     {
                                         string errorMessage = Localization.Foundation.Private.WirelessDisplay.ConnectionFailureWarningMsgContent;
                                         string title = Localization.Foundation.Private.WirelessDisplay.WarningMsgTitle;
-                                        CCCMessageBox cccErrorMessage = new CCCMessageBox(errorMessage, title, CCCMessageBox.IMAGEID.Error, new long[] { 1L });
+                                        CCCMessageBox cccErrorMessage = new CCCMessageBox(errorMessage, title, CCCMessageBox.IMAGEID.ERROR, new long[] { 1L });
                                         cccErrorMessage.ShowDialog(DBUI.WPFWindow);
                                     }
                                 }
@@ -833,7 +833,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                         WirelessDisplayInfoFeature wirelessDisplayInfoFeature = S_.GetWirelessDisplaysInfoFeature(index);
                         if (wirelessDisplayInfoFeature != null)
                         {
-                            if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Connected))
+                            if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.ConnectedByYourPC))
                             {
                                 retVal = true;
                                 break;
@@ -862,7 +862,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                         WirelessDisplayInfoFeature wirelessDisplayInfoFeature = S_.GetWirelessDisplaysInfoFeature(index);
                         if (wirelessDisplayInfoFeature != null)
                         {
-                            if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Available))
+                            if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.AvailableForConnection))
                             {
                                 retVal = true;
                                 break;
@@ -926,7 +926,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
                         if(WDAvailableDisplaysCheckBoxState_)
                         {
-                            if(false == wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Available))
+                            if(false == wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.AvailableForConnection))
                             {
                                 continue;
                             }
@@ -1025,9 +1025,9 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                         newWDInfoPageViewModel.WDName_TextChangedCommand = new RelayCommand<DB_WDInfoPageViewModel>(OnWirelessDisplayNameChangedCommand);
                         newWDInfoPageViewModel.WDName = newWDInfoPageViewModel.WDName; // Initialize string
 
-                        if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.Pin_Pending ||
-                            wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.Push_Button_Pending||
-                            wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.NoStatus)
+                        if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.Busy ||
+                            wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.SignalLow||
+                            wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.Undefined)
                         {
                             newWDInfoPageViewModel.WDIsSelected_Command = new RelayCommand<DB_WDInfoPageViewModel>(OnWirelessDisplay_SelectionChangedCommand);
                             newWDInfoPageViewModel.EnableDisableWDIcon = DBUI.FindResource("DisplayDFPDisabledIcon") as DataTemplate;
@@ -1037,7 +1037,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                         {
                             if (false == string.Empty.Equals(wirelessDisplayInfoFeature.WDInfo.Current.WD_MACAddress))
                             {
-                                if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.Device_Connected)
+                                if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.ConnectedByYourPC)
                                 {
                                     newWDInfoPageViewModel.WDIsSelected_Command = new RelayCommand<DB_WDInfoPageViewModel>(OnWirelessDisplay_SelectionChangedCommand);
 
@@ -1049,7 +1049,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
                             if (false == string.Empty.Equals(wirelessDisplayInfoFeature.WDInfo.Current.WD_MACAddress))
                             {
-                                if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.Device_Available)
+                                if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus == WDDeviceStatus.AvailableForConnection)
                                 {
                                     newWDInfoPageViewModel.WDIsSelected_Command = new RelayCommand<DB_WDInfoPageViewModel>(OnWirelessDisplay_SelectionChangedCommand);
 
@@ -1233,7 +1233,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             {
                 if (true == S_.WDGenericAction.ScanAvailable.Current && false == S_.WDGenericAction.ScanState.Current)
                 {
-                    S_.WDGenericAction.GenericAction.Requested = GenericAction.Discover;
+                    S_.WDGenericAction.GenericAction.Requested = GenericAction.StartScanning;
 
                     DB_WirelessDisplayPageViewModel_.ScanButton_Text = Localization.Foundation.Private.WirelessDisplay.StopScanning;
 
@@ -1292,14 +1292,14 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                     WDUserActionControlFeature wdUserActionControlFeature = S_.GetWirelessDisplaysUserActionControlFeature(index);
                     
                     WDStatusStruct wdStatus = wirelessDisplayInfoFeature.WDStatus.Current;
-                    if (wdStatus.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Connected) && DB_WirelessDisplayPageViewModel_.ConnectDisconnectButton_Text.Equals(Localization.Foundation.Private.WirelessDisplay.Disconnect))
+                    if (wdStatus.WD_DeviceStatus.Equals(WDDeviceStatus.ConnectedByYourPC) && DB_WirelessDisplayPageViewModel_.ConnectDisconnectButton_Text.Equals(Localization.Foundation.Private.WirelessDisplay.Disconnect))
                     {
                         wdUserActionControlFeature.WD_UserAction.Requested = WDUserAction.Disconnect;
                         DB_WirelessDisplayPageViewModel_.WDsGrid_IsEnabled = false;
 
                         Put(S_);
                     }
-                    else if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Available) && DB_WirelessDisplayPageViewModel_.ConnectDisconnectButton_Text.Equals(Localization.Foundation.Private.WirelessDisplay.Connect))
+                    else if (wirelessDisplayInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.AvailableForConnection) && DB_WirelessDisplayPageViewModel_.ConnectDisconnectButton_Text.Equals(Localization.Foundation.Private.WirelessDisplay.Connect))
                     {
                         wdUserActionControlFeature.WD_UserAction.Requested = WDUserAction.Connect;
                         DB_WirelessDisplayPageViewModel_.WDsGrid_IsEnabled = false;
@@ -1493,11 +1493,11 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                     WirelessDisplayInfoFeature listViewSelectedWDInfoFeature = S_.GetWirelessDisplaysInfoFeature(selectedWDInfoPageViewModel.Index);
                     WDStatusStruct selectedWDStatus = listViewSelectedWDInfoFeature.WDStatus.Current;
 
-                    if (selectedWDStatus.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Connected))
+                    if (selectedWDStatus.WD_DeviceStatus.Equals(WDDeviceStatus.ConnectedByYourPC))
                     {
                         UpdateConnectDisconnectButton(true, Localization.Foundation.Private.WirelessDisplay.Disconnect);
                     }
-                    else if (listViewSelectedWDInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Available))
+                    else if (listViewSelectedWDInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.AvailableForConnection))
                     {
                         if (IsThereAConnectedWD())
                         {
@@ -1505,7 +1505,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
                             string warningMessage = Localization.Foundation.Private.WirelessDisplay.ConnectingWarningMsgContent;
                             string warningTitle = Localization.Foundation.Private.WirelessDisplay.WarningMsgTitle;
-                            CCCMessageBox connectingWarningMsg = new CCCMessageBox(warningMessage, warningTitle, CCCMessageBox.IMAGEID.Error, new long[] { 1L });
+                            CCCMessageBox connectingWarningMsg = new CCCMessageBox(warningMessage, warningTitle, CCCMessageBox.IMAGEID.ERROR, new long[] { 1L });
                             connectingWarningMsg.ShowDialog(DBUI.WPFWindow);
                         }
                         else
@@ -1554,7 +1554,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                 {
                     WirelessDisplayInfoFeature listViewSelectedWDInfoFeature = S_.GetWirelessDisplaysInfoFeature(selectedWDInfo.Index);
 
-                    if (listViewSelectedWDInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.Device_Connected))
+                    if (listViewSelectedWDInfoFeature.WDStatus.Current.WD_DeviceStatus.Equals(WDDeviceStatus.ConnectedByYourPC))
                     {
                         DB_WirelessDisplayPageViewModel_.ConnectDisconnectButton_Text = Localization.Foundation.Private.WirelessDisplay.Disconnect;
                     }

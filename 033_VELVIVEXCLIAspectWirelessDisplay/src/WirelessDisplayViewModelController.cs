@@ -1201,7 +1201,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             string wdStatus = string.Empty;
             // Only an Available status is affected by the connecting flag. Connected and the other
             // statuses ignore it.
-            if (WDDeviceStatus.WD_Available == currentDeviceStatus)
+            if (WDDeviceStatus.AvailableForConnection == currentDeviceStatus)
             {
                 wdStatus = VELVIVEX.Localization.Foundation.Private.WirelessDisplay.Available;
                 if (IsSelectedConnecting_)
@@ -1209,17 +1209,17 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                     wdStatus = VELVIVEX.Localization.Foundation.Private.WirelessDisplay.Connecting;
                 }
             }
-            else if (WDDeviceStatus.WD_NotAvailableAPIError == currentDeviceStatus
-                || WDDeviceStatus.WD_NotAvailablePluggedAndUnsupported == currentDeviceStatus
-                || WDDeviceStatus.WD_Undefined == currentDeviceStatus)
+            else if (WDDeviceStatus.Busy == currentDeviceStatus
+                || WDDeviceStatus.SignalLow == currentDeviceStatus
+                || WDDeviceStatus.Undefined == currentDeviceStatus)
             {
                 wdStatus = VELVIVEX.Localization.Foundation.Private.WirelessDisplay.NotAvailable;
             }
-            else if (WDDeviceStatus.WD_Connected == currentDeviceStatus)
+            else if (WDDeviceStatus.ConnectedByYourPC == currentDeviceStatus)
             {
                 wdStatus = VELVIVEX.Localization.Foundation.Private.WirelessDisplay.Connected;
             }
-            else if (currentDeviceStatus == WDDeviceStatus.WD_Undefined)
+            else if (currentDeviceStatus == WDDeviceStatus.Undefined)
             {
                 wdStatus = VELVIVEX.Localization.Foundation.Private.WirelessDisplay.Undefined;
             }

@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 
 namespace VELVIVEX.CLI.Aspect.Audio.Graphics.Dashboard
 {

@@ -130,14 +130,14 @@ namespace VELVIVEX.CLI.Aspect.Audio.Graphics.Dashboard
         }
 
         /// <summary>
-        /// True only for DeviceStatus.ActiveOn. Every other status dims the tile through
+        /// True only for DeviceStatus.DEVICE_STATE_ACTIVE. Every other status dims the tile through
         /// BooleanToOpacityConverter.
         /// </summary>
         public bool DeviceIsEnabled
         {
             get
             {
-                if (this.AudioDeviceInfo_.DeviceStatus == DeviceStatus.ActiveOn)
+                if (this.AudioDeviceInfo_.DeviceStatus == DeviceStatus.DEVICE_STATE_ACTIVE)
                 {
                     return true;
                 }

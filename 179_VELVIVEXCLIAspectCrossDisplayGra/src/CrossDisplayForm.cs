@@ -192,10 +192,10 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
 
             if (null != sGraphicsAdapter)
             {
-                XDMode xdMode = rbXD.Checked ? XDMode.XD : XDMode.MD;
+                XDMode xdMode = rbXD.Checked ? XDMode.CrossDisplay : XDMode.MultipleAdapter;
                 sGraphicsAdapter.DisplaysManagerInfo.CrossDisplay.XDMode.Requested = xdMode;
 
-                Boolean isCrossDisplay = (XDMode.XD == xdMode);
+                Boolean isCrossDisplay = (XDMode.CrossDisplay == xdMode);
 
                 // The preview picture depends on both the chosen mode and whether the platform is
                 // mobile or desktop, giving four images.
@@ -325,7 +325,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
                     // it.
                     UnRegisterEvents();
 
-                    this.rbXD.Checked = (XDMode.XD == sGraphicsAdapter.DisplaysManagerInfo.CrossDisplay.XDMode.Requested);
+                    this.rbXD.Checked = (XDMode.CrossDisplay == sGraphicsAdapter.DisplaysManagerInfo.CrossDisplay.XDMode.Requested);
 
                     // Set explicitly so exactly one button is checked even if the group does not
                     // clear the other.

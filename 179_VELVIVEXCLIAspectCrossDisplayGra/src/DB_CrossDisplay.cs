@@ -108,9 +108,9 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
 
             SGraphicsAdapter sga = adapter.SAdapter as SGraphicsAdapter;
 
-            // Only WindowsPhone and Android get the view-model page. If SAdapter is not an
+            // Only the docking stations get the view-model page. If SAdapter is not an
             // SGraphicsAdapter, the flag stays false and the classic form page is used.
-            if (sga != null && (sga.XGPPlatform == XGPPlatform.WindowsPhone || sga.XGPPlatform == XGPPlatform.Android))
+            if (sga != null && (sga.XGPPlatform == XGPPlatform.DockingStationAA || sga.XGPPlatform == XGPPlatform.DockingStationAI))
             {
                 UseWPFUI_ = true;
             }
@@ -254,7 +254,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
         /// Pro users get the page under the display section and under 3D performance. Other users
         /// get it under the desktop display section. Both get it under performance.
         /// </summary>
-        public sealed override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public sealed override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             if (treeRoot == null)
             {
@@ -274,7 +274,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
 
                 // The cast result is not checked. A non-graphics adapter fails here and ends up in
                 // the catch as an ApplicationException.
-                SGraphicsAdapter sga = this.IDBAdapter_.SAdapter as SGraphicsAdapter;
+                SGraphicsAdapter sga = this._IDBAdapter.SAdapter as SGraphicsAdapter;
                 DisplaysManagerInfo displaysManagerInfo = sga.DisplaysManagerInfo;
 
                 if (displaysManagerInfo != null)
@@ -289,7 +289,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
                         IDBTreeNodeSub subDisplay = null;
                         IDBTreeNodeSub sub3D = null;
 
-                        if (treeRoot.UserType == UserType.Pro)
+                        if (treeRoot.UserType == UserType.Advanced)
                         {
                             //pro usage - 3D performance
                             subDisplay = treeRoot.Add(DBTreeNodes.SUB_DISPLAY);
@@ -398,7 +398,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
             {
                 if (DB_CrossDisplayViewModelController_ == null)
                 {
-                    DB_CrossDisplayViewModelController_ = new DB_CrossDisplayViewModelController("DB_CrossDisplayViewModelController");
+                    DB_CrossDisplayViewModelController_ = new DB_CrossDisplayViewModelController();
                 }
             }
             else

@@ -29,7 +29,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
 
         internal DB_CrossDisplayControl(string name)
             : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<String>{DB_Controller_Selector_Dictionary},
-                   name, null, PageScopeLevel.Local_page)
+                   name, null)
         {
             // Keeps a typed reference to the view model that was passed to the base constructor.
             this.DBPageWinformHostViewModel_ = this.ViewModel as DBPageWinformHostViewModel;

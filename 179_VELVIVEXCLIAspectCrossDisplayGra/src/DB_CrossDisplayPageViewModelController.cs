@@ -77,7 +77,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
             {
                 // Only the requested mode is read here, not the mode currently in effect, so the
                 // page reflects the last request.
-                if (XDMode.XD == SGraphicsAdapter_.DisplaysManagerInfo.CrossDisplay.XDMode.Requested)
+                if (XDMode.CrossDisplay == SGraphicsAdapter_.DisplaysManagerInfo.CrossDisplay.XDMode.Requested)
                 {
                     DB_CrossDisplayPageViewModel.CrossDisplayIsChecked = true;
                     DB_CrossDisplayPageViewModel.MultiAdapterIsChecked = false;
@@ -113,7 +113,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
             // notification changes nothing.
             if (null != SGraphicsAdapter_)
             {
-                SGraphicsAdapter_.DisplaysManagerInfo.CrossDisplay.XDMode.Requested = XDMode.XD;
+                SGraphicsAdapter_.DisplaysManagerInfo.CrossDisplay.XDMode.Requested = XDMode.CrossDisplay;
                 // The request is submitted right after the field is set; setting the field alone
                 // would not reach the adapter settings.
                 SGraphicsAdapter_.IAdapter.Put(SGraphicsAdapter_);
@@ -127,7 +127,7 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
         {
             if (null != SGraphicsAdapter_)
             {
-                SGraphicsAdapter_.DisplaysManagerInfo.CrossDisplay.XDMode.Requested = XDMode.MD;
+                SGraphicsAdapter_.DisplaysManagerInfo.CrossDisplay.XDMode.Requested = XDMode.MultipleAdapter;
                 SGraphicsAdapter_.IAdapter.Put(SGraphicsAdapter_);
             }
         }

@@ -98,7 +98,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
 			{
 				// The controller is created here rather than in the constructor, so it exists only
 				// once a client has connected; BuildNavigationTree passes it to the tree page.
-				DB_DisplaysOptionsViewModelController = new DB_DisplaysOptionsViewModelController("DB_DisplaysOptionsViewModelController");
+				DB_DisplaysOptionsViewModelController = new DB_DisplaysOptionsViewModelController();
 			}
 			catch (Exception e)
 			{
@@ -113,21 +113,21 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
 		/// Client must save the list of tree nodes added by this call along with there location for use
 		/// at time of ControlSelect and ReportSelection.
 		/// </summary>
-		public override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+		public override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
 		{
 			if (treeRoot != null)
 			{
 				// find the sub node of parent to build the Display Options's navigation tree on
 				IDBTreeNodeSub sub = null; // this is the sub node that the pages and nodes will be under
-				// LevelI users get the page under the display node and LevelII users under the
+				// Advanced users get the page under the display node and Standard users under the
 				// display desktop node; any other user type leaves sub null and adds no page.
 				switch (treeRoot.UserType)
 				{
-					case (VELVIVEX.CLI.Component.Dashboard.Shared.UserType.LevelI):
+					case (VELVIVEX.CLI.Component.Dashboard.Shared.UserType.Advanced):
 						sub = treeRoot.Add(DBTreeNodes.SUB_DISPLAY);
 						break;
 
-					case (VELVIVEX.CLI.Component.Dashboard.Shared.UserType.LevelII):
+					case (VELVIVEX.CLI.Component.Dashboard.Shared.UserType.Standard):
 						sub = treeRoot.Add(DBTreeNodes.SUB_DISPLAY_DESKTOP);
 						break;
 				}

@@ -105,18 +105,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
 
                 // This order fixes the combo item order added below and the index lookup in
                 // PopulateUICaste.
-                DesktopPanningModes_ = new PanningMode[] { PanningMode.Maintain, PanningMode.Maximum, PanningMode.Minimum };
+                DesktopPanningModes_ = new PanningMode[] { PanningMode.At_Least_One_No_Panning, PanningMode.Allow_Panning, PanningMode.No_Panning };
                 DisplayDetectionModes_ = new DisplayDetection[] { DisplayDetection.Automatic, DisplayDetection.Manual };
 
                 HAspect   aspectHandle = Args_.IDBAspect_;
                 SAdapter  sAdapter     = aspectHandle.Adapter.SAdapter;
-                int pipe = sAdapter.IAdapter;
+                int pipe = sAdapter.Index;
 
                 InitToolTips();
 
 
                 //DEPEND ON PRODUCT TYPE
-                if ( Generations.ProductType == AppProductType.ProductType_CCCPro )
+                if ( Generations.ProductType == AppProductType.CCCPro )
                 {
                     lblDispDetect.Text = Args_.StringHolder_.lblDispDetect_CCCPro.Text;
                     rbAutoDetect.Text = Args_.StringHolder_.lblAutoDetect_CCCPro.Text;
@@ -199,7 +199,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                     bool casteNeedsUpdate = false;
                     bool aspectNeedsUpdate = false;
 
-                    if ( ( Privilege.NotAccessible != SGraphicsCaste_.DisplaysOptionsInfo.DisplayDetection.Usability.Accessible ) &&
+                    if ( ( Privilege.Nobody != SGraphicsCaste_.DisplaysOptionsInfo.DisplayDetection.Usability.Accessible ) &&
                         ( SGraphicsCaste_.DisplaysOptionsInfo.DisplayDetection.Control.Requested != SGraphicsCaste_.DisplaysOptionsInfo.DisplayDetection.Control.Default )
                         )
                     {
@@ -207,7 +207,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                         casteNeedsUpdate = true;
                     }
 
-                    if ( ( Privilege.NotAccessible != SGraphicsCaste_.DisplaysOptionsInfo.PanningMode.Usability.Accessible ) &&
+                    if ( ( Privilege.Nobody != SGraphicsCaste_.DisplaysOptionsInfo.PanningMode.Usability.Accessible ) &&
                     ( SGraphicsCaste_.DisplaysOptionsInfo.PanningMode.Control.Requested != SGraphicsCaste_.DisplaysOptionsInfo.PanningMode.Control.Default )
                     )
                     {
@@ -215,7 +215,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                         casteNeedsUpdate = true;
                     }
 
-                    if ( Privilege.NotAccessible != SDisplaysOptions_.RefreshRateOverride.Usability.Accessible ) 
+                    if ( Privilege.Nobody != SDisplaysOptions_.RefreshRateOverride.Usability.Accessible ) 
                     {
                         if ( !SDisplaysOptions_.RefreshRateOverride.Control.Requested.Equals( SDisplaysOptions_.RefreshRateOverride.Control.Default ) )
                         {
@@ -224,7 +224,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                         }
                     }
 
-                    if ( Privilege.NotAccessible != SDisplaysOptions_.MouseTracksOrientation.Usability.Accessible &&
+                    if ( Privilege.Nobody != SDisplaysOptions_.MouseTracksOrientation.Usability.Accessible &&
                         ( SDisplaysOptions_.MouseTracksOrientation.Control.Requested != SDisplaysOptions_.MouseTracksOrientation.Control.Default )
                         )
                     {
@@ -232,7 +232,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                         aspectNeedsUpdate = true;
                     }
 
-                    if ( Privilege.NotAccessible != SDisplaysOptions_.ForceTVDetection.Usability.Accessible &&
+                    if ( Privilege.Nobody != SDisplaysOptions_.ForceTVDetection.Usability.Accessible &&
                         ( SDisplaysOptions_.ForceTVDetection.Control.Requested != SDisplaysOptions_.ForceTVDetection.Control.Default )
                         )
                     {
@@ -240,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                         aspectNeedsUpdate = true;
                     }
 
-                    if ( Privilege.NotAccessible != SDisplaysOptions_.ForceCVDetection.Usability.Accessible &&
+                    if ( Privilege.Nobody != SDisplaysOptions_.ForceCVDetection.Usability.Accessible &&
                         ( SDisplaysOptions_.ForceCVDetection.Control.Requested != SDisplaysOptions_.ForceCVDetection.Control.Default )
                         )
                     {
@@ -342,21 +342,21 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
 
                 // Matching is by display text. Text that matches no mode gives Maintain. If two
                 // modes share a text, the later check wins.
-                PanningMode pMode = PanningMode.Maintain;
+                PanningMode pMode = PanningMode.At_Least_One_No_Panning;
 
-                if ( Args_.StringHolder_.GetPanningModeText( PanningMode.Maintain ) == value )
+                if ( Args_.StringHolder_.GetPanningModeText( PanningMode.At_Least_One_No_Panning ) == value )
                 {
-                    pMode = PanningMode.Maintain;
+                    pMode = PanningMode.At_Least_One_No_Panning;
                 }
 
-                if ( Args_.StringHolder_.GetPanningModeText( PanningMode.Maximum ) == value )
+                if ( Args_.StringHolder_.GetPanningModeText( PanningMode.Allow_Panning ) == value )
                 {
-                    pMode = PanningMode.Maximum;
+                    pMode = PanningMode.Allow_Panning;
                 }
 
-                if ( Args_.StringHolder_.GetPanningModeText( PanningMode.Minimum ) == value )
+                if ( Args_.StringHolder_.GetPanningModeText( PanningMode.No_Panning ) == value )
                 {
-                    pMode = PanningMode.Minimum;
+                    pMode = PanningMode.No_Panning;
                 }
 
                 return pMode;
@@ -391,7 +391,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
             }
         }
 
-        public void AspectValueChanges( SCCAA newSCCAA )
+        public void AspectValueChanges( INamed sender, SCCAA newSCCAA )
         {
             SAspect newSAspect = newSCCAA as SAspect;
 
@@ -432,7 +432,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
             }
         }
 
-        public void CasteValueChanges( SCCAA newSCCAA )
+        public void CasteValueChanges( INamed sender, SCCAA newSCCAA )
         {
             SCaste newSCaste = newSCCAA as SCaste;
 
@@ -540,11 +540,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
 
                 // The override type takes precedence over a matching rate. Disabled always selects
                 // slot 0, and matched-to-desktop always selects slot 1.
-                if ( s.RefreshRateOverride.Control.Requested.RefreshRateType == RefreshRateOvrType.RefreshGUIDisabled )
+                if ( s.RefreshRateOverride.Control.Requested.RefreshRateType == RefreshRateOvrType.Disabled )
                 {
                     selectedIndex = 0;
                 }
-                else if ( RefreshRateOvrType.RefreshMatchedToDesktop == s.RefreshRateOverride.Control.Requested.RefreshRateType )
+                else if ( RefreshRateOvrType.SameAsDesktop == s.RefreshRateOverride.Control.Requested.RefreshRateType )
                 {
                     selectedIndex = 1;
                 }
@@ -1003,7 +1003,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                 if ( PopulatingAspect == false )
                 {
                     SDisplaysOptions spin = SDisplaysOptions_;
-                    RefreshRateOvrType ty = RefreshRateOvrType.RefreshGUIDisabled;
+                    RefreshRateOvrType ty = RefreshRateOvrType.Disabled;
                     int val = 0;
 
                     // Disabled is sent as rate 0. Same-as-desktop sends the adapter's current
@@ -1012,18 +1012,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                     if ( REFRESH_DISABLED == RefreshRateOverride )
                     {
                         val = 0;
-                        ty = RefreshRateOvrType.RefreshGUIDisabled;
+                        ty = RefreshRateOvrType.Disabled;
                     }
                     else if ( REFRESH_SAME_AS_DESKTOP == RefreshRateOverride )
                     {
                         SGraphicsAdapter sa = Args_.IDBAspect_.Adapter.SAdapter as SGraphicsAdapter;
                         val = sa.DisplaysManagerInfo.Mode.Control.Current.RefreshRate;
-                        ty = RefreshRateOvrType.RefreshMatchedToDesktop;
+                        ty = RefreshRateOvrType.SameAsDesktop;
                     }
                     else if ( 0 < RefreshRateOverride )
                     {
                         val = RefreshRateOverride;
-                        ty = RefreshRateOvrType.RefreshSetOverride;
+                        ty = RefreshRateOvrType.SelectedValue;
 
                     }
                     RefreshRateOverrideInfo ro = spin.RefreshRateOverride.Control.Requested;
@@ -1092,7 +1092,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
 
             // The CCCPro product uses its own tip for automatic detection, matching the label text
             // chosen in the constructor.
-            string autoTip = (Generations.ProductType == AppProductType.ProductType_CCCPro ) ? Args_.StringHolder_.lblDispDetectToolTipAuto_CCCPro.Text
+            string autoTip = (Generations.ProductType == AppProductType.CCCPro ) ? Args_.StringHolder_.lblDispDetectToolTipAuto_CCCPro.Text
                                                                                              : Args_.StringHolder_.GetDisplayDetectionToolTip( DisplayDetection.Automatic );
             DBUI.IDBForm.AddToolTip( this.rbAutoDetect, autoTip );
         }

@@ -91,13 +91,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
             string pmStr = lblNoPanning.Text;
             switch (pm_)
             {
-                case PanningMode.NoPanning:
+                case PanningMode.No_Panning:
                     pmStr = lblNoPanning.Text;
                     break;
-                case PanningMode.AllowPanning:
+                case PanningMode.At_Least_One_No_Panning:
                     pmStr = lblAllowPanning.Text;
                     break;
-                case PanningMode.AllPossiblePanning:
+                case PanningMode.Allow_Panning:
                     pmStr = lblAllPossiblePanning.Text;
                     break;
             }

@@ -681,8 +681,8 @@ public sealed class RT_DisplaysOptions
 
 	private void Make()
 		{
-		// Entry 0 of the aspect-setting list is named after this aspect. Its feature list is
-		// replaced on each call.
+		// The aspect-setting list is made here; its entry 0 is named after this aspect.
+		AL_ = new DEM.Graphics.AspectSetting[ 1 ];
 		AL_[ 0 ].Name = Shared.SDisplaysOptions.AspectName;
 		var FL_ =
 			AL_[ 0 ].FeatureList = new DEM.Graphics.FeatureSetting[ NUM_FEATURES ];

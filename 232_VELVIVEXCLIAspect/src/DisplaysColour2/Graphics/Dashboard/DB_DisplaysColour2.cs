@@ -143,7 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             DB_DisplaysColour2Control.Cleanup_Client();
         }
 
-        public override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             if (treeRoot == null)
             {
@@ -159,7 +159,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 // Power users get the page under Display > Display Manager, and everyone else gets
                 // it under the desktop node. If the Display node cannot be added, sub stays null
                 // and no page is added.
-                if (treeRoot.UserType == UserType.Power)
+                if (treeRoot.UserType == UserType.Advanced)
                 {
                     sub = treeRoot.Add(DBTreeNodes.SUB_DISPLAY);
                     if (sub != null)

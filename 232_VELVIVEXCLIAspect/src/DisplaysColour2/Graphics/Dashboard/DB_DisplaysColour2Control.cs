@@ -20,7 +20,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
         private static readonly string DB_Controller_Selector_Dictionary = @"pack://application:,,,/CLI.Caste.Graphics.Dashboard;component/Dictionaries/DB_GraphicsSelectorDictionary.xaml";
 
         internal DB_DisplaysColour2Control(string name) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> {DB_Controller_Selector_Dictionary}, 
-                                                                            name, null, PageScopeLevel.PLUGIN_PAGE)
+                                                                            name, null)
         {
             // Stays null if the base view model is not a DBPageWinformHostViewModel, and then show
             // and hide do nothing.

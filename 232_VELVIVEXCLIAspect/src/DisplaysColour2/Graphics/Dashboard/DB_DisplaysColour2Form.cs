@@ -448,7 +448,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 // draws from these cached points.
                 if (refresh_ == true)
                 {
-                    CurvePointsDesktop = iRTAspect.GetCurvePoints(TypeSettings.Desktop, ColourModeDesktop, pbCurveDesktop.ClientRectangle);
+                    CurvePointsDesktop = iRTAspect.GetCurvePoints(TypeSettings.Requested, ColourModeDesktop, pbCurveDesktop.ClientRectangle);
                 }
                 
 
@@ -704,7 +704,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
 
                 switch (type_)
                 {
-                    case ResetType.Gamma:
+                    case ResetType.CurrentGamma:
                         requestedColourSetting.CopyFrom(sDisplaysColour2.Desktop.Control.Requested);
                         // In a single-channel mode, that channel goes back to its Current value.
                         // In All channels, all three go to the all-channel baseline rather than to
@@ -720,7 +720,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                             case ColourMode.Blue:
                                 requestedColourSetting.Gamma_Blue = sDisplaysColour2.Desktop.Control.Current.Gamma_Blue;
                                 break;
-                            case ColourMode.AllChannels:
+                            case ColourMode.Allchannels:
                             default:
                                 requestedColourSetting.Gamma_Red = AllChannelGammaDesktop;
                                 requestedColourSetting.Gamma_Green = AllChannelGammaDesktop;
@@ -729,7 +729,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                         }
                         sDisplaysColour2.Desktop.Control.Requested = requestedColourSetting;
                         break;
-                    case ResetType.Brightness:
+                    case ResetType.CurrentBrightness:
                         requestedColourSetting.CopyFrom(sDisplaysColour2.Desktop.Control.Requested);
                         switch (ColourModeDesktop)
                         {
@@ -742,7 +742,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                             case ColourMode.Blue:
                                 requestedColourSetting.Brightness_Blue = sDisplaysColour2.Desktop.Control.Current.Brightness_Blue;
                                 break;
-                            case ColourMode.AllChannels:
+                            case ColourMode.Allchannels:
                             default:
                                 requestedColourSetting.Brightness_Red = AllChannelBrightnessDesktop;
                                 requestedColourSetting.Brightness_Green = AllChannelBrightnessDesktop;
@@ -751,7 +751,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                         }
                         sDisplaysColour2.Desktop.Control.Requested = requestedColourSetting;
                         break;
-                    case ResetType.Contrast:
+                    case ResetType.CurrentContrast:
                         requestedColourSetting.CopyFrom(sDisplaysColour2.Desktop.Control.Requested);
                         switch (ColourModeDesktop)
                         {
@@ -764,7 +764,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                             case ColourMode.Blue:
                                 requestedColourSetting.Contrast_Blue = sDisplaysColour2.Desktop.Control.Current.Contrast_Blue;
                                 break;
-                            case ColourMode.AllChannels:
+                            case ColourMode.Allchannels:
                             default:
                                 requestedColourSetting.Contrast_Red = AllChannelContrastDesktop;
                                 requestedColourSetting.Contrast_Green = AllChannelContrastDesktop;
@@ -815,7 +815,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                     case ColourMode.Blue:
                         colour = Color.Blue;
                         break;
-                    case ColourMode.AllChannels:
+                    case ColourMode.Allchannels:
                     default:
                         colour = Color.White;
                         break;
@@ -825,7 +825,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 // Cleared by CleanUp and fetched again on the first paint after it.
                 if (CurvePointsDesktop == null)
                 {
-                    CurvePointsDesktop = iRTAspect.GetCurvePoints(TypeSettings.Desktop, ColourModeDesktop, pbCurveDesktop.ClientRectangle);
+                    CurvePointsDesktop = iRTAspect.GetCurvePoints(TypeSettings.Requested, ColourModeDesktop, pbCurveDesktop.ClientRectangle);
                 }
                 graphics_.DrawCurve(gPen, CurvePointsDesktop);
             }
@@ -1106,7 +1106,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                                         // baseline. The user's "hide" choice is kept whichever
                                         // button closes the dialog.
                                         WarningDlg = new DisplaysColour2WarningDlg(bHideWarning);
-                                        WarningDlg.ShowDialog(DBUI.IDBForm.FormHandle);
+                                        WarningDlg.ShowDialog(((IWPFWindow)DBUI.IDBForm).FormHandle);
                                         bHideWarning = WarningDlg.bHideWarning;
                                         // On OK, all three channels are overwritten with the
                                         // all-channel values. Otherwise the previous selection is
@@ -1182,7 +1182,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                                     ColourModeDesktop = (ColourMode)cbColourModeSelectionDesktop.SelectedIndex;
 
                                     ArrangeUI(false);
-                                    UpdatePreview(false, (ColourMode.AllChannels != previousColourMode), true);
+                                    UpdatePreview(false, (ColourMode.Allchannels != previousColourMode), true);
                                 }
                             }
                         }
@@ -1228,13 +1228,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 switch (reset.Name)
                 {
                     case "bResetGamma":
-                        Reset(ResetType.Gamma);
+                        Reset(ResetType.CurrentGamma);
                         break;
                     case "bResetBrightness":
-                        Reset(ResetType.Brightness);
+                        Reset(ResetType.CurrentBrightness);
                         break;
                     case "bResetContrast":
-                        Reset(ResetType.Contrast);
+                        Reset(ResetType.CurrentContrast);
                         break;
                     default:
                         break;
@@ -1585,7 +1585,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             // when any of them differs from its default.
             if (sDisplaysColour2.Desktop.VisibleToPRIRETIA == true)
             {
-                if (sDisplaysColour2.Desktop.Usability.Accessible != Privilege.Disabled)
+                if (sDisplaysColour2.Desktop.Usability.Accessible != Privilege.Nobody)
                 {
                     if (sDisplaysColour2.Desktop.Control.AtDefault() == false)
                     {
@@ -1595,7 +1595,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             }
             if (sDisplaysColour2.PRIRETIAModeDesktop.VisibleToPRIRETIA == true)
             {
-                if (sDisplaysColour2.PRIRETIAModeDesktop.Usability.Accessible != Privilege.Disabled)
+                if (sDisplaysColour2.PRIRETIAModeDesktop.Usability.Accessible != Privilege.Nobody)
                 {
                     if (sDisplaysColour2.PRIRETIAModeDesktop.Control.AtDefault() == false)
                     {
@@ -1605,7 +1605,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             }
             if (sDisplaysColour2.BlackAndWhite.VisibleToPRIRETIA == true)
             {
-                if (sDisplaysColour2.BlackAndWhite.Usability.Accessible != Privilege.Disabled)
+                if (sDisplaysColour2.BlackAndWhite.Usability.Accessible != Privilege.Nobody)
                 {
                     if (sDisplaysColour2.BlackAndWhite.Control.AtDefault() == false)
                     {
@@ -1776,7 +1776,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 float gamma = 1.0f;
                 switch (ColourModeDesktop)
                 {
-                    case ColourMode.AllChannels:
+                    case ColourMode.Allchannels:
                         gamma = sDisplaysColour2.Desktop.Control.Requested.Gamma_Red;
                         break;
                     case ColourMode.Red:
@@ -1800,7 +1800,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
 
                 switch (ColourModeDesktop)
                 {
-                    case ColourMode.AllChannels:
+                    case ColourMode.Allchannels:
                         sColourSetting.Gamma_Red = value;
                         sColourSetting.Gamma_Green = value;
                         sColourSetting.Gamma_Blue = value;
@@ -1832,7 +1832,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 float brightness = 1.0f;
                 switch (ColourModeDesktop)
                 {
-                    case ColourMode.AllChannels:
+                    case ColourMode.Allchannels:
                         brightness = sDisplaysColour2.Desktop.Control.Requested.Brightness_Red;
                         break;
                     case ColourMode.Red:
@@ -1854,7 +1854,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
 
                 switch (ColourModeDesktop)
                 {
-                    case ColourMode.AllChannels:
+                    case ColourMode.Allchannels:
                         sColourSetting.Brightness_Red = value;
                         sColourSetting.Brightness_Green = value;
                         sColourSetting.Brightness_Blue = value;
@@ -1887,7 +1887,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 float contrast = 100;
                 switch (ColourModeDesktop)
                 {
-                    case ColourMode.AllChannels:
+                    case ColourMode.Allchannels:
                         contrast = sDisplaysColour2.Desktop.Control.Requested.Contrast_Red;
                         break;
                     case ColourMode.Red:
@@ -1909,7 +1909,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
 
                 switch (ColourModeDesktop)
                 {
-                    case ColourMode.AllChannels:
+                    case ColourMode.Allchannels:
                         sColourSetting.Contrast_Red = value;
                         sColourSetting.Contrast_Green = value;
                         sColourSetting.Contrast_Blue = value;
