@@ -1,0 +1,103 @@
+using System;
+using System.Linq;
+using SimulatedDevice;
+using VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.DEM.Graphics;
+using VELVIVEX.UserJobs.Tests;
+using Xunit;
+
+namespace VELVIVEX.Displays.Tests
+{
+    /// <summary>
+    /// The display group's jobs through the Runtime in this process over the simulated card.
+    /// </summary>
+    public class DisplaysTests : IDisposable
+    {
+        private static readonly string[] Aspects =
+        {
+            "RT_DisplaysColour2", "CLI.Aspect.DisplaysColour2.Graphics.Runtime",
+            "RT_DisplaysOptions", "CLI.Aspect.DisplaysOptions.Graphics.Runtime",
+        };
+
+        public DisplaysTests()
+        {
+            lock (Device.Sync)
+            {
+                foreach (string key in Device.Settings.Keys.Where(k => k.StartsWith("DEM.") || k.StartsWith("DriverSettings\\")).ToList())
+                {
+                    Device.Settings.Remove(key);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+
+        internal static T Aspect<T>(InProcessRuntime runtime, string name) where T : SAspect
+        {
+            return runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0).IAdapter.GetSAspect(name) as T;
+        }
+
+        internal static ControllerGamma16Data Ramp()
+        {
+            ControllerGamma16Data ramp = new ControllerGamma16Data();
+            IDEMDisplaysColourSettings_0601 colour = VELVIVEX.DEM.OS.OS.GetIDEMI(typeof(IDEMDisplaysColourSettings_0601).ToString()) as IDEMDisplaysColourSettings_0601;
+            Assert.Equal(0, colour.GetGamma(0, ref ramp));
+            return ramp;
+        }
+
+        [Fact]
+        public void Desktop_colour_v2_reaches_the_card_ramp_and_the_black_and_white_level()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+            {
+                SDisplaysColour2 colour = Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName);
+                ColourSetting setting = colour.Desktop.Control.Requested;
+                Assert.Equal(1.0f, setting.Gamma_Green);
+                setting.Gamma_Red = setting.Gamma_Green = setting.Gamma_Blue = 2.0f;
+                setting.Contrast_Red = 120f;
+                colour.Desktop.Control.Requested = setting;
+                colour.BlackAndWhite.Control.Requested = 1;
+                colour.IAspect.Put(colour);
+                runtime.Component.Apply();
+
+                ControllerGamma16Data ramp = Ramp();
+                // gamma 2 lifts the mid tones; the red channel's contrast lifts it above the others
+                Assert.True(ramp.TriGamma16[128].RgbtGreen > 128 * 257 + 10000);
+                Assert.True(ramp.TriGamma16[128].RgbtRed > ramp.TriGamma16[128].RgbtGreen);
+                int level = -1;
+                (VELVIVEX.DEM.OS.OS.GetIDEMI(typeof(IDEMDisplaysColourSettings_0601).ToString()) as IDEMDisplaysColourSettings_0601).GetBlackAndWhiteLevel(0, ref level);
+                Assert.Equal(1, level);
+
+                colour = Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName);
+                Assert.Equal(2.0f, colour.Desktop.Control.Current.Gamma_Blue);
+                Assert.Equal(1, colour.BlackAndWhite.Control.Current);
+            }
+        }
+
+        [Fact]
+        public void Display_options_force_TV_detection_and_keep_the_refresh_override_and_mouse_rotation()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+            {
+                SDisplaysOptions options = Aspect<SDisplaysOptions>(runtime, SDisplaysOptions.AspectName);
+                Assert.NotNull(options);
+                Assert.Contains(60, options.RefreshRateOverride.RefreshRateList);
+                options.ForceTVDetection.Control.Requested = !options.ForceTVDetection.Control.Current;
+                options.MouseTracksOrientation.Control.Requested = true;
+                options.RefreshRateOverride.Control.Requested = new RefreshRateOverrideInfo(75, RefreshRateOvrType.SelectedValue);
+                options.IAspect.Put(options);
+                runtime.Component.Apply();
+
+                options = Aspect<SDisplaysOptions>(runtime, SDisplaysOptions.AspectName);
+                Assert.True(options.MouseTracksOrientation.Control.Current);
+                Assert.Equal(75, options.RefreshRateOverride.Control.Current.RefreshRate);
+                Assert.Equal("75;SelectedValue", Device.Get<string>(Device.Settings, "DriverSettings\\ForceRefreshRate", null));
+            }
+        }
+    }
+}
