@@ -172,13 +172,15 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
         public const string AspectName = "DisplaysColour";
         public readonly SDisplaysColourFeature Desktop;
         public readonly SDisplaysColourFeature FullScreen3D;
+        public readonly SFeature[] SFeatures;
         
         /// <summary>
         /// The constructor takes the nine 3D properties first and the nine desktop properties
         /// after, which is the reverse of the Desktop and FullScreen3D enum order, so arguments
         /// must be passed in this exact sequence.
         /// </summary>
-        public SDisplaysColour(IAspect_DisplaysColour iAspect, 
+        public SDisplaysColour(IAspect_DisplaysColour iAspect, out Secured<Usability, Value_Usability> usability,
+                               out Tracking hasChanges, out Tracking hasUpdated, ProfileControllingOptions profileOptions, bool nulldriver,
                                SProperty_Float Gamma3DRed_C, SProperty_Float Gamma3DGreen_C,
                                SProperty_Float Gamma3DBlue_C, SProperty_Float Brightness3DRed_C,
                                SProperty_Float Brightness3DGreen_C, SProperty_Float Brightness3DBlue_C,
@@ -188,7 +190,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
                                SProperty_Float BrightnessDesktopRed_C, SProperty_Float BrightnessDesktopGreen_C, 
                                SProperty_Float BrightnessDesktopBlue_C, SProperty_Float ContrastDesktopRed_C, 
                                SProperty_Float ContrastDesktopGreen_C, SProperty_Float ContrastDesktopBlue_C)
-            : base(AspectName, iAspect)
+            : base(AspectName, iAspect, out usability, out hasChanges, out hasUpdated, profileOptions, nulldriver)
         {
             // The feature names "FullScreen" and "Desktop" become prefixes of every control name,
             // so changing them renames all eighteen controls.
@@ -202,8 +204,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
 
             // FullScreen3D comes first in the feature array, so index 0 is not the same as
             // DisplaysColourSelection.Desktop.
-            _SFeatures = new SFeature[] { FullScreen3D, Desktop};
-            supportProfile = true;
+            SFeatures = new SFeature[] { FullScreen3D, Desktop};
+        }
+
+        /// <summary>
+        /// The state a client is given: the same features, whose temporary values are the runtime's.
+        /// </summary>
+        public SDisplaysColour(SDisplaysColour old)
+            : base(old)
+        {
+            FullScreen3D = old.FullScreen3D;
+            Desktop = old.Desktop;
+            SFeatures = old.SFeatures;
         }
     } 
     #endregion

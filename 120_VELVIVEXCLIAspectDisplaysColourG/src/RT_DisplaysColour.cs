@@ -1,7 +1,8 @@
 using System;
 using System.Drawing;
 
-using VELVIVEX.AEM.Foundation;
+using System.Collections.Generic;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
 using VELVIVEX.DEM.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
@@ -10,12 +11,14 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
+using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 {
 	#region
 
-	internal sealed class RT_DisplaysColour : RTAspects, IAspect_DisplaysColour
+	internal sealed class RT_DisplaysColour : RT_GraphicsAspect, IAspect_DisplaysColour, IAccess
 	{
 		#region IAspect_DisplaysColour
 
@@ -25,7 +28,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		/// Hands references to every backing field to the shared settings object, which then reads
 		/// and writes through them. aL holds a single aspect entry that Make fills.
 		/// </summary>
-		private RT_DisplaysColour( AdaptersI adapter, IGraphicsAdapter _iGA, IGraphicsCaste _iGC, IDEM _iDEM, IDEMDriverSettings_0601 _iDEM_ds, IDEMDisplaysColourSettings_0601 _iDEM_cs, bool nd, out bool cousinAspect ) : base( "DisplaysColour", adapter, SGraphicsCaste.CasteName, new object() )
+		private RT_DisplaysColour( HAdapter adapter, IGraphicsAdapter _iGA, IGraphicsCaste _iGC, IDEM _iDEM, IDEMDriverSettings_0601 _iDEM_ds, IDEMDisplaysColourSettings_0601 _iDEM_cs, bool nd, out bool cousinAspect ) : base( "DisplaysColour", adapter, new object(), SGraphicsCaste.CasteName, _iGC, _iGA, false, true )
 		{
 			iGA = _iGA;
 			iGC = _iGC;
@@ -33,34 +36,17 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			iDEM_ds = _iDEM_ds;
 			iDEM_cs = _iDEM_cs;
 
-			nullDriver = nd;
+			NullDriver = nd;
 			cousinAspect = false;
 
-			s = new SDisplaysColour( this
-				, ref availableAspect
-				, ref supportedAspect
-				, ref Gamma3DRed_C, ref Gamma3DRed_D
-				, ref Gamma3DGreen_C, ref Gamma3DGreen_D
-				, ref Gamma3DBlue_C, ref Gamma3DBlue_D
-				, ref Brightness3DRed_C, ref Brightness3DRed_D
-				, ref Brightness3DGreen_C, ref Brightness3DGreen_D
-				, ref Brightness3DBlue_C, ref Brightness3DBlue_D
-				, ref Contrast3DRed_C, ref Contrast3DRed_D
-				, ref Contrast3DGreen_C, ref Contrast3DGreen_D
-				, ref Contrast3DBlue_C, ref Contrast3DBlue_D
-				, ref Available3D, ref Supported3D
-				, ref GammaDesktopRed_C, ref GammaDesktopRed_D
-				, ref GammaDesktopGreen_C, ref GammaDesktopGreen_D
-				, ref GammaDesktopBlue_C, ref GammaDesktopBlue_D
-				, ref BrightnessDesktopRed_C, ref BrightnessDesktopRed_D
-				, ref BrightnessDesktopGreen_C, ref BrightnessDesktopGreen_D
-				, ref BrightnessDesktopBlue_C, ref BrightnessDesktopBlue_D
-				, ref ContrastDesktopRed_C, ref ContrastDesktopRed_D
-				, ref ContrastDesktopGreen_C, ref ContrastDesktopGreen_D
-				, ref ContrastDesktopBlue_C, ref ContrastDesktopBlue_D
-				, ref AvailableDesktop, ref SupportedDesktop
-				, ref hasChanges, ref hasUpdated
-				);
+			// Each control's temporary value is held here, behind this aspect's access gate, for the 3D
+			// gamma, brightness and contrast of red, green and blue, then the same for the desktop.
+			SProperty_Float[] t = new SProperty_Float[ 18 ];
+			for( int i = 0; i < t.Length; i++ )
+				t[ i ] = new SProperty_Float( this );
+			s = new SDisplaysColour( this, out Usability, out HasChanges, out HasUpdated, ProfileControllingOptions.Default, nd
+				, t[ 0 ], t[ 1 ], t[ 2 ], t[ 3 ], t[ 4 ], t[ 5 ], t[ 6 ], t[ 7 ], t[ 8 ]
+				, t[ 9 ], t[ 10 ], t[ 11 ], t[ 12 ], t[ 13 ], t[ 14 ], t[ 15 ], t[ 16 ], t[ 17 ] );
 
 			aL = new AspectSetting[ 1 ] ;
 		}
@@ -76,51 +62,6 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		private IDEM iDEM = null ;
 		private IDEMDriverSettings_0601 iDEM_ds = null ;
 		private IDEMDisplaysColourSettings_0601 iDEM_cs = null ;
-
-		readonly private _bool_ availableAspect = new _bool_( "availableAspect", "" ) ;
-		readonly private _bool_ supportedAspect = new _bool_( "supportedAspect", "" ) ;
-
-		readonly private _float_ Gamma3DRed_C = new _float_( "_C_Gamma3DRed", "" );
-		readonly private _float_ Gamma3DRed_D = new _float_( "_D_Gamma3DRed", "" );
-		readonly private _float_ Brightness3DRed_C = new _float_( "_C_Brightness3DRed", "" );
-		readonly private _float_ Brightness3DRed_D = new _float_( "_D_Brightness3DRed", "" );
-		readonly private _float_ Contrast3DRed_C = new _float_( "_C_Contrast3DRed", "" );
-		readonly private _float_ Contrast3DRed_D = new _float_( "_D_Contrast3DRed", "" );
-		readonly private _float_ Gamma3DGreen_C = new _float_( "_C_Gamma3DGreen", "" );
-		readonly private _float_ Gamma3DGreen_D = new _float_( "_D_Gamma3DGreen", "" );
-		readonly private _float_ Brightness3DGreen_C = new _float_( "_C_Brightness3DGreen", "" );
-		readonly private _float_ Brightness3DGreen_D = new _float_( "_D_Brightness3DGreen", "" );
-		readonly private _float_ Contrast3DGreen_C = new _float_( "_C_Contrast3DGreen", "" );
-		readonly private _float_ Contrast3DGreen_D = new _float_( "_D_Contrast3DGreen", "" );
-		readonly private _float_ Gamma3DBlue_C = new _float_( "_C_Gamma3DBlue", "" );
-		readonly private _float_ Gamma3DBlue_D = new _float_( "_D_Gamma3DBlue", "" );
-		readonly private _float_ Brightness3DBlue_C = new _float_( "_C_Brightness3DBlue", "" );
-		readonly private _float_ Brightness3DBlue_D = new _float_( "_D_Brightness3DBlue", "" );
-		readonly private _float_ Contrast3DBlue_C = new _float_( "_C_Contrast3DBlue", "" );
-		readonly private _float_ Contrast3DBlue_D = new _float_( "_D_Contrast3DBlue", "" );
-		readonly private _bool_ Available3D = new _bool_( "Available3D", "" ) ;
-		readonly private _bool_ Supported3D = new _bool_( "Supported3D", "" ) ;
-
-		readonly private _float_ GammaDesktopRed_C = new _float_( "_C_GammaDesktopRed", "" );
-		readonly private _float_ GammaDesktopRed_D = new _float_( "_D_GammaDesktopRed", "" );
-		readonly private _float_ BrightnessDesktopRed_C = new _float_( "_C_BrightnessDesktopRed", "" );
-		readonly private _float_ BrightnessDesktopRed_D = new _float_( "_D_BrightnessDesktopRed", "" );
-		readonly private _float_ ContrastDesktopRed_C = new _float_( "_C_ContrastDesktopRed", "" );
-		readonly private _float_ ContrastDesktopRed_D = new _float_( "_D_ContrastDesktopRed", "" );
-		readonly private _float_ GammaDesktopGreen_C = new _float_( "_C_GammaDesktopGreen", "" );
-		readonly private _float_ GammaDesktopGreen_D = new _float_( "_D_GammaDesktopGreen", "" );
-		readonly private _float_ BrightnessDesktopGreen_C = new _float_( "_C_BrightnessDesktopGreen", "" );
-		readonly private _float_ BrightnessDesktopGreen_D = new _float_( "_D_BrightnessDesktopGreen", "" );
-		readonly private _float_ ContrastDesktopGreen_C = new _float_( "_C_ContrastDesktopGreen", "" );
-		readonly private _float_ ContrastDesktopGreen_D = new _float_( "_D_ContrastDesktopGreen", "" );
-		readonly private _float_ GammaDesktopBlue_C = new _float_( "_C_GammaDesktopBlue", "" );
-		readonly private _float_ GammaDesktopBlue_D = new _float_( "_D_GammaDesktopBlue", "" );
-		readonly private _float_ BrightnessDesktopBlue_C = new _float_( "_C_BrightnessDesktopBlue", "" );
-		readonly private _float_ BrightnessDesktopBlue_D = new _float_( "_D_BrightnessDesktopBlue", "" );
-		readonly private _float_ ContrastDesktopBlue_C = new _float_( "_C_ContrastDesktopBlue", "" );
-		readonly private _float_ ContrastDesktopBlue_D = new _float_( "_D_ContrastDesktopBlue", "" );
-		readonly private _bool_ AvailableDesktop = new _bool_( "AvailableDesktop", "" ) ;
-		readonly private _bool_ SupportedDesktop = new _bool_( "SupportedDesktop", "" ) ;
 
 		#endregion
 
@@ -147,9 +88,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		#region HotKey Actions
 		#region 3D
 		[HotKeyAction( "Increase 3D Gamma" )]
-		public void Action_Inc3DGamma()
+		public void Action_Inc3DGamma( object source, EventArgs eventArgs )
 		{
-			lock( LockAspect )
+			lock( LockCCAA )
 			{
 				s.FullScreen3D.GammaRedControl.L = s.FullScreen3D.GammaRedControl.T;
 				// Gamma hotkeys move in steps of 0.05. L is first reset to T, so the limit check
@@ -157,7 +98,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				s.FullScreen3D.GammaRedControl.L = (float)(s.FullScreen3D.GammaRedControl.T + 0.05); // L won't be changed if not within proper limits
 
 				// T is written only when the bounded step took effect, so a press at the limit
-				// leaves the channel and madeChanges untouched.
+				// leaves the channel and MadeChanges untouched.
 				if( s.FullScreen3D.GammaRedControl.T != s.FullScreen3D.GammaRedControl.L )
 					s.FullScreen3D.GammaRedControl.T = s.FullScreen3D.GammaRedControl.L;
 
@@ -174,14 +115,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 					s.FullScreen3D.GammaBlueControl.T = s.FullScreen3D.GammaBlueControl.L;
 
 				// The component applies only when at least one channel actually moved.
-				if( madeChanges )
-					iRTComponent.Apply( true );
+				if( MadeChanges )
+					IRTComponent.Apply();
 			}
 		}
 		[HotKeyAction( "Decrease 3D Gamma" )]
-		public void Action_Dec3DGamma()
+		public void Action_Dec3DGamma( object source, EventArgs eventArgs )
 		{
-			lock( LockAspect )
+			lock( LockCCAA )
 			{
 				s.FullScreen3D.GammaRedControl.L = s.FullScreen3D.GammaRedControl.T;
 				s.FullScreen3D.GammaRedControl.L = (float)(s.FullScreen3D.GammaRedControl.T - 0.05); // L won't be changed if not within proper limits
@@ -201,14 +142,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				if( s.FullScreen3D.GammaBlueControl.T != s.FullScreen3D.GammaBlueControl.L )
 					s.FullScreen3D.GammaBlueControl.T = s.FullScreen3D.GammaBlueControl.L;
 				
-				if( madeChanges )
-					iRTComponent.Apply( true );
+				if( MadeChanges )
+					IRTComponent.Apply();
 			}
 		}
 		[HotKeyAction( "Increase 3D Brightness" )]
-		public void Action_Inc3DBrightness()
+		public void Action_Inc3DBrightness( object source, EventArgs eventArgs )
 		{
-			lock( LockAspect )
+			lock( LockCCAA )
 			{
 				s.FullScreen3D.BrightnessRedControl.L = s.FullScreen3D.BrightnessRedControl.T;
 				// Brightness hotkeys move in steps of 1.0, with the same reset-then-step pattern
@@ -230,14 +171,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				if( s.FullScreen3D.BrightnessBlueControl.L != s.FullScreen3D.BrightnessBlueControl.T )
 					s.FullScreen3D.BrightnessBlueControl.T = s.FullScreen3D.BrightnessBlueControl.L;
 
-				if( madeChanges )
-					iRTComponent.Apply( true );
+				if( MadeChanges )
+					IRTComponent.Apply();
 			}
 		}
 		[HotKeyAction( "Decrease 3D Brightness" )]
-		public void Action_Dec3DBrightness()
+		public void Action_Dec3DBrightness( object source, EventArgs eventArgs )
 		{
-			lock( LockAspect )
+			lock( LockCCAA )
 			{
 				s.FullScreen3D.BrightnessRedControl.L = s.FullScreen3D.BrightnessRedControl.T;
 				s.FullScreen3D.BrightnessRedControl.L = (float)(s.FullScreen3D.BrightnessRedControl.T - 1.0); // L won't be changed if not within proper limits
@@ -257,14 +198,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				if( s.FullScreen3D.BrightnessBlueControl.L != s.FullScreen3D.BrightnessBlueControl.T )
 					s.FullScreen3D.BrightnessBlueControl.T = s.FullScreen3D.BrightnessBlueControl.L;
 
-				if( madeChanges )
-					iRTComponent.Apply( true );
+				if( MadeChanges )
+					IRTComponent.Apply();
 			}
 		}
 		[HotKeyAction( "Increase 3D Contrast" )]
-		public void Action_Inc3DContrast()
+		public void Action_Inc3DContrast( object source, EventArgs eventArgs )
 		{
-			lock( LockAspect )
+			lock( LockCCAA )
 			{
 				s.FullScreen3D.ContrastRedControl.L = s.FullScreen3D.ContrastRedControl.T;
 				// Contrast hotkeys move in steps of 1.0, with the same reset-then-step pattern.
@@ -285,14 +226,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				if( s.FullScreen3D.ContrastBlueControl.L != s.FullScreen3D.ContrastBlueControl.T )
 					s.FullScreen3D.ContrastBlueControl.T = s.FullScreen3D.ContrastBlueControl.L;
 
-				if( madeChanges )
-					iRTComponent.Apply( true );
+				if( MadeChanges )
+					IRTComponent.Apply();
 			}
 		}
 		[HotKeyAction( "Decrease 3D Contrast" )]
-		public void Action_Dec3DContrast()
+		public void Action_Dec3DContrast( object source, EventArgs eventArgs )
 		{
-			lock( LockAspect )
+			lock( LockCCAA )
 			{
 				s.FullScreen3D.ContrastRedControl.L = s.FullScreen3D.ContrastRedControl.T;
 				s.FullScreen3D.ContrastRedControl.L = (float)(s.FullScreen3D.ContrastRedControl.T - 1.0); // L won't be changed if not within proper limits
@@ -312,16 +253,16 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				if( s.FullScreen3D.ContrastBlueControl.L != s.FullScreen3D.ContrastBlueControl.T )
 					s.FullScreen3D.ContrastBlueControl.T = s.FullScreen3D.ContrastBlueControl.L;
 
-				if( madeChanges )
-					iRTComponent.Apply( true );
+				if( MadeChanges )
+					IRTComponent.Apply();
 			}
 		}
 		[HotKeyAction( "Restore 3D Color Defaults" )]
-		public void Action_Restore3DDefaults()
+		public void Action_Restore3DDefaults( object source, EventArgs eventArgs )
 		{
-			lock( LockAspect )
+			lock( LockCCAA )
 			{
-				// Only channels that differ from their default are written, so madeChanges stays
+				// Only channels that differ from their default are written, so MadeChanges stays
 				// false when everything is already at default and no apply follows.
 				if( !s.FullScreen3D.GammaRedControl.AtDefault() )
 					s.FullScreen3D.GammaRedControl.T = s.FullScreen3D.GammaRedControl.D;
@@ -344,8 +285,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				if( !s.FullScreen3D.ContrastBlueControl.AtDefault() )
 					s.FullScreen3D.ContrastBlueControl.T = s.FullScreen3D.ContrastBlueControl.D;
 
-				if( madeChanges )
-					iRTComponent.Apply( true );
+				if( MadeChanges )
+					IRTComponent.Apply();
 			}
 		}
 		#endregion
@@ -365,14 +306,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 
 			if( selection == DisplaysColourSelection.Desktop )
 			{
-				if( TypeSettings.Temp == type )
+				if( TypeSettings.Temporary == type )
 					table = GammaTable_Desktop_T;
 				else
 					table = GammaTable_Desktop_C;
 			}
 			else
 			{
-				if( TypeSettings.Temp == type )
+				if( TypeSettings.Temporary == type )
 					table = GammaTable_3D_T;
 				else
 					table = GammaTable_3D_C;
@@ -383,7 +324,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				for(long i = 0; i < 256; i++)
 				{
 					PointF pf;
-					if( nullDriver )
+					if( NullDriver )
 					{
 						// Without a driver, the plotted curve is the identity ramp: 256*i + i is
 						// 257*i, so i = 255 lands exactly on 65535.
@@ -394,18 +335,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 						switch( colourMode )
 						{
 							// RGB mode plots the red channel only, the same as the default branch.
-							case ColourMode.RGB:
+							case ColourMode.Allchannels:
 							case ColourMode.Red:
-								pf = new PointF( i, table.triGamma16[ i ].rgbtRed );
+								pf = new PointF( i, table.TriGamma16[ i ].RgbtRed );
 								break;
 							case ColourMode.Green:
-								pf = new PointF( i, table.triGamma16[ i ].rgbtGreen );
+								pf = new PointF( i, table.TriGamma16[ i ].RgbtGreen );
 								break;
 							case ColourMode.Blue:
-								pf = new PointF( i, table.triGamma16[ i ].rgbtBlue );
+								pf = new PointF( i, table.TriGamma16[ i ].RgbtBlue );
 								break;
 							default:
-								pf = new PointF( i, table.triGamma16[ i ].rgbtRed );
+								pf = new PointF( i, table.TriGamma16[ i ].RgbtRed );
 								break;
 						}
 					}
@@ -419,28 +360,28 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		}
 
 		/// <summary>
-		/// Sets red, green and blue of one control group to the same value. Any other channel value
-		/// changes nothing but still notifies.
+		/// Sets red, green and blue of one control group ("Gamma", "Brightness" or "Contrast") to the same
+		/// value. Any other name changes nothing but still notifies.
 		/// </summary>
-		public void SetAllChannel( DisplaysColourSelection Selection, ColorChannel channel, float Value )
+		public void SetAllChannel( DisplaysColourSelection Selection, string Property, float Value )
 		{
-			lock( LockAspect )
+			lock( LockCCAA )
 			{
 				if( Selection == DisplaysColourSelection.Desktop )
 				{
-					switch( channel )
+					switch( Property )
 					{
-						case ColorChannel.Gamma:
+						case "Gamma":
 							s.Desktop.GammaRedControl.T = Value;
 							s.Desktop.GammaGreenControl.T = Value;
 							s.Desktop.GammaBlueControl.T = Value;
 							break;
-						case ColorChannel.Brightness:
+						case "Brightness":
 							s.Desktop.BrightnessRedControl.T = Value;
 							s.Desktop.BrightnessGreenControl.T = Value;
 							s.Desktop.BrightnessBlueControl.T = Value;
 							break;
-						case ColorChannel.Contrast:
+						case "Contrast":
 							s.Desktop.ContrastRedControl.T = Value;
 							s.Desktop.ContrastGreenControl.T = Value;
 							s.Desktop.ContrastBlueControl.T = Value;
@@ -449,19 +390,19 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				}
 				else // 3D
 				{
-					switch( channel )
+					switch( Property )
 					{
-						case ColorChannel.Gamma:
+						case "Gamma":
 							s.FullScreen3D.GammaRedControl.T = Value;
 							s.FullScreen3D.GammaGreenControl.T = Value;
 							s.FullScreen3D.GammaBlueControl.T = Value;
 							break;
-						case ColorChannel.Brightness:
+						case "Brightness":
 							s.FullScreen3D.BrightnessRedControl.T = Value;
 							s.FullScreen3D.BrightnessGreenControl.T = Value;
 							s.FullScreen3D.BrightnessBlueControl.T = Value;
 							break;
-						case ColorChannel.Contrast:
+						case "Contrast":
 							s.FullScreen3D.ContrastRedControl.T = Value;
 							s.FullScreen3D.ContrastGreenControl.T = Value;
 							s.FullScreen3D.ContrastBlueControl.T = Value;
@@ -484,7 +425,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			{
 				_PreviewDesktop = value;
 				if( _PreviewDesktop )
-					SetGamma( DisplaysColourSelection.Desktop, TypeSettings.Temp );
+					SetGamma( DisplaysColourSelection.Desktop, TypeSettings.Temporary );
 				else
 					SetGamma( DisplaysColourSelection.Desktop, TypeSettings.Current );
 			}
@@ -499,11 +440,47 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			{
 				_Preview3D = value;
 				if( _Preview3D )
-					SetGamma( DisplaysColourSelection.Full3D, TypeSettings.Temp );
+					SetGamma( DisplaysColourSelection.FullScreen3D, TypeSettings.Temporary );
 				else
-					SetGamma( DisplaysColourSelection.Full3D, TypeSettings.Current );
+					SetGamma( DisplaysColourSelection.FullScreen3D, TypeSettings.Current );
 			}
 		}
+		#endregion
+
+		#region IAccess
+
+		/// <summary>
+		/// The gate of the controls' temporary values: a write (from this aspect, or from a client through the
+		/// remoted value holder) runs under the aspect's lock and counts as a change, which the next apply or
+		/// notification hands on.
+		/// </summary>
+		public object Access( AccessCallBack accessCallBack, object Value )
+		{
+			lock( LockCCAA )
+			{
+				object result = accessCallBack( Value );
+				HasChanges.Dirty = true;
+				return result;
+			}
+		}
+
+		/// <summary>
+		/// A read (NotifyClients false) changes nothing; a write that tells the clients notifies them at once.
+		/// </summary>
+		public object Access( AccessCallBack accessCallBack, object Value, bool NotifyClients )
+		{
+			if( !NotifyClients )
+			{
+				lock( LockCCAA )
+				{
+					return accessCallBack( Value );
+				}
+			}
+			object result = Access( accessCallBack, Value );
+			ChangeAndNotify();
+			return result;
+		}
+
 		#endregion
 
 		#region Make (static)
@@ -512,53 +489,54 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		/// Creates and registers the aspect for one adapter. It returns silently if the adapter
 		/// lacks any required interface, and a null driver skips the driver-interface lookups.
 		/// </summary>
-		public static void Check( AdaptersI adapter )
+		public static CheckType Check( HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList )
 		{
 			IGraphicsAdapter iGA = null ;
 			IGraphicsCaste iGC = null ;
 			IDEM iDEM = null ;
 			IDEMDriverSettings_0601 iDEM_ds = null ;
 			IDEMDisplaysColourSettings_0601 iDEM_cs = null ;
+			CheckType result = CheckType.CheckType_Unknown;
 
 			try
 			{
 				if( adapter == null )
-					return;
+					return result;
 
 				iGA = adapter as IGraphicsAdapter ;
 				if( iGA == null )
-					return;
+					return result;
 
-				if( adapter.caste == null )
-					return;
+				if( adapter.Caste == null )
+					return result;
 
-				iGC = adapter.caste as IGraphicsCaste ;
+				iGC = adapter.Caste as IGraphicsCaste ;
 				if( iGC == null )
-					return;
+					return result;
 
 				bool nd = CheckForNullDriver( adapter, "DisplaysColour" );
 
 				if( !nd ) {
 					iDEM = iGC.GetIDEM();
 					if( iDEM == null )
-						return;
+						return result;
 
 					iDEM_ds = iDEM.GetIDEMI( typeof( IDEMDriverSettings_0601 ).ToString() ) as IDEMDriverSettings_0601 ;
 					if( iDEM_ds == null )
-						return;
+						return result;
 
 					iDEM_cs = iDEM.GetIDEMI( typeof( IDEMDisplaysColourSettings_0601 ).ToString() ) as IDEMDisplaysColourSettings_0601 ;
 					if( iDEM_cs == null )
-						return;
+						return result;
 				}
 
 				// With a null driver, the availability and lookup results are ignored so the
 				// aspect is still created.
-				if( iGA.Available( "DisplaysColour", Services.shellType ) || nd )
+				if( iGA.Available( "DisplaysColour" ) || nd )
 				{
-					if( iGA.Find( "DisplaysColour" ) || nd ) // nullDriver will return false on Find (bad_csa_path)
+					if( iGA.Find( "DisplaysColour" ) || nd ) // NullDriver will return false on Find (bad_csa_path)
 					{
-						if( adapter.aspectList != null )
+						if( adapter.AspectList != null )
 						{
 							bool	cousinAspect;
 
@@ -579,20 +557,21 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 								rtAspect.GetDefaults();
 								rtAspect.DoFactory();
 
-								adapter.aspectList.Add( rtAspect );
+								adapter.AspectList.Add( rtAspect );
+								result = CheckType.CheckType_Success;
 
 								if( !cousinAspect )
 								{
 									rtAspect.DoRefresh();
 									// Both flags are forced true so that listeners refresh even
 									// when no value differs.
-									rtAspect.hasChanges.W = true; // forcing a change to indicate driver caps might have changed
-									rtAspect.hasUpdated.W = true;
+									rtAspect.HasChanges.Dirty = true; // forcing a change to indicate driver caps might have changed
+									rtAspect.HasUpdated.Dirty = true;
 
 									rtAspect.ChangeAndNotify();
 								}
 								else 
-									rtAspect.PreNotify(); 
+									rtAspect.DoPreNotify(); 
 							}
 						}
 					}
@@ -600,6 +579,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			}
 			catch( Exception e )
 			{ Services.ReportExceptionAndThrowException( e ); }
+			return result;
 		}
 
 		#endregion
@@ -608,7 +588,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 
 		#region overrides
 
-		public override void Destroy()
+		protected override void DoDestroy()
 		{
 		}
 
@@ -645,7 +625,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			if( s.FullScreen3D.ContrastRedControl.UnApplied() ) { s.FullScreen3D.ContrastRedControl.T = s.FullScreen3D.ContrastRedControl.C; tempChanged3D = true; }
 			if( s.FullScreen3D.ContrastGreenControl.UnApplied() ) { s.FullScreen3D.ContrastGreenControl.T = s.FullScreen3D.ContrastGreenControl.C; tempChanged3D = true; }
 			if( s.FullScreen3D.ContrastBlueControl.UnApplied() ) { s.FullScreen3D.ContrastBlueControl.T = s.FullScreen3D.ContrastBlueControl.C; tempChanged3D = true; }
-			if( madeChanges ) {
+			if( MadeChanges ) {
 				if( tempChanged )
 					PreviewDesktop = true;
 				if( tempChanged3D ) 
@@ -681,7 +661,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			if( !s.FullScreen3D.ContrastBlueControl.AtDefault() ) 	s.FullScreen3D.ContrastBlueControl.T = s.FullScreen3D.ContrastBlueControl.D;
 			// DoApply runs only when some temp value actually moved to its default, so a factory
 			// reset on untouched settings sends nothing to the adapter.
-			if( madeChanges )
+			if( MadeChanges )
 				DoApply();
 		}
 
@@ -693,24 +673,24 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		{
 			bool madeChanged = false;
 			bool madeChanged3D = false;
-			if( s.Desktop.GammaRedControl.UnApplied() ) { GammaDesktopRed_C.W = s.Desktop.GammaRedControl.T; madeChanged = true; }
-			if( s.Desktop.GammaGreenControl.UnApplied() ) { GammaDesktopGreen_C.W = s.Desktop.GammaGreenControl.T; madeChanged = true; }
-			if( s.Desktop.GammaBlueControl.UnApplied() ) { GammaDesktopBlue_C.W = s.Desktop.GammaBlueControl.T; madeChanged = true; }
-			if( s.Desktop.BrightnessRedControl.UnApplied() ) { BrightnessDesktopRed_C.W = s.Desktop.BrightnessRedControl.T; madeChanged = true; }
-			if( s.Desktop.BrightnessGreenControl.UnApplied() ) { BrightnessDesktopGreen_C.W = s.Desktop.BrightnessGreenControl.T; madeChanged = true; }
-			if( s.Desktop.BrightnessBlueControl.UnApplied() ) { BrightnessDesktopBlue_C.W = s.Desktop.BrightnessBlueControl.T; madeChanged = true; }
-			if( s.Desktop.ContrastRedControl.UnApplied() ) { ContrastDesktopRed_C.W = s.Desktop.ContrastRedControl.T; madeChanged = true; }
-			if( s.Desktop.ContrastGreenControl.UnApplied() ) { ContrastDesktopGreen_C.W = s.Desktop.ContrastGreenControl.T; madeChanged = true; }
-			if( s.Desktop.ContrastBlueControl.UnApplied() ) { ContrastDesktopBlue_C.W = s.Desktop.ContrastBlueControl.T; madeChanged = true; }
-			if( s.FullScreen3D.GammaRedControl.UnApplied() ) { Gamma3DRed_C.W = s.FullScreen3D.GammaRedControl.T; madeChanged3D = true; }
-			if( s.FullScreen3D.GammaGreenControl.UnApplied() ) { Gamma3DGreen_C.W = s.FullScreen3D.GammaGreenControl.T; madeChanged3D = true; }
-			if( s.FullScreen3D.GammaBlueControl.UnApplied() ) { Gamma3DBlue_C.W = s.FullScreen3D.GammaBlueControl.T; madeChanged3D = true; }
-			if( s.FullScreen3D.BrightnessRedControl.UnApplied() ) { Brightness3DRed_C.W = s.FullScreen3D.BrightnessRedControl.T; madeChanged3D = true; }
-			if( s.FullScreen3D.BrightnessGreenControl.UnApplied() ) { Brightness3DGreen_C.W = s.FullScreen3D.BrightnessGreenControl.T; madeChanged3D = true; }
-			if( s.FullScreen3D.BrightnessBlueControl.UnApplied() ) { Brightness3DBlue_C.W = s.FullScreen3D.BrightnessBlueControl.T; madeChanged3D = true; }
-			if( s.FullScreen3D.ContrastRedControl.UnApplied() ) { Contrast3DRed_C.W = s.FullScreen3D.ContrastRedControl.T; madeChanged3D = true; }
-			if( s.FullScreen3D.ContrastGreenControl.UnApplied() ) { Contrast3DGreen_C.W = s.FullScreen3D.ContrastGreenControl.T; madeChanged3D = true; }
-			if( s.FullScreen3D.ContrastBlueControl.UnApplied() ) { Contrast3DBlue_C.W = s.FullScreen3D.ContrastBlueControl.T; madeChanged3D = true; }
+			if( s.Desktop.GammaRedControl.UnApplied() ) { s.Desktop.GammaRedControl.C = s.Desktop.GammaRedControl.T; madeChanged = true; }
+			if( s.Desktop.GammaGreenControl.UnApplied() ) { s.Desktop.GammaGreenControl.C = s.Desktop.GammaGreenControl.T; madeChanged = true; }
+			if( s.Desktop.GammaBlueControl.UnApplied() ) { s.Desktop.GammaBlueControl.C = s.Desktop.GammaBlueControl.T; madeChanged = true; }
+			if( s.Desktop.BrightnessRedControl.UnApplied() ) { s.Desktop.BrightnessRedControl.C = s.Desktop.BrightnessRedControl.T; madeChanged = true; }
+			if( s.Desktop.BrightnessGreenControl.UnApplied() ) { s.Desktop.BrightnessGreenControl.C = s.Desktop.BrightnessGreenControl.T; madeChanged = true; }
+			if( s.Desktop.BrightnessBlueControl.UnApplied() ) { s.Desktop.BrightnessBlueControl.C = s.Desktop.BrightnessBlueControl.T; madeChanged = true; }
+			if( s.Desktop.ContrastRedControl.UnApplied() ) { s.Desktop.ContrastRedControl.C = s.Desktop.ContrastRedControl.T; madeChanged = true; }
+			if( s.Desktop.ContrastGreenControl.UnApplied() ) { s.Desktop.ContrastGreenControl.C = s.Desktop.ContrastGreenControl.T; madeChanged = true; }
+			if( s.Desktop.ContrastBlueControl.UnApplied() ) { s.Desktop.ContrastBlueControl.C = s.Desktop.ContrastBlueControl.T; madeChanged = true; }
+			if( s.FullScreen3D.GammaRedControl.UnApplied() ) { s.FullScreen3D.GammaRedControl.C = s.FullScreen3D.GammaRedControl.T; madeChanged3D = true; }
+			if( s.FullScreen3D.GammaGreenControl.UnApplied() ) { s.FullScreen3D.GammaGreenControl.C = s.FullScreen3D.GammaGreenControl.T; madeChanged3D = true; }
+			if( s.FullScreen3D.GammaBlueControl.UnApplied() ) { s.FullScreen3D.GammaBlueControl.C = s.FullScreen3D.GammaBlueControl.T; madeChanged3D = true; }
+			if( s.FullScreen3D.BrightnessRedControl.UnApplied() ) { s.FullScreen3D.BrightnessRedControl.C = s.FullScreen3D.BrightnessRedControl.T; madeChanged3D = true; }
+			if( s.FullScreen3D.BrightnessGreenControl.UnApplied() ) { s.FullScreen3D.BrightnessGreenControl.C = s.FullScreen3D.BrightnessGreenControl.T; madeChanged3D = true; }
+			if( s.FullScreen3D.BrightnessBlueControl.UnApplied() ) { s.FullScreen3D.BrightnessBlueControl.C = s.FullScreen3D.BrightnessBlueControl.T; madeChanged3D = true; }
+			if( s.FullScreen3D.ContrastRedControl.UnApplied() ) { s.FullScreen3D.ContrastRedControl.C = s.FullScreen3D.ContrastRedControl.T; madeChanged3D = true; }
+			if( s.FullScreen3D.ContrastGreenControl.UnApplied() ) { s.FullScreen3D.ContrastGreenControl.C = s.FullScreen3D.ContrastGreenControl.T; madeChanged3D = true; }
+			if( s.FullScreen3D.ContrastBlueControl.UnApplied() ) { s.FullScreen3D.ContrastBlueControl.C = s.FullScreen3D.ContrastBlueControl.T; madeChanged3D = true; }
 
 			// By this point the C fields hold the applied values. Building the Temp table
 			// refreshes the curve data, and clearing Preview3D goes through the setter, which
@@ -718,30 +698,17 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			// and sends it to the adapter. Both steps must come after the C writes above.
 			if( Preview3D || madeChanged3D ) 
 			{
-				SetTable( DisplaysColourSelection.Full3D, TypeSettings.Temp );
+				SetTable( DisplaysColourSelection.FullScreen3D, TypeSettings.Temporary );
 				Preview3D = false;
-                hasChanges.W = true;
+                HasChanges.Dirty = true;
 			}
 			// This is the same sequence for the desktop ramp. Each selection is pushed only if it
 			// was previewing or had unapplied values.
 			if( PreviewDesktop || madeChanged ) 
 			{
-				SetTable( DisplaysColourSelection.Desktop, TypeSettings.Temp );
+				SetTable( DisplaysColourSelection.Desktop, TypeSettings.Temporary );
 				PreviewDesktop = false;
-                hasChanges.W = true;
-			}
-		}
-
-		protected override bool DoPreview
-		{
-			get
-			{
-				return _Preview;
-			}
-
-			set
-			{
-				_Preview = value;
+                HasChanges.Dirty = true;
 			}
 		}
 
@@ -749,7 +716,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		/// Copies only the client's temp values, and only those that differ, so unchanged channels
 		/// do not register as edits. Applied and default values are never taken from the client.
 		/// </summary>
-		protected override void DoPut( SAspect clientSAspect )
+		protected override void DoPut( SCCAA clientSAspect )
 		{
 			SDisplaysColour s2 = clientSAspect as SDisplaysColour;
 			if( s2 != null )
@@ -789,17 +756,30 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		// this must be done prior to the GUI coming asking for a refresh - the
 		// opposite order will work, but adds a one update lag...
 
-		protected override void PreNotify()
+		protected override void DoPreNotify()
 		{
 			s.NoteChange();
 			// A new snapshot is built on every notify, so readers never share the live settings
 			// object.
-			sAspect = new SDisplaysColour( s );
+			SAspect = new SDisplaysColour( s );
 		}
 
-		protected override void PostNotify()
+		protected override SCCAA DoGet()
 		{
-			// nothing
+			return new SDisplaysColour( s );
+		}
+
+		/// <summary>
+		/// The controls are settings of the older model, which the shared state's features do not list: the aspect
+		/// is unapplied while one of them has a temporary value other than its applied one.
+		/// </summary>
+		public override bool UnApplied()
+		{
+			foreach( SFeature feature in s.SFeatures )
+				foreach( SProperty property in feature.SProperties )
+					if( property.UnApplied() )
+						return true;
+			return base.UnApplied();
 		}
 		#endregion
 
@@ -817,8 +797,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		{
 			Int32		rc;
 
-			if( !nullDriver ) {
-				rc = iDEM_ds.Get( base.adapter.sAdapter.index, aL );
+			if( !NullDriver ) {
+				rc = iDEM_ds.Get( Adapter.SAdapter.Index, aL );
 				if( rc != 0 )
 					Services.LogError( "iDEM_ds.Get failed with " + rc ); 
 			}
@@ -827,7 +807,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		}
 		void SetTable( DisplaysColourSelection selection, TypeSettings type )
 		{
-			if( selection == DisplaysColourSelection.Full3D )
+			if( selection == DisplaysColourSelection.FullScreen3D )
 			{
 				if( type == TypeSettings.Current )
 				{
@@ -861,7 +841,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		/// </summary>
 		private void Make()
 		{
-			aL [ 0 ].name = "DisplaysColour" ;
+			aL [ 0 ].Name = "DisplaysColour" ;
 
 			FeatureSetting[]
 				t = new FeatureSetting[]
@@ -873,7 +853,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 					,  new FeatureSetting()
 					,  new FeatureSetting()
 				};
-			aL[ 0 ].featureList = t ;
+			aL[ 0 ].FeatureList = t ;
 
 			Make_Gamma3D( out t[ 0 ] ) ;
 			Make_Brightness3D( out t[ 1 ] ) ;
@@ -885,7 +865,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			// Any entry left without a property list stops construction with an exception.
 			for( int i = 0; i < 6; i++ )
 			{
-				if( t[ i ].propertyList == null )
+				if( t[ i ].PropertyList == null )
 				{
 					String	s = "Not processing all " + RT_DisplaysColour.nFeatures + " features - stopped at " + i ;
 					Services.LogError( s );
@@ -900,27 +880,26 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		/// </summary>
 		private void Parse()
 		{
-			aL [ 0 ].name = "DisplaysColour" ;
-			FeatureSetting[]  t = aL [ 0 ].featureList ;
+			aL [ 0 ].Name = "DisplaysColour" ;
+			FeatureSetting[]  t = aL [ 0 ].FeatureList ;
 
 			Parse_Gamma3D( s ,t[ 0 ] ) ;
 			Parse_Brightness3D( s ,t[ 1 ] ) ;
 			Parse_Contrast3D( s, t[ 2 ] );
-			this.Available3D.W = this.Supported3D.W = true;
 
 			Parse_GammaDesktop( s, t[ 3 ] );
 			Parse_BrightnessDesktop( s, t[ 4 ] );
 			Parse_ContrastDesktop( s ,t[ 5 ] );
-			this.AvailableDesktop.W = this.SupportedDesktop.W = true;
+			Usability.SetValue( new Usability( true ) );
 		}
 
 		private	void Make_Gamma3D( out FeatureSetting f )
 		{
 			PropertySetting[]	t = new PropertySetting[ 2 ] ;
-			t[ 0 ].writeRead.propertyName = "ColourFullscreenGamma" ;
-			t[ 1 ].readOnly.propertyName = t[ 0 ].writeRead.propertyName + "_DEF" ;
-			f.name = "Gamma3D";
-			f.propertyList = t;
+			t[ 0 ].WriteRead.PropertyName = "ColourFullscreenGamma" ;
+			t[ 1 ].ReadOnly.PropertyName = t[ 0 ].WriteRead.PropertyName + "_DEF" ;
+			f.Name = "Gamma3D";
+			f.PropertyList = t;
 		}
 		private void Parse_Gamma3D( SDisplaysColour s, FeatureSetting f )
 		{
@@ -928,28 +907,28 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			String[]	b ;
 
 			// setting the default
-			this.Gamma3DRed_D.W =
+			this.s.FullScreen3D.GammaRedControl.D =
 						s.FullScreen3D.GammaRedControl.L = 1f;
-			this.Gamma3DGreen_D.W =
+			this.s.FullScreen3D.GammaGreenControl.D =
 						s.FullScreen3D.GammaGreenControl.L = 1f;
-			this.Gamma3DBlue_D.W =
+			this.s.FullScreen3D.GammaBlueControl.D =
 						s.FullScreen3D.GammaBlueControl.T = 1f;
 
-			if( !nullDriver )
+			if( !NullDriver )
 			{
 				try
 				{
-					t = f.propertyList ;
+					t = f.PropertyList ;
 					b = null ;
 					// The "_DEF" value is a comma-separated red, green, blue triple. Fewer than
 					// three parts keeps the built-in defaults, and an unparsable number is
 					// reported and rethrown.
-					b = Split( t[ 1 ].readOnly.propertyValue, "," );
+					b = Split( t[ 1 ].ReadOnly.PropertyValue, "," );
 					if( ( b != null ) && ( b.Length >= 3 ) )
 					{
-						this.Gamma3DRed_D.W = s.FullScreen3D.GammaRedControl.L = float.Parse( b[ 0 ] );
-						this.Gamma3DGreen_D.W = s.FullScreen3D.GammaGreenControl.T = float.Parse( b[ 1 ] );
-						this.Gamma3DBlue_D.W = s.FullScreen3D.GammaBlueControl.L = float.Parse( b[ 2 ] );
+						this.s.FullScreen3D.GammaRedControl.D = s.FullScreen3D.GammaRedControl.L = float.Parse( b[ 0 ] );
+						this.s.FullScreen3D.GammaGreenControl.D = s.FullScreen3D.GammaGreenControl.T = float.Parse( b[ 1 ] );
+						this.s.FullScreen3D.GammaBlueControl.D = s.FullScreen3D.GammaBlueControl.L = float.Parse( b[ 2 ] );
 					}
 				}
 				catch( Exception e )
@@ -960,10 +939,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		private	void Make_GammaDesktop( out FeatureSetting f )
 		{
 			PropertySetting[]	t = new PropertySetting[ 2 ] ;
-			t[ 0 ].writeRead.propertyName = "ColourDesktopGamma" ;
-			t[ 1 ].readOnly.propertyName = t[ 0 ].writeRead.propertyName + "_DEF" ;
-			f.name = "GammaDesktop";
-			f.propertyList = t;
+			t[ 0 ].WriteRead.PropertyName = "ColourDesktopGamma" ;
+			t[ 1 ].ReadOnly.PropertyName = t[ 0 ].WriteRead.PropertyName + "_DEF" ;
+			f.Name = "GammaDesktop";
+			f.PropertyList = t;
 		}
 		private void Parse_GammaDesktop( SDisplaysColour s, FeatureSetting f )
 		{
@@ -971,25 +950,25 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			String[]	b ;
 
 			// setting the default
-			this.GammaDesktopRed_D.W =
+			this.s.Desktop.GammaRedControl.D =
 						s.Desktop.GammaRedControl.L = 1f;
-			this.GammaDesktopGreen_D.W =
+			this.s.Desktop.GammaGreenControl.D =
 						s.Desktop.GammaGreenControl.L = 1f;
-			this.GammaDesktopBlue_D.W = 
+			this.s.Desktop.GammaBlueControl.D = 
 						s.Desktop.GammaBlueControl.L = 1f;
 
-			if( !nullDriver )
+			if( !NullDriver )
 			{
 				try
 				{
-					t = f.propertyList ;
+					t = f.PropertyList ;
 					b = null ;
-					b = Split( t[ 1 ].readOnly.propertyValue, "," );
+					b = Split( t[ 1 ].ReadOnly.PropertyValue, "," );
 					if( ( b != null ) && ( b.Length >= 3 ) )
 					{
-						this.GammaDesktopRed_D.W = s.Desktop.GammaRedControl.L = float.Parse( b[ 0 ] );
-						this.GammaDesktopGreen_D.W = s.Desktop.GammaGreenControl.L = float.Parse( b[ 1 ] );
-						this.GammaDesktopBlue_D.W = s.Desktop.GammaBlueControl.L = float.Parse( b[ 2 ] );
+						this.s.Desktop.GammaRedControl.D = s.Desktop.GammaRedControl.L = float.Parse( b[ 0 ] );
+						this.s.Desktop.GammaGreenControl.D = s.Desktop.GammaGreenControl.L = float.Parse( b[ 1 ] );
+						this.s.Desktop.GammaBlueControl.D = s.Desktop.GammaBlueControl.L = float.Parse( b[ 2 ] );
 					}
 				}
 				catch( Exception e )
@@ -1000,10 +979,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		private	void Make_Brightness3D( out FeatureSetting f )
 		{
 			PropertySetting[]	t = new PropertySetting[ 2 ] ;
-			t[ 0 ].writeRead.propertyName = "ColourFullscreenBrightness" ;
-			t[ 1 ].readOnly.propertyName = t[ 0 ].writeRead.propertyName + "_DEF" ;
-			f.name = "Brightness3D";
-			f.propertyList = t;
+			t[ 0 ].WriteRead.PropertyName = "ColourFullscreenBrightness" ;
+			t[ 1 ].ReadOnly.PropertyName = t[ 0 ].WriteRead.PropertyName + "_DEF" ;
+			f.Name = "Brightness3D";
+			f.PropertyList = t;
 		}
 		private void Parse_Brightness3D( SDisplaysColour s, FeatureSetting f )
 		{
@@ -1011,25 +990,25 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			String[]	b ;
 
 			// setting the default
-			this.Brightness3DRed_D.W =
+			this.s.FullScreen3D.BrightnessRedControl.D =
 						s.FullScreen3D.BrightnessRedControl.L = 0f;
-			this.Brightness3DGreen_D.W =
+			this.s.FullScreen3D.BrightnessGreenControl.D =
 						s.FullScreen3D.BrightnessGreenControl.L = 0f;
-			this.Brightness3DBlue_D.W = 
+			this.s.FullScreen3D.BrightnessBlueControl.D = 
 						s.FullScreen3D.BrightnessBlueControl.L = 0f;
 
-			if( !nullDriver )
+			if( !NullDriver )
 			{
 				try
 				{
-					t = f.propertyList ;
+					t = f.PropertyList ;
 					b = null ;
-					b = Split( t[ 1 ].readOnly.propertyValue, "," );
+					b = Split( t[ 1 ].ReadOnly.PropertyValue, "," );
 					if( ( b != null ) && ( b.Length >= 3 ) )
 					{
-						this.Brightness3DRed_D.W = s.FullScreen3D.BrightnessRedControl.L = float.Parse( b[ 0 ] );
-						this.Brightness3DGreen_D.W = s.FullScreen3D.BrightnessGreenControl.L = float.Parse( b[ 1 ] );
-						this.Brightness3DBlue_D.W = s.FullScreen3D.BrightnessBlueControl.L = float.Parse( b[ 2 ] );
+						this.s.FullScreen3D.BrightnessRedControl.D = s.FullScreen3D.BrightnessRedControl.L = float.Parse( b[ 0 ] );
+						this.s.FullScreen3D.BrightnessGreenControl.D = s.FullScreen3D.BrightnessGreenControl.L = float.Parse( b[ 1 ] );
+						this.s.FullScreen3D.BrightnessBlueControl.D = s.FullScreen3D.BrightnessBlueControl.L = float.Parse( b[ 2 ] );
 					}
 				}
 				catch( Exception e )
@@ -1040,10 +1019,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		private	void Make_BrightnessDesktop( out FeatureSetting f )
 		{
 			PropertySetting[]	t = new PropertySetting[ 2 ] ;
-			t[ 0 ].writeRead.propertyName = "ColourDesktopBrightness" ;
-			t[ 1 ].readOnly.propertyName = t[ 0 ].writeRead.propertyName + "_DEF" ;
-			f.name = "BrightnessDesktop";
-			f.propertyList = t;
+			t[ 0 ].WriteRead.PropertyName = "ColourDesktopBrightness" ;
+			t[ 1 ].ReadOnly.PropertyName = t[ 0 ].WriteRead.PropertyName + "_DEF" ;
+			f.Name = "BrightnessDesktop";
+			f.PropertyList = t;
 		}
 		private void Parse_BrightnessDesktop( SDisplaysColour s, FeatureSetting f )
 		{
@@ -1051,25 +1030,25 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			String[]	b ;
 
 			// setting the default
-			this.BrightnessDesktopRed_D.W =
+			this.s.Desktop.BrightnessRedControl.D =
 						s.Desktop.BrightnessRedControl.L = 0f;
-			this.BrightnessDesktopGreen_D.W =
+			this.s.Desktop.BrightnessGreenControl.D =
 						s.Desktop.BrightnessGreenControl.L = 0f;
-			this.BrightnessDesktopBlue_D.W = 
+			this.s.Desktop.BrightnessBlueControl.D = 
 						s.Desktop.BrightnessBlueControl.L = 0f;
 
-			if( !nullDriver )
+			if( !NullDriver )
 			{
 				try
 				{
-					t = f.propertyList ;
+					t = f.PropertyList ;
 					b = null ;
-					b = Split( t[ 1 ].readOnly.propertyValue, "," );
+					b = Split( t[ 1 ].ReadOnly.PropertyValue, "," );
 					if( ( b != null ) && ( b.Length >= 3 ) )
 					{
-						this.BrightnessDesktopRed_D.W = s.Desktop.BrightnessRedControl.L = float.Parse( b[ 0 ] );
-						this.BrightnessDesktopGreen_D.W = s.Desktop.BrightnessGreenControl.L = float.Parse( b[ 1 ] );
-						this.BrightnessDesktopBlue_D.W = s.Desktop.BrightnessBlueControl.L = float.Parse( b[ 2 ] );
+						this.s.Desktop.BrightnessRedControl.D = s.Desktop.BrightnessRedControl.L = float.Parse( b[ 0 ] );
+						this.s.Desktop.BrightnessGreenControl.D = s.Desktop.BrightnessGreenControl.L = float.Parse( b[ 1 ] );
+						this.s.Desktop.BrightnessBlueControl.D = s.Desktop.BrightnessBlueControl.L = float.Parse( b[ 2 ] );
 					}
 				}
 				catch( Exception e )
@@ -1080,10 +1059,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		private	void Make_Contrast3D( out FeatureSetting f )
 		{
 			PropertySetting[]	t = new PropertySetting[ 2 ] ;
-			t[ 0 ].writeRead.propertyName = "ColourFullscreenContrast" ;
-			t[ 1 ].readOnly.propertyName = t[ 0 ].writeRead.propertyName + "_DEF" ;
-			f.name = "Contrast3D";
-			f.propertyList = t;
+			t[ 0 ].WriteRead.PropertyName = "ColourFullscreenContrast" ;
+			t[ 1 ].ReadOnly.PropertyName = t[ 0 ].WriteRead.PropertyName + "_DEF" ;
+			f.Name = "Contrast3D";
+			f.PropertyList = t;
 		}
 		private void Parse_Contrast3D( SDisplaysColour s, FeatureSetting f )
 		{
@@ -1091,25 +1070,25 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			String[]	b ;
 
 			// setting the default
-			this.Contrast3DRed_D.W =
+			this.s.FullScreen3D.ContrastRedControl.D =
 						s.FullScreen3D.ContrastRedControl.L = 100f;
-			this.Contrast3DGreen_D.W =
+			this.s.FullScreen3D.ContrastGreenControl.D =
 						s.FullScreen3D.ContrastGreenControl.L = 100f;
 
-			this.Contrast3DBlue_D.W =
+			this.s.FullScreen3D.ContrastBlueControl.D =
 						s.FullScreen3D.ContrastBlueControl.L = 100f;
-			if( !nullDriver )
+			if( !NullDriver )
 			{
 				try
 				{
-					t = f.propertyList ;
+					t = f.PropertyList ;
 					b = null ;
-					b = Split( t[ 1 ].readOnly.propertyValue, "," );
+					b = Split( t[ 1 ].ReadOnly.PropertyValue, "," );
 					if( ( b != null ) && ( b.Length >= 3 ) )
 					{
-						this.Contrast3DRed_D.W = s.FullScreen3D.ContrastRedControl.L = float.Parse( b[ 0 ] );
-						this.Contrast3DGreen_D.W = s.FullScreen3D.ContrastGreenControl.L = float.Parse( b[ 1 ] );
-						this.Contrast3DBlue_D.W = s.FullScreen3D.ContrastBlueControl.L = float.Parse( b[ 2 ] );
+						this.s.FullScreen3D.ContrastRedControl.D = s.FullScreen3D.ContrastRedControl.L = float.Parse( b[ 0 ] );
+						this.s.FullScreen3D.ContrastGreenControl.D = s.FullScreen3D.ContrastGreenControl.L = float.Parse( b[ 1 ] );
+						this.s.FullScreen3D.ContrastBlueControl.D = s.FullScreen3D.ContrastBlueControl.L = float.Parse( b[ 2 ] );
 					}
 				}
 				catch( Exception e )
@@ -1120,10 +1099,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		private	void Make_ContrastDesktop( out FeatureSetting f )
 		{
 			PropertySetting[]	t = new PropertySetting[ 2 ] ;
-			t[ 0 ].writeRead.propertyName = "ColourDesktopContrast" ;
-			t[ 1 ].readOnly.propertyName = t[ 0 ].writeRead.propertyName + "_DEF" ;
-			f.name = "ContrastDesktop";
-			f.propertyList = t;
+			t[ 0 ].WriteRead.PropertyName = "ColourDesktopContrast" ;
+			t[ 1 ].ReadOnly.PropertyName = t[ 0 ].WriteRead.PropertyName + "_DEF" ;
+			f.Name = "ContrastDesktop";
+			f.PropertyList = t;
 		}
 		private void Parse_ContrastDesktop( SDisplaysColour s, FeatureSetting f )
 		{
@@ -1131,24 +1110,24 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			String[]	b ;
 
 			// setting the default
-			this.ContrastDesktopRed_D.W =
+			this.s.Desktop.ContrastRedControl.D =
 						s.Desktop.ContrastRedControl.L = 100f;
-			this.ContrastDesktopGreen_D.W =
+			this.s.Desktop.ContrastGreenControl.D =
 						s.Desktop.ContrastGreenControl.L = 100f;
-			this.ContrastDesktopBlue_D.W =
+			this.s.Desktop.ContrastBlueControl.D =
 						s.Desktop.ContrastBlueControl.L = 100f;
-			if( !nullDriver )
+			if( !NullDriver )
 			{
 				try
 				{
-					t = f.propertyList ;
+					t = f.PropertyList ;
 					b = null ;
-					b = Split( t[ 1 ].readOnly.propertyValue, "," );
+					b = Split( t[ 1 ].ReadOnly.PropertyValue, "," );
 					if( ( b != null ) && ( b.Length >= 3 ) )
 					{
-						this.ContrastDesktopRed_D.W = s.Desktop.ContrastRedControl.L = float.Parse( b[ 0 ] );
-						this.ContrastDesktopGreen_D.W = s.Desktop.ContrastGreenControl.L = float.Parse( b[ 1 ] );
-						this.ContrastDesktopBlue_D.W = s.Desktop.ContrastBlueControl.L = float.Parse( b[ 2 ] );
+						this.s.Desktop.ContrastRedControl.D = s.Desktop.ContrastRedControl.L = float.Parse( b[ 0 ] );
+						this.s.Desktop.ContrastGreenControl.D = s.Desktop.ContrastGreenControl.L = float.Parse( b[ 1 ] );
+						this.s.Desktop.ContrastBlueControl.D = s.Desktop.ContrastBlueControl.L = float.Parse( b[ 2 ] );
 					}
 				}
 				catch( Exception e )
@@ -1194,7 +1173,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		/// </summary>
 		private int SetGamma( DisplaysColourSelection selection, TypeSettings typeSetting )
 		{
-			Int32		rc = nullDriver ? 1 : -1 ;
+			Int32		rc = NullDriver ? 1 : -1 ;
 
 			SetTable( selection, typeSetting );
 
@@ -1204,32 +1183,32 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 				{
 					// Desktop ramps are sent with flags 0, which tie the call to this adapter
 					// index.
-					GammaTable_Desktop_C.ulFlags = 0x0 ; // non "BroadCast" requires index
-					if( !nullDriver )
-						rc = iDEM_cs.SetGamma( base.adapter.sAdapter.index, GammaTable_Desktop_C );
+					GammaTable_Desktop_C.UlFlags = 0x0 ; // non "BroadCast" requires index
+					if( !NullDriver )
+						rc = iDEM_cs.SetGamma( Adapter.SAdapter.Index, GammaTable_Desktop_C );
 				}
 				else
 				{
 					// Full-screen 3D ramps are sent with flags 1, so the adapter index is not what
 					// targets them.
-					GammaTable_3D_C.ulFlags = 0x1 ; // "BroadCast" sets device context and does not require index
-					if( !nullDriver )
-						rc = iDEM_cs.SetGamma( base.adapter.sAdapter.index, GammaTable_3D_C );
+					GammaTable_3D_C.UlFlags = 0x1 ; // "BroadCast" sets device context and does not require index
+					if( !NullDriver )
+						rc = iDEM_cs.SetGamma( Adapter.SAdapter.Index, GammaTable_3D_C );
 				}
 			}
 			else
 			{
 				if( selection == DisplaysColourSelection.Desktop )
 				{
-					GammaTable_Desktop_T.ulFlags = 0x0 ; // non "BroadCast" requires index
-					if( !nullDriver )
-						rc = iDEM_cs.SetGamma( base.adapter.sAdapter.index, GammaTable_Desktop_T );
+					GammaTable_Desktop_T.UlFlags = 0x0 ; // non "BroadCast" requires index
+					if( !NullDriver )
+						rc = iDEM_cs.SetGamma( Adapter.SAdapter.Index, GammaTable_Desktop_T );
 				}
 				else
 				{
-					GammaTable_3D_T.ulFlags = 0x1 ; // "BroadCast" sets device context and does not require index
-					if( !nullDriver )
-						rc = iDEM_cs.SetGamma( base.adapter.sAdapter.index, GammaTable_3D_T );
+					GammaTable_3D_T.UlFlags = 0x1 ; // "BroadCast" sets device context and does not require index
+					if( !NullDriver )
+						rc = iDEM_cs.SetGamma( Adapter.SAdapter.Index, GammaTable_3D_T );
 				}
 			}
 			return rc ;
@@ -1246,7 +1225,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		{
 			double _double;
 			ControllerGamma16Data  triGamma16_2 = new ControllerGamma16Data();
-			triGamma16_2.triGamma16 = new RGBTRPL16[ 256 ];
+			triGamma16_2.TriGamma16 = new RGBTRPL16[ 256 ];
 
 			// Brightness is scaled so that each slider unit adds 0.002 of full scale. A brightness
 			// of 1 adds 0.002 * 65535 = about 131 to every entry, and 0 adds nothing.
@@ -1273,7 +1252,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 					if( _double < 0 ) _double = 0 ;
 					if( _double > 65535 ) _double = 65535 ;
 
-					triGamma16_2.triGamma16[ i ].rgbtRed = (UInt16)_double ;
+					triGamma16_2.TriGamma16[ i ].RgbtRed = (UInt16)_double ;
 
 					_double = Math.Pow( i / 255.0, 1.0 / GammaGreen ) * 65535 ;
 					_double = _double + 0.5 ;
@@ -1281,7 +1260,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 					if( _double < 0 ) _double = 0 ;
 					if( _double > 65535 ) _double = 65535 ;
 
-					triGamma16_2.triGamma16[ i ].rgbtGreen = (UInt16)_double ;
+					triGamma16_2.TriGamma16[ i ].RgbtGreen = (UInt16)_double ;
 
 					_double = Math.Pow( i / 255.0, 1.0 / GammaBlue ) * 65535 ;
 					_double = _double + 0.5 ;
@@ -1289,38 +1268,38 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 					if( _double < 0 ) _double = 0 ;
 					if( _double > 65535 ) _double = 65535 ;
 
-					triGamma16_2.triGamma16[ i ].rgbtBlue = (UInt16)_double ;
+					triGamma16_2.TriGamma16[ i ].RgbtBlue = (UInt16)_double ;
 
-					triGamma16_2.triGamma16[ i ].reserved = 0 ;
+					triGamma16_2.TriGamma16[ i ].Reserved = 0 ;
 				}
 				
 				// This second pass reads back the rounded UInt16 gamma values, so the contrast and
 				// brightness step works on already quantised data.
 				for( int i = 0; i < 256; i++ )
 				{
-					_double = triGamma16_2.triGamma16[ i ].rgbtRed  * ContrastRed + BrightnessRed * 65535 ;
+					_double = triGamma16_2.TriGamma16[ i ].RgbtRed  * ContrastRed + BrightnessRed * 65535 ;
 					_double = _double + 0.5 ;
 
 					if( _double < 0 ) _double = 0 ;
 					if( _double > 65535 ) _double = 65535 ;
 
-					triGamma16_2.triGamma16[ i ].rgbtRed = (UInt16)_double ;
+					triGamma16_2.TriGamma16[ i ].RgbtRed = (UInt16)_double ;
 
-					_double = triGamma16_2.triGamma16[ i ].rgbtGreen  * ContrastGreen + BrightnessGreen * 65535 ;
+					_double = triGamma16_2.TriGamma16[ i ].RgbtGreen  * ContrastGreen + BrightnessGreen * 65535 ;
 					_double = _double + 0.5 ;
 
 					if( _double < 0 ) _double = 0 ;
 					if( _double > 65535 ) _double = 65535 ;
 
-					triGamma16_2.triGamma16[ i ].rgbtGreen = (UInt16)_double ;
+					triGamma16_2.TriGamma16[ i ].RgbtGreen = (UInt16)_double ;
 
-					_double = triGamma16_2.triGamma16[ i ].rgbtBlue  * ContrastBlue + BrightnessBlue * 65535 ;
+					_double = triGamma16_2.TriGamma16[ i ].RgbtBlue  * ContrastBlue + BrightnessBlue * 65535 ;
 					_double = _double + 0.5 ;
 
 					if( _double < 0 ) _double = 0 ;
 					if( _double > 65535 ) _double = 65535 ;
 
-					triGamma16_2.triGamma16[ i ].rgbtBlue = (UInt16)_double ;
+					triGamma16_2.TriGamma16[ i ].RgbtBlue = (UInt16)_double ;
 				}
 			}
 			catch( Exception e )
@@ -1335,7 +1314,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		public ControllerGamma16Data GetTable( DisplaysColourSelection selection, TypeSettings type )
 		{
 			ControllerGamma16Data table ;
-			if( selection == DisplaysColourSelection.Full3D )
+			if( selection == DisplaysColourSelection.FullScreen3D )
 			{
 				if( type == TypeSettings.Current )
 					table = GammaTable_3D_C;

@@ -1,5 +1,5 @@
 // Stand-in for the adapter settings of ATIDEMOS.DLL: what the simulated adapter is, the features its driver
-// offers, its desktop gamma ramp and black and white level, and the operating system's view of it. The
+// offers, and the operating system's view of it (its colour is in Colour.cs). The
 // adapter is a discrete PCI Express card without shared system memory, stereo or recovery dumps.
 using System;
 using System.IO;
@@ -9,7 +9,7 @@ using VELVIVEX.DEM.Graphics;
 namespace VELVIVEX.DEM.OS
 {
     public sealed partial class ATIDEMOS :
-        IDEMATIAdapterInfo_0601, IDEMDisplaysColourSettings_0601, IDEMDisplaysManagerOptionsSettings_0601, IDEMUMAFrameBufferSettings_0601,
+        IDEMATIAdapterInfo_0601, IDEMDisplaysManagerOptionsSettings_0601, IDEMUMAFrameBufferSettings_0601,
         IDEMVPURecoverInfo_0601, IDEMWorkstationSettings_0601, IDEMVeryLargeDesktopSettings_0601, IDEMOSInfo_0602, IDEMOSAdapterInfo_0602
     {
         const int FamilyId = 71;
@@ -28,7 +28,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5";
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;Overdrive5";
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
@@ -115,74 +115,6 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The operating system's view of the adapter is read when asked for, so there is nothing to refresh.</summary>
         public void RefreshOSAdapterInfoInDEMGX()
         {
-        }
-
-        static ControllerGamma16Data IdentityRamp()
-        {
-            ControllerGamma16Data gamma = new ControllerGamma16Data();
-            gamma.TriGamma16 = new RGBTRPL16[256];
-            for (int i = 0; i < gamma.TriGamma16.Length; i++)
-            {
-                gamma.TriGamma16[i].RgbtRed = gamma.TriGamma16[i].RgbtGreen = gamma.TriGamma16[i].RgbtBlue = (ushort)(i * 257);
-            }
-            return gamma;
-        }
-
-        public int GetGamma(int adapterIndex, ref ControllerGamma16Data gamma)
-        {
-            if (!IsAdapter(adapterIndex))
-            {
-                return BadParameter;
-            }
-            ControllerGamma16Data kept = Load(Device.Settings, "Gamma", IdentityRamp());
-            gamma.UlFlags = kept.UlFlags;
-            gamma.TriGamma16 = (RGBTRPL16[])kept.TriGamma16.Clone();
-            return Ok;
-        }
-
-        public int SetGamma(int adapterIndex, ControllerGamma16Data gamma)
-        {
-            if (!IsAdapter(adapterIndex))
-            {
-                return BadParameter;
-            }
-            if (gamma.TriGamma16 == null || gamma.TriGamma16.Length != 256)
-            {
-                return BadParameter;
-            }
-            gamma.TriGamma16 = (RGBTRPL16[])gamma.TriGamma16.Clone();
-            Keep(Device.Settings, "Gamma", gamma);
-            return Ok;
-        }
-
-        public int GetBlackAndWhiteLevelSupport(int adapterIndex, ref bool supported)
-        {
-            if (!IsAdapter(adapterIndex))
-            {
-                return BadParameter;
-            }
-            supported = true;
-            return Ok;
-        }
-
-        public int GetBlackAndWhiteLevel(int adapterIndex, ref int level)
-        {
-            if (!IsAdapter(adapterIndex))
-            {
-                return BadParameter;
-            }
-            level = Load(Device.Settings, "BlackAndWhiteLevel", 0);
-            return Ok;
-        }
-
-        public int SetBlackAndWhiteLevel(int adapterIndex, int level)
-        {
-            if (!IsAdapter(adapterIndex))
-            {
-                return BadParameter;
-            }
-            Keep(Device.Settings, "BlackAndWhiteLevel", level);
-            return Ok;
         }
 
         public int GetUMAFrameBufferInfo(int adapterIndex, ref int current, ref int count, out int[] sizes)

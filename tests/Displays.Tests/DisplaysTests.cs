@@ -1,11 +1,19 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
+using AEM.Plugin.HotKeys.Shared;
+using HotKeySource;
 using SimulatedDevice;
-using VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
+using VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared;
+using SDisplaysColour2 = VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.SDisplaysColour2;
+using ColourSetting = VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.ColourSetting;
 using VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
+using VELVIVEX.LOG.Foundation;
+using VELVIVEX.NEWAEM.Foundation;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -35,6 +43,7 @@ namespace VELVIVEX.Displays.Tests
 
         public void Dispose()
         {
+            Device.ColourAspect = "DisplaysColour2";
         }
 
         internal static T Aspect<T>(InProcessRuntime runtime, string name) where T : SAspect
@@ -76,6 +85,35 @@ namespace VELVIVEX.Displays.Tests
                 colour = Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName);
                 Assert.Equal(2.0f, colour.Desktop.Control.Current.Gamma_Blue);
                 Assert.Equal(1, colour.BlackAndWhite.Control.Current);
+            }
+        }
+
+        [Fact]
+        public void Desktop_colour_and_the_3D_colour_hotkeys_reach_their_own_ramps_on_the_card()
+        {
+            Device.ColourAspect = "DisplaysColour";
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_DisplaysColour", "CLI.Aspect.DisplaysColour.Graphics.Runtime"))
+            {
+                SDisplaysColour colour = Aspect<SDisplaysColour>(runtime, SDisplaysColour.AspectName);
+                Assert.Equal(1f, colour.FullScreen3D.GammaRedControl.C);
+                IAspect_DisplaysColour aspect = colour.IAspect as IAspect_DisplaysColour;
+                aspect.SetAllChannel(DisplaysColourSelection.Desktop, "Gamma", 2.0f);
+                colour.Desktop.BrightnessBlueControl.T = 20f;
+                runtime.Component.Apply();
+                ControllerGamma16Data desktop = Ramp();
+                Assert.True(desktop.TriGamma16[128].RgbtGreen > 128 * 257 + 10000);
+                Assert.True(desktop.TriGamma16[0].RgbtBlue > desktop.TriGamma16[0].RgbtRed);
+                Assert.Equal(2.0f, Aspect<SDisplaysColour>(runtime, SDisplaysColour.AspectName).Desktop.GammaGreenControl.C);
+
+                IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+                HotKeyEventDescriptor key = new HotKeyEventDescriptor(Keys.F6, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
+                events.StartFiringEvent(key, VisibilityLevel.Basic);
+                events.Bind(events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>().Single(a => a.DisplayName == "Increase 3D Gamma"), key);
+                Assert.True(KeySource.Press(Keys.F6 | Keys.Control | Keys.Alt));
+                Assert.True(Host.WaitFor(() => Aspect<SDisplaysColour>(runtime, SDisplaysColour.AspectName).FullScreen3D.GammaBlueControl.C > 1.04f));
+                ControllerGamma16Data fullScreen = Device.Get(Device.Settings, "DEM.Gamma3D", new ControllerGamma16Data());
+                Assert.True(fullScreen.TriGamma16[128].RgbtRed > 128 * 257);
+                Assert.Equal(desktop.TriGamma16[128].RgbtGreen, Ramp().TriGamma16[128].RgbtGreen);
             }
         }
 
