@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Reflection;
 using System.Threading;
 using VELVIVEX.ADL;
+using VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Shared;
 using VELVIVEX.AEM.Actions.CCAA.Shared;
 using VELVIVEX.AEM.Plugin.GD.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -71,9 +72,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         /// <summary>Lets a linked (MultiVPU) adapter settle after it was switched on.</summary>
         internal const int Post_Activate_Sleep = 2000;
 
-        /// <summary>The Displays Manager hotkey actions of each adapter (DMHotkeysHandling).</summary>
+        /// <summary>
+        /// The Displays Manager hotkey actions of each adapter (DMHotkeysHandling), and those the adapter's HotkeysHandling
+        /// aspect handles (panel scaling, black and white levels).
+        /// </summary>
         private static readonly string[] DMHotkeyNames = { "DM_Hotkey_Rotate0", "DM_Hotkey_Rotate90", "DM_Hotkey_Rotate180", "DM_Hotkey_Rotate270",
-            "DM_Hotkey_ToggleRotation0_180", "DM_Hotkey_Toggle_CrossDisplayMode" };
+            "DM_Hotkey_ToggleRotation0_180", "DM_Hotkey_Toggle_CrossDisplayMode", SHotkeysHandling.DM_Hotkey_SwitchAmongstPanelScalingModes,
+            SHotkeysHandling.DM_Hotkey_PC_Standard_black_white, SHotkeysHandling.DM_Hotkey_Microsoft_MCE_black_white };
 
         #endregion
 
@@ -868,7 +873,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         #region Hotkeys, warnings, system tray
 
         /// <summary>
-        /// Offers the adapter's Displays Manager hotkey actions (rotations, cross-display) to the event manager.
+        /// Offers the adapter's Displays Manager hotkey actions (rotations, cross-display, panel scaling, black and white
+        /// levels) to the event manager.
         /// </summary>
         internal void RegisterAdapterHotKeys(RT_GraphicsAdapter adapter)
         {
@@ -895,6 +901,14 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 case "DM_Hotkey_Rotate270": DMHotkeysHandling.Rotate_Current(Angle.P270, this, adapter, IComponent); break;
                 case "DM_Hotkey_ToggleRotation0_180": DMHotkeysHandling.ToggleRotation0_180(this, adapter, IComponent); break;
                 case "DM_Hotkey_Toggle_CrossDisplayMode": DMHotkeysHandling.ToggleCrossDisplayMode(this, adapter, IComponent); break;
+                default:
+                    HAdapter hAdapter = AdapterList.Find(a => a.SAdapter != null && a.SAdapter.Index == adapterIndex);
+                    foreach (HAspect aspect in hAdapter == null ? new List<HAspect>() : new List<HAspect>(hAdapter.AspectList))
+                    {
+                        IHotkeysHandlingAspect handling = aspect as IHotkeysHandlingAspect;
+                        if (handling != null) { handling.OnHotkeysHandling(name); }
+                    }
+                    break;
             }
         }
 
