@@ -19,19 +19,19 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Runtime
         private RT_HotkeysHandling(HAdapter adapter)
             : base(SHotkeysHandling.AspectName, adapter, MyAspectLock, SGraphicsCaste.CasteName)
         {
-            this.SAspect = new SHotkeysHandling(this, ref this.UsabilityAspect, ref this.HasChanges, ref this.HasUpdated, ProfileControllingOptions.None, false);
+            this.SAspect = new SHotkeysHandling(this, out this.UsabilityAspect, out this.HasChanges, out this.HasUpdated, ProfileControllingOptions.None, false);
             // The aspect always reports itself as usable.
             this.UsabilityAspect.SetValue(new Usability(true));
         }
 
         /// <summary>
-        /// Registers one hotkey aspect on the adapter. It returns WrongParams when the adapter or
+        /// Registers one hotkey aspect on the adapter. It returns CheckType_Unknown when the adapter or
         /// its caste is null, or when the adapter has no aspect list. Any exception is logged and
-        /// also leaves WrongParams.
+        /// also leaves CheckType_Unknown.
         /// </summary>
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            CheckType checkType = CheckType.WrongParams;
+            CheckType checkType = CheckType.CheckType_Unknown;
             try
             {
                 if (adapter == null)
@@ -47,7 +47,7 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Runtime
                     rtHotkeysHandling.HasUpdated.Dirty = false;
                     rtHotkeysHandling.PreNotify();
                     adapter.AspectList.Add((HAspect) rtHotkeysHandling);
-                    checkType = CheckType.NoError;
+                    checkType = CheckType.CheckType_Success;
                 }
             }
             catch (Exception ex)
@@ -167,7 +167,7 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Runtime
         {
             // Returns a new SHotkeysHandling built from the current one, so callers do not receive
             // the live instance.
-            return (SCCAA) new SHotkeysHandling((object) (this.SAspect as SHotkeysHandling));
+            return (SCCAA) new SHotkeysHandling(this.SAspect as SHotkeysHandling);
         }
 
         protected sealed override SCCAA DoRealGet()
