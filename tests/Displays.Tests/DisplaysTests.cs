@@ -9,6 +9,7 @@ using VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared;
 using SDisplaysColour2 = VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.SDisplaysColour2;
 using ColourSetting = VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.ColourSetting;
 using VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
@@ -43,6 +44,16 @@ namespace VELVIVEX.Displays.Tests
 
         public void Dispose()
         {
+            lock (Device.Sync)
+            {
+                Device.WirelessScanning = false;
+                Device.WirelessDisplaysFound.Clear();
+                foreach (WirelessDisplay display in Device.WirelessDisplaysInRange)
+                {
+                    display.Paired = display.Connected = false;
+                    display.FriendlyName = display.Model;
+                }
+            }
             Device.ColourAspect = "DisplaysColour2";
         }
 
@@ -135,6 +146,50 @@ namespace VELVIVEX.Displays.Tests
                 Assert.True(options.MouseTracksOrientation.Control.Current);
                 Assert.Equal(75, options.RefreshRateOverride.Control.Current.RefreshRate);
                 Assert.Equal("75;SelectedValue", Device.Get<string>(Device.Settings, "DriverSettings\\ForceRefreshRate", null));
+            }
+        }
+    
+        [Fact]
+        public void A_wireless_display_is_found_by_a_scan_paired_by_its_PIN_connected_renamed_and_disconnected()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_WirelessDisplay", "CLI.Aspect.WirelessDisplay.Graphics.Runtime"))
+            {
+                SWirelessDisplay wireless = Aspect<SWirelessDisplay>(runtime, SWirelessDisplay.AspectName);
+                Assert.True(wireless.WDGenericAction.ScanAvailable.Current);
+                Assert.Equal(string.Empty, wireless.GetWirelessDisplaysInfoFeature(0).WDInfo.Current.WD_MACAddress);
+                wireless.WDGenericAction.GenericAction.Requested = GenericAction.StartScanning;
+                wireless.IAspect.Put(wireless);
+
+                wireless = Aspect<SWirelessDisplay>(runtime, SWirelessDisplay.AspectName);
+                Assert.True(wireless.WDGenericAction.ScanState.Current);
+                Assert.Equal("00:1B:2C:3D:4E:01", wireless.GetWirelessDisplaysInfoFeature(0).WDInfo.Current.WD_MACAddress);
+                Assert.Equal(PairingCapability.PinNumber, wireless.GetWirelessDisplaysPairingControlFeature(0).WD_PairingCapability.Current);
+                Assert.Equal(PairingCapability.PushButton, wireless.GetWirelessDisplaysPairingControlFeature(1).WD_PairingCapability.Current);
+
+                // the display asks for its PIN: the connect waits, then a wrong PIN fails and the right one connects
+                wireless.GetWirelessDisplaysUserActionControlFeature(0).WD_UserAction.Requested = WDUserAction.Connect;
+                wireless.IAspect.Put(wireless);
+                wireless = Aspect<SWirelessDisplay>(runtime, SWirelessDisplay.AspectName);
+                Assert.Equal(WDUserAction.Connect, wireless.GetWirelessDisplaysUserActionControlFeature(0).WD_UserAction.Current);
+                Assert.Equal(WDDeviceStatus.AvailableForConnection, wireless.GetWirelessDisplaysInfoFeature(0).WDStatus.Current.WD_DeviceStatus);
+                wireless.GetWirelessDisplaysPairingControlFeature(0).WD_PinNumber.Requested = "1111";
+                wireless.IAspect.Put(wireless);
+                wireless = Aspect<SWirelessDisplay>(runtime, SWirelessDisplay.AspectName);
+                Assert.NotEqual(0, wireless.GetWirelessDisplaysPairingControlFeature(0).WD_PairingErrorStatus.Current);
+                Assert.False(Device.WirelessDisplaysInRange[0].Connected);
+                wireless.GetWirelessDisplaysPairingControlFeature(0).WD_PinNumber.Requested = "12345670";
+                wireless.IAspect.Put(wireless);
+                Assert.True(Device.WirelessDisplaysInRange[0].Connected);
+
+                wireless = Aspect<SWirelessDisplay>(runtime, SWirelessDisplay.AspectName);
+                Assert.Equal(WDDeviceStatus.ConnectedByYourPC, wireless.GetWirelessDisplaysInfoFeature(0).WDStatus.Current.WD_DeviceStatus);
+                wireless.GetWirelessDisplaysInfoFeature(0).WD_FriendlyName.Requested = "Living room";
+                wireless.GetWirelessDisplaysUserActionControlFeature(0).WD_UserAction.Requested = WDUserAction.Disconnect;
+                wireless.IAspect.Put(wireless);
+                Assert.False(Device.WirelessDisplaysInRange[0].Connected);
+                wireless = Aspect<SWirelessDisplay>(runtime, SWirelessDisplay.AspectName);
+                Assert.Equal("Living room", wireless.GetWirelessDisplaysInfoFeature(0).WD_FriendlyName.Current);
+                Assert.Equal(WDDeviceStatus.AvailableForConnection, wireless.GetWirelessDisplaysInfoFeature(0).WDStatus.Current.WD_DeviceStatus);
             }
         }
     }
