@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using LOG = VELVIVEX.LOG.Foundation;
-
 using VELVIVEX.CLI.Foundation;
 
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -13,11 +11,13 @@ using VELVIVEX.CLI.Component.Dashboard.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 {
+    using LOG = VELVIVEX.LOG.Foundation;
+
     /// <summary>
     /// Dashboard aspect for display colour settings: registers localised hotkey texts and supplies
     /// a single advanced-view leaf whose page is drawn by DB_DisplaysColourControl.
     /// </summary>
-    public sealed class DB_DisplaysColour : DBAspects
+    public sealed class DB_DisplaysColour : DBAspect
     {
         private const string MAIN_FORM = "Main Form";
 
@@ -53,7 +53,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
         /// Only Check creates instances, after confirming the adapter offers a SDisplaysColour
         /// aspect; the null check still guards direct callers.
         /// </summary>
-        internal DB_DisplaysColour(AdaptersI adapter, SDisplaysColour sDisplaysColour)
+        internal DB_DisplaysColour(HAdapter adapter, SDisplaysColour sDisplaysColour)
             : base("DisplaysColour", adapter, SGraphicsCaste.CasteName)
         {
             if (sDisplaysColour == null)
@@ -61,7 +61,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 LOG.Services.ReportNullArgumentAndThrowException("sDisplaysColour");
             }
 
-            base.sAspect = sDisplaysColour;
+            SAspect = sDisplaysColour;
 
             string casteName = SGraphicsCaste.CasteName;
             string aspectName = "DisplaysColour";
@@ -126,11 +126,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
         #region Static functions
         /// <summary>
-        /// Adds an aspect to adapter.aspectList only when the adapter is a graphics adapter,
+        /// Adds an aspect to adapter.AspectList only when the adapter is a graphics adapter,
         /// reports DisplaysColour as available for VISTA_64BIT and returns a SDisplaysColour;
         /// otherwise the adapter gets no colour page and no error is raised.
         /// </summary>
-        public static void Check(AdaptersI adapter)
+        public static void Check(HAdapter adapter)
         {
             if (adapter == null)
             {
@@ -141,13 +141,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
             {
                 DB_DisplaysColour aspect;
 
-                SAdapter sadapter = adapter.sAdapter;
+                SAdapter sadapter = adapter.SAdapter;
                 if (sadapter == null)
                 {
                     LOG.Services.ReportNullObjectAndThrowException("sAdapter");
                 }
 
-                IAdapter iadapter = sadapter.iAdapter;
+                IAdapter iadapter = sadapter.IAdapter;
                 if (iadapter == null)
                 {
                     LOG.Services.ReportNullObjectAndThrowException("iAdapter");
@@ -155,15 +155,15 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
                 // A non-graphics adapter makes the cast yield null, which is treated as
                 // unsupported rather than failing.
-                IGraphicsAdapter igAdapter = adapter.sAdapter.iAdapter as IGraphicsAdapter;
-                if (igAdapter != null && igAdapter.Available("DisplaysColour", LOG.ShellType.VISTA_64BIT))
+                IGraphicsAdapter igAdapter = adapter.SAdapter.IAdapter as IGraphicsAdapter;
+                if (igAdapter != null && igAdapter.Available("DisplaysColour"))
                 {
-                    var sAspect = adapter.sAdapter.iAdapter.GetSAspect("DisplaysColour") as
+                    var sAspect = adapter.SAdapter.IAdapter.GetSAspect("DisplaysColour") as
                         SDisplaysColour;
                     if (sAspect != null)
                     {
                         aspect = new DB_DisplaysColour(adapter, sAspect);
-                        adapter.aspectList.Add(aspect);
+                        adapter.AspectList.Add(aspect);
                     }
                 }
             }
@@ -202,7 +202,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
         /// must run before BuildTreeForAdvancedView, which needs drawArea, the tree text and the
         /// icon.
         /// </summary>
-        public override void Initialize_DB(Panel plugInPanel)
+        public override void Initialize_Client(Panel plugInPanel)
         {
             if (plugInPanel == null)
             {
@@ -257,7 +257,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
                 this.advTreeTextRootLeaf = nameFromResource;
 
-                IDBForm form = DBUI.iDBForm;
+                IDBForm form = DBUI.IDBForm;
 
                 form.AddLocalisation(advTreeTextRootLeafKey, advTreeTextRootLeaf);
                 // The aspect name shares the tree text, so the aspect is shown under the same
@@ -281,7 +281,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
         /// <summary>
         /// Releases per-session references; the shared form stays until Cleanup_DB disposes it.
         /// </summary>
-        public override void Destroy_DB()
+        public override void Destroy_Client()
         {
             if (myDBControlMainController != null)
             {
@@ -303,7 +303,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
         /// <summary>
         /// This aspect has no entry in the standard view.
         /// </summary>
-        public override void BuildTreeForStandardView(IDBTreeNodeRoot aspectRoot)
+        public void BuildTreeForStandardView(IDBTreeNodeRoot aspectRoot)
         {
             return;
         }
@@ -322,18 +322,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
             try
             {
                 // ADV_NAME_ROOT_LEAF serves both as the node name and as its localisation name.
-                IDBTreeNodeLeaf node = aspectRoot.Add(ADV_NAME_ROOT_LEAF, true/*addName?*/,
+                IDBTreeNodeLeaf node = aspectRoot.Add(ADV_NAME_ROOT_LEAF, true/*addName?*/, HideFromUI.NO,
                     this.advTreeTextRootLeaf, this.advTreeIconRootLeaf,
                     ADV_NAME_ROOT_LEAF, true/*searchable?*/,
                     this.myDBControlMainController,
-                    this.advBannerTextRootLeaf, this.advBannerImageRootLeaf, null/*helpPage*/);
+                    this.advBannerTextRootLeaf, this.advBannerImageRootLeaf, null/*bannerIcon*/, null/*helpPage*/, false);
 
-                node.visible = true;
+                node.Visible = true;
             }
             catch (Exception exception)
             {
                 // On failure the whole aspect root is hidden so a half-built subtree is not shown.
-                aspectRoot.visible = false;
+                aspectRoot.Visible = false;
                 LOG.Services.ReportExceptionAndThrowException(exception);
             }
         }

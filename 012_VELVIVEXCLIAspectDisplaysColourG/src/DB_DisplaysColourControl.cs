@@ -1,12 +1,12 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using LOG = VELVIVEX.LOG.Foundation;
-
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 {
+    using LOG = VELVIVEX.LOG.Foundation;
+
     /// <summary>
     /// Connects the advanced-tree leaf to a single shared DB_DisplaysColourForm placed in the
     /// plug-in panel.

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -21,10 +22,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
             try
             {
                 String[] Path = { "Dashboard", SGraphicsCaste.CasteName, "DisplaysColour" };
-                Services.WriteSettingFromUser(Path, "DisplaysColourSelection", ((int)DisplaySelection).ToString());
-                Services.WriteSettingFromUser(Path, "FullScreenColourMode", ((int)ColourMode3D).ToString());
-                Services.WriteSettingFromUser(Path, "DesktopColourMode", ((int)ColourModeDesktop).ToString());
-                Services.WriteDismissableFromUser(Path, "HideWarningMessage", bHideWarning);
+                Settings.WriteSetting(Path, "DisplaysColourSelection", ((int)DisplaySelection).ToString());
+                Settings.WriteSetting(Path, "FullScreenColourMode", ((int)ColourMode3D).ToString());
+                Settings.WriteSetting(Path, "DesktopColourMode", ((int)ColourModeDesktop).ToString());
+                Settings.WriteDismissable(Path, "HideWarningMessage", bHideWarning);
             }
             catch (Exception exception) { Services.ReportExceptionAndThrowException(exception); }
         }
@@ -41,7 +42,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
             {
                 switch (type)
                 {
-                    case ResetType.Gamma:
+                    case ResetType.CurrentGamma:
                         if (DisplaySelection == DisplaysColourSelection.FullScreen3D)
                         {
                             switch (ColourMode3D)
@@ -50,23 +51,23 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                                     sDisplaysColour.FullScreen3D.GammaRedControl.T = sDisplaysColour.FullScreen3D.GammaRedControl.C;
                                     // Changing T alone has no effect until the object is written
                                     // back. Every single-channel branch must end with this Put.
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Green:
                                     sDisplaysColour.FullScreen3D.GammaGreenControl.T = sDisplaysColour.FullScreen3D.GammaGreenControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Blue:
                                     sDisplaysColour.FullScreen3D.GammaBlueControl.T = sDisplaysColour.FullScreen3D.GammaBlueControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
-                                case ColourMode.All:
+                                case ColourMode.Allchannels:
                                 default:
                                     // The All case goes through SetAllChannel with a fixed channel
                                     // per setting: R for gamma, G for brightness, B for contrast.
                                     // The channel argument is tied to the setting type, so keep
                                     // these pairings in step across the three resets.
-                                    iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, ColorChannel.R, AllChannelGamma3D);
+                                    iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Gamma", AllChannelGamma3D);
                                     break;
                             }
                         }
@@ -76,43 +77,43 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                             {
                                 case ColourMode.Red:
                                     sDisplaysColour.Desktop.GammaRedControl.T = sDisplaysColour.Desktop.GammaRedControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Green:
                                     sDisplaysColour.Desktop.GammaGreenControl.T = sDisplaysColour.Desktop.GammaGreenControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Blue:
                                     sDisplaysColour.Desktop.GammaBlueControl.T = sDisplaysColour.Desktop.GammaBlueControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
-                                case ColourMode.All:
+                                case ColourMode.Allchannels:
                                 default:
-                                    iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, ColorChannel.R, AllChannelGammaDesktop);
+                                    iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Gamma", AllChannelGammaDesktop);
                                     break;
                             }
                         }
                         break;
-                    case ResetType.Brightness:
+                    case ResetType.CurrentBrightness:
                         if (DisplaySelection == DisplaysColourSelection.FullScreen3D)
                         {
                             switch (ColourMode3D)
                             {
                                 case ColourMode.Red:
                                     sDisplaysColour.FullScreen3D.BrightnessRedControl.T = sDisplaysColour.FullScreen3D.BrightnessRedControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Green:
                                     sDisplaysColour.FullScreen3D.BrightnessGreenControl.T = sDisplaysColour.FullScreen3D.BrightnessGreenControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Blue:
                                     sDisplaysColour.FullScreen3D.BrightnessBlueControl.T = sDisplaysColour.FullScreen3D.BrightnessBlueControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
-                                case ColourMode.All:
+                                case ColourMode.Allchannels:
                                 default:
-                                    iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, ColorChannel.G, AllChannelBrightness3D);
+                                    iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Brightness", AllChannelBrightness3D);
                                     break;
                             }
                         }
@@ -122,43 +123,43 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                             {
                                 case ColourMode.Red:
                                     sDisplaysColour.Desktop.BrightnessRedControl.T = sDisplaysColour.Desktop.BrightnessRedControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Green:
                                     sDisplaysColour.Desktop.BrightnessGreenControl.T = sDisplaysColour.Desktop.BrightnessGreenControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Blue:
                                     sDisplaysColour.Desktop.BrightnessBlueControl.T = sDisplaysColour.Desktop.BrightnessBlueControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
-                                case ColourMode.All:
+                                case ColourMode.Allchannels:
                                 default:
-                                    iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, ColorChannel.G, AllChannelBrightnessDesktop);
+                                    iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Brightness", AllChannelBrightnessDesktop);
                                     break;
                             }
                         }
                         break;
-                    case ResetType.Contrast:
+                    case ResetType.CurrentContrast:
                         if (DisplaySelection == DisplaysColourSelection.FullScreen3D)
                         {
                             switch (ColourMode3D)
                             {
                                 case ColourMode.Red:
                                     sDisplaysColour.FullScreen3D.ContrastRedControl.T = sDisplaysColour.FullScreen3D.ContrastRedControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Green:
                                     sDisplaysColour.FullScreen3D.ContrastGreenControl.T = sDisplaysColour.FullScreen3D.ContrastGreenControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Blue:
                                     sDisplaysColour.FullScreen3D.ContrastBlueControl.T = sDisplaysColour.FullScreen3D.ContrastBlueControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
-                                case ColourMode.All:
+                                case ColourMode.Allchannels:
                                 default:
-                                    iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, ColorChannel.B, AllChannelContrast3D);
+                                    iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Contrast", AllChannelContrast3D);
                                     break;
                             }
                         }
@@ -168,19 +169,19 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                             {
                                 case ColourMode.Red:
                                     sDisplaysColour.Desktop.ContrastRedControl.T = sDisplaysColour.Desktop.ContrastRedControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Green:
                                     sDisplaysColour.Desktop.ContrastGreenControl.T = sDisplaysColour.Desktop.ContrastGreenControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
                                 case ColourMode.Blue:
                                     sDisplaysColour.Desktop.ContrastBlueControl.T = sDisplaysColour.Desktop.ContrastBlueControl.C;
-                                    sDisplaysColour.iAspect.Put(sDisplaysColour);
+                                    sDisplaysColour.IAspect.Put(sDisplaysColour);
                                     break;
-                                case ColourMode.All:
+                                case ColourMode.Allchannels:
                                 default:
-                                    iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, ColorChannel.B, AllChannelContrastDesktop);
+                                    iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Contrast", AllChannelContrastDesktop);
                                     break;
                             }
                         }
@@ -207,7 +208,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     Color pc;
                     switch (ColourModeDesktop)
                     {
-                        case ColourMode.All:
+                        case ColourMode.Allchannels:
                             pc = Color.White;
                             break;
                         case ColourMode.Red:
@@ -228,7 +229,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     if (CurvePointsDesktop == null)
                     {
                         // Real values are used, so the curve shows the settings as applied.
-                        CurvePointsDesktop = iRTAspect.GetCurvePoints(DisplaysColourSelection.Desktop, TypeSettings.Real, ColourModeDesktop, pbCurveDesktop.ClientRectangle);
+                        CurvePointsDesktop = iRTAspect.GetCurvePoints(DisplaysColourSelection.Desktop, TypeSettings.Current, ColourModeDesktop, pbCurveDesktop.ClientRectangle);
                     }
                     Graphics.DrawCurve(Pen, CurvePointsDesktop);
                 }
@@ -279,7 +280,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     Color pc;
                     switch (ColourMode3D)
                     {
-                        case ColourMode.All:
+                        case ColourMode.Allchannels:
                             pc = Color.White;
                             break;
                         case ColourMode.Red:
@@ -298,7 +299,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     Pen Pen = new Pen(pc, 1.0f);
                     if (CurvePoints3D == null)
                     {
-                        CurvePoints3D = iRTAspect.GetCurvePoints(DisplaysColourSelection.FullScreen3D, TypeSettings.Real, ColourMode3D, pbCurve3D.ClientRectangle);
+                        CurvePoints3D = iRTAspect.GetCurvePoints(DisplaysColourSelection.FullScreen3D, TypeSettings.Current, ColourMode3D, pbCurve3D.ClientRectangle);
                     }
                     Graphics.DrawCurve(Pen, CurvePoints3D);
                 }

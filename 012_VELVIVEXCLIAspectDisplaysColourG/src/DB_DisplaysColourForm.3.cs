@@ -42,7 +42,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                         // Colour Mode 3D
                         if ((int)ColourMode3D != cbColourModeSelection3D.SelectedIndex)
                         {
-                            if (cbColourModeSelection3D.SelectedIndex == (int)ColourMode.AllChannel)
+                            if (cbColourModeSelection3D.SelectedIndex == (int)ColourMode.Allchannels)
                             {
 
                                     if ((false == bHideWarning) && IsAllChannelSettingChanged())
@@ -64,9 +64,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                                             // as changes made by this page rather than by the
                                             // user.
                                             this.bChangingValue = true;
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Display3D, ColorChannel.Gamma, this.AllChannelGamma3D);
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Display3D, ColorChannel.Brightness, this.AllChannelBrightness3D);
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Display3D, ColorChannel.Contrast, this.AllChannelContrast3D);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Gamma", this.AllChannelGamma3D);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Brightness", this.AllChannelBrightness3D);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Contrast", this.AllChannelContrast3D);
                                             this.bChangingValue = false;
                                         }
                                         else
@@ -85,9 +85,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                                         if (this.IsAllChannelSettingChanged())
                                         {
                                             this.bChangingValue = true;
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Display3D, ColorChannel.Gamma, this.AllChannelGamma3D);
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Display3D, ColorChannel.Brightness, this.AllChannelBrightness3D);
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Display3D, ColorChannel.Contrast, this.AllChannelContrast3D);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Gamma", this.AllChannelGamma3D);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Brightness", this.AllChannelBrightness3D);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Contrast", this.AllChannelContrast3D);
                                             this.bChangingValue = false;
                                             // This break leaves the switch without calling
                                             // ArrangeUI or UpdatePreview on this path.
@@ -109,7 +109,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                                 this.ArrangeUI(false);
                                 // The third argument is true only when the old mode was not
                                 // all-channel.
-                                this.UpdatePreview(DisplaySelection, false, (ColourMode.AllChannel != ColourModeOld), true);
+                                this.UpdatePreview(DisplaySelection, false, (ColourMode.Allchannels != ColourModeOld), true);
                             }
                         }
                         break;
@@ -118,7 +118,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                         // Colour Mode Desktop
                         if ((int)ColourModeDesktop != cbColourModeSelectionDesktop.SelectedIndex)
                         {
-                            if (cbColourModeSelectionDesktop.SelectedIndex == (int)ColourMode.AllChannel)
+                            if (cbColourModeSelectionDesktop.SelectedIndex == (int)ColourMode.Allchannels)
                             {
 
                                     if ((false == bHideWarning) && IsAllChannelSettingChanged())
@@ -133,9 +133,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                                             ColourModeDesktop = (ColourMode)cbColourModeSelectionDesktop.SelectedIndex;
 
                                             this.bChangingValue = true;
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.DisplayDesktop, ColorChannel.Gamma, this.AllChannelGammaDesktop);
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.DisplayDesktop, ColorChannel.Brightness, this.AllChannelBrightnessDesktop);
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.DisplayDesktop, ColorChannel.Contrast, this.AllChannelContrastDesktop);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Gamma", this.AllChannelGammaDesktop);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Brightness", this.AllChannelBrightnessDesktop);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Contrast", this.AllChannelContrastDesktop);
                                             this.bChangingValue = false;
                                         }
                                         else
@@ -153,9 +153,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                                         if (this.IsAllChannelSettingChanged())
                                         {
                                             this.bChangingValue = true;
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.DisplayDesktop, ColorChannel.Gamma, this.AllChannelGammaDesktop);
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.DisplayDesktop, ColorChannel.Brightness, this.AllChannelBrightnessDesktop);
-                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.DisplayDesktop, ColorChannel.Contrast, this.AllChannelContrastDesktop);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Gamma", this.AllChannelGammaDesktop);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Brightness", this.AllChannelBrightnessDesktop);
+                                            this.iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Contrast", this.AllChannelContrastDesktop);
                                             this.bChangingValue = false;
                                         }
                                         else
@@ -172,7 +172,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                                 ColourModeDesktop = (ColourMode)cbColourModeSelectionDesktop.SelectedIndex;
 
                                 this.ArrangeUI(false);
-                                this.UpdatePreview(DisplaySelection, false, (ColourMode.AllChannel != ColourModeOld), true);
+                                this.UpdatePreview(DisplaySelection, false, (ColourMode.Allchannels != ColourModeOld), true);
                             }
                         }
                         break;
@@ -212,13 +212,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 switch (button.Name)
                 {
                     case "bResetGamma":
-                        this.Reset(ResetType.Gamma);
+                        this.Reset(ResetType.CurrentGamma);
                         break;
                     case "bResetBrightness":
-                        this.Reset(ResetType.Brightness);
+                        this.Reset(ResetType.CurrentBrightness);
                         break;
                     case "bResetContrast":
-                        this.Reset(ResetType.Contrast);
+                        this.Reset(ResetType.CurrentContrast);
                         break;
                 }
             }
@@ -296,7 +296,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 // preview always uses the 3D values; the user's selection is put back before the
                 // table is built.
                 DisplaySelection = 
-                    DisplaysColourSelection.Display3D;
+                    DisplaysColourSelection.FullScreen3D;
 
                 if (0.5 > this.Gamma || 3.5 < this.Gamma)
                 {
@@ -443,8 +443,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     string arguments;
                     // run the child process with the parent window handle, the adapter index and the display device name
                     arguments = "/h" + this.Handle
-                         + "/s10" + "/d" + ((VELVIVEX.CLI.Foundation.BAspects)(iDBAspect as DBAspects)).adapter.sAdapter.index
-                        + "/a" + (((VELVIVEX.CLI.Foundation.BAspects)(iDBAspect as DBAspects)).adapter.sAdapter as SGraphicsAdapter).dispDeviceName;
+                         + "/s10" + "/d" + iDBAspect.Adapter.SAdapter.Index
+                        + "/a" + (iDBAspect.Adapter.SAdapter as SGraphicsAdapter).DispDeviceName;
 
                     processInfo.Arguments = arguments;
 
@@ -465,27 +465,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
             if (sRadeon3D == null)
             {
-                sRadeon3D = ((VELVIVEX.CLI.Foundation.BAspects)(iDBAspect as DBAspects)).
-                                    adapter.sAdapter.iAdapter.GetSAspect("Radeon3D") as SRadeon3D;
+                sRadeon3D = iDBAspect.Adapter.SAdapter.IAdapter.GetSAspect("Radeon3D") as SRadeon3D;
             }
 
             if (sRadeon3D != null)
             {
-                // The full-screen variant is the preview name with "_FS.exe" in place of the
-                // extension. If no such file is found, fullscreenAppDefault is used. A preview
-                // name not ending in .exe or .EXE gives null, and then nothing is started.
-                if(sRadeon3D.PreviewName.EndsWith(".exe") || 
-                    sRadeon3D.PreviewName.EndsWith(".EXE"))
-                {
-                        //Just replace the .exe part..
-                        retVal = System.IO.Path.GetFileNameWithoutExtension(sRadeon3D.PreviewName);
-                        retVal += "_FS.exe";
-
-                        if (!System.IO.File.Exists(retVal))
-                        {
-                            retVal = fullscreenAppDefault;
-                        }
-                }
+                // The Radeon3D state names no preview program of its own any more, so the full-screen
+                // preview is the default one.
+                retVal = fullscreenAppDefault;
              }
 
             return retVal;
@@ -515,7 +502,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     if (!wndFullscreen.Equals(IntPtr.Zero))
                     {
                         User32API.PostMessage(wndFullscreen, 2 /* WM_DESTROY */, 0, 0);
-                        User32API.PostMessage(wndFullscreen, Win32.WM_QUIT, 0, 0);
+                        User32API.PostMessage(wndFullscreen, User32API.WM_QUIT, 0, 0);
                     }
                     fullScreenProcess.Refresh();
                     // This blocks the UI thread for up to 1000 ms.
@@ -574,7 +561,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
             {
                 // Just save the window handle as it comes back to us --
                 // as the full screen will start sending messages to us when we are done...
-                if (Win32.WM_USER + 8 == aMessage.Msg)
+                if (User32API.WM_USER + 8 == aMessage.Msg)
                 {
                     wndFullscreen = (IntPtr)aMessage.WParam;
 
@@ -641,17 +628,17 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 Services.ReportNullArgumentAndThrowException("nodeToShow");
             }
 
-            iDBAspect = nodeToShow.root.iDBAspect;
+            iDBAspect = nodeToShow.Root.IDBAspect;
 
 
-            iRTAspect = (iDBAspect.sAspect.iAspect as IAspect_DisplaysColour);
+            iRTAspect = (iDBAspect.SAspect.IAspect as IAspect_DisplaysColour);
 
             this.nodeToShow = nodeToShow;
 
             // The control is shown before Populate fills it, and only then connected to the
             // aspect.
             base.Show();
-            Populate(iDBAspect.sAspect);
+            Populate(iDBAspect.SAspect);
             this.DBAspectConnect(this.iDBAspect);
         }
         

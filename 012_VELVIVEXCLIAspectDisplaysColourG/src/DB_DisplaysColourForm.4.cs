@@ -146,7 +146,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     // All changed fields go out in one Put of the whole sDisplaysColour object,
                     // rather than one Put per field. The aspect therefore sees one combined
                     // update, which then refreshes the rest of the GUI.
-                    this.sDisplaysColour.iAspect.Put(this.sDisplaysColour); 
+                    this.sDisplaysColour.IAspect.Put(this.sDisplaysColour); 
                 }
                 bChangingValue = false;
                 // This is set whether or not anything was put, so every view is redrawn after a
@@ -174,7 +174,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 this.showing = true;
                 // This subscription ties the panel to aspect changes until DBAspectDisconnect
                 // removes the same handler.
-                myIDBAspect.AspectValueChanges += DisplaysColourNotifyAspectValueChanges;
+                myIDBAspect.ValueChanges += DisplaysColourNotifyAspectValueChanges;
             }
             else
             {
@@ -197,7 +197,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
             if (this.showing)
             {
                 this.showing = false;
-                myIDBAspect.AspectValueChanges -= DisplaysColourNotifyAspectValueChanges;
+                myIDBAspect.ValueChanges -= DisplaysColourNotifyAspectValueChanges;
             }
             else
             {
@@ -208,9 +208,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
         /// <summary>
         /// Called when the Aspect value changes.
         /// </summary>
-        /// <param name="newSAspect"></param>
-        private void AspectValueChanges(SAspect newSAspect)
+        /// <param name="newSCCAA"></param>
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
+            SAspect newSAspect = newSCCAA as SAspect;
             // Checking disposed first means a change notice that arrives after disposal throws,
             // rather than touching released controls.
             if (disposed)
@@ -276,14 +277,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     {
                         // In combined mode the red channel is reported as the single value for all
                         // three channels.
-                        case ColourMode.CombinedColours:
-                        case ColourMode.RedChannel:
+                        case ColourMode.Allchannels:
+                        case ColourMode.Red:
                             gamma = sDisplaysColour.Desktop.GammaRedControl.T;
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             gamma = sDisplaysColour.Desktop.GammaGreenControl.T;
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             gamma = sDisplaysColour.Desktop.GammaBlueControl.T;
                             break;
                     }
@@ -292,14 +293,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourMode3D)
                     {
-                        case ColourMode.CombinedColours:
-                        case ColourMode.RedChannel:
+                        case ColourMode.Allchannels:
+                        case ColourMode.Red:
                             gamma = sDisplaysColour.FullScreen3D.GammaRedControl.T;
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             gamma = sDisplaysColour.FullScreen3D.GammaGreenControl.T;
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             gamma = sDisplaysColour.FullScreen3D.GammaBlueControl.T;
                             break;
                     }
@@ -315,26 +316,26 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourModeDesktop)
                     {
-                        case ColourMode.CombinedColours:
+                        case ColourMode.Allchannels:
                             // In combined mode the write goes through iRTAspect.SetAllChannel
                             // instead of a field write and Put, so all three channels of the
                             // selected display are set by that one call.
-                            iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, ColorChannel.Gamma, value);
+                            iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Gamma", value);
                             break;
-                        case ColourMode.RedChannel:
+                        case ColourMode.Red:
                             // A single-channel write changes one field and then puts the whole
                             // object. The other channels and the other display are sent with
                             // whatever values they currently hold.
                             sDisplaysColour.Desktop.GammaRedControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             sDisplaysColour.Desktop.GammaGreenControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             sDisplaysColour.Desktop.GammaBlueControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
                     }
                 }
@@ -342,20 +343,20 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourMode3D)
                     {
-                        case ColourMode.CombinedColours:
-                            iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, ColorChannel.Gamma, value);
+                        case ColourMode.Allchannels:
+                            iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Gamma", value);
                             break;
-                        case ColourMode.RedChannel:
+                        case ColourMode.Red:
                             sDisplaysColour.FullScreen3D.GammaRedControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             sDisplaysColour.FullScreen3D.GammaGreenControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             sDisplaysColour.FullScreen3D.GammaBlueControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
                     }
                 }
@@ -364,7 +365,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
         /// <summary>
         /// Brightness follows the same rules as Gamma, but for the brightness fields and
-        /// ColorChannel.Brightness.
+        /// "Brightness".
         /// </summary>
         public float Brightness
         {
@@ -377,14 +378,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     switch (ColourModeDesktop)
                     {
                         // In combined mode the red brightness stands for all three channels.
-                        case ColourMode.CombinedColours:
-                        case ColourMode.RedChannel:
+                        case ColourMode.Allchannels:
+                        case ColourMode.Red:
                             Brightness = sDisplaysColour.Desktop.BrightnessRedControl.T;
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             Brightness = sDisplaysColour.Desktop.BrightnessGreenControl.T;
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             Brightness = sDisplaysColour.Desktop.BrightnessBlueControl.T;
                             break;
                     }
@@ -393,14 +394,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourMode3D)
                     {
-                        case ColourMode.CombinedColours:
-                        case ColourMode.RedChannel:
+                        case ColourMode.Allchannels:
+                        case ColourMode.Red:
                             Brightness = sDisplaysColour.FullScreen3D.BrightnessRedControl.T;
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             Brightness = sDisplaysColour.FullScreen3D.BrightnessGreenControl.T;
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             Brightness = sDisplaysColour.FullScreen3D.BrightnessBlueControl.T;
                             break;
                     }
@@ -414,22 +415,22 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourModeDesktop)
                     {
-                        case ColourMode.CombinedColours:
+                        case ColourMode.Allchannels:
                             // Combined mode sets all three brightness channels of the Desktop
                             // through one SetAllChannel call.
-                            iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, ColorChannel.Brightness, value);
+                            iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Brightness", value);
                             break;
-                        case ColourMode.RedChannel:
+                        case ColourMode.Red:
                             sDisplaysColour.Desktop.BrightnessRedControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             sDisplaysColour.Desktop.BrightnessGreenControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             sDisplaysColour.Desktop.BrightnessBlueControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
                     }
                 }
@@ -437,22 +438,22 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourMode3D)
                     {
-                        case ColourMode.CombinedColours:
+                        case ColourMode.Allchannels:
                             // Combined mode sets all three brightness channels of FullScreen3D
                             // through one SetAllChannel call.
-                            iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, ColorChannel.Brightness, value);
+                            iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Brightness", value);
                             break;
-                        case ColourMode.RedChannel:
+                        case ColourMode.Red:
                             sDisplaysColour.FullScreen3D.BrightnessRedControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             sDisplaysColour.FullScreen3D.BrightnessGreenControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             sDisplaysColour.FullScreen3D.BrightnessBlueControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
                     }
                 }
@@ -461,7 +462,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
         /// <summary>
         /// Contrast follows the same rules as Gamma, but for the contrast fields and
-        /// ColorChannel.Contrast.
+        /// "Contrast".
         /// </summary>
         public float Contrast
         {
@@ -475,14 +476,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     switch (ColourModeDesktop)
                     {
                         // In combined mode the red contrast stands for all three channels.
-                        case ColourMode.CombinedColours:
-                        case ColourMode.RedChannel:
+                        case ColourMode.Allchannels:
+                        case ColourMode.Red:
                             Contrast = sDisplaysColour.Desktop.ContrastRedControl.T;
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             Contrast = sDisplaysColour.Desktop.ContrastGreenControl.T;
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             Contrast = sDisplaysColour.Desktop.ContrastBlueControl.T;
                             break;
                     }
@@ -491,14 +492,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourMode3D)
                     {
-                        case ColourMode.CombinedColours:
-                        case ColourMode.RedChannel:
+                        case ColourMode.Allchannels:
+                        case ColourMode.Red:
                             Contrast = sDisplaysColour.FullScreen3D.ContrastRedControl.T;
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             Contrast = sDisplaysColour.FullScreen3D.ContrastGreenControl.T;
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             Contrast = sDisplaysColour.FullScreen3D.ContrastBlueControl.T;
                             break;
                     }
@@ -512,22 +513,22 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourModeDesktop)
                     {
-                        case ColourMode.CombinedColours:
+                        case ColourMode.Allchannels:
                             // Combined mode sets all three contrast channels of the Desktop
                             // through one SetAllChannel call.
-                            iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, ColorChannel.Contrast, value);
+                            iRTAspect.SetAllChannel(DisplaysColourSelection.Desktop, "Contrast", value);
                             break;
-                        case ColourMode.RedChannel:
+                        case ColourMode.Red:
                             sDisplaysColour.Desktop.ContrastRedControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             sDisplaysColour.Desktop.ContrastGreenControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             sDisplaysColour.Desktop.ContrastBlueControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
                     }
                 }
@@ -535,22 +536,22 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     switch (ColourMode3D)
                     {
-                        case ColourMode.CombinedColours:
+                        case ColourMode.Allchannels:
                             // Combined mode sets all three contrast channels of FullScreen3D
                             // through one SetAllChannel call.
-                            iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, ColorChannel.Contrast, value);
+                            iRTAspect.SetAllChannel(DisplaysColourSelection.FullScreen3D, "Contrast", value);
                             break;
-                        case ColourMode.RedChannel:
+                        case ColourMode.Red:
                             sDisplaysColour.FullScreen3D.ContrastRedControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.GreenChannel:
+                        case ColourMode.Green:
                             sDisplaysColour.FullScreen3D.ContrastGreenControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
-                        case ColourMode.BlueChannel:
+                        case ColourMode.Blue:
                             sDisplaysColour.FullScreen3D.ContrastBlueControl.T = value;
-                            sDisplaysColour.iAspect.Put(sDisplaysColour);
+                            sDisplaysColour.IAspect.Put(sDisplaysColour);
                             break;
                     }
                 }

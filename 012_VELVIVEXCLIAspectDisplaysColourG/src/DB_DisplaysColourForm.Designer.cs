@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Component.Dashboard._Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard.Properties;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 using VELVIVEX.CLI.Foundation.Clients;
 

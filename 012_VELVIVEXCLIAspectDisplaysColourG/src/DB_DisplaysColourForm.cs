@@ -17,6 +17,7 @@ using VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 {
@@ -90,13 +91,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
         private Point[] CurvePoints3D = null;
         private Point[] CurvePointsDesktop = null;
         private DisplaysColourSelection DisplaySelection = DisplaysColourSelection.Desktop;
-        private ColourMode ColourMode3D = ColourMode.AllChannels;
+        private ColourMode ColourMode3D = ColourMode.Allchannels;
         /// <summary>
         /// Codes are strings from the colour mode set: "0" all channels, "1" red, "2" green, "3"
         /// blue. They may be replaced from the stored user settings.
         /// </summary>
         private string[] ColourMode3DSet = {"0"};
-        private ColourMode ColourModeDesktop = ColourMode.AllChannels;
+        private ColourMode ColourModeDesktop = ColourMode.Allchannels;
         private string[] ColourModeDesktopSet = { "0", "1", "2", "3" };
         // Aspect and talk back
         private IDBAspect iDBAspect = null;
@@ -107,7 +108,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
         private IDBTreeNodeLeaf nodeToShow = null;
 
-        private readonly NotifyAspect DisplaysColourNotifyAspectValueChanges;
+        private readonly NotifyCCAA DisplaysColourNotifyAspectValueChanges;
         private readonly StringHolder stringHolder;
         private DisplaysColourWarningDlg WarningDlg;
         private SRadeon3D sRadeon3D;
@@ -124,7 +125,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
             showing = false;
 
-            DisplaysColourNotifyAspectValueChanges = new NotifyAspect(AspectValueChanges);
+            DisplaysColourNotifyAspectValueChanges = new NotifyCCAA(AspectValueChanges);
 
             // InitializeComponent must run before GetUserSelection and LoadResources, because both
             // write to the controls it creates.
@@ -179,7 +180,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 
             // Only data newer than what is held is taken, so a late or repeated notification
             // cannot roll the page back to older values.
-            if (newSDisplaysColour.isNewerThan(sDisplaysColour))
+            if (newSDisplaysColour.IsNewerThan(sDisplaysColour))
             {
                 sDisplaysColour = newSDisplaysColour;
                 try
@@ -250,7 +251,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
 
                 // numImage is still 0 here, so the first image in the list is used.
                 pbPreviewDesktop.Image = imgDesktopPreview.Images[numImage];
-                IDBForm iAspectUserInterface = DBUI.iDBForm;
+                IDBForm iAspectUserInterface = DBUI.IDBForm;
                 iAspectUserInterface.AddToolTip(pbPreviewDesktop, myResManager.GetString("lblstrTTDesktopPreview.Text", myCurCulture));
                 iAspectUserInterface.AddToolTip(cbDisplaySelection, myResManager.GetString("lblstrTTDisplaySelection.Text", myCurCulture));
                 iAspectUserInterface.AddToolTip(cbColourModeSelection3D, myResManager.GetString("lblstrTTColourMode3D.Text", myCurCulture));
@@ -330,12 +331,6 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                         pbCurve3D.Enabled = true;
                     }
 
-                    if (null != nodeToShow)
-                    {
-                        // The help page follows the shown target. This is only set when a tree
-                        // node has been given.
-                        nodeToShow.helpRelativeURL = DisplaysColourSelection.FullScreen3D == DisplaySelection ? HELP_FILE_NAME_3D : HELP_FILE_NAME_DESKTOP;
-                    }
                 }
                 // Adjust controls
                 tbGamma.Value =  (int) ((Gamma - 0.5f) * 20 + 0.5f);
@@ -402,7 +397,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     {
                         // The curve is computed for the picture box's current client size. A
                         // resize needs a refresh to recompute it.
-                        CurvePoints3D = iRTAspect.GetCurvePoints(DisplaySelection, TypeSettings.ControlCurrent, ColourMode3D, pbCurve3D.ClientRectangle);
+                        CurvePoints3D = iRTAspect.GetCurvePoints(DisplaySelection, TypeSettings.Current, ColourMode3D, pbCurve3D.ClientRectangle);
                         ResourceManager myResManager = new ResourceManager(typeof(DB_DisplaysColourForm));
                         // The 3D preview bitmap is reloaded from resources on every refresh, so
                         // UpdateBitmap always starts from the unaltered image rather than from an
@@ -426,7 +421,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     }
                     if (bRefresh)
                     {
-                        CurvePointsDesktop = iRTAspect.GetCurvePoints(DisplaySelection, TypeSettings.ControlCurrent, ColourModeDesktop, pbCurveDesktop.ClientRectangle);
+                        CurvePointsDesktop = iRTAspect.GetCurvePoints(DisplaySelection, TypeSettings.Current, ColourModeDesktop, pbCurveDesktop.ClientRectangle);
                     }
 
                     if (bRePaint)
@@ -643,7 +638,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 strApplicationData[2] = "DisplaysColour";
                 strApplicationKeyValue = "DisplaysColourSelection";
 
-                strRegKey = Services.ReadSettingFromUser(strApplicationData, strApplicationKeyValue);
+                strRegKey = Settings.ReadSetting(strApplicationData, strApplicationKeyValue);
                 // A missing or empty setting keeps the field default. A stored value that is not a
                 // number makes Int32.Parse throw, which is reported and rethrown.
                 if (strRegKey != null && false == strRegKey.Equals(""))
@@ -651,33 +646,33 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                     DisplaySelection = (DisplaysColourSelection)Int32.Parse(strRegKey);
                 }
 
-                strRegKey = Services.ReadSettingFromUser(strApplicationData, "FullScreenColourMode");
+                strRegKey = Settings.ReadSetting(strApplicationData, "FullScreenColourMode");
                 if (strRegKey != null && false == strRegKey.Equals(""))
                 {
                     ColourMode3D = (ColourMode)Int32.Parse(strRegKey);
                 }
 
-                strRegKey = Services.ReadSettingFromUser(strApplicationData, "FullScreenColourMode_SET");
+                strRegKey = Settings.ReadSetting(strApplicationData, "FullScreenColourMode_SET");
                 if (strRegKey != null && false == strRegKey.Equals(""))
                 {
                     // The stored set is a comma-separated list of codes, such as "0,1,2,3". It
                     // replaces the default list entirely.
                     ColourMode3DSet = Split(strRegKey, ",");
                 }
-                strRegKey = Services.ReadSettingFromUser(strApplicationData, "DesktopColourMode");
+                strRegKey = Settings.ReadSetting(strApplicationData, "DesktopColourMode");
                 if (strRegKey != null && false == strRegKey.Equals(""))
                 {
                     ColourModeDesktop = (ColourMode)Int32.Parse(strRegKey);
                 }
 
-                strRegKey = Services.ReadSettingFromUser(strApplicationData, "DesktopColourMode_SET");
+                strRegKey = Settings.ReadSetting(strApplicationData, "DesktopColourMode_SET");
                 if (strRegKey != null && false == strRegKey.Equals(""))
                 {
                     ColourModeDesktopSet = Split(strRegKey, ",");
                 }
                 // The warning dismissal is read with the other user choices, so it is known before
                 // any warning can be shown.
-                bHideWarning = Services.ReadDismissableFromUser(strApplicationData, "HideWarningMessage");
+                bHideWarning = Settings.ReadDismissable(strApplicationData, "HideWarningMessage");
 
                 // Add selections to both controls
                 AddColourModeSelectionItems(cbColourModeSelectionDesktop, ColourModeDesktopSet);

@@ -159,6 +159,62 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
                                             ContrastRedControl, ContrastGreenControl, ContrastBlueControl };
         }
     } 
+
+    /// <summary>
+    /// One colour control as a setting of the newer model: its value as text, whether it is
+    /// unapplied or at its default. The control itself keeps the values.
+    /// </summary>
+    [Serializable]
+    public sealed class SColourControlWriteable : NamedO, IWriteable
+    {
+        private readonly SPropertySetting_Float Control_;
+
+        public SColourControlWriteable(SPropertySetting_Float control)
+            : base(control.name)
+        {
+            Control_ = control;
+        }
+
+        private static string Text(float value)
+        {
+            return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public string GetCurrentValue() { return Text(Control_.C); }
+        public string GetDefaultValue() { return Text(Control_.D); }
+        public string GetRequestedValue() { return Text(Control_.T); }
+        public void SetRequestedValue(string s)
+        {
+            Control_.T = float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+        }
+        public bool UnApplied() { return Control_.UnApplied(); }
+        public bool AtDefault() { return Control_.AtDefault(); }
+        public ProfileControllingOptions ProfileControlling { get { return ProfileControllingOptions.None; } }
+        public System.Xml.XmlElement PropertyXmlElement { set { } }
+    }
+
+    /// <summary>
+    /// The eighteen colour controls of both targets as one feature of the newer model, so that the
+    /// aspect's state reports its unapplied values (a page's Cancel and OK go by it). The controls
+    /// are those of the older-model features; no profile controls them through this feature.
+    /// </summary>
+    [Serializable]
+    public sealed class SDisplaysColourControls : Feature
+    {
+        public static readonly string MyName = "ColourControls";
+
+        public SDisplaysColourControls(Tracking hasChanges, Tracking hasUpdated,
+                                       out Secured<Usability, Value_Usability> usability, params SFeature[] features)
+            : base(MyName, hasChanges, hasUpdated, out usability)
+        {
+            System.Collections.Generic.List<IWriteable> writeables = new System.Collections.Generic.List<IWriteable>();
+            foreach (SFeature feature in features)
+                foreach (SProperty property in feature.SProperties)
+                    writeables.Add(new SColourControlWriteable((SPropertySetting_Float)property));
+            Writeables = writeables.ToArray();
+            ProfileControlling = ProfileControllingOptions.None;
+        }
+    }
     #endregion
  
     #region Aspects
@@ -179,7 +235,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
         /// after, which is the reverse of the Desktop and FullScreen3D enum order, so arguments
         /// must be passed in this exact sequence.
         /// </summary>
+        public readonly SDisplaysColourControls Controls;
+
         public SDisplaysColour(IAspect_DisplaysColour iAspect, out Secured<Usability, Value_Usability> usability,
+                               out Secured<Usability, Value_Usability> controlsUsability,
                                out Tracking hasChanges, out Tracking hasUpdated, ProfileControllingOptions profileOptions, bool nulldriver,
                                SProperty_Float Gamma3DRed_C, SProperty_Float Gamma3DGreen_C,
                                SProperty_Float Gamma3DBlue_C, SProperty_Float Brightness3DRed_C,
@@ -205,6 +264,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
             // FullScreen3D comes first in the feature array, so index 0 is not the same as
             // DisplaysColourSelection.Desktop.
             SFeatures = new SFeature[] { FullScreen3D, Desktop};
+            Controls = new SDisplaysColourControls(hasChanges, hasUpdated, out controlsUsability, FullScreen3D, Desktop);
+            Features = new Feature[] { Controls };
         }
 
         /// <summary>
@@ -216,6 +277,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
             FullScreen3D = old.FullScreen3D;
             Desktop = old.Desktop;
             SFeatures = old.SFeatures;
+            Controls = old.Controls;
+            Features = old.Features;
         }
     } 
     #endregion

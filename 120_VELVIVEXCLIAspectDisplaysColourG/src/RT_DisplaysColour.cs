@@ -44,7 +44,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			SProperty_Float[] t = new SProperty_Float[ 18 ];
 			for( int i = 0; i < t.Length; i++ )
 				t[ i ] = new SProperty_Float( this );
-			s = new SDisplaysColour( this, out Usability, out HasChanges, out HasUpdated, ProfileControllingOptions.Default, nd
+			s = new SDisplaysColour( this, out Usability, out ControlsUsability, out HasChanges, out HasUpdated, ProfileControllingOptions.Default, nd
 				, t[ 0 ], t[ 1 ], t[ 2 ], t[ 3 ], t[ 4 ], t[ 5 ], t[ 6 ], t[ 7 ], t[ 8 ]
 				, t[ 9 ], t[ 10 ], t[ 11 ], t[ 12 ], t[ 13 ], t[ 14 ], t[ 15 ], t[ 16 ], t[ 17 ] );
 
@@ -56,6 +56,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 		/// register the aspect otherwise.
 		/// </summary>
 		private static readonly int nFeatures = 2;
+
+		/// <summary>
+		/// Whether the controls, as the state's one feature of the newer model, count: they do while the aspect is usable.
+		/// </summary>
+		private Secured<Usability, Value_Usability> ControlsUsability;
 
 		private IGraphicsAdapter iGA = null ;
 		private IGraphicsCaste iGC = null ;
@@ -891,6 +896,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 			Parse_BrightnessDesktop( s, t[ 4 ] );
 			Parse_ContrastDesktop( s ,t[ 5 ] );
 			Usability.SetValue( new Usability( true ) );
+			ControlsUsability.SetValue( new Usability( true ) );
 		}
 
 		private	void Make_Gamma3D( out FeatureSetting f )

@@ -110,7 +110,10 @@ namespace VELVIVEX.Displays.Tests
                 IAspect_DisplaysColour aspect = colour.IAspect as IAspect_DisplaysColour;
                 aspect.SetAllChannel(DisplaysColourSelection.Desktop, "Gamma", 2.0f);
                 colour.Desktop.BrightnessBlueControl.T = 20f;
+                // A page goes by the state's own account of its unapplied values (SingleAspectPage's OK applies only then).
+                Assert.True(Aspect<SDisplaysColour>(runtime, SDisplaysColour.AspectName).UnApplied());
                 runtime.Component.Apply();
+                Assert.False(Aspect<SDisplaysColour>(runtime, SDisplaysColour.AspectName).UnApplied());
                 ControllerGamma16Data desktop = Ramp();
                 Assert.True(desktop.TriGamma16[128].RgbtGreen > 128 * 257 + 10000);
                 Assert.True(desktop.TriGamma16[0].RgbtBlue > desktop.TriGamma16[0].RgbtRed);
