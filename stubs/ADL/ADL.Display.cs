@@ -415,7 +415,12 @@ namespace VELVIVEX.ADL
             result.YRes = mode.Height;
             result.ColourDepth = mode.ColourDepth;
             result.RefreshRate = mode.RefreshRate;
+            // Every mode of the simulated card can be shown at 0, 90, 180 and 270 degrees (the desktop's rotation).
+            result.ModeValue = ModeRotations;
             return result;
         }
+
+        /// <summary>ADLMode.ModeValue bits of the rotations a mode can be shown at: 0, 90, 180, 270 degrees.</summary>
+        private const int ModeRotations = 4 | 8 | 16 | 32;
     }
 }

@@ -195,5 +195,35 @@ namespace VELVIVEX.Displays.Tests
                 Assert.Equal(WDDeviceStatus.AvailableForConnection, wireless.GetWirelessDisplaysInfoFeature(0).WDStatus.Current.WD_DeviceStatus);
             }
         }
+
+        [Fact]
+        public void The_rotation_hotkeys_turn_the_desktop_on_the_card()
+        {
+            // One desktop on the card (the flat panel): with the CRT as a second desktop the caste looks for a cousin
+            // adapter that the simulated card does not have, and lists no rotated modes (the Displays Manager group's).
+            lock (Device.Sync) { Device.FindDisplay(1).Mapped = false; }
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
+                    IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+                    HotKeyEventDescriptor key = new HotKeyEventDescriptor(Keys.F7, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
+                    events.StartFiringEvent(key, VisibilityLevel.Basic);
+                    events.Bind(events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>().Single(a => a.DisplayName == "DM_Hotkey_Rotate90"), key);
+                    Assert.True(KeySource.Press(Keys.F7 | Keys.Control | Keys.Alt));
+                    Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(0).Orientation == 90; } }));
+                    SGraphicsAdapter adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) as SGraphicsAdapter;
+                    Assert.True(Host.WaitFor(() => adapter.DisplaysManagerInfo.Mode.Control.Current.Orientation == Angle.P90));
+                }
+            }
+            finally
+            {
+                lock (Device.Sync)
+                {
+                    Device.FindDisplay(0).Orientation = 0;
+                    Device.FindDisplay(1).Mapped = true;
+                }
+            }
+        }
     }
 }
