@@ -22,3 +22,5 @@ using (RegistryKey hydraVision = Registry.LocalMachine.CreateSubKey((IntPtr.Size
 {
     hydraVision.SetValue("InstallDir", Path.GetFullPath("bin") + Path.DirectorySeparatorChar);
 }
+// The install's settings key, which pages open for writing (the OverDrive3 tutorial keeps its DOT Level there).
+Registry.LocalMachine.CreateSubKey(@"Software\PRIRETIA\ACE\Settings").Close();

@@ -1483,6 +1483,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                     if (CancelButton_.Enabled)
                     {
                         SingleAspectComponent_.IRuntime.Apply(ApplyType.Restorable);
+                        AskAfterApply();
                     }
                 }
             }
@@ -1493,6 +1494,29 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
 
             // The form closes even when Apply throws.
             Close();
+        }
+
+        /// <summary>
+        /// After an apply, each page may have its change kept or reverted (RevertAfterComponentUpdated), and each
+        /// page whose change takes effect only at the next start asks whether to restart now; a restart asked
+        /// for is logged, and this window restarts no machine itself.
+        /// </summary>
+        void AskAfterApply()
+        {
+            RequestRevertDialog reverts = RevertAfterComponentUpdated;
+            foreach (RequestRevertDialog page in null == reverts ? new Delegate[0] : reverts.GetInvocationList())
+            {
+                page();
+            }
+            RequestRebootDialog pages = RebootAfterComponentUpdated;
+            foreach (RequestRebootDialog page in null == pages ? new Delegate[0] : pages.GetInvocationList())
+            {
+                RebootAction action = page();
+                if (RebootAction.No != action)
+                {
+                    LogMessages.LogDebug("SingleAspectPage: " + page.Target + " asks to restart the computer (" + action + ")");
+                }
+            }
         }
 
         void CancelButton_Click(object sender, EventArgs e)

@@ -93,10 +93,14 @@ namespace VELVIVEX.Runtime.Tests
 
         internal InProcessRuntime(params string[] castes)
         {
+            // Each runtime starts without the profiles of the one before, which may hold castes this one lacks.
+            File.Delete(Services.LocalAppDataPath + "Profiles.xml");
             Assert.True(Host.Initialize(shell, Host.Runtime(castes)));
             thread = new Thread(() => Host.Run(shell, "Runtime"));
             thread.Start();
-            Assert.True(Host.WaitFor(() => Services.ConnectToObject("ProfileManager") != null));
+            // The profile manager is published before it has read the profiles; the Runtime holds it once it has.
+            FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.True(Host.WaitFor(() => Services.ConnectToObject("Runtime") != null && profileManager.GetValue(Services.ConnectToObject("Runtime")) != null));
         }
 
         internal IComponent Component
