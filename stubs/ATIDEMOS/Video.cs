@@ -1,7 +1,8 @@
 // Stand-in for the video settings of ATIDEMOS.DLL: overlay colour, theater mode, video colour and quality
 // items, de-interlacing and video capabilities of the simulated adapter, kept in SimulatedDevice.Device.Settings.
 // The adapter has every video capability; its items are the 23 video items the program knows (0 brightness,
-// 1 contrast, 2 hue, 3 saturation, 4 gamma, then the quality items) and its five de-interlacing methods.
+// 1 contrast, 2 hue, 3 saturation, 4 gamma, in the video pages' ranges, then the quality items) and its five
+// de-interlacing methods.
 using System;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -17,6 +18,7 @@ namespace VELVIVEX.DEM.OS
         static readonly int[,] OverlayRanges = { { -100, 100, 0 }, { 0, 200, 100 }, { -180, 180, 0 }, { 0, 200, 100 }, { 50, 250, 100 } };
         const int VideoItems = 23;
         const int ColourItems = 5;
+        const int DemoModeItem = 19;
         const int DeinterlacingMethods = 5;
         const uint EnabledByDefault = (uint)VideoDataStruct.flagList.FLAG_DEF;
         const uint EnabledNow = (uint)VideoDataStruct.flagList.FLAG_CUR;
@@ -69,7 +71,8 @@ namespace VELVIVEX.DEM.OS
                 return BadParameter;
             }
             displayMode = Load(Device.Settings, "TheaterMode.DisplayMode", 0);
-            theaterSettings = Load(Device.Settings, "TheaterMode.Settings", 0);
+            // (the low nibble is the scale ratio; a card starts with 1, the video's own size)
+            theaterSettings = Load(Device.Settings, "TheaterMode.Settings", 1);
             return Ok;
         }
 
@@ -84,7 +87,10 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
-        /// <summary>The colour items (0 to 4) have the overlay's ranges and are on by default; the quality items go from 0 to 100.</summary>
+        /// <summary>Video colour items in order: brightness, contrast, hue, saturation, gamma (minimum, maximum, step, default).</summary>
+        static readonly float[,] ColourRanges = { { -100, 100, 1, 0 }, { 0, 2, 0.01f, 1 }, { -30, 30, 0.5f, 0 }, { 0, 2, 0.01f, 1 }, { -1, 6, 1, 0 } };
+
+        /// <summary>The colour items (0 to 4) are on by default; demo mode (19) is a mode from 0 (off) to 3; the quality items go from 0 to 100.</summary>
         static MMVideoDataStruct InitialVideoItem(int item)
         {
             MMVideoDataStruct data = new MMVideoDataStruct();
@@ -93,10 +99,16 @@ namespace VELVIVEX.DEM.OS
             data.Step = 1;
             if (item < ColourItems)
             {
-                data.MinValue = OverlayRanges[item, 0];
-                data.MaxValue = OverlayRanges[item, 1];
-                data.DefaultValue = OverlayRanges[item, 2];
+                data.MinValue = ColourRanges[item, 0];
+                data.MaxValue = ColourRanges[item, 1];
+                data.Step = ColourRanges[item, 2];
+                data.DefaultValue = ColourRanges[item, 3];
                 data.Enable = EnabledByDefault | EnabledNow;
+            }
+            else if (item == DemoModeItem)
+            {
+                // Off, split screen, enhanced video on, enhanced video off.
+                data.MaxValue = 3;
             }
             else
             {
