@@ -44,8 +44,9 @@ namespace RestoreSoundMaxAudioDevice
 
             // Matches an "S" followed by exactly seven dash-number groups anywhere in the name, so
             // a name like "S-1-5-21-1-2-3-1001" qualifies. IsMatch is unanchored, so a longer name
-            // such as one ending in "_Classes" also matches.
-            Regex regex = new Regex(@"S(-[0-9]+){7}");
+            // such as one ending in "_Classes" also matches. Case is ignored, as Mono's registry gives
+            // the key names in lower case.
+            Regex regex = new Regex(@"S(-[0-9]+){7}", RegexOptions.IgnoreCase);
             string[] sidKeyNames = Registry.Users.GetSubKeyNames();
 
             // Restore the audio device by setting SoundMAX HD Audio as the preferred audio device. The problem doesn't get fixed unless you modify the SID key.
