@@ -11,7 +11,7 @@ using VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared;
 
 namespace PRIRETIA.MACE
 {
-    public class ColourLayer : BaseLayer, IObserveCasteValueChanges, IObserveAspectValueChanges
+    public class ColourLayer : BaseLayer, IObserveCasteValueChanges, IObserveAspectValueChanges, IObserveValueChanges
     {
         /// <summary>
         /// Per-user registry key that holds both the shell's saved picture settings (Bright,
@@ -30,7 +30,6 @@ namespace PRIRETIA.MACE
             m_iDispAspect = null;
             m_SDispAspect = null;
             m_DispFeat2 = null;
-            m_DispFeat3D2 = null;
             m_iDispAspect2 = null;
             m_SDispAspect2 = null;
             m_iDispVer = 0;
@@ -41,11 +40,11 @@ namespace PRIRETIA.MACE
             m_bEHShellActive = false;
 
             // instantiate caste call backs
-            this.notifyCasteValueChanges = new NotifyCaste(new CasteValueChanges(this).NotifyCasteValueChanges);
-            m_SGraphicCaste.iCaste.CasteValueChanges += this.notifyCasteValueChanges;
+            this.notifyCasteValueChanges = new NotifyCCAA(new ValueChanges(this).NotifyValueChanges);
+            m_SGraphicCaste.ICaste.ValueChanges += this.notifyCasteValueChanges;
 
             // instantiate aspect call backs
-            this.notifyAspectValueChanges = new NotifyAspect(new AspectValueChanges(this).NotifyAspectValueChanges);
+            this.notifyAspectValueChanges = this.notifyCasteValueChanges;
 
             // go get the info after the aspect layer has been instantiated
             Refresh();
@@ -181,7 +180,7 @@ namespace PRIRETIA.MACE
 			// is nothing to commit.
 			if( m_iDispVer == 0 )
 				return;
-			m_SGraphicCaste.iComponent.Apply(true, false);
+			m_SGraphicCaste.IComponent.Apply();
 		}
 
         public void Cancel()
@@ -219,29 +218,10 @@ namespace PRIRETIA.MACE
             }
             else if (m_iDispVer == 2)
             {
-                m_DispFeat2.GammaRedControl.T = m_DispFeat2.GammaRedControl.C;
-                m_DispFeat2.GammaGreenControl.T = m_DispFeat2.GammaGreenControl.C;
-                m_DispFeat2.GammaBlueControl.T = m_DispFeat2.GammaBlueControl.C;
-                m_DispFeat2.BrightnessRedControl.T = m_DispFeat2.BrightnessRedControl.C;
-                m_DispFeat2.BrightnessGreenControl.T = m_DispFeat2.BrightnessGreenControl.C;
-                m_DispFeat2.BrightnessBlueControl.T = m_DispFeat2.BrightnessBlueControl.C;
-                m_DispFeat2.ContrastRedControl.T = m_DispFeat2.ContrastRedControl.C;
-                m_DispFeat2.ContrastGreenControl.T = m_DispFeat2.ContrastGreenControl.C;
-                m_DispFeat2.ContrastBlueControl.T = m_DispFeat2.ContrastBlueControl.C;
-
-                m_DispFeat3D2.GammaRedControl.T = m_DispFeat3D2.GammaRedControl.C;
-                m_DispFeat3D2.GammaGreenControl.T = m_DispFeat3D2.GammaGreenControl.C;
-                m_DispFeat3D2.GammaBlueControl.T = m_DispFeat3D2.GammaBlueControl.C;
-                m_DispFeat3D2.BrightnessRedControl.T = m_DispFeat3D2.BrightnessRedControl.C;
-                m_DispFeat3D2.BrightnessGreenControl.T = m_DispFeat3D2.BrightnessGreenControl.C;
-                m_DispFeat3D2.BrightnessBlueControl.T = m_DispFeat3D2.BrightnessBlueControl.C;
-                m_DispFeat3D2.ContrastRedControl.T = m_DispFeat3D2.ContrastRedControl.C;
-                m_DispFeat3D2.ContrastGreenControl.T = m_DispFeat3D2.ContrastGreenControl.C;
-                m_DispFeat3D2.ContrastBlueControl.T = m_DispFeat3D2.ContrastBlueControl.C;
-
+                // The second generation keeps the desktop's colour as one value and has no
+                // full-screen 3D colour or preview: the request goes back to the current value.
+                m_DispFeat2.Control.Requested = m_DispFeat2.Control.Current;
                 m_iDispAspect2.Put(m_SDispAspect2);
-                m_iDispAspect2.PreviewDesktop = true;
-                m_iDispAspect2.Preview3D = true;
             }
         }
 
@@ -259,7 +239,7 @@ namespace PRIRETIA.MACE
             }
             else if (m_iDispVer == 2)
             {
-                return ((m_DispFeat2.BrightnessRedControl.C + 100.0f) / 2.0f);
+                return ((m_DispFeat2.Control.Current.Brightness_Red + 100.0f) / 2.0f);
             }
             
 			return 0.0f;
@@ -276,17 +256,17 @@ namespace PRIRETIA.MACE
             float target = fVal * 2.0f - 100.0f;
             if (m_iDispVer == 1)
             {
-                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_DESKTOP, VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_LUMINANCE, target);
-                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_FULLSCREEN3D, VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_LUMINANCE, target);
+                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.Desktop, "Brightness", target);
+                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.FullScreen3D, "Brightness", target);
                 m_iDispAspect.PreviewDesktop = true;
                 m_iDispAspect.Preview3D = true;
             }
             else if (m_iDispVer == 2)
             {
-                m_iDispAspect2.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_DESKTOP, VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_LUMINANCE, target);
-                m_iDispAspect2.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_FULLSCREEN3D, VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_LUMINANCE, target);
-                m_iDispAspect2.PreviewDesktop = true;
-                m_iDispAspect2.Preview3D = true;
+                ColourSetting colour = m_DispFeat2.Control.Requested;
+                colour.Brightness_Red = colour.Brightness_Green = colour.Brightness_Blue = target;
+                m_DispFeat2.Control.Requested = colour;
+                m_iDispAspect2.Put(m_SDispAspect2);
             }
             else
                 return 0;
@@ -304,7 +284,7 @@ namespace PRIRETIA.MACE
             }
             else if (m_iDispVer == 2)
             {
-                return ((m_DispFeat2.GammaRedControl.C - 0.5f) / 3.0f * 100.0f);
+                return ((m_DispFeat2.Control.Current.Gamma_Red - 0.5f) / 3.0f * 100.0f);
             }
             
 			return 0.0f;
@@ -316,17 +296,17 @@ namespace PRIRETIA.MACE
             float target = fVal / 100.0f * 3.0f + 0.5f;
             if (m_iDispVer == 1)
             {
-                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_DESKTOP, VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_GAMMA, target);
-                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_FULLSCREEN3D, VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_GAMMA, target);
+                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.Desktop, "Gamma", target);
+                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.FullScreen3D, "Gamma", target);
                 m_iDispAspect.PreviewDesktop = true;
                 m_iDispAspect.Preview3D = true;
             }
             else if (m_iDispVer == 2)
             {
-                m_iDispAspect2.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_DESKTOP, VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_GAMMA, target);
-                m_iDispAspect2.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_FULLSCREEN3D, VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_GAMMA, target);
-                m_iDispAspect2.PreviewDesktop = true;
-                m_iDispAspect2.Preview3D = true;
+                ColourSetting colour = m_DispFeat2.Control.Requested;
+                colour.Gamma_Red = colour.Gamma_Green = colour.Gamma_Blue = target;
+                m_DispFeat2.Control.Requested = colour;
+                m_iDispAspect2.Put(m_SDispAspect2);
             }
             else
                 return 0;
@@ -344,7 +324,7 @@ namespace PRIRETIA.MACE
             }
             else if (m_iDispVer == 2)
             {
-                return (int)(m_DispFeat2.ContrastRedControl.C / 2.0f);
+                return (int)(m_DispFeat2.Control.Current.Contrast_Red / 2.0f);
             }
             
 			return 0.0f;
@@ -356,17 +336,17 @@ namespace PRIRETIA.MACE
             float target = fVal * 2.0f;
             if (m_iDispVer == 1)
             {
-                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_DESKTOP, VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_CONTRAST, target);
-                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_FULLSCREEN3D, VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_CONTRAST, target);
+                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.Desktop, "Contrast", target);
+                m_iDispAspect.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared.DisplaysColourSelection.FullScreen3D, "Contrast", target);
                 m_iDispAspect.PreviewDesktop = true;
                 m_iDispAspect.Preview3D = true;
             }
             else if (m_iDispVer == 2)
             {
-                m_iDispAspect2.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_DESKTOP, VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_CONTRAST, target);
-                m_iDispAspect2.SetAllChannel(VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.DisplaysColourSelection.CCCLDSEL_DISPLAYSCOLOUR_FULLSCREEN3D, VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.ColorChannel.CCCLDS_CHANNEL_CONTRAST, target);
-                m_iDispAspect2.PreviewDesktop = true;
-                m_iDispAspect2.Preview3D = true;
+                ColourSetting colour = m_DispFeat2.Control.Requested;
+                colour.Contrast_Red = colour.Contrast_Green = colour.Contrast_Blue = target;
+                m_DispFeat2.Control.Requested = colour;
+                m_iDispAspect2.Put(m_SDispAspect2);
             }
             else
                 return 0;
@@ -381,7 +361,7 @@ namespace PRIRETIA.MACE
         /// </summary>
         protected void Refresh()
         {
-            IGraphicsCaste psGraphicCaste = m_SGraphicCaste.iCaste as IGraphicsCaste;
+            IGraphicsCaste psGraphicCaste = m_SGraphicCaste.ICaste as IGraphicsCaste;
 
             m_SDispAspect = null;
             m_SDispAspect2 = null;
@@ -394,32 +374,30 @@ namespace PRIRETIA.MACE
             if (m_SDispAspect2 != null)
             {
                 // try new aspect
-                m_iDispAspect2 = m_SDispAspect2.iAspect as IAspect_DisplaysColour2;
+                m_iDispAspect2 = m_SDispAspect2.IAspect as IAspect_DisplaysColour2;
                 // Refresh runs again on every newer caste. The flag keeps the aspect handler from
                 // being subscribed more than once.
                 if (!m_bAspect2Registered)
                 {
-                    m_iDispAspect2.AspectValueChanges += this.notifyAspectValueChanges;
+                    m_iDispAspect2.ValueChanges += this.notifyAspectValueChanges;
                     m_bAspect2Registered = true;
                 }
 
-                // Turns on previewing so the setters' targets take effect before Apply.
-                m_iDispAspect2.Preview = true;
                 m_DispFeat2 = m_SDispAspect2.Desktop;
-                m_DispFeat3D2 = m_SDispAspect2.FullScreen3D;
                 m_iDispVer = 2;
             }
             else if (m_SDispAspect != null)
             {
                 // try old aspect
-                m_iDispAspect = m_SDispAspect.iAspect as IAspect_DisplaysColour;
+                m_iDispAspect = m_SDispAspect.IAspect as IAspect_DisplaysColour;
                 if (!m_bAspect1Registered)
                 {
-                    m_iDispAspect.AspectValueChanges += this.notifyAspectValueChanges;
+                    m_iDispAspect.ValueChanges += this.notifyAspectValueChanges;
                     m_bAspect1Registered = true;
                 }
 
-                m_iDispAspect.Preview = true;
+                // Turns on previewing so the setters' targets take effect before Apply.
+                m_iDispAspect.PreviewDesktop = m_iDispAspect.Preview3D = true;
                 m_DispFeat = m_SDispAspect.Desktop;
                 m_DispFeat3D = m_SDispAspect.FullScreen3D;
                 m_iDispVer = 1;
@@ -437,18 +415,19 @@ namespace PRIRETIA.MACE
         /// </summary>
         public void Disconnect()
         {
-            m_SGraphicCaste.iCaste.CasteValueChanges -= this.notifyCasteValueChanges;
+            if (notifyCasteValueChanges != null)
+                m_SGraphicCaste.ICaste.ValueChanges -= this.notifyCasteValueChanges;
             notifyCasteValueChanges = null;
 
             // The else-if mirrors Refresh, which only ever registers one of the two aspects.
             if (m_SDispAspect2 != null && this.m_bAspect2Registered)
             {
-                m_iDispAspect2.AspectValueChanges -= this.notifyAspectValueChanges;
+                m_iDispAspect2.ValueChanges -= this.notifyAspectValueChanges;
                 this.m_bAspect2Registered = false;
             }
             else if (m_SDispAspect != null && this.m_bAspect1Registered)
             {
-                m_iDispAspect.AspectValueChanges -= this.notifyAspectValueChanges;
+                m_iDispAspect.ValueChanges -= this.notifyAspectValueChanges;
                 this.m_bAspect1Registered = false;
             }
 
@@ -467,7 +446,7 @@ namespace PRIRETIA.MACE
 
             // Stale or duplicate notifications are ignored. Only a newer caste replaces the
             // current one and triggers a fresh Refresh.
-            if (newSCaste.isNewerThan(m_SGraphicCaste))
+            if (newSCaste.IsNewerThan(m_SGraphicCaste))
             {
                 // get the pieces that this aspect layer needs for display information
                 m_SGraphicCaste = (newSCaste as SGraphicsCaste);
@@ -495,12 +474,23 @@ namespace PRIRETIA.MACE
             }
         }
 
+        /// <summary>
+        /// The caste's and the colour aspect's change notifications, handed to the callbacks above.
+        /// </summary>
+        public void NotifyeeValueChanges(INamed sender, SCCAA newSCCAA)
+        {
+            if (newSCCAA is SCaste)
+                NotifyeeCasteValueChanges(newSCCAA as SCaste);
+            else
+                NotifyeeAspectValueChanges(newSCCAA as SAspect);
+        }
+
         private void AspectValueChanges(SAspect newSAspect)
         {
             SDisplaysColour newSotherAspect = newSAspect as SDisplaysColour;
             // Only a newer structure replaces the cached features. That keeps Cancel and the
             // getters reading the latest C values.
-            if (newSotherAspect.isNewerThan(m_SDispAspect))
+            if (newSotherAspect.IsNewerThan(m_SDispAspect))
             {
                 m_SDispAspect = newSotherAspect;
                 m_DispFeat = m_SDispAspect.Desktop;
@@ -513,11 +503,10 @@ namespace PRIRETIA.MACE
             SDisplaysColour2 newSotherAspect = newSAspect as SDisplaysColour2;
             // Only a newer structure replaces the cached version 2 features, for the same reason
             // as in AspectValueChanges.
-            if (newSotherAspect.isNewerThan(m_SDispAspect2))
+            if (newSotherAspect.IsNewerThan(m_SDispAspect2))
             {
                 m_SDispAspect2 = newSotherAspect;
                 m_DispFeat2 = m_SDispAspect2.Desktop;
-                m_DispFeat3D2 = m_SDispAspect2.FullScreen3D;
             }
         }
 
@@ -526,8 +515,7 @@ namespace PRIRETIA.MACE
         IAspect_DisplaysColour m_iDispAspect;
         SDisplaysColour m_SDispAspect;
 
-        private VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.SDisplaysColourFeature m_DispFeat2;
-        private VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.SDisplaysColourFeature m_DispFeat3D2;
+        private DisplaysColour2_Feature m_DispFeat2;
         IAspect_DisplaysColour2 m_iDispAspect2;
         SDisplaysColour2 m_SDispAspect2;
 
@@ -543,8 +531,8 @@ namespace PRIRETIA.MACE
         bool m_bEHShellActive;
 
         // call back
-        private NotifyCaste notifyCasteValueChanges;
-        private NotifyAspect notifyAspectValueChanges;
+        private NotifyCCAA notifyCasteValueChanges;
+        private NotifyCCAA notifyAspectValueChanges;
 
         /// <summary>
         /// These flags track subscriptions separately from whether the structures are non-null, so
