@@ -14,6 +14,7 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
+using Settings = VELVIVEX.LOG.Foundation.Private.Settings;
 using VELVIVEX.NEWAEM.Foundation;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
@@ -31,8 +32,11 @@ namespace VELVIVEX.Displays.Tests
             "RT_DisplaysOptions", "CLI.Aspect.DisplaysOptions.Graphics.Runtime",
         };
 
+        private static readonly string[] DisplaysOptionsSettings = { "Runtime", SGraphicsCaste.CasteName, SGraphicsCaste.DisplaysOptions_Name };
+
         public DisplaysTests()
         {
+            Settings.DeleteSetting(DisplaysOptionsSettings, "DisplayDetection");
             lock (Device.Sync)
             {
                 foreach (string key in Device.Settings.Keys.Where(k => k.StartsWith("DEM.") || k.StartsWith("DriverSettings\\")).ToList())
@@ -132,10 +136,17 @@ namespace VELVIVEX.Displays.Tests
         }
 
         [Fact]
-        public void Display_options_force_TV_detection_and_keep_the_refresh_override_and_mouse_rotation()
+        public void Display_options_force_TV_detection_and_keep_the_refresh_override_mouse_rotation_detection_and_panning()
         {
             using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
             {
+                // the caste's own options: manual display detection (a user setting), panning (a driver setting)
+                SGraphicsCaste caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName) as SGraphicsCaste;
+                Assert.Equal(DisplayDetection.Automatic, caste.DisplaysOptionsInfo.DisplayDetection.Control.Current);
+                caste.DisplaysOptionsInfo.DisplayDetection.Control.Requested = DisplayDetection.Manual;
+                caste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.Allow_Panning;
+                caste.ICaste.Put(caste);
+
                 SDisplaysOptions options = Aspect<SDisplaysOptions>(runtime, SDisplaysOptions.AspectName);
                 Assert.NotNull(options);
                 Assert.Contains(60, options.RefreshRateOverride.RefreshRateList);
@@ -149,6 +160,11 @@ namespace VELVIVEX.Displays.Tests
                 Assert.True(options.MouseTracksOrientation.Control.Current);
                 Assert.Equal(75, options.RefreshRateOverride.Control.Current.RefreshRate);
                 Assert.Equal("75;SelectedValue", Device.Get<string>(Device.Settings, "DriverSettings\\ForceRefreshRate", null));
+                caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName) as SGraphicsCaste;
+                Assert.Equal(DisplayDetection.Manual, caste.DisplaysOptionsInfo.DisplayDetection.Control.Current);
+                Assert.Equal(PanningMode.Allow_Panning, caste.DisplaysOptionsInfo.PanningMode.Control.Current);
+                Assert.Equal("2", Device.Get<string>(Device.Settings, "DriverSettings\\PanningMode", null));
+                Assert.Equal("Manual", Settings.ReadSetting(DisplaysOptionsSettings, "DisplayDetection"));
             }
         }
     
