@@ -1159,7 +1159,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared
 
         protected override bool Validate(bool value)
         {
-            return ACE.CLI.Foundation.Value_bool.TryValidate(value);
+            return VELVIVEX.CLI.Foundation.Value_bool.TryValidate(value);
         }
     }
 
@@ -1184,7 +1184,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared
         
         protected override bool Validate(int value)
         {
-            return ACE.CLI.Foundation.Value_int.TryValidate(value);
+            return VELVIVEX.CLI.Foundation.Value_int.TryValidate(value);
         }
     }
     #endregion Writeable Property

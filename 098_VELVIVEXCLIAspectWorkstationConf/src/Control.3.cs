@@ -194,6 +194,11 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
             return TryValidate(value);
         }
 
+        public WorkStationActiveProfile GetClone(WorkStationActiveProfile value)
+        {
+            return new WorkStationActiveProfile(value);
+        }
+
     }
 
     /// <summary>

@@ -120,6 +120,11 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
             return TryValidate(value);
         }
 
+        public DESTEREO GetClone(DESTEREO value)
+        {
+            return value;
+        }
+
 
     }
 

@@ -60,9 +60,10 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
             usabilityEntryWorkstationProfile,
 
             out Foundation.Secured<int, Foundation.Value_int> nRebootBits,
-            out Foundation.Secured<int, Foundation.Value_int> nRebootExBits
+            out Foundation.Secured<int, Foundation.Value_int> nRebootExBits,
+            bool nulldriver
             )
-            : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions
+            : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, nulldriver
             )
         {
             // The stereo feature is the only one that also returns the stereo-connection flag.

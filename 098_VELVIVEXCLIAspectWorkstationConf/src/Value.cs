@@ -92,6 +92,11 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
             return TryValidate (value);
         }
 
+        public WorkStationProfile GetClone(WorkStationProfile value)
+        {
+            return new WorkStationProfile(value);
+        }
+
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
         /// A value with no flag: changes to its state are never signalled.
         /// </summary>
         public _DESTEREO_()
-            : base(null)
+            : base((_boolean_)null)
         { }
         public _DESTEREO_(_DESTEREO_ old)
             : base(old)

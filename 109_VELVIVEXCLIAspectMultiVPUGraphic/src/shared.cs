@@ -18,6 +18,10 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Shared
             this.Status = statusInput;
             this.CurrentSlaveIndex = currentSlaveIndexInput;
         }
+        public MultiVPUInfo(MultiVPUInfo input)
+            : this(input.Status, input.CurrentSlaveIndex)
+        {
+        }
 
         // Clone.
         public Boolean CloneInfo(MultiVPUInfo multiVPUInfo)
@@ -187,6 +191,10 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Shared
         public static Boolean TryValidate(MultiVPUInfo value)
         {
             return true;
+        }
+        public MultiVPUInfo GetClone(MultiVPUInfo value)
+        {
+            return value;
         }
         public Boolean TryParsing(String s, out MultiVPUInfo result)
         {

@@ -2,7 +2,7 @@ using System;
 
 using VELVIVEX.CLI.Foundation;
 
-using LOG.Foundation;
+using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared
 {

@@ -197,7 +197,8 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                                                 out UsabilityListWorkstationProfile,
                                                 out UsabilityEntryWorkstationProfile,
                                                 out nReboot,
-                                                out nRebootEx);
+                                                out nRebootEx,
+                                                NullDriver);
 
                     // Only the non-cousin path seeds the masks, since the cousin path received
                     // them from rt.s.

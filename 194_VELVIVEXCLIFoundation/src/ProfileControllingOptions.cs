@@ -35,5 +35,10 @@ namespace VELVIVEX.CLI.Foundation
         , Default = UserLogon | Named
         // Kept in named profiles only, not restored at logon.
         , ProfileOnly = Named
+        // The multi-GPU and workstation aspects' names: kept in profiles, or not at all.
+        , NeedsSetting = ProfileControllable, isOverrule = ProfileControllable, isStandalone = ProfileControllable
+        , AnInputProfile = ProfileControllable, AnOutputProfile = ProfileControllable
+        , REOPEN_AND_DEFAULT_VIRTUAL_ADAPTER_WRITE_AND_READ = ProfileControllable, STICKY_AND_DEFAULT_VIRTUAL_ADAPTER_WRITE_AND_READ = ProfileControllable
+        , NONE = None, Unknown = None, UnControlled = None, Driver = None
     }
 }
