@@ -172,21 +172,14 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Shared
         {
             this.MultiVPU3 = new MultiVPU3Info_Feature(old.MultiVPU3);
             this.Features = new Feature[] { this.MultiVPU3 };
-            this.MVPUState_ = Copy(old.MVPUState_);
-            this.MVPUFBSize_ = Copy(old.MVPUFBSize_);
-            this.MVPUFBBankSize_ = Copy(old.MVPUFBBankSize_);
-            this.MVPUVisibleFBSize_ = Copy(old.MVPUVisibleFBSize_);
-            this.MVPUPipes_ = Copy(old.MVPUPipes_);
-            this.MasterAdapterIndex_ = Copy(old.MasterAdapterIndex_);
+            this.MVPUState_ = new Secured<Int32, Value_int>(old.MVPUState_);
+            this.MVPUFBSize_ = new Secured<Int32, Value_int>(old.MVPUFBSize_);
+            this.MVPUFBBankSize_ = new Secured<Int32, Value_int>(old.MVPUFBBankSize_);
+            this.MVPUVisibleFBSize_ = new Secured<Int32, Value_int>(old.MVPUVisibleFBSize_);
+            this.MVPUPipes_ = new Secured<Int32, Value_int>(old.MVPUPipes_);
+            this.MasterAdapterIndex_ = new Secured<Int32, Value_int>(old.MasterAdapterIndex_);
             this.MastersList_ = new List<Int32>(old.MastersList_);
             this.SlavesList_ = new List<Int32>(old.SlavesList_);
-        }
-
-        private static Secured<Int32, Value_int> Copy(Secured<Int32, Value_int> value)
-        {
-            Secured<Int32, Value_int> copy = new Secured<Int32, Value_int>();
-            copy.SetValue(value.Value.Value);
-            return copy;
         }
     }
 

@@ -68,7 +68,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         Duplicate = SingleClone,
         STRETCH_V = VStretch,
         STRETCH_H = HStretch,
-        PANNING_MODE = VLD
+        PANNING_MODE = VLD,
+        // The multi-GPU and workstation aspects' names.
+        NONE = NotActive, not_extended = Single, DUAL_VIEW = Extended, DUAL_CONTROLLER = HStretch, eAssociated = DualClone,
+        PatriciaMirrored = DualClone, PatriciaMirroredAndSplit = SingleClone, SplitSingle = HStretch,
+        BatmanMirroredAndSplit = VStretch, BatmanPanned = VLD, BatmanPannedAndMirrored = NStretch,
+        SameSource = SingleClone, SameSourceMirrored = DualClone, Split = HStretch, NotAssigned = NotActive
     }
 
     /// <summary>
@@ -106,7 +111,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         CW_270 = RotateLeft,
         Angle90 = RotateRight,
         Angle270 = RotateLeft,
-        _90 = RotateRight
+        _90 = RotateRight,
+        Angle0 = Landscape, Angle0000 = Landscape, OrientationRotation0 = Landscape
     }
 
     /// <summary>
@@ -379,7 +385,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// The runtime's name: the integrated (other-brand) GPU is the one in use.
         /// </summary>
-        iGPU = OtherBrand
+        iGPU = OtherBrand,
+        // The multi-GPU aspects' names: level zero is a platform without PowerXpress.
+        LevelZero = None, Integrated = iGPU
     }
 
     /// <summary>

@@ -11,7 +11,10 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
         Disable = 0,
         EnableQuadStereoOnly = 1,
         EnableQuadStereoSync = 2,
-        EnableQuadAutoStereo = 3
+        EnableQuadAutoStereo = 3,
+        // The names of the runtime (the driver's stereo capabilities) and of the page.
+        NOSTEREO = Disable, BLUELINE = EnableQuadStereoOnly, STEREOSYCN = EnableQuadStereoSync, STEREOAUTO = EnableQuadAutoStereo,
+        DE_NOT_AVAILABLE = Disable, DE_ACTIVATE = EnableQuadStereoOnly, DE_ACTIVATE_FOR_CONSUMERSTEREO = EnableQuadStereoSync, DE_ACTIVATE_FOR_AUTOSTEREO = EnableQuadAutoStereo
     }
 
     /// <summary>

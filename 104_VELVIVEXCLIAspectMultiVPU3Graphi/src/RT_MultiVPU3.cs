@@ -23,6 +23,9 @@ using VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
 {
+    using MultiVPU3Info = VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Shared.MultiVPUInfo;
+    using Value_MultiVPU3Info = VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Shared.Value_MultiVPUInfo;
+
     internal sealed class RT_MultiVPU3 : RT_GraphicsAspect, IMultiVPU3Aspect
     {
         private string [] regLocation_ = null;
@@ -1274,7 +1277,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
             lock (LockCCAA)
             {
                 DoRefresh();
-                NotifyChange();
+                ChangeAndNotify();
             }
         }
 

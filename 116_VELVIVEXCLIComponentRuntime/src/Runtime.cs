@@ -217,7 +217,8 @@ namespace VELVIVEX.CLI.Component.Runtime
         }
 
         /// <summary>
-        /// The arguments name the castes to refresh; none refreshes them all.
+        /// The arguments name what to refresh: "caste=Graphics", "adapter=&lt;display device name&gt;" and
+        /// "aspect=&lt;name&gt;", each as often as needed; none refreshes everything.
         /// </summary>
         public void Refresh(object[] arguments)
         {
@@ -226,9 +227,17 @@ namespace VELVIVEX.CLI.Component.Runtime
                 Refresh();
                 return;
             }
+            Func<string, string[]> named = key => Array.ConvertAll(Array.FindAll(arguments, a => ("" + a).StartsWith(key + "=")), a => ("" + a).Substring(key.Length + 1));
+            string[] castes = named("caste"), adapters = named("adapter"), aspects = named("aspect");
             Operate(OperationType.Refresh, delegate (BaseRuntime caste)
             {
-                if (0 <= Array.IndexOf(arguments, caste.InstanceName)) { caste.Refresh(); }
+                RTCaste rtCaste = caste as RTCaste;
+                if (castes.Length > 0 && Array.IndexOf(castes, caste.InstanceName) < 0) { return; }
+                if (rtCaste != null && (adapters.Length > 0 || aspects.Length > 0))
+                {
+                    rtCaste.Refresh(adapters.Length > 0 ? adapters : null, aspects.Length > 0 ? aspects : null);
+                }
+                else { caste.Refresh(); }
             });
         }
 

@@ -17,7 +17,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
     /// the XML profile file into current/default pairs, takes user requests through DoPut, writes
     /// them back in DoApply and records whether the change needs a reboot.
     /// </summary>
-    sealed class RT_WorkstationConfig : RT_GraphicsAspect, IObserveValueUpdated
+    sealed class RT_WorkstationConfig : RT_GraphicsAspect
     {
         /// <summary>
         /// Static, so every adapter's instance shares one lock; it is handed to the base class and
@@ -428,7 +428,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
             // The base cancel is called, not this class's DoCancel, so requests are reset by the
             // base logic after new current values arrive.
-            base.DoCancel();
+            DoCancel();
         }
 
         protected override void DoDestroy()
@@ -448,7 +448,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
         #region ObserveEvent Implementation
         // I'm listening to Adapter changes.
-        public void NotifyeeValueUpdated(SCCAA newSCCAA)
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             // Only SAdapter payloads replace the cached adapter; other payloads still fall through
             // to the refresh check below using the old sMyAdapter.
@@ -470,8 +470,8 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                 // In the two mirrored mannerisms several adapters report the change, so only the
                 // first controller's adapter triggers a refresh, avoiding repeated refresh and
                 // notify.
-                if (Mannerism.PatriciaMirrored == sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner ||
-                    Mannerism.PatriciaMirroredAndSplit == sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner)
+                if (Mannerism.PatriciaMirrored == sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current.Manner ||
+                    Mannerism.PatriciaMirroredAndSplit == sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current.Manner)
                 {
                     // When newSCCAA is not an SAdapter, of is null here.
                     if (sMyAdapter.DisplaysManagerInfo.FirstControllerDEMAdapterIndex == of.Index)
@@ -642,15 +642,15 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                     StereoSupportType = 0;
 
                     ModeInfo modeInfo = sMyAdapter.DisplaysManagerInfo.Mode.Control.Current;
-                    MappingInfo mappingInfo = new MappingInfo(sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current);
+                    MapInfo mappingInfo = sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current;
                     iDEMWorkstationSettings.GetStereoSupport(this.Adapter.SAdapter.Index, ref StereoSupportType);
 
                     //Rotated desktops, single split mode and batman modes do not support stereo
                     if (modeInfo.Orientation != Angle.Angle0 ||
-                        Mannerism.SplitSingle == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanMirroredAndSplit == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanPanned == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanPannedAndMirrored == mappingInfo.LinkInfo.Manner)
+                        Mannerism.SplitSingle == mappingInfo.Manner ||
+                        Mannerism.BatmanMirroredAndSplit == mappingInfo.Manner ||
+                        Mannerism.BatmanPanned == mappingInfo.Manner ||
+                        Mannerism.BatmanPannedAndMirrored == mappingInfo.Manner)
                     {
                         u.Available = false;
                     }
@@ -780,16 +780,16 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                     nCapsEnhancements = 0;
                     status = this.iDEMDriverSettings.Get(this.Adapter.SAdapter.Index, "VisualEnhancements_Capabilities_DEF", ref nCapsEnhancements);
 
-                    MappingInfo mappingInfo = new MappingInfo(sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current);
+                    MapInfo mappingInfo = sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current;
 
-                    if (Mannerism.SplitSingle == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanPannedAndMirrored == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanMirroredAndSplit == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.SameSource == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.SameSourceMirrored == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.Split == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.NotAssigned == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanPanned == mappingInfo.LinkInfo.Manner)
+                    if (Mannerism.SplitSingle == mappingInfo.Manner ||
+                        Mannerism.BatmanPannedAndMirrored == mappingInfo.Manner ||
+                        Mannerism.BatmanMirroredAndSplit == mappingInfo.Manner ||
+                        Mannerism.SameSource == mappingInfo.Manner ||
+                        Mannerism.SameSourceMirrored == mappingInfo.Manner ||
+                        Mannerism.Split == mappingInfo.Manner ||
+                        Mannerism.NotAssigned == mappingInfo.Manner ||
+                        Mannerism.BatmanPanned == mappingInfo.Manner)
                     {
                         u.Available = false;
                     }
@@ -1290,7 +1290,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
         protected override void DoFactory()
         {
             // Clears pending requests first so the default is compared against current values.
-            base.DoCancel();
+            DoCancel();
 
             if (!s.QuadBufferStereo.AtDefault())
             {
@@ -1315,7 +1315,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
             // Apply if changed
             if (base.MadeChanges)
             {
-                base.DoApply();
+                DoApply();
             }
         }
         #endregion

@@ -7,6 +7,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
     using System.Runtime.InteropServices;
     using VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared;
     using VELVIVEX.CLI.Caste.Graphics.Shared;
+    using SDisplaysManagerInfo = VELVIVEX.CLI.Caste.Graphics.Shared.DisplaysManagerInfo;
     using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
     using VELVIVEX.CLI.Foundation;
     using VELVIVEX.CLI.Foundation.Private;
@@ -75,7 +76,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
                     return result;
                 }
 
-                bool nd = BaseRuntime.CheckForNullDriver(adapter, SALICrossfire.AspectName);
+                bool nd = CheckForNullDriver(adapter, SALICrossfire.AspectName);
                 
                 // The driver settings interface is fetched only for a real driver. With a null
                 // driver IDEMQuadVPUSettings stays null, and the wrap methods fall back to the
@@ -215,7 +216,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
             // field.
             RTCaste_.PreApplyValueChanges += this.requestPreApplyValueChanges;
 
-            lock (((Private.CCAA)this).LockCCAA)
+            lock (LockCCAA)
             {
                 sMyAdapter = adapter.SAdapter as SGraphicsAdapter;
                 ALICrossfireNotifyAdapterValueUpdated = new NotifyCCAA(this.NotifyeeValueUpdated);
@@ -302,7 +303,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
             
         }
  #pragma warning disable 1591
-        public void NotifyeeValueUpdated(SCCAA newSCCAA)
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             SAdapter newSAdapter = newSCCAA as SAdapter;
             // The stored snapshot is replaced only when the incoming one is newer, so older or
@@ -364,7 +365,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
         /// <exclude/>
         protected override void DoApply()
         {
-            lock (((Private.CCAA)this).LockCCAA)
+            lock (LockCCAA)
             {
                 if(S_.MasterAdapterIndex == Adapter.SAdapter.Index)
                 {
@@ -468,7 +469,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
             bool result = false;
             try
             {
-                lock (((Private.CCAA)this).LockCCAA)
+                lock (LockCCAA)
                 {
                     if ((S_.ALICrossfire.UnApplied()) &&
                         (S_.MasterAdapterIndex == Adapter.SAdapter.Index))
@@ -492,7 +493,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
             RTCaste_.PostApplyValueChanges -= this.requestPostApplyValueChanges;
             try
             {
-                lock (((Private.CCAA)this).LockCCAA)
+                lock (LockCCAA)
                 {
                     this.privateApply();
                 }

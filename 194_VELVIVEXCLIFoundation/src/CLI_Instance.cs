@@ -10,7 +10,9 @@ namespace VELVIVEX.CLI.Foundation
     /// Disable/Enable (with defualt to disable)
     /// </summary>
     [Serializable]
-    public enum DE : int { Disable, Enable }
+    public enum DE : int { Disable, Enable,
+        // The workstation aspects' names (dual screen: a spanned desktop or clones).
+        Disabled = Disable, Enabled = Enable, DE_DEACTIVATE = Disable, DE_ACTIVATE = Enable, CloneMode = Disable, SpannedMode = Enable }
     /// <summary>
     /// Enable/Disable (with default to enable)
     /// </summary>

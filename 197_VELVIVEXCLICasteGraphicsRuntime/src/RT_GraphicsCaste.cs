@@ -723,12 +723,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Before an apply (the derived class's Do* are written around these): nothing is to be prepared or
-        /// followed up for this caste beyond what its pass does; true lets the follow-up run.
+        /// Before and after an apply (the derived class's Do* are written around these): the aspects that
+        /// subscribed act there; nothing else is to be prepared or followed up for this caste beyond what its
+        /// pass does; true lets the follow-up run.
         /// </summary>
-        internal void ProcessPreApply() { }
+        internal void ProcessPreApply() { RaiseApplyValueChanges(false); }
         internal void ProcessPreFactory() { }
-        internal bool ProcessPostApply() { return true; }
+        internal bool ProcessPostApply() { RaiseApplyValueChanges(true); return true; }
         internal bool ProcessPostFactory() { return true; }
 
         #endregion

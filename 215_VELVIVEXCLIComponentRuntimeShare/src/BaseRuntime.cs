@@ -11,7 +11,10 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
     public enum CheckType
     {
         CheckType_Unknown,
-        CheckType_Success
+        CheckType_Success,
+        // The names the multi-GPU and workstation aspects give the two results.
+        None = CheckType_Unknown, CheckUnknown = CheckType_Unknown, Irrelevant = CheckType_Unknown, cause_to_do_nothing = CheckType_Unknown,
+        Created = CheckType_Success, Yes = CheckType_Success, BuiltNew = CheckType_Success, cause_to_call_make_aspect = CheckType_Success
     }
 
     /// <summary>

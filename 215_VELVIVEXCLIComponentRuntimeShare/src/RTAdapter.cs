@@ -53,14 +53,19 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
         /// </summary>
         public SAspect[] FindSAspects(string aspectName)
         {
-            List<SAspect> result = new List<SAspect>();
+            return Array.ConvertAll(FindRTAspects(aspectName), aspect => aspect.SAspect);
+        }
+
+        public RTAspect[] FindRTAspects(string aspectName)
+        {
+            List<RTAspect> result = new List<RTAspect>();
             foreach (HAspect hAspect in AspectList)
             {
                 RTAspect aspect = hAspect as RTAspect;
                 if (aspect != null && (aspectName == "*" ||
                     -1 < aspect.InstanceName.IndexOf(aspectName, StringComparison.OrdinalIgnoreCase)))
                 {
-                    result.Add(aspect.SAspect);
+                    result.Add(aspect);
                 }
             }
             return result.ToArray();

@@ -160,6 +160,27 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
             }
         }
 
+        /// <summary>
+        /// Aspects that act around the caste's apply subscribe here (a handler may unsubscribe itself while it
+        /// runs); each returns whether it had a change to record.
+        /// </summary>
+        public delegate bool RequestPreApplyValueChanges();
+        public delegate bool RequestPostApplyValueChanges();
+        public event RequestPreApplyValueChanges PreApplyValueChanges;
+        public event RequestPostApplyValueChanges PostApplyValueChanges;
+
+        /// <summary>Runs each handler of PreApplyValueChanges (post false) or PostApplyValueChanges once; true when one had a change.</summary>
+        protected bool RaiseApplyValueChanges(bool post)
+        {
+            Delegate handlers = post ? (Delegate)PostApplyValueChanges : PreApplyValueChanges;
+            bool changed = false;
+            foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList())
+            {
+                changed |= (bool)handler.DynamicInvoke();
+            }
+            return changed;
+        }
+
         public int GetSAdapterCount()
         {
             return AdapterList.Count;

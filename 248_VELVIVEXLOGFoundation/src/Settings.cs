@@ -53,6 +53,14 @@ namespace VELVIVEX.LOG.Foundation.Private
             return bool.TryParse(ReadSetting(location, name), out dismissed) && dismissed;
         }
 
+        /// <summary>
+        /// Whether the named message has a dismissable setting at all (shown before, whatever the answer).
+        /// </summary>
+        public static bool DismissibleFound(string[] location, string name)
+        {
+            return ReadSetting(location, name) != null;
+        }
+
         public static void WriteDismissable(string[] location, string name, bool dismissed)
         {
             WriteSetting(location, name, dismissed.ToString());

@@ -25,7 +25,8 @@ namespace VELVIVEX.LOG.Foundation.Private
             DesktopXP = OS_TYPE_XP,
             /// <summary>Windows Vista, Windows 7 and later.</summary>
             OS_TYPE_VISTA = 3,
-            DesktopVistaWin7 = OS_TYPE_VISTA
+            DesktopVistaWin7 = OS_TYPE_VISTA,
+            W7 = OS_TYPE_VISTA, W8 = OS_TYPE_VISTA, Win10 = OS_TYPE_VISTA, Win10X64 = OS_TYPE_VISTA
         }
 
         /// <summary>
@@ -78,8 +79,37 @@ namespace VELVIVEX.LOG.Foundation.Private
             }
         }
 
-        // DISPLAY_DEVICEA (cb, DeviceName[32], ...) and DEVMODEA (dmSize at 36), taken as plain buffers.
+        /// <summary>
+        /// Clears the mode the operating system keeps for each display device that is not part of the desktop
+        /// (the DefaultSettings values under its registry key), so that a device attached later takes its mode anew.
+        /// </summary>
+        public static void CleanUnattachedDevicesModeInRegistery()
+        {
+            byte[] device = new byte[DisplayDeviceSize];
+            BitConverter.GetBytes(DisplayDeviceSize).CopyTo(device, 0);
+            for (int i = 0; EnumDisplayDevices(null, i, device, 0); i++)
+            {
+                string key = System.Text.Encoding.Default.GetString(device, DeviceKeyOffset, 128).TrimEnd('\0');
+                if ((BitConverter.ToInt32(device, StateFlagsOffset) & AttachedToDesktop) == 0 && key.StartsWith(MachineKey, StringComparison.OrdinalIgnoreCase))
+                {
+                    using (Microsoft.Win32.RegistryKey settings = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(key.Substring(MachineKey.Length), true))
+                    {
+                        foreach (string name in settings == null ? new string[0] : new[] { "DefaultSettings.XResolution", "DefaultSettings.YResolution", "DefaultSettings.BitsPerPel", "DefaultSettings.VRefresh" })
+                        {
+                            settings.DeleteValue(name, false);
+                        }
+                    }
+                }
+            }
+        }
+
+        // DISPLAY_DEVICEA (cb, DeviceName[32], DeviceString[128], StateFlags, DeviceID[128], DeviceKey[128]) and
+        // DEVMODEA (dmSize at 36), taken as plain buffers.
         private const int DisplayDeviceSize = 424;
+        private const int StateFlagsOffset = 164;
+        private const int DeviceKeyOffset = 296;
+        private const int AttachedToDesktop = 0x1;
+        private const string MachineKey = @"\Registry\Machine\";
         private const int DevModeSize = 156;
         private const int DevModeSizeOffset = 36;
 

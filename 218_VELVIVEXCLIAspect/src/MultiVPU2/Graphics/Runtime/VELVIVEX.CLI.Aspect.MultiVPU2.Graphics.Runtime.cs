@@ -13,12 +13,11 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
     using AEM.Plugin.WinMessages.Shared;
     using VELVIVEX.CLI.Foundation;
     using VELVIVEX.CLI.Foundation.Private;
-    using VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Shared;
     using VELVIVEX.CLI.Component.Runtime.Shared;
     using VELVIVEX.CLI.Component.Runtime.Shared.Private;
     using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
     using VELVIVEX.CLI.Caste.Graphics.Shared;
-    using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared;
+    using DMContext = VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
     using VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared;
     using VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared;
     using VELVIVEX.LOG.Foundation;
@@ -406,7 +405,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
 
                 // Under the null driver, the three DEM interfaces stay null. Methods that call
                 // them check NullDriver first.
-                bool nd = BaseRuntime.CheckForNullDriver(adapter, SMultiVPU2.AspectName);
+                bool nd = CheckForNullDriver(adapter, SMultiVPU2.AspectName);
 
                 if (nd == false)
                 {
@@ -895,7 +894,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
             {
                 //Call this method after a required wait time to update the status that just got changed by ADL_AdapterCrossOver_Cap_Set(int iAdapterIndex, int iMode);
                 Thread.Sleep(RT_MultiVPU2.REQUEST_REFRESH_WAIT);
-                IRTComponent.Refresh("caste=Graphics", "adapter=" + IGraphicsCaste_.GetSAdapter(base.Adapter.SAdapter.Index).DispDeviceName, "aspect=MultiVPU2");
+                IRTComponent.Refresh(new object[] { "caste=Graphics", "adapter=" + (IGraphicsCaste_.GetSAdapter(base.Adapter.SAdapter.Index) as SGraphicsAdapter).DispDeviceName, "aspect=MultiVPU2" });
                 //Don't call Apply, otherwise the rtApply won't recognize the MVPU changes and won't update related info 
                 //and also may set the MVPU status wrong.
             }
@@ -2178,7 +2177,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
             lock (LockCCAA)
             {
                 DoRefresh();
-                NotifyChange();
+                ChangeAndNotify();
             }
         }
         #endregion  

@@ -156,7 +156,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Runtime
 					return result;
 				}
 
-				bool nullDriver = BaseRuntime.CheckForNullDriver(adapter, SQuad.AspectName);
+				bool nullDriver = CheckForNullDriver(adapter, SQuad.AspectName);
 
 				if (nullDriver == false)
 				{
