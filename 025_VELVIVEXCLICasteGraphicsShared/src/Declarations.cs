@@ -112,7 +112,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         Angle90 = RotateRight,
         Angle270 = RotateLeft,
         _90 = RotateRight,
-        Angle0 = Landscape, Angle0000 = Landscape, OrientationRotation0 = Landscape
+        Angle0 = Landscape, Angle0000 = Landscape, OrientationRotation0 = Landscape,
+        NotRotated = Landscape, Rotated90 = RotateRight, Rotated180 = Rotate180, Angle180 = Rotate180, Rotated270 = RotateLeft
     }
 
     /// <summary>
@@ -332,7 +333,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         // The runtime's names: a switchable-graphics platform is a mobile one.
         Normal = Desktop,
-        Switchable = Mobile
+        Switchable = Mobile,
+        PlatformMobile = Mobile
     }
 
     /// <summary>

@@ -226,7 +226,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Dashboard
                     ADV_NAME_ROOT_LEAF,
                     false,               //LargeIcon
                     MyDBControlAdvController_,
-                    VersioningService.Version == Generation.VISTA ? AdvTreeTextRootLeaf_ : AdvBannerTextRootLeaf_,
+                    Generations.Version == 2 /* Vista and later */ ? AdvTreeTextRootLeaf_ : AdvBannerTextRootLeaf_,
                     null,
                     StringHolder_.pbBannerImage.Image,
                     ADV_HELP_FILE_NAME,

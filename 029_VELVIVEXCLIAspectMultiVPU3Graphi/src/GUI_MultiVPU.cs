@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Shared;
+using MultiVPU3Info = VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Shared.MultiVPUInfo;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -452,7 +453,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Dashboard
         /// The latest snapshot is stored even while hidden, but the page is only repopulated while
         /// connected.
         /// </summary>
-        void AspectValueChanges(SCCAA newSCCAA)
+        void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
 

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
+using static VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 

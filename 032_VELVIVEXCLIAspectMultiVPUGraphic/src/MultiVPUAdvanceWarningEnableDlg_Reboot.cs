@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
+using static VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
 using VELVIVEX.LOCALIZATION.Foundation.Private;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -23,7 +23,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Dashboard
         {
             InitializeComponent();
 
-            Localization.Localize(this);
+            LOCALIZATION.Foundation.Private.Localization.Localize(this);
 
             Icon = Brandings.GetIcon(BRANDING_ICON_PACKAGE, BRANDING_ICON_FILE_NAME);
 

@@ -30,6 +30,18 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
                 SGraphicsAdapter adapter = ((HAspect)display.IDBTreePage.IDBAspect).Adapter.SAdapter as SGraphicsAdapter;
                 Show(display.DisplaySurfaceIndex, adapter);
             }
+            CloseLater();
+        }
+
+        /// <summary>Identify one adapter (a GPU): its surface number over its desktop.</summary>
+        public IdentifyWPFWindow(SGraphicsAdapter adapter)
+        {
+            Show(adapter.SurfaceIndex.ToString(), adapter);
+            CloseLater();
+        }
+
+        private void CloseLater()
+        {
             DispatcherTimer timer = new DispatcherTimer();
             timer.Interval = IdentifyTime;
             timer.Tick += delegate

@@ -9,13 +9,6 @@ using System.Reflection.Emit;
 using System.Diagnostics.CodeAnalysis;
 
 using VELVIVEX.CLI.Component.Client.Shared.Private;
-using Common = VELVIVEX.CLI.Component.Common.Shared.Private.Common;
-using SCommon = VELVIVEX.CLI.Component.Common.Shared.Private.SCommon;
-using ICommon = VELVIVEX.CLI.Component.Common.Shared.Private.ICommon;
-using TCommon = VELVIVEX.CLI.Component.Common.Shared.Private.TCommon;
-using CommonCollection = VELVIVEX.CLI.Component.Common.Shared.Private.CommonCollection;
-using IBranch = VELVIVEX.CLI.Component.LDMAssist.Client.Shared.Public.IBranch;
-using Branch = VELVIVEX.CLI.Component.LDMAssist.Client.Shared.Public.Branch;
 using IDBAspect = VELVIVEX.CLI.Component.Dashboard.Shared.IDBAspect;
 using IDBAspectViewModelController = VELVIVEX.CLI.Component.Dashboard.Shared.IDBAspectViewModelController;
 using DBCaste = VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.DB_GraphicAspects;
@@ -28,7 +21,6 @@ using IDBTreePage = VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreePage;
 using IDBTreeLocation = VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeLocation;
 using LogMessages = VELVIVEX.LOG.Foundation.LogMessages;
 
-using CCC = VELVIVEX.CCC;
 using SCCAA = VELVIVEX.CLI.Foundation.SCCAA;
 using SMultiVPU2 = VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared.SMultiVPU2;
 

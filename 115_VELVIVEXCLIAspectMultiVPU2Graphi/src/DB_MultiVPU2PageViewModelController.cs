@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Windows;
-using LOG = VELVIVEX.LOG.Foundation;
 using RELEASE = VELVIVEX.Localization.Foundation.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
@@ -13,6 +12,8 @@ using VELVIVEX.CLI.Component.CCCMessageBox;
 
 namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Dashboard
 {
+    using LOG = VELVIVEX.LOG.Foundation;
+
     /// <summary>
     /// Controller for the multi-GPU settings page. It mirrors the SMultiVPU2 aspect into the view
     /// model and writes user choices back with IAspect.Put. Populating_ stops command handlers from

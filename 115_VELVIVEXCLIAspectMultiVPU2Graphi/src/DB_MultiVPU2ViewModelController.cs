@@ -26,6 +26,11 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Dashboard
         /// </summary>
         private static DB_MultiVPU2PageViewModelController DB_MultiVPU2PageViewModelController = null;
 
+        internal DB_MultiVPU2ViewModelController(string name)
+            : base(name)
+        {
+        }
+
         /// <summary>
         /// The page view model controller is static, so one instance is shared by every controller
         /// instance and is built on the first Show only. Later pages reuse it, even if they belong

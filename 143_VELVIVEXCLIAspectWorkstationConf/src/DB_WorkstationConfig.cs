@@ -184,9 +184,9 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Dashboard {
                 }
 
                 IDBTreeNode dbLeaf = aspectRoot.Add(
-                    ADV_NAME_ROOT_LEAF, true,       //no localisation
+                    ADV_NAME_ROOT_LEAF, true, HideFromUI.NO,       //no localisation
                     advTreeTextRootLeaf, icon, advTreeTextRootLeaf, true, workstationConfigControl,
-                    advBannerText, stringHolder.pbBannerImage.BackgroundImage, WORKSTATIONCONFIG_HELP);
+                    advBannerText, stringHolder.pbBannerImage.BackgroundImage, null, WORKSTATIONCONFIG_HELP, false);
                 dbLeaf.Visible = true;
             } catch (Exception e) {
                 string badnews = "Building Tree failed!!";

@@ -349,7 +349,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Dashboard
         /// Value changes are applied only while the page is showing. The check on showing comes
         /// before the check on disposed, so a hidden page ignores the call without throwing.
         /// </summary>
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             var aspect = newSCCAA as SAspect;
             if (this.showing)
@@ -377,7 +377,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Dashboard
         /// An update only swaps in the new value and never redraws the controls. A null value keeps
         /// the old s.
         /// </summary>
-        private void AspectValueUpdated(SCCAA newSCCAA)
+        private void AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             if (this.disposed)
             {
@@ -394,7 +394,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Dashboard
         /// Requests the reboot dialog.
         /// </summary>
         /// <returns></returns>
-        public bool iDBForm_RebootAfterComponentUpdated()
+        public RebootAction iDBForm_RebootAfterComponentUpdated()
         {
             // This returns true only when the aspect reports that a reboot is required and the
             // user presses OK. Cancel gives false, and so does a failure in IsRebootRequire.
@@ -424,7 +424,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Dashboard
                 ILOG.Exception(e);
             }
 
-            return isOkToReboot;
+            return isOkToReboot ? RebootAction.Yes : RebootAction.No;
         }
 
         /// <summary>

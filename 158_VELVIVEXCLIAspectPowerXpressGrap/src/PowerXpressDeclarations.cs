@@ -24,7 +24,9 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
         None,
         Discrete,
         Integrated,
-        Both
+        Both,
+        // The CrossFireX page's names: the discrete GPUs (CrossFireX) or the integrated one.
+        CFX = Discrete, IGP = Integrated
     }
 
     /// <summary>

@@ -41,7 +41,7 @@ namespace VELVIVEX.CLI.Foundation
     /// <summary>
     /// you have to know not only what level of privilege you have, but also how deep you are in.
     /// </summary>
-    public enum Privilege { Everyone, AllExceptPRIRETIA, Nobody };
+    public enum Privilege { Everyone, AllExceptPRIRETIA, Nobody, /* the license evaluation's names: */ Unavailable = Nobody, Inconsistent = Nobody };
     
     /// <summary>
     /// Who does the handling of persitence

@@ -20,6 +20,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
             ViewModel_ = new DBControlPageViewModel("DBControlPageViewModel", panel);
         }
 
+        internal IDBControl Control { get { return Control_; } }
         public AdapterStateChangeOption AdapterStateChangePolicy { get { return AdapterStateChangeOption.Default; } }
         public AllowRenavigateResult AllowReNavigate { get { return AllowRenavigateResult.Yes; } }
         public bool AllowShowWhenDirty { get { return true; } }

@@ -16,6 +16,12 @@ namespace VELVIVEX.CLI.Component.Dashboard {
 		#region "Properties"
 		public IDBTreeNodeParent Parent { get { return _Parent; } }
 		public IDBTreePage[] IDBTreePages { get { return _pages.ToArray(); } }
+		public IDBControl IDBControl {
+			get {
+				DBControlPageController controller = 0 < _pages.Count ? _pages[0].IDBAspectViewModelController as DBControlPageController : null;
+				return null == controller ? null : controller.Control;
+			}
+		}
 		public bool Favourite {
 			// Bit 1 of the flags is the favourite pin; the getter tests that bit directly, so it
 			// must stay equal to BoolProperties.Favourite.

@@ -65,7 +65,8 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
   { 
 
     Standard,
-    Advanced
+    Advanced,
+    ADVANCED = Advanced
 
   } // end of enum
 
@@ -77,7 +78,8 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
 
     No          = 0,
     Yes         = 1,
-    Force       = 2
+    Force       = 2,
+    DoReboot    = Yes
 
   } // enum end
  

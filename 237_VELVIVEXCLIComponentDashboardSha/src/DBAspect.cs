@@ -51,7 +51,18 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
             return null != withAspect && withAspect.Adapter == Adapter;
         }
 
-        public abstract void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot_);
+        /// <summary>
+        /// Adds the aspect's pages under aspectRoot_; an aspect overrides this or, under its newer name,
+        /// BuildNavigationTree.
+        /// </summary>
+        public virtual void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot_)
+        {
+            BuildNavigationTree(aspectRoot_);
+        }
+
+        public virtual void BuildNavigationTree(IDBTreeNodeRoot aspectRoot_)
+        {
+        }
 
         /// <summary>
         /// On the single aspect page: when the shown page's adapter goes, show another adapter's.

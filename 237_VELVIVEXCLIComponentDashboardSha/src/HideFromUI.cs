@@ -6,7 +6,8 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
   public enum HideFromUI
   {
 
-    NO
+    NO,
+    NONE = NO
 
   } // end of enum
 }

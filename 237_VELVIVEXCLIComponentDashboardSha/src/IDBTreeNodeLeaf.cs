@@ -9,6 +9,8 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
 
     IDBTreePage[]    IDBTreePages      { get; }
     bool             Favourite         { get; set; }
+    /// <summary>The Windows Forms control that shows the leaf; null for a leaf of view-model pages.</summary>
+    IDBControl       IDBControl        { get; }
 
   } // end of interface
 }

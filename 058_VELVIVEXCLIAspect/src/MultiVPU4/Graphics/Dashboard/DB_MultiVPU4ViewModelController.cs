@@ -24,6 +24,11 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
         /// </summary>
         private static DB_MultiVPU4PageViewModelController DB_MultiVPU4PageViewModelController_ = null;
 
+        internal DB_MultiVPU4ViewModelController(string name)
+            : base(name)
+        {
+        }
+
         #endregion Definitions
 
         #region Destroy

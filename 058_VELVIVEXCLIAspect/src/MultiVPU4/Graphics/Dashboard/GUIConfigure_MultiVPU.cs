@@ -10,8 +10,6 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared;
-using CASTE_ClassInfo = VELVIVEX.CLI.Caste.Graphics.Shared.ClassInfo;
-using CASTE_AdapterInfo = VELVIVEX.CLI.Caste.Graphics.Shared.AdapterInfo;
 using CASTE_ModeInfo = VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo;
 using CASTE_SGraphicsAdapter = VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
 using CASTE_SGraphicsCaste = VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste;
@@ -439,7 +437,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
         /// This is the ONLY method to update the UI, whenever Graphics is updated.
         /// </summary>
         /// <param name="newSCCAA"></param>
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             var NEWSASPECT = newSCCAA as SAspect;
 

@@ -387,7 +387,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
 
 		/// <summary>Callback that addresses the form in the UI</summary>
 		/// <param name="newSCCAA">Contains the new state of the aspect value state</param>
-		private void AspectValueChanges(SCCAA newSCCAA)
+		private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
 		{
 			SAspect newSAspect = newSCCAA as SAspect;
 

@@ -6,7 +6,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
     /// <summary>
     /// This class is specifically defined for this aspect. 
     /// </summary>
-    sealed class SlaveCombination
+    public sealed class SlaveCombination
     {
         #region Private Class Members
 

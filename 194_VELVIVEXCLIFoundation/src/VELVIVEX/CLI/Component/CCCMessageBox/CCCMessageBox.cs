@@ -22,7 +22,8 @@ namespace VELVIVEX.CLI.Component.CCCMessageBox
         {
             ERROR = 0,
             INFO,
-            WARNING
+            WARNING,
+            ID_WARNING = WARNING
         }
 
         public delegate bool HelpHandlerDeligate();
