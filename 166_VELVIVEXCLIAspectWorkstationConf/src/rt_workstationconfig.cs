@@ -83,7 +83,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
         private string AsicSupported = "";
 
         //Display Setting Index for current adapter
-        private AspectSetting[] aL;
+        private AspectSetting[] aL = new AspectSetting[1];
 
         //store the PRIRETIAAdapterInfo information
         private PRIRETIAAdapterInfoDataStruct PriretiaAdapterInfo;
@@ -246,7 +246,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
         /// </summary>
         public static void Check(
             HAdapter adapter,
-            string aspectFilter)
+            string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
             try
             {
@@ -404,13 +404,12 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
         /// <summary>
         /// Re-reads all driver settings into aL and the secured values, then drops pending requests
-        /// via base.DoCancel. When the Get fails, Parse is skipped and the previous values remain.
+        /// via DoCancel. When the Get fails, Parse is skipped and the previous values remain.
         /// </summary>
         protected override void DoRefresh()
         {
             if (!NullDriver)
             {
-                // aL is never assigned in the code shown before this point.
                 int err = this.iDEMDriverSettings.Get(this.Adapter.SAdapter.Index, aL);
                 if (err != 0)
                 {
@@ -863,7 +862,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
                     WorkstationProfiles_Default.SetValue(
                         ReadWorkstationProfile(
-                            Environment.SystemDirectory + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE));
+                            SystemFolder + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE));
 
                     WorkstationProfiles_Current.SetValue(
                         ReadWorkstationProfile(
@@ -1332,7 +1331,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                 String strFMID = PriretiaAdapterInfo.FamilyID.ToString();
 
                 //copy atifglpf.xml from system path to user's local app data path
-                String fileNameInSystemPath = Environment.SystemDirectory + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE;
+                String fileNameInSystemPath = SystemFolder + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE;
 
                 if (!System.IO.File.Exists(fileName))
                 {
@@ -1465,7 +1464,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                 String strFMID = PriretiaAdapterInfo.FamilyID.ToString();
 
                 //copy atifglpf.xml from system path to user's local app data path
-                String fileNameInSystemPath = Environment.SystemDirectory + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE;
+                String fileNameInSystemPath = SystemFolder + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE;
 
                 if (!System.IO.File.Exists(fileName))
                 {
@@ -1664,6 +1663,12 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
         #endregion
 
         public const String WORKSTATIONCONFIG_FILENAME_PROFILE = "atifglpf.xml";
+
+        /// <summary>Where the driver installs the profiles file: the system folder, or, as Mono names none, the program's.</summary>
+        private static String SystemFolder
+        {
+            get { return string.IsNullOrEmpty(Environment.SystemDirectory) ? AppDomain.CurrentDomain.BaseDirectory : Environment.SystemDirectory; }
+        }
         public const String WORKSTATIONCONFIG_REGKEY_CURRENTPROFILE = "CurrentProfile";
         public const String WORKSTATIONCONFIG_REGKEY_CAPABILITIES = "Capabilities";
         public const String WORKSTATIONCONFIG_REGKEY_CAPABILITIESEX = "CapabilitiesEx";

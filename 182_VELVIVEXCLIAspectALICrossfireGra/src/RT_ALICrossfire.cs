@@ -284,6 +284,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
             // FeatureUsabilityObject_ is indexed by ALIFeatureID, so entry 0 must be the
             // ALICrossfire usability.
             FeatureUsabilityObject_ = new object[] { UsabilityALICrossfireInfo_ };
+            FeatureName_ = new string[] { ALICrossfire_Feature.MyName };
             InitializeFeatureUsability();
         }
         protected override void DoDestroy()

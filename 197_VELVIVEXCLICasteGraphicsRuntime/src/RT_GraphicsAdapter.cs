@@ -580,11 +580,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Whether the manifest offers the aspect to the caste.
+        /// Whether the manifest offers the aspect to the caste, under its name or as the runtime class RT_&lt;name&gt;.
         /// </summary>
         public bool Available(string aspectName)
         {
-            return RT_GraphicsCaste.IsManifestAspect(aspectName);
+            return RT_GraphicsCaste.IsManifestAspect(aspectName) || RT_GraphicsCaste.IsManifestAspect("RT_" + aspectName);
         }
 
         public bool Available(string aspectName, ShellType shellType)

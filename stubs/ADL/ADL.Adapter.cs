@@ -1,6 +1,7 @@
 // Stand-in for the adapter functions of the vendor's display library VELVIVEX.ADL (see ADL.cs): the
 // simulated card is one adapter, always primary; its activity, speed setting and unsafe-mode flag are
-// kept in SimulatedDevice.Device.Settings.
+// kept in SimulatedDevice.Device.Settings. The other GPUs of a CrossFire set (ADL.MultiGPU.cs) have no
+// displays, so they show no desktop.
 namespace VELVIVEX.ADL
 {
     using System;
@@ -25,12 +26,10 @@ namespace VELVIVEX.ADL
         public static ADL_Graphics_Platform_Get_Delegate ADL_Graphics_Platform_Get = PlatformGet;
         public static ADL_CDS_UnsafeMode_Set_Delegate ADL_CDS_UnsafeMode_Set = UnsafeModeSet;
 
-        // A single adapter has no partner for cross-display or local-display (multi-GPU) setups.
+        // A single adapter has no partner for cross-display setups.
         public static ADL_Adapter_CrossdisplayAdapterRole_Caps_Delegate ADL_Adapter_CrossdisplayAdapterRole_Caps;
         public static ADL_Adapter_CrossdisplayInfo_Get_Delegate ADL_Adapter_CrossdisplayInfo_Get;
         public static ADL_Adapter_CrossdisplayInfo_Set_Delegate ADL_Adapter_CrossdisplayInfo_Set;
-        public static ADL_Adapter_LocalDisplayConfig_Get_Delegate ADL_Adapter_LocalDisplayConfig_Get;
-        public static ADL_Adapter_LocalDisplayConfig_Set_Delegate ADL_Adapter_LocalDisplayConfig_Set;
 
         /// <summary>Key, in the adapter's store, under which the driver setting name is kept as a string.</summary>
         private static string DriverSettingKey(string name)
@@ -40,29 +39,34 @@ namespace VELVIVEX.ADL
 
         private static int NumberOfAdaptersGet(ref int numAdapters)
         {
-            numAdapters = 1;
+            numAdapters = Device.GPUs;
             return Result.ADL_OK;
         }
 
         private static int ActiveGet(int adapterIndex, ref int status)
         {
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
-            status = AdapterValue("Active", ADL_TRUE);
+            status = IsAdapter(adapterIndex) ? AdapterValue("Active", ADL_TRUE) : ADL_FALSE;
             return Result.ADL_OK;
         }
 
         private static int ActiveSet(int adapterIndex, int status, ref int newlyActivated)
         {
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
             if (status != ADL_TRUE && status != ADL_FALSE)
             {
                 return Result.ADL_ERR_INVALID_PARAM;
+            }
+            // A GPU without displays has no desktop to show.
+            if (!IsAdapter(adapterIndex))
+            {
+                return status == ADL_TRUE ? Result.ADL_ERR : Result.ADL_OK;
             }
             // The primary adapter carries the desktop and cannot be switched off.
             if (status == ADL_FALSE)
@@ -87,15 +91,19 @@ namespace VELVIVEX.ADL
 
         private static int ModeSwitch(int adapterIndex)
         {
-            return IsAdapter(adapterIndex) ? Result.ADL_OK : Result.ADL_ERR_INVALID_ADL_IDX;
+            return Device.IsGPU(adapterIndex) ? Result.ADL_OK : Result.ADL_ERR_INVALID_ADL_IDX;
         }
 
+        /// <summary>Each GPU of the set on a bus of its own.</summary>
         private static int LocationPathGet(out IntPtr locationPaths)
         {
-            ADLAdapterLocationPath path = new ADLAdapterLocationPath();
-            path.AdapterIndex = Device.AdapterIndex;
-            path.LocationPath = string.Format(@"PCI#VEN_{0:X4}&DEV_{1:X4}#{2}#0", Device.VendorId, Device.DeviceId, Device.BusNumber);
-            locationPaths = ToBuffer(new[] { path });
+            ADLAdapterLocationPath[] paths = new ADLAdapterLocationPath[Device.GPUs];
+            for (int i = 0; i < paths.Length; i++)
+            {
+                paths[i].AdapterIndex = i;
+                paths[i].LocationPath = string.Format(@"PCI#VEN_{0:X4}&DEV_{1:X4}#{2}#0", Device.VendorId, Device.DeviceId, Device.BusNumber + i);
+            }
+            locationPaths = ToBuffer(paths);
             return Result.ADL_OK;
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for the adapter settings of ATIDEMOS.DLL: what the simulated adapter is, the features its driver
 // offers, its desktop gamma ramp and black and white level, and the operating system's view of it. The
-// adapter is a discrete PCI Express card without shared system memory, stereo or recovery dumps.
+// adapter is a discrete PCI Express card without shared system memory or recovery dumps, with stereo only as
+// a workstation card (SimulatedDevice.Device.Workstation).
 using System;
 using System.IO;
 using SimulatedDevice;
@@ -28,7 +29,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5";
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5" + MultiGPUAspects();
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
@@ -42,7 +43,7 @@ namespace VELVIVEX.DEM.OS
 
         public int GetPRIRETIAAdapterInfo(int adapterIndex, ref PRIRETIAAdapterInfoDataStruct info)
         {
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return BadParameter;
             }
@@ -66,7 +67,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The driver's feature list (the adapter's driver setting AspectList), separated by ';'.</summary>
         public bool InitAspectList(int adapterIndex, ref string aspectList)
         {
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return false;
             }
@@ -79,7 +80,7 @@ namespace VELVIVEX.DEM.OS
         {
             lock (Device.Sync)
             {
-                return IsAdapter(adapterIndex) && !Device.Displays.Exists(d => d.Connected);
+                return !IsAdapter(adapterIndex) ? Device.IsGPU(adapterIndex) : !Device.Displays.Exists(d => d.Connected);
             }
         }
 
@@ -96,7 +97,7 @@ namespace VELVIVEX.DEM.OS
 
         public int IsSamePhysicalAdapter(int adapterIndex, int otherAdapterIndex, ref bool same)
         {
-            if (!IsAdapter(adapterIndex) || !IsAdapter(otherAdapterIndex))
+            if (!Device.IsGPU(adapterIndex) || !Device.IsGPU(otherAdapterIndex))
             {
                 return BadParameter;
             }
@@ -209,7 +210,7 @@ namespace VELVIVEX.DEM.OS
             {
                 return BadParameter;
             }
-            stereoSupportType = 0;
+            stereoSupportType = Device.Workstation ? StereoViaConnector : 0;
             return Ok;
         }
 
@@ -272,7 +273,7 @@ namespace VELVIVEX.DEM.OS
 
         public int GetOSAdapterInfo(int adapterIndex, ref OSAdapterInfoDataStruct info)
         {
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return BadParameter;
             }

@@ -1,7 +1,6 @@
-// Stand-in for the multi-processor and Overdrive 5 settings of ATIDEMOS.DLL. The simulated adapter is one
-// graphics processor, so it offers no MultiVPU or QuadVPU set. Its Overdrive 5 clocks, voltages and fan are
-// kept in SimulatedDevice.Device.Settings: clocks in 10 kHz, voltages in mV, temperature in degrees Celsius,
-// fan speed in percent of the fan's 4000 RPM.
+// Stand-in for the Overdrive 5 settings of ATIDEMOS.DLL (the multi-processor ones are in MultiGPU.cs). Its
+// Overdrive 5 clocks, voltages and fan are kept in SimulatedDevice.Device.Settings: clocks in 10 kHz, voltages
+// in mV, temperature in degrees Celsius, fan speed in percent of the fan's 4000 RPM.
 using System.Collections.Generic;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -9,7 +8,7 @@ using VELVIVEX.DEM.Graphics;
 namespace VELVIVEX.DEM.OS
 {
     public sealed partial class ATIDEMOS :
-        IDEMMultiVPUSettings_0601, IDEMQuadVPUSettings_0709, IDEMPMOverdrive5Settings_0703, IDEMPMOverdrive5Settings_0709
+        IDEMPMOverdrive5Settings_0703, IDEMPMOverdrive5Settings_0709
     {
         static readonly ODParameterRange CoreClockRange = new ODParameterRange { Min = 30000, Max = 110000, Step = 500 };
         static readonly ODParameterRange MemoryClockRange = new ODParameterRange { Min = 15000, Max = 150000, Step = 500 };
@@ -25,53 +24,6 @@ namespace VELVIVEX.DEM.OS
         const int MaximumFanSpeedRpm = 4000;
         const int DefaultFanSpeedPercent = 30;
         const string FanSpeedKey = "OD5.FanSpeedPercent";
-
-        /// <summary>One processor: no other to work with.</summary>
-        public int GetMultiVPUInfo(int adapterIndex, ref MultiVPUInfoStruct info)
-        {
-            if (!IsAdapter(adapterIndex))
-            {
-                return BadParameter;
-            }
-            info = new MultiVPUInfoStruct();
-            info.DeviceIndex = adapterIndex;
-            info.CurrentSlaveIndex = info.DefaultSlaveIndex = -1;
-            info.PossibleMasters = new int[0];
-            info.PossibleSlaves = new int[0];
-            return Ok;
-        }
-
-        public int GetMultiVPUInfo(int adapterIndex, ref MultiVPUInfoStruct info, int slaveIndex)
-        {
-            return GetMultiVPUInfo(adapterIndex, ref info);
-        }
-
-        public int SetMultiVPUInfo(int adapterIndex, ref MultiVPUInfoStruct info)
-        {
-            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
-        }
-
-        public int GetQuadVPUInfo(int adapterIndex, string udid, ref QuadVPUInfoStruct info)
-        {
-            if (!IsAdapter(adapterIndex))
-            {
-                return BadParameter;
-            }
-            info = new QuadVPUInfoStruct();
-            info.CurrentSlaveIndexList = new List<int>();
-            info.PossibleSlaveCombinations = new List<SlaveComboStruct>();
-            return Ok;
-        }
-
-        public int GetQuadVPUStateInfo(int adapterIndex, string udid, List<int> slaveIndexList, ref SlaveComboStruct combination)
-        {
-            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
-        }
-
-        public int SetQuadVPU(int adapterIndex, string udid, bool enable, List<int> slaveIndexList)
-        {
-            return IsAdapter(adapterIndex) ? NotSupported : BadParameter;
-        }
 
         public int GetOD5FeatureSettings(int adapterIndex, string udid, int featureId, ref bool supported)
         {

@@ -41,7 +41,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Runtime
 		private readonly NotifyCCAA MVPU3NotifyAdapterValueUpdated;
 		private SGraphicsAdapter sMyAdapter;
 		private BDFDataStruct BDF_;
-		private AspectSetting[] aL;
+		private AspectSetting[] aL = new AspectSetting[1];
 
         private static readonly string[] CrossFire_Prefix = { "Graphics", "CrossFire" };
         private static readonly string CrossFireStateChanged_Key = "CrossFireStateChange_MGPUSLSSystem";
@@ -486,6 +486,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Runtime
 		{
 			FeatureUsabilityObject_ = new object[] { UsabilityMultiVPU4Info_,
 													 UsabilityMultiVPU4AppProfile_ };
+			FeatureName_ = new string[] { MultiVPU4InfoFeature.MyName, MultiVPU4AppProfileFeature.MyName };
 
 			InitializeFeatureUsability();
 		}
@@ -494,8 +495,6 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Runtime
 		{
 			if (S_ != null)
 			{
-                // aL is never allocated in this class, so it must be assigned before Make writes
-                // to aL[0].
                 aL[0].Name = VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared.SQuad.AspectName;
                 aL[0].FeatureList = new FeatureSetting[1];
                 PropertySetting[] issProperies = new PropertySetting[3];
@@ -1663,8 +1662,6 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Runtime
             for (int i = 0; i < FeatureUsabilityObject_.Length; i++)
             {
                 Usability usability = new Usability(true);
-                // FeatureName_ is never assigned in this class, so indexing it requires it to be
-                // set elsewhere before Initialize runs.
                 usability.Supported = IGraphicsAdapter.Supported(FeatureName_[i]);
                 usability.Accessible = IGraphicsAdapter.Accessible(SQuad.AspectName, FeatureName_[i]);
                 usability.Available = usability.Supported;

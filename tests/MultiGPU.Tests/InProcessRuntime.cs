@@ -1,0 +1,92 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using SimulatedDevice;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.EXE;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VELVIVEX.MultiGPU.Tests
+{
+    /// <summary>
+    /// The Runtime with the Graphics caste and the multi-GPU and workstation aspects, as manifest/Core.xml names them,
+    /// in this process, run by the shell as CLI.EXE runs it, over a simulated CrossFire set of four GPUs on a
+    /// workstation card.
+    /// </summary>
+    public sealed class InProcessRuntime : IDisposable
+    {
+        internal static readonly string DataHome = Path.Combine(Path.GetTempPath(), "MultiGPU.Tests." + Guid.NewGuid().ToString("N"));
+        private static readonly string[][] Aspects =
+        {
+            new[] { "RT_MultiVPU2", "CLI.Aspect.MultiVPU2.Graphics.Runtime", "" },
+            new[] { "RT_MultiVPU3", "CLI.Aspect.MultiVPU3.Graphics.Runtime", "" },
+            new[] { "RT_MultiVPU4", "CLI.Aspect.MultiVPU4.Graphics.Runtime", "" },
+            new[] { "RT_ALICrossfire", "CLI.Aspect.ALICrossfire.Graphics.Runtime", "ALICrossfire" },
+            new[] { "RT_WorkstationConfig", "CLI.Aspect.WorkstationConfig.Graphics.Runtime", "" },
+        };
+        private readonly Shell shell = new VELVIVEX.CLI.EXE.Client();
+        private readonly Thread thread;
+
+        static InProcessRuntime()
+        {
+            Directory.CreateDirectory(DataHome);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            Device.GPUs = 4;
+            Device.Workstation = true;
+            Device.PowerXpress = false;
+        }
+
+        public InProcessRuntime()
+        {
+            string file = Path.Combine(DataHome, "Runtime.xml");
+            string aspects = string.Empty;
+            foreach (string[] aspect in Aspects)
+            {
+                aspects += "<aspect name=\"" + aspect[0] + "\" company=\"PRIRETIA\" filter=\"" + aspect[2] + "\"><location file=\"" + aspect[1] + "\" ext=\"dll\"/></aspect>";
+            }
+            File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
+                "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + aspects + "</caste></component></ace>");
+            XManifestation manifest = new XManifestation();
+            Assert.True(manifest.Read(file));
+            XComponent component = manifest.Components.Find("Runtime") as XComponent;
+            Assert.True((bool)typeof(Shell).GetMethod("Initialize", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(shell, new object[] { component.Name, component, new ArrayList() }));
+            thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
+            thread.Start();
+            for (int i = 0; i < 600 && Services.ConnectToObject("ProfileManager") == null; i++) { Thread.Sleep(100); }
+        }
+
+        public IComponent Component
+        {
+            get { return Services.ConnectToObject("Runtime") as IComponent; }
+        }
+
+        /// <summary>The state of the named aspect on the adapter with the displays (the CrossFire master), or null.</summary>
+        public SAspect Aspect(string name)
+        {
+            return Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(Device.AdapterIndex).IAdapter.GetSAspect(name);
+        }
+
+        /// <summary>Puts the changed aspect state and applies it, as a page's OK does.</summary>
+        public void Apply(SAspect aspect)
+        {
+            aspect.IAspect.Put(aspect, false, PutType.Client);
+            Component.Apply();
+        }
+
+        public void Dispose()
+        {
+            (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
+            Assert.True(thread.Join(30000));
+            Services.UnPublishObject("Component.Runtime");
+        }
+    }
+}
