@@ -92,6 +92,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         private readonly Secured<string, Value_string> TotalMemoryBandwidth;
         internal readonly Secured<bool, Value_bool> PRIRETIASpecific;
         internal readonly Secured<bool, Value_bool> IsHeadless;
+        internal readonly Secured<bool, Value_bool> IsLDADisplayCapable;
         /// <summary>Linked to other adapters (CrossFire).</summary>
         internal readonly Secured<bool, Value_bool> Linked;
         internal readonly Secured<int, Value_int> ControllerCount;
@@ -208,7 +209,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     out OSAdapterIndex, out BDF_, out DispDeviceName, out AdapterName,
                     out DeviceID, out MemoryType, out MemorySize,
                     out DriverPath, out SupportedBusType, out CurrentBusType, out CurrentBusSpeed, out CoreClock, out MemoryClock, out TotalMemoryBandwidth,
-                    out PRIRETIASpecific, out _, out IsHeadless, out _, out _, out _, out _, out Linked, out ControllerCount, out _, out _,
+                    out PRIRETIASpecific, out _, out IsHeadless, out _, out _, out _, out IsLDADisplayCapable, out Linked, out ControllerCount, out _, out _,
                     out xgpPlatform, out AssociatedAllAdapters_,
                     out UsabilityDisplaysManager, out UsabilityDisplaysManagerExtended, out UsabilityDisplaysManagerClone, out UsabilityDisplaysManagerStretch,
                     out UsabilityDisplaysManagerRotation, out UsabilityGDIRotation, out UsabilityInfoCentre, out UsabilityWelcome, out _,
@@ -240,6 +241,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             ControllerDEMAdapterIndexList.SetValue(new List<int> { index, index });
             ControllerOnDeviceNotConnectedList.SetValue(new List<bool> { false, false });
             AssociatedAllAdapters_.SetValue(new List<int> { index });
+            // Displays may hang off the other GPUs of its multi-GPU set when the driver offers a local display configuration.
+            int none = 0;
+            IntPtr noSlaves = IntPtr.Zero;
+            IsLDADisplayCapable.SetValue(ADL.ADL.ADL_Adapter_LocalDisplayConfig_Get != null &&
+                ADL.ADL.ADL_OK == ADL.ADL.ADL_Adapter_LocalDisplayConfig_Get(index, 0, IntPtr.Zero, ref none, ref noSlaves, ref none, ref none));
+            ADL.ADL.ADL_Main_Memory_Free(noSlaves);
             Mode_Client.Initialize();
             Mapping_Client.Initialize();
             NullMapping.Initialize();

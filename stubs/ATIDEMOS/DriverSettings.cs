@@ -21,7 +21,7 @@ namespace VELVIVEX.DEM.OS
 
         static string ReadSetting(string subKeyName, string keyName)
         {
-            return Device.Get<string>(Device.Settings, SettingKey(subKeyName, keyName), null);
+            return Device.Get<string>(Device.Settings, SettingKey(subKeyName, keyName), null) ?? MultiGPUDefault(subKeyName, keyName);
         }
 
         static void WriteSetting(string subKeyName, string keyName, string keyValue)

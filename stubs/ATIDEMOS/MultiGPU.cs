@@ -1,7 +1,8 @@
 // Stand-in for the multi-processor settings of ATIDEMOS.DLL (MultiVPU, QuadVPU) over the CrossFire set of
 // SimulatedDevice.Device: adapter 0 is the master, the set's other GPUs are its possible slaves, and CrossFire
-// is on with the slaves Device.CrossFireSlaves names. With one GPU there is no other to work with. A workstation
-// card's driver offers the workstation features too.
+// is on with the slaves Device.CrossFireSlaves names. With one GPU there is no other to work with. The driver of
+// a set of two offers CrossFire (MultiVPU2 and 3), of a larger set Quad CrossFire (MultiVPU4), of an ALI set ALI
+// CrossFire; a workstation card's driver offers the workstation features too.
 using System.Collections.Generic;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -18,8 +19,14 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The features the driver of a multi-GPU set or of a workstation card adds to the list.</summary>
         static string MultiGPUAspects()
         {
-            return (Device.GPUs < 2 ? "" : Device.ALI ? ";ALICrossfire" : Device.GPUs > 2 ? ";MultiVPU2;MultiVPU3;MultiVPU4" : ";MultiVPU2;MultiVPU3")
+            return (Device.GPUs < 2 ? "" : Device.ALI ? ";ALICrossfire" : Device.GPUs > 2 ? ";MultiVPU4" : ";MultiVPU2;MultiVPU3")
                 + (Device.Workstation ? ";WorkstationConfig;FramelockGenlock" : "");
+        }
+
+        /// <summary>The driver's default of a multi-GPU set's setting: CrossFire off for applications without a profile.</summary>
+        static string MultiGPUDefault(string subKeyName, string keyName)
+        {
+            return Device.GPUs > 1 && subKeyName == "UMD" && keyName == "EnableCrossfireForNonProfileApps_DEF" ? "0" : null;
         }
 
         public int GetMultiVPUInfo(int adapterIndex, ref MultiVPUInfoStruct info)

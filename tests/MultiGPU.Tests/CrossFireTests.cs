@@ -1,18 +1,19 @@
 using System.Collections.Generic;
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Shared;
 using Xunit;
+using MultiVPUInfo = VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Shared.MultiVPUInfo;
 
 namespace VELVIVEX.MultiGPU.Tests
 {
-    public class CrossFireTests : IClassFixture<InProcessRuntime>
+    public class CrossFireTests : IClassFixture<CrossFireRuntime>
     {
         private readonly InProcessRuntime Runtime;
 
-        public CrossFireTests(InProcessRuntime runtime)
+        public CrossFireTests(CrossFireRuntime runtime)
         {
             Runtime = runtime;
-            Device.SetCrossFire(new List<int>());
         }
 
         private SMultiVPU2 MultiVPU2
@@ -21,21 +22,66 @@ namespace VELVIVEX.MultiGPU.Tests
         }
 
         [Fact]
-        public void Enabling_CrossFire_with_a_slave_GPU_switches_the_set_on_and_reads_back_then_off_again()
+        public void Enabling_CrossFire_with_the_slave_GPU_switches_the_set_on_and_reads_back_then_off_again()
         {
             SMultiVPU2 s = MultiVPU2;
-            Assert.NotNull(s);
-            Assert.Equal(new[] { 1, 2, 3 }, System.Array.ConvertAll(s.SlavesList, slave => slave.SlaveAdapterIndex));
-            s.MultiVPU2.Control.Requested = new MultiVPU2Info(true, 2);
+            Assert.Equal(new[] { 1 }, System.Array.ConvertAll(s.SlavesList, slave => slave.SlaveAdapterIndex));
+            s.MultiVPU2.Control.Requested = new MultiVPU2Info(true, 1);
             Runtime.Apply(s);
-            Assert.Equal(new List<int> { 2 }, Device.CrossFireSlaves);
-            Assert.Equal(new MultiVPU2Info(true, 2), MultiVPU2.MultiVPU2.Control.Current);
+            Assert.Equal(new List<int> { 1 }, Device.CrossFireSlaves);
+            Assert.Equal(new MultiVPU2Info(true, 1), MultiVPU2.MultiVPU2.Control.Current);
 
             s = MultiVPU2;
-            s.MultiVPU2.Control.Requested = new MultiVPU2Info(false, 2);
+            s.MultiVPU2.Control.Requested = new MultiVPU2Info(false, 1);
             Runtime.Apply(s);
             Assert.Empty(Device.CrossFireSlaves);
             Assert.False(MultiVPU2.MultiVPU2.Control.Current.Status);
+        }
+
+        [Fact]
+        public void CrossFire_for_applications_without_a_profile_is_written_to_the_driver_and_reads_back()
+        {
+            SMultiVPU2 s = MultiVPU2;
+            Assert.True(s.MultiVPU2AppProfile.Active);
+            s.MultiVPU2AppProfile.CFModeNonAppProfileState.Requested = true;
+            Runtime.Apply(s);
+            Assert.Equal("1", Device.Get<string>(Device.Settings, "DriverSettings\\UMD\\EnableCrossfireForNonProfileApps", null));
+            Assert.True(MultiVPU2.MultiVPU2AppProfile.CFModeNonAppProfileState.Current);
+        }
+
+        [Fact]
+        public void The_local_displays_of_the_slave_are_set_within_their_range_and_the_driver_refuses_more()
+        {
+            SMultiVPU2 s = MultiVPU2;
+            Assert.True(s.LocalDisplaySupport.Active);
+            Assert.Equal(Device.LocalDisplaysPerSlave, s.SlavesList[0].LocalDisplaySupport_Max);
+            s.LocalDisplaySupport.Want.Requested = 1;
+            Runtime.Apply(s);
+            Assert.Equal(1, Device.Get(Device.Settings, "MultiGPU\\LocalDisplays", 0));
+            // The page has the aspect read the driver again when it is shown.
+            ((IMultiVPU2Aspect)s.IAspect).requestRefreshNow();
+            Assert.Equal(1, MultiVPU2.LocalDisplaySupport.Want.Current);
+
+            s = MultiVPU2;
+            s.LocalDisplaySupport.Want.Requested = Device.LocalDisplaysPerSlave + 1;
+            Runtime.Apply(s);
+            Assert.Equal(1, Device.Get(Device.Settings, "MultiGPU\\LocalDisplays", 0));
+        }
+
+        [Fact]
+        public void MultiVPU3_switches_CrossFire_on_with_its_slave_and_off()
+        {
+            SMultiVPU3 s = Runtime.Aspect(SMultiVPU3.AspectName) as SMultiVPU3;
+            Assert.Equal(new[] { 1 }, s.SlavesList);
+            s.MultiVPU3.Control.Requested = new MultiVPUInfo(true, 1);
+            Runtime.Apply(s);
+            Assert.Equal(new List<int> { 1 }, Device.CrossFireSlaves);
+
+            s = Runtime.Aspect(SMultiVPU3.AspectName) as SMultiVPU3;
+            Assert.True(s.MultiVPU3.Control.Current.Status);
+            s.MultiVPU3.Control.Requested = new MultiVPUInfo(false, 1);
+            Runtime.Apply(s);
+            Assert.Empty(Device.CrossFireSlaves);
         }
     }
 }

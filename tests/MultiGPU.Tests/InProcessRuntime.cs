@@ -16,10 +16,10 @@ namespace VELVIVEX.MultiGPU.Tests
 {
     /// <summary>
     /// The Runtime with the Graphics caste and the multi-GPU and workstation aspects, as manifest/Core.xml names them,
-    /// in this process, run by the shell as CLI.EXE runs it, over a simulated CrossFire set of four GPUs on a
+    /// in this process, run by the shell as CLI.EXE runs it, over a simulated CrossFire set of the given GPUs on a
     /// workstation card.
     /// </summary>
-    public sealed class InProcessRuntime : IDisposable
+    public class InProcessRuntime : IDisposable
     {
         internal static readonly string DataHome = Path.Combine(Path.GetTempPath(), "MultiGPU.Tests." + Guid.NewGuid().ToString("N"));
         private static readonly string[][] Aspects =
@@ -38,13 +38,14 @@ namespace VELVIVEX.MultiGPU.Tests
             Directory.CreateDirectory(DataHome);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            Device.GPUs = 4;
-            Device.Workstation = true;
-            Device.PowerXpress = false;
         }
 
-        public InProcessRuntime()
+        public InProcessRuntime(int gpus, bool ali)
         {
+            Device.GPUs = gpus;
+            Device.ALI = ali;
+            Device.Workstation = true;
+            Device.SetCrossFire(new System.Collections.Generic.List<int>());
             string file = Path.Combine(DataHome, "Runtime.xml");
             string aspects = string.Empty;
             foreach (string[] aspect in Aspects)
@@ -88,5 +89,17 @@ namespace VELVIVEX.MultiGPU.Tests
             Assert.True(thread.Join(30000));
             Services.UnPublishObject("Component.Runtime");
         }
+    }
+
+    /// <summary>A CrossFire set of two GPUs.</summary>
+    public sealed class CrossFireRuntime : InProcessRuntime
+    {
+        public CrossFireRuntime() : base(2, false) { }
+    }
+
+    /// <summary>A Quad CrossFire set of four GPUs.</summary>
+    public sealed class QuadRuntime : InProcessRuntime
+    {
+        public QuadRuntime() : base(4, false) { }
     }
 }
