@@ -794,7 +794,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
                     // Nothing is sent to the driver unless the requested state differs from the
                     // current one. A repeated post-apply pass with no new request only clears
                     // NoRefreshApply_.
-                    if (false == MultiVPU3InfoCurrent_.Equals(S_.MultiVPU3.Control.Requested))
+                    if (false == MultiVPU3InfoCurrent_.Value.Equals(S_.MultiVPU3.Control.Requested))
                     {
                         retVal = true;
 

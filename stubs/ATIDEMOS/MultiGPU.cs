@@ -3,6 +3,7 @@
 // is on with the slaves Device.CrossFireSlaves names. With one GPU there is no other to work with. The driver of
 // a set of two offers CrossFire (MultiVPU2 and 3), of a larger set Quad CrossFire (MultiVPU4), of an ALI set ALI
 // CrossFire; a workstation card's driver offers the workstation features too.
+using System;
 using System.Collections.Generic;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -15,6 +16,8 @@ namespace VELVIVEX.DEM.OS
         const int StereoViaConnector = 4;
         /// <summary>MVPUSTATE_NOINTERCONNECT: the asked-for slave is no GPU of the set.</summary>
         const int NoInterconnect = 1;
+        static readonly string[] WorkstationKeys = { "Quad Buffer Stereo_NA", "Dual Screen Mode_NA", "WorkStation ProfileList_NA",
+            "SWorkStationActiveProfileEntry_NA", "Capabilities_DEF", "CapabilitiesEx_DEF", "VisualEnhancements_Capabilities_DEF" };
 
         /// <summary>The features the driver of a multi-GPU set or of a workstation card adds to the list.</summary>
         static string MultiGPUAspects()
@@ -23,10 +26,19 @@ namespace VELVIVEX.DEM.OS
                 + (Device.Workstation ? ";WorkstationConfig;FramelockGenlock" : "");
         }
 
-        /// <summary>The driver's default of a multi-GPU set's setting: CrossFire off for applications without a profile.</summary>
+        /// <summary>
+        /// The driver's setting of a multi-GPU set or workstation card before the program sets one: CrossFire off for
+        /// applications without a profile; the workstation features there (not "_NA"), the default profile, no
+        /// capability bits.
+        /// </summary>
         static string MultiGPUDefault(string subKeyName, string keyName)
         {
-            return Device.GPUs > 1 && subKeyName == "UMD" && keyName == "EnableCrossfireForNonProfileApps_DEF" ? "0" : null;
+            if (Device.GPUs > 1 && subKeyName == "UMD" && keyName == "EnableCrossfireForNonProfileApps_DEF")
+            {
+                return "0";
+            }
+            bool workstationKey = string.IsNullOrEmpty(subKeyName) && Array.IndexOf(WorkstationKeys, keyName) >= 0;
+            return !Device.Workstation ? null : keyName == "CurrentProfile_DEF" ? "Default" : workstationKey ? "0" : null;
         }
 
         public int GetMultiVPUInfo(int adapterIndex, ref MultiVPUInfoStruct info)
@@ -92,6 +104,7 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
+        /// <summary>The state of the combination; with no slaves named, that of the master (whether CrossFire is on).</summary>
         public int GetQuadVPUStateInfo(int adapterIndex, string udid, List<int> slaveIndexList, ref SlaveComboStruct combination)
         {
             if (adapterIndex != Device.AdapterIndex || Device.GPUs < 2)
@@ -99,9 +112,10 @@ namespace VELVIVEX.DEM.OS
                 return Device.IsGPU(adapterIndex) ? NotSupported : BadParameter;
             }
             combination.AdapterIndexList = new List<int>(slaveIndexList);
-            combination.SubSupported = slaveIndexList.Count > 0 && slaveIndexList.TrueForAll(Device.PossibleSlaves().Contains);
-            combination.SubState = combination.SubSupported && Device.CrossFireSlaves.Count == slaveIndexList.Count
-                && slaveIndexList.TrueForAll(Device.CrossFireSlaves.Contains);
+            List<int> slaves = Device.CrossFireSlaves;
+            combination.SubSupported = slaveIndexList.TrueForAll(Device.PossibleSlaves().Contains);
+            combination.SubState = slaveIndexList.Count == 0 ? slaves.Count > 0
+                : combination.SubSupported && slaves.Count == slaveIndexList.Count && slaveIndexList.TrueForAll(slaves.Contains);
             combination.SubErrorCode = combination.SubSupported ? 0 : NoInterconnect;
             return Ok;
         }

@@ -46,6 +46,7 @@ namespace VELVIVEX.MultiGPU.Tests
             s.MultiVPU2AppProfile.CFModeNonAppProfileState.Requested = true;
             Runtime.Apply(s);
             Assert.Equal("1", Device.Get<string>(Device.Settings, "DriverSettings\\UMD\\EnableCrossfireForNonProfileApps", null));
+            ((IMultiVPU2Aspect)s.IAspect).requestRefreshNow();
             Assert.True(MultiVPU2.MultiVPU2AppProfile.CFModeNonAppProfileState.Current);
         }
 

@@ -26,7 +26,7 @@ namespace VELVIVEX.MultiGPU.Tests
         {
             new[] { "RT_MultiVPU2", "CLI.Aspect.MultiVPU2.Graphics.Runtime", "" },
             new[] { "RT_MultiVPU3", "CLI.Aspect.MultiVPU3.Graphics.Runtime", "" },
-            new[] { "RT_MultiVPU4", "CLI.Aspect.MultiVPU4.Graphics.Runtime", "" },
+            new[] { "RT_MultiVPU4", "CLI.Aspect.MultiVPU4.Graphics.Runtime", "MultiVPU4" },
             new[] { "RT_ALICrossfire", "CLI.Aspect.ALICrossfire.Graphics.Runtime", "ALICrossfire" },
             new[] { "RT_WorkstationConfig", "CLI.Aspect.WorkstationConfig.Graphics.Runtime", "" },
         };

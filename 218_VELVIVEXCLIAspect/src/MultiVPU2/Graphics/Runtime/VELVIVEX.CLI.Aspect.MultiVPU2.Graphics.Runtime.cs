@@ -1394,7 +1394,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
                 {
                     // The comparison has to happen before DoPutForPreApply rewrites Requested. Its
                     // result tells the caste whether this aspect has a change to record.
-                    if (!MultiVPU2InfoCurrent_.Equals(S_.MultiVPU2.Control.Requested))
+                    if (!MultiVPU2InfoCurrent_.Value.Equals(S_.MultiVPU2.Control.Requested))
                     {
                         needRecordApply = true;
                     }
@@ -1428,7 +1428,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
                     this.GetCFModeNonAppProfileFromRegistry();
                     this.DoCancel_AppProfile();
 
-                    if (!MultiVPU2InfoCurrent_.Equals(S_.MultiVPU2.Control.Requested))
+                    if (!MultiVPU2InfoCurrent_.Value.Equals(S_.MultiVPU2.Control.Requested))
                     {
                         needRecordApply = true;
 

@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using SimulatedDevice;
+using VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared;
+using Xunit;
+
+namespace VELVIVEX.MultiGPU.Tests
+{
+    public class QuadAndWorkstationTests : IClassFixture<QuadRuntime>
+    {
+        private readonly InProcessRuntime Runtime;
+
+        public QuadAndWorkstationTests(QuadRuntime runtime)
+        {
+            Runtime = runtime;
+        }
+
+        private static string DriverSetting(string name)
+        {
+            return Device.Get<string>(Device.Settings, "DriverSettings\\" + name, null);
+        }
+
+        [Fact]
+        public void Quad_CrossFire_takes_the_chosen_GPU_combination_and_switches_off()
+        {
+            SQuad s = Runtime.Aspect(SQuad.AspectName) as SQuad;
+            Assert.Equal(3, s.MultiVPU4.PossibleSlaveListList.Current.SlaveAdapterCombo.Count);
+            s.MultiVPU4.SelectedSlaveList.Requested = new MVPUAdapterListStruct(new List<int> { 1, 2 }, new List<string>(), true);
+            s.MultiVPU4.MVPUState.Requested = true;
+            Runtime.Apply(s);
+            Assert.Equal(new List<int> { 1, 2 }, Device.CrossFireSlaves);
+
+            s = Runtime.Aspect(SQuad.AspectName) as SQuad;
+            s.MultiVPU4.MVPUState.Requested = false;
+            Runtime.Apply(s);
+            Assert.Empty(Device.CrossFireSlaves);
+        }
+
+        [Fact]
+        public void Activating_a_workstation_profile_writes_its_name_and_capabilities_to_the_driver()
+        {
+            SWorkstationConfig s = Runtime.Aspect(SWorkstationConfig.AspectName) as SWorkstationConfig;
+            List<PROFILEENTRY> profiles = s.WorkstationProfiles.Control.Current.ProfileList;
+            Assert.Equal("3D Modeling", profiles[1].Name);
+            WorkStationActiveProfile entry = new WorkStationActiveProfile(s.WorkstationProfileEntry.Control.Requested);
+            entry.ActiveProfile = profiles[1];
+            entry.CurrentSelectedIndex = 1;
+            s.WorkstationProfileEntry.Control.Requested = entry;
+            Runtime.Apply(s);
+            Assert.Equal("3D Modeling", DriverSetting("CurrentProfile"));
+            Assert.Equal("17", DriverSetting("Capabilities"));
+            Assert.Equal("3D Modeling", (Runtime.Aspect(SWorkstationConfig.AspectName) as SWorkstationConfig).WorkstationProfileEntry.Control.Current.ActiveProfile.Name);
+        }
+    }
+
+    public class ALICrossfireTests
+    {
+        [Fact]
+        public void ALI_CrossFire_applies_the_desired_state_with_the_selected_slave()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime(2, true))
+            {
+                SALICrossfire s = runtime.Aspect(SALICrossfire.AspectName) as SALICrossfire;
+                Assert.Equal(new List<int> { 1 }, s.ALICrossfire.SelectedSlaveInfoList.Current.SlaveAdapterList);
+                s.ALICrossfire.CrossfireDesiredState.Requested = true;
+                runtime.Apply(s);
+                Assert.Equal(new List<int> { 1 }, Device.CrossFireSlaves);
+                runtime.Component.Refresh();
+                Assert.True((runtime.Aspect(SALICrossfire.AspectName) as SALICrossfire).ALICrossfire.CrossfireActualState.Current);
+            }
+        }
+    }
+}
