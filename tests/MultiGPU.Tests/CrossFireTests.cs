@@ -1,5 +1,13 @@
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using AEM.Plugin.HotKeys.Shared;
+using HotKeySource;
 using SimulatedDevice;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
+using VELVIVEX.LOG.Foundation;
+using VELVIVEX.NEWAEM.Foundation;
 using VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Shared;
 using Xunit;
@@ -82,6 +90,24 @@ namespace VELVIVEX.MultiGPU.Tests
             Assert.True(s.MultiVPU3.Control.Current.Status);
             s.MultiVPU3.Control.Requested = new MultiVPUInfo(false, 1);
             Runtime.Apply(s);
+            Assert.Empty(Device.CrossFireSlaves);
+        }
+
+        [Fact]
+        public void The_toggle_hotkey_switches_CrossFire_on_and_off()
+        {
+            IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+            AspectActionDescriptor action = events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>()
+                .Single(a => a.DisplayName == "Toggle CrossFire");
+            HotKeyEventDescriptor key = new HotKeyEventDescriptor(Keys.C, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
+            events.StartFiringEvent(key, VisibilityLevel.Basic);
+            events.Bind(action, key);
+
+            Assert.True(KeySource.Press(Keys.C | Keys.Control | Keys.Alt));
+            for (int i = 0; i < 100 && Device.CrossFireSlaves.Count == 0; i++) { Thread.Sleep(100); }
+            Assert.Equal(new List<int> { 1 }, Device.CrossFireSlaves);
+            Assert.True(KeySource.Press(Keys.C | Keys.Control | Keys.Alt));
+            for (int i = 0; i < 100 && Device.CrossFireSlaves.Count > 0; i++) { Thread.Sleep(100); }
             Assert.Empty(Device.CrossFireSlaves);
         }
     }
