@@ -7,13 +7,15 @@ Reads every resources.GetObject("key") (with its cast type) and resources.GetStr
 CLASS's InitializeComponent (default: the first class of FILE.cs that has one) and writes
 FILE.resx beside FILE.cs with one entry per key:
   texts = the key itself, accessible names/descriptions empty, images/fonts/icons null,
+  an image list's ImageStream as many blank images as the code names (Images.SetKeyName), else null,
   enums and flags their WinForms defaults, TabIndex in read order, ImageIndex -1,
   Location/Size a plain column (buttons in a row below it) so every control shows, and
   $this.ClientSize / $this.Size big enough to hold it.
 --set KEY=VALUE replaces one value (same type), e.g. a text that must carry a code placeholder.
-ApplyResources(ctl, "name") reads are not handled; the script says so if it meets one.
+ApplyResources(ctl, "name") reads the control's Text, Location, Size and TabIndex ($this: Text and ClientSize);
+a control added to another (Controls.Add) is placed in its parent's column, which grows to hold it.
 """
-import os, re, sys
+import base64, os, re, struct, sys
 from xml.sax.saxutils import escape, quoteattr
 
 MSCORLIB = ', mscorlib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089'
@@ -28,7 +30,8 @@ TYPES = {  # C# cast type -> ResX type attribute (None: plain string entry)
     'ContentAlignment': 'System.Drawing.ContentAlignment' + DRAWING,
     'Color': 'System.Drawing.Color' + DRAWING,
 }
-NULL_TYPES = {'Font', 'Image', 'Bitmap', 'Icon', 'ImageList', 'Cursor', 'Object', 'object'}
+NULL_TYPES = {'Font', 'Image', 'Bitmap', 'Icon', 'ImageList', 'ImageListStreamer', 'Cursor', 'Object', 'object'}
+BINARY = 'application/x-microsoft.net.object.binary.base64'
 NULLREF = 'System.Resources.ResXNullRef' + FORMS
 ENUM_DEFAULTS = {  # System.Windows.Forms enums: the property's default
     'AnchorStyles': 'Top, Left', 'DockStyle': 'None', 'ImeMode': 'NoControl',
@@ -63,6 +66,38 @@ def method_body(text, cls):
     sys.exit('no InitializeComponent found for class %s' % (cls or '(any)'))
 
 
+def image_stream(count, cx=16, cy=16):
+    """An image list's ImageStream as BinaryFormatter data: count plain grey cx*cy images in the
+    'MSFt' form (run-length coded list header and one bitmap strip, no mask) that Mono's
+    ImageListStreamer reads. Mono's resgen writes them again through its own writer, whose mask
+    leaves them transparent: the list holds its images, blank."""
+    def lps(text):  # length-prefixed string
+        b, n, out = text.encode(), len(text.encode()), b''
+        while True:
+            c, n = n & 0x7f, n >> 7
+            out += bytes([c | (0x80 if n else 0)])
+            if not n:
+                return out + b
+    w, row = cx * count, (cx * count * 3 + 3) & ~3
+    pixels = (b'\x80' * w * 3).ljust(row, b'\0') * cy
+    strip = struct.pack('<2sIHHI', b'BM', 54 + len(pixels), 0, 0, 54) + \
+        struct.pack('<IiiHHIIiiII', 40, w, cy, 1, 24, 0, 0, 2835, 2835, 0, 0) + pixels
+    plain = b'IL\x01\x01' + struct.pack('<HHHHHIH4h', count, count, count, cx, cy, 0xFF000000, 0, -1, -1, -1, -1) + strip
+    coded, i = bytearray(b'MSFt'), 0
+    while i < len(plain):
+        j = i
+        while j < len(plain) and j - i < 255 and plain[j] == plain[i]:
+            j += 1
+        coded += bytes([j - i, plain[i]])
+        i = j
+    data = struct.pack('<BiiII', 0, 1, -1, 1, 0) + struct.pack('<Bi', 12, 2) + \
+        lps('System.Windows.Forms, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089') + \
+        struct.pack('<Bi', 5, 1) + lps('System.Windows.Forms.ImageListStreamer') + struct.pack('<i', 1) + lps('Data') + \
+        bytes([7, 2]) + struct.pack('<i', 2) + struct.pack('<Bi', 9, 3) + \
+        struct.pack('<BiiB', 15, 3, len(coded), 2) + bytes(coded) + bytes([11])
+    return base64.b64encode(data).decode()
+
+
 def main(argv):
     args, sets = [], {}
     while argv:
@@ -74,8 +109,6 @@ def main(argv):
             args.append(a)
     path, cls = args[0], (args[1] if len(args) > 1 else None)
     cls, base, body = method_body(open(path, encoding='utf-8-sig').read(), cls)
-    if 'ApplyResources' in body:
-        print('warning: ApplyResources reads are not handled', file=sys.stderr)
     kinds = {n: t.split('.')[-1] for n, t in re.findall(r'this\.(\w+)\s*=\s*new\s+([\w.]+)\s*\(', body)}
     kinds['$this'] = base
     reads = []  # (key, short cast type) in read order, each key once
@@ -83,6 +116,11 @@ def main(argv):
             r'(?:\(\s*\(\s*([\w.]+)\s*\)\s*\(\s*)?\w+\s*\.\s*(GetObject|GetString)\s*\(\s*"([^"]+)"', body):
         if key not in [k for k, _ in reads]:
             reads.append((key, 'string' if how == 'GetString' else (cast or 'object').split('.')[-1]))
+    for name in re.findall(r'ApplyResources\s*\(\s*this(?:\.\w+)?\s*,\s*"([^"]+)"', body):
+        props = [('Text', 'string'), ('ClientSize', 'Size')] if name == '$this' else \
+            [('Location', 'Point'), ('Size', 'Size'), ('TabIndex', 'int'), ('Text', 'string')]
+        reads += [(name + '.' + prop, cast) for prop, cast in props if name + '.' + prop not in [k for k, _ in reads]]
+    parent = {c: p for p, c in re.findall(r'this\.(\w+)\.Controls\.Add\s*\(\s*this\.(\w+)\s*\)', body)}
 
     # Layout: every control that reads a Location or Size, in read order; buttons in a row below.
     ctls = []
@@ -90,18 +128,21 @@ def main(argv):
         ctl, prop = key.rsplit('.', 1)
         if ctl != '$this' and prop in ('Location', 'Size') and ctl not in ctls:
             ctls.append(ctl)
-    place, y, x, row_h = {}, MARGIN, MARGIN, 0
-    for ctl in [c for c in ctls if kinds.get(c) != 'Button']:
-        w, h = SIZES.get(kinds.get(ctl), (200, 23))
-        place[ctl] = (MARGIN, y, w, h)
-        y += h + GAP
-    for ctl in [c for c in ctls if kinds.get(c) == 'Button']:
-        w, h = SIZES['Button']
-        place[ctl] = (x, y, w, h)
-        x, row_h = x + w + GAP, max(row_h, h + GAP)
-    y += row_h
-    width = max([px + w for px, _, w, _ in place.values()] or [0]) + MARGIN
-    height = max([py + h for _, py, _, h in place.values()] or [0]) + MARGIN
+    def column(owner):  # places owner's controls in a column, buttons in a row below; its size
+        place_, y, x, row_h = {}, MARGIN + (12 if owner else 0), MARGIN, 0
+        mine = [c for c in ctls if parent.get(c) == owner]
+        for ctl in [c for c in mine if kinds.get(c) != 'Button']:
+            w, h = column(ctl) if ctl in parent.values() else SIZES.get(kinds.get(ctl), (200, 23))
+            place[ctl] = (MARGIN, y, w, h)
+            y += h + GAP
+        for ctl in [c for c in mine if kinds.get(c) == 'Button']:
+            w, h = SIZES['Button']
+            place[ctl] = (x, y, w, h)
+            x, row_h = x + w + GAP, max(row_h, h + GAP)
+        return (max([place[c][0] + place[c][2] for c in mine] or [0]) + MARGIN,
+                max([place[c][1] + place[c][3] for c in mine] or [0]) + row_h + MARGIN)
+    place = {}
+    width, height = column(None)
 
     tab = 0
     out = []
@@ -111,6 +152,10 @@ def main(argv):
         rtype = TYPES.get(cast)
         if cast in ('string', 'String'):
             value = '' if prop.startswith('Accessible') else key
+        elif cast == 'ImageListStreamer' and re.search(r'this\.%s\.Images\.SetKeyName' % re.escape(ctl), body):
+            count = 1 + max(int(n) for n in re.findall(r'this\.%s\.Images\.SetKeyName\s*\(\s*(\d+)' % re.escape(ctl), body))
+            out.append('  <data name=%s mimetype="%s">\n    <value>%s</value>\n  </data>\n' % (quoteattr(key), BINARY, image_stream(count)))
+            continue
         elif cast in NULL_TYPES:
             rtype, value = NULLREF, None
         elif cast in ('bool', 'Boolean'):
@@ -145,7 +190,14 @@ def main(argv):
     if sets:
         sys.exit('--set keys not read by %s: %s' % (cls, ', '.join(sets)))
 
-    resx = os.path.splitext(path)[0] + '.resx'
+    stem = re.sub(r'\.designer$', '', os.path.splitext(path)[0], flags=re.I)  # X.Designer.cs: X.resx
+    first = re.search(r'\bclass\s+(\w+)', open(path, encoding='utf-8-sig').read()).group(1)
+    if cls != first:  # not the file's first class: its own X.resx, named in the project by hand
+        stem = os.path.join(os.path.dirname(path), cls)
+        print('note: %s is not the first class of its file; embed %s.resx under its class name, e.g.\n'
+              '  <EmbeddedResource Update="%s.resx" ManifestResourceName="NAMESPACE.%s" />'
+              % (cls, cls, os.path.relpath(stem), cls), file=sys.stderr)
+    resx = stem + '.resx'
     with open(resx, 'w', encoding='utf-8') as f:
         f.write('<?xml version="1.0" encoding="utf-8"?>\n<root>\n'
                 '  <resheader name="resmimetype">\n    <value>text/microsoft-resx</value>\n  </resheader>\n'
