@@ -1,22 +1,35 @@
 using System.Collections.Generic;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
+using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
 namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
 {
     /// <summary>
-    /// The controller of a graphics aspect's pages: an adapter-level page by default, whose selector (the
-    /// adapter or display it applies to) is shown and hidden with it through the two invokers.
+    /// Base of the page controllers that the Graphics caste's aspects add to the dashboard tree: a page of one adapter,
+    /// beside which the caste's selector may be shown or hidden (ShowSelectorInvoker, HideSelectorInvoker). An aspect
+    /// that keeps its page in a page controller of its own makes this one without a view model and hands out the page
+    /// controller's from Create.
     /// </summary>
     public abstract class DB_GraphicsAspectVMController : DBAspectViewModelController, IDBGraphicsAspectVMController
     {
+        protected DB_GraphicsAspectVMController()
+            : base(null, "Graphics Aspect Page", null)
+        {
+        }
+
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent)
+            : base(dbPageViewModel, aspectDictionaries, name, parent)
+        {
+        }
+
+        /// <summary>The multi-GPU and workstation pages' forms: no parent; or a name and no view model of its own.</summary>
         protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name)
             : base(dbPageViewModel, aspectDictionaries, name, null)
         {
         }
 
-        /// <summary>A controller whose pages' view models come from page controllers of its own (Create).</summary>
         protected DB_GraphicsAspectVMController(string name)
             : base(null, name, null)
         {
@@ -37,7 +50,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
             DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
-        /// <summary>The caste's selector serves every page; a controller with a selector of its own shows it here.</summary>
+        /// <summary>
+        /// A page shows no selector of its own unless it overrides this.
+        /// </summary>
         protected virtual void DoShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
         }

@@ -7,6 +7,11 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
   {
 
     NO,
+
+    /// <summary>
+    /// The same value under the other spellings that callers use.
+    /// </summary>
+    No = NO,
     NONE = NO
 
   } // end of enum
