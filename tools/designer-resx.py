@@ -13,7 +13,8 @@ FILE.resx beside FILE.cs with one entry per key:
   $this.ClientSize / $this.Size big enough to hold it.
 --set KEY=VALUE replaces one value (same type), e.g. a text that must carry a code placeholder.
 ApplyResources(ctl, "name") reads the control's Text, Location, Size and TabIndex ($this: Text and ClientSize);
-a control added to another (Controls.Add) is placed in its parent's column, which grows to hold it.
+a control added to another (Controls.Add) is placed in its parent's column, which grows to hold it; a column
+lists its controls in the reverse of their Controls.Add order (the designer adds the topmost last).
 """
 import base64, os, re, struct, sys
 from xml.sax.saxutils import escape, quoteattr
@@ -121,6 +122,7 @@ def main(argv):
             [('Location', 'Point'), ('Size', 'Size'), ('TabIndex', 'int'), ('Text', 'string')]
         reads += [(name + '.' + prop, cast) for prop, cast in props if name + '.' + prop not in [k for k, _ in reads]]
     parent = {c: p for p, c in re.findall(r'this\.(\w+)\.Controls\.Add\s*\(\s*this\.(\w+)\s*\)', body)}
+    added = re.findall(r'this(?:\.\w+)?\.Controls\.Add\s*\(\s*this\.(\w+)\s*\)', body)
 
     # Layout: every control that reads a Location or Size, in read order; buttons in a row below.
     ctls = []
@@ -131,6 +133,8 @@ def main(argv):
     def column(owner):  # places owner's controls in a column, buttons in a row below; its size
         place_, y, x, row_h = {}, MARGIN + (12 if owner else 0), MARGIN, 0
         mine = [c for c in ctls if parent.get(c) == owner]
+        if all(c in added for c in mine):  # the designer adds the topmost last: top to bottom
+            mine.sort(key=lambda c: -added.index(c))
         for ctl in [c for c in mine if kinds.get(c) != 'Button']:
             w, h = column(ctl) if ctl in parent.values() else SIZES.get(kinds.get(ctl), (200, 23))
             place[ctl] = (MARGIN, y, w, h)

@@ -1,9 +1,9 @@
 // Stand-in state for the graphics hardware of a multi-GPU (CrossFire) set and of a workstation card with a
 // GLSync (frame lock / genlock) module. Both are off unless switched on, so that the one simulated adapter stays
-// what the other parts see: the environment setting VELVIVEX_SIMULATED_GPUS=2..4 (or Device.GPUs, set before
+// what the other parts see: the environment setting SIMULATED_GPUS=2..4 (or Device.GPUs, set before
 // the Runtime starts) adds the set's other GPUs as adapters 1..n-1, which have no displays of their own (with
-// VELVIVEX_SIMULATED_ALI=1, Device.ALI, the set is an ALI one, whose driver offers ALI CrossFire instead); and
-// VELVIVEX_SIMULATED_WORKSTATION=1 (Device.Workstation) makes adapter 0 a workstation card with a sync module. What the program sets through ADL
+// SIMULATED_ALI=1, Device.ALI, the set is an ALI one, whose driver offers ALI CrossFire instead); and
+// SIMULATED_WORKSTATION=1 (Device.Workstation) makes adapter 0 a workstation card with a sync module. What the program sets through ADL
 // or DEM is kept in Device.Settings under "MultiGPU\" and "GLSync\" and read back.
 namespace SimulatedDevice
 {
@@ -12,16 +12,16 @@ namespace SimulatedDevice
 
     public static partial class Device
     {
-        public static int GPUs = Math.Max(1, Math.Min(4, Environment("VELVIVEX_SIMULATED_GPUS", 1)));
-        public static bool ALI = 1 == Environment("VELVIVEX_SIMULATED_ALI", 0);
-        public static bool Workstation = 1 == Environment("VELVIVEX_SIMULATED_WORKSTATION", 0);
+        public static int GPUs = Math.Max(1, Math.Min(4, Switch("SIMULATED_GPUS", 1)));
+        public static bool ALI = 1 == Switch("SIMULATED_ALI", 0);
+        public static bool Workstation = 1 == Switch("SIMULATED_WORKSTATION", 0);
         /// <summary>How many displays each slave GPU of the set can drive itself (local display).</summary>
         public const int LocalDisplaysPerSlave = 2;
         /// <summary>The GLSync module's ports: two RJ45 ports to other modules and a BNC house-sync input.</summary>
         public const int GLSyncPorts = 3;
         public const int GLSyncLEDs = 2;
 
-        private static int Environment(string name, int fallback)
+        private static int Switch(string name, int fallback)
         {
             int value;
             return int.TryParse(System.Environment.GetEnvironmentVariable(name), out value) ? value : fallback;
