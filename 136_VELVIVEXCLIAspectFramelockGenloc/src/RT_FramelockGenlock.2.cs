@@ -13,7 +13,7 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Runtime
     /// <summary>
     /// FramelockGenlock Class
     /// </summary>
-    internal sealed partial class RT_FramelockGenlock : RT_GraphicsAspect
+    internal sealed class RT_FramelockGenlock : RT_GraphicsAspect
     {
         /// <summary>
         /// Constructor

@@ -3,18 +3,37 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 using log = VELVIVEX.LOG.Foundation.LogMessages;
+using lap = VELVIVEX.LOG.Foundation.LogArgumentMessages;
+using strMsg = VELVIVEX.FOUNDATION.STRING.Messages;
+using lapt = VELVIVEX.LOG.Foundation.LogArgumentTags;
+using State = VELVIVEX.CLI.Component.Runtime.Shared.Private.BaseRuntime.States;
 
 using CCAA = VELVIVEX.CLI.Foundation.Private.CCAA;
+using PermType = VELVIVEX.CLI.Foundation.Private.CCAA.Type;
+using PermState = VELVIVEX.CLI.Foundation.Private.CCAA.State;
+using PermGet = VELVIVEX.CLI.Foundation.Private.CCAA.Get;
+using PermSet = VELVIVEX.CLI.Foundation.Private.CCAA.Set;
+using PermSetM = VELVIVEX.CLI.Foundation.Private.CCAA.SetM;
+using PermGetS = VELVIVEX.CLI.Foundation.Private.CCAA.GetS;
+using PermSetS = VELVIVEX.CLI.Foundation.Private.CCAA.SetS;
 
 using HAdapter = VELVIVEX.CLI.Foundation.HAdapter;
+using HGraphicsAdapter = VELVIVEX.CLI.Caste.Graphics.Shared.HGraphicsAdapter;
+using GraphicsAdapterScope = VELVIVEX.CLI.Foundation.Private.HGraphics.AdapterScope;
 using DisplayType = VELVIVEX.CLI.Caste.Graphics.Shared.DisplayType;
 
 
 using ADL = VELVIVEX.ADL.ADL;
+using GDValueNotifyingS = VELVIVEX.CLI.Foundation.GDValueNotifyingS;
 using SAspect = VELVIVEX.CLI.Foundation.SAspect;
 using T_ADLDisplayID = VELVIVEX.ADL.ADLDisplayID;
+using ValueIndexS = VELVIVEX.CLI.Foundation.ValueIndexS;
+using SGDValueualue = VELVIVEX.CLI.Caste.Graphics.Shared.SGDValue;
 using Value_bool = VELVIVEX.CLI.Foundation.Value_bool;
+using ValueIndex_string = VELVIVEX.CLI.Foundation.ValueIndex_string;
 using Value_int = VELVIVEX.CLI.Foundation.Value_int;
+using SDisplayType = VELVIVEX.CLI.Caste.Graphics.Shared.SDisplayType;
+using SDisplaysManager = VELVIVEX.CLI.Caste.Graphics.Shared.SDisplaysManager;
 using IGraphicsAdapter = VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsAdapter;
 using IGraphicsCaste = VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste;
 using ICaste = VELVIVEX.CLI.Foundation.ICaste;

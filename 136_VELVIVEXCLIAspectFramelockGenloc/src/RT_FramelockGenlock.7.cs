@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
 using VELVIVEX.ADL;
+using VELVIVEX.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.CLI.Foundation;
@@ -12,7 +13,7 @@ using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared;
 
-using VELVIVEX.AEM.Plugin.GD.Shared;
+using AEM.Plugin.GD.Shared;
 
 namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Runtime
 {
@@ -484,17 +485,17 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Runtime
 
         }
 
-        private static bool ADLToSDK_LEDColor(GLSYNC_LEDCOLOR ledColorADL, ref VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor ledColorSDK)
+        private static bool ADLToSDK_LEDColor(GLSYNC_LEDCOLOR ledColorADL, ref ACE.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor ledColorSDK)
         {
             bool error = false;
             switch (ledColorADL)
             {
-                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_BLACK: ledColorSDK = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Black; error = true; break;
-                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_GREEN: ledColorSDK = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Green; error = true; break;
-                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_ORANGE: ledColorSDK = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Orange; error = true; break;
-                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_FLASH_GREEN_ONCE: ledColorSDK = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Flash_Green_Once; error = true; break;
-                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_FLASH_ORANGE_ONCE: ledColorSDK = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Flash_Orange_Once; error = true; break;
-                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_UNKNOWN: ledColorSDK = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Unknown; error = true; break;
+                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_BLACK: ledColorSDK = ACE.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Black; error = true; break;
+                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_GREEN: ledColorSDK = ACE.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Green; error = true; break;
+                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_ORANGE: ledColorSDK = ACE.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Orange; error = true; break;
+                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_FLASH_GREEN_ONCE: ledColorSDK = ACE.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Flash_Green_Once; error = true; break;
+                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_FLASH_ORANGE_ONCE: ledColorSDK = ACE.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Flash_Orange_Once; error = true; break;
+                case GLSYNC_LEDCOLOR.ADL_GLSYNC_LEDCOLOR_UNKNOWN: ledColorSDK = ACE.CLI.Aspect.FramelockGenlock.Graphics.Shared.LEDColor.Unknown; error = true; break;
             }
 
             if (!error)

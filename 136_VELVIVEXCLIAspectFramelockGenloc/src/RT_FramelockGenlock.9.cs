@@ -6,7 +6,12 @@ using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared;
 
+using B = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.P.Base;
+using S = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.P.Settings;
+using E = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.P.Extended;
+using PS = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.P.Support;
 
+using PD = VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared.P.Driver;
 
 using LF = VELVIVEX.LOG.Foundation.LogMessages;
 

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using VELVIVEX.CLI.Foundation;
 
-using static VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
+using static VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 

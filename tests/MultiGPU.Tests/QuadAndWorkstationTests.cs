@@ -25,6 +25,7 @@ namespace VELVIVEX.MultiGPU.Tests
         public void Quad_CrossFire_takes_the_chosen_GPU_combination_and_switches_off()
         {
             SQuad s = Runtime.Aspect(SQuad.AspectName) as SQuad;
+            Assert.True(s.VisibleToPRIRETIA, "the page's aspect shows only when the runtime makes it visible");
             Assert.Equal(3, s.MultiVPU4.PossibleSlaveListList.Current.SlaveAdapterCombo.Count);
             s.MultiVPU4.SelectedSlaveList.Requested = new MVPUAdapterListStruct(new List<int> { 1, 2 }, new List<string>(), true);
             s.MultiVPU4.MVPUState.Requested = true;
