@@ -35,6 +35,10 @@ namespace VELVIVEX.CLI.Foundation
         , Default = UserLogon | Named
         // Kept in named profiles only, not restored at logon.
         , ProfileOnly = Named
+        // HydraVision's names for an aspect that no profile controls.
+        , none = None
+        , NOT_APPLICABLE = None
+        , Engineering = None
         // The multi-GPU and workstation aspects' names: kept in profiles, or not at all.
         , NeedsSetting = ProfileControllable, isOverrule = ProfileControllable, isStandalone = ProfileControllable
         , AnInputProfile = ProfileControllable, AnOutputProfile = ProfileControllable
