@@ -454,7 +454,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
         /// <summary>
         /// Whether the manifest gives the caste an aspect of this name; the manifest names a runtime aspect with the
-        /// prefix RT_ (RT_DemoAspect for the aspect DemoAspect).
+        /// prefix RT_ (RT_DemoAspect for the aspect DemoAspect), in any case (RT_OverDrive3 for Overdrive3).
         /// </summary>
         internal bool IsManifestAspect(string aspectName)
         {
@@ -464,7 +464,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 XCasteBase caste = castes.Get(i);
                 if (caste != null && caste.RefCaste == this)
                 {
-                    return caste.Aspects != null && (caste.Aspects.Find(aspectName) != null || caste.Aspects.Find("RT_" + aspectName) != null);
+                    for (int a = 0; caste.Aspects != null && a < caste.Aspects.Count; a++)
+                    {
+                        string name = caste.Aspects.Get(a).Name;
+                        if (name.Equals(aspectName, StringComparison.OrdinalIgnoreCase) || name.Equals("RT_" + aspectName, StringComparison.OrdinalIgnoreCase)) { return true; }
+                    }
+                    return false;
                 }
             }
             return false;

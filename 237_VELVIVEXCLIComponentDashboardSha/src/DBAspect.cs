@@ -52,15 +52,18 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
         }
 
         /// <summary>
-        /// Adds the aspect's pages under aspectRoot_; an aspect overrides this or, under its newer name,
-        /// BuildNavigationTree.
+        /// Puts the aspect's pages into the tree; an aspect whose pages stand in the navigation tree
+        /// (BuildNavigationTree) puts them there.
         /// </summary>
         public virtual void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot_)
         {
             BuildNavigationTree(aspectRoot_);
         }
 
-        public virtual void BuildNavigationTree(IDBTreeNodeRoot aspectRoot_)
+        /// <summary>
+        /// Puts the aspect's pages into the navigation tree (sub nodes and pages with their controllers).
+        /// </summary>
+        public virtual void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
         {
         }
 
