@@ -68,7 +68,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         Duplicate = SingleClone,
         STRETCH_V = VStretch,
         STRETCH_H = HStretch,
-        PANNING_MODE = VLD
+        PANNING_MODE = VLD,
+        // The multi-GPU and workstation aspects' names.
+        NONE = NotActive, not_extended = Single, DUAL_VIEW = Extended, DUAL_CONTROLLER = HStretch, eAssociated = DualClone,
+        PatriciaMirrored = DualClone, PatriciaMirroredAndSplit = SingleClone, SplitSingle = HStretch,
+        BatmanMirroredAndSplit = VStretch, BatmanPanned = VLD, BatmanPannedAndMirrored = NStretch,
+        SameSource = SingleClone, SameSourceMirrored = DualClone, Split = HStretch, NotAssigned = NotActive
     }
 
     /// <summary>
@@ -106,7 +111,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         CW_270 = RotateLeft,
         Angle90 = RotateRight,
         Angle270 = RotateLeft,
-        _90 = RotateRight
+        _90 = RotateRight,
+        Angle0 = Landscape, Angle0000 = Landscape, OrientationRotation0 = Landscape,
+        NotRotated = Landscape, Rotated90 = RotateRight, Rotated180 = Rotate180, Angle180 = Rotate180, Rotated270 = RotateLeft
     }
 
     /// <summary>
@@ -326,7 +333,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         // The runtime's names: a switchable-graphics platform is a mobile one.
         Normal = Desktop,
-        Switchable = Mobile
+        Switchable = Mobile,
+        PlatformMobile = Mobile
     }
 
     /// <summary>
@@ -385,7 +393,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// The pages' names: two LANLETRA GPUs (Type1), another brand's integrated GPU beside a LANLETRA one (Type2).
         /// </summary>
         Type1 = LANLETRABrand,
-        Type2 = OtherBrand
+        Type2 = OtherBrand,
+
+        // The multi-GPU aspects' names: level zero is a platform without PowerXpress.
+        LevelZero = None, Integrated = iGPU
     }
 
     /// <summary>
