@@ -22,7 +22,8 @@ namespace VELVIVEX.DEM.OS
         static string ReadSetting(string subKeyName, string keyName)
         {
             return Device.Get<string>(Device.Settings, SettingKey(subKeyName, keyName), null)
-                ?? Device.Radeon3DDriverDefault((string.IsNullOrEmpty(subKeyName) ? "" : subKeyName + "\\") + keyName);
+                ?? Device.Radeon3DDriverDefault((string.IsNullOrEmpty(subKeyName) ? "" : subKeyName + "\\") + keyName)
+                ?? MultiGPUDefault(subKeyName, keyName);
         }
 
         static void WriteSetting(string subKeyName, string keyName, string keyValue)
