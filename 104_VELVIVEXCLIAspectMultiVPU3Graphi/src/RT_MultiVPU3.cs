@@ -23,6 +23,9 @@ using VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
 {
+    using MultiVPU3Info = VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Shared.MultiVPUInfo;
+    using Value_MultiVPU3Info = VELVIVEX.CLI.Aspect.MultiVPU.Graphics.Shared.Value_MultiVPUInfo;
+
     internal sealed class RT_MultiVPU3 : RT_GraphicsAspect, IMultiVPU3Aspect
     {
         private string [] regLocation_ = null;
@@ -791,7 +794,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
                     // Nothing is sent to the driver unless the requested state differs from the
                     // current one. A repeated post-apply pass with no new request only clears
                     // NoRefreshApply_.
-                    if (false == MultiVPU3InfoCurrent_.Equals(S_.MultiVPU3.Control.Requested))
+                    if (false == MultiVPU3InfoCurrent_.Value.Equals(S_.MultiVPU3.Control.Requested))
                     {
                         retVal = true;
 
@@ -1274,7 +1277,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
             lock (LockCCAA)
             {
                 DoRefresh();
-                NotifyChange();
+                ChangeAndNotify();
             }
         }
 
