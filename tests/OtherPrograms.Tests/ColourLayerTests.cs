@@ -66,7 +66,9 @@ namespace OtherPrograms.Tests
                 Assert.Equal(60f, new ColourLayer(runtime.Component).getContrast());
                 ushort applied = CardRamp(128);
                 Assert.True(applied > 128 * 257 + 2000);
+                colour.Disconnect();
 
+                colour = new ColourLayer(runtime.Component);
                 colour.setGamma(60);
                 colour.Cancel();
                 colour.Apply();
