@@ -61,6 +61,8 @@ namespace VELVIVEX.Displays.Tests
             Device.ColourAspect = "DisplaysColour2";
         }
 
+        private sealed class Page : MarshalByRefObject, IMBRO { }
+
         internal static T Aspect<T>(InProcessRuntime runtime, string name) where T : SAspect
         {
             return runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0).IAdapter.GetSAspect(name) as T;
@@ -100,6 +102,33 @@ namespace VELVIVEX.Displays.Tests
                 colour = Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName);
                 Assert.Equal(2.0f, colour.Desktop.Control.Current.Gamma_Blue);
                 Assert.Equal(1, colour.BlackAndWhite.Control.Current);
+            }
+        }
+
+        [Fact]
+        public void Desktop_colour_v2_gives_way_to_another_programs_ramp_until_it_is_reactivated()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+            {
+                Assert.True(Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName).PRIRETIAModeDesktop.Control.Current);
+                ControllerGamma16Data own = Ramp();
+                // another program sets its own ramp through the driver; the refresh adopts it and leaves the vendor's mode
+                ControllerGamma16Data foreign = Ramp();
+                for (int i = 0; i < 256; i++) { foreign.TriGamma16[i].RgbtRed = (ushort)(i * 128); }
+                IDEMDisplaysColourSettings_0601 driver = VELVIVEX.DEM.OS.OS.GetIDEMI(typeof(IDEMDisplaysColourSettings_0601).ToString()) as IDEMDisplaysColourSettings_0601;
+                Assert.Equal(0, driver.SetGamma(0, foreign));
+                (runtime.Component as VELVIVEX.CLI.Component.Runtime.Runtime).Refresh(new object[] { "aspect=" + SDisplaysColour2.AspectName });
+                Assert.True(Host.WaitFor(() => !Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName).PRIRETIAModeDesktop.Control.Current));
+                Assert.Equal(128 * 128, Ramp().TriGamma16[128].RgbtRed);
+
+                // Reactivate (the button of the page, which previews while it is shown): the card gets the ramp of the colour settings again
+                SDisplaysColour2 colour = Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName);
+                (colour.IAspect as IGraphicsAspect).RegisterPreviewMode(new Page());
+                colour.PRIRETIAModeDesktop.Control.Requested = true;
+                colour.IAspect.Put(colour);
+                runtime.Component.Apply();
+                Assert.Equal(own.TriGamma16[128].RgbtRed, Ramp().TriGamma16[128].RgbtRed);
+                Assert.True(Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName).PRIRETIAModeDesktop.Control.Current);
             }
         }
 
