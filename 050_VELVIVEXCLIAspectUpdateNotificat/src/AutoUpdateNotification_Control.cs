@@ -9,6 +9,8 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared
     [Serializable()]
     public sealed class AutoUpdateNotification_Control : Writeable<bool, Value_bool>
     {
+        public static readonly string MyName;
+
         /// <summary>
         /// The base assigns both handles, so defaultValue can be set only after the base call.
         /// </summary>

@@ -9,6 +9,8 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared
     [Serializable()]
     public sealed class CatalystWebLink_Control : Immutable<string, Value_string>
     {
+        public static readonly string MyName;
+
         /// <summary>
         /// Only the update tracker is taken, with no change tracker, since this control is
         /// read-only and the user never edits it. The base constructor assigns currentValue.

@@ -9,6 +9,9 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared
     [Serializable()]
     public sealed partial class CatalystWebLink_Feature : Feature
     {
+        public static readonly string MyName;
+        public readonly CatalystWebLink_Control Control;
+
         /// <summary>
         /// Only the update tracker is passed, since a read-only feature takes no user changes. The
         /// base assigns usability; the control assigns currentValue.

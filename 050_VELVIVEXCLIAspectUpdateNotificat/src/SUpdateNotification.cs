@@ -6,6 +6,12 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared
     [Serializable()]
     public sealed partial class SUpdateNotification : SAspect
     {
+        public static readonly string AspectName;
+        public readonly AutoUpdateNotification_Feature AutoUpdateNotification;
+        public readonly TriggerUpdateCheck_Feature TriggerUpdateCheck;
+        public readonly CatalystWebLink_Feature CatalystWebLink;
+        public readonly LastUpdateCheckDate_Feature LastUpdateCheckDate;
+
         /// <summary>
         /// Fresh build. The base assigns the aspect usability and the two trackers first; every
         /// feature below depends on those trackers being set, so the features are built only after

@@ -6,6 +6,9 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared
     [Serializable()]
     public sealed partial class TriggerUpdateCheck_Feature : Feature
     {
+        public static readonly string MyName;
+        public readonly TriggerUpdateCheck_Control Control;
+
         /// <summary>
         /// Takes both trackers and passes them on to the control. The base assigns usability; the
         /// control assigns currentValue and defaultValue.

@@ -1,5 +1,4 @@
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Abstract;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Shared

@@ -380,9 +380,9 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Shared
             out Secured<Usability, Value_Usability> usabilityTVWonderVEDriverVersion, out Secured<Usability, Value_Usability> usabilityT200ViVoDriverVersion, out Secured<Usability, Value_Usability> usabilityT550ProDriverVersion,
             out Tracking hasChanges,
             out Tracking hasUpdated,
-            out Secured<bool, Value_bool> supportProfile
+            ProfileControllingOptions profileOptions
         )
-            : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, out supportProfile)
+            : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, false)
         {
             // Features is always empty for this aspect.
             Features = new Feature[0];
@@ -703,10 +703,10 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Shared
             out Secured<Usability, Value_Usability> usabilityTVWonderVEDriverVersion, out Secured<Usability, Value_Usability> usabilityT200ViVoDriverVersion, out Secured<Usability, Value_Usability> usabilityT550ProDriverVersion,
             out Tracking hasChanges,
             out Tracking hasUpdated,
-            out Secured<bool, Value_bool> supportProfile,
+            ProfileControllingOptions profileOptions,
             SInfoCentre cousin
         )
-            : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, out supportProfile, cousin)
+            : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, cousin)
         {
             // Features is reset to an empty array in every constructor, so this aspect never
             // exposes any features of its own.
