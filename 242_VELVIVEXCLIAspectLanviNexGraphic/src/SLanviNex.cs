@@ -9,6 +9,10 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared
   [Serializable]
   public sealed partial class SLanviNex : SAspect
   {
+    public static readonly string AspectName;
+    public readonly AllowWebContent_Feature AllowWebContent;
+    public readonly ShowPageOnStartup_Feature ShowPageOnStartup;
+
     /// <summary>
     /// AspectName is static and is read by every constructor's base call, so it has to be set
     /// before the first instance is built.
