@@ -43,7 +43,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Runtime
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList,
             List<HAspect> hAspectDestroyList)
         {
-            CheckType result = CheckType.NotSupported;
+            CheckType result = CheckType.CheckType_Unknown;
 
             try
             {
@@ -111,7 +111,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Runtime
                     // throws, the method still returns NotSupported while the aspect stays in the
                     // list.
                     adapter.AspectList.Add(aspect);
-                    result = CheckType.Supported;
+                    result = CheckType.CheckType_Success;
 
                     // initialize feature usability is before sync so that we can know which are the supported / accessible features
                     if (!cousinAspect)

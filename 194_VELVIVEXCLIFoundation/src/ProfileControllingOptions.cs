@@ -39,5 +39,8 @@ namespace VELVIVEX.CLI.Foundation
         , none = None
         , NOT_APPLICABLE = None
         , Engineering = None
+        // The information aspects' names for an aspect that no profile controls.
+        , NotApplicable = None
+        , Ignore = None
     }
 }

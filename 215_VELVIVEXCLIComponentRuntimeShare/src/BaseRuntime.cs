@@ -2,6 +2,7 @@ using System;
 using System.Xml;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 
 namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
 {
@@ -35,6 +36,28 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
     /// </summary>
     public abstract class BaseRuntime : VELVIVEX.CLI.Foundation.Private.CCAA
     {
+        /// <summary>
+        /// Whether the user setting NullDriver\&lt;caste&gt;\&lt;aspect&gt; tells the aspect to run without the
+        /// driver; false when it is not set, and when the adapter or its caste is missing (reported).
+        /// </summary>
+        protected static bool CheckForNullDriver(HAdapter adapter, string aspectName)
+        {
+            bool result = false;
+            try
+            {
+                if (string.IsNullOrEmpty(aspectName)) { LogMessages.ReportNullArgumentAndThrowException("aspectName"); }
+                if (adapter == null || adapter.Caste == null) { LogMessages.ReportNullArgumentAndThrowException("adapter"); }
+                result = Services.TRUE(Settings.ReadSetting(new[] { NullDriver_Name, adapter.Caste.InstanceName }, aspectName));
+            }
+            catch (Exception x)
+            {
+                LogMessages.Exception(x);
+            }
+            return result;
+        }
+
+        private const string NullDriver_Name = "NullDriver";
+
         protected abstract void PreNotify();
         protected abstract void PostNotify();
         protected abstract void DoApply();
