@@ -70,6 +70,18 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         public string DispDeviceName { get { return this.DispDeviceName_.Value.Value; } }
         public string AdapterName { get { return this.AdapterName_.Value.Value; } }
         public string DeviceID { get { return this.DeviceID_.Value.Value; } }
+        /// <summary>
+        /// The revision in the adapter's device ID (PCI\VEN_vvvv&amp;DEV_dddd&amp;SUBSYS_ssssvvvv&amp;REV_rr), empty where it has none.
+        /// </summary>
+        public string RevisionID
+        {
+            get
+            {
+                string id = DeviceID ?? string.Empty;
+                int at = id.IndexOf("REV_", StringComparison.OrdinalIgnoreCase);
+                return at < 0 ? string.Empty : id.Substring(at + 4).Split('&', '\\')[0];
+            }
+        }
         public string MemoryType { get { return this.MemoryType_.Value.Value; } }
         public string MemorySize { get { return this.MemorySize_.Value.Value; } }
         // What InfoCentre shows of the adapter's driver and bus; text as the driver reports it.

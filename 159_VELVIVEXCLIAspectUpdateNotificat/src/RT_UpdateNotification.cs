@@ -162,7 +162,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
 
             // The built-in default is overridden only when the stored AutomaticUpdate_DEF setting
             // reads as false. Any other value keeps the default from SUpdateNotification.
-            if (Settings.ReadSetting(UpdateNotification_Prefix, AutomaticUpdate_DEF_Key).FALSE())
+            if (Services.FALSE(Settings.ReadSetting(UpdateNotification_Prefix, AutomaticUpdate_DEF_Key)))
                 this.AutoUpdateNotification_Default.SetValue(false);
 
             // If the real version cannot be read, a "TestVersion" setting is used. If that is null
@@ -173,7 +173,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
                 String actualVersion = Settings.ReadSetting(Package_Catalyst_Final_Key_Prefix, "TestVersion");
                 if (String.IsNullOrEmpty(actualVersion))
                 {
-                    this.CurrentVersion_Catalyst = UpdateNotification.NotAvailableText;
+                    this.CurrentVersion_Catalyst = Localization.Foundation.Private.UpdateNotification.NotAvailableText;
                 }
                 else
                 {
@@ -193,7 +193,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
                 String actualVersion = Settings.ReadSetting(Package_CAP_Key_Prefix, "TestVersion");
                 if (String.IsNullOrEmpty(actualVersion))
                 {
-                    this.CurrentVersion_CAP = UpdateNotification.NotAvailableText;
+                    this.CurrentVersion_CAP = Localization.Foundation.Private.UpdateNotification.NotAvailableText;
                 }
                 else
                 {
@@ -403,6 +403,12 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
                     UpdateCheckCompleted = false;
                 }
             }
+            // Check now: the user asked for a check, which shows its dialog whatever it finds.
+            if (this.S.TriggerUpdateCheck.Control.Requested)
+            {
+                this.S.TriggerUpdateCheck.Control.Requested = false;
+                this.PerformUpdateCheck(true);
+            }
             DoRefresh();
         }
 
@@ -417,7 +423,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
             }
             else
             {
-                this.AutoUpdateNotification_Current.SetValue(Settings.ReadSetting(UpdateNotification_Prefix, AutomaticUpdate_Key).TRUE());
+                this.AutoUpdateNotification_Current.SetValue(Services.TRUE(Settings.ReadSetting(UpdateNotification_Prefix, AutomaticUpdate_Key)));
             }
 
             String lastUpdateCheckDate = Settings.ReadSetting(UpdateNotification_Prefix, LastUpdateCheckDate_Key);
@@ -444,7 +450,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
 
                 // Set when the user picks Ignore in the dialog. The shorter reminder period then
                 // decides whether a check is due.
-                Boolean displayReminder = Settings.ReadSetting(UpdateNotification_Prefix, ReminderSet_Key).TRUE();
+                Boolean displayReminder = Services.TRUE(Settings.ReadSetting(UpdateNotification_Prefix, ReminderSet_Key));
                 if (displayReminder == true)
                 {
                     // MSG: Timer has been triggered before or after subsequent browsing, check if it's done
@@ -551,8 +557,8 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
         }
 
         /// <summary>
-        /// Only the requested AutoUpdateNotification value is taken from the client state. It takes
-        /// effect on the next DoApply.
+        /// The requested AutoUpdateNotification value and a requested check are taken from the client
+        /// state. They take effect on the next DoApply.
         /// </summary>
         protected override void DoPut(SCCAA clientSAspect)
         {
@@ -567,6 +573,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
             {
                 this.S.AutoUpdateNotification.Control.Requested = IUpdateNotification.AutoUpdateNotification.Control.Requested;
             }
+            this.S.TriggerUpdateCheck.Control.Requested = IUpdateNotification.TriggerUpdateCheck.Control.Requested;
         }
 
         protected override SCCAA DoGet()
@@ -674,7 +681,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
         {            
             // Get all the information from the driver store.
             version = (IGraphicsAdapter.GetGraphicsAdapterVersions(this.Adapter.SAdapter.Index, true)).DriverRelease;
-            return true;
+            return !String.IsNullOrEmpty(version);
         }
 
         private Boolean GetCAPVersion(out String version)

@@ -104,6 +104,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         internal readonly Secured<Usability, Value_Usability> UsabilityGDIRotation;
         internal readonly Secured<Usability, Value_Usability> UsabilityInfoCentre;
         internal readonly Secured<Usability, Value_Usability> UsabilityWelcome;
+        internal readonly Secured<Usability, Value_Usability> UsabilityLanviNex;
         internal readonly Secured<bool, Value_bool> Active_Current;
         internal readonly Secured<bool, Value_bool> Active_Default;
         internal readonly Secured<Usability, Value_Usability> UsabilityPrimary;
@@ -211,7 +212,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     out PRIRETIASpecific, out _, out IsHeadless, out _, out _, out _, out _, out Linked, out ControllerCount, out _, out _,
                     out xgpPlatform, out AssociatedAllAdapters_,
                     out UsabilityDisplaysManager, out UsabilityDisplaysManagerExtended, out UsabilityDisplaysManagerClone, out UsabilityDisplaysManagerStretch,
-                    out UsabilityDisplaysManagerRotation, out UsabilityGDIRotation, out UsabilityInfoCentre, out UsabilityWelcome, out _,
+                    out UsabilityDisplaysManagerRotation, out UsabilityGDIRotation, out UsabilityInfoCentre, out UsabilityWelcome, out UsabilityLanviNex,
                     out _, out dpmst,
                     AvailableDisplays, ModeList, ControllerPossibleMappingListList,
                     out usabilityActive, out Active_Current, out Active_Default,

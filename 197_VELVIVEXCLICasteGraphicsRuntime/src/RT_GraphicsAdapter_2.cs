@@ -166,6 +166,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 					UsabilityDisplaysManager.SetValue(t_DM);
 					UsabilityInfoCentre.SetValue(t_InfoCentre);
 					UsabilityWelcome.SetValue(t_Welcome);
+					// The LanviNex page is the welcome page's web content: shown where the welcome page is.
+					UsabilityLanviNex.SetValue(t_Welcome);
 				}
 				else
 				{

@@ -134,6 +134,12 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
 		Skip,
 		DownloadNow,
 		VisitDownloadLink,
-		FailToCheck
+		FailToCheck,
+		// What the update notification dialog's buttons answer (RT_UpdateNotification acts on them).
+		ResetReminder,
+		Download,
+		Ignore,
+		Close,
+		UserLink
 	}
 }
