@@ -69,7 +69,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Runtime
         /// cannot be obtained. Exceptions are logged and are not rethrown.
         /// </summary>
         public static void Check(HAdapter adapter,
-                                  string aspectFilter)
+                                  string aspectFilter, System.Collections.Generic.List<HAspect> hAspectCreateList, System.Collections.Generic.List<HAspect> hAspectDestroyList)
         {
             IGraphicsAdapter   iGA = null;
             IGraphicsCaste     iGC = null;

@@ -220,6 +220,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Runtime
                 UsabilityAllowWebContent_,
                 UsabilityShowPageOnStartup_
             };
+            FeatureName_ = new[] { AllowWebContent_Feature.MyName, ShowPageOnStartup_Feature.MyName };
             // Index i pairs FeatureUsabilityObject_[i] with FeatureName_[i], so both arrays must
             // list the features in the same order: AllowWebContent first, then ShowPageOnStartup.
             InitializeFeatureUsability();
