@@ -142,6 +142,10 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Runtime
                     usability.Accessible = IGraphicsAdapter.Accessible(SUpdateNotification.AspectName, this.S.AutoUpdateNotification.InstanceName);
                     this.UsabilityAutoUpdateNotification.SetValue(usability);
 
+                    usability.Supported = IGraphicsAdapter.Supported(this.S.TriggerUpdateCheck.InstanceName);
+                    usability.Accessible = IGraphicsAdapter.Accessible(SUpdateNotification.AspectName, this.S.TriggerUpdateCheck.InstanceName);
+                    this.UsabilityTriggerUpdateCheck.SetValue(usability);
+
                 }
                 else
                 {

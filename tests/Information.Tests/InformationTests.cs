@@ -1,0 +1,181 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared;
+using VELVIVEX.CLI.EXE;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace VELVIVEX.Information.Tests
+{
+    /// <summary>
+    /// The Runtime with the Graphics caste and the information group's runtime aspects (as manifest/Core.xml names
+    /// them), in this process, run by the shell as CLI.EXE runs it, over the simulated adapter of this process.
+    /// </summary>
+    public sealed class RuntimeFixture : IDisposable
+    {
+        private static readonly string DataHome = Path.Combine(Path.GetTempPath(), "Information.Tests." + Guid.NewGuid().ToString("N"));
+        private static readonly string[] Aspects =
+        {
+            "RT_InfoCentre", "CLI.Aspect.InfoCentre.Graphics.Runtime", "RT_UpdateNotification", "CLI.Aspect.UpdateNotification.Graphics.Runtime",
+            "RT_LanviNex", "CLI.Aspect.LanviNex.Graphics.Runtime",
+        };
+        internal static readonly string[] UpdateNotification = { "Graphics", "UpdateNotification" };
+        internal static readonly string[] LanviNex = { "Graphics", "LanviNex" };
+        private readonly Shell shell = new Client();
+        private readonly Thread thread;
+
+        public RuntimeFixture()
+        {
+            Directory.CreateDirectory(DataHome);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            // The installed version that the driver doesn't report, and the last check long ago (a check falls due).
+            Settings.WriteSetting(new[] { "Graphics", "UpdateNotification", "Catalyst" }, "TestVersion", "8.632.1.2000");
+            Settings.WriteSetting(UpdateNotification, "LastUpdateCheckDate", DateTime.Now.AddDays(-30).ToLongDateString());
+            Settings.WriteSetting(UpdateNotification, "AutomaticUpdate", bool.FalseString);
+            string entries = "";
+            for (int i = 0; i < Aspects.Length; i += 2)
+            {
+                entries += "<aspect name=\"" + Aspects[i] + "\" company=\"PRIRETIA\" filter=\"\"><location file=\"" + Aspects[i + 1] + "\" ext=\"dll\"/></aspect>";
+            }
+            string file = Path.Combine(DataHome, "Runtime.xml");
+            File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
+                "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + entries + "</caste></component></ace>");
+            XManifestation manifest = new XManifestation();
+            Assert.True(manifest.Read(file));
+            XComponent component = manifest.Components.Find("Runtime") as XComponent;
+            Assert.True((bool)typeof(Shell).GetMethod("Initialize", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(shell, new object[] { component.Name, component, new ArrayList() }));
+            thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
+            thread.Start();
+            for (int i = 0; i < 600 && Services.ConnectToObject("ProfileManager") == null; i++) { Thread.Sleep(100); }
+        }
+
+        public IComponent Component
+        {
+            get { return Services.ConnectToObject("Runtime") as IComponent; }
+        }
+
+        /// <summary>What the adapter publishes of the aspect.</summary>
+        public T Get<T>(string aspectName) where T : SAspect
+        {
+            return Component.GetSCaste("Graphics").ICaste.GetSAdapter(0).IAdapter.GetSAspect(aspectName) as T;
+        }
+
+        /// <summary>A page's Put and OK.</summary>
+        public T Apply<T>(T aspect) where T : SAspect
+        {
+            aspect.IAspect.Put(aspect);
+            Component.Apply();
+            return Get<T>(aspect.InstanceName);
+        }
+
+        public void Dispose()
+        {
+            (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
+            Assert.True(thread.Join(30000));
+            Services.UnPublishObject("Component.Runtime");
+        }
+    }
+
+    public class InformationTests : IClassFixture<RuntimeFixture>
+    {
+        private readonly RuntimeFixture runtime;
+
+        public InformationTests(RuntimeFixture runtime)
+        {
+            this.runtime = runtime;
+        }
+
+        [Fact]
+        public void The_information_centre_reads_the_card_and_the_system()
+        {
+            SInfoCentre info = (runtime.Get<SInfoCentre>(SInfoCentre.AspectName).IAspect as IInformationCentre).RefreshInformation();
+            Assert.Equal("113-B50701-100", info.BIOSVersion);
+            Assert.False(string.IsNullOrEmpty(info.AdapterName));
+            Assert.False(string.IsNullOrEmpty(info.WindowsVersion));
+        }
+
+        [Fact]
+        public void Automatic_update_notification_is_kept_as_the_users_setting()
+        {
+            SUpdateNotification update = runtime.Get<SUpdateNotification>(SUpdateNotification.AspectName);
+            Assert.False(update.AutoUpdateNotification.Control.Current);
+            update.AutoUpdateNotification.Control.Requested = true;
+            update = runtime.Apply(update);
+            Assert.True(update.AutoUpdateNotification.Control.Current);
+            Assert.Equal(bool.TrueString, Settings.ReadSetting(RuntimeFixture.UpdateNotification, "AutomaticUpdate"));
+
+            update.AutoUpdateNotification.Control.Requested = false;
+            Assert.False(runtime.Apply(update).AutoUpdateNotification.Control.Current);
+            Assert.Equal(bool.FalseString, Settings.ReadSetting(RuntimeFixture.UpdateNotification, "AutomaticUpdate"));
+        }
+
+        [Fact]
+        public void Check_now_asks_the_update_server_and_remind_me_later_sets_the_reminder()
+        {
+            Process server = Process.Start(new ProcessStartInfo("mono", "UpdateServer.exe http://localhost:8097/") { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                Assert.StartsWith("UpdateServer listening", server.StandardOutput.ReadLine());
+                Settings.WriteSetting(RuntimeFixture.UpdateNotification, "Server", "http://localhost:8097/");
+                Settings.WriteSetting(RuntimeFixture.UpdateNotification, "ReminderSet", string.Empty);
+                SUpdateNotification update = runtime.Get<SUpdateNotification>(SUpdateNotification.AspectName);
+                update.TriggerUpdateCheck.Control.Requested = true;
+                runtime.Apply(update);
+
+                Form dialog = null;
+                for (int i = 0; i < 300 && dialog == null; i++)
+                {
+                    Thread.Sleep(100);
+                    dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "UpdateNotificationDlg" && f.Visible);
+                }
+                Assert.NotNull(dialog);
+                string available = null;
+                for (int i = 0; i < 100 && string.IsNullOrEmpty(available); i++) { Thread.Sleep(100); available = (string)dialog.GetType().GetProperty("AvailableVersion").GetValue(dialog); }
+                // The server's newest package for this device (DEV_0001), newer than the installed 8.632.1.2000.
+                Assert.Equal("8.640.0.0", available);
+                Assert.True((bool)dialog.GetType().GetProperty("UpdateIsAvailable").GetValue(dialog));
+                dialog.Invoke(new Action(() => ((Button)dialog.Controls.Find("btnRemindMe", true)[0]).PerformClick()));
+                for (int i = 0; i < 100 && !Services.TRUE(Settings.ReadSetting(RuntimeFixture.UpdateNotification, "ReminderSet")); i++) { Thread.Sleep(100); }
+                Assert.Equal(bool.TrueString, Settings.ReadSetting(RuntimeFixture.UpdateNotification, "ReminderSet"));
+                Assert.Equal(DateTime.Now.ToLongDateString(), Settings.ReadSetting(RuntimeFixture.UpdateNotification, "LastUpdateCheckDate"));
+            }
+            finally
+            {
+                server.Kill();
+            }
+        }
+
+        [Fact]
+        public void The_web_page_settings_read_back_and_show_on_startup_sets_the_dashboards_first_page()
+        {
+            SLanviNex lanviNex = runtime.Get<SLanviNex>(SLanviNex.AspectName);
+            Assert.NotNull(lanviNex);
+            lanviNex.AllowWebContent.AllowWebContent.Requested = false;
+            lanviNex.ShowPageOnStartup.ShowPageOnStartup.Requested = false;
+            lanviNex = runtime.Apply(lanviNex);
+            Assert.False(lanviNex.AllowWebContent.AllowWebContent.Current);
+            Assert.Equal(bool.FalseString, Settings.ReadSetting(RuntimeFixture.LanviNex, "AllowWebContent"));
+
+            lanviNex.ShowPageOnStartup.ShowPageOnStartup.Requested = true;
+            lanviNex = runtime.Apply(lanviNex);
+            Assert.True(lanviNex.ShowPageOnStartup.ShowPageOnStartup.Current);
+            Assert.Equal(bool.TrueString, Settings.ReadSetting(RuntimeFixture.LanviNex, "ShowPageOnStartup"));
+            Assert.Equal("LeafName=Leaf_LanviNex", Settings.ReadSetting(new[] { "Dashboard" }, "ForcePage"));
+        }
+    }
+}
