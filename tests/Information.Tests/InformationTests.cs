@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
@@ -107,6 +108,45 @@ namespace VELVIVEX.Information.Tests
             Assert.Equal("113-B50701-100", info.BIOSVersion);
             Assert.False(string.IsNullOrEmpty(info.AdapterName));
             Assert.False(string.IsNullOrEmpty(info.WindowsVersion));
+        }
+
+        [Fact]
+        public void The_information_page_lists_the_card_copies_it_and_opens_System_Info()
+        {
+            const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            Assembly dashboard = Assembly.Load("CLI.Aspect.InfoCentre.Graphics.Dashboard");
+            Type formType = dashboard.GetType("VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Dashboard.InformationCentreForm");
+            object hardware = Enum.Parse(dashboard.GetType("VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Dashboard.InformationType"), "GraphicsHardware");
+            UserControl page = (UserControl)Activator.CreateInstance(formType, Inner, null, new[] { hardware }, null);
+            using (Form window = new Form())
+            {
+                window.Controls.Add(page);
+                window.Show();
+                // What the page's Show does before the caste's update reaches it.
+                formType.GetField("StringHolder", Inner).SetValue(page, Activator.CreateInstance(dashboard.GetType("VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Dashboard.StringHolder"), true));
+                formType.GetField("Showing", Inner).SetValue(page, true);
+                SGraphicsCaste caste = runtime.Component.GetSCaste("Graphics") as SGraphicsCaste;
+                formType.GetMethod("GraphicsCasteValueUpdated", Inner).Invoke(page, new object[] { caste, caste.ICaste.GetSAdapters() });
+
+                ListView list = (ListView)formType.GetField("lstvwInfoCentre", Inner).GetValue(page);
+                Assert.Contains(list.Items.Cast<ListViewItem>(), item => item.SubItems.Count > 1 && item.SubItems[1].Text == "113-B50701-100");
+
+                formType.GetMethod("menuItemListViewCopyAll_Click", Inner).Invoke(page, new object[] { null, EventArgs.Empty });
+                Assert.Contains("113-B50701-100", Clipboard.GetText());
+
+                int[] before = Process.GetProcesses().Where(p => IsSystemInfo(p)).Select(p => p.Id).ToArray();
+                formType.GetMethod("btnSystemInfo_Click", Inner).Invoke(page, new object[] { null, EventArgs.Empty });
+                Process systemInfo = null;
+                for (int i = 0; i < 50 && systemInfo == null; i++) { Thread.Sleep(100); systemInfo = Process.GetProcesses().FirstOrDefault(p => !before.Contains(p.Id) && IsSystemInfo(p)); }
+                Assert.NotNull(systemInfo);
+                systemInfo.Kill();
+            }
+        }
+
+        private static bool IsSystemInfo(Process process)
+        {
+            try { return File.ReadAllText("/proc/" + process.Id + "/cmdline").Contains("msinfo32.exe"); }
+            catch (IOException) { return false; }
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Dashboard
 
 		internal DB_InfoCentreControl(string name_) : base
 			(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"),
-				   null, name_, null, PageScopeLevel.Tab)
+				   null, name_, null, PageScopeLevel.Global)
 		{
 
 			DBPageWinformHostViewModel_ = ViewModel as DBPageWinformHostViewModel;
