@@ -184,11 +184,10 @@ namespace VELVIVEX.Information.Tests
                     dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "UpdateNotificationDlg" && f.Visible);
                 }
                 Assert.NotNull(dialog);
-                string available = null;
-                for (int i = 0; i < 100 && string.IsNullOrEmpty(available); i++) { Thread.Sleep(100); available = (string)dialog.GetType().GetProperty("AvailableVersion").GetValue(dialog); }
+                for (int i = 0; i < 100 && !(bool)dialog.GetType().GetProperty("UpdateIsAvailable").GetValue(dialog); i++) { Thread.Sleep(100); }
                 // The server's newest package for this device (DEV_0001), newer than the installed 8.632.1.2000.
-                Assert.Equal("8.640.0.0", available);
                 Assert.True((bool)dialog.GetType().GetProperty("UpdateIsAvailable").GetValue(dialog));
+                Assert.Equal("8.640.0.0", dialog.GetType().GetProperty("AvailableVersion").GetValue(dialog));
                 dialog.Invoke(new Action(() => ((Button)dialog.Controls.Find("btnRemindMe", true)[0]).PerformClick()));
                 for (int i = 0; i < 100 && !Services.TRUE(Settings.ReadSetting(RuntimeFixture.UpdateNotification, "ReminderSet")); i++) { Thread.Sleep(100); }
                 Assert.Equal(bool.TrueString, Settings.ReadSetting(RuntimeFixture.UpdateNotification, "ReminderSet"));
