@@ -17,7 +17,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
     /// the XML profile file into current/default pairs, takes user requests through DoPut, writes
     /// them back in DoApply and records whether the change needs a reboot.
     /// </summary>
-    sealed class RT_WorkstationConfig : RT_GraphicsAspect, IObserveValueUpdated
+    sealed class RT_WorkstationConfig : RT_GraphicsAspect
     {
         /// <summary>
         /// Static, so every adapter's instance shares one lock; it is handed to the base class and
@@ -83,7 +83,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
         private string AsicSupported = "";
 
         //Display Setting Index for current adapter
-        private AspectSetting[] aL;
+        private AspectSetting[] aL = new AspectSetting[1];
 
         //store the PRIRETIAAdapterInfo information
         private PRIRETIAAdapterInfoDataStruct PriretiaAdapterInfo;
@@ -197,7 +197,8 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                                                 out UsabilityListWorkstationProfile,
                                                 out UsabilityEntryWorkstationProfile,
                                                 out nReboot,
-                                                out nRebootEx);
+                                                out nRebootEx,
+                                                NullDriver);
 
                     // Only the non-cousin path seeds the masks, since the cousin path received
                     // them from rt.s.
@@ -245,7 +246,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
         /// </summary>
         public static void Check(
             HAdapter adapter,
-            string aspectFilter)
+            string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
             try
             {
@@ -403,13 +404,12 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
         /// <summary>
         /// Re-reads all driver settings into aL and the secured values, then drops pending requests
-        /// via base.DoCancel. When the Get fails, Parse is skipped and the previous values remain.
+        /// via DoCancel. When the Get fails, Parse is skipped and the previous values remain.
         /// </summary>
         protected override void DoRefresh()
         {
             if (!NullDriver)
             {
-                // aL is never assigned in the code shown before this point.
                 int err = this.iDEMDriverSettings.Get(this.Adapter.SAdapter.Index, aL);
                 if (err != 0)
                 {
@@ -427,7 +427,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
             // The base cancel is called, not this class's DoCancel, so requests are reset by the
             // base logic after new current values arrive.
-            base.DoCancel();
+            DoCancel();
         }
 
         protected override void DoDestroy()
@@ -447,7 +447,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
         #region ObserveEvent Implementation
         // I'm listening to Adapter changes.
-        public void NotifyeeValueUpdated(SCCAA newSCCAA)
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             // Only SAdapter payloads replace the cached adapter; other payloads still fall through
             // to the refresh check below using the old sMyAdapter.
@@ -469,8 +469,8 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                 // In the two mirrored mannerisms several adapters report the change, so only the
                 // first controller's adapter triggers a refresh, avoiding repeated refresh and
                 // notify.
-                if (Mannerism.PatriciaMirrored == sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner ||
-                    Mannerism.PatriciaMirroredAndSplit == sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner)
+                if (Mannerism.PatriciaMirrored == sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current.Manner ||
+                    Mannerism.PatriciaMirroredAndSplit == sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current.Manner)
                 {
                     // When newSCCAA is not an SAdapter, of is null here.
                     if (sMyAdapter.DisplaysManagerInfo.FirstControllerDEMAdapterIndex == of.Index)
@@ -641,15 +641,15 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                     StereoSupportType = 0;
 
                     ModeInfo modeInfo = sMyAdapter.DisplaysManagerInfo.Mode.Control.Current;
-                    MappingInfo mappingInfo = new MappingInfo(sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current);
+                    MapInfo mappingInfo = sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current;
                     iDEMWorkstationSettings.GetStereoSupport(this.Adapter.SAdapter.Index, ref StereoSupportType);
 
                     //Rotated desktops, single split mode and batman modes do not support stereo
                     if (modeInfo.Orientation != Angle.Angle0 ||
-                        Mannerism.SplitSingle == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanMirroredAndSplit == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanPanned == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanPannedAndMirrored == mappingInfo.LinkInfo.Manner)
+                        Mannerism.SplitSingle == mappingInfo.Manner ||
+                        Mannerism.BatmanMirroredAndSplit == mappingInfo.Manner ||
+                        Mannerism.BatmanPanned == mappingInfo.Manner ||
+                        Mannerism.BatmanPannedAndMirrored == mappingInfo.Manner)
                     {
                         u.Available = false;
                     }
@@ -779,16 +779,16 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                     nCapsEnhancements = 0;
                     status = this.iDEMDriverSettings.Get(this.Adapter.SAdapter.Index, "VisualEnhancements_Capabilities_DEF", ref nCapsEnhancements);
 
-                    MappingInfo mappingInfo = new MappingInfo(sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current);
+                    MapInfo mappingInfo = sMyAdapter.DisplaysManagerInfo.Mapping.Control.Current;
 
-                    if (Mannerism.SplitSingle == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanPannedAndMirrored == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanMirroredAndSplit == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.SameSource == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.SameSourceMirrored == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.Split == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.NotAssigned == mappingInfo.LinkInfo.Manner ||
-                        Mannerism.BatmanPanned == mappingInfo.LinkInfo.Manner)
+                    if (Mannerism.SplitSingle == mappingInfo.Manner ||
+                        Mannerism.BatmanPannedAndMirrored == mappingInfo.Manner ||
+                        Mannerism.BatmanMirroredAndSplit == mappingInfo.Manner ||
+                        Mannerism.SameSource == mappingInfo.Manner ||
+                        Mannerism.SameSourceMirrored == mappingInfo.Manner ||
+                        Mannerism.Split == mappingInfo.Manner ||
+                        Mannerism.NotAssigned == mappingInfo.Manner ||
+                        Mannerism.BatmanPanned == mappingInfo.Manner)
                     {
                         u.Available = false;
                     }
@@ -862,7 +862,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
                     WorkstationProfiles_Default.SetValue(
                         ReadWorkstationProfile(
-                            Environment.SystemDirectory + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE));
+                            SystemFolder + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE));
 
                     WorkstationProfiles_Current.SetValue(
                         ReadWorkstationProfile(
@@ -1289,7 +1289,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
         protected override void DoFactory()
         {
             // Clears pending requests first so the default is compared against current values.
-            base.DoCancel();
+            DoCancel();
 
             if (!s.QuadBufferStereo.AtDefault())
             {
@@ -1314,7 +1314,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
             // Apply if changed
             if (base.MadeChanges)
             {
-                base.DoApply();
+                DoApply();
             }
         }
         #endregion
@@ -1331,7 +1331,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                 String strFMID = PriretiaAdapterInfo.FamilyID.ToString();
 
                 //copy atifglpf.xml from system path to user's local app data path
-                String fileNameInSystemPath = Environment.SystemDirectory + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE;
+                String fileNameInSystemPath = SystemFolder + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE;
 
                 if (!System.IO.File.Exists(fileName))
                 {
@@ -1464,7 +1464,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                 String strFMID = PriretiaAdapterInfo.FamilyID.ToString();
 
                 //copy atifglpf.xml from system path to user's local app data path
-                String fileNameInSystemPath = Environment.SystemDirectory + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE;
+                String fileNameInSystemPath = SystemFolder + "\\" + WORKSTATIONCONFIG_FILENAME_PROFILE;
 
                 if (!System.IO.File.Exists(fileName))
                 {
@@ -1663,6 +1663,12 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
         #endregion
 
         public const String WORKSTATIONCONFIG_FILENAME_PROFILE = "atifglpf.xml";
+
+        /// <summary>Where the driver installs the profiles file: the system folder, or, as Mono names none, the program's.</summary>
+        private static String SystemFolder
+        {
+            get { return string.IsNullOrEmpty(Environment.SystemDirectory) ? AppDomain.CurrentDomain.BaseDirectory : Environment.SystemDirectory; }
+        }
         public const String WORKSTATIONCONFIG_REGKEY_CURRENTPROFILE = "CurrentProfile";
         public const String WORKSTATIONCONFIG_REGKEY_CAPABILITIES = "Capabilities";
         public const String WORKSTATIONCONFIG_REGKEY_CAPABILITIESEX = "CapabilitiesEx";
