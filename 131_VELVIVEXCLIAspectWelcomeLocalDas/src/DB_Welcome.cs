@@ -236,7 +236,7 @@ namespace VELVIVEX.CLI.Aspect.Welcome.Local.Dashboard {
                 System.Drawing.Icon ico = System.Drawing.Icon.FromHandle(bmp.GetHicon());
 
                 // Build a tree node
-                IDBTreeNodeLeaf newAspectLeaf = aspectRoot_.Add(ADVNameRootLeaf, true, ADVTreeTextRootLeaf, ico, ADVNameRootLeaf, false, MyDBControlMainController, ADVBannerTextRootLeaf, _StringHolder.pbBannerImage.BackgroundImage, null);
+                IDBTreeNodeLeaf newAspectLeaf = aspectRoot_.Add(ADVNameRootLeaf, true, HideFromUI.NO, ADVTreeTextRootLeaf, ico, ADVNameRootLeaf, false, MyDBControlMainController, ADVBannerTextRootLeaf, _StringHolder.pbBannerImage.BackgroundImage, null, null, false);
                 newAspectLeaf.Visible = true;
             } catch (Exception e) {
                 // On failure the whole aspect root is hidden before the error is rethrown.
