@@ -44,5 +44,8 @@ namespace VELVIVEX.CLI.Foundation
         , AnInputProfile = ProfileControllable, AnOutputProfile = ProfileControllable
         , REOPEN_AND_DEFAULT_VIRTUAL_ADAPTER_WRITE_AND_READ = ProfileControllable, STICKY_AND_DEFAULT_VIRTUAL_ADAPTER_WRITE_AND_READ = ProfileControllable
         , NONE = None, Unknown = None, UnControlled = None, Driver = None
+        // The information aspects' names for an aspect that no profile controls.
+        , NotApplicable = None
+        , Ignore = None
     }
 }
