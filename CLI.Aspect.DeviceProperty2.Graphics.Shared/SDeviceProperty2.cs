@@ -37,6 +37,26 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared
 
         public SDeviceInfo(SDeviceInfo info)
         {
+            CloneInfo(info);
+        }
+
+        public override bool Equals(object obj)
+        {
+            SDeviceInfo other = obj as SDeviceInfo;
+            return other != null && DisplayIndex == other.DisplayIndex && ControllerIndex == other.ControllerIndex
+                && ActualAdapterIndex == other.ActualAdapterIndex && DisplayState == other.DisplayState;
+        }
+
+        public override int GetHashCode()
+        {
+            return DisplayIndex;
+        }
+
+        /// <summary>
+        /// Takes the other's display, controller, adapter and state, so those holding this one see them.
+        /// </summary>
+        public void CloneInfo(SDeviceInfo info)
+        {
             DisplayIndex = info.DisplayIndex;
             ControllerIndex = info.ControllerIndex;
             ActualAdapterIndex = info.ActualAdapterIndex;

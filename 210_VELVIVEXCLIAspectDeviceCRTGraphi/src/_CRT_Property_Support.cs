@@ -25,7 +25,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         /// Builds a holder with no dirty flag, which the W setter tolerates by skipping the notice.
         /// </summary>
         public _MonitorInfo_()
-        : base(null)
+        : base((_boolean_)null)
         {
             _W = new MonitorInfo();
         }
@@ -64,7 +64,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         
         public static Boolean TryParse(string s_, out MonitorInfo result_)
         {
-            return (MonitorInfo.TryParse(s_, out result_));
+            return (new MonitorInfo().TryParse(s_, out result_));
         }
         
         private MonitorInfo _W;
@@ -262,7 +262,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         }
 
         public _MonitorAttr_()
-        : base(null)
+        : base((_boolean_)null)
         {
             _W = new MonitorAttr();
         }
@@ -294,7 +294,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         
         public static Boolean TryParse(string s_, out MonitorAttr result_)
         {
-            return (MonitorAttr.TryParse(s_, out result_));
+            return (new MonitorAttr().TryParse(s_, out result_));
         }
         
         private MonitorAttr _W;
@@ -474,7 +474,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         }
 
         public _ScreenPosition_()
-        : base(null)
+        : base((_boolean_)null)
         {
             _W = new ScreenPosition();
         }
@@ -506,7 +506,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         
         public static Boolean TryParse(string s_, out ScreenPosition result_)
         {
-            return (ScreenPosition.TryParse(s_, out result_));
+            return (new ScreenPosition().TryParse(s_, out result_));
         }
         
         private ScreenPosition _W;
@@ -684,7 +684,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         }
 
         public _ScreenSize_()
-        : base(null)
+        : base((_boolean_)null)
         {
             _W = new ScreenSize();
         }
@@ -716,7 +716,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         
         public static Boolean TryParse(string s_, out ScreenSize result_)
         {
-            return (ScreenSize.TryParse(s_, out result_));
+            return (new ScreenSize().TryParse(s_, out result_));
         }
         
         private ScreenSize _W;
@@ -893,7 +893,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         }
 
         public _Sync_()
-        : base(null)
+        : base((_boolean_)null)
         {
             _W = new Sync();
         }
@@ -925,7 +925,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         
         public static Boolean TryParse(string s_, out Sync result_)
         {
-            return (Sync.TryParse(s_, out result_));
+            return (new Sync().TryParse(s_, out result_));
         }
         
         private Sync _W;
@@ -1102,7 +1102,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         }
 
         public _TroubleShoot_()
-        : base(null)
+        : base((_boolean_)null)
         {
             _W = new TroubleShoot();
         }
@@ -1136,7 +1136,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
         
         public static Boolean TryParse(string s_, out TroubleShoot result_)
         {
-            return (TroubleShoot.TryParse(s_, out result_));
+            return (new TroubleShoot().TryParse(s_, out result_));
         }
         
         private TroubleShoot _W;
