@@ -2,11 +2,12 @@ using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Component.Runtime.Shared;
 using VELVIVEX.DEM.OS;
 using System;
@@ -16,7 +17,7 @@ using System.Text;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
 {
-    internal sealed class  RT_DeviceCRT2 : RT_GraphicsAspect, IObserveValueUpdated, IDeviceCRT2
+    internal sealed class  RT_DeviceCRT2 : RT_GraphicsAspect, IObserveValueUpdated, IDeviceCRT
     {
         private IDEMDriverSettings_0601 iDEMDriverSettings;
         private IDEMDeviceCRTSettings_0601 iDEMDeviceCRTSettings;
@@ -26,7 +27,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
         private const int SUCCESS = 0;
         private const int MODEDEFAULTX = 800;
         private const int MODEDEFAULTY = 600;
-        private const Bpp MODEDEFAULTC = Bpp.BPP_0016;
+        private const Bpp MODEDEFAULTC = Bpp.Medium;
         private const int MODEDEFAULTR = 60;
         private const int nFeatures = 7;
         private const string Invalid = "Invalid DriverSettings propertyValue: ";
@@ -36,50 +37,50 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
         private Boolean FirstAdapterUpdatedRefresh;
 
         private readonly SDeviceCRT2 s;
-        private readonly _Usability_ UsabilityAspect;
-        private readonly _MonitorInfo_ MonitorInfo_Current;
-        private readonly _MonitorInfo_ MonitorInfo_Default;
-        private readonly _Usability_ UsabilityMonitorInfo;
-        private readonly _MonitorAttr_ MonitorAttr_Current;
-        private readonly _MonitorAttr_ MonitorAttr_Default;
-        private readonly _Usability_ UsabilityMonitorAttr;
-        private readonly _ScreenPosition_ ScreenPosition_Current;
-        private readonly _ScreenPosition_ ScreenPosition_Default;
-        private readonly _Usability_ UsabilityScreenPosition;
-        private readonly _ScreenSize_ ScreenSize_Current;
-        private readonly _ScreenSize_ ScreenSize_Default;
-        private readonly _Usability_ UsabilityScreenSize;
-        private readonly _Sync_ Sync_Current;
-        private readonly _Sync_ Sync_Default;
-        private readonly _Usability_ UsabilitySync;
-        private readonly _TroubleShoot_ TroubleShoot_Current;
-        private readonly _TroubleShoot_ TroubleShoot_Default;
-        private readonly _Usability_ UsabilityTroubleShoot;
+        private readonly Secured<Usability, Value_Usability> UsabilityAspect;
+        private readonly Secured<MonitorInfo, Value_MonitorInfo> MonitorInfo_Current;
+        private readonly Secured<MonitorInfo, Value_MonitorInfo> MonitorInfo_Default;
+        private readonly Secured<Usability, Value_Usability> UsabilityMonitorInfo;
+        private readonly Secured<MonitorAttr, Value_MonitorAttr> MonitorAttr_Current;
+        private readonly Secured<MonitorAttr, Value_MonitorAttr> MonitorAttr_Default;
+        private readonly Secured<Usability, Value_Usability> UsabilityMonitorAttr;
+        private readonly Secured<ScreenPosition, Value_ScreenPosition> ScreenPosition_Current;
+        private readonly Secured<ScreenPosition, Value_ScreenPosition> ScreenPosition_Default;
+        private readonly Secured<Usability, Value_Usability> UsabilityScreenPosition;
+        private readonly Secured<ScreenSize, Value_ScreenSize> ScreenSize_Current;
+        private readonly Secured<ScreenSize, Value_ScreenSize> ScreenSize_Default;
+        private readonly Secured<Usability, Value_Usability> UsabilityScreenSize;
+        private readonly Secured<Sync, Value_Sync> Sync_Current;
+        private readonly Secured<Sync, Value_Sync> Sync_Default;
+        private readonly Secured<Usability, Value_Usability> UsabilitySync;
+        private readonly Secured<TroubleShoot, Value_TroubleShoot> TroubleShoot_Current;
+        private readonly Secured<TroubleShoot, Value_TroubleShoot> TroubleShoot_Default;
+        private readonly Secured<Usability, Value_Usability> UsabilityTroubleShoot;
 
         // colour correction variables
         // Current
-        private readonly _int_ Hue_Current;
-        private readonly _int_ Hue_Default;
-        private readonly _int_ Hue_MaxValue;
-        private readonly _int_ Hue_MinValue;
-        private readonly _int_ Hue_Step;
-        private readonly _bool_ Hue_Adjustable;
+        private readonly Secured<int, Value_int> Hue_Current;
+        private readonly Secured<int, Value_int> Hue_Default;
+        private readonly Secured<int, Value_int> Hue_MaxValue;
+        private readonly Secured<int, Value_int> Hue_MinValue;
+        private readonly Secured<int, Value_int> Hue_Step;
+        private readonly Secured<bool, Value_bool> Hue_Adjustable;
 
-        private readonly _int_ Saturation_Current;
-        private readonly _int_ Saturation_Default;
-        private readonly _int_ Saturation_MaxValue;
-        private readonly _int_ Saturation_MinValue;
-        private readonly _int_ Saturation_Step;
-        private readonly _bool_ Saturation_Adjustable;
+        private readonly Secured<int, Value_int> Saturation_Current;
+        private readonly Secured<int, Value_int> Saturation_Default;
+        private readonly Secured<int, Value_int> Saturation_MaxValue;
+        private readonly Secured<int, Value_int> Saturation_MinValue;
+        private readonly Secured<int, Value_int> Saturation_Step;
+        private readonly Secured<bool, Value_bool> Saturation_Adjustable;
 
-        private readonly _int_ Temperature_Current;
-        private readonly _int_ Temperature_Default;
-        private readonly _int_ Temperature_MaxValue;
-        private readonly _int_ Temperature_MinValue;
-        private readonly _int_ Temperature_Step;
-        private readonly _bool_ Temperature_Adjustable;
+        private readonly Secured<int, Value_int> Temperature_Current;
+        private readonly Secured<int, Value_int> Temperature_Default;
+        private readonly Secured<int, Value_int> Temperature_MaxValue;
+        private readonly Secured<int, Value_int> Temperature_MinValue;
+        private readonly Secured<int, Value_int> Temperature_Step;
+        private readonly Secured<bool, Value_bool> Temperature_Adjustable;
 
-        private readonly _Usability_ UsabilityColorCorrection;
+        private readonly Secured<Usability, Value_Usability> UsabilityColorCorrection;
         private DeviceProperty2ColourCorrectionController ColorCorrectionController;
 
 
@@ -184,7 +185,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                         out this.Temperature_Adjustable,
                         out this.UsabilityColorCorrection,
                         out this.HasChanges,
-                        out this.HasUpdated, info_);
+                        out this.HasUpdated, nd_, info_);
                     this.ShareWithCousins = new ShareWithCousins();
                 }
             }
@@ -274,7 +275,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                         {
                                             DisplayIndex = disp.DisplayIndex,
                                             ControllerIndex = -1,
-                                            DisplayState = DeviceProperty2State.DETACHED,
+                                            DisplayState = DeviceProperty2State.Disconnected,
                                             ActualAdapterIndex = -1
                                         };
                                         Boolean cousinAspect;
@@ -283,7 +284,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                         // The local nFeatures hides the class constant of the same
                                         // value. A mismatch stops the whole loop, so CRT displays
                                         // after this one get no aspect.
-                                        Int32 nFeatures = aspect.s.SFeatures.Length;
+                                        Int32 nFeatures = aspect.s.Features.Length;
                                         const Int32 modelFeatures = 7;
                                         if (modelFeatures != nFeatures)
                                         {
@@ -301,8 +302,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                         {
                                             aspect.DoRefresh();
                                             aspect.DoCancel();
-                                            aspect.HasChanges.W = true;
-                                            aspect.HasUpdated.W = true;
+                                            aspect.HasChanges.Dirty = true;
+                                            aspect.HasUpdated.Dirty = true;
                                             aspect.ChangeAndNotify();
                                         }
                                         else
@@ -503,7 +504,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
             SGraphicsAdapter sGraphicsAdapter = this.IGraphicsAdapter.GetSAdapter() as SGraphicsAdapter;
             var deviceInfo = new SDeviceInfo();
             deviceInfo.DisplayIndex = this.s.DeviceInfo.DisplayIndex;
-            deviceInfo.DisplayState = DeviceProperty2State.DETACHED;
+            deviceInfo.DisplayState = DeviceProperty2State.Disconnected;
             deviceInfo.ControllerIndex = -1;
             deviceInfo.ActualAdapterIndex = -1;
 
@@ -517,7 +518,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                     // indices are copied below.
                     if (adapDisplay.DisplayStatus && adapDisplay.AdapterIndex != -1)
                     {
-                        deviceInfo.DisplayState = DeviceProperty2State.ATTACHED;
+                        deviceInfo.DisplayState = DeviceProperty2State.Connected;
                     }
                     deviceInfo.ActualAdapterIndex = adapDisplay.AdapterIndex;
                     deviceInfo.ControllerIndex = adapDisplay.ControllerIndex;
@@ -528,7 +529,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
             if (!this.s.DeviceInfo.Equals(deviceInfo))
             {
                 this.s.DeviceInfo.CloneInfo(deviceInfo);
-                this.HasUpdated.W = true;
+                this.HasUpdated.Dirty = true;
             }
         }
 
@@ -577,7 +578,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
             // status is checked again, so one failure can be logged again under a later call's
             // message.
             var status = SUCCESS;
-            Boolean attached = s.DeviceInfo.DisplayState == DeviceProperty2State.ATTACHED;
+            Boolean attached = s.DeviceInfo.DisplayState == DeviceProperty2State.Connected;
             try
             {
                 if (!this.NullDriver)
@@ -643,7 +644,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
 
                 // Default troubleshoot keeps the driver's support flags but turns every force mode
                 // off, so Factory clears all forced HDTV modes.
-                this.TroubleShoot_Default.W = new TroubleShoot(
+                this.TroubleShoot_Default.SetValue(new TroubleShoot(
                     isSupports720p60,
                     isSupports1080i30,
                     isSupports720p50,
@@ -653,8 +654,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                     false,
                     false,
                     false,
-                    false);
-                this.TroubleShoot_Current.W = new TroubleShoot(
+                    false));
+                this.TroubleShoot_Current.SetValue(new TroubleShoot(
                     isSupports720p60,
                     isSupports1080i30,
                     isSupports720p50,
@@ -664,12 +665,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                     enable1080i30,
                     enable720p50,
                     enable1080i25,
-                    enable1080p60);
+                    enable1080p60));
                 Usability uTroubleShoot = new Usability();
                 uTroubleShoot.Available = true;
                 // HDTV force modes are reported as unsupported on LH-class or later OS versions.
                 uTroubleShoot.Supported = !this.iDEM_os.IsOSTypeLHOrAbove();
-                this.UsabilityTroubleShoot.W = uTroubleShoot;
+                this.UsabilityTroubleShoot.SetValue(uTroubleShoot);
             }
             catch (Exception e)
             {
@@ -692,7 +693,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                 }
             }
 
-            this.ScreenPosition_Default.W = new ScreenPosition(
+            this.ScreenPosition_Default.SetValue(new ScreenPosition(
                                                             crtInfo.ScreenPosHorizontal.Adjustable,
                                                             crtInfo.ScreenPosVertical.Adjustable,
                                                             crtInfo.ScreenPosHorizontal.MaxValue,
@@ -700,9 +701,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                                             crtInfo.ScreenPosHorizontal.DefaultValue,
                                                             crtInfo.ScreenPosVertical.MaxValue,
                                                             crtInfo.ScreenPosVertical.MinValue,
-                                                            crtInfo.ScreenPosVertical.DefaultValue);
+                                                            crtInfo.ScreenPosVertical.DefaultValue));
 
-            this.ScreenSize_Default.W = new ScreenSize(
+            this.ScreenSize_Default.SetValue(new ScreenSize(
                                                             crtInfo.ScreenSizeHorizontal.Adjustable,
                                                             crtInfo.ScreenSizeVertical.Adjustable,
                                                             crtInfo.ScreenSizeHorizontal.MaxValue,
@@ -710,19 +711,19 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                                             crtInfo.ScreenSizeHorizontal.DefaultValue,
                                                             crtInfo.ScreenSizeVertical.MaxValue,
                                                             crtInfo.ScreenSizeVertical.MinValue,
-                                                            crtInfo.ScreenSizeVertical.DefaultValue);
+                                                            crtInfo.ScreenSizeVertical.DefaultValue));
 
             // Sync ints use 1 for on and 0 for off; the literal 1 and 0 are the max and min of
             // each range.
-            this.Sync_Default.W = new Sync(
+            this.Sync_Default.SetValue(new Sync(
                                                             crtInfo.CompositeSync.Adjustable,
                                                             crtInfo.VerticalSync.Adjustable,
                                                             crtInfo.HorizontalSync.Adjustable,
                                                             crtInfo.CompositeSync.DefaultValue, 1, 0, crtInfo.HorizontalSync.DefaultValue ? 1 : 0, 1, 0, crtInfo.VerticalSync.DefaultValue ? 1 : 0
-                                                            );
+                                                            ));
 
 
-            this.ScreenPosition_Current.W = new ScreenPosition(
+            this.ScreenPosition_Current.SetValue(new ScreenPosition(
                                                             crtInfo.ScreenPosHorizontal.Adjustable,
                                                             crtInfo.ScreenPosVertical.Adjustable,
                                                             crtInfo.ScreenPosHorizontal.MaxValue,
@@ -730,9 +731,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                                             crtInfo.ScreenPosHorizontal.CurrentValue,
                                                             crtInfo.ScreenPosVertical.MaxValue,
                                                             crtInfo.ScreenPosVertical.MinValue,
-                                                            crtInfo.ScreenPosVertical.CurrentValue);
+                                                            crtInfo.ScreenPosVertical.CurrentValue));
 
-            this.ScreenSize_Current.W = new ScreenSize(
+            this.ScreenSize_Current.SetValue(new ScreenSize(
                                                             crtInfo.ScreenSizeHorizontal.Adjustable,
                                                             crtInfo.ScreenSizeVertical.Adjustable,
                                                             crtInfo.ScreenSizeHorizontal.MaxValue,
@@ -740,28 +741,28 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                                             crtInfo.ScreenSizeHorizontal.CurrentValue,
                                                             crtInfo.ScreenSizeVertical.MaxValue,
                                                             crtInfo.ScreenSizeVertical.MinValue,
-                                                            crtInfo.ScreenSizeVertical.CurrentValue);
+                                                            crtInfo.ScreenSizeVertical.CurrentValue));
 
-            this.Sync_Current.W = new Sync(
+            this.Sync_Current.SetValue(new Sync(
                                                             crtInfo.CompositeSync.Adjustable,
                                                             crtInfo.VerticalSync.Adjustable,
                                                             crtInfo.HorizontalSync.Adjustable,
                                                             crtInfo.CompositeSync.CurrentValue, 1, 0, crtInfo.HorizontalSync.CurrentValue ? 1 : 0, 1, 0, crtInfo.VerticalSync.CurrentValue ? 1 : 0
-                                                            );
+                                                            ));
             Usability uPosition = new Usability();
             uPosition.Available = true;
             uPosition.Supported = true;
-            this.UsabilityScreenPosition.W = uPosition;
+            this.UsabilityScreenPosition.SetValue(uPosition);
 
             Usability uSize = new Usability();
             uSize.Available = true;
             uSize.Supported = true;
-            this.UsabilityScreenSize.W = uSize;
+            this.UsabilityScreenSize.SetValue(uSize);
 
             Usability uSync = new Usability();
             uSync.Available = true;
             uSync.Supported = true;
-            this.UsabilitySync.W = uSync;
+            this.UsabilitySync.SetValue(uSync);
 
             var crtDDCInfo = new CRTDDCStruct();
 
@@ -781,20 +782,20 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
             }
 
 
-                this.MonitorInfo_Default.W = new MonitorInfo(
+                this.MonitorInfo_Default.SetValue(new MonitorInfo(
                     crtDDCInfo.Supported,
                     crtDDCInfo.DisplayName,
                     crtDDCInfo.MaxResolutionX.ToString() + "x" + crtDDCInfo.MaxResolutionY,
-                    crtDDCInfo.MaxRefreshRate.ToString());
+                    crtDDCInfo.MaxRefreshRate.ToString()));
 
                 // Current is set from the Default just written, so the monitor text always follows
                 // the DDC data.
-                this.MonitorInfo_Current.W = this.s.MonitorInfoText.Control.Default;
+                this.MonitorInfo_Current.SetValue(this.s.MonitorInfoText.Control.Default);
 
                 Usability uMonitorInfo = new Usability();
                 uMonitorInfo.Available = true;
                 uMonitorInfo.Supported = true;
-                this.UsabilityMonitorInfo.W = uMonitorInfo;
+                this.UsabilityMonitorInfo.SetValue(uMonitorInfo);
 
                 CRTControllerResolutionInfoStruct[] list = null;
 
@@ -883,7 +884,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                         }
                         w.Append(mode.ToString());
                     }
-                    MonitorAttr mon = new MonitorAttr(this.MonitorAttr_Default.W);
+                    MonitorAttr mon = new MonitorAttr(this.MonitorAttr_Default.Value.Value);
                     mon.MaxResolutionXList = w.ToString();
                     StringBuilder h = new StringBuilder(String.Empty);
                     foreach (var mode in rh)
@@ -928,13 +929,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                     mon.DDCSupported = this.s.MonitorInfoText.Control.Current.DDCSupported;
                     // A nonzero UsePRIRETIAOverride is shown as EDID on.
                     mon.EDID = displaylimits.UsePRIRETIAOverride == 0 ? false : true;
-                    this.MonitorAttr_Default.W = mon;
-                    this.MonitorAttr_Current.W = this.s.MonitorAttrControls.Control.Default;
+                    this.MonitorAttr_Default.SetValue(mon);
+                    this.MonitorAttr_Current.SetValue(this.s.MonitorAttrControls.Control.Default);
 
                     Usability uMonitorAttr = new Usability();
                     uMonitorAttr.Available = true;
                     uMonitorAttr.Supported = true;
-                    this.UsabilityMonitorAttr.W = uMonitorAttr;
+                    this.UsabilityMonitorAttr.SetValue(uMonitorAttr);
                 }
                 ColorCorrectionController.Parse(s);
         }
@@ -1022,23 +1023,23 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                     Boolean changeAndNotifyRequired = false;
                     if (this.s.MonitorInfoText.Control.UnApplied())
                     {
-                        MonitorInfo_Current.W = this.s.MonitorInfoText.Control.Requested;
+                        MonitorInfo_Current.SetValue(this.s.MonitorInfoText.Control.Requested);
                     }
 
                     Boolean refreshCRTWindows = false;
                     if (this.s.ScreenPositionControls.Control.UnApplied())
                     {
-                        ScreenPosition_Current.W = this.s.ScreenPositionControls.Control.Requested;
+                        ScreenPosition_Current.SetValue(this.s.ScreenPositionControls.Control.Requested);
                         refreshCRTWindows = true;
                     }
                     if (this.s.ScreenSizeControls.Control.UnApplied())
                     {
-                        ScreenSize_Current.W = this.s.ScreenSizeControls.Control.Requested;
+                        ScreenSize_Current.SetValue(this.s.ScreenSizeControls.Control.Requested);
                         refreshCRTWindows = true;
                     }
                     if (this.s.SyncControls.Control.UnApplied())
                     {
-                        Sync_Current.W = this.s.SyncControls.Control.Requested;
+                        Sync_Current.SetValue(this.s.SyncControls.Control.Requested);
                         refreshCRTWindows = true;
                     }
 
@@ -1090,7 +1091,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
 
                         submitChanges = true;
                         changeAndNotifyRequired = true;
-                        TroubleShoot_Current.W = this.s.TroubleShootControls.Control.Requested;
+                        TroubleShoot_Current.SetValue(this.s.TroubleShootControls.Control.Requested);
                     }
 
                     if (this.s.MonitorAttrControls.Control.UnApplied())
@@ -1176,7 +1177,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                 }
                             }
                             submitChanges = true;
-                            MonitorAttr_Current.W = this.s.MonitorAttrControls.Control.Requested;
+                            MonitorAttr_Current.SetValue(this.s.MonitorAttrControls.Control.Requested);
                         }
                     }
 
@@ -1204,7 +1205,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                 // does not set it.
                 if(colourChanges)
                 {
-                    this.HasChanges.W = true;
+                    this.HasChanges.Dirty = true;
                 }
             }
         }
@@ -1269,7 +1270,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                     if (submitChanges || submitColourChanges)
                         SubmitRequestedValue();
                 }
-                base.DoApply();
+                this.DoApply();
             }
             #endregion
         }
@@ -1279,7 +1280,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
         /// Called for each ValueUpdated event of the adapter; the argument is cast to
         /// SGraphicsAdapter and used without a null check.
         /// </summary>
-        public void NotifyeeValueUpdated(SCCAA newSCCAA_)
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA_)
         {
             SAdapter notifySAdapter = newSCCAA_ as SAdapter;
 
@@ -1292,11 +1293,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
 
                 SGraphicsAdapter sAdapter = notifySAdapter as SGraphicsAdapter;
 
-                // Only DetectMonitor and AdapterDependent mappings limit the refresh to the
+                // Only while no mapping is active (a monitor is being detected) or each display has
+                // a desktop of its own (extended) is the refresh limited to the
                 // adapter that owns this display; every other mapping refreshes on any adapter
                 // update.
-                if (Mannerism.DetectMonitor == sAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner ||
-                    Mannerism.AdapterDependent == sAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner)
+                if (Mannerism.NotActive == sAdapter.DisplaysManagerInfo.Mapping.Control.Current.Manner ||
+                    Mannerism.Extended == sAdapter.DisplaysManagerInfo.Mapping.Control.Current.Manner)
                 {
                     ReadOnlyCollection<DisplayInfo> disps = sAdapter.DisplaysManagerInfo.GetAvailableDisplays();
                     for (Int32 i = 0; i < disps.Count; i++)

@@ -27,10 +27,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 		private const int SUCCESS = 0;
         private const int MODEDEFAULTX = 800;
         private const int MODEDEFAULTY = 600;
-        private const Bpp MODEDEFAULTC = Bpp.Bpp16;
+        private const Bpp MODEDEFAULTC = Bpp.Medium;
         private const int MODEDEFAULTR = 60;
 
-		private const int nFeatures = 10;
+		private const int nFeatures = 11;
 
 		private const string Invalid = "Invalid DriverSettings propertyValue: ";
 
@@ -163,6 +163,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 		private readonly Secured<bool, Value_bool> _GPUScalingEnabled_Default;
 		private DevicePropertyImageScalingController ImageScalingController;
 
+		// Custom resolutions
+		private readonly Secured<CustomResolutionList, Value_CustomResolutionList> CustomResolutions_Current;
+		private readonly Secured<CustomResolutionList, Value_CustomResolutionList> CustomResolutions_Default;
+		private readonly Secured<int, Value_int> SelectedIndex_Current;
+		private readonly Secured<int, Value_int> SelectedIndex_Default;
+		private readonly Secured<ACTIONTYPE, Value_ActionType> ActionType_Current;
+		private readonly Secured<ACTIONTYPE, Value_ActionType> ActionType_Default;
+		private readonly Secured<List<int>, Value_intList> SLSMapIndexList_Current;
+		private readonly Secured<Usability, Value_Usability> CustomResolutions_Usability;
+
 		#endregion
 
 		#region Methods
@@ -187,7 +197,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 
 			iGraphicsAdapter.ValueUpdated += DeviceCRTNotifyAdapterValueUpdated;
 
-			ProfileControlling_ = ProfileControllingOptions.AllPass;
+			ProfileControlling_ = ProfileControllingOptions.ProfileControllable;
 
 			lock (LockCCAA)
 			{
@@ -201,7 +211,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 					// A cousin already exists, so this instance wraps the cousin's state and
 					// shares its force mode data. The usability values were already set by the
 					// cousin, so they are not set again.
-					s = new SDeviceCRT(this, ref UsabilityAspect, ref MonitorInfo_Current, ref MonitorInfo_Default, ref UsabilityMonitorInfo, ref MonitorAttr_Current, ref MonitorAttr_Default, ref UsabilityMonitorAttr, ref ScreenPosition_Current, ref ScreenPosition_Default, ref UsabilityScreenPosition, ref ScreenSize_Current, ref ScreenSize_Default, ref UsabilityScreenSize, ref Sync_Current, ref Sync_Default, ref UsabilitySync, ref TroubleShoot_Current, ref TroubleShoot_Default, ref UsabilityTroubleShoot, ref Hue_Current, ref Hue_Default, ref Hue_MaxValue, ref Hue_MinValue, ref Hue_Step, ref Hue_Adjustable, ref Saturation_Current, ref Saturation_Default, ref Saturation_MaxValue, ref Saturation_MinValue, ref Saturation_Step, ref Saturation_Adjustable, ref Brightness_Current, ref Brightness_Default, ref Brightness_MaxValue, ref Brightness_MinValue, ref Brightness_Step, ref Brightness_Adjustable, ref Contrast_Current, ref Contrast_Default, ref Contrast_MaxValue, ref Contrast_MinValue, ref Contrast_Step, ref Contrast_Adjustable, ref Temperature_Current, ref Temperature_Default, ref Temperature_MaxValue, ref Temperature_MinValue, ref Temperature_Step, ref Temperature_Adjustable, ref TemperatureState_Current, ref TemperatureState_Default, ref TemperatureSupported, ref TemperatureEDIDSupported, ref TemperatureUserSupported, ref UsabilityColorCorrection, ref UsabilityColorAdjustments, ref _LcdoEnabled_Current, ref _LcdoEnabled_Default, ref _LcdoCalibration_Current, ref _LcdoCalibration_Default, ref _LcdoCalibration_MaxValue, ref _LcdoCalibration_MinValue, ref _LcdoCalibration_Step, ref _UsabilityLcdOverdrive, ref _ImageScale_Current, ref _ImageScale_Default, ref _UsabilityImageScale, ref _GPUScalingEnabled_Current, ref _GPUScalingEnabled_Default, ref _UsabilityGPUScalingEnabled, ref HasChanges, ref HasUpdated, ProfileControlling_, rT_DeviceCRT.s);
+					s = new SDeviceCRT(this, ref UsabilityAspect, ref MonitorInfo_Current, ref MonitorInfo_Default, ref UsabilityMonitorInfo, ref MonitorAttr_Current, ref MonitorAttr_Default, ref UsabilityMonitorAttr, ref ScreenPosition_Current, ref ScreenPosition_Default, ref UsabilityScreenPosition, ref ScreenSize_Current, ref ScreenSize_Default, ref UsabilityScreenSize, ref Sync_Current, ref Sync_Default, ref UsabilitySync, ref TroubleShoot_Current, ref TroubleShoot_Default, ref UsabilityTroubleShoot, ref Hue_Current, ref Hue_Default, ref Hue_MaxValue, ref Hue_MinValue, ref Hue_Step, ref Hue_Adjustable, ref Saturation_Current, ref Saturation_Default, ref Saturation_MaxValue, ref Saturation_MinValue, ref Saturation_Step, ref Saturation_Adjustable, ref Brightness_Current, ref Brightness_Default, ref Brightness_MaxValue, ref Brightness_MinValue, ref Brightness_Step, ref Brightness_Adjustable, ref Contrast_Current, ref Contrast_Default, ref Contrast_MaxValue, ref Contrast_MinValue, ref Contrast_Step, ref Contrast_Adjustable, ref Temperature_Current, ref Temperature_Default, ref Temperature_MaxValue, ref Temperature_MinValue, ref Temperature_Step, ref Temperature_Adjustable, ref TemperatureState_Current, ref TemperatureState_Default, ref TemperatureSupported, ref TemperatureEDIDSupported, ref TemperatureUserSupported, ref UsabilityColorCorrection, ref UsabilityColorAdjustments, ref _LcdoEnabled_Current, ref _LcdoEnabled_Default, ref _LcdoCalibration_Current, ref _LcdoCalibration_Default, ref _LcdoCalibration_MaxValue, ref _LcdoCalibration_MinValue, ref _LcdoCalibration_Step, ref _UsabilityLcdOverdrive, ref _ImageScale_Current, ref _ImageScale_Default, ref _UsabilityImageScale, ref _GPUScalingEnabled_Current, ref _GPUScalingEnabled_Default, ref _UsabilityGPUScalingEnabled, ref CustomResolutions_Current, ref CustomResolutions_Default, ref SelectedIndex_Current, ref SelectedIndex_Default, ref ActionType_Current, ref ActionType_Default, ref SLSMapIndexList_Current, ref CustomResolutions_Usability, ref HasChanges, ref HasUpdated, ProfileControlling_, rT_DeviceCRT.s);
 					ShareWithCousins = rT_DeviceCRT.ShareWithCousins;
 				}
 				else
@@ -209,7 +219,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 					cousinAspect = false;
 					// This is the first instance, so it owns fresh state and sets the usability of
 					// every feature from the adapter's support and access rights.
-					s = new SDeviceCRT(this, ref UsabilityAspect, info, ref MonitorInfo_Current, ref MonitorInfo_Default, ref UsabilityMonitorInfo, ref MonitorAttr_Current, ref MonitorAttr_Default, ref UsabilityMonitorAttr, ref ScreenPosition_Current, ref ScreenPosition_Default, ref UsabilityScreenPosition, ref ScreenSize_Current, ref ScreenSize_Default, ref UsabilityScreenSize, ref Sync_Current, ref Sync_Default, ref UsabilitySync, ref TroubleShoot_Current, ref TroubleShoot_Default, ref UsabilityTroubleShoot, ref Hue_Current, ref Hue_Default, ref Hue_MaxValue, ref Hue_MinValue, ref Hue_Step, ref Hue_Adjustable, ref Saturation_Current, ref Saturation_Default, ref Saturation_MaxValue, ref Saturation_MinValue, ref Saturation_Step, ref Saturation_Adjustable, ref Brightness_Current, ref Brightness_Default, ref Brightness_MaxValue, ref Brightness_MinValue, ref Brightness_Step, ref Brightness_Adjustable, ref Contrast_Current, ref Contrast_Default, ref Contrast_MaxValue, ref Contrast_MinValue, ref Contrast_Step, ref Contrast_Adjustable, ref Temperature_Current, ref Temperature_Default, ref Temperature_MaxValue, ref Temperature_MinValue, ref Temperature_Step, ref Temperature_Adjustable, ref TemperatureState_Current, ref TemperatureState_Default, ref TemperatureSupported, ref TemperatureEDIDSupported, ref TemperatureUserSupported, ref UsabilityColorCorrection, ref UsabilityColorAdjustments, ref _LcdoEnabled_Current, ref _LcdoEnabled_Default, ref _LcdoCalibration_Current, ref _LcdoCalibration_Default, ref _LcdoCalibration_MaxValue, ref _LcdoCalibration_MinValue, ref _LcdoCalibration_Step, ref _UsabilityLcdOverdrive, ref _ImageScale_Current, ref _ImageScale_Default, ref _UsabilityImageScale, ref _GPUScalingEnabled_Current, ref _GPUScalingEnabled_Default, ref _UsabilityGPUScalingEnabled, ref HasChanges, ref HasUpdated, ProfileControlling_, nd);
+					s = new SDeviceCRT(this, ref UsabilityAspect, info, ref MonitorInfo_Current, ref MonitorInfo_Default, ref UsabilityMonitorInfo, ref MonitorAttr_Current, ref MonitorAttr_Default, ref UsabilityMonitorAttr, ref ScreenPosition_Current, ref ScreenPosition_Default, ref UsabilityScreenPosition, ref ScreenSize_Current, ref ScreenSize_Default, ref UsabilityScreenSize, ref Sync_Current, ref Sync_Default, ref UsabilitySync, ref TroubleShoot_Current, ref TroubleShoot_Default, ref UsabilityTroubleShoot, ref Hue_Current, ref Hue_Default, ref Hue_MaxValue, ref Hue_MinValue, ref Hue_Step, ref Hue_Adjustable, ref Saturation_Current, ref Saturation_Default, ref Saturation_MaxValue, ref Saturation_MinValue, ref Saturation_Step, ref Saturation_Adjustable, ref Brightness_Current, ref Brightness_Default, ref Brightness_MaxValue, ref Brightness_MinValue, ref Brightness_Step, ref Brightness_Adjustable, ref Contrast_Current, ref Contrast_Default, ref Contrast_MaxValue, ref Contrast_MinValue, ref Contrast_Step, ref Contrast_Adjustable, ref Temperature_Current, ref Temperature_Default, ref Temperature_MaxValue, ref Temperature_MinValue, ref Temperature_Step, ref Temperature_Adjustable, ref TemperatureState_Current, ref TemperatureState_Default, ref TemperatureSupported, ref TemperatureEDIDSupported, ref TemperatureUserSupported, ref UsabilityColorCorrection, ref UsabilityColorAdjustments, ref _LcdoEnabled_Current, ref _LcdoEnabled_Default, ref _LcdoCalibration_Current, ref _LcdoCalibration_Default, ref _LcdoCalibration_MaxValue, ref _LcdoCalibration_MinValue, ref _LcdoCalibration_Step, ref _UsabilityLcdOverdrive, ref _ImageScale_Current, ref _ImageScale_Default, ref _UsabilityImageScale, ref _GPUScalingEnabled_Current, ref _GPUScalingEnabled_Default, ref _UsabilityGPUScalingEnabled, ref CustomResolutions_Current, ref CustomResolutions_Default, ref SelectedIndex_Current, ref SelectedIndex_Default, ref ActionType_Current, ref ActionType_Default, ref SLSMapIndexList_Current, ref CustomResolutions_Usability, ref HasChanges, ref HasUpdated, ProfileControlling_, nd);
 					ShareWithCousins = new ShareWithCousins();
 					// Usability is copied on SetValue, so the one local value can be reused for
 					// each feature. Available keeps the value given by the constructor for all of
@@ -268,7 +278,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
                 // The colour adjustments feature never gets more access than colour correction. If
                 // colour correction is read only or has no access, the adjustments feature
                 // inherits that access; otherwise its own access right is used.
-                if (usability.Accessible == Privilege.RD_ONLY || usability.Accessible == Privilege.NO_ACCESS)
+                if (usability.Accessible == Privilege.AllExceptPRIRETIA || usability.Accessible == Privilege.Nobody)
                 {
                     usability2.Accessible = usability.Accessible;
                 }
@@ -297,7 +307,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            CheckType result = CheckType.Checked;
+            CheckType result = CheckType.CheckType_Unknown;
 
             IDEMDriverSettings_0601 iDEMDriverSettings = null;
             IDEMDeviceCRTSettings_0601 iDEMDeviceCRTSettings = null;
@@ -432,11 +442,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
                                         // most operations skip it.
                                         if (item.DisplayStatus && item.AdapterIndex != -1)
                                         {
-                                            info.DisplayState = DevicePropertyState.Active;
+                                            info.DisplayState = DevicePropertyState.Enabled;
                                         }
                                         else
                                         {
-                                            info.DisplayState = DevicePropertyState.Displaced;
+                                            info.DisplayState = DevicePropertyState.Disabled;
                                         }
 
                                         //Call the return to generate the form we got for the HAdapter level (generate a new one).
@@ -454,7 +464,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
                                             return result;
                                         }
                                         adapter.AspectList.Add(rT_DeviceCRT);
-                                        result = CheckType.New;
+                                        result = CheckType.CheckType_Success;
 
                                         // The first instance of a cousin group reads the driver
                                         // and sets requested equal to current. Both flags are then
@@ -481,7 +491,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
                             info.DisplayIndex = 0;
                             info.ControllerIndex = 0;
                             info.ActualAdapterIndex = adapter.SAdapter.Index;
-                            info.DisplayState = DevicePropertyState.Displaced;
+                            info.DisplayState = DevicePropertyState.Disabled;
 
                             //Call the return to generate the form we got for the HAdapter level (generate a new one).
                             RT_DeviceCRT rT_DeviceCRT = new RT_DeviceCRT(adapter, gAdapter, gCaste, iDEMDriverSettings, iDEMDeviceCRTSettings, iDEMDeviceCommonSettings, iDEMDeviceCommon2Settings2, iDEMDeviceCommon3Settings, iDEMDeviceCommon3Settings_0706, iDEMDeviceDFP2Settings_0712, nullDriver, info, out bool cousinAspect);
@@ -493,7 +503,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
                                 return result;
                             }
                             adapter.AspectList.Add(rT_DeviceCRT);
-                            result = CheckType.New;
+                            result = CheckType.CheckType_Success;
 
                             if (!cousinAspect)
                             {
@@ -549,7 +559,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
         protected override void SubmitRequestedValue()
         {
             // Do nothing if CRT might have been disconnected.
-            if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Active)
+            if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
             {
                 //Colour Correction Settings
 
@@ -566,7 +576,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
         protected override void SubmitCurrentValue()
         {
             // Do nothing if CRT might have been disconnected.
-            if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Active)
+            if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
             {
                 // Colour Correction Settings
                 ColorCorrectionController.SubmitCurrentValue(this.s);
@@ -596,7 +606,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 		protected override void DoPut(SCCAA sAspect)
 		{
 			// Do nothing if CRT might have been disconnected.
-			if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Active)
+			if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
 			{
 				if (NullDriver)
 				{
@@ -680,7 +690,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
             newInfo.DisplayIndex = s.DeviceInfo.DisplayIndex;
             // A display missing from the list becomes displaced with controller and adapter index
             // -1.
-            newInfo.DisplayState = DevicePropertyState.Displaced;
+            newInfo.DisplayState = DevicePropertyState.Disabled;
             newInfo.ControllerIndex = -1;
             newInfo.ActualAdapterIndex = -1;
 
@@ -691,7 +701,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
                 {
                     if (item.DisplayStatus && item.AdapterIndex != -1)
                     {
-                        newInfo.DisplayState = DevicePropertyState.Active;
+                        newInfo.DisplayState = DevicePropertyState.Enabled;
                     }
                     newInfo.ActualAdapterIndex = item.AdapterIndex;
                     newInfo.ControllerIndex = item.ControllerIndex;
@@ -760,7 +770,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 
 				// The connection check uses the state refreshed just above when refreshDeviceInfo
 				// is true, and the stored state otherwise.
-				bool isCRTConnected = s.DeviceInfo.DisplayState == DevicePropertyState.Active;
+				bool isCRTConnected = s.DeviceInfo.DisplayState == DevicePropertyState.Enabled;
 
       			if (isCRTConnected)
 				{
@@ -1158,7 +1168,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 		protected override void DoCancel()
 		{
 			// Do nothing if CRT might have been disconnected.
-			if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Active)
+			if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
 			{
 				if (NullDriver)
 				{
@@ -1225,7 +1235,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 
 		protected override void DoApply()
 		{
-			if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Active && NullDriver == false)
+			if (this.s.DeviceInfo.DisplayState == DevicePropertyState.Enabled && NullDriver == false)
 			{
 				bool colorCorrectionChanged = false;
 
@@ -1447,7 +1457,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 
 		protected override void DoFactory()
 		{
-			if ((this.s.DeviceInfo.DisplayState == DevicePropertyState.Active) && (this.NullDriver == false))
+			if ((this.s.DeviceInfo.DisplayState == DevicePropertyState.Enabled) && (this.NullDriver == false))
 			{
 				bool hasPositionSizeSyncChanged = false;
 				bool colorCorrectionChanged = false;
@@ -1458,35 +1468,35 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 	
 				// Features with no access are left as they are, and only features not already at
 				// their defaults are reset.
-				if (this.s.MonitorInfoText.Usability.Accessible != Privilege.NO_ACCESS && this.s.MonitorInfoText.Control.AtDefault() == false)
+				if (this.s.MonitorInfoText.Usability.Accessible != Privilege.Nobody && this.s.MonitorInfoText.Control.AtDefault() == false)
 				{
 					this.s.MonitorInfoText.Control.Requested = this.s.MonitorInfoText.Control.Default;
 				}
 
-				if (this.s.MonitorAttrControls.Usability.Accessible != Privilege.NO_ACCESS && this.s.MonitorAttrControls.Control.AtDefault() == false)
+				if (this.s.MonitorAttrControls.Usability.Accessible != Privilege.Nobody && this.s.MonitorAttrControls.Control.AtDefault() == false)
 				{
 					this.s.MonitorAttrControls.Control.Requested = this.s.MonitorAttrControls.Control.Default;
 				}
 
-				if (this.s.ScreenPositionControls.Usability.Accessible != Privilege.NO_ACCESS && this.s.ScreenPositionControls.Control.AtDefault() == false)
+				if (this.s.ScreenPositionControls.Usability.Accessible != Privilege.Nobody && this.s.ScreenPositionControls.Control.AtDefault() == false)
 				{
 					hasPositionSizeSyncChanged = true;
 					this.s.ScreenPositionControls.Control.Requested = this.s.ScreenPositionControls.Control.Default;
 				}
 
-				if (this.s.ScreenSizeControls.Usability.Accessible != Privilege.NO_ACCESS && this.s.ScreenSizeControls.Control.AtDefault() == false)
+				if (this.s.ScreenSizeControls.Usability.Accessible != Privilege.Nobody && this.s.ScreenSizeControls.Control.AtDefault() == false)
 				{
 					hasPositionSizeSyncChanged = true;
 					this.s.ScreenSizeControls.Control.Requested = this.s.ScreenSizeControls.Control.Default;
 				}
 
-				if (this.s.SyncControls.Usability.Accessible != Privilege.NO_ACCESS && this.s.SyncControls.Control.AtDefault() == false)
+				if (this.s.SyncControls.Usability.Accessible != Privilege.Nobody && this.s.SyncControls.Control.AtDefault() == false)
 				{
 					hasPositionSizeSyncChanged = true;
 					this.s.SyncControls.Control.Requested = this.s.SyncControls.Control.Default;
 				}
 
-				if (this.s.TroubleShootControls.Usability.Accessible != Privilege.NO_ACCESS && this.s.TroubleShootControls.Control.AtDefault() == false)
+				if (this.s.TroubleShootControls.Usability.Accessible != Privilege.Nobody && this.s.TroubleShootControls.Control.AtDefault() == false)
 				{
 					this.s.TroubleShootControls.Control.Requested = this.s.TroubleShootControls.Control.Default;
 				}
@@ -1528,7 +1538,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 			return (iGraphicsCaste != null) && (iGraphicsCaste.GetNumberOfEnabledCousins(adapterIndex) >= 1);
         }
 
-        public void NotifyeeValueUpdated(SCCAA newSCCAA)
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             // Only updates newer than the last one seen are handled, so repeated or stale notices
             // are ignored.
