@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
@@ -25,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
         /// Static, so one page controller is shared by every instance of this class; it lives until
         /// Cleanup sets it back to null.
         /// </summary>
-        private static DB_CRTCustomResPageViewModelController DB_CRTCustomResPageViewModelController = null;
+        private static DB_CustomResPageViewModelController DB_CRTCustomResPageViewModelController = null;
 
 
         private IDBAspect IDBAspect_;
@@ -40,7 +41,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
         /// <param name="name">The instance name.</param>
         public DB_CRTCustomResViewModelController(string name, IDBAspect iDBAspect, bool isNullDriver)
             : base(null, new List<string>() { DB_CustomRes_Page_Dictionary, DB_CustomRes_Selector_Dictionary }, name, null,
-            PageScopeLevel.Parent)
+            PageScopeLevel.Display)
         {
             IDBAspect_ = iDBAspect;
             IsNullDriver_ = isNullDriver;
@@ -74,7 +75,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 // is a different instance with another name or aspect.
                 if (DB_CRTCustomResPageViewModelController == null)
             {
-                DB_CRTCustomResPageViewModelController = new DB_CRTCustomResPageViewModelController(this.InstanceName,  IDBAspect_, IsNullDriver_);
+                DB_CRTCustomResPageViewModelController = new DB_CustomResPageViewModelController(this.InstanceName,  IDBAspect_, IsNullDriver_);
             }
 
             DB_CRTCustomResPageViewModelController.Show(pageToShow);

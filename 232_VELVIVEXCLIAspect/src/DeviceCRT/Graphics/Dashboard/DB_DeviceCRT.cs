@@ -16,6 +16,9 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 
 using VELVIVEX.Localization.Foundation.Private;
+using IPreferencesMenuEvents = VELVIVEX.CLI.Component.Dashboard.IPreferencesMenuEvents;
+using ServiceLocator = VELVIVEX.CLI.Component.Dashboard.ServiceLocator;
+using MenuEventArgs = VELVIVEX.CLI.Component.Dashboard.MenuEventArgs;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 {
@@ -67,7 +70,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
                                 int nDisplayIndex = dispInfo.DisplayIndex;
 
-                                if ((DisplayType.DT_CRT == dispInfo.DisplayType) && (null != adapter.SAdapter.IAdapter.GetSAspect(SDeviceCRT.AspectName + "." + nDisplayIndex)))
+                                if ((DisplayType.CRT == dispInfo.DisplayType) && (null != adapter.SAdapter.IAdapter.GetSAspect(SDeviceCRT.AspectName + "." + nDisplayIndex)))
                                 {
                                     Aspect.DeviceCRT.Graphics.Shared.SDeviceCRT sDeviceCRT = adapter.SAdapter.IAdapter.GetSAspect(SDeviceCRT.AspectName + "." + nDisplayIndex)
                                         as SDeviceCRT;
@@ -262,7 +265,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                         this, 
                         SAspect.NullDriver);
                 }
-                CustomResControl.Initialize();
 
                 // intercept factory restore event
                 IPreferencesMenuEvents pm = ServiceLocator.Instance.GetService<IPreferencesMenuEvents>();
@@ -334,7 +336,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 
                 // Pages are built only for a display that is currently detected. In that case the
                 // root keeps a null node and a later value update triggers a rebuild.
-                if (DevicePropertyState.Detected != sDeviceCRT_.DeviceInfo.DisplayState)
+                if (DevicePropertyState.Enabled != sDeviceCRT_.DeviceInfo.DisplayState)
                 {
                     return;
                 }
@@ -367,7 +369,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 }
                  
                 // create caste node and display per treeRoot_
-                if (treeRoot_.UserType == UserType.User)
+                if (treeRoot_.UserType == UserType.Advanced)
                 {
                     IDBTreeNodeSub resultingDisplayNode = treeRoot_.Add(DBTreeNodes.SUB_DISPLAY);
                     if (resultingDisplayNode != null)
@@ -582,7 +584,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
         /// Function is called by DBAspect.CleanUp() when client side support is required. ViewModelControllers are destroyed here.
         /// </summary>
         /// <remarks>Base method must be overwritten when using client side support.</remarks>
-        public new static void Cleanup_Client()
+        public new static void Cleanup_DB()
         {
             // Release hierarchy localized resources => 
             stringHolder = null;
@@ -742,7 +744,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                             // be null), the path state and the current aspect, in that order.
                             // UpdateTreeDelegate throws unless it gets exactly these four
                             // arguments.
-                            kvp.Key.UpdateTransaction(this, transUpdater, kvp.Key, kvp.Value, transState, d);
+                            kvp.Key.UpdateTransaction(this, transUpdater, new object[] { kvp.Key, kvp.Value, transState, d });
                         }
                     }
                     
@@ -795,7 +797,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             {
                 // Without a driver the display counts as detected, which matches
                 // BuildNavigationTree, where a missing driver also counts as having a path.
-                bool isDetected = sDeviceCrt.NullDriver || (DevicePropertyState.Detected == sDeviceCrt.DeviceInfo.DisplayState);
+                bool isDetected = sDeviceCrt.NullDriver || (DevicePropertyState.Enabled == sDeviceCrt.DeviceInfo.DisplayState);
                 if (pAttributes != null) 
                 {
                     // A page stays in the tree once it has been created. Afterwards only its
@@ -869,9 +871,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
         #region Static Variables
 
-        private static StringHolder _stringHolder = null;
+        private static Dashboard.StringHolder _stringHolder = null;
 
-        internal static StringHolder stringHolder
+        internal static Dashboard.StringHolder stringHolder
         {
             get
             {
@@ -879,7 +881,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 // after Cleanup_Client has cleared it.
                 if (_stringHolder == null)
                 {
-                    _stringHolder = new StringHolder();
+                    _stringHolder = new Dashboard.StringHolder();
                 }
                 if (_stringHolder == null)
                 {

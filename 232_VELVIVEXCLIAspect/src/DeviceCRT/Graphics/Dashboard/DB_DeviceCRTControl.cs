@@ -58,7 +58,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 {
                     DB_Controller_Selector_Dictionary
                 }, 
-                name)
+                name, null, Caste.Graphics.Dashboard.Shared.PageScopeLevel.Display)
         {
             // Null when the base exposes a different view model type; every later use checks for
             // null before touching it.

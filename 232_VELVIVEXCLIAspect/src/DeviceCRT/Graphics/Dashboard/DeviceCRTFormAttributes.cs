@@ -8,7 +8,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
     using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
     using VELVIVEX.CLI.Foundation;
     using VELVIVEX.CLI.Foundation.Client.Controls;
-    using VELVIVEX.CLI.Foundation.Client.Controls.Private;
     using VELVIVEX.LOG.Foundation;
     using VELVIVEX.ResourceManagement.Foundation.Private;
     using System;
@@ -348,7 +347,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 // whether to unsubscribe.
                 showing = true;
 
-                ((HClientCCAA)myIDBAspect).ValueChanges += new NotifyCCAA(crtNotifyAspectValueChanges);                
+                myIDBAspect.ValueChanges += new NotifyCCAA(crtNotifyAspectValueChanges);                
             }
             else
             {
@@ -371,7 +370,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             {
                 showing = false;
 
-                ((HClientCCAA)myIDBAspect).ValueChanges -= new NotifyCCAA(crtNotifyAspectValueChanges);                
+                myIDBAspect.ValueChanges -= new NotifyCCAA(crtNotifyAspectValueChanges);                
             }
             else
             {
@@ -408,7 +407,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
         {
             // Monitor details are shown only for a connected display that supports DDC; every
             // other case falls through to the not-supported text in all four labels.
-            if (s.DeviceInfo.DisplayState == DevicePropertyState.Connected)
+            if (s.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
             {
                 MonitorInfo monitorInfo = s.MonitorInfoText.Control.Requested;
 
@@ -437,7 +436,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
         {
             try
             {
-                if (s.DeviceInfo.DisplayState == DevicePropertyState.Connected)
+                if (s.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
                 {
                     // The check box means "ignore the monitor's data", so it shows the inverse of
                     // the EDID flag; checked means EDID is off.
@@ -521,7 +520,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 //Check NullDriver mode.
                 if (!nullDriver)
                 {
-                    if (s.DeviceInfo.DisplayState == DevicePropertyState.Connected)
+                    if (s.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
                     {
                         gpBoxDisconnected.Visible = false;
                     }

@@ -49,7 +49,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
          System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DeviceCRTFormTroubleShoot));
          this.lblTitleWarning = new System.Windows.Forms.Label();
          this.groupBoxTroubleshooting = new System.Windows.Forms.GroupBox();
-         this.checkedListBox_HDTVModes = new Foundation.Client.Controls.CustomCheckedListBox();
+         this.checkedListBox_HDTVModes = new Foundation.Controls.CustomCheckedListBox();
          this.lblForceWarning = new System.Windows.Forms.Label();
          this.pbWarning = new System.Windows.Forms.PictureBox();
          this.groupBoxTroubleshooting.SuspendLayout();
@@ -105,7 +105,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
       }
       #endregion
-      private Foundation.Client.Controls.CustomCheckedListBox checkedListBox_HDTVModes;
+      private Foundation.Controls.CustomCheckedListBox checkedListBox_HDTVModes;
       private System.Windows.Forms.Label lblTitleWarning;
       private System.Windows.Forms.GroupBox groupBoxTroubleshooting;
       private System.Windows.Forms.Label lblForceWarning;

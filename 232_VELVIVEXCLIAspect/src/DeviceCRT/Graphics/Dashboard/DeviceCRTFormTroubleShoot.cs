@@ -151,7 +151,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             {
                // Defaults are copied into Requested only when access is not Denied. The aspect is
                // still Put in both cases.
-               if (sDeviceCRT.TroubleShootControls.Usability.Accessible != Privilege.Denied)
+               if (sDeviceCRT.TroubleShootControls.Usability.Accessible != Privilege.Nobody)
                {
                   sDeviceCRT.TroubleShootControls.Control.Requested = sDeviceCRT.TroubleShootControls.Control.Default;
                }
@@ -475,10 +475,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                {
                   ModeInfo myMode = sgAdapter.DisplaysManagerInfo.Mode.Control.Current;
 
-                  // Any orientation other than Angle.Zero counts as rotated. If the caste or
+                  // Any orientation other than Angle.Landscape counts as rotated. If the caste or
                   // adapter is missing, or an exception is caught, this returns false and the page
                   // is treated as not rotated.
-                  isRotated = (Angle.Zero != myMode.Orientation);
+                  isRotated = (Angle.Landscape != myMode.Orientation);
                }
                else
                {
@@ -571,7 +571,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
          if (sDeviceCRT != null)
          {
-            if (sDeviceCRT.TroubleShootControls.Usability.Accessible != Privilege.Denied)
+            if (sDeviceCRT.TroubleShootControls.Usability.Accessible != Privilege.Nobody)
             {
                // When access is Denied, areDefault stays true and the default button is disabled.
                areDefault = sDeviceCRT.TroubleShootControls.Control.AtDefault();
