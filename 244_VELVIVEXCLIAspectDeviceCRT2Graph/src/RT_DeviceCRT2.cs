@@ -9,6 +9,7 @@ using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.DEM.OS;
 using System;
 using System.Collections.Generic;
@@ -204,8 +205,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
         /// created when the adapter, its caste or any needed driver interface is missing. When the
         /// null driver is active the driver interfaces are not fetched and stay null.
         /// </summary>
-        public static void Check(HAdapter adapter_)
+        public static CheckType Check(HAdapter adapter_, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
+            CheckType result = CheckType.CheckType_Unknown;
             IGraphicsAdapter iGraphicsAdapter = null;
             IGraphicsCaste iGraphicsCaste = null;
             IDEMOSInfo_0602 iDEMOSInfo = null;
@@ -216,18 +218,18 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
             try
             {
                 if (adapter_ == null)
-                    return;
+                    return CheckType.CheckType_Unknown;
 
                 iGraphicsAdapter = adapter_ as IGraphicsAdapter;
                 if (iGraphicsAdapter == null)
-                    return;
+                    return CheckType.CheckType_Unknown;
 
                 if (adapter_.Caste == null)
-                    return;
+                    return CheckType.CheckType_Unknown;
 
                 iGraphicsCaste = adapter_.Caste as IGraphicsCaste;
                 if (iGraphicsCaste == null)
-                    return;
+                    return CheckType.CheckType_Unknown;
 
                 Boolean nd = CheckForNullDriver(adapter_, SDeviceCRT2.AspectName);
 
@@ -237,17 +239,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                     iDEMDriverSettings = G.GetIDEMI(typeof(IDEMDriverSettings_0601).ToString()) as IDEMDriverSettings_0601;
 
                     if (iDEMDriverSettings == null)
-                        return;
+                        return CheckType.CheckType_Unknown;
 
                     iDEMDeviceCRTSettings = G.GetIDEMI(typeof(IDEMDeviceCRTSettings_0601).ToString()) as IDEMDeviceCRTSettings_0601;
 
                     if (iDEMDeviceCRTSettings == null)
-                        return;
+                        return CheckType.CheckType_Unknown;
 
                     iDEMDeviceCommon2Settings = G.GetIDEMI(typeof(IDEMDeviceCommon2Settings_0601).ToString()) as IDEMDeviceCommon2Settings_0601;
 
                     if (iDEMDeviceCommon2Settings == null)
-                        return;
+                        return CheckType.CheckType_Unknown;
                 }
 
                 // The null driver skips the availability check, so its aspects are created even
@@ -289,10 +291,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                                         if (modelFeatures != nFeatures)
                                         {
                                             Services.LogError("Expecting " + modelFeatures + " features, but got " + nFeatures + " instead");
-                                            return;
+                                            return CheckType.CheckType_Unknown;
                                         }
                                         #endregion
                                         adapter_.AspectList.Add(aspect);
+                                        result = CheckType.CheckType_Success;
 
                                         // A fresh aspect reads the driver, resets Requested to
                                         // Current and marks itself changed and updated before
@@ -321,6 +324,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
             {
                 Services.Exception(e);
             }
+            return result;
         }
 
         public static void Cleanup()

@@ -189,12 +189,12 @@ namespace VELVIVEX.ADL
             return Result.ADL_OK;
         }
 
-        /// <summary>GPU scaling (image expansion, kept aspect ratio) of the flat panel: on by default.</summary>
+        /// <summary>GPU scaling (image expansion, kept aspect ratio) of the flat panel and the CRT monitor: on by default.</summary>
         private static int ScalingGet(int adapterIndex, int displayIndex, string key, out int support, out int current, out int defaultValue)
         {
             int status;
             Display display = FindDisplay(adapterIndex, displayIndex, out status);
-            bool supported = display != null && display.Kind == DisplayKind.DigitalFlatPanel;
+            bool supported = display != null && (display.Kind == DisplayKind.DigitalFlatPanel || display.Kind == DisplayKind.Crt);
             support = supported ? ADL_TRUE : ADL_FALSE;
             defaultValue = support;
             current = supported ? Device.Get(display.Settings, key, ADL_TRUE) : ADL_FALSE;
@@ -203,11 +203,11 @@ namespace VELVIVEX.ADL
 
         private static int ScalingSet(int adapterIndex, int displayIndex, string key, int value)
         {
-            return SetDigital(adapterIndex, displayIndex, key, value, value == ADL_TRUE || value == ADL_FALSE);
+            return SetDigital(adapterIndex, displayIndex, key, value, value == ADL_TRUE || value == ADL_FALSE, true);
         }
 
-        /// <summary>Stores value for a flat-panel-only setting after the usual index and value checks.</summary>
-        private static int SetDigital(int adapterIndex, int displayIndex, string key, int value, bool valid)
+        /// <summary>Stores value for a flat-panel-only setting (or one the CRT monitor has too) after the usual index and value checks.</summary>
+        private static int SetDigital(int adapterIndex, int displayIndex, string key, int value, bool valid, bool monitorToo = false)
         {
             int status;
             Display display = FindDisplay(adapterIndex, displayIndex, out status);
@@ -215,7 +215,7 @@ namespace VELVIVEX.ADL
             {
                 return status;
             }
-            if (display.Kind != DisplayKind.DigitalFlatPanel)
+            if (display.Kind != DisplayKind.DigitalFlatPanel && !(monitorToo && display.Kind == DisplayKind.Crt))
             {
                 return Result.ADL_ERR_NOT_SUPPORTED;
             }

@@ -608,24 +608,33 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
+        /// <summary>GPU scaling: the flat panel and the CRT monitor have it, off by default.</summary>
         public int GetDFP2GPUScaling(int adapterIndex, int displayIndex, ref bool supported, ref int current, ref int defaultValue)
         {
-            int result = PanelFact(adapterIndex, displayIndex, true, ref supported);
-            if (result == Ok)
+            Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.DigitalFlatPanel) ?? FindDisplay(adapterIndex, displayIndex, DisplayKind.Crt);
+            if (display == null)
             {
-                current = Load(FindDisplay(adapterIndex, displayIndex).Settings, "GPUScaling", DEM_HelperClasses.DONOT_EXECUTE);
-                defaultValue = DEM_HelperClasses.DONOT_EXECUTE;
+                return Missing(adapterIndex, displayIndex);
             }
-            return result;
+            supported = true;
+            current = Load(display.Settings, "GPUScaling", DEM_HelperClasses.DONOT_EXECUTE);
+            defaultValue = DEM_HelperClasses.DONOT_EXECUTE;
+            return Ok;
         }
 
         public int SetDFP2GPUScaling(int adapterIndex, int controllerIndex, int displayIndex, int enable)
         {
+            Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.DigitalFlatPanel) ?? FindDisplay(adapterIndex, displayIndex, DisplayKind.Crt);
+            if (display == null)
+            {
+                return Missing(adapterIndex, displayIndex);
+            }
             if (enable != DEM_HelperClasses.EXECUTE && enable != DEM_HelperClasses.DONOT_EXECUTE)
             {
                 return BadParameter;
             }
-            return PanelKeep(adapterIndex, displayIndex, "GPUScaling", enable);
+            Keep(display.Settings, "GPUScaling", enable);
+            return Ok;
         }
 
         /// <summary>The IT content flag is an HDMI feature, so the DVI panel does not have it.</summary>
