@@ -10,6 +10,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
     using VELVIVEX.CLI.Component.Client.Shared;
     using VELVIVEX.CLI.Component.Dashboard.Shared;
     using VELVIVEX.CLI.Foundation;
+    using VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared;
     using VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Shared;
     using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
     using VELVIVEX.LOG.Foundation;
@@ -50,7 +51,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
         private SCaste sCaste;
         private SGraphicsCaste sGraphicsCaste;
         private SGraphicsAdapter sGraphicsAdapter;
-        private IDBTreeNodeSub crtRoot;
+        private IDBTreeNodeRoot crtRoot;
         private IDBTreeNodeLeaf crtTroubleShootLeaf;	
         private bool hasRegisteredAspectValueUpdated;
 		
@@ -128,7 +129,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
                         {
                             DisplayInfo di = availableDisplays[i];
                             int nDIndex = di.DisplayIndex;
-                            if (di.DisplayType == DisplayType.VGA &&
+                            if (di.DisplayType == DisplayType.CRT &&
                                 adapter.SAdapter.IAdapter.GetSAspect(SDeviceCRT2.AspectName + "." + nDIndex) != null)
                             {
                                 SDeviceCRT2 s2 = adapter.SAdapter.IAdapter.GetSAspect(SDeviceCRT2.AspectName + "." + nDIndex) as SDeviceCRT2;
@@ -357,17 +358,18 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
 
                 SDeviceCRT2 crtSpecific = this.SAspect as SDeviceCRT2;
 
-                this.crtRoot = aspectRoot.Add(ADV_NAME_ROOT_SUB, false, this.advTreeTextRootLeaf, ico);
+                // The aspect's root holds the leaves, the only nodes a root adds for pages of this kind.
+                this.crtRoot = aspectRoot;
                 // The branch is shown only while the display state is Enabled.
                 // DB_DeviceCRT2_AspectValueUpdated keeps it in step later.
-                this.crtRoot.Visible = (DeviceProperty2State.Enabled == crtSpecific.DeviceInfo.DisplayState);
+                this.crtRoot.Visible = (DeviceProperty2State.Connected == crtSpecific.DeviceInfo.DisplayState);
 
-                crtRoot.Add(ADV_NAME_ROOT_SUB_ATT_LEAF, false, this.advTreeTextRootSubAttributesLeaf, null, this.advTreeTextRootSubAttributesLeaf, false, this.attributesControl, this.advBannerText, stringHolder.pbBannerImage.BackgroundImage, ATTRIBUTES_HELP).Visible = true;
-                crtRoot.Add(ADV_NAME_ROOT_SUB_CC_LEAF, false, this.advTreeTextRootSubColourCorrectionLeaf, null, this.advTreeTextRootSubColourCorrectionLeaf, true, this.colourCorrectionControl, this.advBannerText, stringHolder.pbBannerImage.BackgroundImage, COLOURCORRECTION_HELP).Visible = true;
-                crtRoot.Add(ADV_NAME_ROOT_SUB_ADJ_LEAF, false, this.advTreeTextRootSubAdjustementsLeaf, null, this.advTreeTextRootSubAdjustementsLeaf, true, this.adjustementsControl, this.advBannerText, stringHolder.pbBannerImage.BackgroundImage, ADJUSTEMENTS_HELP).Visible = true;
+                crtRoot.Add(ADV_NAME_ROOT_SUB_ATT_LEAF, false, HideFromUI.NO, this.advTreeTextRootSubAttributesLeaf, null, this.advTreeTextRootSubAttributesLeaf, false, this.attributesControl, this.advBannerText, stringHolder.pbBannerImage.BackgroundImage, null, ATTRIBUTES_HELP, false).Visible = true;
+                crtRoot.Add(ADV_NAME_ROOT_SUB_CC_LEAF, false, HideFromUI.NO, this.advTreeTextRootSubColourCorrectionLeaf, null, this.advTreeTextRootSubColourCorrectionLeaf, true, this.colourCorrectionControl, this.advBannerText, stringHolder.pbBannerImage.BackgroundImage, null, COLOURCORRECTION_HELP, false).Visible = true;
+                crtRoot.Add(ADV_NAME_ROOT_SUB_ADJ_LEAF, false, HideFromUI.NO, this.advTreeTextRootSubAdjustementsLeaf, null, this.advTreeTextRootSubAdjustementsLeaf, true, this.adjustementsControl, this.advBannerText, stringHolder.pbBannerImage.BackgroundImage, null, ADJUSTEMENTS_HELP, false).Visible = true;
                 // The troubleshoot leaf is kept because its visibility is checked again when the
                 // display is re-enabled.
-                this.crtTroubleShootLeaf = crtRoot.Add(ADV_NAME_ROOT_SUB_TRO_LEAF, false, this.advTreeTextRootSubTroubleShootLeaf, null, this.advTreeTextRootSubTroubleShootLeaf, true, this.troubleShootControl, this.advBannerText, stringHolder.pbBannerImage.BackgroundImage, TROUBLESHOOT_HELP);
+                this.crtTroubleShootLeaf = crtRoot.Add(ADV_NAME_ROOT_SUB_TRO_LEAF, false, HideFromUI.NO, this.advTreeTextRootSubTroubleShootLeaf, null, this.advTreeTextRootSubTroubleShootLeaf, true, this.troubleShootControl, this.advBannerText, stringHolder.pbBannerImage.BackgroundImage, null, TROUBLESHOOT_HELP, false);
                
                 this.crtTroubleShootLeaf.Visible = ShowHDTVSupport(this.SAspect as SDeviceCRT2);
             }
@@ -461,7 +463,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
                 if (s != null)
                 {
                     // This is a direct cast; a different Control type throws and results in false.
-                    TroubleShoot defaultHold = ((SPropertySetting_TroubleShoot)s.TroubleShootControls.Control).Requested;
+                    TroubleShoot defaultHold = s.TroubleShootControls.Control.Requested;
                     returnValue = (defaultHold.Force1080i30TroubleShootEnabled ||
                                     defaultHold.Force1080i25TroubleShootEnabled ||
                                     defaultHold.Force1080p60TroubleShootEnabled ||
@@ -487,7 +489,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
             return returnValue;
         }
 
-        private void DB_DeviceCRT2_AspectValueUpdated(SCCAA newSCCAA)
+        private void DB_DeviceCRT2_AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             SAspect s = newSCCAA as SAspect;
             try
@@ -501,7 +503,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
                         // Acts only when the enabled state changes. The troubleshoot leaf is
                         // checked again only when the branch becomes visible, so a value change
                         // that leaves the state as it was does not refresh it.
-                        bool nextState = (DeviceProperty2State.Enabled == deviceCRTSpecific.DeviceInfo.DisplayState);
+                        bool nextState = (DeviceProperty2State.Connected == deviceCRTSpecific.DeviceInfo.DisplayState);
                         if (nextState != this.crtRoot.Visible)
                         {
                             this.crtRoot.Visible = nextState;

@@ -2,11 +2,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.Graphics.DisplaysManager.Shared;
 
 
 using VELVIVEX.CLI.Component.Client;
-using VELVIVEX.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard;
 using VELVIVEX.CLI.Component.Dashboard.Shared;

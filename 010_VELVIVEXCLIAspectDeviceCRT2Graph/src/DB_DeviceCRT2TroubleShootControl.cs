@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.Graphics.DisplaysManager.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard;
 using VELVIVEX.CLI.Component.Dashboard.Shared;

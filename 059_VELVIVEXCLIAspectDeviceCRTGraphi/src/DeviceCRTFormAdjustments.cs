@@ -12,34 +12,219 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
     using VELVIVEX.ResourceManagement.Foundation.Private;
 
     /// <summary>
-    /// The monitor's adjustments page (absent from the tree; DB_DeviceCRTAdjustmentsControl shows it): the
-    /// screen's position, dragged in the screen adjustments control, its horizontal and vertical size and the
-    /// horizontal, vertical and composite sync. Each change goes to the runtime aspect at once (it previews
-    /// it); Apply or Cancel of the dashboard keeps or drops it.
+    /// The monitor's adjustments page (absent from the tree; the adjustments controls of both monitor aspects
+    /// show it): the screen's position, dragged in the screen adjustments control, its horizontal and vertical
+    /// size and the horizontal, vertical and composite sync. Each change goes to the runtime aspect at once (it
+    /// previews it); Apply or Cancel of the dashboard keeps or drops it.
     /// </summary>
-    internal sealed class DeviceCRTFormAdjustments : UserControl, IDBPageForm, IScreenAdjustmentControl
+    public abstract class MonitorAdjustmentsForm : UserControl, IScreenAdjustmentControl
     {
-        private const string FORM_NAME = "DeviceCRTFormAdjustments";
         private const int DrawAreaWidth = 200;
         private const int DrawAreaHeight = 150;
 
-        private readonly NotifyCCAA crtNotifyAspectValueChanges;
-        private readonly DB_DeviceCRTControlArgs args;
-        private readonly DBPageWinformHostViewModel myViewModel_;
-        private SDeviceCRT sDeviceCRT;
-        private bool showing;
+        /// <summary>The monitor shown, and its features.</summary>
+        protected SAspect Monitor;
+        private ScreenPosition_Feature position;
+        private ScreenSize_Feature size;
+        private Sync_Feature sync;
+        private bool connected;
 
         private GroupBox groupBoxPosition;
         private ScreenAdjustmentsControl screenAdjustments;
         private GroupBox groupBoxSize;
-        private Label labelHorizontalSize;
         private TrackBar trackBarHorizontalSize;
-        private Label labelVerticalSize;
         private TrackBar trackBarVerticalSize;
         private GroupBox groupBoxSync;
         private CheckBox checkBoxHorizontalSync;
         private CheckBox checkBoxVerticalSync;
         private CheckBox checkBoxCompositeSync;
+
+        protected MonitorAdjustmentsForm()
+        {
+            InitializeComponent();
+            ResourceManager.ApplyResources(this);
+        }
+
+        /// <summary>Shows the monitor's position, size and sync as requested; connected enables what it offers.</summary>
+        protected void Populate(SAspect monitor, ScreenPosition_Feature position, ScreenSize_Feature size, Sync_Feature sync, bool connected)
+        {
+            Monitor = monitor;
+            this.position = position;
+            this.size = size;
+            this.sync = sync;
+            this.connected = connected;
+            ScreenPosition p = position.Control.Requested;
+            ScreenSize s = size.Control.Requested;
+            Sync y = sync.Control.Requested;
+
+            groupBoxPosition.Enabled = connected && position.VisibleToPRIRETIA;
+            groupBoxSize.Enabled = connected && size.VisibleToPRIRETIA;
+            groupBoxSync.Enabled = connected && sync.VisibleToPRIRETIA;
+            SetRange(trackBarHorizontalSize, s.HorizontalMin, s.HorizontalMax, s.HorizontalCurrent);
+            SetRange(trackBarVerticalSize, s.VerticalMin, s.VerticalMax, s.VerticalCurrent);
+            checkBoxHorizontalSync.Checked = y.HorizontalCurrent == (int)Horizontal_Sync.Enabled;
+            checkBoxVerticalSync.Checked = y.VerticalCurrent == (int)Vertical_Sync.Enabled;
+            checkBoxCompositeSync.Checked = y.CompositeSync;
+
+            if (screenAdjustments == null)
+            {
+                screenAdjustments = new ScreenAdjustmentsControl(this, DrawAreaWidth, DrawAreaHeight,
+                    DrawAreaWidth / 3, DrawAreaWidth * 2 / 3, DrawAreaHeight / 3, DrawAreaHeight * 2 / 3,
+                    p.HorizontalCurrent, p.VerticalCurrent, s.HorizontalCurrent, s.VerticalCurrent,
+                    p.HorizontalMin, p.HorizontalMax, p.VerticalMin, p.VerticalMax, s.HorizontalMin, s.HorizontalMax, s.VerticalMin, s.VerticalMax);
+                screenAdjustments.Location = new System.Drawing.Point(12, 20);
+                groupBoxPosition.Controls.Add(screenAdjustments);
+            }
+            else
+            {
+                screenAdjustments.UpdateScreenAdjustmentsControl(DrawAreaWidth / 3, DrawAreaWidth * 2 / 3, DrawAreaHeight / 3, DrawAreaHeight * 2 / 3,
+                    p.HorizontalCurrent, p.VerticalCurrent, s.HorizontalCurrent, s.VerticalCurrent,
+                    p.HorizontalMin, p.HorizontalMax, p.VerticalMin, p.VerticalMax, s.HorizontalMin, s.HorizontalMax, s.VerticalMin, s.VerticalMax);
+            }
+            screenAdjustments.UpdateObjectPosition();
+            screenAdjustments.Invalidate();
+        }
+
+        /// <summary>Position, size and sync back to the monitor's defaults, where the user may change them.</summary>
+        protected void SetToDefaults()
+        {
+            if (Monitor == null)
+            {
+                return;
+            }
+            if (position.Usability.Accessible != Privilege.Nobody)
+            {
+                position.Control.Requested = position.Control.Default;
+            }
+            if (size.Usability.Accessible != Privilege.Nobody)
+            {
+                size.Control.Requested = size.Control.Default;
+            }
+            if (sync.Usability.Accessible != Privilege.Nobody)
+            {
+                sync.Control.Requested = sync.Control.Default;
+            }
+            Put();
+        }
+
+        /// <summary>Whether the user left position, size and sync at their defaults.</summary>
+        protected bool AtDefault()
+        {
+            return position.Control.AtDefault() && size.Control.AtDefault() && sync.Control.AtDefault();
+        }
+
+        /// <summary>Hands the monitor's requested values to its runtime aspect.</summary>
+        protected virtual void Put()
+        {
+            Monitor.IAspect.Put(Monitor);
+            Populate(Monitor, position, size, sync, connected);
+        }
+
+        #region IScreenAdjustmentControl
+
+        public void NotifyScreenAdjustmentToUI(int nX, int nY)
+        {
+        }
+
+        /// <summary>The screen was dragged to another position: the runtime previews it.</summary>
+        public void NotifyScreenAdjustmentToDem()
+        {
+            ScreenPosition p = position.Control.Requested;
+            p.HorizontalCurrent = screenAdjustments.disAdjustObj.GetIndexX();
+            p.VerticalCurrent = screenAdjustments.disAdjustObj.GetIndexY();
+            position.Control.Requested = p;
+            Monitor.IAspect.Put(Monitor);
+        }
+
+        public void NotifyPositionChangeStart()
+        {
+        }
+
+        public void NotifyPositionChangeDone()
+        {
+        }
+
+        #endregion
+
+        private static void SetRange(TrackBar trackBar, int min, int max, int value)
+        {
+            trackBar.Minimum = Math.Min(min, max);
+            trackBar.Maximum = Math.Max(min, max);
+            trackBar.Value = Math.Max(trackBar.Minimum, Math.Min(trackBar.Maximum, value));
+        }
+
+        /// <summary>A size slider was let go: the runtime previews the new size.</summary>
+        private void trackBarSize_ValueCommitted(object sender, EventArgs e)
+        {
+            if (Monitor != null)
+            {
+                ScreenSize s = size.Control.Requested;
+                s.HorizontalCurrent = trackBarHorizontalSize.Value;
+                s.VerticalCurrent = trackBarVerticalSize.Value;
+                size.Control.Requested = s;
+                Put();
+            }
+        }
+
+        private void checkBoxSync_Click(object sender, EventArgs e)
+        {
+            if (Monitor != null)
+            {
+                Sync y = sync.Control.Requested;
+                y.HorizontalCurrent = (int)(checkBoxHorizontalSync.Checked ? Horizontal_Sync.Enabled : Horizontal_Sync.Disabled);
+                y.VerticalCurrent = (int)(checkBoxVerticalSync.Checked ? Vertical_Sync.Enabled : Vertical_Sync.Disabled);
+                y.CompositeSync = checkBoxCompositeSync.Checked;
+                sync.Control.Requested = y;
+                Put();
+            }
+        }
+
+        private static T Add<T>(Control parent, T control, string name, int x, int y, int height) where T : Control
+        {
+            control.Name = name;
+            if (!(control is TrackBar))
+            {
+                control.Text = name;
+            }
+            control.Location = new System.Drawing.Point(x, y);
+            control.Size = new System.Drawing.Size(parent is GroupBox ? 300 : 336, height);
+            parent.Controls.Add(control);
+            return control;
+        }
+
+        private void InitializeComponent()
+        {
+            groupBoxPosition = Add(this, new GroupBox(), "groupBoxPosition", 12, 8, 180);
+            groupBoxSize = Add(this, new GroupBox(), "groupBoxSize", 12, 192, 150);
+            Add(groupBoxSize, new Label(), "labelHorizontalSize", 12, 20, 20);
+            trackBarHorizontalSize = Add(groupBoxSize, new TrackBar(), "trackBarHorizontalSize", 12, 40, 45);
+            Add(groupBoxSize, new Label(), "labelVerticalSize", 12, 85, 20);
+            trackBarVerticalSize = Add(groupBoxSize, new TrackBar(), "trackBarVerticalSize", 12, 105, 45);
+            groupBoxSync = Add(this, new GroupBox(), "groupBoxSync", 12, 346, 100);
+            checkBoxHorizontalSync = Add(groupBoxSync, new CheckBox(), "checkBoxHorizontalSync", 12, 20, 22);
+            checkBoxVerticalSync = Add(groupBoxSync, new CheckBox(), "checkBoxVerticalSync", 12, 44, 22);
+            checkBoxCompositeSync = Add(groupBoxSync, new CheckBox(), "checkBoxCompositeSync", 12, 68, 22);
+
+            trackBarHorizontalSize.MouseUp += trackBarSize_ValueCommitted;
+            trackBarHorizontalSize.KeyUp += trackBarSize_ValueCommitted;
+            trackBarVerticalSize.MouseUp += trackBarSize_ValueCommitted;
+            trackBarVerticalSize.KeyUp += trackBarSize_ValueCommitted;
+            checkBoxHorizontalSync.Click += checkBoxSync_Click;
+            checkBoxVerticalSync.Click += checkBoxSync_Click;
+            checkBoxCompositeSync.Click += checkBoxSync_Click;
+            Size = new System.Drawing.Size(360, 456);
+        }
+    }
+
+    /// <summary>
+    /// The adjustments page of the monitor aspect (SDeviceCRT) in the dashboard's page host.
+    /// </summary>
+    internal sealed class DeviceCRTFormAdjustments : MonitorAdjustmentsForm, IDBPageForm
+    {
+        private readonly NotifyCCAA crtNotifyAspectValueChanges;
+        private readonly DB_DeviceCRTControlArgs args;
+        private readonly DBPageWinformHostViewModel myViewModel_;
+        private bool showing;
 
         internal DeviceCRTFormAdjustments(DB_DeviceCRTControlArgs _args, DBPageWinformHostViewModel _viewModel)
         {
@@ -48,15 +233,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 LogMessages.LogError("Null Parameters: ");
                 throw new ArgumentNullException("Null Parameters: ");
             }
-            InitializeComponent();
-            ResourceManager.ApplyResources(this);
+            Name = "DeviceCRTFormAdjustments";
             args = _args;
             myViewModel_ = _viewModel;
             crtNotifyAspectValueChanges = AspectValueChanges;
             Hide();
         }
-
-        #region IDBPageForm
 
         public void Show(IDBTreePage nodeToShow)
         {
@@ -65,12 +247,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 LogMessages.ReportNullArgumentAndThrowException("nodeToShow");
             }
             args.iDBAspect = nodeToShow.IDBAspect;
-            sDeviceCRT = args.iDBAspect.SAspect as SDeviceCRT;
             base.Show();
-            if (sDeviceCRT != null)
-            {
-                PopulateUI(sDeviceCRT);
-            }
+            Populate(args.iDBAspect.SAspect as SDeviceCRT);
             if (!showing)
             {
                 showing = true;
@@ -91,7 +269,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                 showing = false;
                 args.iDBAspect.ValueChanges -= crtNotifyAspectValueChanges;
             }
-            sDeviceCRT = null;
+            Monitor = null;
         }
 
         public void Hide(IDBTreePage nodeToHide, IDBTreePage nodeToShow)
@@ -99,27 +277,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             Hide(nodeToHide);
         }
 
-        /// <summary>Position, size and sync back to the monitor's defaults, where the user may change them.</summary>
         public void SetDefaults()
         {
-            if (sDeviceCRT == null)
-            {
-                return;
-            }
-            if (sDeviceCRT.ScreenPositionControls.Usability.Accessible != Privilege.Nobody)
-            {
-                sDeviceCRT.ScreenPositionControls.Control.Requested = sDeviceCRT.ScreenPositionControls.Control.Default;
-            }
-            if (sDeviceCRT.ScreenSizeControls.Usability.Accessible != Privilege.Nobody)
-            {
-                sDeviceCRT.ScreenSizeControls.Control.Requested = sDeviceCRT.ScreenSizeControls.Control.Default;
-            }
-            if (sDeviceCRT.SyncControls.Usability.Accessible != Privilege.Nobody)
-            {
-                sDeviceCRT.SyncControls.Control.Requested = sDeviceCRT.SyncControls.Control.Default;
-            }
-            Put();
-            PopulateUI(sDeviceCRT);
+            SetToDefaults();
         }
 
         public bool ShowDefault()
@@ -127,155 +287,31 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             return true;
         }
 
-        #endregion
-
         public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SDeviceCRT crt = newSCCAA as SDeviceCRT;
-            if (showing && crt != null && crt.IsNewerThan(sDeviceCRT))
+            if (showing && crt != null && crt.IsNewerThan(Monitor))
             {
-                sDeviceCRT = crt;
                 args.iDBAspect.SAspect = crt;
-                PopulateUI(crt);
+                Populate(crt);
             }
         }
 
-        #region IScreenAdjustmentControl
-
-        public void NotifyScreenAdjustmentToUI(int nX, int nY)
+        protected override void Put()
         {
-        }
-
-        /// <summary>The screen was dragged to another position: the runtime previews it.</summary>
-        public void NotifyScreenAdjustmentToDem()
-        {
-            ScreenPosition position = sDeviceCRT.ScreenPositionControls.Control.Requested;
-            position.HorizontalCurrent = screenAdjustments.disAdjustObj.GetIndexX();
-            position.VerticalCurrent = screenAdjustments.disAdjustObj.GetIndexY();
-            sDeviceCRT.ScreenPositionControls.Control.Requested = position;
-            Put();
-        }
-
-        public void NotifyPositionChangeStart()
-        {
-        }
-
-        public void NotifyPositionChangeDone()
-        {
-        }
-
-        #endregion
-
-        private void Put()
-        {
-            sDeviceCRT.IAspect.Put(sDeviceCRT);
+            base.Put();
             if (myViewModel_ != null)
             {
-                myViewModel_.Default_Button_IsEnabled = !(sDeviceCRT.ScreenPositionControls.Control.AtDefault()
-                    && sDeviceCRT.ScreenSizeControls.Control.AtDefault() && sDeviceCRT.SyncControls.Control.AtDefault());
+                myViewModel_.Default_Button_IsEnabled = !AtDefault();
             }
         }
 
-        private void PopulateUI(SDeviceCRT s)
+        private void Populate(SDeviceCRT s)
         {
-            ScreenPosition position = s.ScreenPositionControls.Control.Requested;
-            ScreenSize size = s.ScreenSizeControls.Control.Requested;
-            Sync sync = s.SyncControls.Control.Requested;
-            bool connected = s.NullDriver || s.DeviceInfo.DisplayState == DevicePropertyState.Enabled;
-
-            groupBoxPosition.Enabled = connected && s.ScreenPositionControls.VisibleToPRIRETIA;
-            groupBoxSize.Enabled = connected && s.ScreenSizeControls.VisibleToPRIRETIA;
-            groupBoxSync.Enabled = connected && s.SyncControls.VisibleToPRIRETIA;
-
-            SetRange(trackBarHorizontalSize, size.HorizontalMin, size.HorizontalMax, size.HorizontalCurrent);
-            SetRange(trackBarVerticalSize, size.VerticalMin, size.VerticalMax, size.VerticalCurrent);
-            checkBoxHorizontalSync.Checked = sync.HorizontalCurrent == (int)Horizontal_Sync.Enabled;
-            checkBoxVerticalSync.Checked = sync.VerticalCurrent == (int)Vertical_Sync.Enabled;
-            checkBoxCompositeSync.Checked = sync.CompositeSync;
-
-            if (screenAdjustments == null)
+            if (s != null)
             {
-                screenAdjustments = new ScreenAdjustmentsControl(this, DrawAreaWidth, DrawAreaHeight,
-                    DrawAreaWidth / 3, DrawAreaWidth * 2 / 3, DrawAreaHeight / 3, DrawAreaHeight * 2 / 3,
-                    position.HorizontalCurrent, position.VerticalCurrent, size.HorizontalCurrent, size.VerticalCurrent,
-                    position.HorizontalMin, position.HorizontalMax, position.VerticalMin, position.VerticalMax,
-                    size.HorizontalMin, size.HorizontalMax, size.VerticalMin, size.VerticalMax);
-                screenAdjustments.Location = new System.Drawing.Point(12, 20);
-                groupBoxPosition.Controls.Add(screenAdjustments);
+                Populate(s, s.ScreenPositionControls, s.ScreenSizeControls, s.SyncControls, s.NullDriver || s.DeviceInfo.DisplayState == DevicePropertyState.Enabled);
             }
-            else
-            {
-                screenAdjustments.UpdateScreenAdjustmentsControl(DrawAreaWidth / 3, DrawAreaWidth * 2 / 3, DrawAreaHeight / 3, DrawAreaHeight * 2 / 3,
-                    position.HorizontalCurrent, position.VerticalCurrent, size.HorizontalCurrent, size.VerticalCurrent,
-                    position.HorizontalMin, position.HorizontalMax, position.VerticalMin, position.VerticalMax,
-                    size.HorizontalMin, size.HorizontalMax, size.VerticalMin, size.VerticalMax);
-            }
-            screenAdjustments.UpdateObjectPosition();
-            screenAdjustments.Invalidate();
-        }
-
-        private static void SetRange(TrackBar trackBar, int min, int max, int value)
-        {
-            trackBar.Minimum = Math.Min(min, max);
-            trackBar.Maximum = Math.Max(min, max);
-            trackBar.Value = Math.Max(trackBar.Minimum, Math.Min(trackBar.Maximum, value));
-        }
-
-        /// <summary>A size slider was let go: the runtime previews the new size.</summary>
-        private void trackBarSize_ValueCommitted(object sender, EventArgs e)
-        {
-            if (sDeviceCRT == null)
-            {
-                return;
-            }
-            ScreenSize size = sDeviceCRT.ScreenSizeControls.Control.Requested;
-            size.HorizontalCurrent = trackBarHorizontalSize.Value;
-            size.VerticalCurrent = trackBarVerticalSize.Value;
-            sDeviceCRT.ScreenSizeControls.Control.Requested = size;
-            Put();
-            PopulateUI(sDeviceCRT);
-        }
-
-        private void checkBoxSync_Click(object sender, EventArgs e)
-        {
-            if (sDeviceCRT == null)
-            {
-                return;
-            }
-            Sync sync = sDeviceCRT.SyncControls.Control.Requested;
-            sync.HorizontalCurrent = (int)(checkBoxHorizontalSync.Checked ? Horizontal_Sync.Enabled : Horizontal_Sync.Disabled);
-            sync.VerticalCurrent = (int)(checkBoxVerticalSync.Checked ? Vertical_Sync.Enabled : Vertical_Sync.Disabled);
-            sync.CompositeSync = checkBoxCompositeSync.Checked;
-            sDeviceCRT.SyncControls.Control.Requested = sync;
-            Put();
-        }
-
-        private void InitializeComponent()
-        {
-            groupBoxPosition = new GroupBox { Name = "groupBoxPosition", Text = "groupBoxPosition", Location = new System.Drawing.Point(12, 8), Size = new System.Drawing.Size(336, 180) };
-            groupBoxSize = new GroupBox { Name = "groupBoxSize", Text = "groupBoxSize", Location = new System.Drawing.Point(12, 192), Size = new System.Drawing.Size(336, 150) };
-            labelHorizontalSize = new Label { Name = "labelHorizontalSize", Text = "labelHorizontalSize", Location = new System.Drawing.Point(12, 20), Size = new System.Drawing.Size(300, 20) };
-            trackBarHorizontalSize = new TrackBar { Name = "trackBarHorizontalSize", Location = new System.Drawing.Point(12, 40), Size = new System.Drawing.Size(300, 45) };
-            labelVerticalSize = new Label { Name = "labelVerticalSize", Text = "labelVerticalSize", Location = new System.Drawing.Point(12, 85), Size = new System.Drawing.Size(300, 20) };
-            trackBarVerticalSize = new TrackBar { Name = "trackBarVerticalSize", Location = new System.Drawing.Point(12, 105), Size = new System.Drawing.Size(300, 45) };
-            groupBoxSync = new GroupBox { Name = "groupBoxSync", Text = "groupBoxSync", Location = new System.Drawing.Point(12, 346), Size = new System.Drawing.Size(336, 100) };
-            checkBoxHorizontalSync = new CheckBox { Name = "checkBoxHorizontalSync", Text = "checkBoxHorizontalSync", Location = new System.Drawing.Point(12, 20), Size = new System.Drawing.Size(300, 22) };
-            checkBoxVerticalSync = new CheckBox { Name = "checkBoxVerticalSync", Text = "checkBoxVerticalSync", Location = new System.Drawing.Point(12, 44), Size = new System.Drawing.Size(300, 22) };
-            checkBoxCompositeSync = new CheckBox { Name = "checkBoxCompositeSync", Text = "checkBoxCompositeSync", Location = new System.Drawing.Point(12, 68), Size = new System.Drawing.Size(300, 22) };
-
-            trackBarHorizontalSize.MouseUp += trackBarSize_ValueCommitted;
-            trackBarHorizontalSize.KeyUp += trackBarSize_ValueCommitted;
-            trackBarVerticalSize.MouseUp += trackBarSize_ValueCommitted;
-            trackBarVerticalSize.KeyUp += trackBarSize_ValueCommitted;
-            checkBoxHorizontalSync.Click += checkBoxSync_Click;
-            checkBoxVerticalSync.Click += checkBoxSync_Click;
-            checkBoxCompositeSync.Click += checkBoxSync_Click;
-
-            groupBoxSize.Controls.AddRange(new Control[] { labelHorizontalSize, trackBarHorizontalSize, labelVerticalSize, trackBarVerticalSize });
-            groupBoxSync.Controls.AddRange(new Control[] { checkBoxHorizontalSync, checkBoxVerticalSync, checkBoxCompositeSync });
-            Controls.AddRange(new Control[] { groupBoxPosition, groupBoxSize, groupBoxSync });
-            Name = FORM_NAME;
-            Size = new System.Drawing.Size(360, 456);
         }
     }
 }

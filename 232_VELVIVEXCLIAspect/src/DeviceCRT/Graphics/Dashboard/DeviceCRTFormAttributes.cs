@@ -103,8 +103,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
             IGraphicsAdapter ga = ((HAspect)args.iDBAspect).Adapter.SAdapter.IAdapter as IGraphicsAdapter;
             // Read once at construction; it decides whether the check box can ever be enabled on
-            // this adapter.
-            this.enableMonitorAttributes = ga.Available(MonitorAttr_Feature.MyName);
+            // this adapter. The driver reports the feature (Supported); Available answers for the
+            // aspects the manifest offers, which names no features.
+            this.enableMonitorAttributes = ga.Supported(MonitorAttr_Feature.MyName);
 
             // The page starts hidden and only appears through Show(IDBTreePage).
             Hide();
