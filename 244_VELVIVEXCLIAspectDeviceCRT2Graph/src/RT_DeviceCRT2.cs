@@ -191,6 +191,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
                 }
             }
 
+            // The aspect is usable where the driver offers it, as RT_DeviceCRT's is.
+            Usability usability = new Usability(true);
+            usability.Supported = this.IGraphicsAdapter.Supported(SDeviceCRT2.AspectName);
+            this.UsabilityAspect.SetValue(usability);
+
             // The controller receives the colour-correction holders that the SDeviceCRT2
             // constructor filled, so it must be created after both branches above.
             ColorCorrectionController = new DeviceProperty2ColourCorrectionController(this.iDEMDeviceCommon2Settings, this.Hue_Current, this.Hue_Default, this.Hue_MaxValue,
