@@ -269,7 +269,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
                 }
             }
             populating = false;
-            checkedListBoxHDTVModes.Enabled = page.Connected;
+            checkedListBoxHDTVModes.Enabled = page.Connected && s.TroubleShootControls.VisibleToPRIRETIA;
         }
 
         private void checkedListBoxHDTVModes_ItemCheck(object sender, ItemCheckEventArgs e)
