@@ -28,13 +28,13 @@ namespace VELVIVEX.DEM.OS
         const string UMAKey = "UMAFrameBuffer";
         static readonly int[] UMASizes = { 32, 64, 128, 256 };
 
-        /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
+        /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has (the CRT in both its versions).</summary>
         static string DriverAspects()
         {
             string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;TransCode;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2";
             foreach (Display display in Device.Displays)
             {
-                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
+                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
                 if (!list.Contains(aspect))
                 {
                     list += ";" + aspect;

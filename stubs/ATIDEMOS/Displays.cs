@@ -232,9 +232,10 @@ namespace VELVIVEX.DEM.OS
                 return BadParameter;
             }
             DeviceCommon2InfoStruct kept = Load(display.Settings, "Colour", InitialColour());
-            kept.Hue.CurrentValue = info.Hue.CurrentValue;
-            kept.Saturation.CurrentValue = info.Saturation.CurrentValue;
-            kept.Temperature.CurrentValue = info.Temperature.CurrentValue;
+            // A value whose Adjustable flag is clear is left as it is.
+            kept.Hue.CurrentValue = info.Hue.Adjustable ? info.Hue.CurrentValue : kept.Hue.CurrentValue;
+            kept.Saturation.CurrentValue = info.Saturation.Adjustable ? info.Saturation.CurrentValue : kept.Saturation.CurrentValue;
+            kept.Temperature.CurrentValue = info.Temperature.Adjustable ? info.Temperature.CurrentValue : kept.Temperature.CurrentValue;
             if (!InRange(kept.Hue, kept.Saturation, kept.Temperature))
             {
                 return BadParameter;
