@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -22,7 +23,7 @@ namespace VELVIVEX.VideoPages.Tests
     /// Dashboard's user interface made where no window can be made, on a thread that runs its messages. The
     /// pages' controllers name a few WPF types, which Mono lacks; the tests get them from VELVIVEX.Tests.Wpf.
     /// </summary>
-    public sealed class PagesFixture : IDisposable
+    public class PagesFixture : IDisposable
     {
         internal static readonly string DataHome = Path.Combine(Path.GetTempPath(), "VideoPages.Tests." + Guid.NewGuid().ToString("N"));
         private readonly Shell runtimeShell = new Client();
@@ -37,6 +38,15 @@ namespace VELVIVEX.VideoPages.Tests
         internal readonly DBAspectAreaVMController Area;
 
         public PagesFixture()
+            : this("MMVideo")
+        {
+        }
+
+        /// <summary>
+        /// The same with the aspect of that name (RT_ and DB_ before it, in CLI.Aspect.name.Graphics.Runtime and .Dashboard),
+        /// and more runtime aspects where it needs them.
+        /// </summary>
+        protected PagesFixture(string aspect, params string[] moreRuntimeAspects)
         {
             VELVIVEX.Tests.Wpf.Install();
             Directory.CreateDirectory(DataHome);
@@ -44,7 +54,7 @@ namespace VELVIVEX.VideoPages.Tests
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
 
             XComponent runtime = Component("Runtime", "CLI.Component.Runtime", "RT_GraphicsCaste_2", "CLI.Caste.Graphics.Runtime",
-                "RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime");
+                "RT_", ".Graphics.Runtime", new[] { aspect }.Concat(moreRuntimeAspects).ToArray());
             Assert.True((bool)Call(runtimeShell, "Initialize", runtime.Name, runtime, new ArrayList()));
             runtimeThread = new Thread(() => Call(runtimeShell, "Run", new string[0], "Runtime"));
             runtimeThread.Start();
@@ -52,7 +62,7 @@ namespace VELVIVEX.VideoPages.Tests
 
             Dashboard = new DashboardComponent(new string[0], new AutoResetEvent(false));
             Assert.True(Dashboard.Initialize(Component("Dashboard", "CLI.Component.Dashboard", "DB_GraphicsCaste", "CLI.Caste.Graphics.Dashboard",
-                "DB_MMVideo", "CLI.Aspect.MMVideo.Graphics.Dashboard").Castes));
+                "DB_", ".Graphics.Dashboard", aspect).Castes));
             ManualResetEvent ready = new ManualResetEvent(false);
             Exception failure = null;
             uiThread = new Thread(() =>
@@ -123,13 +133,14 @@ namespace VELVIVEX.VideoPages.Tests
             return false;
         }
 
-        private static XComponent Component(string name, string file, string casteName, string casteFile, string aspectName, string aspectFile)
+        private static XComponent Component(string name, string file, string casteName, string casteFile, string prefix, string suffix, params string[] aspects)
         {
             string path = Path.Combine(DataHome, name + ".xml");
+            string entries = string.Concat(aspects.Select(aspect => "<aspect name=\"" + prefix + aspect + "\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Aspect." + aspect + suffix + "\" ext=\"dll\"/></aspect>"));
             File.WriteAllText(path, "<ace version=\"1\"><component name=\"" + name + "\" company=\"PRIRETIA\" multiInstance=\"false\">" +
                 "<location file=\"" + file + "\" ext=\"dll\"/><caste name=\"" + casteName + "\" company=\"PRIRETIA\" filter=\"\">" +
-                "<location file=\"" + casteFile + "\" ext=\"dll\"/><aspect name=\"" + aspectName + "\" company=\"PRIRETIA\" filter=\"\">" +
-                "<location file=\"" + aspectFile + "\" ext=\"dll\"/></aspect></caste></component></ace>");
+                "<location file=\"" + casteFile + "\" ext=\"dll\"/>" + entries + "</caste></component></ace>");
             XManifestation manifest = new XManifestation();
             Assert.True(manifest.Read(path));
             return manifest.Components.Find(name) as XComponent;
