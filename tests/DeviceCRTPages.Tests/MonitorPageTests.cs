@@ -3,8 +3,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SimulatedDevice;
-using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.VideoPages.Tests;
 using Xunit;
@@ -44,38 +42,38 @@ namespace VELVIVEX.DeviceCRTPages.Tests
         [Fact]
         public void The_attributes_page_without_EDID_gives_the_CRT_the_largest_resolution_chosen_and_shows_it_again()
         {
-            Control page = Open("Leaf_CRT_Attributes");
-            CheckBox edid = Find<CheckBox>(page, "checkBoxEDID");
+            Control page = fixture.Open("Leaf_CRT_Attributes");
+            CheckBox edid = fixture.Find<CheckBox>(page, "checkBoxEDID");
             Assert.True(edid.Checked);
             // (the page takes the box's clicks)
             fixture.OnUI(() => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(edid, new object[] { EventArgs.Empty }));
-            Settle();
-            ComboBox resolution = Find<ComboBox>(page, "comboBoxMaxRes");
+            fixture.Settle();
+            ComboBox resolution = fixture.Find<ComboBox>(page, "comboBoxMaxRes");
             int chosen = -1;
             fixture.OnUI(() =>
             {
                 chosen = resolution.Items.Cast<object>().Select(i => i.ToString()).ToList().FindIndex(i => i.StartsWith("1024"));
                 resolution.SelectedIndex = chosen;
             });
-            Settle();
-            Apply();
+            fixture.Settle();
+            fixture.Apply();
 
             CRTDisplayLimitsInfoStruct limits = Device.Get(Crt.Settings, "DEM.CRTLimits", new CRTDisplayLimitsInfoStruct());
             Assert.Equal(1024, limits.MaxResolutionX);
             Assert.Equal(1, limits.UsePRIRETIAOverride);
 
-            Open("Leaf_CRT_Adjustments");
-            page = Open("Leaf_CRT_Attributes");
+            fixture.Open("Leaf_CRT_Adjustments");
+            page = fixture.Open("Leaf_CRT_Attributes");
             string shown = null;
-            fixture.OnUI(() => shown = Find<ComboBox>(page, "comboBoxMaxRes").Text);
+            fixture.OnUI(() => shown = fixture.Find<ComboBox>(page, "comboBoxMaxRes").Text);
             Assert.StartsWith("1024", shown);
         }
 
         [Fact]
         public void The_adjustments_page_sets_the_CRT_s_horizontal_size_that_Apply_gives_it()
         {
-            Control page = Open("Leaf_CRT_Adjustments");
-            TrackBar width = Find<TrackBar>(page, "trackBarHorizontalSize");
+            Control page = fixture.Open("Leaf_CRT_Adjustments");
+            TrackBar width = fixture.Find<TrackBar>(page, "trackBarHorizontalSize");
             int value = 0;
             fixture.OnUI(() =>
             {
@@ -84,8 +82,8 @@ namespace VELVIVEX.DeviceCRTPages.Tests
                 typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(width, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
             });
-            Settle();
-            Apply();
+            fixture.Settle();
+            fixture.Apply();
 
             Assert.Equal(value, Device.Get(Crt.Settings, "DEM.CRTInfo", new CRTInfoStruct()).ScreenSizeHorizontal.CurrentValue);
         }
@@ -93,12 +91,12 @@ namespace VELVIVEX.DeviceCRTPages.Tests
         [Fact]
         public void The_image_scaling_page_turns_GPU_scaling_on_at_full_size_on_the_CRT()
         {
-            Control page = Open("Leaf_CRT_ImageScaling");
-            Check(Find<CheckBox>(page, "cbEnableGPUScaling"), true);
-            RadioButton fullSize = Find<RadioButton>(page, "rbFullPanelSize");
+            Control page = fixture.Open("Leaf_CRT_ImageScaling");
+            fixture.Check(fixture.Find<CheckBox>(page, "cbEnableGPUScaling"), true);
+            RadioButton fullSize = fixture.Find<RadioButton>(page, "rbFullPanelSize");
             fixture.OnUI(() => fullSize.PerformClick());
-            Settle();
-            Apply();
+            fixture.Settle();
+            fixture.Apply();
 
             Assert.Equal(DEM_HelperClasses.EXECUTE, Device.Get(Crt.Settings, "DEM.GPUScaling", -1));
             Assert.Equal(ADL.ADL.ADL_TRUE, Device.Get(Crt.Settings, "ImageExpansion", -1));
@@ -109,50 +107,6 @@ namespace VELVIVEX.DeviceCRTPages.Tests
         public void No_troubleshooting_entry_is_offered_for_forced_HDTV_modes_on_a_current_operating_system()
         {
             Assert.False(fixture.Tree.FindLeaf("Leaf_CRT_TroubleShoot", true)?.Visible ?? false);
-        }
-
-        private void Check(CheckBox box, bool on)
-        {
-            fixture.OnUI(() => box.Checked = on);
-            Settle();
-        }
-
-        /// <summary>
-        /// Clicks the page's navigation entry; the page's form as it shows.
-        /// </summary>
-        private Control Open(string leafName)
-        {
-            IDBTreeNodeLeaf leaf = fixture.Tree.FindLeaf(leafName, true);
-            Assert.NotNull(leaf);
-            fixture.Click(leaf);
-            IDBTreePage page = leaf.IDBTreePages[0];
-            Control form = null;
-            fixture.OnUI(() => form = ((DBPageWinformHostViewModel)page.IDBAspectViewModelController.Create()).IDBPageForm as Control);
-            Assert.NotNull(form);
-            Settle();
-            return form;
-        }
-
-        /// <summary>
-        /// As a user's next move comes: after the Runtime's notice of the last change has reached the page.
-        /// </summary>
-        private void Settle()
-        {
-            System.Threading.Thread.Sleep(300);
-            fixture.OnUI(() => { });
-        }
-
-        private void Apply()
-        {
-            fixture.OnUI(() => fixture.Area.Apply());
-            Settle();
-        }
-
-        private T Find<T>(Control page, string name) where T : Control
-        {
-            T found = null;
-            fixture.OnUI(() => found = page.Controls.Find(name, true).OfType<T>().First());
-            return found;
         }
     }
 }

@@ -123,6 +123,59 @@ namespace VELVIVEX.VideoPages.Tests
             OnUI(() => ServiceLocator.Instance.GetService<IMenuItemEvent>().MenuItemClick(new DBMenuItem { Tag = location }));
         }
 
+        /// <summary>
+        /// Clicks the page's navigation entry; the page's form as it shows.
+        /// </summary>
+        internal Control Open(string leafName)
+        {
+            IDBTreeNodeLeaf leaf = Tree.FindLeaf(leafName, true);
+            Assert.NotNull(leaf);
+            Click(leaf);
+            IDBTreePage page = leaf.IDBTreePages[0];
+            Control form = null;
+            // (The page stays without a window of its own: in this process the Runtime's hotkey window runs a
+            // message loop too, and Mono's X11 loops take each other's events, so a shown scroll bar would hang.)
+            OnUI(() => form = ((VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBPageWinformHostViewModel)page.IDBAspectViewModelController.Create()).IDBPageForm as Control);
+            Assert.NotNull(form);
+            Settle();
+            return form;
+        }
+
+        /// <summary>
+        /// As a user's next move comes: after the Runtime's notice of the last change has reached the page (which,
+        /// without a window, takes it on the Runtime's thread).
+        /// </summary>
+        internal void Settle()
+        {
+            Thread.Sleep(300);
+            OnUI(() => { });
+        }
+
+        /// <summary>
+        /// Ticks or clears a box as a click does.
+        /// </summary>
+        internal void Check(CheckBox box, bool on)
+        {
+            OnUI(() => box.Checked = on);
+            Settle();
+        }
+
+        /// <summary>
+        /// The Apply button of the Dashboard's aspect area.
+        /// </summary>
+        internal void Apply()
+        {
+            OnUI(() => Area.Apply());
+            Settle();
+        }
+
+        internal T Find<T>(Control page, string name) where T : Control
+        {
+            T found = null;
+            OnUI(() => found = page.Controls.Find(name, true).OfType<T>().First());
+            return found;
+        }
+
         internal static bool WaitFor(Func<bool> condition)
         {
             for (int i = 0; i < 300; i++)

@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using VELVIVEX.CLI.Component.Dashboard;
-using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.DEM.Graphics;
 using Xunit;
 
@@ -30,47 +27,47 @@ namespace VELVIVEX.VideoPages.Tests
         [Fact]
         public void The_basic_colour_page_sets_the_brightness_that_Apply_gives_the_card_and_shows_it_again()
         {
-            Control page = Open("Leaf_MMV_BasicColor");
-            Scroll(Find<ScrollBar>(page, "sbBrightness_NP"), -30);
-            Apply();
+            Control page = fixture.Open("Leaf_MMV_BasicColor");
+            Scroll(fixture.Find<ScrollBar>(page, "sbBrightness_NP"), -30);
+            fixture.Apply();
 
             Assert.Equal(30f, Item(VIDEOITEMS.CONTROLLER_VIDEO_BRIGHTNESS).CurrentValue);
             Assert.Equal(30f, Video().overlayFeature.brightness.Current);
 
-            Open("Leaf_MMV_Deinterlacing");
-            page = Open("Leaf_MMV_BasicColor");
+            fixture.Open("Leaf_MMV_Deinterlacing");
+            page = fixture.Open("Leaf_MMV_BasicColor");
             string shown = null;
-            fixture.OnUI(() => shown = Find<TextBox>(page, "txtBrightness_NP").Text);
+            fixture.OnUI(() => shown = fixture.Find<TextBox>(page, "txtBrightness_NP").Text);
             Assert.Equal("30", shown);
         }
 
         [Fact]
         public void Use_application_settings_on_the_colour_page_leaves_the_colours_to_the_player_on_the_card()
         {
-            Control page = Open("Leaf_MMV_BasicColor");
-            Check(Find<CheckBox>(page, "chboxApplication_NP"), true);
-            Apply();
+            Control page = fixture.Open("Leaf_MMV_BasicColor");
+            fixture.Check(fixture.Find<CheckBox>(page, "chboxApplication_NP"), true);
+            fixture.Apply();
 
             Assert.True(Card("Video.ApplicationDecides", false));
             Assert.True(Video().overlayFeature.appDecide.Current);
             bool sliders = true;
-            fixture.OnUI(() => sliders = Find<TrackBar>(Open("Leaf_MMV_BasicColor"), "tbBrightness_NP").Enabled);
+            fixture.OnUI(() => sliders = fixture.Find<TrackBar>(fixture.Open("Leaf_MMV_BasicColor"), "tbBrightness_NP").Enabled);
             Assert.False(sliders);
 
-            Check(Find<CheckBox>(Open("Leaf_MMV_BasicColor"), "chboxApplication_NP"), false);
-            Apply();
+            fixture.Check(fixture.Find<CheckBox>(fixture.Open("Leaf_MMV_BasicColor"), "chboxApplication_NP"), false);
+            fixture.Apply();
             Assert.False(Card("Video.ApplicationDecides", true));
         }
 
         [Fact]
         public void The_advanced_colour_page_turns_blue_stretch_on_and_sets_flesh_tone_on_the_card()
         {
-            Control page = Open("Leaf_MMV_AdvColor");
-            Check(Find<CheckBox>(page, "chkBoxEnableBlueStretch_NP"), true);
-            Check(Find<CheckBox>(page, "chkBoxEnableFleshTone_NP"), true);
-            ScrollBar fleshTone = Find<ScrollBar>(page, "sbFleshTone_NP");
+            Control page = fixture.Open("Leaf_MMV_AdvColor");
+            fixture.Check(fixture.Find<CheckBox>(page, "chkBoxEnableBlueStretch_NP"), true);
+            fixture.Check(fixture.Find<CheckBox>(page, "chkBoxEnableFleshTone_NP"), true);
+            ScrollBar fleshTone = fixture.Find<ScrollBar>(page, "sbFleshTone_NP");
             Scroll(fleshTone, fleshTone.Maximum - 40);
-            Apply();
+            fixture.Apply();
 
             Assert.True(Video().blueStretchFeature.blueStretch.Current);
             Assert.Equal(40, Video().fleshToneFeature.fleshToneCtrl.Current);
@@ -80,16 +77,16 @@ namespace VELVIVEX.VideoPages.Tests
         [Fact]
         public void The_deinterlacing_page_sets_a_method_of_its_own_in_place_of_the_automatic_choice()
         {
-            Control page = Open("Leaf_MMV_Deinterlacing");
-            Check(Find<CheckBox>(page, "chboxAutoDImode_NP"), false);
-            TrackBar method = Find<TrackBar>(page, "tbDIMode_NP");
+            Control page = fixture.Open("Leaf_MMV_Deinterlacing");
+            fixture.Check(fixture.Find<CheckBox>(page, "chboxAutoDImode_NP"), false);
+            TrackBar method = fixture.Find<TrackBar>(page, "tbDIMode_NP");
             fixture.OnUI(() =>
             {
                 method.Value = method.Minimum;
                 typeof(TrackBar).GetMethod("OnScroll", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(method, new object[] { EventArgs.Empty });
             });
-            Settle();
-            Apply();
+            fixture.Settle();
+            fixture.Apply();
 
             Assert.False(Card("Deinterlacing.ApplicationDecides", true));
             Assert.Equal((int)DEINTERLACINGMETHOD.BOB, Card("Deinterlacing.Method", -1));
@@ -99,16 +96,16 @@ namespace VELVIVEX.VideoPages.Tests
         [Fact]
         public void The_other_settings_page_sets_denoise_smooth_playback_and_internet_video_on_the_card()
         {
-            Control page = Open("Leaf_MMV_OtherSettings");
-            Check(Find<CheckBox>(page, "cbSmoothVideoPlayback"), true);
-            Check(Find<CheckBox>(page, "checkBoxEnableDenoise_NP"), true);
-            ScrollBar denoise = Find<ScrollBar>(page, "sbDenoise_NP");
+            Control page = fixture.Open("Leaf_MMV_OtherSettings");
+            fixture.Check(fixture.Find<CheckBox>(page, "cbSmoothVideoPlayback"), true);
+            fixture.Check(fixture.Find<CheckBox>(page, "checkBoxEnableDenoise_NP"), true);
+            ScrollBar denoise = fixture.Find<ScrollBar>(page, "sbDenoise_NP");
             Scroll(denoise, denoise.Maximum - 64);
-            CheckBox internet = Find<CheckBox>(page, "cbInternetVideo");
+            CheckBox internet = fixture.Find<CheckBox>(page, "cbInternetVideo");
             bool wasOn = false;
             fixture.OnUI(() => wasOn = internet.Checked);
-            Check(internet, !wasOn);
-            Apply();
+            fixture.Check(internet, !wasOn);
+            fixture.Apply();
 
             Assert.Equal(64, Video().denoiseFeature.denoiseCtrl.Current);
             Assert.Equal(64f, Item(VIDEOITEMS.DENOISE).CurrentValue);
@@ -122,15 +119,15 @@ namespace VELVIVEX.VideoPages.Tests
         [Fact]
         public void Demo_mode_ticked_on_the_page_starts_the_card_s_demo_in_split_screen_and_unticked_stops_it()
         {
-            Control page = Open("Leaf_MMV_OtherSettings");
-            Check(Find<CheckBox>(page, "cbDemoMode"), true);
-            Apply();
+            Control page = fixture.Open("Leaf_MMV_OtherSettings");
+            fixture.Check(fixture.Find<CheckBox>(page, "cbDemoMode"), true);
+            fixture.Apply();
 
             Assert.True(Video().demoModeFeature.DemoModeState.Current);
             Assert.NotEqual(0f, Item(VIDEOITEMS.CONTROLLER_VIDEO_DEMOMODE).CurrentValue);
 
-            Check(Find<CheckBox>(Open("Leaf_MMV_OtherSettings"), "cbDemoMode"), false);
-            Apply();
+            fixture.Check(fixture.Find<CheckBox>(fixture.Open("Leaf_MMV_OtherSettings"), "cbDemoMode"), false);
+            fixture.Apply();
             Assert.False(Video().demoModeFeature.DemoModeState.Current);
             Assert.Equal(0f, Item(VIDEOITEMS.CONTROLLER_VIDEO_DEMOMODE).CurrentValue);
         }
@@ -145,35 +142,9 @@ namespace VELVIVEX.VideoPages.Tests
             return Device.Get(Device.Settings, "DEM." + key, unset);
         }
 
-        /// <summary>
-        /// Ticks or clears a box as a click does.
-        /// </summary>
-        private void Check(CheckBox box, bool on)
-        {
-            fixture.OnUI(() => box.Checked = on);
-            Settle();
-        }
-
         private SMMVideo Video()
         {
             return fixture.Runtime.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0).IAdapter.GetSAspect(SMMVideo.AspectName) as SMMVideo;
-        }
-
-        /// <summary>
-        /// Clicks the page's navigation entry; the page's form as it shows.
-        /// </summary>
-        private Control Open(string leafName)
-        {
-            IDBTreeNodeLeaf leaf = fixture.Tree.FindLeaf(leafName, true);
-            fixture.Click(leaf);
-            IDBTreePage page = leaf.IDBTreePages[0];
-            Control form = null;
-            // (The page stays without a window of its own: in this process the Runtime's hotkey window runs a
-            // message loop too, and Mono's X11 loops take each other's events, so a shown scroll bar would hang.)
-            fixture.OnUI(() => form = ((DBPageWinformHostViewModel)page.IDBAspectViewModelController.Create()).IDBPageForm as Control);
-            Assert.NotNull(form);
-            Settle();
-            return form;
         }
 
         /// <summary>
@@ -186,32 +157,7 @@ namespace VELVIVEX.VideoPages.Tests
                 typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbPosition, bar.Value, value) });
             });
-            Settle();
-        }
-
-        /// <summary>
-        /// As a user's next move comes: after the Runtime's notice of the last change has reached the page (which,
-        /// without a window, takes it on the Runtime's thread).
-        /// </summary>
-        private void Settle()
-        {
-            System.Threading.Thread.Sleep(300);
-            fixture.OnUI(() => { });
-        }
-
-        /// <summary>
-        /// The Apply button of the Dashboard's aspect area.
-        /// </summary>
-        private void Apply()
-        {
-            fixture.OnUI(() => fixture.Area.Apply());
-        }
-
-        private T Find<T>(Control page, string name) where T : Control
-        {
-            T found = null;
-            fixture.OnUI(() => found = page.Controls.Find(name, true).OfType<T>().First());
-            return found;
+            fixture.Settle();
         }
     }
 }
