@@ -28,7 +28,9 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
         Discrete,
         Both,
         Power_Saving = Integrated,
-        High_Performance = Discrete
+        High_Performance = Discrete,
+        // The CrossFireX page's names: the discrete GPUs (CrossFireX) or the integrated one.
+        CFX = Discrete, IGP = Integrated
     }
 
     /// <summary>

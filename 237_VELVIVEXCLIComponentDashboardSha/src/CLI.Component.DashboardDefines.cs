@@ -71,7 +71,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     OD_USER = Standard, DEFAULT = Standard, User = Standard, External_ = Standard, Any = Standard,
     Admin = Advanced, PRIRETIA = Advanced, Internal_ = Advanced, PreSales = Advanced,
     GENERAL_USER = Standard, NORMAL = Standard, EndUser = Standard, USER_EndUser = Standard,
-    ADMINISTRATOR = Advanced, PowerUser = Advanced, PRIRETIA_INTERNAL_USER = Advanced
+    ADMINISTRATOR = Advanced, PowerUser = Advanced, PRIRETIA_INTERNAL_USER = Advanced, ADVANCED = Advanced
 
   } // end of enum
 
@@ -83,7 +83,8 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
 
     No          = 0,
     Yes         = 1,
-    Force       = 2
+    Force       = 2,
+    DoReboot    = Yes
 
   } // enum end
  
