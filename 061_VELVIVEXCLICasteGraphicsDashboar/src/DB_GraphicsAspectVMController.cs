@@ -24,9 +24,20 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
         {
         }
 
+        /// <summary>
+        /// A page that names its level (display, adapter ...) shows with that level's selector.
+        /// </summary>
+        protected DB_GraphicsAspectVMController(DBPageViewModel dbPageViewModel, List<string> aspectDictionaries, string name, BaseViewModelController parent, PageScopeLevel pageScopeLevel)
+            : this(dbPageViewModel, aspectDictionaries, name, parent)
+        {
+            PageScopeLevel_ = pageScopeLevel;
+        }
+
+        private readonly PageScopeLevel PageScopeLevel_ = PageScopeLevel.Adapter;
+
         public virtual PageScopeLevel PageScopeLevel
         {
-            get { return PageScopeLevel.Adapter; }
+            get { return PageScopeLevel_; }
         }
 
         public void ShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)

@@ -1,3 +1,4 @@
+using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -23,7 +24,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         /// The isNullDriver flag is stored here and handed on to the single shared page controller
         /// the first time it is built in DoShow.
         /// </summary>
-        public DB_DFPCustomResViewModelController(string name, bool isNullDriver) : base(null, new System.Collections.Generic.List<string> { DB_CustomRes_Page_Dictionary, DB_CustomRes_Selector_Dictionary }, name, null, PageScopeLevel.ScopeLevelSX)
+        public DB_DFPCustomResViewModelController(string name, bool isNullDriver) : base(null, new System.Collections.Generic.List<string> { DB_CustomRes_Page_Dictionary, DB_CustomRes_Selector_Dictionary }, name, null, PageScopeLevel.Display)
         {
             IsNullDriver_ = isNullDriver;
         }
@@ -45,7 +46,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         /// until Cleanup runs. Later instances reuse the InstanceName, aspect and null-driver flag
         /// of the first DoShow call.
         /// </summary>
-        static DB_DFPCustomResPageViewModelController DB_DFPCustomResPageViewModelController = null;
+        static DB_CustomResPageViewModelController DB_DFPCustomResPageViewModelController = null;
 
         /// <summary>
         /// Show DB_CustomRes_PageViewModelController
@@ -61,7 +62,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
             if (DB_DFPCustomResPageViewModelController == null)
             {
-                DB_DFPCustomResPageViewModelController = new DB_DFPCustomResPageViewModelController(InstanceName, pageToShow.IDBAspect, IsNullDriver_);
+                DB_DFPCustomResPageViewModelController = new DB_CustomResPageViewModelController(InstanceName, pageToShow.IDBAspect, IsNullDriver_);
             }
             
             DB_DFPCustomResPageViewModelController.Show(pageToShow);

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Collections.Generic;
-using VELVIVEX.CLI.Caste.Graphics.Dashboard.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
@@ -263,7 +262,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
                             // A PhysicalDisplayIndex of -1 marks a display that is off. It gets no
                             // bandwidth share and has type OFF.
-                            if (dpmstInfo.DisplayID.PhysicalDisplayIndex != -1)
+                            if (dpmstInfo.DisplayID.DisplayIndex != -1)
                             {
                                 if (dpmstInfo.AllocatedBandwidthInMbps != 0)
                                 {
@@ -293,7 +292,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                                 // hub's level.
                                 if (Convert.ToInt16(child.RAD[child.RAD.Length - 1].ToString()) >= 8)
                                 {
-                                    if (dpmstInfo.DisplayID.PhysicalDisplayIndex != -1)
+                                    if (dpmstInfo.DisplayID.DisplayIndex != -1)
                                     {
                                         child.DisplaySettings = DFPStrings.lblInternalhub.Replace("%s", maxResolution);
                                         child.Tooltip = DFPStrings.lblInternalhubTT.Replace("%s", maxResolution);

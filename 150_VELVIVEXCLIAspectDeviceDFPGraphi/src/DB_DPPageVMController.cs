@@ -1,4 +1,3 @@
-using VELVIVEX.CLI.Caste.Graphics.Dashboard.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;

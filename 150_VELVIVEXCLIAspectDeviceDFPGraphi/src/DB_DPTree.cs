@@ -90,7 +90,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 				{
 					// The handler is added only once, however many times Initialize_Client is
 					// called.
-					IDBAdapter_.ValueUpdated += dpNotifyAdapterValueUpdated;
+					_IDBAdapter.ValueUpdated += dpNotifyAdapterValueUpdated;
 					hasRegisteredAdapterValueUpdated = true;
 				}
 			}
@@ -107,7 +107,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 		/// rather then rebuilding everything.
 		/// </summary>
 		/// <param name="treeRoot">Parent Node</param>
-		public sealed override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+		public sealed override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
 		{
 			if (treeRoot == null)
 			{
@@ -119,7 +119,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 			try
 			{
-				// Remember the current root. This is for the sake of re-building a tree. Since in that case, BuildNavigationTree is also 
+				// Remember the current root. This is for the sake of re-building a tree. Since in that case, BuildTreeForAdvancedView is also 
 				// triggered. Unlike in the initial build tree, we'd to store a copy to avoid building the same tree nodes/pages; instead
 				// we'd try to update them 
 				if (!NavigationTreeNodes.ContainsKey(treeRoot))
@@ -161,7 +161,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 					}
 				}
 
-				// Remember the current root. This is for the sake of re-building a tree. Since in that case, BuildNavigationTree is also 
+				// Remember the current root. This is for the sake of re-building a tree. Since in that case, BuildTreeForAdvancedView is also 
 				// triggered. Unlike in the initial build tree, we'd to store a copy to avoid building the same tree nodes/pages; instead
 				// we'd try to update them 
 				if (!NavigationTreeNodes.ContainsValue(currentSub))
@@ -210,7 +210,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 				{
 					// Unsubscribing clears the flag, so a later Initialize_Client can subscribe
 					// again.
-					IDBAdapter_.ValueUpdated -= dpNotifyAdapterValueUpdated;
+					_IDBAdapter.ValueUpdated -= dpNotifyAdapterValueUpdated;
 					hasRegisteredAdapterValueUpdated = false;
 				}
 			}
@@ -265,11 +265,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 									// If this tree node does not exist, then rebuild the tree
 									if (kvp.Value == null)
 									{
-										// Calling BuildNavigationTree from inside the foreach can
+										// Calling BuildTreeForAdvancedView from inside the foreach can
 										// write to NavigationTreeNodes while it is being
 										// enumerated, which throws if the transaction runs the
 										// delegate at once; the catch below only logs it.
-										BuildNavigationTree(kvp.Key);
+										BuildTreeForAdvancedView(kvp.Key);
 									}
 									else
 									{
@@ -292,7 +292,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 											{
 												// The page did not exist before and is usable now,
 												// so the root is rebuilt to add it.
-												BuildNavigationTree(kvp.Key);
+												BuildTreeForAdvancedView(kvp.Key);
 											}
 
 										}

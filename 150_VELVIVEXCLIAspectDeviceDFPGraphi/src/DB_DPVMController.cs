@@ -24,7 +24,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         /// scope level here is ScopeLevelSY.
         /// </summary>
         public DB_DPVMController(string name) : base(null, new System.Collections.Generic.List<string> { DB_DP_Page_Dictionary, DB_GraphicsSelector_Dictionary }, name, null
-            ,PageScopeLevel.ScopeLevelSY)
+            ,PageScopeLevel.Adapter)
         {
            
         }

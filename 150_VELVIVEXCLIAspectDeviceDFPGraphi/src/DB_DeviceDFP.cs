@@ -9,6 +9,9 @@ using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
+using IPreferencesMenuEvents = VELVIVEX.CLI.Component.Dashboard.IPreferencesMenuEvents;
+using ServiceLocator = VELVIVEX.CLI.Component.Dashboard.ServiceLocator;
+using MenuEventArgs = VELVIVEX.CLI.Component.Dashboard.MenuEventArgs;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -423,7 +426,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 			string hotkeyTextGroup = SGraphicsCaste.CasteName;
 			string hotkeyTextSubGroup = name;
 
-			((BaseAspect)this).SAspect = (SAspect)sDeviceDFP;
+			this.SAspect = (SAspect)sDeviceDFP;
 			dfpNotifyAspectValueUpdated = new NotifyCCAA(DB_DeviceDFP_AspectValueUpdated);
 			hasRegisteredAspectValueUpdated = false;
 			isBaseAudioSupported = false;
@@ -512,12 +515,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 				IDBForm
 					iDBForm = DBUI.IDBForm;
 
-				if(((BaseAspect)this).SAspect is SDeviceDFP)
+				if(this.SAspect is SDeviceDFP)
 				{
 					// The audio flag and connector chosen here pick the sub-node text and help
 					// keys; RefreshBanner later compares against these values to spot changes.
-					isBaseAudioSupported = ((SDeviceDFP)((BaseAspect)this).SAspect).DFPInfoText.Control.Current.IsBaseAudioSupported;
-					connectorType = ((SDeviceDFP)((BaseAspect)this).SAspect).DFPInfoText.Control.Current.ConnectorType;
+					isBaseAudioSupported = ((SDeviceDFP)this.SAspect).DFPInfoText.Control.Current.IsBaseAudioSupported;
+					connectorType = ((SDeviceDFP)this.SAspect).DFPInfoText.Control.Current.ConnectorType;
 				}
 
 				// The sub-node text must be set before advTreeTextRootLeaf is built from it.
@@ -535,7 +538,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 					db_DeviceDFPControlArgs_ =
 						new DB_DeviceDFPControlArgs(registryPrefixes);
 				db_DeviceDFPControlArgs_.iDBAspect = this;
-				db_DeviceDFPControlArgs_.CurrentDeviceType = DeviceTypes.DFP_DEVICE;
+				db_DeviceDFPControlArgs_.CurrentDeviceType = DeviceTypes.Device_DFP;
 				db_DeviceDFPControlArgs_.isOSTypeVistaOrAbove = isOSTypeVistaOrAbove;
 				// Instantiate SettingsControl Objects
 				if (attributesControl == null)
@@ -581,9 +584,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 
 				if (CustomResControl == null)
-					CustomResControl = new DB_DFPCustomResViewModelController(CUSTOMRESOLUTIONS_CONTROL, ((SCCAA)((BaseAspect)this).SAspect).NullDriver);
+					CustomResControl = new DB_DFPCustomResViewModelController(CUSTOMRESOLUTIONS_CONTROL, ((SCCAA)this.SAspect).NullDriver);
 
-				CustomResControl.Initialize();
 
 				IPreferencesMenuEvents iPreferencesMenuEvents
 					= ServiceLocator.Instance.GetService
@@ -623,7 +625,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 					hasRegisteredAspectValueUpdated = true;
 				}
 
-				(((BaseAspect)this).SAspect.IAspect
+				(this.SAspect.IAspect
 					as IGraphicsAspect)
 					.RegisterPreviewMode(this);
 
@@ -645,7 +647,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 		/// Build the navigation tree.
 		/// </summary>
 		/// <param name="treeRoot">Node or subNode to receive the populated navigation tree.</param>
-		public sealed override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+		public sealed override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
 		{
 			if (treeRoot == null)
 			{
@@ -679,7 +681,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 			{
 				SDeviceDFP
 					sDeviceDFP =
-					((BaseAspect)this).SAspect as SDeviceDFP;
+					this.SAspect as SDeviceDFP;
 
 				if (sDeviceDFP == null)
 				{
@@ -703,7 +705,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 				// With the display off the root stays recorded with a null sub-node, and it is
 				// built in full when an update later finds it that way.
-				if (DevicePropertyState.DISPLAY_ON != sDeviceDFP.DeviceInfo.DisplayState)
+				if (DevicePropertyState.Enabled != sDeviceDFP.DeviceInfo.DisplayState)
 				{
 					return;
 				}
@@ -909,7 +911,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 							if (treePage_CustomResolutions != null)
 							{
 								treePage_CustomResolutions.Delete();
-								BuildNavigationTree(kvp.Key);
+								BuildTreeForAdvancedView(kvp.Key);
 							}
 						}
 					}
@@ -929,7 +931,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 		{
 			try
 			{
-				(((BaseAspect)this).SAspect.IAspect
+				(this.SAspect.IAspect
 					as IGraphicsAspect)
 					.UnregisterPreviewMode(this);
 
@@ -1051,7 +1053,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 			bool result = false;
 			SDeviceDFP
 				sDeviceDFP =
-					((BaseAspect)this).SAspect
+					this.SAspect
 						as SDeviceDFP;
 
 			if (sDeviceDFP != null)
@@ -1069,7 +1071,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 				else if (pageID.Equals(LEAF_DFP_HDTV))
 				{
-					result = sDeviceDFP.NullDriver || (ShowHDTVSupport((SDeviceDFP)((BaseAspect)this).SAspect) && sDeviceDFP.TroubleShootControls.VisibleToPRIRETIA);
+					result = sDeviceDFP.NullDriver || (ShowHDTVSupport((SDeviceDFP)this.SAspect) && sDeviceDFP.TroubleShootControls.VisibleToPRIRETIA);
 				}
 
 				else if (pageID.Equals(LEAF_DFP_PIXELFORMAT))
@@ -1142,12 +1144,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 						advTreeTextRootSubKey,
 						advTreeTextRootLeaf);
 
-				// NavigationTreeNodes is enumerated while BuildNavigationTree sets values for
+				// NavigationTreeNodes is enumerated while BuildTreeForAdvancedView sets values for
 				// existing keys, and that write does not add keys, so no new root is added during
 				// the loop.
 				foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in NavigationTreeNodes)
 				{
-					BuildNavigationTree(kvp.Key);
+					BuildTreeForAdvancedView(kvp.Key);
 				}
 			}
 			catch (Exception e)
@@ -1304,12 +1306,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 				}
 				else
 				{
-					((BaseAspect)this).SAspect = sAspect;
+					this.SAspect = sAspect;
 				}
 
 				SDeviceDFP
 					sDeviceDFP =
-						((BaseAspect)this).SAspect as SDeviceDFP;
+						this.SAspect as SDeviceDFP;
 
 				if (sDeviceDFP != null)
 				{
@@ -1361,7 +1363,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 									if (kvp.Value == null)
 									{
 										
-											BuildNavigationTree(kvp.Key);
+											BuildTreeForAdvancedView(kvp.Key);
 
 									}
 									else
@@ -1389,8 +1391,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 										// On the null driver the pages stay visible whatever the
 										// display state, matching the bypasses in
-										// BuildNavigationTree and CheckPageUsability.
-										bool UIvisibility = sDeviceDFP.NullDriver || (DevicePropertyState.DISPLAY_ON == sDeviceDFP.DeviceInfo.DisplayState);
+										// BuildTreeForAdvancedView and CheckPageUsability.
+										bool UIvisibility = sDeviceDFP.NullDriver || (DevicePropertyState.Enabled == sDeviceDFP.DeviceInfo.DisplayState);
 
 										if (treePage_Attributes != null)
 										{
@@ -1438,13 +1440,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 										// reported, so the display name comes from the aspect's
 										// own adapter; otherwise it is taken from the adapter that
 										// actually drives the display.
-										int tempAdapter = ((BaseAspect)this).Adapter.SAdapter.Index;
+										int tempAdapter = this.Adapter.SAdapter.Index;
 										if (sDeviceDFP.DeviceInfo.ActualAdapterIndex != -1)
 										{
 											tempAdapter = sDeviceDFP.DeviceInfo.ActualAdapterIndex;
 										}
 
-										SGraphicsAdapter tempSGraphicsAdapter = (SGraphicsAdapter)(((BaseAspect)this).Adapter.Caste.SCaste.ICaste.GetSAdapter(tempAdapter));
+										SGraphicsAdapter tempSGraphicsAdapter = (SGraphicsAdapter)(this.Adapter.Caste.SCaste.ICaste.GetSAdapter(tempAdapter));
 										// If the caste has no adapter at that index, the previous
 										// DisplayName and the overdrive control's name are kept
 										// unchanged.

@@ -23,7 +23,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 		internal DB_DeviceDFPControlArgs(string[] _RegistryPrefixes)
 		{
 			iDBAspect = null;
-			CurrentDeviceType = DeviceTypes.Undefined;
+			CurrentDeviceType = DeviceTypes.Device_NotDefined;
 			RegistryPrefixes = _RegistryPrefixes;
 		}
 
@@ -48,7 +48,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 		internal DB_DeviceDFPControl(string name)
 			:
-			base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.ScopeSubFeature)
+			base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null, PageScopeLevel.Display)
 		{
 			// The cast gives null if the base class exposes a view model of another type, which is
 			// why every member checks DBPageWinformHostViewModel_ for null before using it.

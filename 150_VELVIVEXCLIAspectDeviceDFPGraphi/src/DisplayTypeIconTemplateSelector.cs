@@ -2,7 +2,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 {
     #region Using Directives
 
-    using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
+    using VELVIVEX.CLI.Component.Dashboard.Shared;
 
     using System.Windows;
 

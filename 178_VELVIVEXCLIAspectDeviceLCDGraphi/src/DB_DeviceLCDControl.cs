@@ -20,7 +20,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 		#endregion
 
 		internal DB_DeviceLCDControl(string name_)
-			: base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string>{ DB_Controller_Selector_Dictionary }, name_)
+			: base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string>{ DB_Controller_Selector_Dictionary }, name_, null)
 		{
 			// Null if the base exposes a different view model type; subclasses therefore
 			// null-check the host before each use.

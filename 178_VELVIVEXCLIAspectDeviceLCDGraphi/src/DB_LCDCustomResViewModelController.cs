@@ -1,5 +1,6 @@
 namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 {
+    using CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared;
     using CLI.Caste.Graphics.Dashboard;
     using CLI.Caste.Graphics.Dashboard.Shared;
     using CLI.Component.Dashboard.Shared;
@@ -18,7 +19,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
         /// Static, so one page controller is shared by every instance of this class; it is built by
         /// the first DoShow and lives until Cleanup, not until DoDestroy.
         /// </summary>
-        private static DB_LCDCustomResPageViewModelController DB_LCDCustomResPageViewModelController = null;
+        private static DB_CustomResPageViewModelController DB_LCDCustomResPageViewModelController = null;
 
         private IDBAspect IDBAspect_;
         private bool IsNullDriver_;
@@ -53,7 +54,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
             {
                 // Built with this instance's name, aspect and null-driver flag; later instances
                 // reuse it, so their own values never reach it.
-                DB_LCDCustomResPageViewModelController = new DB_LCDCustomResPageViewModelController(
+                DB_LCDCustomResPageViewModelController = new DB_CustomResPageViewModelController(
                     this.InstanceName,
                     IDBAspect_,
                     IsNullDriver_);

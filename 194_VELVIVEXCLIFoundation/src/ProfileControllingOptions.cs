@@ -35,5 +35,9 @@ namespace VELVIVEX.CLI.Foundation
         , Default = UserLogon | Named
         // Kept in named profiles only, not restored at logon.
         , ProfileOnly = Named
+        // The notebook panel's features (CLI.Aspect.DeviceLCD.Graphics.Shared): kept in profiles, or
+        // left to the panel itself (hardware) and kept out of them.
+        , AspectControlled = UserLogon | Named
+        , HardAssetControlled = None
     }
 }

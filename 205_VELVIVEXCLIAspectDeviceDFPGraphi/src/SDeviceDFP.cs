@@ -13,10 +13,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
     /// <summary>
     /// The flat-panel (DFP) aspect of one display, as the runtime builds it and the clients read
     /// it: the panel's own features and the device-property features (colour, overdrive, scaling,
-    /// split display). Each display has its own instance, named AspectName + "." + display index.
+    /// split display, custom resolutions). Each display has its own instance, named AspectName + "." + display index.
     /// </summary>
     [Serializable]
-    public sealed class SDeviceDFP : SAspect, ISColourCorrection, ISLcdOverdrive, ISUnderscanScaling, ISCustomizedSettings, ISSplitDisplay, IDeviceInfo
+    public sealed class SDeviceDFP : SAspect, ISColourCorrection, ISLcdOverdrive, ISUnderscanScaling, ISCustomizedSettings, ISSplitDisplay, ISCustomResolutions, IDeviceInfo
     {
         public static readonly string AspectName = "DeviceDFP";
 
@@ -35,6 +35,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
         public readonly ITCFlag_Feature ITCFlag;
         public readonly SplitDisplayFeature SplitDisplay;
         public readonly AllowOnlyCEModes_Feature AllowOnlyCEModes;
+        public readonly CustomResolutionsFeature CustomResolutionsControls;
 
         /// <summary>
         /// Held on the aspect, not in a feature, like the component-video aspect's.
@@ -150,6 +151,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             ref Secured<Usability, Value_Usability> usabilityAllowOnlyCEModes,
             ref Secured<bool, Value_bool> allowOnlyCEModes_CurrentValue,
             ref Secured<bool, Value_bool> allowOnlyCEModes_DefaultValue,
+            // CustomResolutions
+            ref Secured<CustomResolutionList, Value_CustomResolutionList> customResolutions_CurrentValue,
+            ref Secured<CustomResolutionList, Value_CustomResolutionList> customResolutions_DefaultValue,
+            ref Secured<int, Value_int> selectedIndex_CurrentValue,
+            ref Secured<int, Value_int> selectedIndex_DefaultValue,
+            ref Secured<ACTIONTYPE, Value_ActionType> actionType_CurrentValue,
+            ref Secured<ACTIONTYPE, Value_ActionType> actionType_DefaultValue,
+            ref Secured<List<int>, Value_intList> slsMapIndexList_CurrentValue,
+            ref Secured<Usability, Value_Usability> usabilityCustomResolutions,
             ref Tracking hasChanges,
             ref Tracking hasUpdated,
             ProfileControllingOptions profileOptions,
@@ -228,8 +238,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
                 out splitDisplayType_CurrentValue,
                 out splitDisplaySiblingList_CurrentValue);
             AllowOnlyCEModes = new AllowOnlyCEModes_Feature(hasChanges, hasUpdated, out usabilityAllowOnlyCEModes, out allowOnlyCEModes_CurrentValue, out allowOnlyCEModes_DefaultValue);
+            CustomResolutionsControls = new CustomResolutionsFeature(hasChanges, hasUpdated, out usabilityCustomResolutions,
+                out customResolutions_CurrentValue, out customResolutions_DefaultValue, out selectedIndex_CurrentValue, out selectedIndex_DefaultValue,
+                out actionType_CurrentValue, out actionType_DefaultValue, out slsMapIndexList_CurrentValue);
             Features = new Feature[] { DFPInfoText, DFPImageScaleControls, AlternateDVISettingControls, ReduceDVISettingControls, TroubleShootControls, CustomFormatsControls,
-                                       ColourCorrection, LcdOverdrive, UnderscanScaling, CustomizedSettings, PixelFormat, ITCFlag, SplitDisplay, AllowOnlyCEModes };
+                                       ColourCorrection, LcdOverdrive, UnderscanScaling, CustomizedSettings, PixelFormat, ITCFlag, SplitDisplay, AllowOnlyCEModes, CustomResolutionsControls };
             DeviceInfo = new DeviceInfo(info);
         }
 
@@ -342,6 +355,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             ref Secured<Usability, Value_Usability> usabilityAllowOnlyCEModes,
             ref Secured<bool, Value_bool> allowOnlyCEModes_CurrentValue,
             ref Secured<bool, Value_bool> allowOnlyCEModes_DefaultValue,
+            // CustomResolutions
+            ref Secured<CustomResolutionList, Value_CustomResolutionList> customResolutions_CurrentValue,
+            ref Secured<CustomResolutionList, Value_CustomResolutionList> customResolutions_DefaultValue,
+            ref Secured<int, Value_int> selectedIndex_CurrentValue,
+            ref Secured<int, Value_int> selectedIndex_DefaultValue,
+            ref Secured<ACTIONTYPE, Value_ActionType> actionType_CurrentValue,
+            ref Secured<ACTIONTYPE, Value_ActionType> actionType_DefaultValue,
+            ref Secured<List<int>, Value_intList> slsMapIndexList_CurrentValue,
+            ref Secured<Usability, Value_Usability> usabilityCustomResolutions,
             ref Tracking hasChanges,
             ref Tracking hasUpdated,
             ProfileControllingOptions profileOptions,
@@ -418,8 +440,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
                 out splitDisplayType_CurrentValue,
                 out splitDisplaySiblingList_CurrentValue);
             AllowOnlyCEModes = new AllowOnlyCEModes_Feature(cousin.AllowOnlyCEModes, out usabilityAllowOnlyCEModes, out allowOnlyCEModes_CurrentValue, out allowOnlyCEModes_DefaultValue);
+            CustomResolutionsControls = new CustomResolutionsFeature(cousin.CustomResolutionsControls, out usabilityCustomResolutions,
+                out customResolutions_CurrentValue, out customResolutions_DefaultValue, out selectedIndex_CurrentValue, out selectedIndex_DefaultValue,
+                out actionType_CurrentValue, out actionType_DefaultValue, out slsMapIndexList_CurrentValue);
             Features = new Feature[] { DFPInfoText, DFPImageScaleControls, AlternateDVISettingControls, ReduceDVISettingControls, TroubleShootControls, CustomFormatsControls,
-                                       ColourCorrection, LcdOverdrive, UnderscanScaling, CustomizedSettings, PixelFormat, ITCFlag, SplitDisplay, AllowOnlyCEModes };
+                                       ColourCorrection, LcdOverdrive, UnderscanScaling, CustomizedSettings, PixelFormat, ITCFlag, SplitDisplay, AllowOnlyCEModes, CustomResolutionsControls };
             DeviceInfo = cousin.DeviceInfo;
         }
 
@@ -445,8 +470,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             ITCFlag = new ITCFlag_Feature(old.ITCFlag);
             SplitDisplay = new SplitDisplayFeature(old.SplitDisplay);
             AllowOnlyCEModes = new AllowOnlyCEModes_Feature(old.AllowOnlyCEModes);
+            CustomResolutionsControls = new CustomResolutionsFeature(old.CustomResolutionsControls);
             Features = new Feature[] { DFPInfoText, DFPImageScaleControls, AlternateDVISettingControls, ReduceDVISettingControls, TroubleShootControls, CustomFormatsControls,
-                                       ColourCorrection, LcdOverdrive, UnderscanScaling, CustomizedSettings, PixelFormat, ITCFlag, SplitDisplay, AllowOnlyCEModes };
+                                       ColourCorrection, LcdOverdrive, UnderscanScaling, CustomizedSettings, PixelFormat, ITCFlag, SplitDisplay, AllowOnlyCEModes, CustomResolutionsControls };
             DeviceInfo = new DeviceInfo(old.DeviceInfo);
         }
 
@@ -457,5 +483,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
         public UnderscanScaling_Feature GetUnderscanScaling { get { return UnderscanScaling; } }
         public CustomizedSettings_Feature GetCustomizedSettings { get { return CustomizedSettings; } }
         public SplitDisplayFeature GetSplitDisplay { get { return SplitDisplay; } }
+        public CustomResolutionsFeature GetCustomResolutions { get { return CustomResolutionsControls; } }
     }
 }

@@ -5,7 +5,6 @@ using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
@@ -188,7 +187,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
         /// <summary>
         /// Sets each setting the user may access back to its default. Anything whose Accessible is
-        /// Privilege.Never keeps its requested value. Everything goes to the driver in a single
+        /// Privilege.Nobody keeps its requested value. Everything goes to the driver in a single
         /// Put, and a failure is logged, not thrown.
         /// </summary>
         public void SetDefaults()
@@ -200,35 +199,35 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
             try
             {
-                if (sDeviceDFP.DFPInfoText.Usability.Accessible != Privilege.Never)
+                if (sDeviceDFP.DFPInfoText.Usability.Accessible != Privilege.Nobody)
                 {
                     sDeviceDFP.DFPInfoText.Control.Requested = sDeviceDFP.DFPInfoText.Control.Default;
                 }
 
-                if (sDeviceDFP.DFPImageScaleControls.Usability.Accessible != Privilege.Never)
+                if (sDeviceDFP.DFPImageScaleControls.Usability.Accessible != Privilege.Nobody)
                 {
                     sDeviceDFP.DFPImageScaleControls.Control.Requested =
                         sDeviceDFP.DFPImageScaleControls.Control.Default;
                 }
 
-                if (sDeviceDFP.AlternateDVISettingControls.Usability.Accessible != Privilege.Never)
+                if (sDeviceDFP.AlternateDVISettingControls.Usability.Accessible != Privilege.Nobody)
                 {
                     sDeviceDFP.AlternateDVISettingControls.Control.Requested =
                         sDeviceDFP.AlternateDVISettingControls.Control.Default;
                 }
 
-                if (sDeviceDFP.ReduceDVISettingControls.Usability.Accessible != Privilege.Never)
+                if (sDeviceDFP.ReduceDVISettingControls.Usability.Accessible != Privilege.Nobody)
                 {
                     sDeviceDFP.ReduceDVISettingControls.Control.Requested = 
                         sDeviceDFP.ReduceDVISettingControls.Control.Default;
                 }
 
-                if (sDeviceDFP.ITCFlag.Usability.Accessible != Privilege.Never)
+                if (sDeviceDFP.ITCFlag.Usability.Accessible != Privilege.Nobody)
                 {
                     sDeviceDFP.ITCFlag.Control.Requested = sDeviceDFP.ITCFlag.Control.Default;
                 }
 
-                if (sDeviceDFP.AllowOnlyCEModes.Usability.Accessible != Privilege.Never)
+                if (sDeviceDFP.AllowOnlyCEModes.Usability.Accessible != Privilege.Nobody)
                 {
                     sDeviceDFP.AllowOnlyCEModes.Control.Requested = sDeviceDFP.AllowOnlyCEModes.Control.Default;
                 }
@@ -260,7 +259,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         /// or equal values are ignored through IsNewerThan, so a late notification cannot overwrite
         /// a newer state already on screen.
         /// </summary>
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect aspect = newSCCAA as SAspect;
 
@@ -328,7 +327,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 {
                     if (!nullDriver)
                     {
-                        if (sdfp.DeviceInfo.DisplayState == DevicePropertyState.Connected)
+                        if (sdfp.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
                         {
                             cbAlternateDVI.Checked = sdfp.AlternateDVISettingControls.Control.Requested;
                             cbReduceDVI.Checked = sdfp.ReduceDVISettingControls.Control.Requested;
@@ -476,15 +475,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                             dfpData = sdfp.DFPImageScaleControls.Control.Requested;
                             switch (dfpData.CurrentImageScale)
                             {
-                                case IMAGESCALE.PreserveAspectRatio:
+                                case IMAGESCALE.MAINTAIN_ASPECT_RATIO:
                                     rb = rbPreserveAspectRatio;
                                     pbImageScale.Image = bmpImagePreserveAspect;
                                     break;
-                                case IMAGESCALE.UseCenterTiming:
+                                case IMAGESCALE.NATIVE_SCALING:
                                     rb = rbUseCenterTiming;
                                     pbImageScale.Image = bmpImageUseCenterTransparent;
                                     break;
-                                case IMAGESCALE.FullPanelSize:
+                                case IMAGESCALE.STRECHED:
                                     rb = rbFullPanelSize;
                                     pbImageScale.Image = bmpImageFullScreenTransparent;
                                     break;
@@ -705,7 +704,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             if (!isPopulating && (sDeviceDFP != null))
             {
                 DFPImageScale d = sDeviceDFP.DFPImageScaleControls.Control.Requested;
-                d.CurrentImageScale = IMAGESCALE.FullPanelSize;
+                d.CurrentImageScale = IMAGESCALE.STRECHED;
                 sDeviceDFP.DFPImageScaleControls.Control.Requested = d;
                 sDeviceDFP.IAspect.Put(sDeviceDFP);
 
@@ -720,7 +719,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             if (!isPopulating && (sDeviceDFP != null))
             {
                 DFPImageScale d = sDeviceDFP.DFPImageScaleControls.Control.Requested;
-                d.CurrentImageScale = IMAGESCALE.UseCenterTiming;
+                d.CurrentImageScale = IMAGESCALE.NATIVE_SCALING;
                 sDeviceDFP.DFPImageScaleControls.Control.Requested = d;
                 sDeviceDFP.IAspect.Put(sDeviceDFP);
 
@@ -733,7 +732,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             if (!isPopulating && (sDeviceDFP != null))
             {
                 DFPImageScale d = sDeviceDFP.DFPImageScaleControls.Control.Requested;
-                d.CurrentImageScale = IMAGESCALE.PreserveAspectRatio;
+                d.CurrentImageScale = IMAGESCALE.MAINTAIN_ASPECT_RATIO;
                 sDeviceDFP.DFPImageScaleControls.Control.Requested = d;
                 sDeviceDFP.IAspect.Put(sDeviceDFP);
 
@@ -866,13 +865,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 {
                     bmpImageUseCenterTransparent.MakeTransparent(Color.Yellow);
                 }
-                IDBForm.AddToolTip(cbReduceDVI, tempObj.lblReduceDVITooltip.Text);
-                IDBForm.AddToolTip(cbAlternateDVI, tempObj.lblAlternateDVITooltip.Text);
-                IDBForm.AddToolTip(rbPreserveAspectRatio, tempObj.lblScaleImageAspectRatioToolTip.Text);
-                IDBForm.AddToolTip(rbFullPanelSize, tempObj.lblScaleImgTooltip.Text);
-                IDBForm.AddToolTip(rbUseCenterTiming, tempObj.lblUseCenteredTimingsTooltip.Text);
-                IDBForm.AddToolTip(cbEnableGPUScaling, tempObj.lblGPUScalingToolTip.Text);
-                IDBForm.AddToolTip(cbITC, tempObj.lblcbITCToolTip.Text);
+                DBUI.IDBForm.AddToolTip(cbReduceDVI, tempObj.lblReduceDVITooltip.Text);
+                DBUI.IDBForm.AddToolTip(cbAlternateDVI, tempObj.lblAlternateDVITooltip.Text);
+                DBUI.IDBForm.AddToolTip(rbPreserveAspectRatio, tempObj.lblScaleImageAspectRatioToolTip.Text);
+                DBUI.IDBForm.AddToolTip(rbFullPanelSize, tempObj.lblScaleImgTooltip.Text);
+                DBUI.IDBForm.AddToolTip(rbUseCenterTiming, tempObj.lblUseCenteredTimingsTooltip.Text);
+                DBUI.IDBForm.AddToolTip(cbEnableGPUScaling, tempObj.lblGPUUpScalingToolTip.Text);
+                DBUI.IDBForm.AddToolTip(cbITC, tempObj.lblcbITCToolTip.Text);
             }
         }
 

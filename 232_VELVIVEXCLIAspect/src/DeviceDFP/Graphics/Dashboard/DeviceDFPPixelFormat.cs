@@ -8,7 +8,6 @@ using VELVIVEX.CLI.Foundation;
 
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
@@ -51,7 +50,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         private System.Windows.Forms.Label lblDescription;
         private System.Windows.Forms.GroupBox gbPixelFormat;
         private System.Windows.Forms.Label lblSelect;
-        private VELVIVEX.CLI.Foundation.Client.Controls.AutoComboBox cbPixelFormat;
+        private VELVIVEX.CLI.Foundation.Controls.AutoComboBox cbPixelFormat;
 
         #endregion
 
@@ -155,7 +154,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             {
                 // With view-only access the requested value is left unchanged, but the state is
                 // still put.
-                if (this.SDeviceDFP_.PixelFormat.Usability.Accessible != Privilege.View)
+                if (this.SDeviceDFP_.PixelFormat.Usability.Accessible != Privilege.Nobody)
                 {
                     this.SDeviceDFP_.PixelFormat.Control.Requested = this.SDeviceDFP_.PixelFormat.Control.Default;
                 }
@@ -180,7 +179,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         {
             // A view-only format counts as at default, so the Default button stays disabled.
             bool result = true;
-            if (this.SDeviceDFP_.PixelFormat.Usability.Accessible != Privilege.View)
+            if (this.SDeviceDFP_.PixelFormat.Usability.Accessible != Privilege.Nobody)
             {
                 result = this.SDeviceDFP_.PixelFormat.AtDefault();
             }
@@ -194,7 +193,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         }
 
         //---------------------------------------------------------------------------------------
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect aspect = newSCCAA as SAspect;
             if (this.Showing_)
@@ -255,7 +254,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         {
             // Returns full RGB when there is no state or no supported format matches the selected
             // item.
-            PixelFormat returnPixelFormat = PixelFormat.Format_FullRGB;
+            PixelFormat returnPixelFormat = PixelFormat.PIXEL_UNCONSTRAINED_RGB;
 
             if (SDeviceDFP_ != null)
             {
@@ -366,7 +365,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             if (!this.Showing_)
             {
                 this.Showing_ = true;
-                ((HClientCCAA)myIDBAspect).ValueChanges += this.DfpNotifyAspectValueChanges_;
+                myIDBAspect.ValueChanges += this.DfpNotifyAspectValueChanges_;
             }
             else
             {
@@ -382,7 +381,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             if (this.Showing_)
             {
                 this.Showing_ = false;
-                ((HClientCCAA)myIDBAspect).ValueChanges -= this.DfpNotifyAspectValueChanges_;
+                myIDBAspect.ValueChanges -= this.DfpNotifyAspectValueChanges_;
             }
             else
             {
@@ -474,20 +473,20 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             StringHolder strings = DB_DeviceDFP.stringHolder;
             if (strings != null)
             {
-                IDBForm.AddToolTip(this.cbPixelFormat, strings.lblPixelFormatTT.Text);
+                DBUI.IDBForm.AddToolTip(this.cbPixelFormat, strings.lblPixelFormatTT.Text);
                 // The lists are cleared before adding because Add on the Hashtable throws if a key
                 // is duplicated on a later Show.
                 this.AllPossiblePixelFormatNames_.Clear();
-                this.AllPossiblePixelFormatNames_.Add(PixelFormat.Format_444ITU601LimitedRGB);
-                this.AllPossiblePixelFormatNames_.Add(PixelFormat.Format_422YCbCr);
-                this.AllPossiblePixelFormatNames_.Add(PixelFormat.Format_LimitedRGB);
-                this.AllPossiblePixelFormatNames_.Add(PixelFormat.Format_FullRGB);
+                this.AllPossiblePixelFormatNames_.Add(PixelFormat.PIXEL_YPBPR422_HDTV_);
+                this.AllPossiblePixelFormatNames_.Add(PixelFormat.PIXEL_YPBPR422);
+                this.AllPossiblePixelFormatNames_.Add(PixelFormat.PIXEL_CONSTRAINED_RGB);
+                this.AllPossiblePixelFormatNames_.Add(PixelFormat.PIXEL_UNCONSTRAINED_RGB);
 
                 this.AllPossiblePixelFormatTexts_.Clear();
-                this.AllPossiblePixelFormatTexts_.Add(PixelFormat.Format_444ITU601LimitedRGB.ToString(), strings.lblYCbCr444.Text);
-                this.AllPossiblePixelFormatTexts_.Add(PixelFormat.Format_422YCbCr.ToString(), strings.lblYCbCr422.Text);
-                this.AllPossiblePixelFormatTexts_.Add(PixelFormat.Format_LimitedRGB.ToString(), strings.lblRGB444Limited.Text);
-                this.AllPossiblePixelFormatTexts_.Add(PixelFormat.Format_FullRGB.ToString(), strings.lblRGB444Full.Text);
+                this.AllPossiblePixelFormatTexts_.Add(PixelFormat.PIXEL_YPBPR422_HDTV_.ToString(), strings.lblYCbCr444.Text);
+                this.AllPossiblePixelFormatTexts_.Add(PixelFormat.PIXEL_YPBPR422.ToString(), strings.lblYCbCr422.Text);
+                this.AllPossiblePixelFormatTexts_.Add(PixelFormat.PIXEL_CONSTRAINED_RGB.ToString(), strings.lblRGB444Limited.Text);
+                this.AllPossiblePixelFormatTexts_.Add(PixelFormat.PIXEL_UNCONSTRAINED_RGB.ToString(), strings.lblRGB444Full.Text);
             }
         }
 
@@ -496,7 +495,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DeviceDFPPixelFormat));
             this.lblDescription = new System.Windows.Forms.Label();
             this.gbPixelFormat = new System.Windows.Forms.GroupBox();
-            this.cbPixelFormat = new VELVIVEX.CLI.Foundation.Client.Controls.AutoComboBox();
+            this.cbPixelFormat = new VELVIVEX.CLI.Foundation.Controls.AutoComboBox();
             this.lblSelect = new System.Windows.Forms.Label();
             this.gbPixelFormat.SuspendLayout();
             this.SuspendLayout();

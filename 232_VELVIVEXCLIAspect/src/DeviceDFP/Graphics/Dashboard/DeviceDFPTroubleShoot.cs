@@ -11,12 +11,11 @@ using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.ResourceManagement.Foundation.Private;
-using VELVIVEX.CLI.Foundation.Client.Controls;
+using VELVIVEX.CLI.Foundation.Controls;
 using PanningMode = VELVIVEX.CLI.Caste.Graphics.Shared.PanningMode;
 
 namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
@@ -200,7 +199,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 // Defaults are reset only under the same accessibility condition used by
                 // AtDefault. A failure is logged rather than thrown, and when sDeviceDFP is null
                 // it is caught here as well.
-                if (Privilege.PRIRETIAAvailable != sDeviceDFP.TroubleShootControls.Usability.Accessible)
+                if (Privilege.Nobody != sDeviceDFP.TroubleShootControls.Usability.Accessible)
                     sDeviceDFP.TroubleShootControls.Control.Requested = sDeviceDFP.TroubleShootControls.Control.Default;
 
                 SAspect DFPInfo = (SAspect)sDeviceDFP;
@@ -264,7 +263,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             #endregion
 
             #region Private to PlugIn
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
 
@@ -305,7 +304,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             }
         }
 
-        public void AdapterValueUpdated(SCCAA newSCCAA)
+        public void AdapterValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             if (disposed)
             {
@@ -341,12 +340,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
                 btnApplyFormat.Enabled = false;
                 btnRemoveFormat.Enabled = false;
-                if ((!nullDriver && (s.DeviceInfo.DisplayState == DevicePropertyState.ACTIVATED)) || nullDriver)
+                if ((!nullDriver && (s.DeviceInfo.DisplayState == DevicePropertyState.Enabled)) || nullDriver)
                 {
                     //1st part of the D13155 hack. Do not allow any changes if dev is not connected.
                     checkedListBox_HDTVModes.Enabled = true;
                     ShowDisconnectedGroupBox(false);
-                    ModeType modeIndex = ModeType.UNKNOWN;
+                    ModeType modeIndex = ModeType.mNotSupported;
                     // The handler is detached while check states are restored from the aspect, so
                     // that setting a box here does not open the warning dialog or push a change
                     // back. It is attached again after the loop, and it must be, or user clicks
@@ -459,15 +458,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                         { //if troubleshoot for this mode is enabled then Add button should be disabled
                             // modeIndex is set to UNKNOWN above and never changed, so none of
                             // these terms can be true and this block never disables Add.
-                            bool force720p60 = ModeType.MODE_720P60 == modeIndex && tmpTroubleShoot.Force720p60TroubleShootEnabled && !tmpTroubleShoot.Force720p60TroubleShoot && s.TroubleShootControls.Control.Current.Force720p60TroubleShoot; // bug 15405
-                            bool force720p50 = ModeType.MODE_720P50 == modeIndex && tmpTroubleShoot.Force720p50TroubleShootEnabled && !tmpTroubleShoot.Force720p50TroubleShoot && s.TroubleShootControls.Control.Current.Force720p50TroubleShoot;
-                            bool force1080i30 = ModeType.MODE_1080I30 == modeIndex && tmpTroubleShoot.Force1080i30TroubleShootEnabled && !tmpTroubleShoot.Force1080i30TroubleShoot && s.TroubleShootControls.Control.Current.Force1080i30TroubleShoot;
-                            bool force1080i25 = ModeType.MODE_1080I25 == modeIndex && tmpTroubleShoot.Force1080i25TroubleShootEnabled && !tmpTroubleShoot.Force1080i25TroubleShoot && s.TroubleShootControls.Control.Current.Force1080i25TroubleShoot;
-                            bool force1080p60 = ModeType.MODE_1080P60 == modeIndex && tmpTroubleShoot.Force1080p60TroubleShootEnabled && !tmpTroubleShoot.Force1080p60TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p60TroubleShoot;
-                            bool force1080p24 = ModeType.MODE_1080P24 == modeIndex && tmpTroubleShoot.Force1080p24TroubleShootEnabled && !tmpTroubleShoot.Force1080p24TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p24TroubleShoot;
-                            bool force1080p30 = ModeType.MODE_1080P30 == modeIndex && tmpTroubleShoot.Force1080p30TroubleShootEnabled && !tmpTroubleShoot.Force1080p30TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p30TroubleShoot;
-                            bool force1080p25 = ModeType.MODE_1080P25 == modeIndex && tmpTroubleShoot.Force1080p25TroubleShootEnabled && !tmpTroubleShoot.Force1080p25TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p25TroubleShoot;
-                            bool force1080p50 = ModeType.MODE_1080P50 == modeIndex && tmpTroubleShoot.Force1080p50TroubleShootEnabled && !tmpTroubleShoot.Force1080p50TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p50TroubleShoot;
+                            bool force720p60 = ModeType.m720p60 == modeIndex && tmpTroubleShoot.Force720p60TroubleShootEnabled && !tmpTroubleShoot.Force720p60TroubleShoot && s.TroubleShootControls.Control.Current.Force720p60TroubleShoot; // bug 15405
+                            bool force720p50 = ModeType.m720p50 == modeIndex && tmpTroubleShoot.Force720p50TroubleShootEnabled && !tmpTroubleShoot.Force720p50TroubleShoot && s.TroubleShootControls.Control.Current.Force720p50TroubleShoot;
+                            bool force1080i30 = ModeType.m1080i30 == modeIndex && tmpTroubleShoot.Force1080i30TroubleShootEnabled && !tmpTroubleShoot.Force1080i30TroubleShoot && s.TroubleShootControls.Control.Current.Force1080i30TroubleShoot;
+                            bool force1080i25 = ModeType.m1080i25 == modeIndex && tmpTroubleShoot.Force1080i25TroubleShootEnabled && !tmpTroubleShoot.Force1080i25TroubleShoot && s.TroubleShootControls.Control.Current.Force1080i25TroubleShoot;
+                            bool force1080p60 = ModeType.m1080p60 == modeIndex && tmpTroubleShoot.Force1080p60TroubleShootEnabled && !tmpTroubleShoot.Force1080p60TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p60TroubleShoot;
+                            bool force1080p24 = ModeType.m1080p24 == modeIndex && tmpTroubleShoot.Force1080p24TroubleShootEnabled && !tmpTroubleShoot.Force1080p24TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p24TroubleShoot;
+                            bool force1080p30 = ModeType.m1080p30 == modeIndex && tmpTroubleShoot.Force1080p30TroubleShootEnabled && !tmpTroubleShoot.Force1080p30TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p30TroubleShoot;
+                            bool force1080p25 = ModeType.m1080p25 == modeIndex && tmpTroubleShoot.Force1080p25TroubleShootEnabled && !tmpTroubleShoot.Force1080p25TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p25TroubleShoot;
+                            bool force1080p50 = ModeType.m1080p50 == modeIndex && tmpTroubleShoot.Force1080p50TroubleShootEnabled && !tmpTroubleShoot.Force1080p50TroubleShoot && s.TroubleShootControls.Control.Current.Force1080p50TroubleShoot;
 
                             if (force720p60 || force720p50 || force1080i30 || force1080i25 || force1080p60 || force1080p24 || force1080p30 || force1080p25 || force1080p50)
                             {
@@ -1174,9 +1173,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 sGFX.IAdapter.Put(sGFX);
 
                 // Update panning mode
-                if (sGraphicsCaste.DisplaysOptionsInfo.PanningMode.Control.Requested == PanningMode.NO_PANNING)
+                if (sGraphicsCaste.DisplaysOptionsInfo.PanningMode.Control.Requested == PanningMode.No_Panning)
                 {
-                    sGraphicsCaste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.CURRENT_MODE_AS_VIRTUAL;
+                    sGraphicsCaste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.Allow_Panning;
                     sGraphicsCaste.ICaste.Put(sGraphicsCaste);
                 }
 
@@ -1184,7 +1183,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 {
                     iGraphicsCaste.RequestRefreshAdapterModeLater(hAdapter.SAdapter.Index);
                 }
-                sGraphicsCaste.IComponent.Apply(ApplyType.DEFERRED);
+                sGraphicsCaste.IComponent.Apply(ApplyType.Restorable);
             }
             catch (Exception ex)
             {
@@ -1330,7 +1329,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             // The default state is checked only when the trouble-shoot controls are accessible to
             // something other than PRIRETIAAvailable. Otherwise the page counts as being at
             // default, and the Default button is disabled.
-            if (Privilege.PRIRETIAAvailable != sDeviceDFP.TroubleShootControls.Usability.Accessible)
+            if (Privilege.Nobody != sDeviceDFP.TroubleShootControls.Usability.Accessible)
                 ret = sDeviceDFP.TroubleShootControls.Control.AtDefault();
 
             if ((myViewModel_ != null))
@@ -1405,9 +1404,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                     }
 
                 }
-                IDBForm.AddToolTip(btnAddFormat, StringHolder_.lblAddButtonTooltip.Text);
-                IDBForm.AddToolTip(btnApplyFormat, StringHolder_.lblApplyFormatTooltip.Text);
-                IDBForm.AddToolTip(btnRemoveFormat, StringHolder_.lblRemoveButtonTooltip.Text);
+                DBUI.IDBForm.AddToolTip(btnAddFormat, StringHolder_.lblAddButtonTooltip.Text);
+                DBUI.IDBForm.AddToolTip(btnApplyFormat, StringHolder_.lblApplyFormatTooltip.Text);
+                DBUI.IDBForm.AddToolTip(btnRemoveFormat, StringHolder_.lblRemoveButtonTooltip.Text);
             }
         }
 

@@ -192,17 +192,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                     // Only settings the user may write are set back to their defaults. All of them
                     // then go to the driver in a single Put, and read-only ones keep their
                     // requested value.
-                    if (sDeviceLCD.LCDInfoText.Usability.Accessible != Privilege.ReadOnly)
+                    if (sDeviceLCD.LCDInfoText.Usability.Accessible != Privilege.Nobody)
                     {
                         sDeviceLCD.LCDInfoText.Control.Requested = sDeviceLCD.LCDInfoText.Control.Default;
                     }
 
-                    if (sDeviceLCD.LCDImageScaleControls.Usability.Accessible != Privilege.ReadOnly)
+                    if (sDeviceLCD.LCDImageScaleControls.Usability.Accessible != Privilege.Nobody)
                     {
                         sDeviceLCD.LCDImageScaleControls.Control.Requested = sDeviceLCD.LCDImageScaleControls.Control.Default;
                     }
 
-                    if (sDeviceLCD.FreeSync.Usability.Accessible != Privilege.ReadOnly)
+                    if (sDeviceLCD.FreeSync.Usability.Accessible != Privilege.Nobody)
                     {
                         sDeviceLCD.FreeSync.Control.Requested = sDeviceLCD.FreeSync.Control.Default;
                     }
@@ -248,7 +248,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                 showing = true;
 
                 // now hook up the Hook for Aspect Value
-                ((HClientCCAA)myIDBAspect_).ValueChanges += LCDNotifyAspectValueChanges;
+                myIDBAspect_.ValueChanges += LCDNotifyAspectValueChanges;
             }
             else
             {
@@ -273,7 +273,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                 showing = false;
 
                 // now unhook the Hook for Aspect Value
-                ((HClientCCAA)myIDBAspect_).ValueChanges -= LCDNotifyAspectValueChanges;
+                myIDBAspect_.ValueChanges -= LCDNotifyAspectValueChanges;
             }
             else
             {
@@ -408,7 +408,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                 if (deviceLcdSettings != null)
                 {
                     // only populate if the physical flat panel is attached
-                    if ((nullDriver == false) && (deviceLcdSettings.DeviceInfo.DisplayState == DevicePropertyState.Attached))
+                    if ((nullDriver == false) && (deviceLcdSettings.DeviceInfo.DisplayState == DevicePropertyState.Enabled))
                     {
 
                         // The scaling group is hidden when the driver does not expose it. It is
@@ -445,17 +445,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                         LCDImageScale lcdImgScale = deviceLcdSettings.LCDImageScaleControls.Control.Requested;
                         switch (lcdImgScale.CurrentImageScale)
                         {
-                            case IMAGESCALE.PreserveAspectRatio:
+                            case IMAGESCALE.ASPECT_RATIO_SCALING:
                                 rb = rbPreserveAspectRatio;
                                 pbImageScale.Image = bmpImagePreserveAspect;
                                 break;
 
-                            case IMAGESCALE.UseCenterTimings:
+                            case IMAGESCALE.GPU_SCALING:
                                 rb = rbUseCenterTiming;
                                 pbImageScale.Image = bmpImageUseCenterTransparent;
                                 break;
 
-                            case IMAGESCALE.FullPanelSize:
+                            case IMAGESCALE.IMAGE_EXPANSION:
                                 rb = rbFullPanelSize;
                                 pbImageScale.Image = bmpImageFullScreenTransparent;
                                 break;
@@ -574,13 +574,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                 switch (Convert.ToInt32((sender as Control).Tag))
                 {
                     case 0:
-                        imgScale.CurrentImageScale = IMAGESCALE.FullPanelSize;
+                        imgScale.CurrentImageScale = IMAGESCALE.IMAGE_EXPANSION;
                         break;
                     case 1:
-                        imgScale.CurrentImageScale = IMAGESCALE.UseCenterTimings;
+                        imgScale.CurrentImageScale = IMAGESCALE.GPU_SCALING;
                         break;
                     case 2:
-                        imgScale.CurrentImageScale = IMAGESCALE.PreserveAspectRatio;
+                        imgScale.CurrentImageScale = IMAGESCALE.ASPECT_RATIO_SCALING;
                         break;
                 }
 
