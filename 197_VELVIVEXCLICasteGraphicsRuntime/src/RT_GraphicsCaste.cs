@@ -724,12 +724,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Before an apply (the derived class's Do* are written around these): nothing is to be prepared or
-        /// followed up for this caste beyond what its pass does; true lets the follow-up run.
+        /// Before and after an apply (the derived class's Do* are written around these): the aspects that
+        /// asked take part (PreApplyValueChanges, PostApplyValueChanges); true lets the follow-up run.
         /// </summary>
-        internal void ProcessPreApply() { }
+        internal void ProcessPreApply() { RaisePreApplyValueChanges(); }
         internal void ProcessPreFactory() { }
-        internal bool ProcessPostApply() { return true; }
+        internal bool ProcessPostApply() { RaisePostApplyValueChanges(); return true; }
         internal bool ProcessPostFactory() { return true; }
 
         #endregion

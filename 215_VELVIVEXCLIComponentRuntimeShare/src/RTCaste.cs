@@ -35,6 +35,28 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
             get { return Component_; }
         }
 
+        public delegate bool RequestPreApplyValueChanges();
+        public delegate bool RequestPostApplyValueChanges();
+
+        /// <summary>
+        /// Raised by the caste before its adapters apply their aspects' values, and after: an aspect whose values
+        /// change what the caste applies (a display's split display) takes part through them.
+        /// </summary>
+        public event RequestPreApplyValueChanges PreApplyValueChanges;
+        public event RequestPostApplyValueChanges PostApplyValueChanges;
+
+        protected void RaisePreApplyValueChanges()
+        {
+            RequestPreApplyValueChanges handlers = PreApplyValueChanges;
+            if (handlers != null) { handlers(); }
+        }
+
+        protected void RaisePostApplyValueChanges()
+        {
+            RequestPostApplyValueChanges handlers = PostApplyValueChanges;
+            if (handlers != null) { handlers(); }
+        }
+
         public List<HAdapter> AdapterList
         {
             get { return AdapterList_; }

@@ -1,16 +1,10 @@
 #region Using Directives
 
 
-using VELVIVEX.LOG;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Caste.Shared;
 using VELVIVEX.CLI.Foundation.Private;
 
-using VELVIVEX.CLI.Aspect.Shared;
-using VELVIVEX.CLI.Aspect.Shared.Private;
-using VELVIVEX.CLI.Aspect.CustomFormats.Shared;
 
-using VELVIVEX.CLI.Caste.Shared.Private;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 
 using VELVIVEX.DEM.Foundation;
@@ -23,7 +17,6 @@ using VELVIVEX.DEM.Graphics.I0812;
 using VELVIVEX.DEM.Graphics.I0712;
 using VELVIVEX.DEM.Graphics.I0912;
 
-using VELVIVEX.ADL.Foundation;
 #endregion
 
 namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime

@@ -41,6 +41,7 @@ namespace VELVIVEX.ADL
         private const int DisplayTypeMonitor = 0;
         private const int DisplayTypeTelevision = 1;
         private const int DisplayTypeDigitalFlatPanel = 3;
+        private const int DisplayTypeNotebookPanel = 2;
         private const int OutputTypeSVideo = 2;
         private const int OutputTypeAnalog = 3;
         private const int OutputTypeDigital = 4;
@@ -65,7 +66,7 @@ namespace VELVIVEX.ADL
                     info.DisplayID = DisplayID(display);
                     info.DisplayControllerIndex = display.Mapped ? display.Target : -1;
                     info.DisplayName = display.Name;
-                    info.DisplayType = display.Kind == DisplayKind.DigitalFlatPanel ? DisplayTypeDigitalFlatPanel
+                    info.DisplayType = display.Kind == DisplayKind.DigitalFlatPanel ? (Device.NotebookPanel ? DisplayTypeNotebookPanel : DisplayTypeDigitalFlatPanel)
                         : display.Kind == DisplayKind.Tv ? DisplayTypeTelevision : DisplayTypeMonitor;
                     info.DisplayOutputType = display.Kind == DisplayKind.DigitalFlatPanel ? OutputTypeDigital
                         : display.Kind == DisplayKind.Tv ? OutputTypeSVideo : OutputTypeAnalog;

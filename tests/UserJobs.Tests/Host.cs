@@ -52,7 +52,9 @@ namespace VELVIVEX.UserJobs.Tests
             string entry = "";
             for (int i = 0; i + 1 < aspects.Length; i += 2)
             {
-                entry += "<aspect name=\"" + aspects[i] + "\" company=\"PRIRETIA\" filter=\"\"><location file=\"" + aspects[i + 1] + "\" ext=\"dll\"/></aspect>";
+                // "RT_X/F" names the aspect RT_X with the filter F.
+                string[] nameFilter = (aspects[i] + "/").Split('/');
+                entry += "<aspect name=\"" + nameFilter[0] + "\" company=\"PRIRETIA\" filter=\"" + nameFilter[1] + "\"><location file=\"" + aspects[i + 1] + "\" ext=\"dll\"/></aspect>";
             }
             string file = Path.Combine(Host.DataHome, "Runtime.xml");
             File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +

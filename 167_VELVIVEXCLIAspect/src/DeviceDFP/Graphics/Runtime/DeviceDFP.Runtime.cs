@@ -56,7 +56,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         /// <summary>
         /// This field has no initializer, so it holds null until something assigns an array to it.
         /// </summary>
-        private VELVIVEX.DEM.Graphics.AspectSetting[] aspectSettings;
+        private VELVIVEX.DEM.Graphics.AspectSetting[] aspectSettings = new VELVIVEX.DEM.Graphics.AspectSetting[1];
 
         private ShareWithCousins _ShareWithCousins;
         #endregion Members
@@ -202,6 +202,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         private readonly Secured<SplitDisplaySiblingListStruct, Value_SplitDisplaySiblingList> SDSiblingList_Current;
         private readonly Secured<Usability, VALUE_Usability> UsabilitySplitDisplay;
 
+        // Custom resolutions
+        private readonly Secured<CustomResolutionList, Value_CustomResolutionList> CustomResolutions_Current;
+        private readonly Secured<CustomResolutionList, Value_CustomResolutionList> CustomResolutions_Default;
+        private readonly Secured<int, Value_int> SelectedIndex_Current;
+        private readonly Secured<int, Value_int> SelectedIndex_Default;
+        private readonly Secured<ACTIONTYPE, Value_ActionType> ActionType_Current;
+        private readonly Secured<ACTIONTYPE, Value_ActionType> ActionType_Default;
+        private readonly Secured<List<int>, Value_intList> SLSMapIndexList_Current;
+        private readonly Secured<Usability, Value_Usability> CustomResolutions_Usability;
+
         #endregion
 
         #region Public Method Delegates (ASRT Only)
@@ -230,11 +240,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         private DevicePropertyLcdOverdriveController _LcdOverdriveController;
         private DevicePropertyDisplayScalingController _DisplayScalingController;
         private DevicePropertySplitDisplayController SplitDisplayController;     
+        private DevicePropertyCustomResController CustomResolutionsController;
 
         /// <summary>
         /// As a const, this value is copied into every place that uses it at compile time.
         /// </summary>
-        const int _NumberOfFeatures = 14;
+        const int _NumberOfFeatures = 15;
         /// <summary>
         /// This is a message prefix whose trailing colon and space separate it from what is
         /// appended, so _Invalid + "5" gives "Invalid DriverSettings propertyValue: 5".

@@ -25,7 +25,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 		/// </summary>
 		public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
 		{
-			CheckType rV = CheckType.NotApplicable;
+			CheckType rV = CheckType.CheckType_Unknown;
 			IDEMDriverSettings_0601 iDEMDriverSettings = null;
 			IDEMDeviceDFPSettings_0601      iDEMDeviceDFPSettings      = null;
 			IDEMDeviceDFP2Settings_0601     iDEMDeviceDFP2Settings     = null;
@@ -48,7 +48,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 				IGraphicsCaste graphicsCaste = adapter.Caste as IGraphicsCaste;
 				if (null == graphicsCaste) return rV;
 
-				bool nullDriver = BaseRuntime.CheckForNullDriver(adapter, SDeviceDFP.AspectName);
+				bool nullDriver = CheckForNullDriver(adapter, SDeviceDFP.AspectName);
 				if (false == nullDriver)
 				{
 					// Without a driver none of these interfaces are looked up and they all stay
@@ -116,11 +116,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 									// mode checks.
 									if ((true == displayInfo.DisplayStatus) && (displayInfo.AdapterIndex != -1))
 									{
-										CurrentDeviceInfo.DisplayState = VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.Recognized;
+										CurrentDeviceInfo.DisplayState = VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.Enabled;
 									}
 									else
 									{
-										CurrentDeviceInfo.DisplayState = VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.UnRecognized;
+										CurrentDeviceInfo.DisplayState = VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.Disabled;
 									}
 
 									bool NoPrivateRefreshNeeded;
@@ -154,7 +154,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 									rT_DeviceDFP.Make();
 
 									adapter.AspectList.Add(rT_DeviceDFP);
-									rV = CheckType.Allocated;
+									rV = CheckType.CheckType_Success;
 
 									// When the constructor reports that a private refresh is still
 									// needed, the settings are read without refreshing the device
@@ -185,7 +185,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 						CurrentDeviceInfo.DisplayIndex = 3;
 						CurrentDeviceInfo.ActualAdapterIndex = adapter.SAdapter.Index;
 						CurrentDeviceInfo.ControllerIndex = 0;
-						CurrentDeviceInfo.DisplayState = VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.UnRecognized;
+						CurrentDeviceInfo.DisplayState = VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.Disabled;
 
 						bool NoPrivateRefreshNeeded;
 						RT_DeviceDFP rT_DeviceDFP = new RT_DeviceDFP(adapter, rT, graphicsCaste,
@@ -214,7 +214,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 						rT_DeviceDFP.Make();
 
 						adapter.AspectList.Add(rT_DeviceDFP);
-						rV = CheckType.Allocated;
+						rV = CheckType.CheckType_Success;
 
 						if (!NoPrivateRefreshNeeded)
 						{
@@ -301,7 +301,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 		/// <summary></summary>
 		protected override  void SubmitRequestedValue()
 		{
-			if (DevicePropertyState.Recognized == this.deviceDfp.DeviceInfo.DisplayState)
+			if (DevicePropertyState.Enabled == this.deviceDfp.DeviceInfo.DisplayState)
 			{
 				this._ColorCorrectionController.ApplyTempSettings(this.deviceDfp);
 				this._LcdOverdriveController.ApplyTempSettings(this.deviceDfp);
@@ -312,7 +312,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 		/// <summary></summary>
 		protected override void SubmitCurrentValue()
 		{
-			if (DevicePropertyState.Recognized == this.deviceDfp.DeviceInfo.DisplayState)
+			if (DevicePropertyState.Enabled == this.deviceDfp.DeviceInfo.DisplayState)
 			{
 				this._ColorCorrectionController.SubmitCurrentValue(this.deviceDfp);
 				this._LcdOverdriveController.SubmitCurrentValue(this.deviceDfp);
@@ -326,7 +326,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 			bool unApplied = false;
 			// Without a driver the base result is used even though the display is never
 			// recognized; a real but unrecognized display always reports nothing unapplied.
-			if (DevicePropertyState.Recognized == this.deviceDfp.DeviceInfo.DisplayState || NullDriver)
+			if (DevicePropertyState.Enabled == this.deviceDfp.DeviceInfo.DisplayState || NullDriver)
 			{
 				unApplied = base.UnApplied();
 			}
@@ -337,7 +337,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 		protected override void DoPut(SCCAA sAspect)
 		{
 			// Requests are ignored for unrecognized displays and when there is no driver.
-			if (DevicePropertyState.Recognized == this.deviceDfp.DeviceInfo.DisplayState && !NullDriver)
+			if (DevicePropertyState.Enabled == this.deviceDfp.DeviceInfo.DisplayState && !NullDriver)
 			{
 				SDeviceDFP rS = sAspect as SDeviceDFP;
 				if (null != rS)
@@ -366,10 +366,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 					}
 
 					// Split display requests are passed on only when that control is accessible.
-					if (this.deviceDfp.SplitDisplay.Usability.Accessible != Privilege.Inaccessible)
+					if (this.deviceDfp.SplitDisplay.Usability.Accessible != Privilege.Nobody)
 					{
 						this.SplitDisplayController.Put(this.deviceDfp, rS);
 					}
+					this.CustomResolutionsController.Put(this.deviceDfp, rS);
 				}
 			}
 		}
@@ -463,7 +464,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 			bool validMode = false;
 			// An aspect that is being destroyed, missing or on an unrecognized display always
 			// reports the mode as invalid, without calling the driver.
-			if (!(base.Adapter as IRTAdapter).Destroying && this.deviceDfp != null && DevicePropertyState.Recognized == this.deviceDfp.DeviceInfo.DisplayState)
+			if (!(base.Adapter as IRTAdapter).Destroying && this.deviceDfp != null && DevicePropertyState.Enabled == this.deviceDfp.DeviceInfo.DisplayState)
 			{
 				IDEMDeviceCommonSettings_0601 tempIdemDeviceCommonSettings = this._IDEMDeviceCommonSettings;
 				// The int fields are cast to uint, so a negative width, height or rate reaches the

@@ -4,16 +4,19 @@ using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
-using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Private;
 using VELVIVEX.DEM.Foundation;
 using VELVIVEX.DEM.Graphics;
+using VELVIVEX.ADL;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 {
+    // Inside the namespace, so that CustomFormats names the type, not the namespace VELVIVEX.CLI.Aspect.CustomFormats.
+    using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
+
     sealed partial class RT_DeviceDFP : RT_GraphicsAspect, IObserveValueUpdated, IDeviceDFP
     {
         public bool AddCustomFormatMode(DisplayCustomizedMode customizedMode)
@@ -156,6 +159,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         }
 
 
+        /// <summary>Whether a verified custom resolution waits for the user to keep it or let it go.</summary>
+        public bool IsRestoreResolutionAvailable()
+        {
+            return CustomResolutionsController != null && CustomResolutionsController.IsRestoreAvailable();
+        }
+
         public bool RestoreUnderscan()
         {
             bool toRet = false;
@@ -196,7 +205,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
             DeviceInfo deviceInfo = new DeviceInfo();
 
             deviceInfo.DisplayIndex = deviceDfp.DeviceInfo.DisplayIndex;
-            deviceInfo.DisplayState = DevicePropertyState.DISCONNECTED_UNAVAILABLE;
+            deviceInfo.DisplayState = DevicePropertyState.Disabled;
             // -1 marks no controller and no adapter. These values stay in place when the display
             // index is not in the list of available displays.
             deviceInfo.ControllerIndex = -1;                    // controller is not associated to the display we're looking at
@@ -214,7 +223,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     // for a display that is present but inactive.
                     if (displayInfo.DisplayStatus && (displayInfo.AdapterIndex != -1))
                     {
-                        deviceInfo.DisplayState = DevicePropertyState.CONNECTED_AVAILABLE;
+                        deviceInfo.DisplayState = DevicePropertyState.Enabled;
                     }
                     deviceInfo.ActualAdapterIndex = displayInfo.AdapterIndex;
                     deviceInfo.ControllerIndex = displayInfo.ControllerIndex;
@@ -235,7 +244,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         {
             // Connector detection runs only for a connected display. A disconnected display keeps
             // its previously stored DFPInfo.
-            if (DevicePropertyState.CONNECTED_AVAILABLE == deviceDfp.DeviceInfo.DisplayState)
+            if (DevicePropertyState.Enabled == deviceDfp.DeviceInfo.DisplayState)
             {
                 {
                     DFPInfo DfpInfo;

@@ -1,10 +1,9 @@
 using VELVIVEX.DEM.Graphics;
-using VELVIVEX.CLI.Component.Runtime.Private;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.ADL;
 
@@ -14,11 +13,14 @@ using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.CLI.Foundation;
 using System.Collections.Generic;
 using System.Drawing;
-using VELVIVEX.CLI.Actions.CCAA.Shared;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
 using VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 {
+    // Inside the namespace, so that CustomFormats names the type, not the namespace VELVIVEX.CLI.Aspect.CustomFormats.
+    using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
+
     internal sealed partial class RT_DeviceDFP : RT_GraphicsAspect, IDeviceDFP
     {
         #region Common
@@ -46,7 +48,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                 // The display state enum is cast to int and compared with DeviceState_Connected;
                 // only a connected display has any of the values below refreshed.
                 defaultAdapterIndex = (int)deviceDfp.DeviceInfo.DisplayState;
-                if ((int)DevicePropertyState.DeviceState_Connected == defaultAdapterIndex)
+                if ((int)DevicePropertyState.Enabled == defaultAdapterIndex)
                 {
                     // Alternate DVI setting
                     bool alternateDVISettingAvailable = false, alternateDVISettingCurrent = false;
@@ -209,7 +211,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 
                     // On Vista only, a display without aspect-ratio preservation has image scaling
                     // turned off in both the default and the current values.
-                    if (Utilities.OSType.WinVista == Utilities.OSVersion)
+                    if (Utilities.OSType.OS_TYPE_VISTA == Utilities.OSVersion)
                     {
                         if (preserveAspectRatioSupported == 0)
                         {
@@ -247,7 +249,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 
                     // On Vista the default is overwritten with the current value, so resetting to
                     // default keeps the present scaling there.
-                    if (Utilities.OSType.WinVista == Utilities.OSVersion)
+                    if (Utilities.OSType.OS_TYPE_VISTA == Utilities.OSVersion)
                     {
                         this._DfpImageScale_Default.SetValue(ImgScaleCurrent);
                     }
@@ -449,13 +451,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                             // cleared first so that formats which have disappeared are dropped.
                             _PixelFormat_SupportedModes.Clear();
                             if ((pMode.ModesSupportedTemp & DeLinearizedPixelFormatExt.BIT12) == DeLinearizedPixelFormatExt.BIT12)
-                                _PixelFormat_SupportedModes.Add(PixelFormat.D12Bit);
+                                _PixelFormat_SupportedModes.Add(PixelFormat.PIXEL_CONSTRAINED_RGB);
                             if ((pMode.ModesSupportedTemp & DeLinearizedPixelFormatExt.BIT18) == DeLinearizedPixelFormatExt.BIT18)
-                                _PixelFormat_SupportedModes.Add(PixelFormat.D18Bit);
+                                _PixelFormat_SupportedModes.Add(PixelFormat.PIXEL_UNCONSTRAINED_RGB);
                             if ((pMode.ModesSupportedTemp & DeLinearizedPixelFormatExt.BIT24) == DeLinearizedPixelFormatExt.BIT24)
-                                _PixelFormat_SupportedModes.Add(PixelFormat.D24Bit);
+                                _PixelFormat_SupportedModes.Add(PixelFormat.PIXEL_YPBPR422);
                             if ((pMode.ModesSupportedTemp & DeLinearizedPixelFormatExt.BIT24DUALEDGE) == DeLinearizedPixelFormatExt.BIT24DUALEDGE)
-                                _PixelFormat_SupportedModes.Add(PixelFormat.D24BitDualEdge);
+                                _PixelFormat_SupportedModes.Add(PixelFormat.PIXEL_YPBPR422_HDTV_);
                         }
 
                         PixelFormat Mode = getPixelFormatDriverConversion(pMode.ModeDefault);
@@ -497,10 +499,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     _DisplayScalingController.Parse(deviceDfp);
 
                     //SplitDisplay
-                    if (deviceDfp.SplitDisplay.Usability.Accessible != Privilege.Inaccessible)
+                    if (deviceDfp.SplitDisplay.Usability.Accessible != Privilege.Nobody)
                     {
                         SplitDisplayController.Parse(deviceDfp);
                     }
+                    CustomResolutionsController.Parse(deviceDfp);
 
                     #endregion
                 }
@@ -517,7 +520,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
             // With split display on in PLP layout, the whole aspect is marked unsupported while
             // its availability is kept.
             if (this.SDState_Current.Value.Value == true)
-                if (this.SDType_Current.Value.Value == SplitDisplayType.PLP)
+                if (this.SDType_Current.Value.Value == SplitDisplayType.FixedRatio)
                 {
                     Usability tempUsability = new Usability();
                     tempUsability.Available = _UsabilityAspect.Value.Value.Available;
@@ -537,7 +540,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         {
             try
             {
-                if (DevicePropertyState.DeviceState_Connected == s.DeviceInfo.DisplayState)
+                if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
                 {
                     IDEMDeviceCommonSettings_0601 commonSet1 = this._IDEMDeviceCommonSettings;
                     IDEMDeviceCommonSettings_0805 commonSet2 = this._IDEMDeviceCommonSettings_0805;

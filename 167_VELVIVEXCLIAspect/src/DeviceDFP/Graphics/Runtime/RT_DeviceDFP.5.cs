@@ -125,7 +125,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         {
             // Cancel does nothing unless the display is ready and a driver is present; otherwise
             // pending requests are kept.
-            if (DevicePropertyState.ReadyDisplay == deviceDfp.DeviceInfo.DisplayState && NullDriver == false)
+            if (DevicePropertyState.Enabled == deviceDfp.DeviceInfo.DisplayState && NullDriver == false)
             {
                 // Only unapplied controls are touched; Requested is set back to Current, dropping
                 // the user's pending edit.
@@ -161,7 +161,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 
                 // When previewing, the reset values are pushed back through ApplyTempSettings so
                 // the live preview shows the current settings again.
-                if (_ColorCorrectionController.Reset(deviceDfp) && Previewing && DevicePropertyState.ReadyDisplay == deviceDfp.DeviceInfo.DisplayState)
+                if (_ColorCorrectionController.Reset(deviceDfp) && Previewing && DevicePropertyState.Enabled == deviceDfp.DeviceInfo.DisplayState)
                 {
                     _ColorCorrectionController.ApplyTempSettings(deviceDfp);
                 }
@@ -196,6 +196,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                 // The return value is ignored and nothing is reapplied here, unlike the three
                 // controller resets above.
                 SplitDisplayController.Reset(deviceDfp);
+                CustomResolutionsController.Reset(deviceDfp);
 
                 if (deviceDfp.AllowOnlyCEModes.Control.UnApplied())
                 {

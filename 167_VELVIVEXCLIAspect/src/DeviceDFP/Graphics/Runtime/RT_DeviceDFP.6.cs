@@ -29,7 +29,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 
             // Nothing is written unless the display is operational and a real driver is present.
             // Otherwise the method leaves all requested values pending.
-            if ((DevicePropertyState.OPERATIONAL == deviceDfp.DeviceInfo.DisplayState) && !NullDriver)
+            if ((DevicePropertyState.Enabled == deviceDfp.DeviceInfo.DisplayState) && !NullDriver)
             {
                 // Each flag marks a group whose requested value was pushed. Any of them set causes
                 // a submit (unless previewing) and a refresh at the end.
@@ -40,6 +40,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                 int resultCode = 0;
                 int resultCode1 = 0;
                 bool needToSwitch = false;
+                bool customResolutionsChanges = false;
 
                 try
                 {
@@ -103,31 +104,31 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                             // skipped without logging.
                             if ((ADL.ADL.ADL_Display_PreservedAspectRatio_Set != null) && (ADL.ADL.ADL_Display_ImageExpansion_Set != null))
                             {
-                                if (deviceDfp.DFPImageScaleControls.Control.Requested.CurrentImageScale == IMAGESCALE.ASPECTRATIO)
+                                if (deviceDfp.DFPImageScaleControls.Control.Requested.CurrentImageScale == IMAGESCALE.STRECHED)
                                 {
                                     // On Vista the aspect-ratio choice only turns expansion on.
                                     // Preserved aspect ratio is not written there.
-                                    if (Utilities.OSVersion != Utilities.OSType.VISTA)
+                                    if (Utilities.OSVersion != Utilities.OSType.OS_TYPE_VISTA)
                                     {
                                         resultCode1 = ADL.ADL.ADL_Display_PreservedAspectRatio_Set(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, 0);
                                     }
 
                                     resultCode1 = ADL.ADL.ADL_Display_ImageExpansion_Set(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, 1);
                                 }
-                                else if (deviceDfp.DFPImageScaleControls.Control.Requested.CurrentImageScale == IMAGESCALE.SCREENSIZE)
+                                else if (deviceDfp.DFPImageScaleControls.Control.Requested.CurrentImageScale == IMAGESCALE.MAINTAIN_ASPECT_RATIO)
                                 {
                                     resultCode1 = ADL.ADL.ADL_Display_PreservedAspectRatio_Set(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, 1);
 
                                     // On Vista, screen-size mode writes only preserved aspect
                                     // ratio.
-                                    if (Utilities.OSVersion != Utilities.OSType.VISTA)
+                                    if (Utilities.OSVersion != Utilities.OSType.OS_TYPE_VISTA)
                                     {
                                         resultCode1 = ADL.ADL.ADL_Display_ImageExpansion_Set(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, 1);
                                     }
                                 }
                                 else
                                 {
-                                    if (Utilities.OSVersion != Utilities.OSType.VISTA)
+                                    if (Utilities.OSVersion != Utilities.OSType.OS_TYPE_VISTA)
                                     {
                                         resultCode1 = ADL.ADL.ADL_Display_PreservedAspectRatio_Set(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, 0);
                                     }
@@ -344,6 +345,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                         needSubmitDisplayScaling = true;
                     }
 
+                    customResolutionsChanges = CustomResolutionsController.Apply(deviceDfp);
+
                     // While previewing, nothing is submitted, but the refresh and cancel at the
                     // end still run when something was pushed.
                     if (!Previewing)
@@ -384,7 +387,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     LogMessages.Exception(exception);
                 }
 
-                if (needSubmit || needSubmitCC || needSubmitLO || needSubmitDisplayScaling)
+                if (needSubmit || needSubmitCC || needSubmitLO || needSubmitDisplayScaling || customResolutionsChanges)
                 {
                     // The current values are reread from the driver, and any requested values not
                     // yet applied are discarded.

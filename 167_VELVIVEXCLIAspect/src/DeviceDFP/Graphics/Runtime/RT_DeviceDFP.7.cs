@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using VELVIVEX.AEM.Actions.CCAA.Shared;
-using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime;
@@ -23,6 +22,9 @@ using IDEMDeviceCommonSettings_0601 = VELVIVEX.DEM.Graphics.IDEMDeviceCommonSett
 
 namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 {
+    // Inside the namespace, so that CustomFormats names the type, not the namespace VELVIVEX.CLI.Aspect.CustomFormats.
+    using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
+
     internal sealed partial class RT_DeviceDFP : RT_GraphicsAspect, IDeviceDFP, IObserveValueUpdated
     {
         private static readonly object _Locker = new object();
@@ -252,7 +254,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         {
             // Defaults are restored only for an active display when a real driver is present.
             // Otherwise the method does nothing.
-            if (deviceDfp.DeviceInfo.DisplayState == DevicePropertyState.Active && !NullDriver)
+            if (deviceDfp.DeviceInfo.DisplayState == DevicePropertyState.Enabled && !NullDriver)
             {
 
                 // Pending requests are dropped first, so the reset to defaults starts from the
@@ -261,7 +263,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 
                 // Settings whose access is Forced are left alone. The same rule is used below for
                 // pixel format and split display.
-                if (deviceDfp.TroubleShootControls.Usability.Accessible != Privilege.Forced)
+                if (deviceDfp.TroubleShootControls.Usability.Accessible != Privilege.Nobody)
                 {
                     // Requested is written only when it differs from Default, so MadeChanges stays
                     // false when everything is already at its default.
@@ -271,7 +273,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     }
                 }
 
-                if (deviceDfp.PixelFormat.Usability.Accessible != Privilege.Forced)
+                if (deviceDfp.PixelFormat.Usability.Accessible != Privilege.Nobody)
                 {
                     if (deviceDfp.PixelFormat.Control.Requested != deviceDfp.PixelFormat.Control.Default)
                     {
@@ -283,7 +285,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                 _LcdOverdriveController.Factory(deviceDfp);
                 _DisplayScalingController.Factory(deviceDfp);
 
-                if (deviceDfp.SplitDisplay.Usability.Accessible != Privilege.Forced)
+                if (deviceDfp.SplitDisplay.Usability.Accessible != Privilege.Nobody)
                     this.SplitDisplayController.Factory(deviceDfp);
 
                 // While previewing, the requested values are submitted before DoApply so that
@@ -303,7 +305,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         private bool IsDFPModeSupported(DisplayCustomizedMode mode)
         {
             bool result = false;
-            if (deviceDfp != null && deviceDfp.DeviceInfo.DisplayState == DevicePropertyState.Active)
+            if (deviceDfp != null && deviceDfp.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
             {
                 DisplayXDTVModeDataStruct[] modesStruct;
                 IDEMDeviceCommonSettings_0601 idemDeviceCommonSettings = _IDEMDeviceCommonSettings;
@@ -365,7 +367,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         /// **WARNING** the lock must be already on in order to avoid concurrency issues.
         /// </summary>
         /// <param name="newSCCAA">The new SCCAA structure</param>
-        public void NotifyeeValueUpdated(SCCAA newSCCAA)
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             if (newSCCAA.IsNewerThan(OldSAdapter))
             {

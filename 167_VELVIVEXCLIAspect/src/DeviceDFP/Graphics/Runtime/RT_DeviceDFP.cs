@@ -14,7 +14,7 @@ using VELVIVEX.DEM.Graphics;
 using VELVIVEX.NEWAEM.Foundation;
 namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 {
-    sealed internal partial class RT_DeviceDFP : RT_GraphicsAspect, IDeviceDFP
+    sealed internal partial class RT_DeviceDFP : RT_GraphicsAspect, IDeviceDFP, IDeviceCustomResolution
     {
         #region Construction
         /// <summary>
@@ -58,14 +58,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 
             // The cousin lookup and the choice between sharing and creating state happen in one
             // locked step. Another holder of this lock cannot see a half-built choice.
-            lock (((CCAA)this).LockCCAA)
+            lock (this.LockCCAA)
             {
                 // The as-cast turns a cousin of any other type into null, which is handled the
                 // same as having no cousin.
                 RT_DeviceDFP cousin = GetCousinAspect() as RT_DeviceDFP;
                 // Set before SDeviceDFP is built, because it is passed by value and the object
                 // only sees the value it has at that moment.
-                ProfileControlling_ = ProfileControllingOptions.Activated;
+                ProfileControlling_ = ProfileControllingOptions.ProfileControllable;
 
                 if (cousin != null)
                 {
@@ -91,6 +91,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                                        ref _UsabilityITCFlag, ref _ITCFlag_Current, ref _ITCFlag_Default,
                                        ref SDState_Current, ref SDState_Default, ref SDMode_Current, ref SDMode_Default, ref SDModeList_Current, ref SDType_Current, ref SDSiblingList_Current, ref UsabilitySplitDisplay,
                                        ref _UsabilityAllowOnlyCEModes, ref _AllowOnlyCEModes_Current, ref _AllowOnlyCEModes_Default,
+                                       ref CustomResolutions_Current, ref CustomResolutions_Default, ref SelectedIndex_Current, ref SelectedIndex_Default, ref ActionType_Current, ref ActionType_Default, ref SLSMapIndexList_Current, ref CustomResolutions_Usability,
                                        ref HasChanges, ref HasUpdated, ProfileControlling_, cousin.deviceDfp);
                     // The shared state and the DVI mode-switch flag come from the cousin. The
                     // usability queries in the else branch and at the end of the constructor run
@@ -121,6 +122,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                                        ref _UsabilityITCFlag, ref _ITCFlag_Current, ref _ITCFlag_Default,
                                        ref SDState_Current, ref SDState_Default, ref SDMode_Current, ref SDMode_Default, ref SDModeList_Current, ref SDType_Current, ref SDSiblingList_Current, ref UsabilitySplitDisplay,
                                        ref _UsabilityAllowOnlyCEModes, ref _AllowOnlyCEModes_Current, ref _AllowOnlyCEModes_Default,
+                                       ref CustomResolutions_Current, ref CustomResolutions_Default, ref SelectedIndex_Current, ref SelectedIndex_Default, ref ActionType_Current, ref ActionType_Default, ref SLSMapIndexList_Current, ref CustomResolutions_Usability,
                                        ref HasChanges, ref HasUpdated, ProfileControlling_, nd, info);
                     // Only the first display creates the share object. Later cousins copy it from
                     // this aspect.
@@ -224,6 +226,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                             SDSiblingList_Current,
                             UsabilitySplitDisplay,
                             NullDriver);
+            CustomResolutionsController = new DevicePropertyCustomResController(iGraphicsAdapter, CustomResolutions_Current, CustomResolutions_Default,
+                SelectedIndex_Current, SelectedIndex_Default, ActionType_Current, ActionType_Default, SLSMapIndexList_Current, CustomResolutions_Usability, NullDriver);
 
             // These usabilities are set only for the first display. They are set after the
             // controllers are built, so the controllers hold the usability fields before any value
@@ -249,7 +253,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                         // plainly Enabled or Disabled. Any other privilege is looked up again
                         // under the ColorName/AdjustmentsName pair, so adjustments can differ from
                         // their parent feature.
-                        if (tempUsability.Accessible == Privilege.Enabled || tempUsability.Accessible == Privilege.Disabled)
+                        if (tempUsability.Accessible == Privilege.Everyone || tempUsability.Accessible == Privilege.Nobody)
                         {
                             adjustmentsUsability.Accessible = tempUsability.Accessible;
                         }
@@ -284,8 +288,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     // Split display is always reported as unsupported and Disabled at
                     // construction, whatever the adapter reports.
                     tempUsability.Supported = false;
-                    tempUsability.Accessible = Privilege.Disabled;
+                    tempUsability.Accessible = Privilege.Nobody;
                     UsabilitySplitDisplay.SetValue(tempUsability);
+
+                    // CustomResolutions
+                    tempUsability = new Usability(true);
+                    tempUsability.Supported = IGraphicsAdapter.Supported(CustomResolutionsFeature.MyName);
+                    tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, CustomResolutionsFeature.MyName);
+                    CustomResolutions_Usability.SetValue(tempUsability);
                 }
             }
         }

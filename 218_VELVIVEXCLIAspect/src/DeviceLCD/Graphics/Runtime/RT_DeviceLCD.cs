@@ -571,7 +571,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                 // skips all usability setup, which the first instance has already done.
                 RT_DeviceLCD p_CousinAspect = this.GetCousinAspect() as RT_DeviceLCD;
 
-                this.ProfileControlling_ = ProfileControllingOptions.Desktop;
+                this.ProfileControlling_ = ProfileControllingOptions.ProfileControllable;
 
                 if (p_CousinAspect != null)
                 {
@@ -616,7 +616,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
 
                     // Downscaling is suppressed only for the exact ManipulatabilitySuppressed
                     // privilege. Other privilege values leave it enabled.
-                    _GPUDownScaleSuppressed = gpuDownscalePrivilege == Privilege.ManipulatabilitySuppressed;
+                    _GPUDownScaleSuppressed = gpuDownscalePrivilege == Privilege.Nobody;
 
                     //FreeSync_Feature
                     usability.Supported = this.IGraphicsAdapter.Supported(FreeSync_Feature.MyName);
@@ -661,7 +661,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                 // Colour adjustments inherit the colour correction privilege when it is Accessible
                 // or Manipulatable. Any other value is looked up separately under the adjustments
                 // name.
-                if ((int)Privilege.Accessible == (int)this.UsabilityColorCorrection.Value.Value.Accessible || (int)Privilege.Manipulatable == (int)this.UsabilityColorCorrection.Value.Value.Accessible)
+                if ((int)Privilege.Everyone == (int)this.UsabilityColorCorrection.Value.Value.Accessible || (int)Privilege.AllExceptPRIRETIA == (int)this.UsabilityColorCorrection.Value.Value.Accessible)
                 {
                     usability.Accessible = this.UsabilityColorCorrection.Value.Value.Accessible;
                 }
@@ -711,7 +711,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
         {
             // NotFound is returned on every early exit and on any exception. Found is set only
             // after an aspect has been added to the adapter.
-            CheckType returnValue = CheckType.NotFound;
+            CheckType returnValue = CheckType.CheckType_Unknown;
 
             IDEMDriverSettings_0601 p_IDEMDriverSettings = null;
             IDEMDeviceLCDSettings_0601 p_IDEMDeviceLCDSettings = null;
@@ -749,7 +749,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
 
                 // In null-driver mode no DEM interfaces are requested, so every interface passed
                 // to the constructor stays null.
-                bool nullDriver = BaseRuntime.CheckForNullDriver(adapter, SDeviceLCD.AspectName);
+                bool nullDriver = CheckForNullDriver(adapter, SDeviceLCD.AspectName);
 
                 if (!nullDriver)
                 {
@@ -847,7 +847,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                         {
                             // Only LCD displays for which IsLANLETRADisplay is true get an aspect
                             // here.
-                            if (displayinfo.DisplayType == (int)DisplayTypes.ACE_GRAPHICS_PLUGIN_DISPLAY_TYPE_LCD
+                            if (displayinfo.DisplayType == DisplayType.LCD
                                 && displayinfo.IsLANLETRADisplay)
                             {
                                 VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DeviceInfo info = new VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DeviceInfo();
@@ -856,11 +856,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                                 info.ActualAdapterIndex = displayinfo.AdapterIndex;
                                 if (displayinfo.DisplayStatus && displayinfo.AdapterIndex != -1)
                                 {
-                                    info.DisplayState = DevicePropertyState.Attached;
+                                    info.DisplayState = DevicePropertyState.Enabled;
                                 }
                                 else
                                 {
-                                    info.DisplayState = DevicePropertyState.Detached;
+                                    info.DisplayState = DevicePropertyState.Disabled;
                                 }
 
                                     bool cousinAspect;
@@ -881,7 +881,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                                 }
 
                                     adapter.AspectList.Add(device_LCD);
-                                returnValue = CheckType.Found;
+                                returnValue = CheckType.CheckType_Success;
                                 // Cousin aspects share settings that have already been parsed, so
                                 // only the first instance reads from the driver.
                                 if (!cousinAspect)
@@ -918,11 +918,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
 
                         // The placeholder uses the LCD display-type value as its display index and
                         // starts Detached, so Parse skips all driver queries for it.
-                        info.DisplayIndex = (int)DisplayTypes.ACE_GRAPHICS_PLUGIN_DISPLAY_TYPE_LCD;
+                        info.DisplayIndex = DisplayType.LCD;
 
                         info.ActualAdapterIndex = adapter.SAdapter.Index;
                         info.ControllerIndex = 0;
-                        info.DisplayState = DevicePropertyState.Detached;
+                        info.DisplayState = DevicePropertyState.Disabled;
 
                         bool cousinAspect;
                         RT_DeviceLCD device_LCD = new RT_DeviceLCD(adapter, igraphicsAdapter, graphicsCaste
@@ -938,7 +938,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                         }
 
                         adapter.AspectList.Add(device_LCD);
-                        returnValue = CheckType.Found;
+                        returnValue = CheckType.CheckType_Success;
                         if (!cousinAspect)
                         {
                             device_LCD.PrivateRefresh(false);
@@ -1057,7 +1057,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
         {
             // Submitting is skipped while the panel is detached, because the controllers would
             // address a display the driver no longer reports.
-            if (DevicePropertyState.Attached == this._S.DeviceInfo.DisplayState)
+            if (DevicePropertyState.Enabled == this._S.DeviceInfo.DisplayState)
             {
                 this.ColorCorrection_SubmitRequestedValue();
                 this.LcdOverdrive_SubmitRequestedValue();
@@ -1069,7 +1069,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
         /// </summary>
         protected override void SubmitCurrentValue()
         {
-            if (DevicePropertyState.Attached == this._S.DeviceInfo.DisplayState)
+            if (DevicePropertyState.Enabled == this._S.DeviceInfo.DisplayState)
             {
                 this.ColorCorrection_SubmitCurrentValue();
                 this.LcdOverdrive_SubmitCurrentValue();
@@ -1088,7 +1088,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
 
             // While detached, a real-driver aspect never reports unapplied settings, so a pending
             // edit does not block callers.
-            if (DevicePropertyState.Attached == this._S.DeviceInfo.DisplayState || this.NullDriver)
+            if (DevicePropertyState.Enabled == this._S.DeviceInfo.DisplayState || this.NullDriver)
             {
                 unApplied = base.UnApplied();
             }
@@ -1106,7 +1106,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
         {
             // Edits are accepted only for an attached panel. In null-driver mode only the split
             // display edit is taken, in the block below.
-            if (DevicePropertyState.Attached == this._S.DeviceInfo.DisplayState && !this.NullDriver)
+            if (DevicePropertyState.Enabled == this._S.DeviceInfo.DisplayState && !this.NullDriver)
             {
                 bool editedColor = false;
 
@@ -1305,7 +1305,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
             DeviceInfo newInfo = new DeviceInfo();
 
             newInfo.DisplayIndex = this._S.DeviceInfo.DisplayIndex;
-            newInfo.DisplayState = DevicePropertyState.Detached;
+            newInfo.DisplayState = DevicePropertyState.Disabled;
             // The -1 indexes and the Detached state remain when the display is no longer listed.
             // Parse then skips every driver query because the display is not attached.
             newInfo.ControllerIndex = -1;
@@ -1320,7 +1320,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                     // adapter index. An index of -1 means it has no owning adapter.
                     if (displayInfo.DisplayStatus && displayInfo.AdapterIndex != -1)
                     {
-                        newInfo.DisplayState = DevicePropertyState.Attached;
+                        newInfo.DisplayState = DevicePropertyState.Enabled;
                     }
                     newInfo.ActualAdapterIndex = displayInfo.AdapterIndex;
                     newInfo.ControllerIndex = displayInfo.ControllerIndex;
@@ -1335,8 +1335,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
             {
                 // Only a Detached to Attached transition arms the notification. Other changes to
                 // the device info just mark the aspect updated.
-                if (this._S.DeviceInfo.DisplayState == DevicePropertyState.Detached
-                    && newInfo.DisplayState == DevicePropertyState.Attached)
+                if (this._S.DeviceInfo.DisplayState == DevicePropertyState.Disabled
+                    && newInfo.DisplayState == DevicePropertyState.Enabled)
                 {
                     needToShowFreeSyncNotification = true;
                 }
@@ -1361,7 +1361,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
             {
                 int status = -1;
 
-                if (DevicePropertyState.Attached == this._S.DeviceInfo.DisplayState)
+                if (DevicePropertyState.Enabled == this._S.DeviceInfo.DisplayState)
                 {
                     // LCD Info variables definition
 
@@ -1471,11 +1471,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
 
                     if (!this.NullDriver)
                     {
-                        ADL.ADL.ADL_Display_PreservedAspectRatio_Get(this._S.DeviceInfo.ActualAdapterIndex, this._S.DeviceInfo.DisplayIndex, out isPreservedAspectRatioDefault, out isPreservedAspectRatioCurrent, out preservedAspectRatioCaps);
+                        ADL.ADL.ADL_Display_PreservedAspectRatio_Get(this._S.DeviceInfo.ActualAdapterIndex, this._S.DeviceInfo.DisplayIndex, ref isPreservedAspectRatioDefault, ref isPreservedAspectRatioCurrent, ref preservedAspectRatioCaps);
                     }
 
                     //Properties functionality check for Image Expansion
-                    if (ADL.ADL.ADL_Display_ImageExpansion_Get != null && ADL.ADL.ADL_Display_ImageExpansion_Get(this._S.DeviceInfo.ActualAdapterIndex, this._S.DeviceInfo.DisplayIndex, out nRaw, out nRaw1, out nRaw2) == 0)
+                    if (ADL.ADL.ADL_Display_ImageExpansion_Get != null && ADL.ADL.ADL_Display_ImageExpansion_Get(this._S.DeviceInfo.ActualAdapterIndex, this._S.DeviceInfo.DisplayIndex, ref nRaw, ref nRaw1, ref nRaw2) == 0)
                     { // ADL_Display_ImageExpansionCaps_Get
                         // Only the second output value is used to tell whether expansion is on.
                         imageExpansionStatus = nRaw1 == 1 ? true : false;
@@ -1664,7 +1664,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
             // because the Usability is newly constructed.
             if (this.SDState_Current.Value.Value)
             {
-                if (this.SDType_Current.Value.Value == SplitDisplayType.SD_XDisplay)
+                if (this.SDType_Current.Value.Value == SplitDisplayType.Stretched)
                 {
                     Usability usability;
                     usability = new Usability();
@@ -1716,7 +1716,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
         /// </summary>
         protected override void DoCancel()
         {
-            if (DevicePropertyState.Attached == this._S.DeviceInfo.DisplayState && !this.NullDriver)
+            if (DevicePropertyState.Enabled == this._S.DeviceInfo.DisplayState && !this.NullDriver)
             {
                 bool editedColor = false;
 
@@ -1791,7 +1791,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
         /// </summary>
         protected override void DoApply()
         {
-            if (DevicePropertyState.Attached == this._S.DeviceInfo.DisplayState && !this.NullDriver)
+            if (DevicePropertyState.Enabled == this._S.DeviceInfo.DisplayState && !this.NullDriver)
             {
                 bool filterChange = false;
                 bool colorEdited = false;
@@ -1983,7 +1983,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
         /// </summary>
         protected override void DoFactory()
         {
-            if (DevicePropertyState.Attached == this._S.DeviceInfo.DisplayState && !this.NullDriver)
+            if (DevicePropertyState.Enabled == this._S.DeviceInfo.DisplayState && !this.NullDriver)
             {
                 bool colorEdited = false;
                 bool lcdOverdriveEdited = false;
@@ -1996,14 +1996,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                 Usability usability;
                 usability = this._S.LCDInfoText.Usability;
 
-                if (usability.Accessible != Privilege.Suppressed
+                if (usability.Accessible != Privilege.Nobody
                     && this._S.LCDInfoText.Control.Current != this._S.LCDInfoText.Control.Default)
                 {
                     this._S.LCDInfoText.Control.Requested = this._S.LCDInfoText.Control.Default;
                 }
 
                 usability = this._S.LCDImageScaleControls.Usability;
-                if (usability.Accessible != Privilege.Suppressed
+                if (usability.Accessible != Privilege.Nobody
                     && this._S.LCDImageScaleControls.Control.Current != this._S.LCDImageScaleControls.Control.Default)
                 {
                     this._S.LCDImageScaleControls.Control.Requested = this._S.LCDImageScaleControls.Control.Default;
@@ -2011,7 +2011,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
 
                 // FreeSync compares requested against default, while the other controls compare
                 // current. After DoCancel, both comparisons are equal.
-                if (this._S.FreeSync.Usability.Accessible != Privilege.Suppressed
+                if (this._S.FreeSync.Usability.Accessible != Privilege.Nobody
                     && this._S.FreeSync.Control.Requested != this._S.FreeSync.Control.Default)
                 {
                     this._S.FreeSync.Control.Requested = this._S.FreeSync.Control.Default;

@@ -1,0 +1,57 @@
+// The flat panel of the simulated card (see Device.cs) as the two device aspects meet it: an external digital
+// flat panel, or the notebook's built-in LCD panel when Device.NotebookPanel is set (the environment variable
+// SIMULATED_PANEL=lcd at start), which is how the driver then reports its display type. The panel keeps the
+// custom resolutions the user gives it: their full timings, each one of the panel's modes as well.
+namespace SimulatedDevice
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>One custom resolution: the size and refresh rate and the timings that give it.</summary>
+    public sealed class CustomTiming
+    {
+        public int Width;
+        public int Height;
+        public int RefreshRate;
+        public int Standard;
+        public int HTotal;
+        public int HFrontPorch;
+        public int HSyncWidth;
+        public bool HPositive;
+        public int VTotal;
+        public int VFrontPorch;
+        public int VSyncWidth;
+        public bool VPositive;
+        /// <summary>In kHz.</summary>
+        public int PixelClock;
+
+        public CustomTiming Copy()
+        {
+            return (CustomTiming)MemberwiseClone();
+        }
+
+        public bool SameMode(CustomTiming other)
+        {
+            return Width == other.Width && Height == other.Height && RefreshRate == other.RefreshRate;
+        }
+    }
+
+    public static partial class Device
+    {
+        public static bool NotebookPanel = "lcd".Equals(Environment.GetEnvironmentVariable("SIMULATED_PANEL"), StringComparison.OrdinalIgnoreCase);
+
+        /// <summary>The custom resolutions kept for the display (the live list; lock Sync around its use).</summary>
+        public static List<CustomTiming> CustomTimings(Display display)
+        {
+            lock (Sync)
+            {
+                object kept;
+                if (!display.Settings.TryGetValue("CustomTimings", out kept))
+                {
+                    display.Settings["CustomTimings"] = kept = new List<CustomTiming>();
+                }
+                return (List<CustomTiming>)kept;
+            }
+        }
+    }
+}
