@@ -227,7 +227,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 		/// the destructor so you are able to dispose off the child controls that
 		/// were loaded via the Content Factory and their view models.
 		/// </summary>
-		public static void Cleanup_Client()
+		public static void Cleanup_DB()
 		{
 			// Only the shared controller's static resources are released here; the dictionaries
 			// are left as they are.

@@ -9,9 +9,6 @@ using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
-using IPreferencesMenuEvents = VELVIVEX.CLI.Component.Dashboard.IPreferencesMenuEvents;
-using ServiceLocator = VELVIVEX.CLI.Component.Dashboard.ServiceLocator;
-using MenuEventArgs = VELVIVEX.CLI.Component.Dashboard.MenuEventArgs;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -426,7 +423,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 			string hotkeyTextGroup = SGraphicsCaste.CasteName;
 			string hotkeyTextSubGroup = name;
 
-			this.SAspect = (SAspect)sDeviceDFP;
+			((BaseAspect)this).SAspect = (SAspect)sDeviceDFP;
 			dfpNotifyAspectValueUpdated = new NotifyCCAA(DB_DeviceDFP_AspectValueUpdated);
 			hasRegisteredAspectValueUpdated = false;
 			isBaseAudioSupported = false;
@@ -515,12 +512,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 				IDBForm
 					iDBForm = DBUI.IDBForm;
 
-				if(this.SAspect is SDeviceDFP)
+				if(((BaseAspect)this).SAspect is SDeviceDFP)
 				{
 					// The audio flag and connector chosen here pick the sub-node text and help
 					// keys; RefreshBanner later compares against these values to spot changes.
-					isBaseAudioSupported = ((SDeviceDFP)this.SAspect).DFPInfoText.Control.Current.IsBaseAudioSupported;
-					connectorType = ((SDeviceDFP)this.SAspect).DFPInfoText.Control.Current.ConnectorType;
+					isBaseAudioSupported = ((SDeviceDFP)((BaseAspect)this).SAspect).DFPInfoText.Control.Current.IsBaseAudioSupported;
+					connectorType = ((SDeviceDFP)((BaseAspect)this).SAspect).DFPInfoText.Control.Current.ConnectorType;
 				}
 
 				// The sub-node text must be set before advTreeTextRootLeaf is built from it.
@@ -538,7 +535,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 					db_DeviceDFPControlArgs_ =
 						new DB_DeviceDFPControlArgs(registryPrefixes);
 				db_DeviceDFPControlArgs_.iDBAspect = this;
-				db_DeviceDFPControlArgs_.CurrentDeviceType = DeviceTypes.Device_DFP;
+				db_DeviceDFPControlArgs_.CurrentDeviceType = DeviceTypes.DFP_DEVICE;
 				db_DeviceDFPControlArgs_.isOSTypeVistaOrAbove = isOSTypeVistaOrAbove;
 				// Instantiate SettingsControl Objects
 				if (attributesControl == null)
@@ -584,8 +581,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 
 				if (CustomResControl == null)
-					CustomResControl = new DB_DFPCustomResViewModelController(CUSTOMRESOLUTIONS_CONTROL, ((SCCAA)this.SAspect).NullDriver);
+					CustomResControl = new DB_DFPCustomResViewModelController(CUSTOMRESOLUTIONS_CONTROL, ((SCCAA)((BaseAspect)this).SAspect).NullDriver);
 
+				CustomResControl.Initialize();
 
 				IPreferencesMenuEvents iPreferencesMenuEvents
 					= ServiceLocator.Instance.GetService
@@ -625,7 +623,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 					hasRegisteredAspectValueUpdated = true;
 				}
 
-				(this.SAspect.IAspect
+				(((BaseAspect)this).SAspect.IAspect
 					as IGraphicsAspect)
 					.RegisterPreviewMode(this);
 
@@ -647,7 +645,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 		/// Build the navigation tree.
 		/// </summary>
 		/// <param name="treeRoot">Node or subNode to receive the populated navigation tree.</param>
-		public sealed override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
+		public sealed override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
 		{
 			if (treeRoot == null)
 			{
@@ -681,7 +679,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 			{
 				SDeviceDFP
 					sDeviceDFP =
-					this.SAspect as SDeviceDFP;
+					((BaseAspect)this).SAspect as SDeviceDFP;
 
 				if (sDeviceDFP == null)
 				{
@@ -705,7 +703,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 				// With the display off the root stays recorded with a null sub-node, and it is
 				// built in full when an update later finds it that way.
-				if (DevicePropertyState.Enabled != sDeviceDFP.DeviceInfo.DisplayState)
+				if (DevicePropertyState.DISPLAY_ON != sDeviceDFP.DeviceInfo.DisplayState)
 				{
 					return;
 				}
@@ -911,7 +909,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 							if (treePage_CustomResolutions != null)
 							{
 								treePage_CustomResolutions.Delete();
-								BuildTreeForAdvancedView(kvp.Key);
+								BuildNavigationTree(kvp.Key);
 							}
 						}
 					}
@@ -931,7 +929,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 		{
 			try
 			{
-				(this.SAspect.IAspect
+				(((BaseAspect)this).SAspect.IAspect
 					as IGraphicsAspect)
 					.UnregisterPreviewMode(this);
 
@@ -1053,7 +1051,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 			bool result = false;
 			SDeviceDFP
 				sDeviceDFP =
-					this.SAspect
+					((BaseAspect)this).SAspect
 						as SDeviceDFP;
 
 			if (sDeviceDFP != null)
@@ -1071,7 +1069,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 				else if (pageID.Equals(LEAF_DFP_HDTV))
 				{
-					result = sDeviceDFP.NullDriver || (ShowHDTVSupport((SDeviceDFP)this.SAspect) && sDeviceDFP.TroubleShootControls.VisibleToPRIRETIA);
+					result = sDeviceDFP.NullDriver || (ShowHDTVSupport((SDeviceDFP)((BaseAspect)this).SAspect) && sDeviceDFP.TroubleShootControls.VisibleToPRIRETIA);
 				}
 
 				else if (pageID.Equals(LEAF_DFP_PIXELFORMAT))
@@ -1144,12 +1142,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 						advTreeTextRootSubKey,
 						advTreeTextRootLeaf);
 
-				// NavigationTreeNodes is enumerated while BuildTreeForAdvancedView sets values for
+				// NavigationTreeNodes is enumerated while BuildNavigationTree sets values for
 				// existing keys, and that write does not add keys, so no new root is added during
 				// the loop.
 				foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in NavigationTreeNodes)
 				{
-					BuildTreeForAdvancedView(kvp.Key);
+					BuildNavigationTree(kvp.Key);
 				}
 			}
 			catch (Exception e)
@@ -1306,12 +1304,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 				}
 				else
 				{
-					this.SAspect = sAspect;
+					((BaseAspect)this).SAspect = sAspect;
 				}
 
 				SDeviceDFP
 					sDeviceDFP =
-						this.SAspect as SDeviceDFP;
+						((BaseAspect)this).SAspect as SDeviceDFP;
 
 				if (sDeviceDFP != null)
 				{
@@ -1363,7 +1361,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 									if (kvp.Value == null)
 									{
 										
-											BuildTreeForAdvancedView(kvp.Key);
+											BuildNavigationTree(kvp.Key);
 
 									}
 									else
@@ -1391,8 +1389,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 										// On the null driver the pages stay visible whatever the
 										// display state, matching the bypasses in
-										// BuildTreeForAdvancedView and CheckPageUsability.
-										bool UIvisibility = sDeviceDFP.NullDriver || (DevicePropertyState.Enabled == sDeviceDFP.DeviceInfo.DisplayState);
+										// BuildNavigationTree and CheckPageUsability.
+										bool UIvisibility = sDeviceDFP.NullDriver || (DevicePropertyState.DISPLAY_ON == sDeviceDFP.DeviceInfo.DisplayState);
 
 										if (treePage_Attributes != null)
 										{
@@ -1440,13 +1438,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 										// reported, so the display name comes from the aspect's
 										// own adapter; otherwise it is taken from the adapter that
 										// actually drives the display.
-										int tempAdapter = this.Adapter.SAdapter.Index;
+										int tempAdapter = ((BaseAspect)this).Adapter.SAdapter.Index;
 										if (sDeviceDFP.DeviceInfo.ActualAdapterIndex != -1)
 										{
 											tempAdapter = sDeviceDFP.DeviceInfo.ActualAdapterIndex;
 										}
 
-										SGraphicsAdapter tempSGraphicsAdapter = (SGraphicsAdapter)(this.Adapter.Caste.SCaste.ICaste.GetSAdapter(tempAdapter));
+										SGraphicsAdapter tempSGraphicsAdapter = (SGraphicsAdapter)(((BaseAspect)this).Adapter.Caste.SCaste.ICaste.GetSAdapter(tempAdapter));
 										// If the caste has no adapter at that index, the previous
 										// DisplayName and the overdrive control's name are kept
 										// unchanged.

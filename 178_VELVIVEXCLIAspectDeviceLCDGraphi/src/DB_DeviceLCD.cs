@@ -9,9 +9,6 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
-using IPreferencesMenuEvents = VELVIVEX.CLI.Component.Dashboard.IPreferencesMenuEvents;
-using ServiceLocator = VELVIVEX.CLI.Component.Dashboard.ServiceLocator;
-using MenuEventArgs = VELVIVEX.CLI.Component.Dashboard.MenuEventArgs;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -393,6 +390,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                 {
                     this.CustomResControl = new DB_LCDCustomResViewModelController(CUSTOMRESOLUTIONS_CONTROL, this, this.SAspect.NullDriver);
                 }
+                this.CustomResControl.Initialize();
 
                 // Initialize_Client runs on every call, but there is no guard here, so a second
                 // call adds this handler again. Destroy_Client removes only one subscription.
@@ -418,7 +416,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
             // End of initialize client side
         }
 
-        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot_)
+        public override void BuildNavigationTree(IDBTreeNodeRoot treeRoot_)
         {
             if (null == treeRoot_)
                 LogMessages.ReportNullArgumentAndThrowException("aspectRoot_");
@@ -449,7 +447,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                     NavigationTreePages.Add(treeRoot_, new Dictionary<string, IDBTreePage>());
 
                 // All page below should be visible when display active, disable when the display is inactive.
-                if (DevicePropertyState.Enabled != sDeviceLCD.DeviceInfo.DisplayState)
+                if (DevicePropertyState.Active != sDeviceLCD.DeviceInfo.DisplayState)
                 {
                     return;
                 }
@@ -593,7 +591,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                     this.CustomResControl.RestoreFactorySettings();
                     IDBTreePage leaf = null;
 
-                    // BuildTreeForAdvancedView writes back into NavigationTreeNodes. The pairs are
+                    // BuildNavigationTree writes back into NavigationTreeNodes. The pairs are
                     // copied first so the dictionary is not changed while it is being enumerated.
                     var tempNavigationTreeNodes = new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>();
                     foreach (var kvp in this.NavigationTreeNodes)
@@ -608,13 +606,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                             if (null != kvp.Value)
                             {
                                 // Only roots whose custom resolutions page exists are rebuilt.
-                                // Deleting the page first stops BuildTreeForAdvancedView from adding a
+                                // Deleting the page first stops BuildNavigationTree from adding a
                                 // second one after the factory restore.
                                 leaf = this.NavigationTreePages[kvp.Key][LEAF_LCD_CUSTOMRESOLUTIONS];
                                 if (null != leaf)
                                 {
                                     leaf.Delete();
-                                    this.BuildTreeForAdvancedView(kvp.Key);
+                                    this.BuildNavigationTree(kvp.Key);
                                 }
                             }
                         }
@@ -704,7 +702,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
             SDeviceLCD sDeviceLCD = this.SAspect as SDeviceLCD;
             if (sDeviceLCD != null)
             {
-                // The overdrive page is always refused here, so BuildTreeForAdvancedView never adds it
+                // The overdrive page is always refused here, so BuildNavigationTree never adds it
                 // and the visibility update never shows it. With a null driver, every other page
                 // is allowed without checking the aspect's own visibility flags.
                 if (pageID.Equals(LEAF_LCD_ATTRIBUTES))
@@ -748,7 +746,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 
                     SDeviceLCD sDeviceLCD = this.SAspect as SDeviceLCD;
 
-                    // Unlike BuildTreeForAdvancedView, this check runs for a null driver as well.
+                    // Unlike BuildNavigationTree, this check runs for a null driver as well.
                     bool isDisplayAvailable = false;
 
                     foreach (var item in ((SGraphicsAdapter)Adapter.SAdapter).DisplaysManagerInfo.Mapping.Control.Current.DisplayIDList)
@@ -771,7 +769,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                                 // toggling pages that do not exist.
                                 if (null == kvp.Value)
                                 {
-                                    this.BuildTreeForAdvancedView(kvp.Key);
+                                    this.BuildNavigationTree(kvp.Key);
                                     return;
                                 }
 
@@ -784,7 +782,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                                 // state is. Each page is shown only when the display is in the
                                 // current mapping, this state holds and CheckPageUsability still
                                 // allows the page.
-                                bool state_ = sDeviceLCD.NullDriver || DevicePropertyState.Enabled == sDeviceLCD.DeviceInfo.DisplayState;
+                                bool state_ = sDeviceLCD.NullDriver || DevicePropertyState.Active == sDeviceLCD.DeviceInfo.DisplayState;
 
                                 if (Leaf_LCD_Attributes_Control != null)
                                     Leaf_LCD_Attributes_Control.Visible = (isDisplayAvailable && state_ && CheckPageUsability(LEAF_LCD_ATTRIBUTES));

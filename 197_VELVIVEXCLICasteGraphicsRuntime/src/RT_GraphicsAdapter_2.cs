@@ -768,6 +768,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 											tempDisplayInfo.ControllerIndex = -1;
 											tempDisplayInfo.DisplayOutputType = DisplayINFO3Array[i].DisplayOutputType;
 											tempDisplayInfo.MVPUSupported = (32 == (displayInfoVal & 32));//ADL_DISPLAY_DISPLAYINFO_MVPUSUPPORTED
+											// The library reports the displays of this vendor's adapter only.
+											tempDisplayInfo.IsLANLETRADisplay = true;
 
 											// Disconnected displays go to UnconnectedDisplays.
 											// Connected displays with no controller (index -1) are

@@ -1,7 +1,8 @@
 // Stand-in for the display settings of ATIDEMOS.DLL: custom modes, forced HDTV modes, colour, adjustments and
 // options of any display, and the settings of the CRT, the digital flat panel and the TV of the simulated
 // adapter. Each display keeps its values in its own store (SimulatedDevice.Display.Settings); custom modes
-// are kept in its mode list too. The adapter has no laptop panel and no component-video output.
+// are kept in its mode list too. The flat panel is the notebook's built-in (LCD) panel when Device.NotebookPanel is set;
+// the adapter has no component-video output.
 using System.Collections.Generic;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -644,29 +645,75 @@ namespace VELVIVEX.DEM.OS
             return FindDisplay(adapterIndex, displayIndex, DisplayKind.DigitalFlatPanel) == null ? Missing(adapterIndex, displayIndex) : NotSupported;
         }
 
-        public int GetLCDDDCInfo(int adapterIndex, int displayIndex, ref LCDDDCStruct ddc)
+        /// <summary>The flat panel when it is the notebook's built-in panel (Device.NotebookPanel), else null.</summary>
+        static Display NotebookPanel(int adapterIndex, int displayIndex)
         {
-            return Missing(adapterIndex, displayIndex);
+            return Device.NotebookPanel ? FindDisplay(adapterIndex, displayIndex, DisplayKind.DigitalFlatPanel) : null;
         }
 
+        public int GetLCDDDCInfo(int adapterIndex, int displayIndex, ref LCDDDCStruct ddc)
+        {
+            Display display = NotebookPanel(adapterIndex, displayIndex);
+            if (display == null)
+            {
+                return Missing(adapterIndex, displayIndex);
+            }
+            ddc.Supported = display.Connected;
+            ddc.DisplayName = display.Name;
+            Largest(display, out ddc.MaxResolutionX, out ddc.MaxResolutionY, out ddc.MaxRefreshRate);
+            return Ok;
+        }
+
+        /// <summary>The panel's expansion and kept aspect ratio are those the display library sets (on by default).</summary>
         public int GetLCDImageExpansion(int adapterIndex, int controllerIndex, int displayIndex, ref bool supported, ref bool current, ref bool defaultValue)
         {
-            return Missing(adapterIndex, displayIndex);
+            Display display = NotebookPanel(adapterIndex, displayIndex);
+            if (display == null)
+            {
+                return Missing(adapterIndex, displayIndex);
+            }
+            supported = defaultValue = true;
+            current = Device.Get(display.Settings, "ImageExpansion", 1) == 1;
+            return Ok;
         }
 
         public int SetLCDImageExpansion(int adapterIndex, int controllerIndex, int displayIndex, bool enable)
         {
-            return Missing(adapterIndex, displayIndex);
+            Display display = NotebookPanel(adapterIndex, displayIndex);
+            if (display == null)
+            {
+                return Missing(adapterIndex, displayIndex);
+            }
+            Device.Set(display.Settings, "ImageExpansion", enable ? 1 : 0);
+            return Ok;
         }
 
         public int GetLCDPerservedAspectRatio(int adapterIndex, int displayIndex, ref bool supported, ref int current, ref int defaultValue)
         {
-            return Missing(adapterIndex, displayIndex);
+            Display display = NotebookPanel(adapterIndex, displayIndex);
+            if (display == null)
+            {
+                return Missing(adapterIndex, displayIndex);
+            }
+            supported = true;
+            defaultValue = 1;
+            current = Device.Get(display.Settings, "PreservedAspectRatio", 1);
+            return Ok;
         }
 
         public int SetLCDPerservedAspectRatio(int adapterIndex, int controllerIndex, int displayIndex, int scaleMode)
         {
-            return Missing(adapterIndex, displayIndex);
+            Display display = NotebookPanel(adapterIndex, displayIndex);
+            if (display == null)
+            {
+                return Missing(adapterIndex, displayIndex);
+            }
+            if (scaleMode != 0 && scaleMode != 1)
+            {
+                return BadParameter;
+            }
+            Device.Set(display.Settings, "PreservedAspectRatio", scaleMode);
+            return Ok;
         }
 
         /// <summary>Signal formats of the TV as bits; the first is its default.</summary>

@@ -20,6 +20,22 @@ namespace VELVIVEX.DevicePanels.Tests
         }
 
         [Fact]
+        public void ExploreLcd()
+        {
+            Device.NotebookPanel = true;
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime("RT_DeviceLCD/DeviceLCD2", "CLI.Aspect.DeviceLCD.Graphics.Runtime"))
+                {
+                    SDeviceLCD lcd = Aspect<SDeviceLCD>(runtime, "DeviceLCD.0");
+                    Assert.NotNull(lcd);
+                    Console.WriteLine(lcd.LCDImageScaleControls.Control.Current + " / " + lcd.DeviceInfo.DisplayState + " " + lcd.LCDInfoText.Control.Current + " cr " + lcd.CustomResolutionsControls.Usability.Supported);
+                }
+            }
+            finally { Device.NotebookPanel = false; }
+        }
+
+        [Fact]
         public void Explore()
         {
             using (InProcessRuntime runtime = new InProcessRuntime("RT_DeviceDFP/DeviceDFP2", "CLI.Aspect.DeviceDFP.Graphics.Runtime"))

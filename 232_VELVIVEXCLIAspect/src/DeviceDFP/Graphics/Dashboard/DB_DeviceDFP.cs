@@ -163,7 +163,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
             isBaseAudioSupported = false;
 
-            connectorType = Connector.ConnectorNone;
+            connectorType = Connector.NONE;
 
             NavigationTreeNodes
                 = new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>();
@@ -240,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
                 DB_DeviceDFPControlArgs args = new DB_DeviceDFPControlArgs(registryPrefixes);
                 args.iDBAspect = this;
-                args.CurrentDeviceType = VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DeviceTypes.DFP;
+                args.CurrentDeviceType = VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DeviceTypes.Device_DFP;
                 args.isOSTypeVistaOrAbove = isOSTypeVistaOrAbove;
 
                 // The controls are created only once, but Initialize_Client runs on every call, so
@@ -309,7 +309,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         /// <summary>
         /// This is the method which actually builds the tree. 
         /// </summary>
-        public sealed override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public sealed override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             if (treeRoot == null)
             {
@@ -343,7 +343,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 // Only the current display device gets pages. The root is registered in both
                 // dictionaries before this return, so later refreshes still visit this root and
                 // can build it once the device becomes current.
-                if (VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.IsCurrentDevice != sDeviceDFP.DeviceInfo.DisplayState)
+                if (VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.Enabled != sDeviceDFP.DeviceInfo.DisplayState)
                     return; // If this display device is not Current, no editing is allowed
 
                 string pixelFormat_Help = string.Empty;
@@ -358,7 +358,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 // DisplayPort takes priority over the audio flag when help topics are chosen, and
                 // every other connector falls back to the DFP topics. The split display page
                 // always uses the DFP topic.
-                if (Connector.ConnectorDisplayPort == connectorType)
+                if (Connector.DisplayPort == connectorType)
                 {
                     attributes_Help = DP_ATTRIBUTES_HELP;
                     trouleShoot_Help = DP_TROUBLESHOOT_HELP;
@@ -409,7 +409,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
                 // For this user type the DFP node sits under a shared display sub-node; all other
                 // users get it directly under the root.
-                if (treeRoot.UserType == UserType.LANLETRAUser)
+                if (treeRoot.UserType == UserType.Advanced)
                 {
                     IDBTreeNodeSub subNode = treeRoot.Add(DBTreeNodes.SUB_DISPLAY);
 
@@ -635,10 +635,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                                 // An aspect is created only for displays of DFP type that have a
                                 // matching "<AspectName>.<displayIndex>" data aspect and that the
                                 // driver marks as visible.
-                                if (DisplayType.DISPLAYTYPE_DFP == displayInfo.DisplayType &&
+                                if (DisplayType.DFP == displayInfo.DisplayType &&
                                     adapter.SAdapter.IAdapter.GetSAspect(DeviceDFP.Graphics.Shared.SDeviceDFP.AspectName + "." + nDisplayIndex) != null)
                                 {
-                                    VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBAspect dfp = null;
+                                    VELVIVEX.CLI.Component.Dashboard.Shared.DBAspect dfp = null;
                                     DeviceDFP.Graphics.Shared.SDeviceDFP sDeviceDFP =
                                         adapter.SAdapter.IAdapter.GetSAspect(DeviceDFP.Graphics.Shared.SDeviceDFP.AspectName + "." +
                                                                              nDisplayIndex) as DeviceDFP.Graphics.Shared.SDeviceDFP;
@@ -699,7 +699,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                                     displayAdapter = sGraphicsAdapter;
                                 }
 
-                                VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBAspect dfp = null;
+                                VELVIVEX.CLI.Component.Dashboard.Shared.DBAspect dfp = null;
 
                                 dfp = new DB_DeviceDFP(SDeviceDFP.AspectName + "." + nIndex, adapter,
                                                        sDeviceDFP, nIndex, displayAdapter.DispDeviceName);
@@ -737,7 +737,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             HotkeyToggleSplitDisplayKey_ = null;
         }
 
-        public static void Cleanup_Client()
+        public static void Cleanup_DB()
         {
             // Reading the property creates a holder if none exists, so this check always passes
             // and the set then disposes of the holder.
@@ -796,7 +796,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         {
             if (!isBaseAudioSupported)
             {
-                if (Connector.ConnectorDisplayPort == connectorType)
+                if (Connector.DisplayPort == connectorType)
                 {
                     subNodeText = VELVIVEX.Localization.Foundation.Private.DeviceDFP.lblMenu_DP_DPText;
                 }
@@ -807,13 +807,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             }
             else
             {
-                if (Connector.ConnectorDisplayPort == connectorType)
+                if (Connector.DisplayPort == connectorType)
                 {
                     subNodeText = VELVIVEX.Localization.Foundation.Private.DeviceDFP.lblMenu_DTV_DPText;
                 }
                 else
                 {
-                    if (Connector.ConnectorHDMI == connectorType)
+                    if (Connector.HDMI == connectorType)
                     {
                         subNodeText = VELVIVEX.Localization.Foundation.Private.DeviceDFP.lblMenu_DTV_HDMIText;
                     }
@@ -826,7 +826,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Rebuilds the label and every tree already built. BuildNavigationTree calls
+        /// Rebuilds the label and every tree already built. BuildTreeForAdvancedView calls
         /// RefreshBanner, but that finds no change on the second pass, so this does not recurse
         /// again.
         /// </summary>
@@ -839,9 +839,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 this.advTreeTextRootSub = "Sub." + this.advTreeTextRootLeaf;
                 DBUI.IDBForm.AddLocalisation(advTreeTextRootSubKey, this.advTreeTextRootLeaf);
 
-                foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in NavigationTreeNodes)
+                // A copy is enumerated, as BuildTreeForAdvancedView sets values of NavigationTreeNodes.
+                foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(NavigationTreeNodes))
                 {
-                    this.BuildNavigationTree(kvp.Key);
+                    this.BuildTreeForAdvancedView(kvp.Key);
                 }
             }
             catch (Exception ex)
@@ -966,7 +967,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             {
                 if (
                     Revert_DFPSettingsForm.Revert_DFPSettings(
-                        DBUI.IDBForm.FormHandle))
+                        DBUI.IDBForm.Form))
                 {
                     ((IDeviceDFP)this.SAspect.IAspect).Restore();
                     revert = true;
@@ -987,7 +988,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         /// Swaps in the new data aspect before anything else, so the refresh and the page checks
         /// below read the new values.
         /// </summary>
-        private void DB_DeviceDFP_AspectValueUpdated(SCCAA newSCCAA)
+        private void DB_DeviceDFP_AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
 
             SAspect newSAspect = newSCCAA as SAspect;
@@ -1020,7 +1021,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
                         {
                             // The tree dictionary is copied before the loop because
-                            // UpdateTransaction may call BuildNavigationTree, which can add keys
+                            // UpdateTransaction may call BuildTreeForAdvancedView, which can add keys
                             // to NavigationTreeNodes; enumerating the live dictionary while it
                             // changes would throw.
                             Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub> NavigationTreeNodesCopy = new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>();
@@ -1042,7 +1043,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                                         // pages that were never created.
                                         if (kvp.Value == null)
                                         {
-                                            this.BuildNavigationTree(kvp.Key);
+                                            this.BuildTreeForAdvancedView(kvp.Key);
                                         }
                                         else
                                         {
@@ -1059,7 +1060,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                                             // whatever its state, so its pages stay editable.
                                             bool isCurrentDevice =
                 sDeviceDFP.NullDriver
-                || VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.IsCurrentDevice
+                || VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.Enabled
                      == sDeviceDFP.DeviceInfo.DisplayState;
 
                                             if (leafAttributes != null)

@@ -9,6 +9,9 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
+using IPreferencesMenuEvents = VELVIVEX.CLI.Component.Dashboard.IPreferencesMenuEvents;
+using ServiceLocator = VELVIVEX.CLI.Component.Dashboard.ServiceLocator;
+using MenuEventArgs = VELVIVEX.CLI.Component.Dashboard.MenuEventArgs;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
@@ -314,7 +317,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 				{
 					CustomResControl = new DB_LCDCustomResViewModelController(CUSTOMRESOLUTIONS_CONTROL, this, SAspect.NullDriver);
 				}
-				CustomResControl.Initialize();
 
 				IPreferencesMenuEvents preferencesMenuEvents = ServiceLocator.Instance.GetService<IPreferencesMenuEvents>();
 				preferencesMenuEvents.FactoryRestored += preferencesMenuEvents_FactoryRestored;
@@ -343,7 +345,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
         /// for later visibility updates and rebuilds. A null root throws; other failures are only
         /// logged.
         /// </summary>
-        public override void BuildNavigationTree(IDBTreeNodeRoot treeRoot_)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot_)
         {
             if (treeRoot_ == null)
             {
@@ -378,7 +380,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                 }
 
                 // Inactive displays get no pages. The root stays registered with a null node.
-                if (DevicePropertyState.Active != sDeviceLCD.DeviceInfo.DisplayState)
+                if (DevicePropertyState.Enabled != sDeviceLCD.DeviceInfo.DisplayState)
                 {
                     // Do not display hidden devices
                     return;
@@ -413,7 +415,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 
                 // At the user settings level the LCD node is nested under the display sub-node.
                 // Other levels attach it directly to the root.
-                if (UserType.UserSettings == treeRoot_.UserType)
+                if (UserType.Advanced == treeRoot_.UserType)
                 {
                     IDBTreeNodeSub plcdNode = treeRoot_.Add(DBTreeNodes.SUB_DISPLAY);
                     if (plcdNode != null)
@@ -548,7 +550,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 
 					IDBTreePage pageCustomResNode;
 
-					// BuildNavigationTree writes back into NavigationTreeNodes. Enumerating the
+					// BuildTreeForAdvancedView writes back into NavigationTreeNodes. Enumerating the
 					// live dictionary while that happens would throw InvalidOperationException, so
 					// the loop below walks a snapshot instead.
 					Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub> navigationTreeNodesCopy = new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>();
@@ -568,10 +570,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 							if (pageCustomResNode != null)
 							{
 								// The existing custom resolutions page is removed first so that
-								// BuildNavigationTree adds a fresh page built from the restored
+								// BuildTreeForAdvancedView adds a fresh page built from the restored
 								// factory settings.
 								pageCustomResNode.Delete();
-								BuildNavigationTree(kvp.Key);
+								BuildTreeForAdvancedView(kvp.Key);
 							}
 						}
 					}
@@ -641,7 +643,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
             }
         }
 
-        public static void Cleanup_Client()
+        public static void Cleanup_DB()
         {
             // Assigning null disposes the shared string holder.
             DB_DeviceLCD.stringHolder = null;
@@ -724,15 +726,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 
                             updater = delegate
                                 {
-                                    // A null node means BuildNavigationTree returned early for
+                                    // A null node means BuildTreeForAdvancedView returned early for
                                     // this root. A full rebuild is tried instead of toggling pages
                                     // that were never created.
                                     if ((null == kvp.Value))
                                     {
-                                        BuildNavigationTree(kvp.Key);
+                                        BuildTreeForAdvancedView(kvp.Key);
                                         return;
                                     }
-                                    // These lookups depend on BuildNavigationTree storing all five
+                                    // These lookups depend on BuildTreeForAdvancedView storing all five
                                     // keys, even as null, whenever it stores a non-null node for
                                     // the root.
                                     IDBTreePage pageAttributes = NavigationTreePages[kvp.Key][LEAF_LCD_ATTRIBUTES];
@@ -743,7 +745,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 
 									// Under the null driver the display always counts as
 									// connected. Otherwise it must be in the Active state.
-									displayConnected = sDeviceLCD.NullDriver || DevicePropertyState.Active == sDeviceLCD.DeviceInfo.DisplayState;
+									displayConnected = sDeviceLCD.NullDriver || DevicePropertyState.Enabled == sDeviceLCD.DeviceInfo.DisplayState;
                                     if (null != pageAttributes)
                                     {
                                         pageAttributes.Visible = leafVisible
