@@ -613,7 +613,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             try
             {
                 //split into constituent custom resolutions first
-                string[] modesPassed = s.Split(new[] {"\n\n"}, StringSplitOptions.None);
+                string[] modesPassed = s.Split(new[] {"\n\n"}, StringSplitOptions.RemoveEmptyEntries);
 
                 foreach (string modeString in modesPassed)
                 {

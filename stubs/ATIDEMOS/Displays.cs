@@ -572,7 +572,7 @@ namespace VELVIVEX.DEM.OS
             return PanelKeep(adapterIndex, displayIndex, "DVIReduceBlanking", enable);
         }
 
-        /// <summary>The flat panel is connected by DVI: no DisplayPort, no HDMI, no audio.</summary>
+        /// <summary>The flat panel is connected by DVI (no DisplayPort, no HDMI, no audio), or by HDMI with audio (Device.HdmiPanel).</summary>
         public int GetDFP2DisplayPortSupport(int adapterIndex, int displayIndex, ref bool supported)
         {
             return PanelFact(adapterIndex, displayIndex, false, ref supported);
@@ -580,12 +580,12 @@ namespace VELVIVEX.DEM.OS
 
         public int GetDFP2BaseAudioDeviceSupport(int adapterIndex, int displayIndex, ref bool supported)
         {
-            return PanelFact(adapterIndex, displayIndex, false, ref supported);
+            return PanelFact(adapterIndex, displayIndex, Device.HdmiPanel, ref supported);
         }
 
         public int GetDFP2HDMIConnectType(int adapterIndex, int displayIndex, ref bool hdmi)
         {
-            return PanelFact(adapterIndex, displayIndex, false, ref hdmi);
+            return PanelFact(adapterIndex, displayIndex, Device.HdmiPanel, ref hdmi);
         }
 
         static int PanelFact(int adapterIndex, int displayIndex, bool fact, ref bool value)

@@ -1,6 +1,6 @@
 // The flat panel of the simulated card (see Device.cs) as the two device aspects meet it: an external digital
-// flat panel, or the notebook's built-in LCD panel when Device.NotebookPanel is set (the environment variable
-// SIMULATED_PANEL=lcd at start), which is how the driver then reports its display type. The panel keeps the
+// flat panel on DVI, one on HDMI when Device.HdmiPanel is set (SIMULATED_PANEL=hdmi at start), or the notebook's
+// built-in LCD panel when Device.NotebookPanel is set (SIMULATED_PANEL=lcd), which is how the driver then reports it. The panel keeps the
 // custom resolutions the user gives it: their full timings, each one of the panel's modes as well.
 namespace SimulatedDevice
 {
@@ -39,6 +39,7 @@ namespace SimulatedDevice
     public static partial class Device
     {
         public static bool NotebookPanel = "lcd".Equals(Environment.GetEnvironmentVariable("SIMULATED_PANEL"), StringComparison.OrdinalIgnoreCase);
+        public static bool HdmiPanel = "hdmi".Equals(Environment.GetEnvironmentVariable("SIMULATED_PANEL"), StringComparison.OrdinalIgnoreCase);
 
         /// <summary>The custom resolutions kept for the display (the live list; lock Sync around its use).</summary>
         public static List<CustomTiming> CustomTimings(Display display)

@@ -1249,7 +1249,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
 
                         // Putting the copy and then applying runs the normal DoPut and DoApply
                         // path, including the registry write.
-                        this.IGraphicsAdapter.Put(sDeviceLcd);
+                        this.Put(sDeviceLcd);
                         this.IRTComponent.Apply();
                     }
                 }
