@@ -16,13 +16,13 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
 
         private DBPageWinformHostViewModel DBPageWinformHostViewModel_;
 
-        private static OTMSettingsForm otmForm;
+        private static NoPreviewForm otmForm;
 
         private IDBAspect iDBAspect;
         private IMMVideo iMMVideo;
 
 
-        internal DB_TheaterModeController(string name, IDBAspect iDBAspect) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name) {
+        internal DB_TheaterModeController(string name, IDBAspect iDBAspect) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null) {
             this.iDBAspect = iDBAspect;
             // This is null when the aspect does not implement IMMVideo. In that case the load and
             // unload requests are skipped.
@@ -42,7 +42,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
             }
             
             if (null == otmForm) {
-                otmForm = new OTMSettingsForm(iDBAspect, DBPageWinformHostViewModel_);
+                otmForm = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
             }
 
             DBPageWinformHostViewModel_.IDBPageForm = otmForm as IDBPageForm;

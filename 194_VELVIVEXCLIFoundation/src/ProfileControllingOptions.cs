@@ -39,5 +39,9 @@ namespace VELVIVEX.CLI.Foundation
         // left to the panel itself (hardware) and kept out of them.
         , AspectControlled = UserLogon | Named
         , HardAssetControlled = None
+        // HydraVision's names for an aspect that no profile controls.
+        , none = None
+        , NOT_APPLICABLE = None
+        , Engineering = None
     }
 }

@@ -580,16 +580,37 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Whether the manifest offers the aspect to the caste.
+        /// Whether the manifest offers the aspect to the caste; a feature of an aspect (a name that is no
+        /// aspect of the driver's) is offered with its aspect.
         /// </summary>
         public bool Available(string aspectName)
         {
-            return RT_GraphicsCaste.IsManifestAspect(aspectName);
+            return RT_GraphicsCaste.IsManifestAspect(aspectName) || !Find(aspectName);
         }
 
         public bool Available(string aspectName, ShellType shellType)
         {
             return Available(aspectName);
+        }
+
+        /// <summary>
+        /// The same questions for an adapter of the caste by its index (PowerXpress aspects ask for either
+        /// GPU), and with its bus address for the GPU at that address; false when there is no such adapter.
+        /// </summary>
+        public bool Supported(int adapterIndex, string name)
+        {
+            RT_GraphicsAdapter adapter = RT_GraphicsCaste.IsAdapterIndexValid(adapterIndex) ? RT_GraphicsCaste.AdapterList[adapterIndex] as RT_GraphicsAdapter : null;
+            return adapter != null && adapter.Supported(name);
+        }
+
+        public bool Supported(int adapterIndex, BDF bdf, string name)
+        {
+            return RT_GraphicsCaste.AdapterList.Exists(a => a is RT_GraphicsAdapter && ((RT_GraphicsAdapter)a).BDFInfo.Equals(bdf) && ((RT_GraphicsAdapter)a).Supported(name));
+        }
+
+        public bool Available(int adapterIndex, string aspectName)
+        {
+            return RT_GraphicsCaste.IsAdapterIndexValid(adapterIndex) && Available(aspectName);
         }
 
         /// <summary>
