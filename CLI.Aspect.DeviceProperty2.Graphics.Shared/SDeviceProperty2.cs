@@ -42,6 +42,20 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared
             ActualAdapterIndex = info.ActualAdapterIndex;
             DisplayState = info.DisplayState;
         }
+
+        public bool Equals(SDeviceInfo info)
+        {
+            return null != info && DisplayIndex == info.DisplayIndex && ControllerIndex == info.ControllerIndex
+                && ActualAdapterIndex == info.ActualAdapterIndex && DisplayState == info.DisplayState;
+        }
+
+        public void CloneInfo(SDeviceInfo info)
+        {
+            DisplayIndex = info.DisplayIndex;
+            ControllerIndex = info.ControllerIndex;
+            ActualAdapterIndex = info.ActualAdapterIndex;
+            DisplayState = info.DisplayState;
+        }
     }
 
     /// <summary>

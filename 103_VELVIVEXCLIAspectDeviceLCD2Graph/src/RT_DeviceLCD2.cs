@@ -2,7 +2,7 @@ using System;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime;
 using VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Shared;
@@ -41,38 +41,38 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
 
         readonly SDeviceLCD2 S;     
 
-        readonly _Usability_ AspectUsability;
+        readonly Secured<Usability, Value_Usability> AspectUsability;
 
-        readonly _LCDInfo_ LCDInfo_Current;
-        readonly _LCDInfo_ LCDInfo_Default;
-        readonly _Usability_ LCDInfoUsability;
+        readonly Secured<LCDInfo, Value_LCDInfo> LCDInfo_Current;
+        readonly Secured<LCDInfo, Value_LCDInfo> LCDInfo_Default;
+        readonly Secured<Usability, Value_Usability> LCDInfoUsability;
 
-        readonly _LCDImageScale_ LCDImageScale_Current;
-        readonly _LCDImageScale_ LCDImageScale_Default;
-        readonly _Usability_ ImageScaleUsability;
+        readonly Secured<LCDImageScale, Value_LCDImageScale> LCDImageScale_Current;
+        readonly Secured<LCDImageScale, Value_LCDImageScale> LCDImageScale_Default;
+        readonly Secured<Usability, Value_Usability> ImageScaleUsability;
 
-        readonly _int_ Hue_Current;
-        readonly _int_ Hue_Default;
-        readonly _int_ Hue_MaxValue;
-        readonly _int_ Hue_MinValue;
-        readonly _int_ Hue_Step;
-        readonly _bool_ Hue_Adjustable;
+        readonly Secured<int, Value_int> Hue_Current;
+        readonly Secured<int, Value_int> Hue_Default;
+        readonly Secured<int, Value_int> Hue_MaxValue;
+        readonly Secured<int, Value_int> Hue_MinValue;
+        readonly Secured<int, Value_int> Hue_Step;
+        readonly Secured<bool, Value_bool> Hue_Adjustable;
 
-        readonly _int_ Saturation_Current;
-        readonly _int_ Saturation_Default;
-        readonly _int_ Saturation_MaxValue;
-        readonly _int_ Saturation_MinValue;
-        readonly _int_ Saturation_Step;
-        readonly _bool_ Saturation_Adjustable;
+        readonly Secured<int, Value_int> Saturation_Current;
+        readonly Secured<int, Value_int> Saturation_Default;
+        readonly Secured<int, Value_int> Saturation_MaxValue;
+        readonly Secured<int, Value_int> Saturation_MinValue;
+        readonly Secured<int, Value_int> Saturation_Step;
+        readonly Secured<bool, Value_bool> Saturation_Adjustable;
 
-        readonly _int_ Temperature_Current;
-        readonly _int_ Temperature_Default;
-        readonly _int_ Temperature_MaxValue;
-        readonly _int_ Temperature_MinValue;
-        readonly _int_ Temperature_Step;
-        readonly _bool_ Temperature_Adjustable;
+        readonly Secured<int, Value_int> Temperature_Current;
+        readonly Secured<int, Value_int> Temperature_Default;
+        readonly Secured<int, Value_int> Temperature_MaxValue;
+        readonly Secured<int, Value_int> Temperature_MinValue;
+        readonly Secured<int, Value_int> Temperature_Step;
+        readonly Secured<bool, Value_bool> Temperature_Adjustable;
 
-        readonly _Usability_ ColorCorrectionUsability;
+        readonly Secured<Usability, Value_Usability> ColorCorrectionUsability;
 
         readonly NotifyCCAA DeviceLCDNotifyAdapterValueUpdated;
         bool FirstAdapterUpdatedRefresh;
@@ -208,7 +208,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                                                                                            ColorCorrectionUsability);
         	}
 
-        public static void Check(HAdapter adapter_)
+        public static void Check(HAdapter adapter_, string aspectFilter, System.Collections.Generic.List<HAspect> hAspectCreateList, System.Collections.Generic.List<HAspect> hAspectDestroyList)
         {
         	try
         	{
@@ -222,7 +222,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
 				IGraphicsCaste iGraphicsCaste = adapter_.Caste as IGraphicsCaste;
                 if (null == iGraphicsCaste) return;
 
-                bool nd = BaseRuntime.CheckForNullDriver(adapter_, "DeviceLCD2");
+                bool nd = CheckForNullDriver(adapter_, "DeviceLCD2");
                 IDEMDriverSettings_0601 iDEMDriverSettings = null;
                 IDEMDeviceLCDSettings_0601 iDEMDeviceLCDSettings = null;
                 IDEMDeviceCommon2Settings_0601 iDEMDeviceCommon2Settings = null;
@@ -271,7 +271,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                         		SDeviceInfo deviceInfo = new SDeviceInfo();
 						        deviceInfo.DisplayIndex = (int)displayInfo.DisplayIndex;
 						        deviceInfo.ControllerIndex = -1;    // not yet know
-						        deviceInfo.DisplayState = DeviceProperty2State.NO_LONGER_AVAILABLE;
+						        deviceInfo.DisplayState = DeviceProperty2State.Disconnected;
                                 deviceInfo.ActualAdapterIndex = -1; // not yet know
 
 						        bool cousinAspect_;
@@ -281,9 +281,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                                 // A wrong feature count stops the whole scan with return, not
                                 // continue. No later LCD display is added, and this instance is
                                 // never added to AspectList.
-                                if (NFeatures != DeviceLCD2.S.SFeatures.Length)
+                                if (NFeatures != DeviceLCD2.S.Features.Length)
                                 {
-	                            	Services.LogError("Expecting " + NFeatures + " features, but got " + DeviceLCD2.S.SFeatures.Length + " instead");
+	                            	Services.LogError("Expecting " + NFeatures + " features, but got " + DeviceLCD2.S.Features.Length + " instead");
 
                                     return;
                                 }
@@ -438,7 +438,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
 
                         this.S.LCDImageScaleControls.Control.Client = this.S.LCDImageScaleControls.Control.Requested;
 
-                        (this.IRTComponent as IComponent).Apply(ApplyType.CURRENT);
+                        this.IRTComponent.Apply();
 	                }
 				}
             }
@@ -480,7 +480,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
             SDeviceInfo info_ = new SDeviceInfo();
 
             info_.DisplayIndex = this.S.DeviceInfo.DisplayIndex;
-            info_.DisplayState = DeviceProperty2State.NO_LONGER_AVAILABLE;
+            info_.DisplayState = DeviceProperty2State.Disconnected;
             info_.ControllerIndex = -1;
 			info_.ActualAdapterIndex = -1;
 
@@ -496,7 +496,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                     // indices are copied even when it is not available.
                     if (displayInfo.DisplayStatus && (-1 != displayInfo.AdapterIndex))
                     {
-                        info_.DisplayState = DeviceProperty2State.AVAILABLE;
+                        info_.DisplayState = DeviceProperty2State.Connected;
                     }
 
                     info_.ActualAdapterIndex = displayInfo.AdapterIndex;
@@ -535,13 +535,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
 
             // The Default scale is always marked enabled. Current takes its enabled flag from the
             // previous Default.
-            LCDImageScale lcdImageScale = new LCDImageScale(this.LCDImageScale_Default.W);
+            LCDImageScale lcdImageScale = new LCDImageScale(this.LCDImageScale_Default.Value.Value);
             lcdImageScale.ImageScaleEnabled = true;
-            LCDImageScale_Default.W = lcdImageScale;
+            LCDImageScale_Default.SetValue(lcdImageScale);
 
-            lcdImageScale = new LCDImageScale(this.LCDImageScale_Current.W);
+            lcdImageScale = new LCDImageScale(this.LCDImageScale_Current.Value.Value);
             lcdImageScale.ImageScaleEnabled = this.S.LCDImageScaleControls.Control.Default.ImageScaleEnabled;
-            LCDImageScale_Current.W = lcdImageScale;
+            LCDImageScale_Current.SetValue(lcdImageScale);
 
             bool isScalingEnabled = false;
             bool isScalingEnabledRequested = false;
@@ -552,7 +552,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
             	dwDriverRetVal = this.iDEMDeviceLCDSettings.GetLCDImageExpansion(this.S.DeviceInfo.ActualAdapterIndex, this.S.DeviceInfo.ControllerIndex, this.S.DeviceInfo.DisplayIndex, ref originalisScalingEnabled, ref isScalingEnabled, ref isScalingEnabledRequested);
             }
 
-            lcdImageScale = new LCDImageScale(this.LCDImageScale_Default.W);
+            lcdImageScale = new LCDImageScale(this.LCDImageScale_Default.Value.Value);
             // set flag for if aspect ratio preserved for image scaling
             lcdImageScale.MaintainAspectRatioEnabled = lcdMaintainAspectRatioEnabled_Tmp;
 
@@ -568,9 +568,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                 lcdScaleType = LCDIMAGESCALE.CENTERED;
             }
             lcdImageScale.CurrentImageScale = lcdScaleType;
-            LCDImageScale_Default.W = lcdImageScale;
+            LCDImageScale_Default.SetValue(lcdImageScale);
 
-            lcdImageScale = new LCDImageScale(this.LCDImageScale_Current.W);
+            lcdImageScale = new LCDImageScale(this.LCDImageScale_Current.Value.Value);
             lcdImageScale.MaintainAspectRatioEnabled = lcdMaintainAspectRatioEnabled_Tmp;
             // The live state becomes the Current image scale, using the same mapping as the
             // requested state: expansion off means CENTERED, scale mode 1 means ASPECT_PRSRVING,
@@ -591,15 +591,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                 lcdImageScale.CurrentImageScale = LCDIMAGESCALE.CENTERED;
             }
             
-            LCDImageScale_Current.W = lcdImageScale;
+            LCDImageScale_Current.SetValue(lcdImageScale);
 
             // Accessible is kept from the previous value, while Available and Supported are always
             // forced true.
             Usability tmpUsability = new Usability();
-            tmpUsability.Accessible = ImageScaleUsability.W.Accessible;
+            tmpUsability.Accessible = ImageScaleUsability.Value.Value.Accessible;
             tmpUsability.Available = true;
             tmpUsability.Supported = true;
-            ImageScaleUsability.W = tmpUsability;
+            ImageScaleUsability.SetValue(tmpUsability);
 
             LCDInfo lcdInfo_tmp;
             LCDDDCStruct LCDDDCInfo_Default = new LCDDDCStruct();
@@ -617,22 +617,22 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                 }
             }
 
-            lcdInfo_tmp = new LCDInfo(this.LCDInfo_Default.W);
+            lcdInfo_tmp = new LCDInfo(this.LCDInfo_Default.Value.Value);
             lcdInfo_tmp.StrMaxReportedRes = LCDDDCInfo_Default.MaxResolutionX.ToString() + "x" + LCDDDCInfo_Default.MaxResolutionY;
             lcdInfo_tmp.StrMaxReportedRR = LCDDDCInfo_Default.MaxRefreshRate.ToString();
-            LCDInfo_Default.W = lcdInfo_tmp;
+            LCDInfo_Default.SetValue(lcdInfo_tmp);
 
-            lcdInfo_tmp = new LCDInfo(this.LCDInfo_Current.W);
+            lcdInfo_tmp = new LCDInfo(this.LCDInfo_Current.Value.Value);
             // The new LCDInfo built just above is replaced at once, so Current always mirrors the
             // previous Default text.
             lcdInfo_tmp = this.S.LCDInfoText.Control.Default;
-            LCDInfo_Current.W = lcdInfo_tmp;
+            LCDInfo_Current.SetValue(lcdInfo_tmp);
 
             tmpUsability = new Usability();
-            tmpUsability.Accessible = LCDInfoUsability.W.Accessible;
+            tmpUsability.Accessible = LCDInfoUsability.Value.Value.Accessible;
             tmpUsability.Available = true;
             tmpUsability.Supported = true;
-            LCDInfoUsability.W = tmpUsability;
+            LCDInfoUsability.SetValue(tmpUsability);
 
             // Color corrections
             ColorCorrectionController.Parse(this.S);
@@ -786,7 +786,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
             }
         }
 		
-		public void NotifyeeValueUpdated(SCCAA newSCCAA_)
+		public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA_)
 		{
 		    SAdapter newSAdapter_ = newSCCAA_ as SAdapter;
             
@@ -799,12 +799,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
 
             	SGraphicsAdapter sGraphicsAdapter = newSAdapter_ as SGraphicsAdapter;
 
-			    // In DUALVIEW or EYEFINITY mapping, only the adapter that owns this display may
-			    // refresh it. A display with adapter index -1 is claimed by the adapter whose
-			    // index equals FirstControllerDEMAdapterIndex. In every other mapping, any adapter
+			    // Where the GPU shows more than one desktop (dual view), only the adapter that owns
+			    // this display may refresh it. A display with adapter index -1 is claimed by the
+			    // adapter whose index equals FirstControllerDEMAdapterIndex. Otherwise any adapter
 			    // update refreshes.
-			    if (Mannerism.DUALVIEW == sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner
-			    	|| Mannerism.EYEFINITY == sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner)
+			    if (this.IGraphicsCaste.GetNumberOfEnabledCousins(sGraphicsAdapter.Index) >= 1)
 			    {
                     ReadOnlyCollection<DisplayInfo> dispInfo_ = sGraphicsAdapter.DisplaysManagerInfo.GetAvailableDisplays();
 

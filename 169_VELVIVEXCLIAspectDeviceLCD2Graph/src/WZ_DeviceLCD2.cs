@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Shared;
@@ -82,7 +83,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
                     Services.ReportNullObjectAndThrowException("iAdapter");
                 }
 
-                if (iAdapter.Available(SDeviceLCD2.AspectName, ShellType.VISTAClient))
+                if (iAdapter.Available(SDeviceLCD2.AspectName, ShellType.Client))
                 {
                     SCaste sCaste = adapter_.Caste.SCaste;
                     ICaste iCaste = sCaste.ICaste;
@@ -186,30 +187,30 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
             {
                 Services.ReportNullArgumentAndThrowException("plugInPanel_");
             }
-            _PlugInPanel = plugInPanel_;
+            PlugInPanel_ = plugInPanel_;
 
             // Index 1 of the icon list is the integrated-panel icon and index 0 the other,
             // matching the text choice.
-            _MenuText = BIntegratedLCD ? stringHolder.lblStrMenuTextIntegratedLCD.Text : stringHolder.lblStrMenuText.Text;
-            _MenuIcon = BIntegratedLCD ? stringHolder.ilMenuIcon.Images[1] : stringHolder.ilMenuIcon.Images[0];
+            MenuText_ = BIntegratedLCD ? stringHolder.lblStrMenuTextIntegratedLCD.Text : stringHolder.lblStrMenuText.Text;
+            MenuIcon_ = BIntegratedLCD ? stringHolder.ilMenuIcon.Images[1] : stringHolder.ilMenuIcon.Images[0];
 
             // Built before Initialize_Client() so the quick-task array can hold it.
             TaskQ1 = new WZ_DeviceLCD2TaskQ_ImageResizing(this, stringHolder, BIntegratedLCD);
 
-            _EasyTasks = new ITask[] { };
-            _ExportedTasks = new Task[] { };
+            EasyTasks_ = new ITask[] { };
+            ExportedTasks_ = new Task[] { };
             Initialize_Client();
             // The flag keeps repeated calls from subscribing the handler twice; Destroy_Client()
             // clears it on unsubscribe.
             if (!HasRegisteredAspectValueUpdated)
             {
-                ValueUpdated += LCD2NotifyAspectValueUpdated;
+                ValueChanges += LCD2NotifyAspectValueUpdated;
                 HasRegisteredAspectValueUpdated = true;
             }
         }
 
         /// <summary>
-        /// Rebuilds _QuickTasks from the current display list; called at setup and again when the
+        /// Rebuilds QuickTasks_ from the current display list; called at setup and again when the
         /// display state changes.
         /// </summary>
         public sealed override void Initialize_Client() // used by AspectValueUpdate...
@@ -255,11 +256,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
                 // still offered.
                 if (bMine)
                 {
-                    _QuickTasks = new ITask[] { TaskQ1 };
+                    QuickTasks_ = new ITask[] { TaskQ1 };
                 }
                 else
                 {
-                    _QuickTasks = new ITask[] { };
+                    QuickTasks_ = new ITask[] { };
                 }
             }
         }
@@ -280,11 +281,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 
                 SetTasksToZeroTasks();
 
-                _PlugInPanel = null;
+                PlugInPanel_ = null;
 
                 if (HasRegisteredAspectValueUpdated)
                 {
-                    ValueUpdated -= LCD2NotifyAspectValueUpdated;
+                    ValueChanges -= LCD2NotifyAspectValueUpdated;
                     HasRegisteredAspectValueUpdated = false;
                 }
 
@@ -369,7 +370,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
         /// Capture all aspect value updated notifications
         /// </summary>
         /// <param name="newSCCAA_">new value of the aspect</param>
-        private void AspectValueUpdatedHandler(SCCAA newSCCAA_)
+        private void AspectValueUpdatedHandler(INamed sender, SCCAA newSCCAA_)
         {
             try
             {

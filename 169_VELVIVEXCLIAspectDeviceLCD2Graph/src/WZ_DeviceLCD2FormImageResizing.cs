@@ -6,12 +6,12 @@ using Label = System.Windows.Forms.Label;
 using MessageBox = System.Windows.Forms.MessageBox;
 using PictureBox = System.Windows.Forms.PictureBox;
 using RadioButton = System.Windows.Forms.RadioButton;
-using IWZForm = VELVIVEX.CLI.Component.Wizard.Shared.WZUI.IWZForm;
 //
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Client.Shared;
@@ -90,8 +90,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 
 			// The radio buttons exist only after InitializeComponent, so tooltips must be added
 			// after it.
-			IWZForm.AddToolTip(this.rbFullPanelSize, stringHolder_.lblStrTTFullPanel.Text);
-			IWZForm.AddToolTip(this.rbAspectRatio, stringHolder_.lblStrTTAspectRatio.Text);
+			WZUI.IWZForm.AddToolTip(this.rbFullPanelSize, stringHolder_.lblStrTTFullPanel.Text);
+			WZUI.IWZForm.AddToolTip(this.rbAspectRatio, stringHolder_.lblStrTTAspectRatio.Text);
 			this.Dock = System.Windows.Forms.DockStyle.Fill;
 			// Stays hidden until Populate shows it.
 			this.Hide();
@@ -116,7 +116,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 				this.BPopulating = true;
 				// When the display is not active, the buttons, marker and resolution labels keep
 				// whatever they showed before.
-				if (this.sDeviceLCD2.DeviceInfo.DisplayState == DeviceProperty2State.ACTIVE)
+				if (this.sDeviceLCD2.DeviceInfo.DisplayState == DeviceProperty2State.Connected)
 				{
 					this.rbAspectRatio.Visible = this.sDeviceLCD2.LCDImageScaleControls.Control.Requested.MaintainAspectRatioEnabled;
 					// reset all radio buttons
@@ -147,7 +147,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 							}
 							break;
 					}
-					IWZForm.ReSkinPictureBox(this.pbImageScale);
+					WZUI.IWZForm.ReSkinPictureBox(this.pbImageScale);
 					// The buttons show Requested (the pending choice), while the marker shows
 					// Current (the applied value), so the two can differ until the change is
 					// applied.

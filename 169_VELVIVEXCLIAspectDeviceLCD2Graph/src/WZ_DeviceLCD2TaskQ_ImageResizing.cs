@@ -2,6 +2,7 @@ using System;
 //
 using VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
@@ -16,7 +17,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 		StringHolder stringHolder;
 
 // These event handlers do react to changes in d-i-s-p-l-a-y-s-t-a-t-e-s 
-		private void AspectValueChangesHandler(SCCAA newSCCAA_)
+		private void AspectValueChangesHandler(INamed sender, SCCAA newSCCAA_)
 		{
 			SAspect newSAspect = newSCCAA_ as SAspect;
 
@@ -28,18 +29,18 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 				string strTaskDescription = string.Empty;
 				if (this.IsTaskAvailable(out strTaskDescription))
 				{
-					base._FirstStep = Step1;
+					base.FirstStep_ = Step1;
 				}
 				else
 				{
-					base._FirstStep = null;
+					base.FirstStep_ = null;
 				}
-				this._Description = new string[] { strTaskDescription };
-				if (base._FirstStep != null)
+				this.Description_ = new string[] { strTaskDescription };
+				if (base.FirstStep_ != null)
 				{
 					// Shows the step again so the page picks up the new values. When the task is
 					// unavailable there is no first step and nothing is shown.
-					this._FirstStep.ShowStep(this);
+					this.FirstStep_.ShowStep(this);
 				}
 			}
 		}
@@ -55,9 +56,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 			{
 				Services.ReportNullArgumentAndThrowException("stringHolder");
 			}
-			this._IWZAspect = iWZAspect_;
+			this.IWZAspect_ = iWZAspect_;
 			stringHolder = s_;
-			this._Title = s_.lblStrImageResizingTaskTitle.Text;
+			this.Title_ = s_.lblStrImageResizingTaskTitle.Text;
 			this.Step1 = new WZ_Step_ImageResizing(s_, bIntegratedLCD_);
 			// The only step, so it has no back or forward neighbour.
 			this.Step1.Initialize(null, null);
@@ -67,9 +68,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 			string strTaskDescription = string.Empty;
 			if (this.IsTaskAvailable(out strTaskDescription))
 			{
-				this._FirstStep = Step1;
+				this.FirstStep_ = Step1;
 			}
-			this._Description = new string[] { strTaskDescription };
+			this.Description_ = new string[] { strTaskDescription };
 		}
 		internal void Destroy_WZ()
 		{

@@ -1,6 +1,7 @@
 using System;
 //
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
@@ -22,8 +23,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 		}
 		internal void Initialize(Step backStep_, Step foreStep_)
 		{
-			this._Title = this.bIntegratedLCD ? s.lblStrImageResizingStepTitleIntegrated.Text : s.lblStrImageResizingStepTitle.Text;
-			this._Description = new string[] { this.bIntegratedLCD ? s.lblStrImageResizingStepDescriptionIntegrated.Text : s.lblStrImageResizingStepDescription.Text };
+			this.Title_ = this.bIntegratedLCD ? s.lblStrImageResizingStepTitleIntegrated.Text : s.lblStrImageResizingStepTitle.Text;
+			this.Description_ = new string[] { this.bIntegratedLCD ? s.lblStrImageResizingStepDescriptionIntegrated.Text : s.lblStrImageResizingStepDescription.Text };
 			this.InitializeSteps(backStep_, foreStep_);
 		}
 

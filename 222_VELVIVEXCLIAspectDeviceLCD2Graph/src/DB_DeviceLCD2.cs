@@ -3,8 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Enums;
-using VELVIVEX.LOG.Foundation.Wrapper;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Client.Shared;
@@ -49,7 +47,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
     private SGraphicsCaste sGraphicsCaste;
     private SGraphicsAdapter sGraphicsAdapter;
     private IGraphicsCaste iGraphicsCaste;
-    private IDBTreeNodeSub LCDRoot;
+    private IDBTreeNodeLeaf LCDRoot;
+    private IDBTreeNodeLeaf LCDColourLeaf;
 
     //==================================================
     private static StringHolder _stringHolder = null;
@@ -322,18 +321,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
 
         DeviceLCD2.Graphics.Shared.SDeviceLCD2 sLCD2 = base.SAspect as DeviceLCD2.Graphics.Shared.SDeviceLCD2;
 
-        LCDRoot = aspectRoot_.Add(DB_DeviceLCD2.ADV_NAME_ROOT_SUB, false, this.advTreeTextRootLeaf, dbSettingsIcon);
-        // The branch is shown only while the display state is Displayed.
-        // DB_DeviceLCD2_AspectValueUpdated keeps this in step later.
-        LCDRoot.Visible = DeviceProperty2State.Displayed == sLCD2.DeviceInfo.DisplayState;
+        // The root takes the pages as leaves of its own (it has no sub node with a title and icon); both are shown
+        // only while the display is connected, and DB_DeviceLCD2_AspectValueUpdated keeps this in step later.
+        LCDRoot = aspectRoot_.Add(DB_DeviceLCD2.ADV_NAME_ROOT_SUB_ATT_LEAF, false, HideFromUI.No, this.advTreeTextRootSubAttributesLeaf, dbSettingsIcon, this.advTreeTextRootSubAttributesLeaf, true, this.attributesControl, this.advBannerText, bannerImageSource, null, DB_DeviceLCD2.DEVICELCD_ATTRIBUTES_HELP, false);
 
-        IDBTreeNode n1 = LCDRoot.Add(DB_DeviceLCD2.ADV_NAME_ROOT_SUB_ATT_LEAF, false, this.advTreeTextRootSubAttributesLeaf, null, this.advTreeTextRootSubAttributesLeaf, true, this.attributesControl, this.advBannerText, bannerImageSource, DB_DeviceLCD2.DEVICELCD_ATTRIBUTES_HELP);
+        LCDColourLeaf = aspectRoot_.Add(DB_DeviceLCD2.ADV_NAME_ROOT_SUB_CC_LEAF, false, HideFromUI.No, this.advTreeTextRootSubColourClarityLeaf, dbSettingsIcon, this.advTreeTextRootSubColourClarityLeaf, true, this.colourCorrectionControl, this.advBannerText, bannerImageSource, null, DB_DeviceLCD2.DEVICELCD_COLOURCORRECTION_HELP, false);
 
-        n1.Visible = true;
-
-        IDBTreeNode n2 = LCDRoot.Add(DB_DeviceLCD2.ADV_NAME_ROOT_SUB_CC_LEAF, false, this.advTreeTextRootSubColourClarityLeaf, null, this.advTreeTextRootSubColourClarityLeaf, true, this.colourCorrectionControl, this.advBannerText, bannerImageSource, DB_DeviceLCD2.DEVICELCD_COLOURCORRECTION_HELP);
-
-        n2.Visible = true;
+        LCDRoot.Visible = LCDColourLeaf.Visible = DeviceProperty2State.Connected == sLCD2.DeviceInfo.DisplayState;
       }
 
       catch (Exception E)
@@ -395,7 +389,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
     }
     //==================================================
 
-    private void DB_DeviceLCD2_AspectValueUpdated(SCCAA newSCCAA_)
+    private void DB_DeviceLCD2_AspectValueUpdated(INamed sender, SCCAA newSCCAA_)
     {
       // The updated aspect replaces SAspect, so later reads see the new state. Non-aspect updates
       // are ignored.
@@ -411,12 +405,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
 
           if (this.LCDRoot != null)
           {
-            bool _display = DeviceProperty2State.Displayed == sLCD2_.DeviceInfo.DisplayState;
+            bool _display = DeviceProperty2State.Connected == sLCD2_.DeviceInfo.DisplayState;
 
             // Visible is set only on a real change, to avoid redundant tree updates.
             if (_display != this.LCDRoot.Visible)
             {
-              this.LCDRoot.Visible = _display;
+              this.LCDRoot.Visible = this.LCDColourLeaf.Visible = _display;
             }
           }
         } //if ( sLCD2 != null )

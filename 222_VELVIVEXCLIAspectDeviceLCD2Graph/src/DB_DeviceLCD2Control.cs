@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Enums;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Client.Shared;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
 using VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Foundation;
@@ -107,11 +106,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
             {
                 BMPImageMaintainAspectRatioTransparent.MakeTransparent(Color.Yellow);
             }
-            IDBForm.ReSkinPictureBox(pbImageScale);
+            DBUI.IDBForm.ReSkinPictureBox(pbImageScale);
 
-            IDBForm.AddToolTip(rbAspectRatio, Args.stringHolder.lblScaleImageAspectRatio.Text);
-            IDBForm.AddToolTip(rbFullPanelSize, Args.stringHolder.lblScaleImageFullPanel.Text);
-            IDBForm.AddToolTip(rbUseCenterTiming, Args.stringHolder.lblUseCenteredTimings.Text);
+            DBUI.IDBForm.AddToolTip(rbAspectRatio, Args.stringHolder.lblScaleImageAspectRatio.Text);
+            DBUI.IDBForm.AddToolTip(rbFullPanelSize, Args.stringHolder.lblScaleImageFullPanel.Text);
+            DBUI.IDBForm.AddToolTip(rbUseCenterTiming, Args.stringHolder.lblUseCenteredTimings.Text);
 
             Dock = System.Windows.Forms.DockStyle.Fill;
             // The page starts hidden; only Show(node) makes it visible and connects it to value
@@ -217,7 +216,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
             }
         }
 
-        public void AspectValueChanges(SCCAA newSCCAA_)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA_)
         {
             SAspect sAspect = newSCCAA_ as SAspect;
             // Notifications that arrive while the page is hidden are dropped without checking
@@ -265,7 +264,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
                 {
                     // Any state other than Attached shows "not supported" in both labels and
                     // covers the page with the disconnected notice.
-                    if (s.DeviceInfo.DisplayState == VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared.DeviceProperty2State.Attached)
+                    if (s.DeviceInfo.DisplayState == VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared.DeviceProperty2State.Connected)
                     {
                         // When maintain aspect ratio is not offered, its button is hidden rather
                         // than disabled.

@@ -34,7 +34,7 @@ namespace VELVIVEX.DEM.OS
             string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;TransCode;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2";
             foreach (Display display in Device.Displays)
             {
-                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : Device.NotebookPanel ? "DeviceLCD" : "DeviceDFP";
+                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : Device.NotebookPanel ? (Device.OlderNotebookPanel ? "DeviceLCD2" : "DeviceLCD") : "DeviceDFP";
                 if (!list.Contains(aspect))
                 {
                     list += ";" + aspect;
