@@ -186,6 +186,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                     }
 	                }
 
+            // The aspect starts with the usability its base was given (available to everyone).
+            if (AspectIsStartingWithUsabilityAvailableSet) this.AspectUsability.SetValue(new Usability(AspectIsStartingWithUsabilityAvailableTo));
+
             this.ColorCorrectionController = new DeviceProperty2ColourCorrectionController(iDEMDeviceCommon2Settings,
                                                                                            Hue_Current,
                                                                                            Hue_Default,
@@ -438,6 +441,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
 
                         this.S.LCDImageScaleControls.Control.Client = this.S.LCDImageScaleControls.Control.Requested;
 
+                        // The request is published first: the component applies what the aspect published.
+                        ChangeAndNotify();
                         this.IRTComponent.Apply();
 	                }
 				}
