@@ -63,13 +63,15 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private
             if (imbro == null) { LogMessages.ReportNullArgumentAndThrowException("imbro"); }
             lock (Previewers_)
             {
-                if (!Previewers_.Contains(imbro)) { Previewers_.Add(imbro); }
+                // Compared as references: Equals on another client's proxy is a remote call, which fails once that
+                // client has gone.
+                if (!Previewers_.Exists(p => ReferenceEquals(p, imbro))) { Previewers_.Add(imbro); }
             }
         }
 
         public void UnregisterPreviewMode(IMBRO imbro)
         {
-            lock (Previewers_) { Previewers_.Remove(imbro); }
+            lock (Previewers_) { Previewers_.RemoveAll(p => ReferenceEquals(p, imbro)); }
         }
 
         #endregion

@@ -120,7 +120,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
           SGraphicsAdapter _sGraphicsAdapter = (SGraphicsAdapter)adapter_.SAdapter;
           if (_sGraphicsAdapter != null)
           {
-            // One dashboard aspect is added per flat panel (DFP) display that has a matching
+            // One dashboard aspect is added per notebook panel (LCD) display that has a matching
             // "DeviceLCD2.<index>" aspect. For example, display index 2 looks up "DeviceLCD2.2".
             // Other display types are skipped.
             ReadOnlyCollection<DisplayInfo> _availableDisplays = _sGraphicsAdapter.DisplaysManagerInfo.GetAvailableDisplays();
@@ -128,7 +128,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
             for (int i = 0; i < _availableDisplays.Count; i++)
             {
               DisplayInfo _displayInfo = _availableDisplays[i];
-              if (_displayInfo.DisplayType == DisplayType.DFP)
+              if (_displayInfo.DisplayType == DisplayType.LCD)
               {
                 int _index = _displayInfo.DisplayIndex;
                 if (adapter_.SAdapter.IAdapter.GetSAspect("DeviceLCD2." + _index.ToString()) != null)
