@@ -53,7 +53,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 			// direction.
 			if (movingForward_)
 			{
-				Component.Client.Shared.CUI.Runtime.Apply();
+				WZUI.Runtime.Apply();
 			}
 			form.Destroy();
 		}
