@@ -110,22 +110,38 @@ namespace VELVIVEX.DevicePanels.Tests
         }
 
         /// <summary>A page of a device aspect's dashboard, built and shown as its page controller does.</summary>
-        private static Control ShowPage(InProcessRuntime runtime, string assembly, string form, string args, SAspect state, params object[] more)
+        internal static Control ShowPage(InProcessRuntime runtime, string assembly, string form, string args, SAspect state, params object[] more)
         {
             Assembly dashboard = Assembly.LoadFrom(assembly + ".dll");
-            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0)).Object;
+            HCaste caste = new Fake<HCaste>().On("get_SCaste", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName)).Object;
+            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0))
+                .On("get_Caste", a => caste).Object;
             IDBAspect aspect = new Fake<IDBAspect>().On("get_SAspect", a => state).On("set_SAspect", a => state = (SAspect)a[0])
                 .On("get_Adapter", a => adapter).Object;
             object arguments = Activator.CreateInstance(dashboard.GetType(args), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public,
                 null, args.EndsWith("DFPControlArgs") ? new object[] { new string[0] } : new object[0], null);
             arguments.GetType().GetField("iDBAspect", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(arguments, aspect);
+            // the page's strings, where its arguments carry them
+            FieldInfo strings = arguments.GetType().GetField("stringHolder", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (strings != null) { strings.SetValue(arguments, Activator.CreateInstance(strings.FieldType, true)); }
+            FieldInfo area = arguments.GetType().GetField("DrawArea", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (area != null && area.GetValue(arguments) == null) { area.SetValue(arguments, new Panel()); }
             Control page = (Control)Activator.CreateInstance(dashboard.GetType(form), BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public,
                 null, new[] { arguments }.Concat(more).ToArray(), null);
-            ((IDBPageForm)page).Show(new Fake<IDBTreePage>().On("get_IDBAspect", a => aspect).Object);
+            if (page is IDBPageForm)
+            {
+                ((IDBPageForm)page).Show(new Fake<IDBTreePage>().On("get_IDBAspect", a => aspect).Object);
+            }
+            else
+            {
+                // an older page is shown for its tree leaf
+                page.GetType().GetMethod("Show", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDBTreeNodeLeaf) }, null)
+                    .Invoke(page, new object[] { new Fake<IDBTreeNodeLeaf>().On("get_Root", a => new Fake<IDBTreeNodeRoot>().On("get_IDBAspect", b => aspect).Object).Object });
+            }
             return page;
         }
 
-        private static void Click(Control page, string name)
+        internal static void Click(Control page, string name)
         {
             Control control = page.Controls.Find(name, true).Single();
             control.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
