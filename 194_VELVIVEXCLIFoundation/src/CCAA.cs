@@ -45,7 +45,9 @@ namespace VELVIVEX.CLI.Foundation
         // The names the video pages use for no access,
         Locked = Nobody, NoAccess = Nobody, Disabled = Nobody, Hidden = Nobody, None = Nobody, unavailable = Nobody, NotAccessible = Nobody,
         // and for access by anyone.
-        Full = Everyone, Accessible = Everyone, Enabled = Everyone };
+        Full = Everyone, Accessible = Everyone, Enabled = Everyone,
+        // the license evaluation's names:
+        Unavailable = Nobody, Inconsistent = Nobody };
     
     /// <summary>
     /// Who does the handling of persitence

@@ -35,28 +35,6 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
             get { return Component_; }
         }
 
-        public delegate bool RequestPreApplyValueChanges();
-        public delegate bool RequestPostApplyValueChanges();
-
-        /// <summary>
-        /// Raised by the caste before its adapters apply their aspects' values, and after: an aspect whose values
-        /// change what the caste applies (a display's split display) takes part through them.
-        /// </summary>
-        public event RequestPreApplyValueChanges PreApplyValueChanges;
-        public event RequestPostApplyValueChanges PostApplyValueChanges;
-
-        protected void RaisePreApplyValueChanges()
-        {
-            RequestPreApplyValueChanges handlers = PreApplyValueChanges;
-            if (handlers != null) { handlers(); }
-        }
-
-        protected void RaisePostApplyValueChanges()
-        {
-            RequestPostApplyValueChanges handlers = PostApplyValueChanges;
-            if (handlers != null) { handlers(); }
-        }
-
         public List<HAdapter> AdapterList
         {
             get { return AdapterList_; }
@@ -224,6 +202,27 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Aspects that act around the caste's apply subscribe here (a handler may unsubscribe itself while it
+        /// runs); each returns whether it had a change to record.
+        /// </summary>
+        public delegate bool RequestPreApplyValueChanges();
+        public delegate bool RequestPostApplyValueChanges();
+        public event RequestPreApplyValueChanges PreApplyValueChanges;
+        public event RequestPostApplyValueChanges PostApplyValueChanges;
+
+        /// <summary>Runs each handler of PreApplyValueChanges (post false) or PostApplyValueChanges once; true when one had a change.</summary>
+        protected bool RaiseApplyValueChanges(bool post)
+        {
+            Delegate handlers = post ? (Delegate)PostApplyValueChanges : PreApplyValueChanges;
+            bool changed = false;
+            foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList())
+            {
+                changed |= (bool)handler.DynamicInvoke();
+            }
+            return changed;
         }
 
         public int GetSAdapterCount()

@@ -1,7 +1,8 @@
 // Stand-in for the adapter settings of ATIDEMOS.DLL: what the simulated adapter is, the features its driver
 // offers, its desktop gamma ramp and black and white level, and the operating system's view of it. The
 // adapter is a PCI Express card whose platform's integrated GPU takes a frame buffer from system memory
-// (its size is set here); it has no stereo or recovery dumps.
+// (its size is set here); it has no recovery dumps, and stereo only as a workstation card
+// (SimulatedDevice.Device.Workstation).
 using System;
 using System.IO;
 using SimulatedDevice;
@@ -31,7 +32,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;TransCode;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2";
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;TransCode;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects();
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : Device.NotebookPanel ? (Device.OlderNotebookPanel ? "DeviceLCD2" : "DeviceLCD") : "DeviceDFP";
@@ -45,7 +46,7 @@ namespace VELVIVEX.DEM.OS
 
         public int GetPRIRETIAAdapterInfo(int adapterIndex, ref PRIRETIAAdapterInfoDataStruct info)
         {
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return BadParameter;
             }
@@ -71,7 +72,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The driver's feature list (the adapter's driver setting AspectList), separated by ';'.</summary>
         public bool InitAspectList(int adapterIndex, ref string aspectList)
         {
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return false;
             }
@@ -84,7 +85,7 @@ namespace VELVIVEX.DEM.OS
         {
             lock (Device.Sync)
             {
-                return IsAdapter(adapterIndex) && !Device.Displays.Exists(d => d.Connected);
+                return !IsAdapter(adapterIndex) ? Device.IsGPU(adapterIndex) : !Device.Displays.Exists(d => d.Connected);
             }
         }
 
@@ -101,7 +102,7 @@ namespace VELVIVEX.DEM.OS
 
         public int IsSamePhysicalAdapter(int adapterIndex, int otherAdapterIndex, ref bool same)
         {
-            if (!IsAdapter(adapterIndex) || !IsAdapter(otherAdapterIndex))
+            if (!Device.IsGPU(adapterIndex) || !Device.IsGPU(otherAdapterIndex))
             {
                 return BadParameter;
             }
@@ -226,7 +227,7 @@ namespace VELVIVEX.DEM.OS
             {
                 return BadParameter;
             }
-            stereoSupportType = 0;
+            stereoSupportType = Device.Workstation ? StereoViaConnector : 0;
             return Ok;
         }
 
@@ -289,7 +290,7 @@ namespace VELVIVEX.DEM.OS
 
         public int GetOSAdapterInfo(int adapterIndex, ref OSAdapterInfoDataStruct info)
         {
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return BadParameter;
             }
