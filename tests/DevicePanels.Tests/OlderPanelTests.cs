@@ -8,6 +8,7 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.DEM.Graphics;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -68,6 +69,24 @@ namespace VELVIVEX.DevicePanels.Tests
                 runtime.Component.Apply();
                 Assert.Equal(0, Expansion());
                 Assert.Equal(LCDIMAGESCALE.CENTERED, Aspect(runtime).LCDImageScaleControls.Control.Current.CurrentImageScale);
+            }
+        }
+
+        [Fact]
+        public void The_older_notebook_panel_colour_correction_reaches_the_panel()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_DeviceLCD2", "CLI.Aspect.DeviceLCD2.Graphics.Runtime"))
+            {
+                SDeviceLCD2 lcd = Aspect(runtime);
+                Assert.Equal(100, lcd.ColourCorrection.SaturationControl.Current);
+                lcd.ColourCorrection.SaturationControl.Requested = 140;
+                lcd.ColourCorrection.TemperatureControl.Requested = 7200;
+                lcd.IAspect.Put(lcd);
+                runtime.Component.Apply();
+                DeviceCommon2InfoStruct colour = Device.Get(Panel.Settings, "DEM.Colour", new DeviceCommon2InfoStruct());
+                Assert.Equal(140, colour.Saturation.CurrentValue);
+                Assert.Equal(7200, colour.Temperature.CurrentValue);
+                Assert.Equal(140, Aspect(runtime).ColourCorrection.SaturationControl.Current);
             }
         }
 
