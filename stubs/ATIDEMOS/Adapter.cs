@@ -35,7 +35,7 @@ namespace VELVIVEX.DEM.OS
             string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;TransCode;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects() + InformationAspects();
             foreach (Display display in Device.Displays)
             {
-                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
+                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV" : Device.NotebookPanel ? (Device.OlderNotebookPanel ? "DeviceLCD2" : "DeviceLCD") : "DeviceDFP";
                 if (!list.Contains(aspect))
                 {
                     list += ";" + aspect;
