@@ -1,6 +1,5 @@
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
-using VELVIVEX.Graphics.DisplaysManager.Shared;
 using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 
 

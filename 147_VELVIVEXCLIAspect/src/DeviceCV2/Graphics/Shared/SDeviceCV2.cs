@@ -3,6 +3,7 @@ using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
 using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
@@ -80,7 +81,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
         {
             var r_ = false;
 
-            if ((JapaneseFormats.D0 == Source) ||
+            if ((JapaneseFormats.D1 == Source) ||
                 (JapaneseFormats.D2 == Source) ||
                 (JapaneseFormats.D3 == Source) ||
                 (JapaneseFormats.D4 == Source) ||
@@ -223,7 +224,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
             set
             {
                 // Only these members are stored. Anything else is ignored without an error.
-                if ((JapaneseFormats.D0 == value) ||
+                if ((JapaneseFormats.D1 == value) ||
                     (JapaneseFormats.D2 == value) ||
                     (JapaneseFormats.D3 == value) ||
                     (JapaneseFormats.D4 == value) ||
@@ -287,26 +288,26 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
         /// is visible through one shared flag.
         /// </summary>
         public SDeviceCV2(IAspect iAspect_,
-            out _Usability_ usabilityAspect_,
-            out _int_ hue_Current_,
-            out _int_ hue_Default_,
-            out _int_ hue_MaxValue,
-            out _int_ hue_MinValue,
-            out _int_ hue_Step,
-            out _bool_ hue_Adjustable,
-            out _int_ saturation_Current_,
-            out _int_ saturation_Default_,
-            out _int_ saturation_MaxValue,
-            out _int_ saturation_MinValue,
-            out _int_ saturation_Step,
-            out _bool_ saturation_Adjustable,
-            out _int_ temperature_Current_,
-            out _int_ temperature_Default_,
-            out _int_ temperature_MaxValue,
-            out _int_ temperature_MinValue,
-            out _int_ temperature_Step,
-            out _bool_ temperature_Adjustable,
-            out _Usability_ usabilityColorCorrection_,
+            out Secured<Usability, Value_Usability> usabilityAspect_,
+            out Secured<int, Value_int> hue_Current_,
+            out Secured<int, Value_int> hue_Default_,
+            out Secured<int, Value_int> hue_MaxValue,
+            out Secured<int, Value_int> hue_MinValue,
+            out Secured<int, Value_int> hue_Step,
+            out Secured<bool, Value_bool> hue_Adjustable,
+            out Secured<int, Value_int> saturation_Current_,
+            out Secured<int, Value_int> saturation_Default_,
+            out Secured<int, Value_int> saturation_MaxValue,
+            out Secured<int, Value_int> saturation_MinValue,
+            out Secured<int, Value_int> saturation_Step,
+            out Secured<bool, Value_bool> saturation_Adjustable,
+            out Secured<int, Value_int> temperature_Current_,
+            out Secured<int, Value_int> temperature_Default_,
+            out Secured<int, Value_int> temperature_MaxValue,
+            out Secured<int, Value_int> temperature_MinValue,
+            out Secured<int, Value_int> temperature_Step,
+            out Secured<bool, Value_bool> temperature_Adjustable,
+            out Secured<Usability, Value_Usability> usabilityColorCorrection_,
             out CustomFormats.Graphics.Shared._CustomFormatsList_ customFormatsList_Current_,
             out CustomFormats.Graphics.Shared._CustomFormatsList_ customFormatsList_Default_,
             out _Usability_ usabilityCustomFormats_,
@@ -326,8 +327,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
             out _bool_ useCustomSetting_Current_,
             out _bool_ useCustomSetting_Default_,
             out _Usability_ usabilityUseCustomSetting_,
-            out _boolean_ hasChanges_,
-            out _boolean_ hasUpdated_, SDeviceInfo info_)
+            out Tracking hasChanges_,
+            out Tracking hasUpdated_, bool nullDriver_, SDeviceInfo info_)
             : base(AspectName_ + "." + info_.DisplayIndex,
                 iAspect_, out usabilityAspect_, info_,
                 out hue_Current_,
@@ -350,34 +351,25 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
                 out temperature_Adjustable,
                 out usabilityColorCorrection_,
                 out hasChanges_,
-                out hasUpdated_)
+                out hasUpdated_, ProfileControllingOptions.None, nullDriver_)
         {
+            // The features keep the older value model, so they get change flags of their own (the
+            // base's trackers serve its colour correction). All of them share the same two flags.
+            _boolean_ cvChanges_ = new _boolean_(), cvUpdated_ = new _boolean_();
             // Each feature returns its value objects through out parameters, so the caller ends up
             // holding the very instances this object edits.
             CustomFormats = new CustomFormats.Graphics.Shared.SCustomFormats(out customFormatsList_Current_,
-                out customFormatsList_Default_, out usabilityCustomFormats_, hasChanges_, hasUpdated_);
+                out customFormatsList_Default_, out usabilityCustomFormats_, cvChanges_, cvUpdated_);
             FormatSettings = new SFormatSettings(out customSetting_Current_, out customSetting_Default_,
                 out optimizedCustomSetting_Current_, out optimizedCustomSetting_Default_, out usabilityFormatsSetting_,
-                hasChanges_, hasUpdated_);
+                cvChanges_, cvUpdated_);
             JapaneseFormatSettings = new SJapaneseFormatSettings(out japaneseCustomSetting_Current_,
                 out japaneseCustomSetting_Default_, out optimizedJapaneseCustomSetting_Current_,
-                out optimizedJapaneseCustomSetting_Default_, out usabilityJapaneseSetting_, hasChanges_, hasUpdated_);
+                out optimizedJapaneseCustomSetting_Default_, out usabilityJapaneseSetting_, cvChanges_, cvUpdated_);
             CenterTimingSupport = new SCenterTimingSupport(out centerTimingSupport_Current_,
-                out centerTimingSupport_Default_, out usabilityCenterTimingSupport_, hasChanges_, hasUpdated_);
+                out centerTimingSupport_Default_, out usabilityCenterTimingSupport_, cvChanges_, cvUpdated_);
             UseCustomSettings = new SUseCustomSettings(out useCustomSetting_Current_, out useCustomSetting_Default_,
-                out usabilityUseCustomSetting_, hasChanges_, hasUpdated_);
-            // Every feature of this device is listed here, including the inherited colour
-            // correction. A feature left out of this array is absent from the device's feature
-            // list.
-            _SFeatures = new SFeature[]
-            {
-                ColourCorrection,
-                CustomFormats,
-                FormatSettings,
-                JapaneseFormatSettings,
-                CenterTimingSupport,
-                UseCustomSettings,
-            };
+                out usabilityUseCustomSetting_, cvChanges_, cvUpdated_);
             // A device built from scratch starts with a fresh connection type rather than one
             // taken from another instance.
             Connection_Type = new ConnectionType();
@@ -389,26 +381,26 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
         /// example "DeviceCV2.1".
         /// </summary>
         public SDeviceCV2(IAspect iAspect_,
-            out _Usability_ usabilityAspect_,
-            out _int_ hue_Current_,
-            out _int_ hue_Default_,
-            out _int_ hue_MaxValue,
-            out _int_ hue_MinValue,
-            out _int_ hue_Step,
-            out _bool_ hue_Adjustable,
-            out _int_ saturation_Current_,
-            out _int_ saturation_Default_,
-            out _int_ saturation_MaxValue,
-            out _int_ saturation_MinValue,
-            out _int_ saturation_Step,
-            out _bool_ saturation_Adjustable,
-            out _int_ temperature_Current_,
-            out _int_ temperature_Default_,
-            out _int_ temperature_MaxValue,
-            out _int_ temperature_MinValue,
-            out _int_ temperature_Step,
-            out _bool_ temperature_Adjustable,
-            out _Usability_ usabilityColorCorrection_,
+            out Secured<Usability, Value_Usability> usabilityAspect_,
+            out Secured<int, Value_int> hue_Current_,
+            out Secured<int, Value_int> hue_Default_,
+            out Secured<int, Value_int> hue_MaxValue,
+            out Secured<int, Value_int> hue_MinValue,
+            out Secured<int, Value_int> hue_Step,
+            out Secured<bool, Value_bool> hue_Adjustable,
+            out Secured<int, Value_int> saturation_Current_,
+            out Secured<int, Value_int> saturation_Default_,
+            out Secured<int, Value_int> saturation_MaxValue,
+            out Secured<int, Value_int> saturation_MinValue,
+            out Secured<int, Value_int> saturation_Step,
+            out Secured<bool, Value_bool> saturation_Adjustable,
+            out Secured<int, Value_int> temperature_Current_,
+            out Secured<int, Value_int> temperature_Default_,
+            out Secured<int, Value_int> temperature_MaxValue,
+            out Secured<int, Value_int> temperature_MinValue,
+            out Secured<int, Value_int> temperature_Step,
+            out Secured<bool, Value_bool> temperature_Adjustable,
+            out Secured<Usability, Value_Usability> usabilityColorCorrection_,
             out CustomFormats.Graphics.Shared._CustomFormatsList_ customFormatsList_Current_,
             out CustomFormats.Graphics.Shared._CustomFormatsList_ customFormatsList_Default_,
             out _Usability_ usabilityCustomFormatsList_,
@@ -428,9 +420,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
             out _bool_ useCustomSetting_Current_,
             out _bool_ useCustomSetting_Default_,
             out _Usability_ usabilityUseCustomSetting_,
-            out _boolean_ hasChanges_,
-            out _boolean_ hasUpdated_, SDeviceCV2 cousin_)
-            : base(AspectName_ + "." + cousin_.DeviceInfo.DisplayIndex, iAspect_, out usabilityAspect_,
+            out Tracking hasChanges_,
+            out Tracking hasUpdated_, bool nullDriver_, SDeviceCV2 cousin_)
+            : base(AspectName_ + "." + cousin_.DeviceInfo.DisplayIndex, iAspect_, out usabilityAspect_, cousin_.DeviceInfo,
                 out hue_Current_,
                 out hue_Default_,
                 out hue_MaxValue,
@@ -451,7 +443,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
                 out temperature_Adjustable,
                 out usabilityColorCorrection_,
                 out hasChanges_,
-                out hasUpdated_, cousin_)
+                out hasUpdated_, ProfileControllingOptions.None, nullDriver_)
         {
             CustomFormats = new CustomFormats.Graphics.Shared.SCustomFormats(out customFormatsList_Current_,
                 out customFormatsList_Default_, out usabilityCustomFormatsList_, cousin_.CustomFormats);
@@ -466,15 +458,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
                 out centerTimingSupport_Default_, out usabilityCenterTimingSupport_, cousin_.CenterTimingSupport);
             UseCustomSettings = new SUseCustomSettings(out useCustomSetting_Current_, out useCustomSetting_Default_,
                 out usabilityUseCustomSetting_, cousin_.UseCustomSettings);
-            _SFeatures = new SFeature[]
-            {
-                ColourCorrection,
-                CustomFormats,
-                FormatSettings,
-                JapaneseFormatSettings,
-                CenterTimingSupport,
-                UseCustomSettings,
-            };
             // The connection type is taken from the cousin as well, alongside the shared feature
             // values.
             Connection_Type = cousin_.Connection_Type;
@@ -491,17 +474,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
             JapaneseFormatSettings = new SJapaneseFormatSettings(old_.JapaneseFormatSettings);
             CenterTimingSupport = new SCenterTimingSupport(old_.CenterTimingSupport);
             UseCustomSettings = new SUseCustomSettings(old_.UseCustomSettings);
-            // This array is rebuilt with the copied features, so it never points at old_'s
-            // features.
-            _SFeatures = new SFeature[]
-            {
-                ColourCorrection,
-                CustomFormats,
-                FormatSettings,
-                JapaneseFormatSettings,
-                CenterTimingSupport,
-                UseCustomSettings,
-            };
             Connection_Type = old_.Connection_Type;
         }
 

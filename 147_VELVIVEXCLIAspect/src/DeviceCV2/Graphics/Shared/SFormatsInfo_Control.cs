@@ -1,9 +1,6 @@
 using System;
 
-using VELVIVEX.Foundation;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.GraphicsCommon;
-using VELVIVEX.CLI.Aspect.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;
 
 
