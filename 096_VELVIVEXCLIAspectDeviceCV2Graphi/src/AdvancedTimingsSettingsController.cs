@@ -55,7 +55,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 
                 // Only a display in the DAL state is examined. Every other state is reported as
                 // unsupported.
-                if ( DeviceProperty2.Graphics.Shared.DeviceProperty2State.eAdapter_Display_DAL == s.DeviceInfo.DisplayState )
+                if ( DeviceProperty2.Graphics.Shared.DeviceProperty2State.Connected == s.DeviceInfo.DisplayState )
                 {
                     DEM.Graphics.IDEMDeviceCommonSettings_0601 _DEMDeviceCommonSettings = SettingsControllerArgs.iDEMDeviceCommonSettings;
                     bool isCustomizedModeSupportedByDefault = false;
@@ -113,11 +113,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
                                 foreach ( DEM.Graphics.DisplayCustomizedModeStruct temp in customizedModes )
                                 {
                                     DisplayCustomizedMode dmode = new DisplayCustomizedMode();
-                                    dmode.baseModeWidth = temp.BaseModeWidth;
-                                    dmode.baseModeHeight = temp.BaseModeHeight;
-                                    dmode.modeWidth = temp.ModeWidth;
-                                    dmode.modeHeight = temp.ModeHeight;
-                                    dmode.RefreshRate = temp.RefreshRate;
+                                    dmode.baseModeWidth = (int)temp.BaseModeWidth;
+                                    dmode.baseModeHeight = (int)temp.BaseModeHeight;
+                                    dmode.modeWidth = (int)temp.ModeWidth;
+                                    dmode.modeHeight = (int)temp.ModeHeight;
+                                    dmode.RefreshRate = (int)temp.RefreshRate;
 
                                     // A driver mode is kept only if the device accepts it. An
                                     // optimized mode that matches an entry in the optimized list
@@ -224,49 +224,49 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
             s.CustomFormats.SupportedCustomBaseFormats.RemoveAll();
 
             DisplayCustomizedMode dmode_720p = new DisplayCustomizedMode();
-            dmode_720p.baseModeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
-            dmode_720p.baseModeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
-            dmode_720p.modeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
-            dmode_720p.modeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
-            dmode_720p.RefreshRate = (uint)s.CustomFormats.VALID_REFRESH_RATE_720p60;
+            dmode_720p.baseModeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
+            dmode_720p.baseModeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
+            dmode_720p.modeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
+            dmode_720p.modeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
+            dmode_720p.RefreshRate = s.CustomFormats.VALID_REFRESH_RATE_720p60;
             // Every candidate uses the same flag value, 3, when checked for validity.
-            dmode_720p.ModeFlag = 3u;
+            dmode_720p.ModeFlag = 3;
             if ( idcv2.IsComponentVideoCustomizedModeValid( dmode_720p ) )
             {   
                 s.CustomFormats.SupportedCustomBaseFormats.AddFormat( dmode_720p );
             }
 
             DisplayCustomizedMode dmode_720p50 = new DisplayCustomizedMode();
-            dmode_720p50.baseModeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
-            dmode_720p50.baseModeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
-            dmode_720p50.modeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
-            dmode_720p50.modeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
-            dmode_720p50.RefreshRate = (uint)s.CustomFormats.VALID_REFRESH_RATE_720p50;
-            dmode_720p50.ModeFlag = 3u;
+            dmode_720p50.baseModeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
+            dmode_720p50.baseModeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
+            dmode_720p50.modeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
+            dmode_720p50.modeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
+            dmode_720p50.RefreshRate = s.CustomFormats.VALID_REFRESH_RATE_720p50;
+            dmode_720p50.ModeFlag = 3;
             if ( idcv2.IsComponentVideoCustomizedModeValid( dmode_720p50 ) )
             {
                 s.CustomFormats.SupportedCustomBaseFormats.AddFormat( dmode_720p50 );
             }
 
             DisplayCustomizedMode dmode_1080i = new DisplayCustomizedMode();
-            dmode_1080i.baseModeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
-            dmode_1080i.baseModeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
-            dmode_1080i.modeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
-            dmode_1080i.modeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
-            dmode_1080i.RefreshRate = (uint)s.CustomFormats.VALID_REFRESH_RATE_1080i30;
-            dmode_1080i.ModeFlag = 3u;
+            dmode_1080i.baseModeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
+            dmode_1080i.baseModeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
+            dmode_1080i.modeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
+            dmode_1080i.modeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
+            dmode_1080i.RefreshRate = s.CustomFormats.VALID_REFRESH_RATE_1080i30;
+            dmode_1080i.ModeFlag = 3;
             if ( idcv2.IsComponentVideoCustomizedModeValid( dmode_1080i ) )
             {
                 s.CustomFormats.SupportedCustomBaseFormats.AddFormat( dmode_1080i );
             }
 
             DisplayCustomizedMode dmode_1080i25 = new DisplayCustomizedMode();
-            dmode_1080i25.baseModeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
-            dmode_1080i25.baseModeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
-            dmode_1080i25.modeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
-            dmode_1080i25.modeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
-            dmode_1080i25.RefreshRate = (uint)s.CustomFormats.VALID_REFRESH_RATE_1080i25;
-            dmode_1080i25.ModeFlag = 3u;
+            dmode_1080i25.baseModeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
+            dmode_1080i25.baseModeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
+            dmode_1080i25.modeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
+            dmode_1080i25.modeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
+            dmode_1080i25.RefreshRate = s.CustomFormats.VALID_REFRESH_RATE_1080i25;
+            dmode_1080i25.ModeFlag = 3;
 
             if ( idcv2.IsComponentVideoCustomizedModeValid(dmode_1080i25) )
             {
@@ -284,48 +284,48 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
             s.CustomFormats.SupportedOptimizedCustomBaseFormats.RemoveAll();
 
             DisplayCustomizedMode dmode_720p = new DisplayCustomizedMode();
-            dmode_720p.baseModeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
-            dmode_720p.baseModeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
-            dmode_720p.modeWidth = (uint)s.CustomFormats.VALID_CV_OPTIMIZED_MODE_WIDTH_720p;
-            dmode_720p.modeHeight = (uint)s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_720p;
-            dmode_720p.RefreshRate = (uint)s.CustomFormats.VALID_REFRESH_RATE_720p60;
-            dmode_720p.ModeFlag = 3u;
+            dmode_720p.baseModeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
+            dmode_720p.baseModeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
+            dmode_720p.modeWidth = s.CustomFormats.VALID_CV_OPTIMIZED_MODE_WIDTH_720p;
+            dmode_720p.modeHeight = s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_720p;
+            dmode_720p.RefreshRate = s.CustomFormats.VALID_REFRESH_RATE_720p60;
+            dmode_720p.ModeFlag = 3;
             if ( idcv2.IsComponentVideoCustomizedModeValid( dmode_720p ) )
             {   
                 s.CustomFormats.SupportedOptimizedCustomBaseFormats.AddFormat( dmode_720p );
             }
 
             DisplayCustomizedMode dmode_720p50 = new DisplayCustomizedMode();
-            dmode_720p50.baseModeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
-            dmode_720p50.baseModeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
-            dmode_720p50.modeWidth = (uint)s.CustomFormats.VALID_CV_OPTIMIZED_MODE_WIDTH_720p;
-            dmode_720p50.modeHeight = (uint)s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_720p;
-            dmode_720p50.RefreshRate = (uint)s.CustomFormats.VALID_REFRESH_RATE_720p50;
-            dmode_720p50.ModeFlag = 3u;
+            dmode_720p50.baseModeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_720p;
+            dmode_720p50.baseModeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p;
+            dmode_720p50.modeWidth = s.CustomFormats.VALID_CV_OPTIMIZED_MODE_WIDTH_720p;
+            dmode_720p50.modeHeight = s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_720p;
+            dmode_720p50.RefreshRate = s.CustomFormats.VALID_REFRESH_RATE_720p50;
+            dmode_720p50.ModeFlag = 3;
             if ( idcv2.IsComponentVideoCustomizedModeValid( dmode_720p50 ) )
             {
                 s.CustomFormats.SupportedOptimizedCustomBaseFormats.AddFormat( dmode_720p50 );
             }
 
             DisplayCustomizedMode dmode_1080i = new DisplayCustomizedMode();
-            dmode_1080i.baseModeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
-            dmode_1080i.baseModeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
-            dmode_1080i.modeWidth = (uint)s.CustomFormats.VALID_CV_OPTIMIZED_MODE_WIDTH_1080i;
-            dmode_1080i.modeHeight = (uint)s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_1080i;
-            dmode_1080i.RefreshRate = (uint)s.CustomFormats.VALID_REFRESH_RATE_1080i30;
-            dmode_1080i.ModeFlag = 3u;
+            dmode_1080i.baseModeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
+            dmode_1080i.baseModeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
+            dmode_1080i.modeWidth = s.CustomFormats.VALID_CV_OPTIMIZED_MODE_WIDTH_1080i;
+            dmode_1080i.modeHeight = s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_1080i;
+            dmode_1080i.RefreshRate = s.CustomFormats.VALID_REFRESH_RATE_1080i30;
+            dmode_1080i.ModeFlag = 3;
             if ( idcv2.IsComponentVideoCustomizedModeValid( dmode_1080i ) )
             {
                 s.CustomFormats.SupportedOptimizedCustomBaseFormats.AddFormat( dmode_1080i );
             }
 
             DisplayCustomizedMode dmode_1080i25 = new DisplayCustomizedMode();
-            dmode_1080i25.baseModeWidth = (uint)s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
-            dmode_1080i25.baseModeHeight = (uint)s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
-            dmode_1080i25.modeWidth = (uint)s.CustomFormats.VALID_CV_OPTIMIZED_MODE_WIDTH_1080i;
-            dmode_1080i25.modeHeight = (uint)s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_1080i;
-            dmode_1080i25.RefreshRate = (uint)s.CustomFormats.VALID_REFRESH_RATE_1080i25;
-            dmode_1080i25.ModeFlag = 3u;
+            dmode_1080i25.baseModeWidth = s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i;
+            dmode_1080i25.baseModeHeight = s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i;
+            dmode_1080i25.modeWidth = s.CustomFormats.VALID_CV_OPTIMIZED_MODE_WIDTH_1080i;
+            dmode_1080i25.modeHeight = s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_1080i;
+            dmode_1080i25.RefreshRate = s.CustomFormats.VALID_REFRESH_RATE_1080i25;
+            dmode_1080i25.ModeFlag = 3;
 
             if ( idcv2.IsComponentVideoCustomizedModeValid(dmode_1080i25) )
             {
@@ -475,11 +475,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
                     if (matchFound == false)
                     {
                         DEM.Graphics.DisplayCustomizedModeStruct dmode = new DEM.Graphics.DisplayCustomizedModeStruct();
-                        dmode.BaseModeWidth = reqMode.baseModeWidth;
-                        dmode.BaseModeHeight = reqMode.baseModeHeight;
-                        dmode.ModeWidth = reqMode.modeWidth;
-                        dmode.ModeHeight = reqMode.modeHeight;
-                        dmode.RefreshRate = reqMode.RefreshRate;
+                        dmode.BaseModeWidth = (uint)reqMode.baseModeWidth;
+                        dmode.BaseModeHeight = (uint)reqMode.baseModeHeight;
+                        dmode.ModeWidth = (uint)reqMode.modeWidth;
+                        dmode.ModeHeight = (uint)reqMode.modeHeight;
+                        dmode.RefreshRate = (uint)reqMode.RefreshRate;
 
                         int demStatus = _DEMDeviceCommonSettings.AddDisplayCustomizedMode(s.DeviceInfo.ActualAdapterIndex,
                                                                                           s.DeviceInfo.DisplayIndex,

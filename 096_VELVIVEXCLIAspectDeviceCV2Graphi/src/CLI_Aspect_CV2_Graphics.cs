@@ -8,12 +8,7 @@ using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Runtime.Shared;
-using VELVIVEX.CLI.Foundation.Shared;
-using VELVIVEX.CLI.Foundation.Win32;
-using VELVIVEX.CLI.Foundation.Runtime;
-using VELVIVEX.CLI.Component.Shared;
-using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
 using VELVIVEX.LOG.Foundation;
 
@@ -40,25 +35,25 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
         /// The matching _Adjustable flag goes with them, and these fields should be changed as a
         /// group.
         /// </summary>
-        internal _int_ Hue_Current;
-        internal _int_ Hue_Default;
-        internal _int_ Hue_MaxValue;
-        internal _int_ Hue_MinValue;
-        internal _int_ Hue_Step;
-        internal _bool_ Hue_Adjustable;
-        internal _int_ Saturation_Current;
-        internal _int_ Saturation_Default;
-        internal _int_ Saturation_MaxValue;
-        internal _int_ Saturation_MinValue;
-        internal _int_ Saturation_Step;
-        internal _bool_ Saturation_Adjustable;
-        internal _int_ Temperature_Current;
-        internal _int_ Temperature_Default;
-        internal _int_ Temperature_MaxValue;
-        internal _int_ Temperature_MinValue;
-        internal _int_ Temperature_Step;
-        internal _bool_ Temperature_Adjustable;
-        internal _Usability_ UsabilityColorCorrection;
+        internal Secured<int, Value_int> Hue_Current;
+        internal Secured<int, Value_int> Hue_Default;
+        internal Secured<int, Value_int> Hue_MaxValue;
+        internal Secured<int, Value_int> Hue_MinValue;
+        internal Secured<int, Value_int> Hue_Step;
+        internal Secured<bool, Value_bool> Hue_Adjustable;
+        internal Secured<int, Value_int> Saturation_Current;
+        internal Secured<int, Value_int> Saturation_Default;
+        internal Secured<int, Value_int> Saturation_MaxValue;
+        internal Secured<int, Value_int> Saturation_MinValue;
+        internal Secured<int, Value_int> Saturation_Step;
+        internal Secured<bool, Value_bool> Saturation_Adjustable;
+        internal Secured<int, Value_int> Temperature_Current;
+        internal Secured<int, Value_int> Temperature_Default;
+        internal Secured<int, Value_int> Temperature_MaxValue;
+        internal Secured<int, Value_int> Temperature_MinValue;
+        internal Secured<int, Value_int> Temperature_Step;
+        internal Secured<bool, Value_bool> Temperature_Adjustable;
+        internal Secured<Usability, Value_Usability> UsabilityColorCorrection;
         internal _CustomFormatsList_ CustomFormatsList_Current;
         internal _CustomFormatsList_ CustomFormatsList_Default;
         internal _Usability_ UsabilityCustomFormatsList;

@@ -7,6 +7,7 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.DEM.Graphics;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
@@ -181,7 +182,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
                 // in trying to parse settings on a device/adapter where a component video device is not attached.
 
                 if ( IsAComponentVideoDeviceConnected( sDeviceCV2, adapter ) ||
-                       ( DeviceProperty2State.psDISPLAY_STATE_ON == sDeviceCV2.DeviceInfo.DisplayState ) )
+                       ( DeviceProperty2State.Connected == sDeviceCV2.DeviceInfo.DisplayState ) )
                 {
                     // Runs first because Parse_FormatSettings reads
                     // UseCustomSettings.Control.Current to decide whether the switch must be
@@ -378,11 +379,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
             try
             {
                 SettingsControllerArgs.UseCustomSetting_Default.W = false;
-                string useCustomSettings = Services.ReadSettingFromUser(SettingsControllerArgs.RegistryPrefixes, USE_CUSTOM_SETTINGS_KEY);
+                string useCustomSettings = Settings.ReadSetting(SettingsControllerArgs.RegistryPrefixes, USE_CUSTOM_SETTINGS_KEY);
                 if (useCustomSettings == null || useCustomSettings.Length == 0)
                 {
                     useCustomSettings = BoolToStringInt(s.UseCustomSettings.Control.Default);
-                    Services.WriteSettingFromUser(SettingsControllerArgs.RegistryPrefixes, USE_CUSTOM_SETTINGS_KEY, useCustomSettings);
+                    Settings.WriteSetting(SettingsControllerArgs.RegistryPrefixes, USE_CUSTOM_SETTINGS_KEY, useCustomSettings);
                 }
                 // A stored value other than "0" or "1" is logged and read as false.
                 SettingsControllerArgs.UseCustomSetting_Current.W = StringIntToBool(useCustomSettings);
@@ -766,7 +767,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
         /// </summary>
         private JapaneseFormats Parse_JPFormatSettings(SDeviceCV2 s, uint settings)
         {
-            JapaneseFormats format = JapaneseFormats.NONE;
+            JapaneseFormats format = JapaneseFormats.NotSelected;
 
             if (i_D1 == (i_D1 & settings))
                 format = JapaneseFormats.D1;
@@ -924,7 +925,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
             try
             {
                 string reg_key = BoolToStringInt(s.UseCustomSettings.Control.Current);
-                Services.WriteSettingFromUser(SettingsControllerArgs.RegistryPrefixes, USE_CUSTOM_SETTINGS_KEY, reg_key);
+                Settings.WriteSetting(SettingsControllerArgs.RegistryPrefixes, USE_CUSTOM_SETTINGS_KEY, reg_key);
 
                 if (!s.UseCustomSettings.Control.Current)
                 {

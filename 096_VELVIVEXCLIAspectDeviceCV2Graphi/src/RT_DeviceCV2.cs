@@ -3,13 +3,14 @@ using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
-using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using VELVIVEX.CLI.Component.Runtime.Shared;
+using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
 using System;
+using System.Collections.Generic;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 {
@@ -39,43 +40,43 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 
 		private readonly SDeviceCV2 s;
 
-		private readonly _int_ Hue_Current;
+		private readonly Secured<int, Value_int> Hue_Current;
 
-		private readonly _int_ Hue_Default;
+		private readonly Secured<int, Value_int> Hue_Default;
 
-		private readonly _int_ Hue_MaxValue;
+		private readonly Secured<int, Value_int> Hue_MaxValue;
 
-		private readonly _int_ Hue_MinValue;
+		private readonly Secured<int, Value_int> Hue_MinValue;
 
-		private readonly _int_ Hue_Step;
+		private readonly Secured<int, Value_int> Hue_Step;
 
-		private readonly _bool_ Hue_Adjustable;
+		private readonly Secured<bool, Value_bool> Hue_Adjustable;
 
-		private readonly _int_ Saturation_Current;
+		private readonly Secured<int, Value_int> Saturation_Current;
 
-		private readonly _int_ Saturation_Default;
+		private readonly Secured<int, Value_int> Saturation_Default;
 
-		private readonly _int_ Saturation_MaxValue;
+		private readonly Secured<int, Value_int> Saturation_MaxValue;
 
-		private readonly _int_ Saturation_MinValue;
+		private readonly Secured<int, Value_int> Saturation_MinValue;
 
-		private readonly _int_ Saturation_Step;
+		private readonly Secured<int, Value_int> Saturation_Step;
 
-		private readonly _bool_ Saturation_Adjustable;
+		private readonly Secured<bool, Value_bool> Saturation_Adjustable;
 
-		private readonly _int_ Temperature_Current;
+		private readonly Secured<int, Value_int> Temperature_Current;
 
-		private readonly _int_ Temperature_Default;
+		private readonly Secured<int, Value_int> Temperature_Default;
 
-		private readonly _int_ Temperature_MaxValue;
+		private readonly Secured<int, Value_int> Temperature_MaxValue;
 
-		private readonly _int_ Temperature_MinValue;
+		private readonly Secured<int, Value_int> Temperature_MinValue;
 
-		private readonly _int_ Temperature_Step;
+		private readonly Secured<int, Value_int> Temperature_Step;
 
-		private readonly _bool_ Temperature_Adjustable;
+		private readonly Secured<bool, Value_bool> Temperature_Adjustable;
 
-		private readonly _Usability_ UsabilityColorCorrection;
+		private readonly Secured<Usability, Value_Usability> UsabilityColorCorrection;
 
 		private readonly _CustomFormatsList_ CustomFormatsList_Current;
 
@@ -150,16 +151,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			bool result = false;
 			// Only an active display can be checked; an inactive display, or a null s, always
 			// returns false without calling the driver.
-			if (s != null && DeviceProperty2State.DeviceActive == ((SDeviceProperty2)s).DeviceInfo.DisplayState)
+			if (s != null && DeviceProperty2State.Connected == ((SDeviceProperty2)s).DeviceInfo.DisplayState)
 			{
 				IDEMDeviceCommonSettings_0601 commonSettings = iDEMDeviceCommonSettings;
 				DisplayCustomizedModeStruct customizedMode2 = new DisplayCustomizedModeStruct
 				{
-					BaseModeWidth = customizedMode.baseModeWidth,
-					BaseModeHeight = customizedMode.baseModeHeight,
-					ModeWidth = customizedMode.modeWidth,
-					ModeHeight = customizedMode.modeHeight,
-					RefreshRate = customizedMode.RefreshRate
+					BaseModeWidth = (uint)customizedMode.baseModeWidth,
+					BaseModeHeight = (uint)customizedMode.baseModeHeight,
+					ModeWidth = (uint)customizedMode.modeWidth,
+					ModeHeight = (uint)customizedMode.modeHeight,
+					RefreshRate = (uint)customizedMode.RefreshRate
 				};
 				int num = commonSettings.ValidDisplayCustomizedMode(((SDeviceProperty2)s).DeviceInfo.ActualAdapterIndex, ((SDeviceProperty2)s).DeviceInfo.DisplayIndex, customizedMode2);
 				// The driver reports a valid mode only with status 0; any other status means
@@ -255,7 +256,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			return result;
 		}
 
-		public void NotifyeeValueUpdated(SCCAA newSCCAA)
+		public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
 		{
 			SAdapter sAdapter_ = newSCCAA as SAdapter;
 			// The first ValueUpdated event after construction or DoDestroy is skipped and only
@@ -265,38 +266,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			{
 				bool flag = false;
 				SGraphicsAdapter sGraphicsAdapter = sAdapter_ as SGraphicsAdapter;
-				// With these two link manners a display may belong to another adapter, so this
-				// aspect refreshes only when its display is mapped to this adapter, or is unmapped
-				// (-1) and this adapter is the first controller adapter. With any other manner it
-				// always refreshes.
-				if (Mannerism._1LInkDS_DACore.Equals(sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner) || Mannerism._7DifferentMergeGroups.Equals(sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current.LinkInfo.Manner))
-				{
-					var availableDisplays = sGraphicsAdapter.DisplaysManagerInfo.GetAvailableDisplays();
-					for (int i = 0; i < availableDisplays.Count; i++)
-					{
-						DisplayInfo displayInfo = availableDisplays[i];
-						if (displayInfo.DisplayIndex == ((SDeviceProperty2)s).DeviceInfo.DisplayIndex)
-						{
-							if (displayInfo.AdapterIndex == sGraphicsAdapter.Index)
-							{
-								flag = true;
-								break;
-							}
-							// A display that matches by index but belongs to a different adapter
-							// stops the search with no refresh.
-							if (-1 != displayInfo.AdapterIndex || sGraphicsAdapter.Index != sGraphicsAdapter.DisplaysManagerInfo.FirstControllerDEMAdapterIndex)
-							{
-								break;
-							}
-							flag = true;
-							break;
-						}
-					}
-				}
-				else
-				{
-					flag = true;
-				}
+				// A display may belong to another adapter only under a multi-adapter link manner, which the
+				// caste's mapping doesn't have: every later update refreshes.
+				flag = true;
 				if (flag)
 				{
 					// Refresh, cancel and notify run under the shared CCAA lock, so the re-read
@@ -317,7 +289,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			}
 		}
 
-		private RT_DeviceCV2(HAdapter adapter, IGraphicsAdapter _iGraphicsAdapter, IGraphicsCaste _iGraphicsCaste, IDEMDriverSettings_0601 _iDEMDriverSettings, IDEMDeviceComponentVideoSettings_0601 _iDEMDeviceComponentVideoSettings, IDEMDeviceCommonSettings_0601 _iDEMDeviceCommonSettings, IDEMDeviceCommon2Settings_0601 _iDEMDeviceCommon2Settings, bool _nullDriver, SDeviceInfo deviceInfo, out bool cousinAspect_) : base("DeviceCV2." + deviceInfo.DisplayIndex.ToString(), adapter, RT_DeviceCV2.locker, SGraphicsCaste.CasteName, _iGraphicsCaste, _iGraphicsAdapter, checkAvailability_: true, checkFind_: true)
+		private RT_DeviceCV2(HAdapter adapter, IGraphicsAdapter _iGraphicsAdapter, IGraphicsCaste _iGraphicsCaste, IDEMDriverSettings_0601 _iDEMDriverSettings, IDEMDeviceComponentVideoSettings_0601 _iDEMDeviceComponentVideoSettings, IDEMDeviceCommonSettings_0601 _iDEMDeviceCommonSettings, IDEMDeviceCommon2Settings_0601 _iDEMDeviceCommon2Settings, bool _nullDriver, SDeviceInfo deviceInfo, out bool cousinAspect_) : base("DeviceCV2." + deviceInfo.DisplayIndex.ToString(), adapter, RT_DeviceCV2.locker, SGraphicsCaste.CasteName, _iGraphicsCaste, _iGraphicsAdapter, true, true)
 		{
 			base.NullDriver = _nullDriver;
 			iGraphicsAdapter = _iGraphicsAdapter;
@@ -339,13 +311,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 					// Every backing field is passed by ref so that SDeviceCV2 fills the readonly
 					// fields, which the colour correction controller and the settings controller
 					// args below then receive.
-					s = new SDeviceCV2(this, ref base.Usability, ref Hue_Current, ref Hue_Default, ref Hue_MaxValue, ref Hue_MinValue, ref Hue_Step, ref Hue_Adjustable, ref Saturation_Current, ref Saturation_Default, ref Saturation_MaxValue, ref Saturation_MinValue, ref Saturation_Step, ref Saturation_Adjustable, ref Temperature_Current, ref Temperature_Default, ref Temperature_MaxValue, ref Temperature_MinValue, ref Temperature_Step, ref Temperature_Adjustable, ref UsabilityColorCorrection, ref CustomFormatsList_Current, ref CustomFormatsList_Default, ref UsabilityCustomFormatsList, ref CustomSetting_Current, ref CustomSetting_Default, ref OptimizedCustomSetting_Current, ref OptimizedCustomSetting_Default, ref UsabilityFormatsSetting, ref JapaneseCustomSetting_Current, ref JapaneseCustomSetting_Default, ref OptimizedJapaneseCustomSetting_Current, ref OptimizedJapaneseCustomSetting_Default, ref UsabilityJapaneseSetting, ref CenterTimingSupport_Current, ref CenterTimingSupport_Default, ref UsabilityCenterTimingSupport, ref UseCustomSetting_Current, ref UseCustomSetting_Default, ref UsabilityUseCustomSetting, ref base.HasChanges, ref base.HasUpdated, rT_DeviceCV.s);
+					s = new SDeviceCV2(this, out base.Usability, out Hue_Current, out Hue_Default, out Hue_MaxValue, out Hue_MinValue, out Hue_Step, out Hue_Adjustable, out Saturation_Current, out Saturation_Default, out Saturation_MaxValue, out Saturation_MinValue, out Saturation_Step, out Saturation_Adjustable, out Temperature_Current, out Temperature_Default, out Temperature_MaxValue, out Temperature_MinValue, out Temperature_Step, out Temperature_Adjustable, out UsabilityColorCorrection, out CustomFormatsList_Current, out CustomFormatsList_Default, out UsabilityCustomFormatsList, out CustomSetting_Current, out CustomSetting_Default, out OptimizedCustomSetting_Current, out OptimizedCustomSetting_Default, out UsabilityFormatsSetting, out JapaneseCustomSetting_Current, out JapaneseCustomSetting_Default, out OptimizedJapaneseCustomSetting_Current, out OptimizedJapaneseCustomSetting_Default, out UsabilityJapaneseSetting, out CenterTimingSupport_Current, out CenterTimingSupport_Default, out UsabilityCenterTimingSupport, out UseCustomSetting_Current, out UseCustomSetting_Default, out UsabilityUseCustomSetting, out base.HasChanges, out base.HasUpdated, _nullDriver, rT_DeviceCV.s);
 					shareWithCousins = rT_DeviceCV.shareWithCousins;
 				}
 				else
 				{
 					cousinAspect_ = false;
-					s = new SDeviceCV2(this, ref base.Usability, ref Hue_Current, ref Hue_Default, ref Hue_MaxValue, ref Hue_MinValue, ref Hue_Step, ref Hue_Adjustable, ref Saturation_Current, ref Saturation_Default, ref Saturation_MaxValue, ref Saturation_MinValue, ref Saturation_Step, ref Saturation_Adjustable, ref Temperature_Current, ref Temperature_Default, ref Temperature_MaxValue, ref Temperature_MinValue, ref Temperature_Step, ref Temperature_Adjustable, ref UsabilityColorCorrection, ref CustomFormatsList_Current, ref CustomFormatsList_Default, ref UsabilityCustomFormatsList, ref CustomSetting_Current, ref CustomSetting_Default, ref OptimizedCustomSetting_Current, ref OptimizedCustomSetting_Default, ref UsabilityFormatsSetting, ref JapaneseCustomSetting_Current, ref JapaneseCustomSetting_Default, ref OptimizedJapaneseCustomSetting_Current, ref OptimizedJapaneseCustomSetting_Default, ref UsabilityJapaneseSetting, ref CenterTimingSupport_Current, ref CenterTimingSupport_Default, ref UsabilityCenterTimingSupport, ref UseCustomSetting_Current, ref UseCustomSetting_Default, ref UsabilityUseCustomSetting, ref base.HasChanges, ref base.HasUpdated, deviceInfo);
+					s = new SDeviceCV2(this, out base.Usability, out Hue_Current, out Hue_Default, out Hue_MaxValue, out Hue_MinValue, out Hue_Step, out Hue_Adjustable, out Saturation_Current, out Saturation_Default, out Saturation_MaxValue, out Saturation_MinValue, out Saturation_Step, out Saturation_Adjustable, out Temperature_Current, out Temperature_Default, out Temperature_MaxValue, out Temperature_MinValue, out Temperature_Step, out Temperature_Adjustable, out UsabilityColorCorrection, out CustomFormatsList_Current, out CustomFormatsList_Default, out UsabilityCustomFormatsList, out CustomSetting_Current, out CustomSetting_Default, out OptimizedCustomSetting_Current, out OptimizedCustomSetting_Default, out UsabilityFormatsSetting, out JapaneseCustomSetting_Current, out JapaneseCustomSetting_Default, out OptimizedJapaneseCustomSetting_Current, out OptimizedJapaneseCustomSetting_Default, out UsabilityJapaneseSetting, out CenterTimingSupport_Current, out CenterTimingSupport_Default, out UsabilityCenterTimingSupport, out UseCustomSetting_Current, out UseCustomSetting_Default, out UsabilityUseCustomSetting, out base.HasChanges, out base.HasUpdated, _nullDriver, deviceInfo);
 					shareWithCousins = new ShareWithCousins();
 				}
 				aL = new AspectSetting[1];
@@ -410,8 +382,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			firstReset = true;
 		}
 
-		public static void Check(HAdapter adapter)
+		public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
 		{
+			CheckType result = CheckType.CheckType_Unknown;
 			try
 			{
 				if (adapter == null)
@@ -448,28 +421,28 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 								if (iDEMDriverSettings_ == null)
 								{
 									Services.LogError("Unable to obtain a reference to an IDEMDriverSettings after a call to GetIDEMI");
-									return;
+									return result;
 								}
 								iDEMDeviceComponentVideoSettings = (G.GetIDEMI(typeof(IDEMDeviceComponentVideoSettings_0601).ToString()) as IDEMDeviceComponentVideoSettings_0601);
 								if (iDEMDeviceComponentVideoSettings == null)
 								{
 									Services.LogError("Unable to obtain a reference to an IDEMDeviceComponentVideoSettings after a call to GetIDEMI");
-									return;
+									return result;
 								}
 								iDEMDeviceCommonSettings = (G.GetIDEMI(typeof(IDEMDeviceCommonSettings_0601).ToString()) as IDEMDeviceCommonSettings_0601);
 								if (iDEMDeviceCommonSettings == null)
 								{
 									Services.LogError("IDEMDeviceCommonSettings equals to null after GetIDEMI.");
-									return;
+									return result;
 								}
 								iDEMDeviceCommon2Settings = (G.GetIDEMI(typeof(IDEMDeviceCommon2Settings_0601).ToString()) as IDEMDeviceCommon2Settings_0601);
 								if (iDEMDeviceCommon2Settings == null)
 								{
 									Services.LogError("IDEMDeviceCommon2Settings equals to null after GetIDEMI.");
-									return;
+									return result;
 								}
 							}
-							if (iGraphicsAdapter.Available("DeviceCV2", Services.shellType) || flag)
+							if (iGraphicsAdapter.Available("DeviceCV2") || flag)
 							{
 								if ((iGraphicsAdapter.Find("DeviceCV2") || flag) && adapter.AspectList != null)
 								{
@@ -483,45 +456,29 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 											SDeviceInfo deviceInfo = new SDeviceInfo
 											{
 												DisplayIndex = displayInfo.DisplayIndex,
-												DisplayState = DeviceProperty2State.DeviceInactive
+												DisplayState = DeviceProperty2State.Disconnected
 											};
 											bool flag2;
 											RT_DeviceCV2 rT_DeviceCV = new RT_DeviceCV2(adapter, iGraphicsAdapter, iGraphicsCaste, iDEMDriverSettings_, iDEMDeviceComponentVideoSettings, iDEMDeviceCommonSettings, iDEMDeviceCommon2Settings, flag, deviceInfo, out flag2);
-											// A feature count other than NUM_FEATURES stops Check
-											// entirely, so no aspect is registered for this
-											// display or any display after it.
-											int length = rT_DeviceCV.s.SFeatures.Length;
-											if (NUM_FEATURES != length)
+											rT_DeviceCV.Make();
+											adapter.AspectList.Add(rT_DeviceCV);
+											// A new aspect reads the driver, resets the
+											// requested values and forces HasChanges and
+											// HasUpdated before notifying. A cousin already
+											// holds the shared state, so it only pre-notifies.
+											if (!flag2)
 											{
-												string text = "Expecting ";
-												text += NUM_FEATURES;
-												text += " features, but got ";
-												text += length;
-												text += " instead";
-												Services.LogError(text);
-												return;
+												rT_DeviceCV.DoRefresh();
+												rT_DeviceCV.DoCancel();
+												rT_DeviceCV.HasChanges.Dirty = true;
+												rT_DeviceCV.HasUpdated.Dirty = true;
+												rT_DeviceCV.ChangeAndNotify();
 											}
 											else
 											{
-												rT_DeviceCV.Make();
-												adapter.AspectList.Add(rT_DeviceCV);
-												// A new aspect reads the driver, resets the
-												// requested values and forces HasChanges and
-												// HasUpdated before notifying. A cousin already
-												// holds the shared state, so it only pre-notifies.
-												if (!flag2)
-												{
-													rT_DeviceCV.DoRefresh();
-													rT_DeviceCV.DoCancel();
-													rT_DeviceCV.HasChanges.W = true;
-													rT_DeviceCV.HasUpdated.W = true;
-													rT_DeviceCV.ChangeAndNotify();
-												}
-												else
-												{
-													rT_DeviceCV.PreNotify();
-												}
+												rT_DeviceCV.PreNotify();
 											}
+											result = CheckType.CheckType_Success;
 										}
 									}
 								}
@@ -538,6 +495,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			{
 				Services.Exception(ex);
 			}
+			return result;
 		}
 
 		public static void Cleanup()
@@ -593,30 +551,37 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 				if (s.CustomFormats.Control.Requested != sDeviceCV.CustomFormats.Control.Requested)
 				{
 					s.CustomFormats.Control.Requested = sDeviceCV.CustomFormats.Control.Requested;
+					HasChanges.Dirty = true;
 				}
 				if (s.FormatSettings.CustomSettings.Requested != sDeviceCV.FormatSettings.CustomSettings.Requested)
 				{
 					s.FormatSettings.CustomSettings.Requested = sDeviceCV.FormatSettings.CustomSettings.Requested;
+					HasChanges.Dirty = true;
 				}
 				if (s.FormatSettings.OptimizedSettings.Requested != sDeviceCV.FormatSettings.OptimizedSettings.Requested)
 				{
 					s.FormatSettings.OptimizedSettings.Requested = sDeviceCV.FormatSettings.OptimizedSettings.Requested;
+					HasChanges.Dirty = true;
 				}
 				if (s.JapaneseFormatSettings.CustomSettings.Requested != sDeviceCV.JapaneseFormatSettings.CustomSettings.Requested)
 				{
 					s.JapaneseFormatSettings.CustomSettings.Requested = sDeviceCV.JapaneseFormatSettings.CustomSettings.Requested;
+					HasChanges.Dirty = true;
 				}
 				if (s.JapaneseFormatSettings.OptimizedSettings.Requested != sDeviceCV.JapaneseFormatSettings.OptimizedSettings.Requested)
 				{
 					s.JapaneseFormatSettings.OptimizedSettings.Requested = sDeviceCV.JapaneseFormatSettings.OptimizedSettings.Requested;
+					HasChanges.Dirty = true;
 				}
 				if (s.CenterTimingSupport.Control.Requested != sDeviceCV.CenterTimingSupport.Control.Requested)
 				{
 					s.CenterTimingSupport.Control.Requested = sDeviceCV.CenterTimingSupport.Control.Requested;
+					HasChanges.Dirty = true;
 				}
 				if (s.UseCustomSettings.Control.Requested != sDeviceCV.UseCustomSettings.Control.Requested)
 				{
 					s.UseCustomSettings.Control.Requested = sDeviceCV.UseCustomSettings.Control.Requested;
+					HasChanges.Dirty = true;
 				}
 				bool changed = ColorCorrectionController.Put(s, sDeviceCV);
 				if (changed && base.Previewing)
@@ -766,7 +731,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			// correction or the advanced timings controller sets it.
 			if (flag2 || flag3)
 			{
-				HasChanges.W = true;
+				HasChanges.Dirty = true;
 			}
 		}
 
@@ -813,7 +778,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			SGraphicsAdapter sGraphicsAdapter = iGraphicsAdapter.GetSAdapter() as SGraphicsAdapter;
 			var sDeviceInfo = new SDeviceInfo();
 			sDeviceInfo.DisplayIndex = s.DeviceInfo.DisplayIndex;
-			sDeviceInfo.DisplayState = DeviceProperty2State.DeviceInactive;
+			sDeviceInfo.DisplayState = DeviceProperty2State.Disconnected;
 			sDeviceInfo.ControllerIndex = -1;
 			sDeviceInfo.ActualAdapterIndex = -1;
 			var availableDisplays = sGraphicsAdapter.DisplaysManagerInfo.GetAvailableDisplays();
@@ -826,7 +791,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 				{
 					if (displayInfo.DisplayStatus)
 					{
-						sDeviceInfo.DisplayState = DeviceProperty2State.DeviceActive;
+						sDeviceInfo.DisplayState = DeviceProperty2State.Connected;
 					}
 					sDeviceInfo.ActualAdapterIndex = displayInfo.AdapterIndex;
 					sDeviceInfo.ControllerIndex = displayInfo.ControllerIndex;
@@ -837,8 +802,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			// with the same mapping cause no update.
 			if (!s.DeviceInfo.Equals(sDeviceInfo))
 			{
-				s.DeviceInfo.CloneInfo(sDeviceInfo);
-				HasUpdated.W = true;
+				s.DeviceInfo.ControllerIndex = sDeviceInfo.ControllerIndex;
+				s.DeviceInfo.ActualAdapterIndex = sDeviceInfo.ActualAdapterIndex;
+				s.DeviceInfo.DisplayState = sDeviceInfo.DisplayState;
+				HasUpdated.Dirty = true;
 			}
 		}
 	}
