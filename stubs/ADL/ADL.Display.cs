@@ -41,6 +41,7 @@ namespace VELVIVEX.ADL
         private const int DisplayTypeMonitor = 0;
         private const int DisplayTypeTelevision = 1;
         private const int DisplayTypeDigitalFlatPanel = 3;
+        private const int DisplayTypeComponentVideo = 4;
         private const int OutputTypeSVideo = 2;
         private const int OutputTypeAnalog = 3;
         private const int OutputTypeDigital = 4;
@@ -66,7 +67,8 @@ namespace VELVIVEX.ADL
                     info.DisplayControllerIndex = display.Mapped ? display.Target : -1;
                     info.DisplayName = display.Name;
                     info.DisplayType = display.Kind == DisplayKind.DigitalFlatPanel ? DisplayTypeDigitalFlatPanel
-                        : display.Kind == DisplayKind.Tv ? DisplayTypeTelevision : DisplayTypeMonitor;
+                        : display.Kind == DisplayKind.Tv ? DisplayTypeTelevision
+                        : display.Kind == DisplayKind.ComponentVideo ? DisplayTypeComponentVideo : DisplayTypeMonitor;
                     info.DisplayOutputType = display.Kind == DisplayKind.DigitalFlatPanel ? OutputTypeDigital
                         : display.Kind == DisplayKind.Tv ? OutputTypeSVideo : OutputTypeAnalog;
                     info.DisplayInfoMask = ADL_DISPLAY_DISPLAYINFO_DISPLAYCONNECTED | ADL_DISPLAY_DISPLAYINFO_DISPLAYMAPPED

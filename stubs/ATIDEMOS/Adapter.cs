@@ -34,7 +34,8 @@ namespace VELVIVEX.DEM.OS
             string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;TransCode;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2";
             foreach (Display display in Device.Displays)
             {
-                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV" : "DeviceDFP";
+                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV"
+                    : display.Kind == DisplayKind.ComponentVideo ? "DeviceCV2" : "DeviceDFP";
                 if (!list.Contains(aspect))
                 {
                     list += ";" + aspect;

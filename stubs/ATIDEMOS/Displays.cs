@@ -1,7 +1,7 @@
 // Stand-in for the display settings of ATIDEMOS.DLL: custom modes, forced HDTV modes, colour, adjustments and
 // options of any display, and the settings of the CRT, the digital flat panel and the TV of the simulated
 // adapter. Each display keeps its values in its own store (SimulatedDevice.Display.Settings); custom modes
-// are kept in its mode list too. The adapter has no laptop panel and no component-video output.
+// are kept in its mode list too. The adapter has no laptop panel; the component video output's own settings are in CV.cs.
 using System.Collections.Generic;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -22,7 +22,7 @@ namespace VELVIVEX.DEM.OS
 
         static bool TakesCustomModes(Display display)
         {
-            return display != null && (display.Kind == DisplayKind.Crt || display.Kind == DisplayKind.DigitalFlatPanel);
+            return display != null && (display.Kind == DisplayKind.Crt || display.Kind == DisplayKind.DigitalFlatPanel || display.Kind == DisplayKind.ComponentVideo);
         }
 
         static List<DisplayCustomizedModeStruct> CustomModes(Display display)
@@ -788,51 +788,6 @@ namespace VELVIVEX.DEM.OS
             }
             Keep(display.Settings, "TV2SizeAndPosition", kept);
             return Ok;
-        }
-
-        public int GetCV2DisplaySizeAndPosition(int adapterIndex, int displayIndex, ref CV2InfoSizeAndPosStruct info)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int SetCV2DisplaySizeAndPosition(int adapterIndex, int displayIndex, CV2InfoSizeAndPosStruct info)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int IsCV2DisplaySupportUnderScan(int adapterIndex, int displayIndex, ref bool supported)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int GetComponentVideoCentreTimingSupport(int adapterIndex, int displayIndex, ref bool supported)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int GetComponentVideoCentreTiming(int adapterIndex, int displayIndex, ref bool centred)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int SetComponentVideoCentreTiming(int adapterIndex, int displayIndex, bool centred)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int GetComponentVideoDongleSettings(int adapterIndex, int displayIndex, ref int connectType, ref uint dongleSettings, ref uint customSettingsSupport, ref uint customSettings)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int SetComponentVideoUseDongleSetting(int adapterIndex, int displayIndex)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int SetComponentVideoUseOverrideSetting(int adapterIndex, int displayIndex, uint settings)
-        {
-            return Missing(adapterIndex, displayIndex);
         }
     }
 }

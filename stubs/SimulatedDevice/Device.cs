@@ -10,6 +10,7 @@ namespace SimulatedDevice
         DigitalFlatPanel,
         Crt,
         Tv,
+        ComponentVideo,
     }
 
     public sealed class Mode
@@ -99,7 +100,10 @@ namespace SimulatedDevice
             crt.Mapped = true;
             crt.Target = 1;
             crt.X = panel.Current.Width;
+            StartComponentVideo();
         }
+
+        static partial void StartComponentVideo();
 
         private static Display Add(Display display, Mode[] modes)
         {
