@@ -6,7 +6,7 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
@@ -85,12 +85,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             (this.timingsPictureBox.Image as Bitmap).MakeTransparent(Color.Yellow);
 
             //tooltip(s) for this control
-            IDBForm.AddToolTip(this.btnAdd, this.args.stringHolder.AddButtonTooltip);
-            IDBForm.AddToolTip(this.btnRemove, this.args.stringHolder.RemoveButtonTooltip);
-            IDBForm.AddToolTip(this.btnApplyFormat, this.args.stringHolder.ApplyFormatTooltip);
+            DBUI.IDBForm.AddToolTip(this.btnAdd, this.args.stringHolder.AddButtonTooltip);
+            DBUI.IDBForm.AddToolTip(this.btnRemove, this.args.stringHolder.RemoveButtonTooltip);
+            DBUI.IDBForm.AddToolTip(this.btnApplyFormat, this.args.stringHolder.ApplyFormatTooltip);
 
             // Set the image for "i" button on status Ok
-            IDBForm.ReSkinPictureBox(this.GetTimingsPictureBox());
+            DBUI.IDBForm.ReSkinPictureBox(this.GetTimingsPictureBox());
 
             // The panel fills its host and stays hidden until the navigator calls Show.
             this.Dock = DockStyle.Fill;
@@ -137,11 +137,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
                 // A known device that is not connected gets the disconnected overlay instead of a
                 // list refresh. With no device, neither is done.
-                if (this.sDeviceCV2 != null && this.sDeviceCV2.DeviceInfo.DisplayState != DeviceProperty2State.DisplayState_Connected)
+                if (this.sDeviceCV2 != null && this.sDeviceCV2.DeviceInfo.DisplayState != DeviceProperty2State.Connected)
 				{
 					this.ShowDisconnectedGroupBox(true);
 				}
-                else if(this.sDeviceCV2 != null && this.sDeviceCV2.DeviceInfo.DisplayState == DeviceProperty2State.DisplayState_Connected)
+                else if(this.sDeviceCV2 != null && this.sDeviceCV2.DeviceInfo.DisplayState == DeviceProperty2State.Connected)
                 {
                     this.ShowDisconnectedGroupBox(false);
 
@@ -191,11 +191,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             // reported as invalid.
             try
             {
-                this.dcms.baseModeWidth = mode.BaseModeWidth;
-                this.dcms.baseModeHeight = mode.BaseModeHeight;
-                this.dcms.modeWidth = mode.ModeWidth;
-                this.dcms.modeHeight = mode.ModeHeight;
-                this.dcms.RefreshRate = mode.RefreshRate;
+                this.dcms.baseModeWidth = (int)mode.BaseModeWidth;
+                this.dcms.baseModeHeight = (int)mode.BaseModeHeight;
+                this.dcms.modeWidth = (int)mode.ModeWidth;
+                this.dcms.modeHeight = (int)mode.ModeHeight;
+                this.dcms.RefreshRate = (int)mode.RefreshRate;
 
                 bResult = ((this.args.iDBAspect as HAspect).SAspect.IAspect as IDeviceCV2).IsComponentVideoCustomizedModeValid(this.dcms);
             }
@@ -223,7 +223,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 		/// <summary>
 		/// This event handler is attached to the Aspect, and is called when its value changes
 		/// </summary>
-		public void AspectValueChanges(SCCAA newSCCAA)
+		public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
 		{
 			SAspect newDesiredOption_SAspect = newSCCAA as SAspect;
 
@@ -249,11 +249,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 						// are still replaced by whatever arrived.
 						if (sDeviceCV2Tmp.IsNewerThan(this.sDeviceCV2))
 						{
-                            if (sDeviceCV2Tmp.DeviceInfo.DisplayState != DeviceProperty2State.DisplayState_Connected)
+                            if (sDeviceCV2Tmp.DeviceInfo.DisplayState != DeviceProperty2State.Connected)
 							{
 								this.ShowDisconnectedGroupBox(true);
 							}
-                            else if (sDeviceCV2Tmp.DeviceInfo.DisplayState == DeviceProperty2State.DisplayState_Connected)
+                            else if (sDeviceCV2Tmp.DeviceInfo.DisplayState == DeviceProperty2State.Connected)
                             {
                                 this.ShowDisconnectedGroupBox(false);
 
@@ -278,7 +278,24 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         /// This event handle is triggered when the adapter gets disabled and the CV option gets grayed out
         /// </summary>
         /// <param name="newSCCAA"></param>
-		public void AdapterValueUpdated(SCCAA newSCCAA)
+        /// <summary>
+        /// While the page shows, it hears its aspect's changes and its adapter's updates.
+        /// </summary>
+        private void DBAspectConnect(IDBAspect myIDBAspect)
+        {
+            this.showing = true;
+            myIDBAspect.ValueChanges += this.cvNotifyAspectValueChanges;
+            (myIDBAspect as HAspect).Adapter.SAdapter.IAdapter.ValueUpdated += this.cvNotifyAdapterValueUpdated;
+        }
+
+        private void DBAspectDisconnect(IDBAspect myIDBAspect)
+        {
+            this.showing = false;
+            myIDBAspect.ValueChanges -= this.cvNotifyAspectValueChanges;
+            (myIDBAspect as HAspect).Adapter.SAdapter.IAdapter.ValueUpdated -= this.cvNotifyAdapterValueUpdated;
+        }
+
+		public void AdapterValueUpdated(INamed sender, SCCAA newSCCAA)
 		{
 			// If the Form is disposed, we shouldn't receive this event
 			if (true == this.disposed)			
@@ -291,11 +308,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 				{
                     // Rebuilds from the cached SDeviceCV2 without checking whether the panel is
                     // showing. Nothing happens while the cache is null.
-                    if (this.sDeviceCV2 != null && this.sDeviceCV2.DeviceInfo.DisplayState != DeviceProperty2State.DisplayState_Connected)
+                    if (this.sDeviceCV2 != null && this.sDeviceCV2.DeviceInfo.DisplayState != DeviceProperty2State.Connected)
 					{
 						this.ShowDisconnectedGroupBox(true);
 					}
-                    else if (this.sDeviceCV2 != null && this.sDeviceCV2.DeviceInfo.DisplayState == DeviceProperty2State.DisplayState_Connected)
+                    else if (this.sDeviceCV2 != null && this.sDeviceCV2.DeviceInfo.DisplayState == DeviceProperty2State.Connected)
                     {
 						this.ShowDisconnectedGroupBox(false);
 
@@ -340,17 +357,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                         CustomFormatSelectionDialogArgs dialogArgs = new CustomFormatSelectionDialogArgs(this.args.RegistryPrefixes[0]);
 
                         // Minimum size depends on the base mode
-                        if (currentModeType == ModeType.ModeType_720p60Hz || currentModeType == ModeType.ModeType_720p50Hz)
+                        if (currentModeType == ModeType.m720p60 || currentModeType == ModeType.m720p50)
                         {
                             dialogArgs.MinWidth = (uint)this.sDeviceCV2.CustomFormats.MIN_WIDTH_720p;
                             dialogArgs.MinHeight = (uint)this.sDeviceCV2.CustomFormats.MIN_HEIGHT_720p;
                         }
-                        else if (currentModeType == ModeType.ModeType_1080i30Hz || currentModeType == ModeType.ModeType_1080i25Hz)
+                        else if (currentModeType == ModeType.m1080i30 || currentModeType == ModeType.m1080i25)
                         {
                             dialogArgs.MinWidth = (uint)this.sDeviceCV2.CustomFormats.MIN_WIDTH_1080i;
                             dialogArgs.MinHeight = (uint)this.sDeviceCV2.CustomFormats.MIN_HEIGHT_1080i;
                         }
-                        else if (currentModeType == ModeType.ModeType_NotSet)
+                        else if (currentModeType == ModeType.mNotSupported)
                         {
                             Services.LogError("Attempting to add a custom mode in a non-supported base mode");
                             this.btnAdd.Enabled = false;
@@ -374,11 +391,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                             DisplayCustomizedMode newMode = new DisplayCustomizedMode();
                             // The new format always uses the current mode as its base. Only the
                             // size comes from the dialog.
-                            newMode.baseModeHeight = (uint)this.currCVMode.YRes;
-                            newMode.baseModeWidth = (uint)this.currCVMode.XRes;
-                            newMode.modeHeight = acceptedFormat.ModeHeight;
-                            newMode.modeWidth = acceptedFormat.ModeWidth;
-                            newMode.RefreshRate = (uint)this.currCVMode.RefreshRate;
+                            newMode.baseModeHeight = this.currCVMode.YRes;
+                            newMode.baseModeWidth = this.currCVMode.XRes;
+                            newMode.modeHeight = (int)acceptedFormat.ModeHeight;
+                            newMode.modeWidth = (int)acceptedFormat.ModeWidth;
+                            newMode.RefreshRate = this.currCVMode.RefreshRate;
 
                             // Underscan is restored before AddTiming, which may show further
                             // dialogs and Put the aspect.
@@ -670,7 +687,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 						this.Enabled = true;
 
                         // Fill the listbox with predefined modes, custom formats and standard modes from 720p and 1080i
-                        ModeType mode = ModeType.ModeType_NotSet;
+                        ModeType mode = ModeType.mNotSupported;
 
                         // BeginUpdate and EndUpdate stop the list box repainting for each row
                         // added between them.
@@ -707,7 +724,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                         //Disable the "Add" button if the current base mode is not valid
                         if (this.btnAdd.Enabled == true)
                         {
-                            this.btnAdd.Enabled = (mode != ModeType.ModeType_NotSet);
+                            this.btnAdd.Enabled = (mode != ModeType.mNotSupported);
                         }
 
                         //Disable the "Add" button if the Add mode is common to the already existing modes in the list
@@ -724,7 +741,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                         }
 
                         // btnAdd_Click does nothing unless this flag is set.
-                        this.cvEnabled = (s.DeviceInfo.DisplayState == DeviceProperty2State.DisplayState_Connected);
+                        this.cvEnabled = (s.DeviceInfo.DisplayState == DeviceProperty2State.Connected);
                         // Apply and Remove stay off until lbTimings_SelectedIndexChanged sees a
                         // selection.
                         this.btnApplyFormat.Enabled = false;
@@ -822,7 +839,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
             if (currentSDeviceCV2 != null)
             {
-                string[] registryPrefixes = { this.args.iDBAspect.CoreName };
+                string[] registryPrefixes = { (this.args.iDBAspect as NamedO).CoreName };
                 // The warning is shown until the user dismisses it. The "hide" choice is stored
                 // only when the warning closes with OK.
                 if (!Services.ReadDismissable(registryPrefixes, FORMAT_DISMISSABLE))
@@ -830,7 +847,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                     ICustomFormatSelectionWarningDialog warningForm = CustomFormatSelectionDialogFactory.NewICustomFormatSelectionWarningDialog();
                     if (warningForm.ShowFormatSelectionWarningDialog() == System.Windows.Forms.DialogResult.OK)
                     {
-                        Services.WriteDismissable(registryPrefixes, FORMAT_DISMISSABLE, warningForm.HideMessage);
+                        VELVIVEX.LOG.Foundation.Private.Settings.WriteDismissable(registryPrefixes, FORMAT_DISMISSABLE, warningForm.HideMessage);
                     }
                 }
 
@@ -904,10 +921,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
                 // Panning is switched on if it was off before the mode is applied. It is never
                 // switched back off here.
-                if (sgCaste.DisplaysOptionsInfo.PanningMode.Control.Requested == PanningMode.PanningMode_Disabled)
+                if (sgCaste.DisplaysOptionsInfo.PanningMode.Control.Requested == PanningMode.No_Panning)
                 {
                     // Enable Panning
-                    sgCaste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.PanningMode_Enabled;
+                    sgCaste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.Allow_Panning;
                     sgCaste.ICaste.Put(sgCaste);
                 }
 
@@ -998,40 +1015,40 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             string newModeFormat = "";
 
             // Base mode
-            if (modeType == ModeType.ModeType_NotSet)
+            if (modeType == ModeType.mNotSupported)
             {
                 throw new Exception("Invalid base mode!");
             }
-            else if (modeType == ModeType.ModeType_720p60Hz)
+            else if (modeType == ModeType.m720p60)
             {
                 baseModeFormat = S_720P60;
             }
-            else if (modeType == ModeType.ModeType_720p50Hz)
+            else if (modeType == ModeType.m720p50)
             {
                 baseModeFormat = S_720P50;
             }
-            else if (modeType == ModeType.ModeType_1080i30Hz)
+            else if (modeType == ModeType.m1080i30)
             {
                 baseModeFormat = S_1080I30;
             }
-            else if (modeType == ModeType.ModeType_1080i25Hz)
+            else if (modeType == ModeType.m1080i25)
             {
                 baseModeFormat = S_1080I25;
             }
 
             // New mode
-            if (newModeType == ModeType.ModeType_720p60Hz ||
-                newModeType == ModeType.ModeType_720p50Hz ||
-                newModeType == ModeType.ModeType_1080i30Hz ||
-                newModeType == ModeType.ModeType_1080i25Hz)
+            if (newModeType == ModeType.m720p60 ||
+                newModeType == ModeType.m720p50 ||
+                newModeType == ModeType.m1080i30 ||
+                newModeType == ModeType.m1080i25)
             {
                 newModeFormat = this.args.stringHolder.StandardFormatText;
             }
-            else if (newModeType == ModeType.ModeType_NotSet && IsOptimizedMode(sDeviceCV2Tmp, modeInfo))
+            else if (newModeType == ModeType.mNotSupported && IsOptimizedMode(sDeviceCV2Tmp, modeInfo))
             {
                 newModeFormat = this.args.stringHolder.OptimizedFormatText;
             }
-            else if (newModeType == ModeType.ModeType_NotSet)
+            else if (newModeType == ModeType.mNotSupported)
             {
                 newModeFormat = this.args.stringHolder.CustomFormatText;
             }
@@ -1053,36 +1070,36 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         {
             // Only an exact match of width, height and refresh rate against one of the four base
             // modes gives a ModeType. Anything else is NotSet.
-            ModeType modeType = ModeType.ModeType_NotSet;
+            ModeType modeType = ModeType.mNotSupported;
             DisplayCustomizedMode displayCustomizedMode = new DisplayCustomizedMode();
 
             if (s.CustomFormats.VALID_BASE_MODE_WIDTH_720p == XRes &&
                 s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p == YRes &&
                 s.CustomFormats.VALID_REFRESH_RATE_720p60 == RefreshRate)
             {
-                modeType = ModeType.ModeType_720p60Hz;
+                modeType = ModeType.m720p60;
             }
             else if (s.CustomFormats.VALID_BASE_MODE_WIDTH_720p == XRes &&
                     s.CustomFormats.VALID_BASE_MODE_HEIGHT_720p == YRes &&
                     s.CustomFormats.VALID_REFRESH_RATE_720p50 == RefreshRate)
             {
-                modeType = ModeType.ModeType_720p50Hz;
+                modeType = ModeType.m720p50;
             }
             else if (s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i == XRes &&
                     s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i == YRes &&
                     s.CustomFormats.VALID_REFRESH_RATE_1080i30 == RefreshRate)
             {
-                modeType = ModeType.ModeType_1080i30Hz;
+                modeType = ModeType.m1080i30;
             }
             else if (s.CustomFormats.VALID_BASE_MODE_WIDTH_1080i == XRes &&
                 s.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i == YRes &&
                     s.CustomFormats.VALID_REFRESH_RATE_1080i25 == RefreshRate)
             {
-                modeType = ModeType.ModeType_1080i25Hz;
+                modeType = ModeType.m1080i25;
             }
             else
             {
-                modeType = ModeType.ModeType_NotSet;
+                modeType = ModeType.mNotSupported;
             }
             return modeType;
         }
@@ -1149,10 +1166,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 s.CustomFormats.VALID_CV_OPTIMIZED_MODE_HEIGHT_1080i == YRes &&
                 s.CustomFormats.VALID_REFRESH_RATE_1080i25 == RefreshRate);
 
-            return ((opt720p60 && mt == ModeType.ModeType_720p60Hz) ||
-                    (opt720p50 && mt == ModeType.ModeType_720p50Hz) ||                    
-                    (opt1080i30 && mt == ModeType.ModeType_1080i30Hz) ||
-                    (opt1080i25 && mt == ModeType.ModeType_1080i25Hz));
+            return ((opt720p60 && mt == ModeType.m720p60) ||
+                    (opt720p50 && mt == ModeType.m720p50) ||                    
+                    (opt1080i30 && mt == ModeType.m1080i30) ||
+                    (opt1080i25 && mt == ModeType.m1080i25));
         }
 
         /// <summary>
@@ -1175,10 +1192,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
                 if (s.IndexOf(this.args.stringHolder.OptimizedFormatText) >= 0)
                 {
-                    if ((m == ModeType.ModeType_720p60Hz && s.IndexOf(AdvancedTimingsForm.S_720P60) >= 0) ||
-                        (m == ModeType.ModeType_720p50Hz && s.IndexOf(AdvancedTimingsForm.S_720P50) >= 0) ||
-                        (m == ModeType.ModeType_1080i30Hz && s.IndexOf(AdvancedTimingsForm.S_1080I30) >= 0) ||
-                        (m == ModeType.ModeType_1080i25Hz && s.IndexOf(AdvancedTimingsForm.S_1080I25) >= 0))
+                    if ((m == ModeType.m720p60 && s.IndexOf(AdvancedTimingsForm.S_720P60) >= 0) ||
+                        (m == ModeType.m720p50 && s.IndexOf(AdvancedTimingsForm.S_720P50) >= 0) ||
+                        (m == ModeType.m1080i30 && s.IndexOf(AdvancedTimingsForm.S_1080I30) >= 0) ||
+                        (m == ModeType.m1080i25 && s.IndexOf(AdvancedTimingsForm.S_1080I25) >= 0))
                     {
                         bResult = true;
                         indexAt = count;

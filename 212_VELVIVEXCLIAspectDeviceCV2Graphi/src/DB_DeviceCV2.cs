@@ -9,7 +9,6 @@ using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.ComponentModel;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
@@ -97,7 +96,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             {
                 IGraphicsAdapter iAdapter = adapter.SAdapter.IAdapter as IGraphicsAdapter;
 
-                if (iAdapter != null && (iAdapter.Available("DeviceCV2", ShellType.DASHBOARD)))
+                if (iAdapter != null && (iAdapter.Available("DeviceCV2")))
                 {
                     SGraphicsAdapter sAdapter = adapter.SAdapter as SGraphicsAdapter;
 
@@ -179,7 +178,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         private SGraphicsCaste sGraphicsCaste = null;
         private string[] registryPrefixes;
 
-        private IDBTreeNodeSub cvroot;
+        private IDBTreeNodeRoot cvroot;
         private IDBTreeNodeLeaf advLeaf;
         private bool hasRegisteredAspectValueUpdated;
 
@@ -328,25 +327,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         {
             try
             {
-                Bitmap bm = stringHolder.MenuNodeImage as Bitmap;
-                // The icon is made from a handle that GetHicon returns; this code never frees that
-                // handle.
-                Icon menuNodeSubIcon = Icon.FromHandle(bm.GetHicon());
-
                 SDeviceCV2 sCVAspect = this.SAspect as SDeviceCV2;
                 
-                this.cvroot = aspectRoot.Add(ADV_NAME_ROOT_SUB, false, advTreeTextRootLeaf, menuNodeSubIcon);
+                // The aspect's leaves stand on its own root (the tree has no sub-nodes).
+                this.cvroot = aspectRoot;
                 // The branch is shown only while the display is attached.
                 // DB_DeviceCV2_AspectValueUpdated keeps this in step afterwards.
-                this.cvroot.Visible = DeviceProperty2State.ATTACHED == ((SDeviceProperty2)sCVAspect).DeviceInfo.DisplayState;
+                this.cvroot.Visible = DeviceProperty2State.Connected == ((SDeviceProperty2)sCVAspect).DeviceInfo.DisplayState;
 
-                IDBTreeNodeLeaf formatLeaf = cvroot.Add(ADV_NAME_ROOT_SUB_FMT_LEAF, false, advTreeTextRootSubFormatsLeaf, null, advTreeTextRootSubFormatsLeaf, false, formatsControl, stringHolder.AspectTitle, stringHolder.BannerImage, FORMATS_HELP);
+                IDBTreeNodeLeaf formatLeaf = cvroot.Add(ADV_NAME_ROOT_SUB_FMT_LEAF, false, HideFromUI.No, advTreeTextRootSubFormatsLeaf, null, advTreeTextRootSubFormatsLeaf, false, formatsControl, stringHolder.AspectTitle, stringHolder.BannerImage, null, FORMATS_HELP, false);
                 formatLeaf.Visible = true;
 
-                IDBTreeNodeLeaf adjustmentsLeaf = cvroot.Add(ADV_NAME_ROOT_SUB_ADJ_LEAF, false, advTreeTextRootSubAdjustmentsLeaf, null, advTreeTextRootSubAdjustmentsLeaf, true, adjustementsControl, stringHolder.AspectTitle, stringHolder.BannerImage, ADJUSTEMENTS_HELP);
+                IDBTreeNodeLeaf adjustmentsLeaf = cvroot.Add(ADV_NAME_ROOT_SUB_ADJ_LEAF, false, HideFromUI.No, advTreeTextRootSubAdjustmentsLeaf, null, advTreeTextRootSubAdjustmentsLeaf, true, adjustementsControl, stringHolder.AspectTitle, stringHolder.BannerImage, null, ADJUSTEMENTS_HELP, false);
                 adjustmentsLeaf.Visible = true;
 
-                advLeaf = cvroot.Add(ADV_NAME_ROOT_SUB_ADV_LEAF, false, advTreeTextRootSubAdvancedLeaf, null, advTreeTextRootSubAdvancedLeaf, false, advancedTimingsControl, stringHolder.AspectTitle, stringHolder.BannerImage, ADVANCED_HELP);
+                advLeaf = cvroot.Add(ADV_NAME_ROOT_SUB_ADV_LEAF, false, HideFromUI.No, advTreeTextRootSubAdvancedLeaf, null, advTreeTextRootSubAdvancedLeaf, false, advancedTimingsControl, stringHolder.AspectTitle, stringHolder.BannerImage, null, ADVANCED_HELP, false);
                 if (advLeaf != null)
                 {
                     // The advanced timings leaf is visible only when
@@ -414,7 +409,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         #endregion
         #region DB_DeviceCV2_AspectValueUpdated
         //use this to update the tree nodes that this aspect owns when the aspect value changes.
-        private void DB_DeviceCV2_AspectValueUpdated(SCCAA newSCCAA)
+        private void DB_DeviceCV2_AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             // Convert the SCCAA to a SAspect and store it
             SAspect mSAspect = newSCCAA as SAspect;
@@ -431,7 +426,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                     {
                         // A direct cast, so an aspect that is not an SDeviceProperty2 throws here
                         // and the catch below reports it.
-                        bool visibleState = DeviceProperty2State.ATTACHED == ((SDeviceProperty2)cvAspect).DeviceInfo.DisplayState;
+                        bool visibleState = DeviceProperty2State.Connected == ((SDeviceProperty2)cvAspect).DeviceInfo.DisplayState;
                         if (visibleState != this.cvroot.Visible)
                         {
                             this.cvroot.Visible = visibleState;

@@ -4,8 +4,6 @@ using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.ControlFramework;
-using VELVIVEX.CLI.Foundation.ComponentModel;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard

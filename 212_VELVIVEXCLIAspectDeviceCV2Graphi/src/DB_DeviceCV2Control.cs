@@ -2,9 +2,7 @@ using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.ControlFramework;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.ComponentModel;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard

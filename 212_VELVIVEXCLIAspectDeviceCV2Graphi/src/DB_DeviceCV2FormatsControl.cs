@@ -109,28 +109,28 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             {
                 if (cv != null)
                 {
-                    if (ConnectType.Smart_NorthAmerican == cv.Connection_Type.DongleType)
+                    if (ConnectType.ct_HDMI_WITH_NA == cv.Connection_Type.DongleType)
                     {
                         var fForm = new FormatsSmartNAForm(deviceCVControlArgs);
                         deviceCVControlArgs.drawArea.Controls.Add(fForm);
                         ff = fForm;
                         connectTypeUnknown = false;
                     }
-                    else if (ConnectType.Dumb_NorthAmerican == cv.Connection_Type.DongleType)
+                    else if (ConnectType.ct_DVI_WITH_NA == cv.Connection_Type.DongleType)
                     {
                         var fForm = new FormatsDumbNAForm(deviceCVControlArgs);
                         deviceCVControlArgs.drawArea.Controls.Add(fForm);
                         ff = fForm;
                         connectTypeUnknown = false;
                     }
-                    else if (ConnectType.Smart_Japan == cv.Connection_Type.DongleType)
+                    else if (ConnectType.ct_HDMI_WITH_JP == cv.Connection_Type.DongleType)
                     {
                         var fForm = new FormatsSmartJPNForm(deviceCVControlArgs);
                         deviceCVControlArgs.drawArea.Controls.Add(fForm);
                         ff = fForm;
                         connectTypeUnknown = false;
                     }
-                    else if (ConnectType.Dumb_Japan == cv.Connection_Type.DongleType)
+                    else if (ConnectType.ct_DVI_WITH_JP == cv.Connection_Type.DongleType)
                     {
                         var fForm = new FormatsDumbJPNForm(deviceCVControlArgs);
                         deviceCVControlArgs.drawArea.Controls.Add(fForm);

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
@@ -13,8 +13,8 @@ using VELVIVEX.LOG.Foundation;
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 {
     /// <summary>
-    /// Format page for adapters reported as ConnectType.Dumb_Japan. It offers four D-connector
-    /// radio buttons, where D1 maps to JapaneseFormats.None, and hides the levels above what the
+    /// Format page for adapters reported as ConnectType.ct_DVI_WITH_JP. It offers four D-connector
+    /// radio buttons, where D1 maps to JapaneseFormats.NotSelected, and hides the levels above what the
     /// adapter reports.
     /// </summary>
     internal sealed class FormatsDumbJPNForm : UserControl, IFormatForm
@@ -113,15 +113,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             // exactly what DBAspectConnect added.
             cvNotifyAspectValueChanges = AspectValueChanges;
             cvNotifyAspectValueUpdated = AspectValueUpdated;
-            IDBForm.AddToolTip(lblSupportedD, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(rbD1Custom, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(rbD2Custom, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(rbD3Custom, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(rbD4Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(lblSupportedD, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(rbD1Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(rbD2Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(rbD3Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(rbD4Custom, args.stringHolder.CustomDConnectorTooptip);
 
             // GetFormatsPictureBox is called before SetupEvents, while disposed is still false, so
             // its disposed check passes.
-            IDBForm.ReSkinPictureBox(GetFormatsPictureBox());
+            DBUI.IDBForm.ReSkinPictureBox(GetFormatsPictureBox());
 
             // Handlers are attached before any data arrives. PopulateUI detaches them again while
             // it sets Checked states.
@@ -199,7 +199,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             {
                 // This is fixed per form class. The parent control compares it with the detected
                 // adapter type to decide whether to rebuild the page.
-                return ConnectType.Dumb_Japan;
+                return ConnectType.ct_DVI_WITH_JP;
             }
         }
 
@@ -305,7 +305,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         #region IDB
 
         // The aspect has new data that is potentially newer than what we have cached.
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             // Notifications that arrive after Reset (showing is false) are dropped silently. After
             // disposal they throw only if still subscribed.
@@ -350,7 +350,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         }
 
         // This is called every time a Command completes successfully (whether or not any GUI elements are changed)
-        public void AspectValueUpdated(SCCAA newSCCAA)
+        public void AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             SAspect sAspect = newSCCAA as SAspect;
 
@@ -404,7 +404,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 // restriction, all four are always shown.
                 if (s.JapaneseFormatSettings.RestrictFormatSelection)
                 {
-                    if (s.JapaneseFormatSettings.DongleSettings == JapaneseFormats.None)
+                    if (s.JapaneseFormatSettings.DongleSettings == JapaneseFormats.NotSelected)
                     {
                         rbD2Custom.Visible = false;
                         rbD3Custom.Visible = false;
@@ -413,7 +413,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                         lblD3.Visible = false;
                         lblD4.Visible = false;
                     }
-                    else if (JapaneseFormats.D2_ == s.JapaneseFormatSettings.DongleSettings)
+                    else if (JapaneseFormats.D2 == s.JapaneseFormatSettings.DongleSettings)
                     {
                         rbD2Custom.Visible = true;
                         rbD3Custom.Visible = false;
@@ -422,7 +422,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                         lblD3.Visible = false;
                         lblD4.Visible = false;
                     }
-                    else if (JapaneseFormats.D3_ == s.JapaneseFormatSettings.DongleSettings)
+                    else if (JapaneseFormats.D3 == s.JapaneseFormatSettings.DongleSettings)
                     {
                         rbD2Custom.Visible = true;
                         rbD3Custom.Visible = true;
@@ -451,20 +451,20 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                     lblD4.Visible = true;
                 }
                 // Check the correct radio button
-                if (JapaneseFormats.None ==
+                if (JapaneseFormats.NotSelected ==
                     s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD1Custom.Checked = true; // This 'resets' the other radio button controls
                 }
-                else if (JapaneseFormats.D2_ == s.JapaneseFormatSettings.CustomSettings.Requested)
+                else if (JapaneseFormats.D2 == s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD2Custom.Checked = true; // This 'resets' the other radio button controls
                 }
-                else if (JapaneseFormats.D3_ == s.JapaneseFormatSettings.CustomSettings.Requested)
+                else if (JapaneseFormats.D3 == s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD3Custom.Checked = true; // This 'resets' the other radio button controls
                 }
-                else if (JapaneseFormats.D4_ == s.JapaneseFormatSettings.CustomSettings.Requested)
+                else if (JapaneseFormats.D4 == s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD4Custom.Checked = true; // This 'resets' the other radio button controls
                 }
@@ -492,22 +492,22 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             // If no button is checked, selectedFormat stays None, the same value as D1.
             if (sDeviceCV2 != null)
             {
-                JapaneseFormats selectedFormat = JapaneseFormats.None;
+                JapaneseFormats selectedFormat = JapaneseFormats.NotSelected;
                 if (rbD1Custom.Checked)
                 {
-                    selectedFormat = JapaneseFormats.None;
+                    selectedFormat = JapaneseFormats.NotSelected;
                 }
                 else if (rbD2Custom.Checked)
                 {
-                    selectedFormat = JapaneseFormats.D2_;
+                    selectedFormat = JapaneseFormats.D2;
                 }
                 else if (rbD3Custom.Checked)
                 {
-                    selectedFormat = JapaneseFormats.D3_;
+                    selectedFormat = JapaneseFormats.D3;
                 }
                 else if (rbD4Custom.Checked)
                 {
-                    selectedFormat = JapaneseFormats.D4_;
+                    selectedFormat = JapaneseFormats.D4;
                 }
                 // The request is written into the cached snapshot and then sent through the aspect
                 // with Put. The device's reply comes back through AspectValueChanges or

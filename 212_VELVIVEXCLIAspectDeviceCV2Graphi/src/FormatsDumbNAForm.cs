@@ -4,7 +4,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
     using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
     using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
     using VELVIVEX.CLI.Component.Dashboard.Shared;
-    using VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
+    using VELVIVEX.CLI.Component.Dashboard.Shared;
     using VELVIVEX.CLI.Foundation;
     using VELVIVEX.LOG.Foundation;
     using System;
@@ -109,8 +109,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             this.SetupEvents();
 
             // Add tool tips for info hover
-            IDBForm.AddToolTip(lblSupportedFormats, args.stringHolder.CustomSettingsTooltip);
-            IDBForm.ReSkinPictureBox(this.GetFormatsPictureBox());
+            DBUI.IDBForm.AddToolTip(lblSupportedFormats, args.stringHolder.CustomSettingsTooltip);
+            DBUI.IDBForm.ReSkinPictureBox(this.GetFormatsPictureBox());
 
             // Fills the host area and stays hidden until Show is called for a node.
             this.Dock = DockStyle.Fill;
@@ -199,7 +199,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         public ConnectType DongleType
         {
             // This form handles only the DP channel type.
-            get { return ConnectType.DP; }
+            get { return ConnectType.ct_DVI_WITH_NA; }
         }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             if (!this.showing)
             {
                 this.showing = true;
-                ((HClientCCAA)myIDBAspect).ValueChanges += this.cvNotifyAspectValueChanges;
+                myIDBAspect.ValueChanges += this.cvNotifyAspectValueChanges;
             }
             else
             {
@@ -289,7 +289,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             if (this.showing)
             {
                 this.showing = false;
-                ((HClientCCAA)myIDBAspect).ValueChanges -= this.cvNotifyAspectValueChanges;
+                myIDBAspect.ValueChanges -= this.cvNotifyAspectValueChanges;
             }
             else
             {
@@ -322,7 +322,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         /// Respond to updates to the aspect.
         /// </summary>
         /// <param name="newSCCAA">An aspect object.</param>
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect sAspect = newSCCAA as SAspect;
 

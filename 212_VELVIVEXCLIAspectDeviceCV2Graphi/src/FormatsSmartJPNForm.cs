@@ -10,7 +10,7 @@ using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using IDBForm = VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 {
@@ -55,17 +55,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             args = _args;
 
             // Add tooltips
-            IDBForm.AddToolTip(this.chbUseCustomSettings, args.stringHolder.UseCustomSettingsTooltipText);
+            DBUI.IDBForm.AddToolTip(this.chbUseCustomSettings, args.stringHolder.UseCustomSettingsTooltipText);
 
             // set custom radio buttons and their tooltip
-            IDBForm.AddToolTip(this.lblCustomSettings, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(this.rbD1Custom, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(this.rbD2Custom, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(this.rbD3Custom, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(this.rbD4Custom, args.stringHolder.CustomDConnectorTooptip);
-            IDBForm.AddToolTip(this.rbD5Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(this.lblCustomSettings, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(this.rbD1Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(this.rbD2Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(this.rbD3Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(this.rbD4Custom, args.stringHolder.CustomDConnectorTooptip);
+            DBUI.IDBForm.AddToolTip(this.rbD5Custom, args.stringHolder.CustomDConnectorTooptip);
 
-            IDBForm.ReSkinPictureBox(GetFormatsPictureBox());
+            DBUI.IDBForm.ReSkinPictureBox(GetFormatsPictureBox());
 
             // Control events are wired once here; PopulateUI removes and re-adds them around every
             // refresh.
@@ -107,11 +107,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
             // When no snapshot could be resolved, neither branch runs and the controls keep
             // whatever they last showed.
-            if ((null != this.sDeviceCV2) && (DeviceProperty2State.Attached != this.sDeviceCV2.DeviceInfo.DisplayState))
+            if ((null != this.sDeviceCV2) && (DeviceProperty2State.Connected != this.sDeviceCV2.DeviceInfo.DisplayState))
             {
                 ShowDisconnectedGroupBox(true);
             }
-            else if ((null != this.sDeviceCV2) && (DeviceProperty2State.Attached == this.sDeviceCV2.DeviceInfo.DisplayState))
+            else if ((null != this.sDeviceCV2) && (DeviceProperty2State.Connected == this.sDeviceCV2.DeviceInfo.DisplayState))
             {
                 ShowDisconnectedGroupBox(false);
                 PopulateUI(sDeviceCV2);
@@ -148,7 +148,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         {
             get 
             {
-                return ConnectType.JPNForm;
+                return ConnectType.ct_HDMI_WITH_JP;
             }
         }
         
@@ -221,7 +221,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 showing = true;
 
                 // hook up asynchronous notifications for sporadic CCAA value changes
-                (myIDBAspect as HClientCCAA).ValueChanges += cvNotifyAspectValueChanges;
+                myIDBAspect.ValueChanges += cvNotifyAspectValueChanges;
             }
             else
             {
@@ -243,7 +243,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 showing = false;
 
                 // Disconnect aspect
-                (myIDBAspect as HClientCCAA).ValueChanges -= cvNotifyAspectValueChanges;
+                myIDBAspect.ValueChanges -= cvNotifyAspectValueChanges;
             }
             else
             {
@@ -271,7 +271,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         /// This is called when we have changes to an aspect
         /// </summary>
         /// <param name="newSCCAA"></param>
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             // Notifications that arrive while the form is not showing are ignored without any
             // check.
@@ -308,11 +308,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                         // update Aspect
                         (args.iDBAspect as HAspect).SAspect = this.sDeviceCV2;
 
-                        if (DeviceProperty2State.Attached != this.sDeviceCV2.DeviceInfo.DisplayState)
+                        if (DeviceProperty2State.Connected != this.sDeviceCV2.DeviceInfo.DisplayState)
                         {
                             ShowDisconnectedGroupBox(true);
                         }
-                        else if (DeviceProperty2State.Attached == this.sDeviceCV2.DeviceInfo.DisplayState)
+                        else if (DeviceProperty2State.Connected == this.sDeviceCV2.DeviceInfo.DisplayState)
                         {
                             ShowDisconnectedGroupBox(false);
                             PopulateUI(this.sDeviceCV2);
@@ -348,23 +348,23 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
                 // A requested format outside these five values leaves the custom radio buttons as
                 // they were.
-                if (JapaneseFormats.DVI == s.JapaneseFormatSettings.CustomSettings.Requested)
+                if (JapaneseFormats.D1 == s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD1Custom.Checked = true;
                 }
-                else if (JapaneseFormats.JPN_4K == s.JapaneseFormatSettings.CustomSettings.Requested)
+                else if (JapaneseFormats.D2 == s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD2Custom.Checked = true;
                 }
-                else if (JapaneseFormats.Subframe == s.JapaneseFormatSettings.CustomSettings.Requested)
+                else if (JapaneseFormats.D3 == s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD3Custom.Checked = true;
                 }
-                else if (JapaneseFormats.JPN_FHD == s.JapaneseFormatSettings.CustomSettings.Requested)
+                else if (JapaneseFormats.D4 == s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD4Custom.Checked = true;
                 }
-                else if (JapaneseFormats.Unknown == s.JapaneseFormatSettings.CustomSettings.Requested)
+                else if (JapaneseFormats.D5 == s.JapaneseFormatSettings.CustomSettings.Requested)
                 {
                     rbD5Custom.Checked = true;
                 }
@@ -379,23 +379,23 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
                 // Unknown maps to D5 here and in the custom group, so an Unknown value checks a
                 // radio button that is hidden just below.
-                if (s.JapaneseFormatSettings.DongleSettings == JapaneseFormats.DVI)
+                if (s.JapaneseFormatSettings.DongleSettings == JapaneseFormats.D1)
                 {
                     rbD1Dongle.Checked = true;
                 }
-                else if (JapaneseFormats.JPN_4K == s.JapaneseFormatSettings.DongleSettings)
+                else if (JapaneseFormats.D2 == s.JapaneseFormatSettings.DongleSettings)
                 {
                     rbD2Dongle.Checked = true;
                 }
-                else if (JapaneseFormats.Subframe == s.JapaneseFormatSettings.DongleSettings)
+                else if (JapaneseFormats.D3 == s.JapaneseFormatSettings.DongleSettings)
                 {
                     rbD3Dongle.Checked = true;
                 }
-                else if (JapaneseFormats.JPN_FHD == s.JapaneseFormatSettings.DongleSettings)
+                else if (JapaneseFormats.D4 == s.JapaneseFormatSettings.DongleSettings)
                 {
                     rbD4Dongle.Checked = true;
                 }
-                else if (JapaneseFormats.Unknown == s.JapaneseFormatSettings.DongleSettings)
+                else if (JapaneseFormats.D5 == s.JapaneseFormatSettings.DongleSettings)
                 {
                     rbD5Dongle.Checked = true;
                 }
@@ -469,27 +469,27 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             if (null != sDeviceCV2)
             {
                 // DVI is sent when no custom radio button is checked.
-                JapaneseFormats req = JapaneseFormats.DVI;
+                JapaneseFormats req = JapaneseFormats.D1;
                 
                 if (rbD1Custom.Checked)
                 {
-                    req = JapaneseFormats.DVI;
+                    req = JapaneseFormats.D1;
                 }
                 else if (rbD2Custom.Checked)
                 {
-                    req = JapaneseFormats.JPN_4K;
+                    req = JapaneseFormats.D2;
                 }
                 else if (rbD3Custom.Checked)
                 {
-                    req = JapaneseFormats.Subframe;
+                    req = JapaneseFormats.D3;
                 }
                 else if (rbD4Custom.Checked)
                 {
-                    req = JapaneseFormats.JPN_FHD;
+                    req = JapaneseFormats.D4;
                 }
                 else if (rbD5Custom.Checked)
                 {
-                    req = JapaneseFormats.Unknown;
+                    req = JapaneseFormats.D5;
                 }
 
                 sDeviceCV2.JapaneseFormatSettings.CustomSettings.Requested = req;

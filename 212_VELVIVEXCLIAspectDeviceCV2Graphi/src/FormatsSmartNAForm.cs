@@ -207,7 +207,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         {
             get
             {
-                return Shared.ConnectType.DVI;
+                return Shared.ConnectType.ct_HDMI_WITH_NA;
             }
         }
 
@@ -336,7 +336,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         /// cached one replaces it and is written back to args.iDBAspect.SAspect, so stale or
         /// repeated notifications do not redraw the UI.
         /// </summary>
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
 
