@@ -591,16 +591,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			}
 		}
 
-		/// <summary>
-		/// Whether the component video's own features (of the older value model, which the state's own check
-		/// doesn't see) have requested values not yet applied, beside the base's colour.
-		/// </summary>
-		public override bool UnApplied()
-		{
-			return base.UnApplied() || s.CustomFormats.UnApplied() || s.FormatSettings.UnApplied() || s.JapaneseFormatSettings.UnApplied()
-				|| s.CenterTimingSupport.UnApplied() || s.UseCustomSettings.UnApplied();
-		}
-
 		protected override SCCAA DoGet()
 		{
 			return new SDeviceCV2(s);

@@ -181,7 +181,7 @@ namespace VELVIVEX.CLI.Foundation {
 			++ChangeCount_;
 		}
 
-		public bool UnApplied() {
+		public virtual bool UnApplied() {
 			// When usability is inactive, nothing counts as unapplied; with no features the result
 			// is also false.
 			if (UsabilityActive) {

@@ -478,6 +478,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
         }
 
         #endregion Constructors 
+
+        /// <summary>
+        /// Whether the device's own features (of the older value model, which the base's feature list doesn't
+        /// hold) have requested values not yet applied, beside the base's colour.
+        /// </summary>
+        public override bool UnApplied()
+        {
+            return base.UnApplied() || CustomFormats.UnApplied() || FormatSettings.UnApplied() || JapaneseFormatSettings.UnApplied()
+                || CenterTimingSupport.UnApplied() || UseCustomSettings.UnApplied();
+        }
     }
 
     #region SProperty
