@@ -321,6 +321,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 					shareWithCousins = new ShareWithCousins();
 				}
 				aL = new AspectSetting[1];
+				// The aspect is usable where the driver offers it, by whom the manifest lets.
+				Usability usability = new Usability(true);
+				usability.Supported = iGraphicsAdapter.Supported(SDeviceCV2.AspectName);
+				usability.Accessible = iGraphicsAdapter.Accessible(SDeviceCV2.AspectName);
+				base.Usability.SetValue(usability);
 			}
 			ColorCorrectionController = new DeviceProperty2ColourCorrectionController(iDEMDeviceCommon2Settings, Hue_Current, Hue_Default, Hue_MaxValue, Hue_MinValue, Hue_Step, Hue_Adjustable, Saturation_Current, Saturation_Default, Saturation_MaxValue, Saturation_MinValue, Saturation_Step, Saturation_Adjustable, Temperature_Current, Temperature_Default, Temperature_MaxValue, Temperature_MinValue, Temperature_Step, Temperature_Adjustable, UsabilityColorCorrection);
 			SettingsControllerArgs args = new SettingsControllerArgs(RegistryPrefixes);

@@ -16,6 +16,8 @@ namespace VELVIVEX.DEM.OS
     {
         const int MaximumCustomModes = 16;
         const int CustomModeColourDepth = 32;
+        /// <summary>The flag the driver gives a custom mode a user added (the component video page removes only those).</summary>
+        const uint UserCustomMode = 1;
 
         /// <summary>The forced HDTV modes a CRT or flat panel takes: name (after its five-character prefix) and refresh rate.</summary>
         static readonly string[,] HdtvModes = { { "720p", "60" }, { "720p", "50" }, { "1080i", "30" }, { "1080i", "25" }, { "1080p", "60" } };
@@ -96,6 +98,7 @@ namespace VELVIVEX.DEM.OS
                 {
                     return Fail;
                 }
+                mode.ModeFlag |= UserCustomMode;
                 modes.Add(mode);
                 Keep(display.Settings, "CustomModes", modes);
                 Mode added = ToMode(mode);
@@ -232,9 +235,9 @@ namespace VELVIVEX.DEM.OS
                 return BadParameter;
             }
             DeviceCommon2InfoStruct kept = Load(display.Settings, "Colour", InitialColour());
-            kept.Hue.CurrentValue = info.Hue.CurrentValue;
-            kept.Saturation.CurrentValue = info.Saturation.CurrentValue;
-            kept.Temperature.CurrentValue = info.Temperature.CurrentValue;
+            Take(ref kept.Hue, info.Hue);
+            Take(ref kept.Saturation, info.Saturation);
+            Take(ref kept.Temperature, info.Temperature);
             if (!InRange(kept.Hue, kept.Saturation, kept.Temperature))
             {
                 return BadParameter;
