@@ -258,29 +258,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 
 		public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
 		{
-			SAdapter sAdapter_ = newSCCAA as SAdapter;
 			// The first ValueUpdated event after construction or DoDestroy is skipped and only
 			// clears the flag, because Check has already refreshed the aspect; every later event
-			// goes through the checks below.
+			// refreshes it. (A display belongs to another adapter only under a multi-adapter link
+			// manner, which the caste's mapping doesn't have.)
 			if (!firstAdapterUpdatedRefresh)
 			{
-				bool flag = false;
-				SGraphicsAdapter sGraphicsAdapter = sAdapter_ as SGraphicsAdapter;
-				// A display may belong to another adapter only under a multi-adapter link manner, which the
-				// caste's mapping doesn't have: every later update refreshes.
-				flag = true;
-				if (flag)
+				// Refresh, cancel and notify run under the shared CCAA lock, so the re-read
+				// device state, the reset requested values and the notification stay
+				// consistent with one another.
+				lock (base.LockCCAA)
 				{
-					// Refresh, cancel and notify run under the shared CCAA lock, so the re-read
-					// device state, the reset requested values and the notification stay
-					// consistent with one another.
-					lock (base.LockCCAA)
-					{
-						UpdateDeviceState();
-						DoRefresh();
-						DoCancel();
-						ChangeAndNotify();
-					}
+					UpdateDeviceState();
+					DoRefresh();
+					DoCancel();
+					ChangeAndNotify();
 				}
 			}
 			else

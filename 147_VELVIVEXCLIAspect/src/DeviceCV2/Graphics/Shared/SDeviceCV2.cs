@@ -284,8 +284,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
         /// <summary>
         /// The aspect name includes the display index, for example "DeviceCV2.2" for display 2, so
         /// each display gets its own entry. The base constructor runs first and creates hasChanges_
-        /// and hasUpdated_. Every feature below receives that same pair, so a change in any feature
-        /// is visible through one shared flag.
+        /// and hasUpdated_ for its colour correction; the features below share one pair of their own.
         /// </summary>
         public SDeviceCV2(IAspect iAspect_,
             out Secured<Usability, Value_Usability> usabilityAspect_,
