@@ -2,7 +2,7 @@
 // options of any display, and the settings of the CRT, the digital flat panel and the TV of the simulated
 // adapter. Each display keeps its values in its own store (SimulatedDevice.Display.Settings); custom modes
 // are kept in its mode list too. The flat panel is the notebook's built-in (LCD) panel when Device.NotebookPanel is set;
-// the adapter has no component-video output.
+// the component video output's own settings are in CV.cs.
 using System.Collections.Generic;
 using SimulatedDevice;
 using VELVIVEX.DEM.Graphics;
@@ -17,13 +17,15 @@ namespace VELVIVEX.DEM.OS
     {
         const int MaximumCustomModes = 16;
         const int CustomModeColourDepth = 32;
+        /// <summary>The flag the driver gives a custom mode a user added (the component video page removes only those).</summary>
+        const uint UserCustomMode = 1;
 
         /// <summary>The forced HDTV modes a CRT or flat panel takes: name (after its five-character prefix) and refresh rate.</summary>
         static readonly string[,] HdtvModes = { { "720p", "60" }, { "720p", "50" }, { "1080i", "30" }, { "1080i", "25" }, { "1080p", "60" } };
 
         static bool TakesCustomModes(Display display)
         {
-            return display != null && (display.Kind == DisplayKind.Crt || display.Kind == DisplayKind.DigitalFlatPanel);
+            return display != null && (display.Kind == DisplayKind.Crt || display.Kind == DisplayKind.DigitalFlatPanel || display.Kind == DisplayKind.ComponentVideo);
         }
 
         static List<DisplayCustomizedModeStruct> CustomModes(Display display)
@@ -97,6 +99,7 @@ namespace VELVIVEX.DEM.OS
                 {
                     return Fail;
                 }
+                mode.ModeFlag |= UserCustomMode;
                 modes.Add(mode);
                 Keep(display.Settings, "CustomModes", modes);
                 Mode added = ToMode(mode);
@@ -233,10 +236,9 @@ namespace VELVIVEX.DEM.OS
                 return BadParameter;
             }
             DeviceCommon2InfoStruct kept = Load(display.Settings, "Colour", InitialColour());
-            // A value whose Adjustable flag is clear is left as it is.
-            kept.Hue.CurrentValue = info.Hue.Adjustable ? info.Hue.CurrentValue : kept.Hue.CurrentValue;
-            kept.Saturation.CurrentValue = info.Saturation.Adjustable ? info.Saturation.CurrentValue : kept.Saturation.CurrentValue;
-            kept.Temperature.CurrentValue = info.Temperature.Adjustable ? info.Temperature.CurrentValue : kept.Temperature.CurrentValue;
+            Take(ref kept.Hue, info.Hue);
+            Take(ref kept.Saturation, info.Saturation);
+            Take(ref kept.Temperature, info.Temperature);
             if (!InRange(kept.Hue, kept.Saturation, kept.Temperature))
             {
                 return BadParameter;
@@ -845,51 +847,6 @@ namespace VELVIVEX.DEM.OS
             }
             Keep(display.Settings, "TV2SizeAndPosition", kept);
             return Ok;
-        }
-
-        public int GetCV2DisplaySizeAndPosition(int adapterIndex, int displayIndex, ref CV2InfoSizeAndPosStruct info)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int SetCV2DisplaySizeAndPosition(int adapterIndex, int displayIndex, CV2InfoSizeAndPosStruct info)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int IsCV2DisplaySupportUnderScan(int adapterIndex, int displayIndex, ref bool supported)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int GetComponentVideoCentreTimingSupport(int adapterIndex, int displayIndex, ref bool supported)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int GetComponentVideoCentreTiming(int adapterIndex, int displayIndex, ref bool centred)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int SetComponentVideoCentreTiming(int adapterIndex, int displayIndex, bool centred)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int GetComponentVideoDongleSettings(int adapterIndex, int displayIndex, ref int connectType, ref uint dongleSettings, ref uint customSettingsSupport, ref uint customSettings)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int SetComponentVideoUseDongleSetting(int adapterIndex, int displayIndex)
-        {
-            return Missing(adapterIndex, displayIndex);
-        }
-
-        public int SetComponentVideoUseOverrideSetting(int adapterIndex, int displayIndex, uint settings)
-        {
-            return Missing(adapterIndex, displayIndex);
         }
     }
 }
