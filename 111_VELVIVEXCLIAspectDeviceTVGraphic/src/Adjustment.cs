@@ -1,7 +1,6 @@
 using System;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared;
-using VELVIVEX.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.Localization.Foundation;
 using VELVIVEX.ResourceManagement.Foundation;

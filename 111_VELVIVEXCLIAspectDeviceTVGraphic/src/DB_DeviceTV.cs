@@ -303,7 +303,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
         /// Builds the TV pages under the given navigation root
         /// </summary>
         /// <param name="aspectRoot"></param>
-        public override void BuildNavigationTree(IDBTreeNodeRoot aspectRoot)
+        public override void BuildTreeForAdvancedView(IDBTreeNodeRoot aspectRoot)
         {
             // Throws for a null root, unlike the other failures in this method, which are logged
             // and swallowed.
@@ -338,7 +338,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                 // Stops while the display is not online. The root stays registered with a null sub
                 // node, and the update handler retries the build on the next value change.
-                if (DevicePropertyState.DS_ONLINE != sDeviceTV.DeviceInfo.DisplayState)
+                if (DevicePropertyState.Enabled != sDeviceTV.DeviceInfo.DisplayState)
                 {
                     return;
                 }
@@ -374,7 +374,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 var aspectRootLocation_ = aspectRoot.UserType;
                 // Developer roots nest the TV node under a display sub node. Other roots place it
                 // directly under the root.
-                if (UserType.Developer == aspectRootLocation_)
+                if (UserType.Advanced == aspectRootLocation_)
                 {
                     var gpuNode = ((IDBTreeNodeParent)aspectRoot).Add(DBTreeNodes.SUB_DISPLAY);
 
@@ -561,7 +561,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
         /// Refreshes the navigation tree when the aspect value changes
         /// </summary>
         /// <param name="newSCCAA"></param>
-        private void DB_DeviceTV_AspectValueUpdated(SCCAA newSCCAA)
+        private void DB_DeviceTV_AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             try
             {
@@ -607,7 +607,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                                 // A NullDriver display counts as usable whatever its state. Each
                                 // page is then shown only if it is mapped, usable and supported,
                                 // and is hidden again when any of these turns false.
-                                var displayUsability = sDeviceTV.NullDriver || DevicePropertyState.DS_ONLINE == sDeviceTV.DeviceInfo.DisplayState;
+                                var displayUsability = sDeviceTV.NullDriver || DevicePropertyState.Enabled == sDeviceTV.DeviceInfo.DisplayState;
 
                                 var leafTVImageQualityNode = NavigationTreePages[kvp.Key][LEAF_TV_IQUAL];
                                 var leafTVColourCorrectionNode = NavigationTreePages[kvp.Key][LEAF_TV_CC];
@@ -628,7 +628,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                             }
                             else
                             {
-                                BuildNavigationTree(kvp.Key);
+                                BuildTreeForAdvancedView(kvp.Key);
                             }
                         }, null);
                     }

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
@@ -223,7 +222,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             //Cold boot  bug fix for 21988 and 25195:TV page issues after ACE window is maximized
             if (!nullDriver)
             {
-                if (sDeviceTV != null && DeviceProperty.Graphics.Shared.DevicePropertyState.EXISTING == sDeviceTV.DeviceInfo.DisplayState)
+                if (sDeviceTV != null && DeviceProperty.Graphics.Shared.DevicePropertyState.Enabled == sDeviceTV.DeviceInfo.DisplayState)
                 {
                     PopulateUI();
                 }
@@ -272,7 +271,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
             if (sDeviceTV != null)
             {
-                if (sDeviceTV.Format.Usability.Accessible != Privilege.NOT_EXIST)
+                if (sDeviceTV.Format.Usability.Accessible != Privilege.Nobody)
                 {
                     // The page counts as at default only when country, signal format, selection
                     // and setting mode are all at default. When the Format part does not exist, it
@@ -309,7 +308,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     int iDefaultSignal = -1;
                     //MSSettings method
                     GetCountryAndSignalForMSSettings(ref iDefaultCountry, ref iDefaultSignal);
-                    if (s.Format.Usability.Accessible != Privilege.NOT_EXIST)
+                    if (s.Format.Usability.Accessible != Privilege.Nobody)
                     {
                         s.Format.Country.Requested = iDefaultCountry;
                         s.Format.SignalFormat.Requested = iDefaultSignal;
@@ -405,11 +404,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             StringHolder stringHolder = DB_DeviceTV.stringHolder;
             if (stringHolder != null)
             {
-                IDBForm.AddToolTip(this.radioButtonRegion, 
+                DBUI.IDBForm.AddToolTip(this.radioButtonRegion, 
                     stringHolder.GetRegionalOptionToolTip());
-                IDBForm.AddToolTip(this.radioButtonCountryRegion, 
+                DBUI.IDBForm.AddToolTip(this.radioButtonCountryRegion, 
                     stringHolder.GetCountryRegionToolTip());
-                IDBForm.AddToolTip(this.radioButtonFormat, 
+                DBUI.IDBForm.AddToolTip(this.radioButtonFormat, 
                     stringHolder.GetSignalFormatToolTip());
             }
         }
@@ -1982,7 +1981,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             lblMaxRefRateVal.Text = localSDeviceTV.ScreenAdjustment.TVInfoCtrl.Requested.MaxReportedRR + " " + lblstrHz.Text;
             lblMaxResVal.Text = localSDeviceTV.ScreenAdjustment.TVInfoCtrl.Requested.MaxReportedRes;
 
-            if (DeviceProperty.Graphics.Shared.DevicePropertyState.EXISTING == localSDeviceTV.DeviceInfo.DisplayState)
+            if (DeviceProperty.Graphics.Shared.DevicePropertyState.Enabled == localSDeviceTV.DeviceInfo.DisplayState)
             {
                 groupBoxAttributes.Enabled = true;
             }
@@ -2012,7 +2011,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 myIDBAspect.ValueChanges -= tvNotifyAspectValueChanges;
         }
 
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
 
@@ -2040,7 +2039,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                         iDBAspect.SAspect = sDeviceTV;
 
                         // The UI is refreshed only for an existing display.
-                        if (DeviceProperty.Graphics.Shared.DevicePropertyState.EXISTING == sDeviceTV.DeviceInfo.DisplayState)
+                        if (DeviceProperty.Graphics.Shared.DevicePropertyState.Enabled == sDeviceTV.DeviceInfo.DisplayState)
                         {
                             PopulateUI();
                         }

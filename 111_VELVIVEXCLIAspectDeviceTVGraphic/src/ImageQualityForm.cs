@@ -11,7 +11,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
     using VELVIVEX.CLI.Component.Client.Shared.Private;
     using VELVIVEX.CLI.Component.Dashboard.Shared;
     using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
-    using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
     using VELVIVEX.CLI.Foundation;
     using VELVIVEX.LOG.Foundation;
     using VELVIVEX.ResourceManagement.Foundation.Private;
@@ -167,7 +166,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             // driver, it is always filled.
             if (!this.nullDriver)
             {
-                if (this.sDeviceTV != null && DevicePropertyState.Active == this.sDeviceTV.DeviceInfo.DisplayState)
+                if (this.sDeviceTV != null && DevicePropertyState.Enabled == this.sDeviceTV.DeviceInfo.DisplayState)
                 {
                     this.PopulateUI();
                 }
@@ -252,7 +251,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     this.EnableAspectNotification(false, this.iDBAspect);
 
                     // Only set defaults for stuff the user owns.
-                    if (driverAspect.ImageQuality.Usability.Accessible != Privilege.Locked)
+                    if (driverAspect.ImageQuality.Usability.Accessible != Privilege.Nobody)
                     {
                         driverAspect.ImageQuality.FlickerRemoval.Requested = this.sDeviceTV.ImageQuality.FlickerRemoval.Default;
                         driverAspect.ImageQuality.CompositeSharp.Requested = this.sDeviceTV.ImageQuality.CompositeSharp.Default;
@@ -297,7 +296,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             if (this.sDeviceTV != null)
             {
                 // Only check for defaults on stuff the user owns
-                if (this.sDeviceTV.ImageQuality.Usability.Accessible != Privilege.Locked)
+                if (this.sDeviceTV.ImageQuality.Usability.Accessible != Privilege.Nobody)
                 {
                     defaults =
                         this.sDeviceTV.ImageQuality.FlickerRemoval.AtDefault() &&
@@ -382,12 +381,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             var stringHolder = DB_DeviceTV.stringHolder;
             if (stringHolder != null)
             {
-                IDBForm.AddToolTip(this.trackBarContrast, stringHolder.GetContrastToolTip());
-                IDBForm.AddToolTip(this.trackBarSaturation, stringHolder.GetSaturationToolTip());
-                IDBForm.AddToolTip(this.trackBarFlickerRemoval, stringHolder.GetFlickerRemovalToolTip());
-                IDBForm.AddToolTip(this.comboBoxCompositeSharp, stringHolder.GetCompositeSharpToolTip());
-                IDBForm.AddToolTip(this.comboBoxSVideoSharp, stringHolder.GetSVideoSharpToolTip());
-                IDBForm.AddToolTip(this.comboBoxDotCrawl, stringHolder.GetDotCrawlToolTip());
+                DBUI.IDBForm.AddToolTip(this.trackBarContrast, stringHolder.GetContrastToolTip());
+                DBUI.IDBForm.AddToolTip(this.trackBarSaturation, stringHolder.GetSaturationToolTip());
+                DBUI.IDBForm.AddToolTip(this.trackBarFlickerRemoval, stringHolder.GetFlickerRemovalToolTip());
+                DBUI.IDBForm.AddToolTip(this.comboBoxCompositeSharp, stringHolder.GetCompositeSharpToolTip());
+                DBUI.IDBForm.AddToolTip(this.comboBoxSVideoSharp, stringHolder.GetSVideoSharpToolTip());
+                DBUI.IDBForm.AddToolTip(this.comboBoxDotCrawl, stringHolder.GetDotCrawlToolTip());
             }
         }
 
@@ -1175,7 +1174,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
         /// Handle value changes in the TV Aspect
         /// </summary>
         /// <param name="newSCCAA">new SDeviceTV</param>
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             // The incoming value must be an SAspect and then an SDeviceTV. A non-SAspect throws; a
             // non-TV aspect is only logged and ignored.
@@ -1212,7 +1211,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                         // works from the latest values.
                         this.iDBAspect.SAspect = this.sDeviceTV;
 
-                        if (DevicePropertyState.Active == this.sDeviceTV.DeviceInfo.DisplayState)
+                        if (DevicePropertyState.Enabled == this.sDeviceTV.DeviceInfo.DisplayState)
                         {
                             // While a slider is held by mouse or key, the page is not repopulated,
                             // so the thumb is never moved under the user. The newer snapshot is

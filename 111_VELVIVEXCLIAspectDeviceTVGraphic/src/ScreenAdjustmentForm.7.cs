@@ -1,6 +1,5 @@
 #region Using directives
 
-using Localization.Foundation.Private;
 
 using System;
 using System.Drawing;
@@ -11,10 +10,7 @@ using VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard;
 using VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.Dashboard;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.GUI.ResourceManagement.Foundation.Private;
 
 using User_LOG_Messages = VELVIVEX.LOG.Foundation.LogMessages;
 
@@ -26,7 +22,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 	/// Dashboard which provides GUI for Screen Adjust to:
 	///   o manipulate configuration through Aspect
 	/// </summary>
-	internal sealed partial class ScreenAdjustmentForm : UserControl, VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared.IScreenAdjustmentControl, IDBPageForm
+	internal sealed partial class ScreenAdjustmentForm : UserControl, IScreenAdjustmentControl, IDBPageForm
 	{
         #region private/internal Methods...
 		
@@ -113,7 +109,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 // The requested value is read, modified and written back as a whole. Assigning the
                 // same object to both Requested and Client keeps the two in step before the Put
                 // sends it to the device.
-                UnderscanScaling us = sDevice.UnderscanScaling.UnderscanScaling.Requested;
+                var us = sDevice.UnderscanScaling.UnderscanScaling.Requested;
                 us.UnderscanCurrent = iValue;
                 sDevice.UnderscanScaling.UnderscanScaling.Requested = us;
                 sDevice.UnderscanScaling.UnderscanScaling.Client = us;
@@ -147,7 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
         {
             SDeviceTV sDevice = (SDeviceTV)sDeviceTV;
             // Screen position and size controls are checked only while the display is running.
-            if (sDevice.DeviceInfo.DisplayState == DevicePropertyState.Running)
+            if (sDevice.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
             {
                 ScreenPosition2ControlsCheck();
                 ScreeSize2ControlsCheck();
@@ -298,7 +294,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                             lblOverscanScale.Visible = true;
                             lblUnderscanScale.Text = (sDevice.UnderscanScaling.UnderscanScaling.Requested.UnderscanMax.ToString() + '%');
                             lblOverscanScale.Text = (sDevice.UnderscanScaling.UnderscanScaling.Requested.UnderscanMin.ToString() + '%');
-                            IDBForm.AddToolTip(this.trackBarOverscan, SH.GetUnderscanScalingToolTip());
+                            DBUI.IDBForm.AddToolTip(this.trackBarOverscan, SH.GetUnderscanScalingToolTip());
                         }
                         else
                         {
@@ -306,7 +302,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                             trackBarOverscan.RightToLeftLayout = false;
                             lblUnderscanScale.Visible = false;
                             lblOverscanScale.Visible = false;
-                            IDBForm.AddToolTip(this.trackBarOverscan, SH.GetOverscanToolTip());
+                            DBUI.IDBForm.AddToolTip(this.trackBarOverscan, SH.GetOverscanToolTip());
                         }
                     }
 

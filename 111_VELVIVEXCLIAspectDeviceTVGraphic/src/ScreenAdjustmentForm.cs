@@ -179,7 +179,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             // Complete, because no driver will report completion.
             if (!this.nullDriver)
             {
-                if (this.sDeviceTV != null && DevicePropertyState.Complete == this.sDeviceTV.DeviceInfo.DisplayState)
+                if (this.sDeviceTV != null && DevicePropertyState.Enabled == this.sDeviceTV.DeviceInfo.DisplayState)
                 {
                     this.PopulateUI();
                 }
@@ -236,11 +236,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 // When automatic settings are on, or the flag cannot be read, position and size
                 // are left out of the default check, and only underscan, TV info and video mode
                 // are considered.
-                if (PIUsability.Accessible != Privilege.None && !this.sDeviceTV.AutomaticSettings.Control.Current)
+                if (PIUsability.Accessible != Privilege.Nobody && !this.sDeviceTV.AutomaticSettings.Control.Current)
                 {
                     adjUsability = this.sDeviceTV.ScreenAdjustment.Usability;
 
-                    if (adjUsability.Accessible != Privilege.None)
+                    if (adjUsability.Accessible != Privilege.Nobody)
                     {
                         bAtDefault = (this.sDeviceTV.ScreenAdjustment.ScreenPosition2Ctrl.AtDefault() &&
                                       this.sDeviceTV.ScreenAdjustment.ScreenSizeCtrl.AtDefault());
@@ -250,7 +250,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     if (bAtDefault)
                     {
                         adjUsability = this.sDeviceTV.UnderscanScaling.Usability;
-                        if (adjUsability.Accessible != Privilege.None)
+                        if (adjUsability.Accessible != Privilege.Nobody)
                         {
                             bAtDefault = this.sDeviceTV.UnderscanScaling.UnderscanScaling.AtDefault();
                         }
@@ -259,7 +259,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 else
                 {
                     adjUsability = this.sDeviceTV.UnderscanScaling.Usability;
-                    if (adjUsability.Accessible != Privilege.None)
+                    if (adjUsability.Accessible != Privilege.Nobody)
                     {
                         bAtDefault = this.sDeviceTV.UnderscanScaling.UnderscanScaling.AtDefault();
                     }
@@ -268,7 +268,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 if (bAtDefault)
                 {
                     adjUsability = this.sDeviceTV.ScreenAdjustment.Usability;
-                    if (adjUsability.Accessible != Privilege.None)
+                    if (adjUsability.Accessible != Privilege.Nobody)
                     {
                         bAtDefault = this.sDeviceTV.ScreenAdjustment.TVInfoCtrl.AtDefault() &&
                                      this.sDeviceTV.ScreenAdjustment.VideoMode.AtDefault();
@@ -306,18 +306,18 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     Usability PIUsability = mySAspect.AutomaticSettings.Usability;
                     // Same conditions as AtDefault. The checks must stay in step with it, or the
                     // Default button would disagree with what a restore actually resets.
-                    if (PIUsability.Accessible != Privilege.None && !mySAspect.AutomaticSettings.Control.Current)
+                    if (PIUsability.Accessible != Privilege.Nobody && !mySAspect.AutomaticSettings.Control.Current)
                     {
 
                         adjUsability = mySAspect.ScreenAdjustment.Usability;
-                        if (adjUsability.Accessible != Privilege.None)
+                        if (adjUsability.Accessible != Privilege.Nobody)
                         {
                             mySAspect.ScreenAdjustment.ScreenPosition2Ctrl.Requested = this.sDeviceTV.ScreenAdjustment.ScreenPosition2Ctrl.Default;
                             mySAspect.ScreenAdjustment.ScreenSizeCtrl.Requested      = this.sDeviceTV.ScreenAdjustment.ScreenSizeCtrl.Default;
                         }
 
                         adjUsability = mySAspect.UnderscanScaling.Usability;
-                        if (adjUsability.Accessible != Privilege.None)
+                        if (adjUsability.Accessible != Privilege.Nobody)
                         {
                             mySAspect.UnderscanScaling.UnderscanScaling.Requested = this.sDeviceTV.UnderscanScaling.UnderscanScaling.Default;
                         }
@@ -325,14 +325,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     else
                     {
                         adjUsability = mySAspect.UnderscanScaling.Usability;
-                        if (adjUsability.Accessible != Privilege.None)
+                        if (adjUsability.Accessible != Privilege.Nobody)
                         {
                             mySAspect.UnderscanScaling.UnderscanScaling.Requested = this.sDeviceTV.UnderscanScaling.UnderscanScaling.Default;
                         }
                     }
 
                     adjUsability = mySAspect.ScreenAdjustment.Usability;
-                    if (adjUsability.Accessible != Privilege.None)
+                    if (adjUsability.Accessible != Privilege.Nobody)
                     {
                         mySAspect.ScreenAdjustment.TVInfoCtrl.Requested   = this.sDeviceTV.ScreenAdjustment.TVInfoCtrl.Default;
                         mySAspect.ScreenAdjustment.VideoMode.Requested    = this.sDeviceTV.ScreenAdjustment.VideoMode.Default;
@@ -432,7 +432,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             this.EnableAspectNotification(false, this.iDBAspect);
         }
 
-        void AspectValueChanges(SCCAA newSCCAA)
+        void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
 
@@ -469,7 +469,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                         // Repopulate only when the display information is complete. A partial
                         // update swaps the snapshot but leaves the controls as they are.
-                        if (DevicePropertyState.Complete == this.sDeviceTV.DeviceInfo.DisplayState)
+                        if (DevicePropertyState.Enabled == this.sDeviceTV.DeviceInfo.DisplayState)
                         {
                             this.PopulateUI();
                         }
@@ -573,9 +573,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             StringHolder sHolder = DB_DeviceTV.stringHolder;
             if (sHolder != null)
             {
-                VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.AddToolTip(this.checkBoxVideoMode, sHolder.GetVideoModeToolTip());
-                VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.AddToolTip(this.trackBarOverscan, sHolder.GetOverscanToolTip());
-                VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.AddToolTip(this.checkBoxAutomaticSettings, sHolder.GetAutomaticSettingsToolTip());
+                VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(this.checkBoxVideoMode, sHolder.GetVideoModeToolTip());
+                VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(this.trackBarOverscan, sHolder.GetOverscanToolTip());
+                VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(this.checkBoxAutomaticSettings, sHolder.GetAutomaticSettingsToolTip());
 
             }
         }

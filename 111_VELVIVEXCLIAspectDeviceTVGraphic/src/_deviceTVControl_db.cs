@@ -19,7 +19,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
 
         internal DB_DeviceTVControl(string name)
-            : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null, CLI.Caste.Graphics.Dashboard.Shared.PageScopeLevel.MultiPaneDashboardPane)
+            : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null)
         {
 
             // The base class stores the view model passed above; the cast keeps a typed reference

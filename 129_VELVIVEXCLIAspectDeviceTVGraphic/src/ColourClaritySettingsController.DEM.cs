@@ -98,7 +98,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         /// <summary>
         /// Parses the current settings from DEM SDK TV struct and save into settings_.
         /// </summary>
-        public override void Parse(SDeviceTV sDeviceTV_, TVInfoStruct tvInfo_)
+        public override void Parse(SDeviceTV sDeviceTV_, TVInfoStruct tvInfo_, bool bChangeRequested_)
         {
             // Unlike the TV2 overload, nothing is caught here, so an exception from the parse,
             // including an InvalidCastException when sDeviceTV_ does not implement

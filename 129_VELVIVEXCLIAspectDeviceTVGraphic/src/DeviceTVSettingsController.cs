@@ -1,8 +1,5 @@
 using System;
-using Foundation = VELVIVEX.Foundation;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.Foundation;
-using VELVIVEX.Utilities;
 using VELVIVEX.DEM.Foundation;
 using VELVIVEX.LOG.Foundation;
 using AT = VELVIVEX.ADL;

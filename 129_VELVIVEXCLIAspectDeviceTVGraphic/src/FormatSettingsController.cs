@@ -435,7 +435,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             {
                 // An inaccessible feature keeps its mode, selection, country and range. The signal
                 // format below is still recomputed from the default country.
-                if (sDeviceTV.Format.Usability.Accessible != VELVIVEX.CLI.Foundation.Privilege.Inaccessible)
+                if (sDeviceTV.Format.Usability.Accessible != VELVIVEX.CLI.Foundation.Privilege.Nobody)
                 {
                     if (!sDeviceTV.Format.TVInfoFormat.Current.Equals(sDeviceTV.Format.TVInfoFormat.Default))
                     {
@@ -570,7 +570,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyAll == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     val = s.Format.SignalFormat.Current;
                 }
@@ -598,7 +598,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyAll == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     VELVIVEX.LOG.Foundation.Private.Settings.WriteSetting(this.SettingsControllerArgs.RegistryPrefixes, COUNTRY, s.Format.Country.Current.ToString());
                     if (!Settings.ReadSetting(this.SettingsControllerArgs.RegistryPrefixes, COUNTRY).Equals(s.Format.Country.Current.ToString()))
@@ -628,7 +628,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyAll == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     VELVIVEX.LOG.Foundation.Private.Settings.WriteSetting(this.SettingsControllerArgs.RegistryPrefixes, SELECTION, s.Format.Selection.Current.ToString());
                     if (!Settings.ReadSetting(this.SettingsControllerArgs.RegistryPrefixes, SELECTION).Equals(s.Format.Selection.Current.ToString()))
@@ -658,7 +658,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyAll == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     VELVIVEX.LOG.Foundation.Private.Settings.WriteSetting(this.SettingsControllerArgs.RegistryPrefixes, TVSETTINGMODE, s.Format.TVSettingMode.Current.ToString());
                     if (!Settings.ReadSetting(this.SettingsControllerArgs.RegistryPrefixes, TVSETTINGMODE).Equals(s.Format.TVSettingMode.Current.ToString()))

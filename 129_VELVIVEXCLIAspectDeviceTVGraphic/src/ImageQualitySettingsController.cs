@@ -440,13 +440,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
         /// <summary>
         /// Requests the factory defaults, but only when the feature is not marked inaccessible.
-        /// Returns false without touching anything when Accessible is Privilege.No.
+        /// Returns false without touching anything when Accessible is Privilege.Nobody.
         /// </summary>
         public override bool Factory(SDeviceTV s)
         {
             bool result = false;
 
-            if (s.ImageQuality.Usability.Accessible != Privilege.No)
+            if (s.ImageQuality.Usability.Accessible != Privilege.Nobody)
             {
                 // The test is Current against Default, so a setting whose Current already equals
                 // Default keeps any different pending Requested value. Default is cast to int
@@ -511,7 +511,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyCurrentOnly == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     // Current-only mode writes the committed value, so a preview is undone on the
                     // next apply.
@@ -542,7 +542,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyCurrentOnly == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     val = s.ImageQuality.Saturation.Current;
                 } // For temporary activate, we need to set the requested value
@@ -569,7 +569,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyCurrentOnly == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     val = s.ImageQuality.FlickerRemoval.Current;
                 } // For temporary activate, we need to set the requested value
@@ -596,7 +596,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyCurrentOnly == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     val = s.ImageQuality.CompositeSharp.Current;
                 } // For temporary activate, we need to set the requested value
@@ -623,7 +623,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyCurrentOnly == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     val = s.ImageQuality.VideoSharp.Current;
                 } // For temporary activate, we need to set the requested value
@@ -650,7 +650,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (ApplyMode.ApplyCurrentOnly == applyMode)
+                if (ApplyMode.ApplyCurrent == applyMode)
                 {
                     val = s.ImageQuality.DotCrawl.Current;
                 } // For temporary activate, we need to set the requested value

@@ -159,8 +159,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         private readonly Secured<ScreenOverscan, Value_ScreenOverscan> ScreenOverscan_Current;
         private readonly Secured<ScreenOverscan, Value_ScreenOverscan> ScreenOverscan_Default;
         private readonly Secured<Usability, Value_Usability> UsabilityScreenAdjustment;
-        private readonly Secured<UnderscanScaling, Value_UnderscanScaling> UnderscanScaling_Current;
-        private readonly Secured<UnderscanScaling, Value_UnderscanScaling> UnderscanScaling_Default;
+        private readonly Secured<DeviceTV.Graphics.Shared.UnderscanScaling, DeviceTV.Graphics.Shared.Value_UnderscanScaling> UnderscanScaling_Current;
+        private readonly Secured<DeviceTV.Graphics.Shared.UnderscanScaling, DeviceTV.Graphics.Shared.Value_UnderscanScaling> UnderscanScaling_Default;
         private readonly Secured<Usability, Value_Usability> UsabilityUnderscanScaling;
         private readonly Secured<bool, Value_bool> AutomaticSettings_Current;
         private readonly Secured<bool, Value_bool> AutomaticSettings_Default;
@@ -223,40 +223,40 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                     // Callers use cousinAspect to skip the first refresh, cancel and signal check,
                     // since the cousin has already done them.
                     cousinAspect = true;
-                    s = new SDeviceTV(this, ref Usability,
-                                          ref Hue_Current, ref Hue_Default, ref Hue_MaxValue, ref Hue_MinValue, ref Hue_Step, ref Hue_Adjustable,
-                                          ref SaturationColorControl_Current, ref SaturationColorControl_Default, ref SaturationColorControl_MaxValue, ref SaturationColorControl_MinValue, ref SaturationColorControl_Step, ref SaturationColorControl_Adjustable,
-                                          ref BrightnessControl_Current, ref BrightnessControl_Default, ref BrightnessControl_MaxValue, ref BrightnessControl_MinValue, ref BrightnessControl_Step, ref BrightnessControl_Adjustable,
-                                          ref ContrastControl_Current, ref ContrastControl_Default, ref ContrastControl_MaxValue, ref ContrastControl_MinValue, ref ContrastControl_Step, ref ContrastControl_Adjustable,
-                                          ref Temperature_Current, ref Temperature_Default, ref Temperature_MaxValue, ref Temperature_MinValue, ref Temperature_Step, ref Temperature_Adjustable,
-                                          ref TemperatureState_Current, ref TemperatureState_Default, ref TemperatureSupported, ref TemperatureEDIDSupported, ref TemperatureUserSupported,
-                                          ref UsabilityColorCorrection, ref UsabilityColorAdjustments,
-                                          ref _LcdoEnabled_Current, ref _LcdoEnabled_Default, ref _LcdoCalibration_Current, ref _LcdoCalibration_Default, ref _LcdoCalibration_MaxValue, ref _LcdoCalibration_MinValue, ref _LcdoCalibration_Step, ref _UsabilityLcdOverdrive,
-                                          ref Contrast_Current, ref Contrast_Default, ref ContrastMaxValue, ref ContrastMinValue, ref ContrastStep, ref ContrastAdjustable,
-                                          ref SaturationImageQuality_Current, ref SaturationImageQuality_Default, ref SaturationImageQuality_MaxValue, ref SaturationImageQuality_MinValue, ref SaturationImageQuality_Step, ref SaturationImageQuality_Adjustable,
-                                          ref FlickerRemoval_Current, ref FlickerRemoval_Default, ref FlickerRemovalMaxValue, ref FlickerRemovalMinValue, ref FlickerRemovalStep, ref FlickerRemovalAdjustable,
-                                          ref CompositeSharp_Current, ref CompositeSharp_Default, ref CompositeSharpMaxValue, ref CompositeSharpMinValue, ref CompositeSharpStep, ref CompositeSharpAdjustable,
-                                          ref VideoSharp_Current, ref VideoSharp_Default, ref VideoSharpMaxValue, ref VideoSharpMinValue, ref VideoSharpStep, ref VideoSharpAdjustable,
-                                          ref DotCrawl_Current, ref DotCrawl_Default, ref DotCrawlMaxValue, ref DotCrawlMinValue, ref DotCrawlStep, ref DotCrawlAdjustable,
-                                          ref UsabilityImageQuality,
-                                          ref CountryFormat_Current, ref CountryFormat_Default, ref CountryPageRestrictedValue,
-                                          ref SelectionFormat_Current, ref SelectionFormat_Default, ref SelectionPageRestrictedValue,
-                                          ref SignalFormat_Current, ref SignalFormat_Default, ref SignalPageRestrictedValue,
-                                          ref SettingMode_Current, ref SettingMode_Default,
-                                          ref TVInfoFormat_Current, ref TVInfoFormat_Default,
-                                          ref UsabilityFormat,
-                                          ref TVInfo_Current, ref TVInfo_Default,
-                                          ref ScreenPosition1_Current, ref ScreenPosition1_Default,
-                                          ref ScreenPosition2_Current, ref ScreenPosition2_Default,
-                                          ref ScreenSize_Current, ref ScreenSize_Default,
-                                          ref VideoMode_Current, ref VideoMode_Default,
-                                          ref ScreenOverscan_Current, ref ScreenOverscan_Default,
-                                          ref UsabilityScreenAdjustment,
-                                          ref AutomaticSettings_Current, ref AutomaticSettings_Default,
-                                          ref UsabilityAutomaticSettings,
-                                          ref UnderscanScaling_Current, ref UnderscanScaling_Default,
-                                          ref UsabilityUnderscanScaling,
-                                          ref HasChanges, ref HasUpdated, ProfileControlling_, cousin.s);
+                    s = new SDeviceTV(this, out Usability,
+                                          out Hue_Current, out Hue_Default, out Hue_MaxValue, out Hue_MinValue, out Hue_Step, out Hue_Adjustable,
+                                          out SaturationColorControl_Current, out SaturationColorControl_Default, out SaturationColorControl_MaxValue, out SaturationColorControl_MinValue, out SaturationColorControl_Step, out SaturationColorControl_Adjustable,
+                                          out BrightnessControl_Current, out BrightnessControl_Default, out BrightnessControl_MaxValue, out BrightnessControl_MinValue, out BrightnessControl_Step, out BrightnessControl_Adjustable,
+                                          out ContrastControl_Current, out ContrastControl_Default, out ContrastControl_MaxValue, out ContrastControl_MinValue, out ContrastControl_Step, out ContrastControl_Adjustable,
+                                          out Temperature_Current, out Temperature_Default, out Temperature_MaxValue, out Temperature_MinValue, out Temperature_Step, out Temperature_Adjustable,
+                                          out TemperatureState_Current, out TemperatureState_Default, out TemperatureSupported, out TemperatureEDIDSupported, out TemperatureUserSupported,
+                                          out UsabilityColorCorrection, out UsabilityColorAdjustments,
+                                          out _LcdoEnabled_Current, out _LcdoEnabled_Default, out _LcdoCalibration_Current, out _LcdoCalibration_Default, out _LcdoCalibration_MaxValue, out _LcdoCalibration_MinValue, out _LcdoCalibration_Step, out _UsabilityLcdOverdrive,
+                                          out Contrast_Current, out Contrast_Default, out ContrastMaxValue, out ContrastMinValue, out ContrastStep, out ContrastAdjustable,
+                                          out SaturationImageQuality_Current, out SaturationImageQuality_Default, out SaturationImageQuality_MaxValue, out SaturationImageQuality_MinValue, out SaturationImageQuality_Step, out SaturationImageQuality_Adjustable,
+                                          out FlickerRemoval_Current, out FlickerRemoval_Default, out FlickerRemovalMaxValue, out FlickerRemovalMinValue, out FlickerRemovalStep, out FlickerRemovalAdjustable,
+                                          out CompositeSharp_Current, out CompositeSharp_Default, out CompositeSharpMaxValue, out CompositeSharpMinValue, out CompositeSharpStep, out CompositeSharpAdjustable,
+                                          out VideoSharp_Current, out VideoSharp_Default, out VideoSharpMaxValue, out VideoSharpMinValue, out VideoSharpStep, out VideoSharpAdjustable,
+                                          out DotCrawl_Current, out DotCrawl_Default, out DotCrawlMaxValue, out DotCrawlMinValue, out DotCrawlStep, out DotCrawlAdjustable,
+                                          out UsabilityImageQuality,
+                                          out CountryFormat_Current, out CountryFormat_Default, out CountryPageRestrictedValue,
+                                          out SelectionFormat_Current, out SelectionFormat_Default, out SelectionPageRestrictedValue,
+                                          out SignalFormat_Current, out SignalFormat_Default, out SignalPageRestrictedValue,
+                                          out SettingMode_Current, out SettingMode_Default,
+                                          out TVInfoFormat_Current, out TVInfoFormat_Default,
+                                          out UsabilityFormat,
+                                          out TVInfo_Current, out TVInfo_Default,
+                                          out ScreenPosition1_Current, out ScreenPosition1_Default,
+                                          out ScreenPosition2_Current, out ScreenPosition2_Default,
+                                          out ScreenSize_Current, out ScreenSize_Default,
+                                          out VideoMode_Current, out VideoMode_Default,
+                                          out ScreenOverscan_Current, out ScreenOverscan_Default,
+                                          out UsabilityScreenAdjustment,
+                                          out AutomaticSettings_Current, out AutomaticSettings_Default,
+                                          out UsabilityAutomaticSettings,
+                                          out UnderscanScaling_Current, out UnderscanScaling_Default,
+                                          out UsabilityUnderscanScaling,
+                                          out HasChanges, out HasUpdated, ProfileControlling_, cousin.s);
 
                     applyMode = cousin.applyMode;
                     shareWithCousins = cousin.shareWithCousins;
@@ -264,40 +264,40 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 else
                 {
                     cousinAspect = false;
-                    s = new SDeviceTV(this, ref Usability,
-                                          ref Hue_Current, ref Hue_Default, ref Hue_MaxValue, ref Hue_MinValue, ref Hue_Step, ref Hue_Adjustable,
-                                          ref SaturationColorControl_Current, ref SaturationColorControl_Default, ref SaturationColorControl_MaxValue, ref SaturationColorControl_MinValue, ref SaturationColorControl_Step, ref SaturationColorControl_Adjustable,
-                                          ref BrightnessControl_Current, ref BrightnessControl_Default, ref BrightnessControl_MaxValue, ref BrightnessControl_MinValue, ref BrightnessControl_Step, ref BrightnessControl_Adjustable,
-                                          ref ContrastControl_Current, ref ContrastControl_Default, ref ContrastControl_MaxValue, ref ContrastControl_MinValue, ref ContrastControl_Step, ref ContrastControl_Adjustable,
-                                          ref Temperature_Current, ref Temperature_Default, ref Temperature_MaxValue, ref Temperature_MinValue, ref Temperature_Step, ref Temperature_Adjustable,
-                                          ref TemperatureState_Current, ref TemperatureState_Default, ref TemperatureSupported, ref TemperatureEDIDSupported, ref TemperatureUserSupported,
-                                          ref UsabilityColorCorrection, ref UsabilityColorAdjustments,
-                                          ref _LcdoEnabled_Current, ref _LcdoEnabled_Default, ref _LcdoCalibration_Current, ref _LcdoCalibration_Default, ref _LcdoCalibration_MaxValue, ref _LcdoCalibration_MinValue, ref _LcdoCalibration_Step, ref _UsabilityLcdOverdrive,
-                                          ref Contrast_Current, ref Contrast_Default, ref ContrastMaxValue, ref ContrastMinValue, ref ContrastStep, ref ContrastAdjustable,
-                                          ref SaturationImageQuality_Current, ref SaturationImageQuality_Default, ref SaturationImageQuality_MaxValue, ref SaturationImageQuality_MinValue, ref SaturationImageQuality_Step, ref SaturationImageQuality_Adjustable,
-                                          ref FlickerRemoval_Current, ref FlickerRemoval_Default, ref FlickerRemovalMaxValue, ref FlickerRemovalMinValue, ref FlickerRemovalStep, ref FlickerRemovalAdjustable,
-                                          ref CompositeSharp_Current, ref CompositeSharp_Default, ref CompositeSharpMaxValue, ref CompositeSharpMinValue, ref CompositeSharpStep, ref CompositeSharpAdjustable,
-                                          ref VideoSharp_Current, ref VideoSharp_Default, ref VideoSharpMaxValue, ref VideoSharpMinValue, ref VideoSharpStep, ref VideoSharpAdjustable,
-                                          ref DotCrawl_Current, ref DotCrawl_Default, ref DotCrawlMaxValue, ref DotCrawlMinValue, ref DotCrawlStep, ref DotCrawlAdjustable,
-                                          ref UsabilityImageQuality,
-                                          ref CountryFormat_Current, ref CountryFormat_Default, ref CountryPageRestrictedValue,
-                                          ref SelectionFormat_Current, ref SelectionFormat_Default, ref SelectionPageRestrictedValue,
-                                          ref SignalFormat_Current, ref SignalFormat_Default, ref SignalPageRestrictedValue,
-                                          ref SettingMode_Current, ref SettingMode_Default,
-                                          ref TVInfoFormat_Current, ref TVInfoFormat_Default,
-                                          ref UsabilityFormat,
-                                          ref TVInfo_Current, ref TVInfo_Default,
-                                          ref ScreenPosition1_Current, ref ScreenPosition1_Default,
-                                          ref ScreenPosition2_Current, ref ScreenPosition2_Default,
-                                          ref ScreenSize_Current, ref ScreenSize_Default,
-                                          ref VideoMode_Current, ref VideoMode_Default,
-                                          ref ScreenOverscan_Current, ref ScreenOverscan_Default,
-                                          ref UsabilityScreenAdjustment,
-                                          ref AutomaticSettings_Current, ref AutomaticSettings_Default,
-                                          ref UsabilityAutomaticSettings,
-                                          ref UnderscanScaling_Current, ref UnderscanScaling_Default,
-                                          ref UsabilityUnderscanScaling,
-                                          ref HasChanges, ref HasUpdated, ProfileControlling_, nullDriver, deviceInfo);
+                    s = new SDeviceTV(this, out Usability,
+                                          out Hue_Current, out Hue_Default, out Hue_MaxValue, out Hue_MinValue, out Hue_Step, out Hue_Adjustable,
+                                          out SaturationColorControl_Current, out SaturationColorControl_Default, out SaturationColorControl_MaxValue, out SaturationColorControl_MinValue, out SaturationColorControl_Step, out SaturationColorControl_Adjustable,
+                                          out BrightnessControl_Current, out BrightnessControl_Default, out BrightnessControl_MaxValue, out BrightnessControl_MinValue, out BrightnessControl_Step, out BrightnessControl_Adjustable,
+                                          out ContrastControl_Current, out ContrastControl_Default, out ContrastControl_MaxValue, out ContrastControl_MinValue, out ContrastControl_Step, out ContrastControl_Adjustable,
+                                          out Temperature_Current, out Temperature_Default, out Temperature_MaxValue, out Temperature_MinValue, out Temperature_Step, out Temperature_Adjustable,
+                                          out TemperatureState_Current, out TemperatureState_Default, out TemperatureSupported, out TemperatureEDIDSupported, out TemperatureUserSupported,
+                                          out UsabilityColorCorrection, out UsabilityColorAdjustments,
+                                          out _LcdoEnabled_Current, out _LcdoEnabled_Default, out _LcdoCalibration_Current, out _LcdoCalibration_Default, out _LcdoCalibration_MaxValue, out _LcdoCalibration_MinValue, out _LcdoCalibration_Step, out _UsabilityLcdOverdrive,
+                                          out Contrast_Current, out Contrast_Default, out ContrastMaxValue, out ContrastMinValue, out ContrastStep, out ContrastAdjustable,
+                                          out SaturationImageQuality_Current, out SaturationImageQuality_Default, out SaturationImageQuality_MaxValue, out SaturationImageQuality_MinValue, out SaturationImageQuality_Step, out SaturationImageQuality_Adjustable,
+                                          out FlickerRemoval_Current, out FlickerRemoval_Default, out FlickerRemovalMaxValue, out FlickerRemovalMinValue, out FlickerRemovalStep, out FlickerRemovalAdjustable,
+                                          out CompositeSharp_Current, out CompositeSharp_Default, out CompositeSharpMaxValue, out CompositeSharpMinValue, out CompositeSharpStep, out CompositeSharpAdjustable,
+                                          out VideoSharp_Current, out VideoSharp_Default, out VideoSharpMaxValue, out VideoSharpMinValue, out VideoSharpStep, out VideoSharpAdjustable,
+                                          out DotCrawl_Current, out DotCrawl_Default, out DotCrawlMaxValue, out DotCrawlMinValue, out DotCrawlStep, out DotCrawlAdjustable,
+                                          out UsabilityImageQuality,
+                                          out CountryFormat_Current, out CountryFormat_Default, out CountryPageRestrictedValue,
+                                          out SelectionFormat_Current, out SelectionFormat_Default, out SelectionPageRestrictedValue,
+                                          out SignalFormat_Current, out SignalFormat_Default, out SignalPageRestrictedValue,
+                                          out SettingMode_Current, out SettingMode_Default,
+                                          out TVInfoFormat_Current, out TVInfoFormat_Default,
+                                          out UsabilityFormat,
+                                          out TVInfo_Current, out TVInfo_Default,
+                                          out ScreenPosition1_Current, out ScreenPosition1_Default,
+                                          out ScreenPosition2_Current, out ScreenPosition2_Default,
+                                          out ScreenSize_Current, out ScreenSize_Default,
+                                          out VideoMode_Current, out VideoMode_Default,
+                                          out ScreenOverscan_Current, out ScreenOverscan_Default,
+                                          out UsabilityScreenAdjustment,
+                                          out AutomaticSettings_Current, out AutomaticSettings_Default,
+                                          out UsabilityAutomaticSettings,
+                                          out UnderscanScaling_Current, out UnderscanScaling_Default,
+                                          out UsabilityUnderscanScaling,
+                                          out HasChanges, out HasUpdated, ProfileControlling_, nullDriver, deviceInfo);
 
                     shareWithCousins = new ShareWithCousins();
 
@@ -373,7 +373,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 // When the aspect grants Enable or Execute on colour correction, the adjustments
                 // inherit it. Otherwise, adjustments access is looked up separately under the
                 // colour and adjustments names.
-                if (Privilege.Enable == _usability.Accessible || Privilege.Execute == _usability.Accessible)
+                if (Privilege.Everyone == _usability.Accessible || Privilege.AllExceptPRIRETIA == _usability.Accessible)
                 {
                     color_UsabilityLocal.Accessible = _usability.Accessible;
                 }
@@ -491,7 +491,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             // This stays CannotUse until at least one aspect is added. An early return after an
             // earlier display was added returns Used, and aspects already added stay in the list.
-            CheckType retVal = CheckType.CannotUse;
+            CheckType retVal = CheckType.CheckType_Unknown;
 
             try
             {
@@ -519,7 +519,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
                 // Check Null Driver
 
-                bool NullDriver = BaseRuntime.CheckForNullDriver(adapter, SDeviceTV.AspectName);
+                bool NullDriver = CheckForNullDriver(adapter, SDeviceTV.AspectName);
 
                 /////////////////////////////////////////////////////////
                 /////       IDEMDriverSettings
@@ -687,7 +687,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                                     // A display counts as on only when its status is true and it
                                     // is mapped to an adapter (index other than -1). The same rule
                                     // is used in UpdateDeviceState.
-                                    dInfo.DisplayState = (((disp.DisplayStatus == true) && (disp.AdapterIndex != -1)) ? DevicePropertyState.DisplayOn : DevicePropertyState.DisplayOff);
+                                    dInfo.DisplayState = (((disp.DisplayStatus == true) && (disp.AdapterIndex != -1)) ? DevicePropertyState.Enabled : DevicePropertyState.Disabled);
 
                                     bool cousinAspect;
                                     RT_DeviceTV pAspect = new RT_DeviceTV(adapter, iGraphicsAdapter, iGraphicsCaste,
@@ -712,7 +712,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                                     }
 
                                     adapter.AspectList.Add(pAspect);
-                                    retVal = CheckType.Used;
+                                    retVal = CheckType.CheckType_Success;
 
                                     if (cousinAspect == false)
                                     {
@@ -727,7 +727,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                                         {
                                             SDeviceTV aspect = pAspect.s;
 
-                                            if (DevicePropertyState.DisplayOn == aspect.DeviceInfo.DisplayState)
+                                            if (DevicePropertyState.Enabled == aspect.DeviceInfo.DisplayState)
                                             {
                                                 if (aspect.Format.TVSettingMode.Current.Equals(aspect.Format.TVSettingMode.Default) &&
                                                                 aspect.Format.TVSettingMode.Current.Equals(aspect.Format.TVSettingMode.Requested) &&
@@ -765,7 +765,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                             dInfo.DisplayIndex = SDeviceTV.DeviceType;
                             dInfo.ActualAdapterIndex = adapter.SAdapter.Index;
                             dInfo.ControllerIndex = 0;
-                            dInfo.DisplayState = DevicePropertyState.DisplayOff;
+                            dInfo.DisplayState = DevicePropertyState.Disabled;
 
                             bool cousinAspect;
                             RT_DeviceTV pAspect = new RT_DeviceTV(adapter, iGraphicsAdapter, iGraphicsCaste,
@@ -787,7 +787,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                             }
 
                             adapter.AspectList.Add(pAspect);
-                            retVal = CheckType.Used;
+                            retVal = CheckType.CheckType_Success;
 
                             if (cousinAspect == false)
                             {
@@ -798,7 +798,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                                 {
                                     SDeviceTV aspect = pAspect.s;
 
-                                    if (DevicePropertyState.DisplayOn == aspect.DeviceInfo.DisplayState)
+                                    if (DevicePropertyState.Enabled == aspect.DeviceInfo.DisplayState)
                                     {
                                         if (aspect.Format.TVSettingMode.Current.Equals(aspect.Format.TVSettingMode.Default) &&
                                                         aspect.Format.TVSettingMode.Current.Equals(aspect.Format.TVSettingMode.Requested) &&
@@ -951,7 +951,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             // Puts are dropped while the display is off or the driver is null, so those requested
             // values are never stored.
-            if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState && !NullDriver)
+            if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState && !NullDriver)
             {
                 bool changed = false;
 
@@ -1105,7 +1105,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
         protected override void SubmitCurrentValue()
         {
-            if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+            if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
             {
                 privateSubmitCurrentValue();
                 ColorCorrection_SubmitCurrentValue();
@@ -1114,7 +1114,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
         protected override void SubmitRequestedValue()
         {
-            if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+            if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
             {
                 privateSubmitRequestedValue();
             }
@@ -1140,7 +1140,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             return retVal;
         }
 
-        public void NotifyeeValueUpdated(SCCAA newSCCAA)
+        public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             // Updates that are not newer than the last one seen are ignored, so a repeated or
             // stale notification causes no refresh.
@@ -1209,7 +1209,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                         // While previewing, with pending changes and the display still on, the
                         // refresh keeps temporary values (bChangeT true). Any other case reloads
                         // from the driver and discards requests through Cancel.
-                        if (Previewing && HasChanges.Dirty && oldDevState == s.DeviceInfo.DisplayState && DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+                        if (Previewing && HasChanges.Dirty && oldDevState == s.DeviceInfo.DisplayState && DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
                         {
                             PrivateRefresh(true, false);
                         }
@@ -1219,7 +1219,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                             DoCancel();
                         }
 
-                        if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+                        if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
                         {
                             if (false == bCheckedIfTVSignalChanged)
                             {
@@ -1237,7 +1237,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                             }
                         }
 
-                        if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+                        if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
                         {
                             // Video mode support depends on resolution and signal format, so it is
                             // checked again after every adapter change while the display is on.
@@ -1301,7 +1301,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 bool tvModeSwitched = false;
                 bool gotNotificationEvent = false;
 
-                if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+                if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
                 {
                     SAdapter saptmp = Adapter.SAdapter;
                     SGraphicsAdapter sadapter = saptmp as SGraphicsAdapter;
@@ -1392,7 +1392,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         private void privateSubmitCurrentValue()
         {
             bool changed = false;
-            ETVAdjustFormat oldVideoFormat = shareWithCousins.TVInfo.VideoFormat.CurrentValue;
+            int oldVideoFormat = shareWithCousins.TVInfo.VideoFormat.CurrentValue;
             try
             {
                 applyMode = (ApplyMode)ApplyMode.ApplyCurrent;
@@ -1416,7 +1416,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
                 if (changed)
                 {
-                    if (!NullDriver && DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+                    if (!NullDriver && DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
                     {
                         status = iDEMDeviceTV2Settings.SetTV2DisplayDataAndInfo(s.DeviceInfo.ActualAdapterIndex, s.DeviceInfo.DisplayIndex, tv2Info);
                         if (status != 0)
@@ -1467,7 +1467,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
                 ColorCorrection_SubmitRequestedValue();
 
-                if (!NullDriver && DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+                if (!NullDriver && DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
                 {
                     int status = -1;
                     status = iDEMDeviceTV2Settings.SetTV2DisplayDataAndInfo(s.DeviceInfo.ActualAdapterIndex, s.DeviceInfo.DisplayIndex, tv2Info);
@@ -1643,7 +1643,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
         protected override void DoFactory()
         {
-            if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState && !NullDriver)
+            if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState && !NullDriver)
             {
                 // Cancel drops any pending request first, so the factory values replace Current
                 // rather than mixing with earlier edits.
@@ -1677,7 +1677,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState && !NullDriver)
+                if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState && !NullDriver)
                 {
                     bool changed = false;
                     int status = -1;
@@ -1733,7 +1733,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         }
         protected override void DoCancel()
         {
-            if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState && !NullDriver)
+            if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState && !NullDriver)
             {
                 int status = -1;
 
@@ -1803,7 +1803,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
                 if (!NullDriver)
                 {
-                    if (DevicePropertyState.DisplayOn == s.DeviceInfo.DisplayState)
+                    if (DevicePropertyState.Enabled == s.DeviceInfo.DisplayState)
                     {
                         TV2InfoStruct tv2Info = new TV2InfoStruct();
 
@@ -1845,7 +1845,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             SGraphicsAdapter sGrap = OldSAdapter as SGraphicsAdapter;
             DeviceInfo deviceInfo = new DeviceInfo();
             deviceInfo.DisplayIndex = s.DeviceInfo.DisplayIndex;
-            deviceInfo.DisplayState = DevicePropertyState.DisplayOff;
+            deviceInfo.DisplayState = DevicePropertyState.Disabled;
             // If the display is not in the list, it becomes off with both indices -1.
             deviceInfo.ControllerIndex = -1;
             deviceInfo.ActualAdapterIndex = -1;
@@ -1856,7 +1856,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 {
                     if (disp.DisplayStatus == true && disp.AdapterIndex != -1)
                     {
-                        deviceInfo.DisplayState = DevicePropertyState.DisplayOn;
+                        deviceInfo.DisplayState = DevicePropertyState.Enabled;
                     }
                     deviceInfo.ActualAdapterIndex = disp.AdapterIndex;
                     deviceInfo.ControllerIndex = disp.ControllerIndex;

@@ -6,7 +6,6 @@ using System;
 
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.DEM.Graphics;
-using VELVIVEX.GD.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared;
@@ -391,7 +390,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             bool bChanged = false;
             Usability usability = s.ScreenAdjustment.Usability;
-            if (usability.Accessible != Privilege.NONE)
+            if (usability.Accessible != Privilege.Nobody)
             {
                 // Requested is moved to Default only when Current differs from it. If Current is
                 // already the default but Requested has a pending edit, Requested is left as it
@@ -409,7 +408,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             if (s.AutomaticSettings.Control.Current == false)
             {
                 usability = s.ScreenAdjustment.Usability;
-                if (usability.Accessible != Privilege.NONE)
+                if (usability.Accessible != Privilege.Nobody)
                 {
                     if (s.ScreenAdjustment.ScreenPosition2Ctrl.Current != s.ScreenAdjustment.ScreenPosition2Ctrl.Default)
                     {
@@ -426,7 +425,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 }
 
                 usability = s.UnderscanScaling.Usability;
-                if (usability.Accessible != Privilege.NONE)
+                if (usability.Accessible != Privilege.Nobody)
                 {
                     if (s.UnderscanScaling.UnderscanScaling.Current != s.UnderscanScaling.UnderscanScaling.Default)
                     {
@@ -438,7 +437,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             else
             {
                 usability = s.UnderscanScaling.Usability;
-                if (usability.Accessible != Privilege.NONE)
+                if (usability.Accessible != Privilege.Nobody)
                 {
                     if (s.UnderscanScaling.UnderscanScaling.Current != s.UnderscanScaling.UnderscanScaling.Default)
                     {
@@ -449,7 +448,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             }
 
 
-            if (s.ScreenAdjustment.Usability.Accessible != Privilege.NONE)
+            if (s.ScreenAdjustment.Usability.Accessible != Privilege.Nobody)
             {
                 if (s.ScreenAdjustment.VideoMode.Current != s.ScreenAdjustment.VideoMode.Default)
                 {
@@ -624,7 +623,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                     SettingsControllerArgs.TVInfo_Default.SetValue(new TVInfo(limits2.MaxResolutionX.ToString() + "x" + limits2.MaxResolutionY.ToString(), limits2.MaxRefreshRate.ToString()));
                     // Current and Client TV info are only set when screen adjustment is
                     // accessible. Otherwise they keep their earlier values.
-                    if (s.ScreenAdjustment.Usability.Accessible != Privilege.NONE)
+                    if (s.ScreenAdjustment.Usability.Accessible != Privilege.Nobody)
                     {
                         SettingsControllerArgs.TVInfo_Current.SetValue(s.ScreenAdjustment.TVInfoCtrl.Default);
                         s.ScreenAdjustment.TVInfoCtrl.Client = s.ScreenAdjustment.TVInfoCtrl.Default;
@@ -755,7 +754,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 // In Apply mode the struct gets the Current value, not Requested. The caller's
                 // TVInfo then holds the settings from before the change. In Apply mode, Requested
                 // is never copied into TVInfo here.
-                if (applyMode == ApplyMode.Apply)
+                if (applyMode == ApplyMode.ApplyCurrent)
                 {
                     TVInfo.ScreenPosHorizontal.CurrentValue = s.ScreenAdjustment.ScreenPosition1Ctrl.Current.HorCurrent;
                     TVInfo.ScreenPosVertical.CurrentValue = s.ScreenAdjustment.ScreenPosition1Ctrl.Current.VerCurrent;
@@ -772,7 +771,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             ScreenSize ss = s.ScreenAdjustment.ScreenSizeCtrl.Current;
             if (!ss.Equals(s.ScreenAdjustment.ScreenSizeCtrl.Requested))
             {
-                if (applyMode == ApplyMode.Apply)
+                if (applyMode == ApplyMode.ApplyCurrent)
                 {
                     TVInfo.ScreenSizeHorizontal.CurrentValue = s.ScreenAdjustment.ScreenSizeCtrl.Current.HorCurrent;
                     TVInfo.ScreenSizeVertical.CurrentValue = s.ScreenAdjustment.ScreenSizeCtrl.Current.VerCurrent;
@@ -799,7 +798,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 ScreenPosition2 sp = s.ScreenAdjustment.ScreenPosition2Ctrl.Current;
                 if (!sp.Equals(s.ScreenAdjustment.ScreenPosition2Ctrl.Requested))
                 {
-                    if (applyMode == ApplyMode.Apply)
+                    if (applyMode == ApplyMode.ApplyCurrent)
                     {
                         TV2InfoSizeAndPosition.ScreenPosHorizontal.CurrentValue = s.ScreenAdjustment.ScreenPosition2Ctrl.Current.HorCurrent;
                         TV2InfoSizeAndPosition.ScreenPosVertical.CurrentValue = s.ScreenAdjustment.ScreenPosition2Ctrl.Current.VerCurrent;
@@ -816,7 +815,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 ScreenSize ss = s.ScreenAdjustment.ScreenSizeCtrl.Current;
                 if (!ss.Equals(s.ScreenAdjustment.ScreenSizeCtrl.Requested))
                 {
-                    if (applyMode == ApplyMode.Apply)
+                    if (applyMode == ApplyMode.ApplyCurrent)
                     {
                         TV2InfoSizeAndPosition.ScreenSizeHorizontal.CurrentValue = s.ScreenAdjustment.ScreenSizeCtrl.Current.HorCurrent;
                         TV2InfoSizeAndPosition.ScreenSizeVertical.CurrentValue = s.ScreenAdjustment.ScreenSizeCtrl.Current.VerCurrent;
@@ -853,7 +852,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
             if (s.ScreenAdjustment.VideoMode.Current != s.ScreenAdjustment.VideoMode.Requested)
             {
-                if (applyMode == ApplyMode.Apply)
+                if (applyMode == ApplyMode.ApplyCurrent)
                 {
                     TVInfo.MultimediaPassThru.CurrentValue = s.ScreenAdjustment.VideoMode.Current;
                     bChanged = true;
@@ -868,7 +867,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             ScreenOverscan so = s.ScreenAdjustment.Overscan.Current;
             if (!so.Equals(s.ScreenAdjustment.Overscan.Requested))
             {
-                if (applyMode == ApplyMode.Apply)
+                if (applyMode == ApplyMode.ApplyCurrent)
                 {
                     // The same value is assigned twice. Only one of the two assignments has any
                     // effect.
@@ -892,7 +891,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 
             if (s.ScreenAdjustment.VideoMode.Current != s.ScreenAdjustment.VideoMode.Requested)
             {
-                if (applyMode == ApplyMode.Apply)
+                if (applyMode == ApplyMode.ApplyCurrent)
                 {
                     tvInfo.MultimediaPassThru.CurrentValue = s.ScreenAdjustment.VideoMode.Current;
                     bChanged = true;
@@ -917,7 +916,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             DEM.Graphics.IDEMDeviceTV2Settings_0601 dem2;
             if (s.AutomaticSettings.Control.Current != s.AutomaticSettings.Control.Requested)
             {
-                if (applyMode == ApplyMode.Apply)
+                if (applyMode == ApplyMode.ApplyCurrent)
                 {
                     // In Apply mode this writes the Client flag, which is the value last
                     // previewed, not Requested. It only works if ApplyTempSettings or a parse has
@@ -965,7 +964,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             UnderscanScaling us = s.UnderscanScaling.UnderscanScaling.Current;
             if (!us.Equals(s.UnderscanScaling.UnderscanScaling.Requested))
             {
-                if (applyMode == ApplyMode.Apply)
+                if (applyMode == ApplyMode.ApplyCurrent)
                 {
                     // The percentage parameter is chosen from the automatic flag's Current value,
                     // not Requested. If the automatic flag and the underscan value change in the

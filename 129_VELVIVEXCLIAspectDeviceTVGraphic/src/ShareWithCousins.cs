@@ -4,12 +4,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
 {
 	internal sealed class ShareWithCousins
 	{
-		internal ACE.DEM.Graphics.TVInfoStruct TVInfo;
+		internal VELVIVEX.DEM.Graphics.TVInfoStruct TVInfo;
 
 		internal ShareWithCousins()
 		{
 			// Starts at the type's default value until a caller assigns it.
-			TVInfo = default(ACE.DEM.Graphics.TVInfoStruct);
+			TVInfo = default(VELVIVEX.DEM.Graphics.TVInfoStruct);
 		}
 	}
 }

@@ -6,8 +6,6 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 
 using VELVIVEX.LOG.Foundation;
-using LogState = VELVIVEX.LOG.Foundation.Log.State;
-using LogStatus = VELVIVEX.LOG.Foundation.Log.Status;
 
 #endregion
 

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using blindDog = VELVIVEX.CLI.Foundation.Interface.IUnknown;
 using VELVIVEX.CLI.Caste.Graphics;
 using VELVIVEX.CLI.Foundation;
 

@@ -3,13 +3,12 @@ using System.Diagnostics.CodeAnalysis;
 using System.Xml.Serialization;
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
-using blindDog = VELVIVEX.CLI.Foundation.Interface.IUnknown;
 using VELVIVEX.CLI.Caste.Graphics;
 using VELVIVEX.CLI.Foundation;
-using LOG = VELVIVEX.LOG.Foundation.LogMessages;
 
 namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared
 {
+	using LOG = VELVIVEX.LOG.Foundation.LogMessages;
 	/**************************************************************************/
 	[Serializable]
 	public struct ScreenPosition1

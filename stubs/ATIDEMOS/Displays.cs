@@ -670,7 +670,7 @@ namespace VELVIVEX.DEM.OS
         }
 
         /// <summary>Signal formats of the TV as bits; the first is its default.</summary>
-        const uint TvFormats = 0x7;
+        const int TvFormats = 0x7;
 
         static TV2InfoStruct InitialTv()
         {
@@ -717,7 +717,7 @@ namespace VELVIVEX.DEM.OS
             kept.MultimediaPassThru.CurrentValue = info.MultimediaPassThru.CurrentValue;
             int format = info.VideoFormat.CurrentValue;
             if (!InRange(kept.Contrast, kept.Saturation, kept.LumaFlickerRemoval, kept.DotCrawl, kept.FilterControlComp, kept.FilterControlSVideo)
-                || format <= 0 || (format & (format - 1)) != 0 || ((uint)format & TvFormats) == 0)
+                || format <= 0 || (format & (format - 1)) != 0 || (format & TvFormats) == 0)
             {
                 return BadParameter;
             }

@@ -120,7 +120,7 @@ namespace VELVIVEX.DEM.Graphics
         public bool Adjustable;
         public int CurrentValue;
         public int DefaultValue;
-        public uint SuppportedRangeBitVector;
+        public int SuppportedRangeBitVector;
     }
 
     public struct DisplayCustomizedModeStruct

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace Aspect.DeviceTV.Graphics.Dashboard
+namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 {
     /// <summary>
     /// Holds only Win32 declarations; the constants must match the values in winnls.h, because
