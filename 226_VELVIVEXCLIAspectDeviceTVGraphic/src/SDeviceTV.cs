@@ -52,11 +52,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared
 
 
         /// <summary>
-        /// Rows are [index, country code, allowed format mask, forced format], as filled in the
-        /// copy constructor. The array is rectangular with four columns, so GetLength(1) is 4 and
+        /// Rows are [index, country code, allowed format mask, forced format], as every
+        /// constructor fills them. The array is rectangular with four columns, so GetLength(1) is 4 and
         /// GetLength(0) is the row count.
         /// </summary>
-        public int[ , ] CountryFormatInfo; // two dimensions array to store the mapping info of country code, allow supported video format, forceable video format
+        public int[ , ] CountryFormatInfo = NewCountryFormatInfo(); // two dimensions array to store the mapping info of country code, allow supported video format, forceable video format
 
 
         #endregion
@@ -856,13 +856,70 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared
 
         : base(old)
         {
+
+            // Each feature is copied from old so that the two snapshots do not share feature
+            // objects.
+            ColourCorrection = new ColourCorrection_Feature( old.ColourCorrection );
+
+            UsabilityColorAdjustments_ = new Secured<Usability, Value_Usability>();
+
+            // As in the cousin constructor, only the usability value is carried over. The new
+            // Secured has no tracker attached.
+            UsabilityColorAdjustments_.SetValue(old.UsabilityColorAdjustments_.Value.Value);
+
+            LcdOverdrive = new LcdOverdrive_Feature( old.LcdOverdrive );
+
+            ImageQuality = new ImageQuality_Feature(old.ImageQuality);
+
+            Format = new Format_Feature(old.Format);
+            
+            ScreenAdjustment = new ScreenAdjustment_Feature(old.ScreenAdjustment);
+
+            AutomaticSettings = new AutomaticSettings_Feature( old.AutomaticSettings );
+
+            UnderscanScaling = new UnderscanScalingTV_Feature(old.UnderscanScaling);
+
+            // This list holds the same features in the same order as the other constructors. Keep
+            // the three lists in step, because code that walks Features by position relies on that
+            // order.
+            Features = 
+
+                new Feature[]
+                {
+                    ImageQuality,
+
+                    Format,
+
+                    ScreenAdjustment,
+
+                    ColourCorrection,
+
+                    AutomaticSettings,
+
+                    UnderscanScaling,
+
+                    LcdOverdrive
+                };
+
+            // A new VideoModeSupported built from old keeps the supported modes without sharing
+            // the instance.
+            VideoModeSupported = new VideoModeSupported(old.VideoModeSupported);
+
+            // The copy constructor makes a new DeviceInfo, while the cousin constructor shares the
+            // reference. Code that changes DeviceInfo must allow for both cases.
+            DeviceInfo = new DeviceInfo(old.DeviceInfo);
+        }
+
+        /// <summary>A new country table for each snapshot, whichever constructor makes it.</summary>
+        private static int[,] NewCountryFormatInfo()
+        {
             // Each row holds four ints: a row index, a country code, a mask of allowed video
             // formats, and the single format that is forced. The allowed mask is an OR of the
             // CWDDEDI_VIDEO_FORMAT_* bits. For example, 0x00000048 is PAL_B (0x08) | PAL_G (0x40),
             // and 0x00000220 is PAL_D (0x20) | PAL_K (0x200). In every row the forced value is one
             // of the bits set in that row's allowed mask. Keep that true when editing, so the
             // forced format is always one the row also allows.
-            this.CountryFormatInfo= new int[,] { {0,0x00000819, 0x00000220 , CWDDEDI_VIDEO_FORMAT_PAL_D},
+            return new int[,] { {0,0x00000819, 0x00000220 , CWDDEDI_VIDEO_FORMAT_PAL_D},
 			{1,0x0000043F, 0x00000220 , CWDDEDI_VIDEO_FORMAT_PAL_D},
 			{2,0x0000042A, 0x00000220  , CWDDEDI_VIDEO_FORMAT_PAL_D},
 			{3,0x00000429, 0x00020048 , 0x00000008},
@@ -1026,58 +1083,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared
 			{160,0x00000813, 0x00000088 , 0x00000008},
 			{161,0x00002C0A, CWDDEDI_VIDEO_FORMAT_PAL_N , CWDDEDI_VIDEO_FORMAT_PAL_N}
             };
-
-            // Each feature is copied from old so that the two snapshots do not share feature
-            // objects.
-            ColourCorrection = new ColourCorrection_Feature( old.ColourCorrection );
-
-            UsabilityColorAdjustments_ = new Secured<Usability, Value_Usability>();
-
-            // As in the cousin constructor, only the usability value is carried over. The new
-            // Secured has no tracker attached.
-            UsabilityColorAdjustments_.SetValue(old.UsabilityColorAdjustments_.Value.Value);
-
-            LcdOverdrive = new LcdOverdrive_Feature( old.LcdOverdrive );
-
-            ImageQuality = new ImageQuality_Feature(old.ImageQuality);
-
-            Format = new Format_Feature(old.Format);
-            
-            ScreenAdjustment = new ScreenAdjustment_Feature(old.ScreenAdjustment);
-
-            AutomaticSettings = new AutomaticSettings_Feature( old.AutomaticSettings );
-
-            UnderscanScaling = new UnderscanScalingTV_Feature(old.UnderscanScaling);
-
-            // This list holds the same features in the same order as the other constructors. Keep
-            // the three lists in step, because code that walks Features by position relies on that
-            // order.
-            Features = 
-
-                new Feature[]
-                {
-                    ImageQuality,
-
-                    Format,
-
-                    ScreenAdjustment,
-
-                    ColourCorrection,
-
-                    AutomaticSettings,
-
-                    UnderscanScaling,
-
-                    LcdOverdrive
-                };
-
-            // A new VideoModeSupported built from old keeps the supported modes without sharing
-            // the instance.
-            VideoModeSupported = new VideoModeSupported(old.VideoModeSupported);
-
-            // The copy constructor makes a new DeviceInfo, while the cousin constructor shares the
-            // reference. Code that changes DeviceInfo must allow for both cases.
-            DeviceInfo = new DeviceInfo(old.DeviceInfo);
         }
 
 

@@ -1,6 +1,6 @@
 // Stand-in for the display settings of ATIDEMOS.DLL: custom modes, forced HDTV modes, colour, adjustments and
-// options of any display, and the settings of the CRT, the digital flat panel and the TV of the simulated
-// adapter. Each display keeps its values in its own store (SimulatedDevice.Display.Settings); custom modes
+// options of any display, and the settings of the CRT and the digital flat panel of the simulated adapter
+// (the TV's are in TV.cs). Each display keeps its values in its own store (SimulatedDevice.Display.Settings); custom modes
 // are kept in its mode list too. The adapter has no laptop panel and no component-video output.
 using System.Collections.Generic;
 using SimulatedDevice;
@@ -12,7 +12,7 @@ namespace VELVIVEX.DEM.OS
         IDEMDeviceCommonSettings_0601, IDEMDeviceCommonSettings_0805, IDEMDeviceCommon2Settings_0601, IDEMDeviceCommon2Settings_0912,
         IDEMDeviceCommon3Settings_0601, IDEMDeviceCommon3Settings_0706, IDEMDeviceCRTSettings_0601, IDEMDeviceDFPSettings_0601,
         IDEMDeviceDFP2Settings_0601, IDEMDeviceDFP2Settings_0712, IDEMDeviceDFP2Settings_0812, IDEMDeviceLCDSettings_0601,
-        IDEMDeviceTV2Settings_0601, IDEMDeviceTVSettings_0601, IDEMDeviceComponentVideoSettings_0601
+        IDEMDeviceComponentVideoSettings_0601
     {
         const int MaximumCustomModes = 16;
         const int CustomModeColourDepth = 32;
@@ -667,127 +667,6 @@ namespace VELVIVEX.DEM.OS
         public int SetLCDPerservedAspectRatio(int adapterIndex, int controllerIndex, int displayIndex, int scaleMode)
         {
             return Missing(adapterIndex, displayIndex);
-        }
-
-        /// <summary>Signal formats of the TV as bits; the first is its default.</summary>
-        const int TvFormats = 0x7;
-
-        static TV2InfoStruct InitialTv()
-        {
-            TV2InfoStruct info = new TV2InfoStruct();
-            info.Contrast = Adjustment(0, 200, 1, 100);
-            info.Saturation = Adjustment(0, 200, 1, 100);
-            info.LumaFlickerRemoval = Adjustment(0, 100, 1, 50);
-            info.DotCrawl = Adjustment(0, 1, 1, 1);
-            info.FilterControlComp = Adjustment(0, 100, 1, 50);
-            info.FilterControlSVideo = Adjustment(0, 100, 1, 50);
-            info.MultimediaPassThru = Switch(false);
-            info.VideoFormat.Adjustable = true;
-            info.VideoFormat.SuppportedRangeBitVector = TvFormats;
-            info.VideoFormat.DefaultValue = info.VideoFormat.CurrentValue = 1;
-            return info;
-        }
-
-        public int GetTV2DisplayDataAndInfo(int adapterIndex, int displayIndex, ref TV2InfoStruct info)
-        {
-            Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.Tv);
-            if (display == null)
-            {
-                return Missing(adapterIndex, displayIndex);
-            }
-            info = Load(display.Settings, "TV2Info", InitialTv());
-            return Ok;
-        }
-
-        /// <summary>Keeps the values in range and a signal format the TV has (one bit of its formats).</summary>
-        public int SetTV2DisplayDataAndInfo(int adapterIndex, int displayIndex, TV2InfoStruct info)
-        {
-            Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.Tv);
-            if (display == null)
-            {
-                return Missing(adapterIndex, displayIndex);
-            }
-            TV2InfoStruct kept = Load(display.Settings, "TV2Info", InitialTv());
-            kept.Contrast.CurrentValue = info.Contrast.CurrentValue;
-            kept.Saturation.CurrentValue = info.Saturation.CurrentValue;
-            kept.LumaFlickerRemoval.CurrentValue = info.LumaFlickerRemoval.CurrentValue;
-            kept.DotCrawl.CurrentValue = info.DotCrawl.CurrentValue;
-            kept.FilterControlComp.CurrentValue = info.FilterControlComp.CurrentValue;
-            kept.FilterControlSVideo.CurrentValue = info.FilterControlSVideo.CurrentValue;
-            kept.MultimediaPassThru.CurrentValue = info.MultimediaPassThru.CurrentValue;
-            int format = info.VideoFormat.CurrentValue;
-            if (!InRange(kept.Contrast, kept.Saturation, kept.LumaFlickerRemoval, kept.DotCrawl, kept.FilterControlComp, kept.FilterControlSVideo)
-                || format <= 0 || (format & (format - 1)) != 0 || (format & TvFormats) == 0)
-            {
-                return BadParameter;
-            }
-            kept.VideoFormat.CurrentValue = format;
-            Keep(display.Settings, "TV2Info", kept);
-            return Ok;
-        }
-
-        public int GetTV2DisplayLimitsInfo(int adapterIndex, int displayIndex, ref TV2DisplayLimitsInfoStruct limits)
-        {
-            Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.Tv);
-            if (display == null)
-            {
-                return Missing(adapterIndex, displayIndex);
-            }
-            Largest(display, out limits.MaxResolutionX, out limits.MaxResolutionY, out limits.MaxRefreshRate);
-            return Ok;
-        }
-
-        public int GetTVDisplayLimitsInfo(int adapterIndex, int displayIndex, out TVDisplayLimitsInfoStruct limits)
-        {
-            limits = new TVDisplayLimitsInfoStruct();
-            Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.Tv);
-            if (display == null)
-            {
-                return Missing(adapterIndex, displayIndex);
-            }
-            Largest(display, out limits.MaxResolutionX, out limits.MaxResolutionY, out limits.MaxRefreshRate);
-            return Ok;
-        }
-
-        static TV2InfoSizeAndPosStruct InitialTvSizeAndPosition()
-        {
-            TV2InfoSizeAndPosStruct info = new TV2InfoSizeAndPosStruct();
-            info.ScreenPosHorizontal = Adjustment(-20, 20, 1, 0);
-            info.ScreenPosVertical = Adjustment(-20, 20, 1, 0);
-            info.ScreenSizeHorizontal = Adjustment(0, 100, 1, 50);
-            info.ScreenSizeVertical = Adjustment(0, 100, 1, 50);
-            return info;
-        }
-
-        public int GetTV2DisplaySizeAndPosition(int adapterIndex, int displayIndex, ref TV2InfoSizeAndPosStruct info)
-        {
-            Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.Tv);
-            if (display == null)
-            {
-                return Missing(adapterIndex, displayIndex);
-            }
-            info = Load(display.Settings, "TV2SizeAndPosition", InitialTvSizeAndPosition());
-            return Ok;
-        }
-
-        public int SetTV2DisplaySizeAndPosition(int adapterIndex, int displayIndex, TV2InfoSizeAndPosStruct info)
-        {
-            Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.Tv);
-            if (display == null)
-            {
-                return Missing(adapterIndex, displayIndex);
-            }
-            TV2InfoSizeAndPosStruct kept = Load(display.Settings, "TV2SizeAndPosition", InitialTvSizeAndPosition());
-            kept.ScreenPosHorizontal.CurrentValue = info.ScreenPosHorizontal.CurrentValue;
-            kept.ScreenPosVertical.CurrentValue = info.ScreenPosVertical.CurrentValue;
-            kept.ScreenSizeHorizontal.CurrentValue = info.ScreenSizeHorizontal.CurrentValue;
-            kept.ScreenSizeVertical.CurrentValue = info.ScreenSizeVertical.CurrentValue;
-            if (!InRange(kept.ScreenPosHorizontal, kept.ScreenPosVertical, kept.ScreenSizeHorizontal, kept.ScreenSizeVertical))
-            {
-                return BadParameter;
-            }
-            Keep(display.Settings, "TV2SizeAndPosition", kept);
-            return Ok;
         }
 
         public int GetCV2DisplaySizeAndPosition(int adapterIndex, int displayIndex, ref CV2InfoSizeAndPosStruct info)

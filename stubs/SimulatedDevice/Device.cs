@@ -99,7 +99,10 @@ namespace SimulatedDevice
             crt.Mapped = true;
             crt.Target = 1;
             crt.X = panel.Current.Width;
+            StartTv();
         }
+
+        static partial void StartTv();
 
         private static Display Add(Display display, Mode[] modes)
         {
