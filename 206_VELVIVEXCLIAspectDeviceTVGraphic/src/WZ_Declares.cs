@@ -18,6 +18,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
     using VELVIVEX.CLI.Foundation;
 
     /// <summary>
+    /// The TV wizard's steps, by the name each step takes.
+    /// </summary>
+    internal enum WZStepType
+    {
+        ContentViewing,
+        Format
+    }
+
+    /// <summary>
     /// Identifies which combo box on the TV pages a handler refers to.
     /// </summary>
     internal enum ComboBoxType

@@ -264,7 +264,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                 // implicit desktop; any other requested arrangement hides them even for an active
                 // TV.
                 MapInfo mapInfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested;
-                validateDisplayIndex = mapInfo.Manner == Mannerism.Unmapped || Mannerism.ImplicitDesktop == sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested.Manner;
+                validateDisplayIndex = mapInfo.Manner == Mannerism.NotActive || Mannerism.Single == sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested.Manner;
             }
 
             // Both outcomes replace QuickTasks_, so a repeat call after a state change can both
@@ -335,7 +335,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
 
         #region Notification Handlers
 
-        private void AspectValueUpdatedHandler(SCCAA newSCCAA_)
+        private void AspectValueUpdatedHandler(INamed sender, SCCAA newSCCAA_)
         {
             try
             {

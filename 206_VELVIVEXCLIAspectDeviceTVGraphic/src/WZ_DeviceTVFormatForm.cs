@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.ResourceManagement.Foundation.Private;
@@ -186,7 +186,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
             InitEvents();
 
             (pictureBoxSDTV.Image as Bitmap).MakeTransparent(Color.Yellow);
-            IWZForm.ReSkinPictureBox(pictureBoxSDTV);
+            WZUI.IWZForm.ReSkinPictureBox(pictureBoxSDTV);
         }
 
 

@@ -71,7 +71,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
 
 		#region Private methods and properties
 
-		private void AspectValueChangesHandler(SCCAA newSCCAA_)
+		private void AspectValueChangesHandler(INamed sender, SCCAA newSCCAA_)
 		{
 			// The cast yields null for a non-SAspect argument, and IsNewerThan would then be
 			// called on null.

@@ -95,7 +95,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                 {
                     // One full apply covers all three settings, so it runs if any one of them is
                     // pending.
-                    WZUI.Runtime.Apply(ApplyType.Full);
+                    WZUI.Runtime.Apply(ApplyType.Restorable);
                 }
             }
 
@@ -150,7 +150,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
 
                 // Six-button CF chipsets notify the component updated even when the Apply() call
                 // has not completed.  The ContentViewing quicktask is the only place this is an issue.
-                component.Apply(ApplyType.Full);
+                component.Apply(ApplyType.Restorable);
                 // Busy-waits while pumping messages; it only ends once two notifications have
                 // arrived, or RunCleanUp sets the flag.
                 while (this.secondCallDone == false)
@@ -161,7 +161,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                 SDeviceTV sDevice = this.iTask.IWZAspect.SAspect as SDeviceTV;
                 if (sDevice.VideoModeSupported.Supported && sDevice.ScreenAdjustment.VideoMode.Adjustable)
                 {
-                    component.Apply(ApplyType.Full);
+                    component.Apply(ApplyType.Restorable);
                 }
                 else
                 {

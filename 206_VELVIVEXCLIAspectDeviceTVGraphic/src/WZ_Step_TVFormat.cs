@@ -72,7 +72,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                 // the apply.
                 if (sDevice != null && sDevice.Format.UnApplied())
                 {
-                    WZUI.Runtime.Apply(ApplyType.Full);
+                    WZUI.Runtime.Apply(ApplyType.Restorable);
                 }
             }
 

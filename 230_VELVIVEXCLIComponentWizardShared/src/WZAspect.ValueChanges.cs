@@ -6,7 +6,8 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 {
 	public abstract partial class WZAspect
 	{
-		private readonly Relay ValueChangesRelay_ = new Relay();
+		private readonly Relay ValueChangesRelay_ = new Relay(false);
+		private readonly Relay ValueUpdatedRelay_ = new Relay(true);
 
 		/// <summary>
 		/// The runtime aspect's changes, told on the wizard form's thread: the first subscriber
@@ -18,12 +19,27 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 			remove { ValueChangesRelay_.Remove(value); }
 		}
 
-		private sealed class Relay : IObserveValueChanges
+		/// <summary>
+		/// The runtime aspect's updates (what it reads anew from the device), told as ValueChanges are.
+		/// </summary>
+		public event NotifyCCAA ValueUpdated
 		{
+			add { ValueUpdatedRelay_.Add(value, SAspect); }
+			remove { ValueUpdatedRelay_.Remove(value); }
+		}
+
+		private sealed class Relay : IObserveValueChanges, IObserveValueUpdated
+		{
+			private readonly bool Updated_;
 			private readonly object Lock_ = new object();
 			private NotifyCCAA Clients_;
 			private NotifyCCAA Remote_;
 			private ICCAA Source_;
+
+			internal Relay(bool updated)
+			{
+				Updated_ = updated;
+			}
 
 			internal void Add(NotifyCCAA client, SCCAA source)
 			{
@@ -36,12 +52,17 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 				if (first && null != source && null != source.ICCAA)
 				{
 					System.Windows.Forms.Form form = null == WZUI.IWZForm ? null : WZUI.IWZForm.Form;
-					VELVIVEX.CLI.Foundation.ValueChanges remote = null == form
-						? new VELVIVEX.CLI.Foundation.ValueChanges(this)
-						: new VELVIVEX.CLI.Foundation.ValueChanges(this, form);
-					Remote_ = remote.NotifyValueChanges;
 					Source_ = source.ICCAA;
-					Source_.ValueChanges += Remote_;
+					if (Updated_)
+					{
+						Remote_ = (null == form ? new VELVIVEX.CLI.Foundation.ValueUpdated(this) : new VELVIVEX.CLI.Foundation.ValueUpdated(this, form)).NotifyValueUpdated;
+						Source_.ValueUpdated += Remote_;
+					}
+					else
+					{
+						Remote_ = (null == form ? new VELVIVEX.CLI.Foundation.ValueChanges(this) : new VELVIVEX.CLI.Foundation.ValueChanges(this, form)).NotifyValueChanges;
+						Source_.ValueChanges += Remote_;
+					}
 				}
 			}
 
@@ -55,10 +76,22 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 				}
 				if (last && null != Source_)
 				{
-					Source_.ValueChanges -= Remote_;
+					if (Updated_)
+					{
+						Source_.ValueUpdated -= Remote_;
+					}
+					else
+					{
+						Source_.ValueChanges -= Remote_;
+					}
 					Source_ = null;
 					Remote_ = null;
 				}
+			}
+
+			public void NotifyeeValueUpdated(INamed sender, SCCAA newSCCAA)
+			{
+				NotifyeeValueChanges(sender, newSCCAA);
 			}
 
 			public void NotifyeeValueChanges(INamed sender, SCCAA newSCCAA)
