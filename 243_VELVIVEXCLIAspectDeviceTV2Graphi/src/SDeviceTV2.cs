@@ -2,6 +2,7 @@ using System;
 using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
   /// <summary>
@@ -76,11 +77,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
     /// dot and the display index, so index 1 gives "DeviceTV2.1". A null info_ throws before any
     /// feature is built.
     /// </summary>
-    public SDeviceTV2(IAspect iAspect_, out _Usability_ usabilityAspect_,
-      out _int_ hue_Current_, out _int_ hue_Default_, out _int_ hue_MaxValue, out _int_ hue_MinValue, out _int_ hue_Step, out _bool_ hue_Adjustable,
-      out _int_ saturationColorControl_Current_, out _int_ saturationColorControl_Default_, out _int_ saturationColorControl_MaxValue, out _int_ saturationColorControl_MinValue, out _int_ saturationColorControl_Step, out _bool_ saturationColorControl_Adjustable,
-      out _int_ temperature_Current_, out _int_ temperature_Default_, out _int_ temperature_MaxValue, out _int_ temperature_MinValue, out _int_ temperature_Step, out _bool_ temperature_Adjustable,
-      out _Usability_ usabilityColorCorrection_,
+    public SDeviceTV2(IAspect iAspect_, out Secured<Usability, Value_Usability> usabilityAspect_,
+      out Secured<int, Value_int> hue_Current_, out Secured<int, Value_int> hue_Default_, out Secured<int, Value_int> hue_MaxValue, out Secured<int, Value_int> hue_MinValue, out Secured<int, Value_int> hue_Step, out Secured<bool, Value_bool> hue_Adjustable,
+      out Secured<int, Value_int> saturationColorControl_Current_, out Secured<int, Value_int> saturationColorControl_Default_, out Secured<int, Value_int> saturationColorControl_MaxValue, out Secured<int, Value_int> saturationColorControl_MinValue, out Secured<int, Value_int> saturationColorControl_Step, out Secured<bool, Value_bool> saturationColorControl_Adjustable,
+      out Secured<int, Value_int> temperature_Current_, out Secured<int, Value_int> temperature_Default_, out Secured<int, Value_int> temperature_MaxValue, out Secured<int, Value_int> temperature_MinValue, out Secured<int, Value_int> temperature_Step, out Secured<bool, Value_bool> temperature_Adjustable,
+      out Secured<Usability, Value_Usability> usabilityColorCorrection_,
       out _int_ contrast_Current_, out _int_ contrast_Default_, out _int_ contrastMaxValue_, out _int_ contrastMinValue_, out _int_ contrastStep_, out _bool_ contrastAdjustable_,
       out _int_ saturationImageQuality_Current_, out _int_ saturationImageQuality_Default_, out _int_ saturationImageQualityMaxValue_, out _int_ saturationImageQualityMinValue_, out _int_ saturationImageQualityStep_, out _bool_ saturationImageQualityAdjustable_,
       out _int_ flickerRemoval_Current_, out _int_ flickerRemoval_Default_, out _int_ flickerRemovalMaxValue_, out _int_ flickerRemovalMinValue_, out _int_ flickerRemovalStep_, out _bool_ flickerRemovalAdjustable_,
@@ -94,16 +95,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
       out _string_ settingMode_Current_, out _string_ settingMode_Default_,
       out _TVInfoFormat_ tvInfoFormat_Current_, out _TVInfoFormat_ tvInfoFormat_Default_, out _Usability_ usabilityFormat_,
       out _TVInfo_ tvInfo_Current_, out _TVInfo_ tvInfo_Default_, out _ScreenPosition_ screenPosition_Current_, out _ScreenPosition_ screenPosition_Default_, out _ScreenSize_ screenSize_Current_, out _ScreenSize_ screenSize_Default_, out _bool_ videoMode_Current_, out _bool_ videoMode_Default_, out _ScreenOverscan_ screenOverscan_Current_, out _ScreenOverscan_ screenOverscan_Default_, out _Usability_ usabilityScreenAdjustment_,
-      out _boolean_ hasChanges_, out _boolean_ hasUpdated_,
+      out Tracking hasChanges_, out Tracking hasUpdated_, bool nullDriver_,
       SDeviceInfo info_) : base(SDeviceTV2.AspectName + "." + info_.DisplayIndex, iAspect_, out usabilityAspect_, info_,
       out hue_Current_, out hue_Default_, out hue_MaxValue, out hue_MinValue, out hue_Step, out hue_Adjustable,
       out saturationColorControl_Current_, out saturationColorControl_Default_, out saturationColorControl_MaxValue, out saturationColorControl_MinValue, out saturationColorControl_Step, out saturationColorControl_Adjustable,
       out temperature_Current_, out temperature_Default_, out temperature_MaxValue, out temperature_MinValue, out temperature_Step, out temperature_Adjustable,
       out usabilityColorCorrection_,
-      out hasChanges_, out hasUpdated_) {
-      // hasChanges_ and hasUpdated_ are out parameters that the base constructor assigns. That is
-      // why they can be passed here as inputs. All three features receive the same two flag
-      // objects that the base produced.
+      out hasChanges_, out hasUpdated_, ProfileControllingOptions.None, nullDriver_) {
+      // The three features keep the older value model, so they get change flags of their own
+      // (the base's trackers serve its colour correction). All three share the same two flags.
+      _boolean_ tvChanges_ = new _boolean_(), tvUpdated_ = new _boolean_();
       this.ImageQuality = new SImageQuality(out contrast_Current_, out contrast_Default_, out contrastMaxValue_, out contrastMinValue_, out contrastStep_, out contrastAdjustable_,
         out saturationImageQuality_Current_, out saturationImageQuality_Default_, out saturationImageQualityMaxValue_, out saturationImageQualityMinValue_, out saturationImageQualityStep_, out saturationImageQualityAdjustable_,
         out flickerRemoval_Current_, out flickerRemoval_Default_, out flickerRemovalMaxValue_, out flickerRemovalMinValue_, out flickerRemovalStep_, out flickerRemovalAdjustable_,
@@ -111,23 +112,19 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
         out videoSharp_Current_, out videoSharp_Default_, out videoSharpMaxValue_, out videoSharpMinValue_, out videoSharpStep_, out videoSharpAdjustable_,
         out dotCrawl_Current_, out dotCrawl_Default_, out dotCrawlMaxValue_, out dotCrawlMinValue_, out dotCrawlStep_, out dotCrawlAdjustable_,
         out usabilityImageQuality_,
-        hasChanges_, hasUpdated_);
+        tvChanges_, tvUpdated_);
 
       this.Format = new SFormat(out countryFormat_Current_, out countryFormat_Default_, out countryPageRestrictedValue_,
         out selectionFormat_Current_, out selectionFormat_Default_, out selectionPageRestrictedValue_,
         out signalFormat_Current_, out signalFormat_Default_, out signalPageRestrictedValue_,
         out settingMode_Current_, out settingMode_Default_,
         out tvInfoFormat_Current_, out tvInfoFormat_Default_, out usabilityFormat_,
-        hasChanges_, hasUpdated_);
+        tvChanges_, tvUpdated_);
 
       this.ScreenAdjustment = new SScreenAdjustment(out tvInfo_Current_, out tvInfo_Default_, out screenPosition_Current_, out screenPosition_Default_, out screenSize_Current_, out screenSize_Default_, out videoMode_Current_, out videoMode_Default_, out screenOverscan_Current_, out screenOverscan_Default_, out usabilityScreenAdjustment_,
-        hasChanges_, hasUpdated_);
-      // This must come after the three features are assigned. Otherwise the array would hold null
-      // entries. ColourCorrection comes from the base class and is placed last.
-      this._SFeatures = new SFeature[] { this.ImageQuality, this.Format, this.ScreenAdjustment, this.ColourCorrection };
-      // A new device starts with a fresh flag and with profile support off.
+        tvChanges_, tvUpdated_);
+      // A new device starts with a fresh flag.
       this.VideoModeSupported = new VideoModeSupported();
-      this._SupportProfile = false;
     }
 
     /// <summary>
@@ -135,11 +132,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
     /// feature is built from the matching feature of cousin_. A null cousin_ throws while the base
     /// arguments are evaluated.
     /// </summary>
-    public SDeviceTV2(IAspect iAspect_, out _Usability_ usabilityAspect_,
-      out _int_ hue_Current_, out _int_ hue_Default_, out _int_ hue_MaxValue, out _int_ hue_MinValue, out _int_ hue_Step, out _bool_ hue_Adjustable,
-      out _int_ saturationColorControl_Current_, out _int_ saturationColorControl_Default_, out _int_ saturationColorControl_MaxValue, out _int_ saturationColorControl_MinValue, out _int_ saturationColorControl_Step, out _bool_ saturationColorControl_Adjustable,
-      out _int_ temperature_Current_, out _int_ temperature_Default_, out _int_ temperature_MaxValue, out _int_ temperature_MinValue, out _int_ temperature_Step, out _bool_ temperature_Adjustable,
-      out _Usability_ usabilityColorCorrection_,
+    public SDeviceTV2(IAspect iAspect_, out Secured<Usability, Value_Usability> usabilityAspect_,
+      out Secured<int, Value_int> hue_Current_, out Secured<int, Value_int> hue_Default_, out Secured<int, Value_int> hue_MaxValue, out Secured<int, Value_int> hue_MinValue, out Secured<int, Value_int> hue_Step, out Secured<bool, Value_bool> hue_Adjustable,
+      out Secured<int, Value_int> saturationColorControl_Current_, out Secured<int, Value_int> saturationColorControl_Default_, out Secured<int, Value_int> saturationColorControl_MaxValue, out Secured<int, Value_int> saturationColorControl_MinValue, out Secured<int, Value_int> saturationColorControl_Step, out Secured<bool, Value_bool> saturationColorControl_Adjustable,
+      out Secured<int, Value_int> temperature_Current_, out Secured<int, Value_int> temperature_Default_, out Secured<int, Value_int> temperature_MaxValue, out Secured<int, Value_int> temperature_MinValue, out Secured<int, Value_int> temperature_Step, out Secured<bool, Value_bool> temperature_Adjustable,
+      out Secured<Usability, Value_Usability> usabilityColorCorrection_,
       out _int_ contrast_Current_, out _int_ contrast_Default_, out _int_ contrastMaxValue_, out _int_ contrastMinValue_, out _int_ contrastStep_, out _bool_ contrastAdjustable_,
       out _int_ saturationImageQuality_Current_, out _int_ saturationImageQuality_Default_, out _int_ saturationImageQualityMaxValue_, out _int_ saturationImageQualityMinValue_, out _int_ saturationImageQualityStep_, out _bool_ saturationImageQualityAdjustable_,
       out _int_ flickerRemoval_Current_, out _int_ flickerRemoval_Default_, out _int_ flickerRemovalMaxValue_, out _int_ flickerRemovalMinValue_, out _int_ flickerRemovalStep_, out _bool_ flickerRemovalAdjustable_,
@@ -153,14 +150,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
       out _string_ settingMode_Current_, out _string_ settingMode_Default_,
       out _TVInfoFormat_ tvInfoFormat_Current_, out _TVInfoFormat_ tvInfoFormat_Default_, out _Usability_ usabilityFormat_,
       out _TVInfo_ tvInfo_Current_, out _TVInfo_ tvInfo_Default_, out _ScreenPosition_ screenPosition_Current_, out _ScreenPosition_ screenPosition_Default_, out _ScreenSize_ screenSize_Current_, out _ScreenSize_ screenSize_Default_, out _bool_ videoMode_Current_, out _bool_ videoMode_Default_, out _ScreenOverscan_ screenOverscan_Current_, out _ScreenOverscan_ screenOverscan_Default_, out _Usability_ usabilityScreenAdjustment_,
-      out _boolean_ hasChanges_, out _boolean_ hasUpdated_,
-      SDeviceTV2 cousin_) : base(SDeviceTV2.AspectName + "." + cousin_.DeviceInfo.DisplayIndex, iAspect_, out usabilityAspect_,
+      out Tracking hasChanges_, out Tracking hasUpdated_, bool nullDriver_,
+      SDeviceTV2 cousin_) : base(SDeviceTV2.AspectName + "." + cousin_.DeviceInfo.DisplayIndex, iAspect_, out usabilityAspect_, cousin_.DeviceInfo,
       out hue_Current_, out hue_Default_, out hue_MaxValue, out hue_MinValue, out hue_Step, out hue_Adjustable,
       out saturationColorControl_Current_, out saturationColorControl_Default_, out saturationColorControl_MaxValue, out saturationColorControl_MinValue, out saturationColorControl_Step, out saturationColorControl_Adjustable,
       out temperature_Current_, out temperature_Default_, out temperature_MaxValue, out temperature_MinValue, out temperature_Step, out temperature_Adjustable,
       out usabilityColorCorrection_,
-      out hasChanges_, out hasUpdated_,
-      cousin_) {
+      out hasChanges_, out hasUpdated_, ProfileControllingOptions.None, nullDriver_) {
       this.ImageQuality = new SImageQuality(out contrast_Current_, out contrast_Default_, out contrastMaxValue_, out contrastMinValue_, out contrastStep_, out contrastAdjustable_,
         out saturationImageQuality_Current_, out saturationImageQuality_Default_, out saturationImageQualityMaxValue_, out saturationImageQualityMinValue_, out saturationImageQualityStep_, out saturationImageQualityAdjustable_,
         out flickerRemoval_Current_, out flickerRemoval_Default_, out flickerRemovalMaxValue_, out flickerRemovalMinValue_, out flickerRemovalStep_, out flickerRemovalAdjustable_,
@@ -179,25 +175,36 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
         cousin_.Format);
       this.ScreenAdjustment = new SScreenAdjustment(out tvInfo_Current_, out tvInfo_Default_, out screenPosition_Current_, out screenPosition_Default_, out screenSize_Current_, out screenSize_Default_, out videoMode_Current_, out videoMode_Default_, out screenOverscan_Current_, out screenOverscan_Default_, out usabilityScreenAdjustment_,
         cousin_.ScreenAdjustment);
-      // Same order rule as in the first constructor: the feature list is built only once every
-      // feature it holds exists.
-      this._SFeatures = new SFeature[] { this.ImageQuality, this.Format, this.ScreenAdjustment, this.ColourCorrection };
-      // The support flag and profile support are taken from cousin_, not reset.
+      // The support flag is taken from cousin_, not reset.
       this.VideoModeSupported = new VideoModeSupported(cousin_.VideoModeSupported);
-      this._SupportProfile = cousin_.SupportProfile;
     }
 
     /// <summary>
-    /// Copy constructor. This is the only constructor that fills CountryFormatInfo. An instance
-    /// made by either of the other two constructors has a null table.
+    /// Copy constructor.
     /// </summary>
     public SDeviceTV2(SDeviceTV2 old_) : base(old_) {
+      // Each feature is copied from old_.
+      this.ImageQuality = new SImageQuality(old_.ImageQuality);
+      this.Format = new SFormat(old_.Format);
+      this.ScreenAdjustment = new SScreenAdjustment(old_.ScreenAdjustment);
+      this.VideoModeSupported = new VideoModeSupported(old_.VideoModeSupported);
+    }
+
+    /// <summary>
+    /// A plain public array that callers can replace or change. Rows are read by position, so
+    /// lookups go through column 0 rather than assuming that row n has index n.
+    /// </summary>
+    public int[,] CountryFormatInfo = NewCountryFormatInfo();
+
+    /// <summary>A new country table for each instance, whichever constructor makes it.</summary>
+    private static int[,] NewCountryFormatInfo() {
       // Each row holds an index, a numeric id (0 in many rows), a mask of the allowed
       // CWDDEDI_VIDEO_FORMAT bits, and one format. For example, 0x00c220 = SECAM_K 0x8000 |
       // SECAM_D 0x4000 | PAL_K 0x200 | PAL_D 0x20, and 0x020048 = SECAM_L | PAL_G | PAL_B. In the
       // rows checked, the format in the last column is one of the bits in the mask, such as
-      // SECAM_L in 0x020048. The table is rebuilt for every copy, so copies do not share it.
-      CountryFormatInfo = new int[,]{
+      // SECAM_L in 0x020048. The table is rebuilt for every instance, so
+      // copies do not share it.
+      return new int[,]{
         {0, 1066, 0x00c000, CWDDEDI_VIDEO_FORMAT_SECAM_D},
         {1, 1065, 0x020048, CWDDEDI_VIDEO_FORMAT_PAL_B},
         {2, 2049, 0x020048, CWDDEDI_VIDEO_FORMAT_PAL_B},
@@ -360,26 +367,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
         {158, 2067, 0x000088, CWDDEDI_VIDEO_FORMAT_PAL_B},
         {159, 11274, 0x002000, CWDDEDI_VIDEO_FORMAT_PAL_N}
       };
-      // Each feature is copied from old_. The list below is then rebuilt, so that it refers to
-      // this instance's features and not to those of old_.
-      this.ImageQuality = new SImageQuality(old_.ImageQuality);
-      this.Format = new SFormat(old_.Format);
-      this.ScreenAdjustment = new SScreenAdjustment(old_.ScreenAdjustment);
-      // Built after the feature assignments above, so no entry is null.
-      this._SFeatures = new SFeature[] { this.ImageQuality, this.Format, this.ScreenAdjustment, this.ColourCorrection };
-      this.VideoModeSupported = new VideoModeSupported(old_.VideoModeSupported);
-      this._SupportProfile = old_.SupportProfile;
     }
 
     /// <summary>
-    /// A plain public array that callers can replace or change. Rows are read by position, so
-    /// lookups go through column 0 rather than assuming that row n has index n.
-    /// </summary>
-    public int[,] CountryFormatInfo;
-
-    /// <summary>
-    /// Readonly, and assigned once in each constructor. The same instances are also held in
-    /// _SFeatures, so replacing them would leave the two out of step.
+    /// Readonly, and assigned once in each constructor.
     /// </summary>
     public readonly SImageQuality ImageQuality;
     public readonly SFormat Format;

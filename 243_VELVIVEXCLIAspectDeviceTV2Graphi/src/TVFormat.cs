@@ -6,19 +6,19 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
     #region // SPropertySetting concrete classes
     /// <summary>
     /// String setting that forwards straight to SPropertySetting_string; the base takes current_
-    /// and default_ by ref.
+    /// and default_ out.
     /// </summary>
     [Serializable]
     public sealed class STVFormat_StringControl
         : SPropertySetting_string
     {
         public STVFormat_StringControl(out _string_ current_, out _string_ default_, _boolean_ hasChanges_, _boolean_ hasUpdated_, string name_)
-            : base( ref current_, ref default_, hasChanges_, hasUpdated_, name_)
+            : base( out current_, out default_, hasChanges_, hasUpdated_, name_)
         {
         }
 
         public STVFormat_StringControl(out _string_ current_, out _string_ default_, STVFormat_StringControl cousin_)
-            : base( ref current_, ref default_, cousin_ )
+            : base( out current_, out default_, cousin_ )
         {
         }
 

@@ -167,7 +167,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
             _W = new TVInfoFormat();
         }
         public _TVInfoFormat_()
-            : base(null)
+            : base((_boolean_)null)
         {
             _W = new TVInfoFormat();
         }

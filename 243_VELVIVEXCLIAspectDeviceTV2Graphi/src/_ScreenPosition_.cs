@@ -32,7 +32,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         /// No dirty flag, so writes to W go unreported.
         /// </summary>
         public _ScreenPosition_()
-            : base(null)
+            : base((_boolean_)null)
         {
             _W = new ScreenPosition();
         }
