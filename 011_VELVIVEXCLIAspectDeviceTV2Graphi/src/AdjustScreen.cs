@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
-using CLI.Component.Client.Shared;
 
 /// <summary>
 /// P/Invoke declarations for the kernel32 calls that read the user's nation and locale settings.

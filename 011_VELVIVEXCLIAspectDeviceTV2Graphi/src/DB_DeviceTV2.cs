@@ -47,7 +47,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
         private int sDisplayIndex;
         private SGraphicsAdapter sGraphicsAdapter;
 
-        private IDBTreeNodeSub tvroot;
+        private IDBTreeNodeLeaf[] tvroot;
 
         private readonly NotifyCCAA tvNotifyAspectValueUpdated;
         private bool hasRegisteredAspectValueUpdated;
@@ -401,22 +401,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
         {
             try
             {
-                // The tree icon is built from the holder's menu image, so that image has to be a
-                // Bitmap.
-                var bitmap = stringHolder.MenuNodeImage as Bitmap;
-                var icon = Icon.FromHandle(bitmap.GetHicon());
                 var deviceTv2 = SAspect as SDeviceTV2;
 
-                // The root node keeps the tree text built in Initialize_Client, so this method has
-                // to run after it.
-                tvroot = aspectRoot.Add(ADV_NAME_ROOT_SUB, false, advTreeTextRootLeaf, icon);
-                // The TV's pages start hidden while the TV is disconnected. After this the
-                // visibility is only changed by the value update handler.
-                tvroot.Visible = DeviceProperty2State.Connected == deviceTv2.DeviceInfo.DisplayState;
-                // The leaves are added in this order: image quality, colour, screen adjustment,
+                // The leaves are added on the root, whose leaves are the pages a control shows, in
+                // this order: image quality, colour, screen adjustment,
                 // formats. Each one gets its own control and help key.
-                IDBTreeNodeLeaf el1 = tvroot.Add(ADV_NAME_ROOT_SUB_IQUAL_LEAF,
+                IDBTreeNodeLeaf el1 = aspectRoot.Add(ADV_NAME_ROOT_SUB_IQUAL_LEAF,
                                                  false,
+                                                 HideFromUI.No,
                                                  advTreeTextRootSubImageQualityLeaf,
                                                  null,
                                                  advTreeTextRootSubImageQualityLeaf,
@@ -424,11 +416,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
                                                  imageQualityControl,
                                                  stringHolder.AspectTitle,
                                                  stringHolder.BannerImage,
-                                                 IMAGEQUALITY_HELP);
+                                                 null,
+                                                 IMAGEQUALITY_HELP,
+                                                 false);
 
                 el1.Visible = true;
-                IDBTreeNodeLeaf el2 = tvroot.Add(ADV_NAME_ROOT_SUB_CC_LEAF,
+                IDBTreeNodeLeaf el2 = aspectRoot.Add(ADV_NAME_ROOT_SUB_CC_LEAF,
                                                  false,
+                                                 HideFromUI.No,
                                                  advTreeTextRootSubColourCorrectionLeaf,
                                                  null,
                                                  advTreeTextRootSubColourCorrectionLeaf,
@@ -436,11 +431,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
                                                  colourCorrectionControl,
                                                  advBannerText,
                                                  stringHolder.BannerImage,
-                                                 COLOURCORRECTION_HELP);
+                                                 null,
+                                                 COLOURCORRECTION_HELP,
+                                                 false);
 
                 el2.Visible = true;
-                IDBTreeNodeLeaf el3 = tvroot.Add(ADV_NAME_ROOT_SUB_SCRADJ_LEAF,
+                IDBTreeNodeLeaf el3 = aspectRoot.Add(ADV_NAME_ROOT_SUB_SCRADJ_LEAF,
                                                  false,
+                                                 HideFromUI.No,
                                                  advTreeTextRootSubScreenAdjustmentLeaf,
                                                  null,
                                                  advTreeTextRootSubScreenAdjustmentLeaf,
@@ -448,11 +446,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
                                                  screenAdjustmentControl,
                                                  stringHolder.AspectTitle,
                                                  stringHolder.BannerImage,
-                                                 SCREENADJUSTMENT_HELP);
+                                                 null,
+                                                 SCREENADJUSTMENT_HELP,
+                                                 false);
 
                 el3.Visible = true;
-                IDBTreeNodeLeaf el4 = tvroot.Add(ADV_NAME_ROOT_SUB_FMT_LEAF,
+                IDBTreeNodeLeaf el4 = aspectRoot.Add(ADV_NAME_ROOT_SUB_FMT_LEAF,
                                                  false,
+                                                 HideFromUI.No,
                                                  advTreeTextRootSubFormatsLeaf,
                                                  null,
                                                  advTreeTextRootSubFormatsLeaf,
@@ -460,9 +461,18 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
                                                  formatsControl,
                                                  stringHolder.AspectTitle,
                                                  stringHolder.BannerImage,
-                                                 FORMATS_HELP);
+                                                 null,
+                                                 FORMATS_HELP,
+                                                 false);
 
                 el4.Visible = true;
+                // The TV's pages start hidden while the TV is disconnected. After this the
+                // visibility is only changed by the value update handler.
+                tvroot = new[] { el1, el2, el3, el4 };
+                foreach (IDBTreeNodeLeaf leaf in tvroot)
+                {
+                    leaf.Visible = DeviceProperty2State.Connected == deviceTv2.DeviceInfo.DisplayState;
+                }
             }
             catch (Exception e)
             {
@@ -569,7 +579,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
         /// Each update replaces the stored aspect data. The tree is touched only while tvroot
         /// exists, which is between BuildTreeForAdvancedView and Destroy_Client.
         /// </summary>
-        private void DB_DeviceTV2_AspectValueUpdated(SCCAA newSCCAA)
+        private void DB_DeviceTV2_AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             var newSAspect = newSCCAA as SAspect;
             try
@@ -588,9 +598,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
                         bool visible = DeviceProperty2State.Connected == deviceTv2.DeviceInfo.DisplayState;
                         // Visible is written only when it changes, which avoids setting it again
                         // on every value update.
-                        if (visible != tvroot.Visible)
+                        foreach (IDBTreeNodeLeaf leaf in tvroot)
                         {
-                            tvroot.Visible = visible;
+                            if (visible != leaf.Visible)
+                            {
+                                leaf.Visible = visible;
+                            }
                         }
                     }
                     #endregion

@@ -489,12 +489,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 			{
 				if (mySDeviceTV2 != null)
 				{
-					if (iRadioButtonType == (int)RadioButtonType.Region || (int)RadioButtonType.CountryRegion==iRadioButtonType|| (int)RadioButtonType.Format==iRadioButtonType)
+					if (iRadioButtonType == (int)RadioButtonType.Regional || (int)RadioButtonType.CountryRegion==iRadioButtonType|| (int)RadioButtonType.SignalFormat==iRadioButtonType)
 					{
 						mySDeviceTV2.Format.Selection.Requested = iRadioButtonType;
 						// Any choice other than Region puts the device in user mode. Region mode
 						// also writes the country and format that the system settings give.
-						if (!mySDeviceTV2.Format.Selection.Requested.Equals((int)RadioButtonType.Region))
+						if (!mySDeviceTV2.Format.Selection.Requested.Equals((int)RadioButtonType.Regional))
 						{
 							mySDeviceTV2.Format.TVSettingMode.Requested = USER_MODE;
 						}
@@ -1339,7 +1339,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 			{
 				switch (sDeviceTV2.Format.Selection.Requested)
 				{
-					case (int) RadioButtonType.Region:
+					case (int) RadioButtonType.Regional:
 						radioButtonRegion.Checked = true;
 						comboBoxCountryRegion.Enabled = false;
                         // Region mode is applied to the device only on the first fill after
@@ -1364,7 +1364,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 						radioButtonCountryRegion.Checked = true;
 						comboBoxCountryRegion.Enabled = true;
 						break;
-					case (int)RadioButtonType.Format:
+					case (int)RadioButtonType.SignalFormat:
 						radioButtonFormat.Checked = true;
 						comboBoxCountryRegion.Enabled = false;
 						break;
@@ -1392,7 +1392,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 				
 				// unconditionally set Format radioButton to selected from DDEDI
 				sDeviceTV2.Format.TVSettingMode.Requested = USER_MODE;
-				sDeviceTV2.Format.Selection.Requested = (int)RadioButtonType.Format;
+				sDeviceTV2.Format.Selection.Requested = (int)RadioButtonType.SignalFormat;
 				// Notifications stay on during this Put, so the change can come back through
 				// AspectValueChanges and call PopulateUI again.
 				sDeviceTV2.IAspect.Put(sDeviceTV2);
@@ -1457,7 +1457,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 			}
 		}
 
-		private void AspectValueChanges(Foundation.SCCAA newSCCAA)
+		private void AspectValueChanges(Foundation.INamed sender, Foundation.SCCAA newSCCAA)
 		{
 			Foundation.SAspect newSAspect = newSCCAA as Foundation.SAspect;
 

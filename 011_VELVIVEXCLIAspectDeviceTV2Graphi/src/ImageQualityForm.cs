@@ -908,7 +908,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 		// ---------------------------------------------------------------------------
 		/// <summary>Function called by Notifying Structure.</summary>
 		/// <param name="newSCCAA"></param>
-		private void AspectValueChanges( SCCAA newSCCAA )
+		private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
 		{
 			SAspect	newSAspect = newSCCAA as SAspect;
 

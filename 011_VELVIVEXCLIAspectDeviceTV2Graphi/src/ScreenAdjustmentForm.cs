@@ -12,7 +12,7 @@ using VELVIVEX.CLI.Component.Dashboard.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 {
-    internal sealed partial class ScreenAdjustmentForm : UserControl, IScreenAdjustmentControl
+    internal sealed partial class ScreenAdjustmentForm : UserControl, DeviceTV.Graphics.Dashboard.IScreenAdjustmentControl
     {
         /// <summary>
         /// These pixel bounds for the drawn picture object are passed to ScreenAdjustmentsControl
@@ -23,7 +23,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
         private const int SCRADJOBJECTHEIGHTMIN = 60;
         private const int SCRADJOBJECTHEIGHTMAX = 100;
         
-        internal ScreenAdjustmentsControl uiScrAdj;
+        internal DeviceTV.Graphics.Dashboard.ScreenAdjustmentsControl2 uiScrAdj;
         private StringHolder stringHolder;
         private SDeviceTV2 sDeviceTV2;
         private IDBAspect iDBAspect;
@@ -344,7 +344,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
         /// Update whole UI with new information
         /// </summary>
         /// <param name="newSCCAA">New SCCAA to update</param>
-        private void AspectValueChanges(SCCAA newSCCAA)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
             if (disposed)
@@ -1143,7 +1143,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 
             // The drawn object gets the fixed pixel bounds together with the current position,
             // size and size limits on both axes.
-            this.uiScrAdj.UpdateScreenAdjustmentsControl(SCRADJOBJECTWIDTHMIN,
+            this.uiScrAdj.UpdateScreenAdjustmentsControl2(SCRADJOBJECTWIDTHMIN,
                                                          SCRADJOBJECTWIDTHMAX, SCRADJOBJECTHEIGHTMIN, SCRADJOBJECTHEIGHTMAX,
                                                          mySAspect.ScreenAdjustment.ScreenPositionCtrl.Requested.HorCurrent,
                                                          mySAspect.ScreenAdjustment.ScreenPositionCtrl.Requested.VerCurrent,
@@ -1477,7 +1477,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
             // The control is made 8 pixels shorter than the group box and placed at y = 8. This
             // keeps it below the group box's top edge.
             int uiHeight = groupBoxInterUI.Height - 8;
-            uiScrAdj = new ScreenAdjustmentsControl(this, uiWidth, uiHeight, SCRADJOBJECTWIDTHMIN, SCRADJOBJECTWIDTHMAX, SCRADJOBJECTHEIGHTMIN, SCRADJOBJECTHEIGHTMAX,
+            uiScrAdj = new DeviceTV.Graphics.Dashboard.ScreenAdjustmentsControl2(this, uiWidth, uiHeight, SCRADJOBJECTWIDTHMIN, SCRADJOBJECTWIDTHMAX, SCRADJOBJECTHEIGHTMIN, SCRADJOBJECTHEIGHTMAX,
                                                     mySAspect.ScreenAdjustment.ScreenPositionCtrl.Requested.HorCurrent,
                                                     mySAspect.ScreenAdjustment.ScreenPositionCtrl.Requested.VerCurrent,
                                                     mySAspect.ScreenAdjustment.ScreenSizeCtrl.Requested.HorCurrent,

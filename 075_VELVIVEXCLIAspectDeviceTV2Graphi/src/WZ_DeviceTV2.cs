@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared;
@@ -199,21 +200,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
             {
                 Services.ReportNullArgumentAndThrowException("plugInPanel");
             }
-            this._PlugInPanel = plugInPanel_;
+            this.PlugInPanel_ = plugInPanel_;
 
-            this._MenuText = stringHolder.lblStrMenuText.Text;
-            this._MenuIcon = stringHolder.iMenuIcon.Image;
+            this.MenuText_ = stringHolder.lblStrMenuText.Text;
+            this.MenuIcon_ = stringHolder.iMenuIcon.Image;
 
             // The task receives the shared holder, so its title and description come from the same
             // resources as the menu text.
             taskQ1 = new WZ_DeviceTV2TaskQ_ContentViewing(this, stringHolder);
 
             // no easy tasks for this aspect!
-            this._EasyTasks = new ITask[] { };
+            this.EasyTasks_ = new ITask[] { };
 
             // The content-viewing task is always exported. Whether it is also offered as a quick
             // task is decided by the parameterless Initialize_Client.
-            this._ExportedTasks = new Task[] { taskQ1 };
+            this.ExportedTasks_ = new Task[] { taskQ1 };
 
             Initialize_Client();
 
@@ -275,17 +276,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
             if (qualifyForQT == true)
             {
                 // NOTE: Scaling and desktop scaling are not supported at the same time.
-                qualifyForQT = (default(Mannerism) == sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested.LinkInfo.Manner);
+                qualifyForQT = (default(Mannerism) == sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested.Manner);
             }
 
             if (qualifyForQT == true)
             {
-                this._QuickTasks = new ITask[] { taskQ1 };
+                this.QuickTasks_ = new ITask[] { taskQ1 };
             }
             else
             {
                 // An empty array, not null, is what leaves the wizard with zero quick tasks.
-                this._QuickTasks = new Task[] { };
+                this.QuickTasks_ = new Task[] { };
             }
         }
 
@@ -306,7 +307,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
 
                 SetTasksToZeroTasks();
 
-                this._PlugInPanel = null;
+                this.PlugInPanel_ = null;
 
                 if (hasRegisteredAspectValueUpdated)
                 {
@@ -334,7 +335,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
         /// Handles updates of the aspect value.
         /// </summary>
         /// <param name="newSCCAA_"></param>
-        private void AspectValueUpdatedHandler(SCCAA newSCCAA_)
+        private void AspectValueUpdatedHandler(INamed sender, SCCAA newSCCAA_)
         {
             try
             {

@@ -5,6 +5,7 @@ using System.Drawing;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared;
 using VELVIVEX.LOG.Foundation;

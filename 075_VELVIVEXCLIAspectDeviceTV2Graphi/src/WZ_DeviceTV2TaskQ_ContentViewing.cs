@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
@@ -27,7 +28,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
         // Client state.
         private SAspect oldSAspect;
 
-        private void AspectValueChangesHandler(SCCAA newSCCAA_)
+        private void AspectValueChangesHandler(INamed sender, SCCAA newSCCAA_)
         {
             SAspect newSAspect = newSCCAA_ as SAspect;
 
@@ -37,9 +38,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
             {
                 oldSAspect = newSAspect;
 
-                if (this._FirstStep != null)
+                if (this.FirstStep_ != null)
                 {
-                    this._FirstStep.ShowStep(this);
+                    this.FirstStep_.ShowStep(this);
                 }
             }
         }
@@ -56,21 +57,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
             {
                 Services.ReportNullArgumentAndThrowException("IWZAspect");
             }
-            _IWZAspect = iWZAspect_;
+            IWZAspect_ = iWZAspect_;
 
             if (s_ == null)
             {
                 Services.ReportNullArgumentAndThrowException("stringHolder");
             }
 
-            this._Title = s_.lblStrContentViewingTaskTitle.Text;
-            this._Description = new string[] { s_.lblStrContentViewingTaskDescription.Text };
+            this.Title_ = s_.lblStrContentViewingTaskTitle.Text;
+            this.Description_ = new string[] { s_.lblStrContentViewingTaskDescription.Text };
 
             this.step1 = new WZ_Step_ContentViewing(s_);
 
             step1.Initialize(null, null);
 
-            this._FirstStep = step1;
+            this.FirstStep_ = step1;
 
             this.deviceTV2NotifyAspectValueChanges = new NotifyCCAA(AspectValueChangesHandler);
 
@@ -96,7 +97,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
             {
                 connected = true;
 
-                ((HClientCCAA)this.IWZAspect).ValueChanges += this.deviceTV2NotifyAspectValueChanges;
+                this.IWZAspect.ValueChanges += this.deviceTV2NotifyAspectValueChanges;
             }
             else
             {
@@ -110,7 +111,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
             {
                 connected = false;
 
-                ((HClientCCAA)this.IWZAspect).ValueChanges -= this.deviceTV2NotifyAspectValueChanges;
+                this.IWZAspect.ValueChanges -= this.deviceTV2NotifyAspectValueChanges;
             }
             else
             {

@@ -6,7 +6,8 @@ using VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using FND = VELVIVEX.CLI.Foundation;
 using WZ = VELVIVEX.CLI.Component.Wizard.Shared;
-using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.WZUI;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
+using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 
 
 namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
@@ -14,7 +15,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
 	//=================================================================
 	// Class WZ_Step_ContentViewing
 	//=================================================================
-	sealed internal class WZ_Step_ContentViewing : WZ.Step, FND.IObserveComponentUpdated
+	sealed internal class WZ_Step_ContentViewing : Step, FND.IObserveComponentUpdated
 	{
 		// Form for this WIZARD Step
 		static WZ_DeviceTV2FormContentViewing form = null;
@@ -36,17 +37,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
 			s = stringHolder_;
 		}
 		//================================================================
-		internal void Initialize(WZ.Step backStep_, WZ.Step foreStep_)
+		internal void Initialize(Step backStep_, Step foreStep_)
 		{
 			// Description for this step - can be multiple lines
-			_Description = new string[1] 
+			Description_ = new string[1] 
             { 
                 s.lblStrContentViewingStepDescription.Text
             };
 			// Title for this step
-			_Title = s.lblStrContentViewingStepTitle.Text; 
+			Title_ = s.lblStrContentViewingStepTitle.Text; 
 			// Banner (right-side) image for this step
-			_Banner = s.pbLogo.Image;
+			Banner_ = s.pbLogo.Image;
 			// Back/Fore dependancies
 			InitializeSteps(backStep_, foreStep_);
 		}
@@ -67,7 +68,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
 					form = new WZ_DeviceTV2FormContentViewing(s);
 					iTask_.IWZAspect.PlugInPanel.Controls.Add(form);
 				}
-				string name = iTask_.CoreName;
+				string name = iTask_.InstanceName;
 				// Case-sensitive, invariant-culture match. Every task except "ContentViewing
 				// QuickTask" populates with deepCopyOfThings true.
 				bool deepCopyOfThings = (0 != String.Compare(name, "ContentViewing QuickTask", false, CultureInfo.InvariantCulture));
@@ -153,10 +154,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
 					Caste.Graphics.Shared.DisplaysManagerInfo dmi = sga_.DisplaysManagerInfo;
 
 					// now set this as a track
-					dmi.Mode.Control.Client = dmi.Mode.Control.Requested;
+					ModeInfo client = dmi.Mode.Control.Requested;
 					// Starts from the requested mode, so only the resolution is forced to 720×480.
-					dmi.Mode.Control.Client.XRes = 720;
-					dmi.Mode.Control.Client.YRes = 480;
+					client.XRes = 720;
+					client.YRes = 480;
+					dmi.Mode.Control.Client = client;
 					dmi.Mode.Control.Requested = dmi.Mode.Control.Client;
 
 					// The adapter settings must be put before q.Apply so the apply uses the
@@ -210,7 +212,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
         }
         //================================================================
 
-        public void NotifyeeComponentUpdated()
+        public void NotifyeeComponentUpdated(FND.SComponent sComponent_)
 		{
 			// The first notification after subscribing is only counted. The second sets
 			// secondCallDone and ends the wait loop in Run.

@@ -11,7 +11,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
     /// Variant where the origin itself is the rectangle centre and follows the mouse. The index is
     /// derived from that centre rather than from a separate offset.
     /// </summary>
-    internal class ScreenAdjustmentsControl2 : System.Windows.Forms.UserControl
+    public class ScreenAdjustmentsControl2 : System.Windows.Forms.UserControl
     {
         private readonly int scrDrawAreaWidth;
 

@@ -4,11 +4,8 @@ using VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Graphics.GraphicsPlugin.Shared;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.DEM.OS;
-using VELVIVEX.Graphics.DisplaysManager.Shared.DeviceDisplayAttribute;
-using VELVIVEX.Graphics.DisplaysManager.Shared.Enums;
 using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Runtime
@@ -17,7 +14,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Runtime
     /// Base for TV colour controllers; each subclass maps the shared make, parse, apply, reset and
     /// factory steps onto its own backing controller.
     /// </summary>
-    public abstract class DeviceTV2SettingsController : IDeviceTV2SettingsController
+    public abstract partial class DeviceTV2SettingsController : IDeviceTV2SettingsController
     {
 
         /// <summary>

@@ -20,6 +20,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Runtime
         public DEMGraphics.IDEMDriverSettings_0601 iDEMDriverSettings;
         public DEMGraphics.IDEMDeviceTV2Settings_0601 iDEMDeviceTV2Settings;
         public DEMGraphics.IDEMDeviceCommon2Settings_0601 iDEMDeviceCommon2Settings;
+        public DEMGraphics.IDEMDeviceCommon3Settings_0601 iDEMDeviceCommon3Settings;
 
         /// <summary>
         /// Readonly only fixes the array reference; the element itself can still be replaced after
@@ -31,38 +32,38 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Runtime
         /// Each adjustment keeps the same shape: Current and Default, a Min..Max range, a Step, and
         /// an Adjustable flag. A value set here is expected to stay within Min..Max.
         /// </summary>
-        internal _int_ Hue_Current;
-        internal _int_ Hue_Default;
-        internal _int_ Hue_MaxValue;
-        internal _int_ Hue_MinValue;
-        internal _int_ Hue_Step;
+        internal Secured<int, Value_int> Hue_Current;
+        internal Secured<int, Value_int> Hue_Default;
+        internal Secured<int, Value_int> Hue_MaxValue;
+        internal Secured<int, Value_int> Hue_MinValue;
+        internal Secured<int, Value_int> Hue_Step;
 
-        internal _bool_ Hue_Adjustable;
+        internal Secured<bool, Value_bool> Hue_Adjustable;
 
 
         //SaturationColorControl
-        internal _int_ SaturationColorControl_Current;
-        internal _int_ SaturationColorControl_Default;
-        internal _int_ SaturationColorControl_MaxValue;
-        internal _int_ SaturationColorControl_MinValue;
-        internal _int_ SaturationColorControl_Step;
+        internal Secured<int, Value_int> SaturationColorControl_Current;
+        internal Secured<int, Value_int> SaturationColorControl_Default;
+        internal Secured<int, Value_int> SaturationColorControl_MaxValue;
+        internal Secured<int, Value_int> SaturationColorControl_MinValue;
+        internal Secured<int, Value_int> SaturationColorControl_Step;
 
-        internal _bool_ SaturationColorControl_Adjustable;
+        internal Secured<bool, Value_bool> SaturationColorControl_Adjustable;
 
         //Temperature
-        internal _int_ Temperature_Current;
-        internal _int_ Temperature_Default;
-        internal _int_ Temperature_MaxValue;
-        internal _int_ Temperature_MinValue;
-        internal _int_ Temperature_Step;
+        internal Secured<int, Value_int> Temperature_Current;
+        internal Secured<int, Value_int> Temperature_Default;
+        internal Secured<int, Value_int> Temperature_MaxValue;
+        internal Secured<int, Value_int> Temperature_MinValue;
+        internal Secured<int, Value_int> Temperature_Step;
 
-        internal _bool_ Temperature_Adjustable;
+        internal Secured<bool, Value_bool> Temperature_Adjustable;
         
         /// <summary>
         /// Shared usability for the three colour adjustments above it: hue, colour saturation and
         /// temperature.
         /// </summary>
-        internal _Usability_ UsabilityColorCorrection;
+        internal Secured<Usability, Value_Usability> UsabilityColorCorrection;
 
         //Contrast
         internal _int_ Contrast_Current;

@@ -86,6 +86,15 @@ namespace VELVIVEX.DEM.OS
             return value;
         }
 
+        /// <summary>The given value when the caller flagged it (Adjustable) as one to set.</summary>
+        static void Take(ref AdjustmentDataStruct kept, AdjustmentDataStruct given)
+        {
+            if (given.Adjustable)
+            {
+                kept.CurrentValue = given.CurrentValue;
+            }
+        }
+
         /// <summary>Whether every current value lies in its range and on its steps.</summary>
         static bool InRange(params AdjustmentDataStruct[] adjustments)
         {

@@ -224,6 +224,7 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
+        /// <summary>Keeps the flagged values, when they lie in their ranges.</summary>
         public int SetDeviceCommon2DisplayDataAndInfo(int adapterIndex, int displayIndex, DeviceCommon2InfoStruct info)
         {
             Display display = FindDisplay(adapterIndex, displayIndex);
@@ -232,9 +233,9 @@ namespace VELVIVEX.DEM.OS
                 return BadParameter;
             }
             DeviceCommon2InfoStruct kept = Load(display.Settings, "Colour", InitialColour());
-            kept.Hue.CurrentValue = info.Hue.CurrentValue;
-            kept.Saturation.CurrentValue = info.Saturation.CurrentValue;
-            kept.Temperature.CurrentValue = info.Temperature.CurrentValue;
+            Take(ref kept.Hue, info.Hue);
+            Take(ref kept.Saturation, info.Saturation);
+            Take(ref kept.Temperature, info.Temperature);
             if (!InRange(kept.Hue, kept.Saturation, kept.Temperature))
             {
                 return BadParameter;

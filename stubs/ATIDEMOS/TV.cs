@@ -83,14 +83,6 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
-        static void Take(ref AdjustmentDataStruct kept, AdjustmentDataStruct given)
-        {
-            if (given.Adjustable)
-            {
-                kept.CurrentValue = given.CurrentValue;
-            }
-        }
-
         public int GetTV2DisplayLimitsInfo(int adapterIndex, int displayIndex, ref TV2DisplayLimitsInfoStruct limits)
         {
             Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.Tv);
@@ -114,13 +106,16 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
+        /// <summary>The picture's size and its offset from the TV's top left edge, in hundredths of the TV's width and height.</summary>
+        const int TvScreen = 100;
+
         static TV2InfoSizeAndPosStruct InitialTvSizeAndPosition()
         {
             TV2InfoSizeAndPosStruct info = new TV2InfoSizeAndPosStruct();
-            info.ScreenPosHorizontal = Adjustment(-20, 20, 1, 0);
-            info.ScreenPosVertical = Adjustment(-20, 20, 1, 0);
-            info.ScreenSizeHorizontal = Adjustment(0, 100, 1, 50);
-            info.ScreenSizeVertical = Adjustment(0, 100, 1, 50);
+            info.ScreenPosHorizontal = Adjustment(0, TvScreen / 2, 1, 10);
+            info.ScreenPosVertical = Adjustment(0, TvScreen / 2, 1, 10);
+            info.ScreenSizeHorizontal = Adjustment(TvScreen / 2, TvScreen, 1, 80);
+            info.ScreenSizeVertical = Adjustment(TvScreen / 2, TvScreen, 1, 80);
             return info;
         }
 
@@ -135,6 +130,7 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
+        /// <summary>Keeps a size and position in their ranges whose picture stays on the TV.</summary>
         public int SetTV2DisplaySizeAndPosition(int adapterIndex, int displayIndex, TV2InfoSizeAndPosStruct info)
         {
             Display display = FindDisplay(adapterIndex, displayIndex, DisplayKind.Tv);
@@ -147,7 +143,9 @@ namespace VELVIVEX.DEM.OS
             kept.ScreenPosVertical.CurrentValue = info.ScreenPosVertical.CurrentValue;
             kept.ScreenSizeHorizontal.CurrentValue = info.ScreenSizeHorizontal.CurrentValue;
             kept.ScreenSizeVertical.CurrentValue = info.ScreenSizeVertical.CurrentValue;
-            if (!InRange(kept.ScreenPosHorizontal, kept.ScreenPosVertical, kept.ScreenSizeHorizontal, kept.ScreenSizeVertical))
+            if (!InRange(kept.ScreenPosHorizontal, kept.ScreenPosVertical, kept.ScreenSizeHorizontal, kept.ScreenSizeVertical)
+                || kept.ScreenPosHorizontal.CurrentValue + kept.ScreenSizeHorizontal.CurrentValue > TvScreen
+                || kept.ScreenPosVertical.CurrentValue + kept.ScreenSizeVertical.CurrentValue > TvScreen)
             {
                 return BadParameter;
             }
