@@ -35,6 +35,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Runtime
         {
             SettingsControllerArgs a = SettingsControllerArgs;
             a.TVInfoFormat_Current.W = a.TVInfoFormat_Default.W = new TVInfoFormat(tvInfo_.VideoFormat.SuppportedRangeBitVector);
+            // The formats the TV takes are only told, never asked for: the pages read them as requested.
+            if (sDeviceTV2_.Format.TVInfoFormat.Requested != sDeviceTV2_.Format.TVInfoFormat.Current)
+            {
+                sDeviceTV2_.Format.TVInfoFormat.Requested = sDeviceTV2_.Format.TVInfoFormat.Current;
+            }
             a.SignalFormat_Current.W = tvInfo_.VideoFormat.CurrentValue;
             a.SignalFormat_Default.W = tvInfo_.VideoFormat.DefaultValue;
             a.CountryFormat_Default.W = CultureInfo.CurrentCulture.LCID;

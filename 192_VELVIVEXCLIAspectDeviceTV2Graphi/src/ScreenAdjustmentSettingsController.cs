@@ -46,6 +46,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Runtime
             {
                 a.TVInfo_Current.W = a.TVInfo_Default.W = new TVInfo(limits.MaxResolutionX + "x" + limits.MaxResolutionY, limits.MaxRefreshRate.ToString());
             }
+            // What the TV shows at most is only told, never asked for: the pages read it as requested.
+            if (sDeviceTV2_.ScreenAdjustment.TVInfoCtrl.Requested != sDeviceTV2_.ScreenAdjustment.TVInfoCtrl.Current)
+            {
+                sDeviceTV2_.ScreenAdjustment.TVInfoCtrl.Requested = sDeviceTV2_.ScreenAdjustment.TVInfoCtrl.Current;
+            }
             a.VideoMode_Current.W = tvInfo_.MultimediaPassThru.CurrentValue;
             a.VideoMode_Default.W = tvInfo_.MultimediaPassThru.DefaultValue;
             sDeviceTV2_.ScreenAdjustment.VideoMode.Adjustable = sDeviceTV2_.VideoModeSupported.Supported = tvInfo_.MultimediaPassThru.Adjustable;

@@ -115,6 +115,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
         private WZ_DeviceTVTaskQ_Format taskQ2;
         private bool PreviewModeRegistered;
 
+        /// <summary>
+        /// Stands for this aspect among the runtime aspect's previewers: the runtime takes a reference to it, which
+        /// it can't take to the wizard aspect itself under Mono (WZAspect names WPF's Window, which Mono lacks).
+        /// </summary>
+        private readonly IMBRO previewer = new Previewer();
+
+        private sealed class Previewer : MBRO
+        {
+        }
+
         #region Data
 
         private static StringHolder _stringHolder;
@@ -213,7 +223,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
             //so that the form could start a preview whenever active.
             if (this.SAspect != null && !PreviewModeRegistered)
             {
-                (this.SAspect.IAspect as IGraphicsAspect).RegisterPreviewMode(this);
+                (this.SAspect.IAspect as IGraphicsAspect).RegisterPreviewMode(previewer);
                 PreviewModeRegistered = true;
             }
         }
@@ -293,7 +303,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                 if (this.SAspect != null && PreviewModeRegistered)
                 {
                     // invoke unregistration when clean up the parent panel
-                    (this.SAspect.IAspect as IGraphicsAspect).UnregisterPreviewMode(this);
+                    (this.SAspect.IAspect as IGraphicsAspect).UnregisterPreviewMode(previewer);
                     PreviewModeRegistered = false;
                 }
 

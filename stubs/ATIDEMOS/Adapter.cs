@@ -25,13 +25,13 @@ namespace VELVIVEX.DEM.OS
         const string ActiveKey = "Active";
         const string AspectListKey = "DriverSettings\\AspectList";
 
-        /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has.</summary>
+        /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has (the TV under both generations' names).</summary>
         static string DriverAspects()
         {
             string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;DisplaysColour2;Radeon3D;MMVideo;Overdrive5";
             foreach (Display display in Device.Displays)
             {
-                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV2" : "DeviceDFP";
+                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT" : display.Kind == DisplayKind.Tv ? "DeviceTV;DeviceTV2" : "DeviceDFP";
                 if (!list.Contains(aspect))
                 {
                     list += ";" + aspect;

@@ -1,6 +1,7 @@
 // The TV of the simulated card (see Device.cs): the signal formats its encoder sends, and whether it shows a
 // desktop from the start. A TV is plugged in but off until the user turns it on; with the environment variable
-// SIMULATED_TV=on at start it shows the second desktop in place of the CRT monitor (the card has two controllers).
+// SIMULATED_TV=on at start it shows the second desktop in place of the CRT monitor (the card has two controllers);
+// with SIMULATED_TV=only it shows the one desktop, the flat panel and the CRT monitor off.
 namespace SimulatedDevice
 {
     using System;
@@ -13,14 +14,18 @@ namespace SimulatedDevice
 
         static partial void StartTv()
         {
-            if ("on".Equals(Environment.GetEnvironmentVariable("SIMULATED_TV"), StringComparison.OrdinalIgnoreCase))
+            string how = Environment.GetEnvironmentVariable("SIMULATED_TV");
+            bool only = "only".Equals(how, StringComparison.OrdinalIgnoreCase);
+            if (only || "on".Equals(how, StringComparison.OrdinalIgnoreCase))
             {
                 Display crt = Displays.Find(d => d.Kind == DisplayKind.Crt);
                 Display tv = Displays.Find(d => d.Kind == DisplayKind.Tv);
+                Display shown = only ? Displays.Find(d => d.Kind == DisplayKind.DigitalFlatPanel) : crt;
                 tv.Mapped = true;
-                tv.Target = crt.Target;
-                tv.X = crt.X;
+                tv.Target = shown.Target;
+                tv.X = shown.X;
                 crt.Mapped = false;
+                shown.Mapped = false;
             }
         }
     }
