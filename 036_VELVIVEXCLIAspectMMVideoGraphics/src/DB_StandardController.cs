@@ -18,13 +18,13 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
         /// Created on the first show and kept until Cleanup_Client disposes it, so all controllers
         /// reuse one form.
         /// </summary>
-        private static StandardForm stForm;
+        private static NoPreviewForm stForm;
 
         private IDBAspect iDBAspect;
 
         private DBPageWinformHostViewModel DBPageWinformHostViewModel_;
 
-        internal DB_StandardController(string name, IDBAspect iDBAspect) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name) {
+        internal DB_StandardController(string name, IDBAspect iDBAspect) : base(new DBPageWinformHostViewModel("DBPageWinformHostViewModel"), new List<string> { DB_Controller_Selector_Dictionary }, name, null) {
             this.iDBAspect = iDBAspect;
             // The host view model comes from the base class, since the constructor passes it to
             // base().
@@ -39,7 +39,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard {
             // Only the first show creates the form. Later shows reattach the same instance, so its
             // state carries over between visits.
             if (null == stForm) {
-                stForm = new StandardForm(iDBAspect, DBPageWinformHostViewModel_);
+                stForm = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
             }
 
             // The form is reassigned on every show because Cleanup_Client may have replaced the
