@@ -21,6 +21,8 @@ namespace VELVIVEX.CLI.Component.Wizard.Shared.Private
 			: base(inName)
 		{
 			Runtime_ = runtime;
+			// the wizard aspects' steps read it as every client UI's runtime (CUI.Runtime)
+			_Runtime = runtime;
 		}
 
 		public void SetIWZForm(IWZForm iWZForm)
