@@ -27,6 +27,7 @@ namespace VELVIVEX.DeviceTV.Tests
             crt.Mapped = false;
             tv.Mapped = true;
             tv.Target = crt.Target;
+            tv.Settings.Clear(); // a TV as it comes, whatever an earlier test set
             runtime = new InProcessRuntime("RT_DeviceTV2", "CLI.Aspect.DeviceTV2.Graphics.Runtime");
         }
 
