@@ -63,13 +63,14 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private
             if (imbro == null) { LogMessages.ReportNullArgumentAndThrowException("imbro"); }
             lock (Previewers_)
             {
-                if (!Previewers_.Contains(imbro)) { Previewers_.Add(imbro); }
+                // by reference: Equals on a client's object is a call to its process, which may have ended
+                if (!Previewers_.Exists(p => ReferenceEquals(p, imbro))) { Previewers_.Add(imbro); }
             }
         }
 
         public void UnregisterPreviewMode(IMBRO imbro)
         {
-            lock (Previewers_) { Previewers_.Remove(imbro); }
+            lock (Previewers_) { Previewers_.RemoveAll(p => ReferenceEquals(p, imbro)); }
         }
 
         #endregion

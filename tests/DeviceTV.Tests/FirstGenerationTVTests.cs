@@ -5,6 +5,7 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.DEM.OS;
+using VELVIVEX.LOG.Foundation;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -15,16 +16,23 @@ namespace VELVIVEX.DeviceTV.Tests
     /// </summary>
     public sealed class FirstGenerationTVTests : IDisposable
     {
+        private sealed class Previewer : MBRO
+        {
+        }
+
         private const int TvDisplay = 2;
         private readonly InProcessRuntime runtime;
+        private readonly Display panel = Device.FindDisplay(0);
 
         public FirstGenerationTVTests()
         {
+            // the TV shows the one desktop, as with SIMULATED_TV=only (the wizard offers its TV tasks only then)
             Display tv = Device.FindDisplay(TvDisplay);
-            Display crt = Device.FindDisplay(1);
-            crt.Mapped = false;
+            Device.FindDisplay(1).Mapped = false;
             tv.Mapped = true;
-            tv.Target = crt.Target;
+            tv.Target = panel.Target;
+            tv.X = panel.X;
+            panel.Mapped = false;
             tv.Settings.Clear(); // a TV as it comes, whatever an earlier test set
             // the first generation is made only beside the second, which the driver offers with it
             runtime = new InProcessRuntime("RT_DeviceTV", "CLI.Aspect.DeviceTV.Graphics.Runtime", "RT_DeviceTV2", "CLI.Aspect.DeviceTV2.Graphics.Runtime");
@@ -33,6 +41,7 @@ namespace VELVIVEX.DeviceTV.Tests
         public void Dispose()
         {
             runtime.Dispose();
+            panel.Mapped = true;
         }
 
         private SDeviceTV Tv()
@@ -60,6 +69,31 @@ namespace VELVIVEX.DeviceTV.Tests
 
             Assert.Equal(wanted, Card().Contrast.CurrentValue);
             Assert.Equal(wanted, Tv().ImageQuality.Contrast.Current);
+        }
+
+        [Fact]
+        public void Video_viewing_chosen_in_the_wizard_puts_the_TV_in_video_mode()
+        {
+            // video mode is offered at the TV's video resolutions only: the content viewing step first asks for 720x480
+            SGraphicsAdapter adapter = (SGraphicsAdapter)runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0);
+            ModeInfo mode = new ModeInfo();
+            mode.CopyFrom(adapter.DisplaysManagerInfo.Mode.Control.Requested, true);
+            mode.XRes = 720;
+            mode.YRes = 480;
+            adapter.DisplaysManagerInfo.Mode.Control.Requested.CopyFrom(mode, true);
+            adapter.IAdapter.Put(adapter);
+            runtime.Component.Apply(ApplyType.Restorable);
+
+            Assert.True(Host.WaitFor(() => Tv().VideoModeSupported.Supported), "video mode offered at 720x480");
+            SDeviceTV tv = Tv();
+            // the wizard's TV aspect previews the TV while its steps show: a change goes to the TV as it is put
+            ((IGraphicsAspect)tv.IAspect).RegisterPreviewMode(new Previewer());
+            tv.ScreenAdjustment.VideoMode.Requested = true;
+            tv.IAspect.Put(tv);
+            runtime.Component.Apply(ApplyType.Restorable);
+
+            Assert.True(Card().MultimediaPassThru.CurrentValue, "the TV in video mode");
+            Assert.True(Tv().ScreenAdjustment.VideoMode.Current);
         }
     }
 }
