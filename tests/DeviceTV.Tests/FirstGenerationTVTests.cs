@@ -95,5 +95,23 @@ namespace VELVIVEX.DeviceTV.Tests
             Assert.True(Card().MultimediaPassThru.CurrentValue, "the TV in video mode");
             Assert.True(Tv().ScreenAdjustment.VideoMode.Current);
         }
+
+        [Fact]
+        public void A_signal_format_chosen_in_the_wizard_reaches_the_TV()
+        {
+            const int PalB = 8;
+            SDeviceTV tv = Tv();
+            ((IGraphicsAspect)tv.IAspect).RegisterPreviewMode(new Previewer());
+            tv.Format.TVSettingMode.Requested = "UserMode";
+            tv.Format.Selection.Requested = 2; // by signal format
+            tv.IAspect.Put(tv);
+            tv = Tv();
+            tv.Format.SignalFormat.Requested = PalB;
+            tv.IAspect.Put(tv);
+            runtime.Component.Apply(ApplyType.Restorable);
+
+            Assert.Equal(PalB, Card().VideoFormat.CurrentValue);
+            Assert.Equal(PalB, Tv().Format.SignalFormat.Current);
+        }
     }
 }
