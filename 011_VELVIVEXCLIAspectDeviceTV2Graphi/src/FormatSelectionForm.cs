@@ -946,9 +946,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 				int j = 0;
 				// CountryFormatInfo is read as rows of four values: country index, LCID,
 				// supported-format mask, default format. j is always 0, so each row i reads
-				// columns 0 to 3. Array.Length on a two-dimensional array counts every element, so
-				// the loop runs rows times columns, not once per row.
-				for (i = 0; i < sDeviceTV2.CountryFormatInfo.Length; i++)
+				// columns 0 to 3.
+				for (i = 0; i < sDeviceTV2.CountryFormatInfo.Length / 4; i++)
 				{
 					COUNTRYINFO tmpCountry = new COUNTRYINFO();
 					tmpCountry.CountryIndex = sDeviceTV2.CountryFormatInfo[i, j];
