@@ -115,6 +115,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
         private WZ_DeviceTVTaskQ_Format taskQ2;
         private bool PreviewModeRegistered;
 
+        /// <summary>
+        /// Stands for this aspect among the runtime aspect's previewers: the runtime takes a reference to it, which
+        /// it can't take to the wizard aspect itself under Mono (WZAspect names WPF's Window, which Mono lacks).
+        /// </summary>
+        private readonly IMBRO previewer = new Previewer();
+
+        private sealed class Previewer : MBRO
+        {
+        }
+
         #region Data
 
         private static StringHolder _stringHolder;
@@ -213,7 +223,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
             //so that the form could start a preview whenever active.
             if (this.SAspect != null && !PreviewModeRegistered)
             {
-                (this.SAspect.IAspect as IGraphicsAspect).RegisterPreviewMode(this);
+                (this.SAspect.IAspect as IGraphicsAspect).RegisterPreviewMode(previewer);
                 PreviewModeRegistered = true;
             }
         }
@@ -264,7 +274,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                 // implicit desktop; any other requested arrangement hides them even for an active
                 // TV.
                 MapInfo mapInfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested;
-                validateDisplayIndex = mapInfo.Manner == Mannerism.Unmapped || Mannerism.ImplicitDesktop == sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested.Manner;
+                validateDisplayIndex = mapInfo.Manner == Mannerism.NotActive || Mannerism.Single == sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested.Manner;
             }
 
             // Both outcomes replace QuickTasks_, so a repeat call after a state change can both
@@ -293,7 +303,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                 if (this.SAspect != null && PreviewModeRegistered)
                 {
                     // invoke unregistration when clean up the parent panel
-                    (this.SAspect.IAspect as IGraphicsAspect).UnregisterPreviewMode(this);
+                    (this.SAspect.IAspect as IGraphicsAspect).UnregisterPreviewMode(previewer);
                     PreviewModeRegistered = false;
                 }
 
@@ -335,7 +345,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
 
         #region Notification Handlers
 
-        private void AspectValueUpdatedHandler(SCCAA newSCCAA_)
+        private void AspectValueUpdatedHandler(INamed sender, SCCAA newSCCAA_)
         {
             try
             {

@@ -29,13 +29,13 @@ namespace VELVIVEX.DEM.OS
         const string UMAKey = "UMAFrameBuffer";
         static readonly int[] UMASizes = { 32, 64, 128, 256 };
 
-        /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has (the CRT in both its versions).</summary>
+        /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has (the CRT and the TV in both their versions).</summary>
         static string DriverAspects()
         {
             string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;TransCode;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects() + InformationAspects();
             foreach (Display display in Device.Displays)
             {
-                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV"
+                string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV;DeviceTV2"
                     : display.Kind == DisplayKind.ComponentVideo ? "DeviceCV2" : Device.NotebookPanel ? (Device.OlderNotebookPanel ? "DeviceLCD2" : "DeviceLCD") : "DeviceDFP";
                 if (!list.Contains(aspect))
                 {

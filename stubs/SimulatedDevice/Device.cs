@@ -101,9 +101,12 @@ namespace SimulatedDevice
             crt.Target = 1;
             crt.X = panel.Current.Width;
             StartComponentVideo();
+            StartTv();
         }
 
         static partial void StartComponentVideo();
+
+        static partial void StartTv();
 
         private static Display Add(Display display, Mode[] modes)
         {
