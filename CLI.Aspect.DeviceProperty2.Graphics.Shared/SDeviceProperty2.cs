@@ -68,14 +68,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared
             return null != info && DisplayIndex == info.DisplayIndex && ControllerIndex == info.ControllerIndex
                 && ActualAdapterIndex == info.ActualAdapterIndex && DisplayState == info.DisplayState;
         }
-
-        public void CloneInfo(SDeviceInfo info)
-        {
-            DisplayIndex = info.DisplayIndex;
-            ControllerIndex = info.ControllerIndex;
-            ActualAdapterIndex = info.ActualAdapterIndex;
-            DisplayState = info.DisplayState;
-        }
     }
 
     /// <summary>

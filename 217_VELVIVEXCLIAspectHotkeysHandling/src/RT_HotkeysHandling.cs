@@ -92,7 +92,7 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Runtime
                             DisplayInfo displayInfo = availableDisplays[index1];
                             // Only notebook panels that are bound to an adapter take part; an
                             // AdapterIndex of -1 skips the display.
-                            if (displayInfo.DisplayType == DisplayType.notebook_panel && displayInfo.AdapterIndex != -1)
+                            if (displayInfo.DisplayType == DisplayType.LCD && displayInfo.AdapterIndex != -1)
                             {
                                 int displayIndex = displayInfo.DisplayIndex;
                                 // Each LCD aspect is registered per display under "<aspect
