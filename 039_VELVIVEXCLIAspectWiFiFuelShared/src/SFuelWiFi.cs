@@ -9,6 +9,8 @@ namespace VELVIVEX.CLI.Aspect.WiFi.Fuel.Shared
     [Serializable]
     public sealed partial class SFuelWiFi : SAspect
     {
+        public readonly WiFiFeature State;
+
         /// <summary>
         /// Constructor requires valid references to the aspect usability and trackings, and a name.
         /// </summary>

@@ -9,6 +9,10 @@ namespace VELVIVEX.CLI.Aspect.WiFi.Fuel.Shared
     [Serializable]
     public sealed partial class WiFiFeature : Feature
     {
+        /// <summary>Whether the Wi-Fi radio is wanted on plugged in (AC) and on battery (DC).</summary>
+        public readonly BooleanWriteableProperty ACWant;
+        public readonly BooleanWriteableProperty DCWant;
+
         #region Constructors...
 
         /// <summary>

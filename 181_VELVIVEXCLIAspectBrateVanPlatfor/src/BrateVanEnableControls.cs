@@ -20,14 +20,14 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		/// </summary>
 		internal BooleanWriteableProperty(Tracking hasChanges, Tracking hasUpdated, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue, String myName)
 			:
-			base(myName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+			base(myName, hasChanges, hasUpdated, out currentValue, out defaultValue)
 		{
 			// EMPTY
 		}
 
 		internal BooleanWriteableProperty(BooleanWriteableProperty cousin, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref currentValue, ref defaultValue)
+			base(cousin, out currentValue, out defaultValue)
 		{
 			// EMPTY
 		}
@@ -57,11 +57,13 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Writeable<Boolean, Value_bool>
 	{
+		public static readonly string MyName;
+
 		#region Construction
 
 		internal BrateVanEnableAOD_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+			base(MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
 		{
 			// The base call assigns the secured pair first. These calls then override it, so the
 			// AOD switch starts on and resets to on.
@@ -71,7 +73,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 
 		internal BrateVanEnableAOD_Control(BrateVanEnableAOD_Control cousin, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref currentValue, ref defaultValue)
+			base(cousin, out currentValue, out defaultValue)
 		{
 			// EMPTY
 		}
@@ -104,11 +106,14 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Feature
 	{
+		public static readonly string MyName;
+		public readonly BrateVanEnableAOD_Control Control;
+
 		#region Construction
 
 		internal BrateVanEnableAOD_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref usability)
+			base(MyName, hasChanges, hasUpdated, out usability)
 		{
 			// The control shares the feature's change and update trackers, so a change to the
 			// switch is reported through the same Tracking objects as the feature.
@@ -119,7 +124,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 
 		internal BrateVanEnableAOD_Feature(BrateVanEnableAOD_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref usability)
+			base(cousin, out usability)
 		{
 			// The control is built from the cousin's control so that its secured values come out
 			// through this feature's out parameters.
@@ -152,18 +157,20 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Writeable<Boolean, Value_bool>
 	{
+		public static readonly string MyName;
+
 		#region Construction
 
 		internal BrateVanEnableCOD_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+			base(MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
 		{
 			//EMPTY
 		}
 
 		internal BrateVanEnableCOD_Control(BrateVanEnableCOD_Control cousin, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref currentValue, ref defaultValue)
+			base(cousin, out currentValue, out defaultValue)
 		{
 			// EMPTY
 		}
@@ -194,11 +201,16 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Feature
 	{
+		public static readonly string MyName;
+		public static readonly string PropertyName_IsEnabled;
+		public readonly BrateVanEnableCOD_Control Control;
+		public readonly BooleanWriteableProperty IsEnabled;
+
 		#region Construction
 
 		internal BrateVanEnableCOD_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> Control_C, out Secured<Boolean, Value_bool> Control_D, out Secured<Boolean, Value_bool> Enabled_C, out Secured<Boolean, Value_bool> Enabled_D)
 			:
-			base(MyName, hasChanges, hasUpdated, ref usability)
+			base(MyName, hasChanges, hasUpdated, out usability)
 		{
 			Control = new BrateVanEnableCOD_Control(hasChanges, hasUpdated, out Control_C, out Control_D);
 			// IsEnabled is built with the property name set in the static constructor, not with a
@@ -212,7 +224,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 
 		internal BrateVanEnableCOD_Feature(BrateVanEnableCOD_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> Control_C, out Secured<Boolean, Value_bool> Control_D, out Secured<Boolean, Value_bool> Enabled_C, out Secured<Boolean, Value_bool> Enabled_D)
 			:
-			base(cousin, ref usability)
+			base(cousin, out usability)
 		{
 			Control = new BrateVanEnableCOD_Control(cousin.Control, out Control_C, out Control_D);
 			IsEnabled = new BooleanWriteableProperty(cousin.IsEnabled, out Enabled_C, out Enabled_D);
@@ -247,11 +259,13 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Writeable<Boolean, Value_bool>
 	{
+		public static readonly string MyName;
+
 		#region Construction
 
 		internal BrateVanEnableGOD_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+			base(MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
 		{
 			// Like AOD, the GOD switch starts on and resets to on. COD and the Config controls
 			// keep whatever the base constructor assigned.
@@ -261,7 +275,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 
 		internal BrateVanEnableGOD_Control(BrateVanEnableGOD_Control cousin, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref currentValue, ref defaultValue)
+			base(cousin, out currentValue, out defaultValue)
 		{
 			// EMPTY
 		}
@@ -292,11 +306,14 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Feature
 	{
+		public static readonly string MyName;
+		public readonly BrateVanEnableGOD_Control Control;
+
 		#region Construction
 
 		internal BrateVanEnableGOD_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref usability)
+			base(MyName, hasChanges, hasUpdated, out usability)
 		{
 			Control = new BrateVanEnableGOD_Control(hasChanges, hasUpdated, out currentValue, out defaultValue);
 
@@ -305,7 +322,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 
 		internal BrateVanEnableGOD_Feature(BrateVanEnableGOD_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref usability)
+			base(cousin, out usability)
 		{
 			Control = new BrateVanEnableGOD_Control(cousin.Control, out currentValue, out defaultValue);
 
@@ -333,18 +350,20 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Writeable<Boolean, Value_bool>
 	{
+		public static readonly string MyName;
+
 		#region Construction
 
 		internal BrateVanConfigCOD_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+			base(MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
 		{
 			//EMPTY
 		}
 
 		internal BrateVanConfigCOD_Control(BrateVanConfigCOD_Control cousin, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref currentValue, ref defaultValue)
+			base(cousin, out currentValue, out defaultValue)
 		{
 			//EMPTY
 		}
@@ -375,11 +394,14 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Feature
 	{
+		public static readonly string MyName;
+		public readonly BrateVanConfigCOD_Control Control;
+
 		#region Construction
 
 		internal BrateVanConfigCOD_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref usability)
+			base(MyName, hasChanges, hasUpdated, out usability)
 		{
 			Control							= new BrateVanConfigCOD_Control(hasChanges, hasUpdated, out currentValue, out defaultValue);
 			// Every construction path marks this feature as NotControlled. A new constructor must
@@ -391,7 +413,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 
 		internal BrateVanConfigCOD_Feature(BrateVanConfigCOD_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref usability)
+			base(cousin, out usability)
 		{
 			Control							= new BrateVanConfigCOD_Control(cousin.Control, out currentValue, out defaultValue);
 			ProfileControlling_				= ProfileControllingOptions.NotControlled;
@@ -421,18 +443,20 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Writeable<Boolean, Value_bool>
 	{
+		public static readonly string MyName;
+
 		#region Construction
 
 		internal BrateVanConfigGOD_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+			base(MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
 		{
 			//EMPTY
 		}
 
 		internal BrateVanConfigGOD_Control(BrateVanConfigGOD_Control cousin, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref currentValue, ref defaultValue)
+			base(cousin, out currentValue, out defaultValue)
 		{
 			//EMPTY
 		}
@@ -463,11 +487,14 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Feature
 	{
+		public static readonly string MyName;
+		public readonly BrateVanConfigGOD_Control Control;
+
 		#region Construction
 
 		internal BrateVanConfigGOD_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref usability)
+			base(MyName, hasChanges, hasUpdated, out usability)
 		{
 			Control							= new BrateVanConfigGOD_Control(hasChanges, hasUpdated, out currentValue, out defaultValue);
 			// Every construction path marks this feature as NotControlled. A new constructor must
@@ -479,7 +506,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 
 		internal BrateVanConfigGOD_Feature(BrateVanConfigGOD_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref usability)
+			base(cousin, out usability)
 		{
 			Control							= new BrateVanConfigGOD_Control(cousin.Control, out currentValue, out defaultValue);
 			ProfileControlling_				= ProfileControllingOptions.NotControlled;
@@ -509,11 +536,13 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 		:
 		Writeable<Boolean, Value_bool>
 	{
+		public static readonly string MyName;
+
 		#region Construction
 
 		internal RestoreFactory_Control(Tracking hasChanges, Tracking hasUpdated, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(MyName, hasChanges, hasUpdated, ref currentValue, ref defaultValue)
+			base(MyName, hasChanges, hasUpdated, out currentValue, out defaultValue)
 		{
 			// Only the default is forced to true. The current value keeps what the base
 			// constructor assigned, so a fresh instance differs from its default until the value
@@ -523,7 +552,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 
 		internal RestoreFactory_Control(RestoreFactory_Control cousin, out Secured<Boolean, Value_bool> currentValue, out Secured<Boolean, Value_bool> defaultValue)
 			:
-			base(cousin, ref currentValue, ref defaultValue)
+			base(cousin, out currentValue, out defaultValue)
 		{
 			// The cousin path copies the cousin's values in the base call and then forces the
 			// default back to true. A cousin whose default was changed therefore does not pass

@@ -6,6 +6,8 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
   [Serializable()]
   public sealed partial class RestoreFactory_Feature : Feature
   {
+    public static readonly string MyName;
+    public readonly RestoreFactory_Control Control;
 
 #region Core
 #region General

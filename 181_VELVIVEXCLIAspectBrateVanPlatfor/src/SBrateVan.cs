@@ -7,6 +7,18 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
   [Serializable()]
   public sealed partial class SBrateVan : SAspect
   {
+    public static readonly string AspectName;
+    /// <summary>Whether the runtime found both the processor and a graphics OverDrive to show the control page for.</summary>
+    public static bool ShowControlPage;
+
+    public readonly BrateVanEnableAOD_Feature BrateVanEnableAOD;
+    public readonly BrateVanEnableCOD_Feature BrateVanEnableCOD;
+    public readonly BrateVanEnableGOD_Feature BrateVanEnableGOD;
+    public readonly BrateVanConfigCOD_Feature BrateVanConfigCOD;
+    public readonly BrateVanConfigGOD_Feature BrateVanConfigGOD;
+    public readonly RestoreFactory_Feature RestoreFactory;
+    /// <summary>Set on a put that only passes on another aspect's change, so that it is not sent back.</summary>
+    public bool ForSynchronization;
 
 #region Core
 #region General

@@ -39,5 +39,11 @@ namespace VELVIVEX.CLI.Foundation
         , none = None
         , NOT_APPLICABLE = None
         , Engineering = None
+        // The Fuel and platform aspects' names for a feature no profile controls (the driver or the runtime does).
+        , NotControlled = None
+        , doesntControlProfiles = None
+        , eNone = None
+        , eAllotted_Driver = None
+        , Custom_MawsNone_NoFile = None
     }
 }
