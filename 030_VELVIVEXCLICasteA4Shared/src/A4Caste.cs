@@ -334,7 +334,7 @@ namespace VELVIVEX.CLI.Caste.A4.Shared
         public readonly ServicesListWriteableListProperty StopServices;
         public readonly ServicesListWriteableListProperty StartServices;
 
-        internal ServicesFeature(
+        public ServicesFeature(
             Foundation.Tracking hasChanges,
             Foundation.Tracking hasUpdated,
             out Foundation.Secured<Foundation.Usability, Foundation.Value_Usability> usability,
@@ -381,7 +381,7 @@ namespace VELVIVEX.CLI.Caste.A4.Shared
             this.Immutables = new Foundation.IImmutable[]{ };
         }
 
-        internal ServicesFeature(ServicesFeature old) : base(old)
+        public ServicesFeature(ServicesFeature old) : base(old)
         {
             StopServices = new ServicesListWriteableListProperty(old.StopServices);
             StartServices = new ServicesListWriteableListProperty(old.StartServices);

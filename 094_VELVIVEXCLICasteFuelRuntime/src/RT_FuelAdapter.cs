@@ -4,6 +4,7 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Fuel;
 using VELVIVEX.CLI.Caste.Fuel.Shared;
+using VELVIVEX.CLI.Caste.A4.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 
 using VELVIVEX.Localization.Foundation.Private.Fuel;
@@ -86,8 +87,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
         {
             NullDriver = isNulldriver;
             // Control the profile
-            ProfileControlling_ = ProfileControllingOptions.Message
-                | ProfileControllingOptions.StopWatch;
+            ProfileControlling_ = ProfileControllingOptions.None;
 
 
             // Construction happens under the base lock, which the constructor passes in as a
