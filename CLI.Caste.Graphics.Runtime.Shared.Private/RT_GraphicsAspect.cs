@@ -4,7 +4,6 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Private;
 
 namespace VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private
 {
@@ -73,28 +72,6 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private
         }
 
         #endregion
-
-        /// <summary>
-        /// Whether the user setting NullDriver\&lt;caste&gt;\&lt;aspect&gt; tells the aspect to run without the
-        /// driver; false when it is not set, and when the adapter or its caste is missing (reported).
-        /// </summary>
-        protected static bool CheckForNullDriver(HAdapter adapter, string aspectName)
-        {
-            bool result = false;
-            try
-            {
-                if (string.IsNullOrEmpty(aspectName)) { LogMessages.ReportNullArgumentAndThrowException("aspectName"); }
-                if (adapter == null || adapter.Caste == null) { LogMessages.ReportNullArgumentAndThrowException("adapter"); }
-                result = Services.TRUE(Settings.ReadSetting(new[] { NullDriver_Name, adapter.Caste.InstanceName }, aspectName));
-            }
-            catch (Exception x)
-            {
-                LogMessages.Exception(x);
-            }
-            return result;
-        }
-
-        private const string NullDriver_Name = "NullDriver";
 
         /// <summary>
         /// Whether an aspect of that name belongs on the adapter: its driver offers it, or the user setting NullDriver

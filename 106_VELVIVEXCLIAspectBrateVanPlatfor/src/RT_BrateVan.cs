@@ -125,11 +125,11 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Runtime
 
                 Usability usabilityValid = new Usability(true);
                 usabilityValid.Supported = true;
-                usabilityValid.Accessible = Privilege.Allowed;
+                usabilityValid.Accessible = Privilege.Everyone;
 
                 Usability usabilityInvalid = new Usability(true);
                 usabilityInvalid.Supported = false;
-                usabilityInvalid.Accessible = Privilege.Allowed;
+                usabilityInvalid.Accessible = Privilege.Everyone;
 
                 // S is assigned above from a constructor call, so this branch only marks
                 // everything unsupported and throws if that assignment yields null.
@@ -167,7 +167,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Runtime
         /// <param name="hAspectDestroyList">List of aspects destroyed previously.</param>
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            CheckType rt = CheckType.Failed;
+            CheckType rt = CheckType.CheckType_Unknown;
 
             try
             {
@@ -214,7 +214,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Runtime
                 {
                     issueCondition = true;
                 }
-                else if (iPlatformAdapter.Accessible(S.AspectName) != Privilege.Denied)
+                else if (iPlatformAdapter.Accessible(S.AspectName) != Privilege.Nobody)
                 {
                     // Depending on specific adapter implementation, this query may involve the extra adapter access (ex. PCIe access)
                     issueCondition = true;

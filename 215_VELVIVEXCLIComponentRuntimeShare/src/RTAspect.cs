@@ -1,5 +1,7 @@
+using System;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 
 
 namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
@@ -15,6 +17,28 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
         protected RTAspect(string name, HAdapter hAdapter, object lockCCAA, string sCasteName) : base(name, hAdapter, lockCCAA, sCasteName)
         {
         }
+
+        /// <summary>
+        /// Whether the user setting NullDriver\&lt;caste&gt;\&lt;aspect&gt; tells the aspect to run without the
+        /// driver; false when it is not set, and when the adapter or its caste is missing (reported).
+        /// </summary>
+        protected static bool CheckForNullDriver(HAdapter adapter, string aspectName)
+        {
+            bool result = false;
+            try
+            {
+                if (string.IsNullOrEmpty(aspectName)) { LogMessages.ReportNullArgumentAndThrowException("aspectName"); }
+                if (adapter == null || adapter.Caste == null) { LogMessages.ReportNullArgumentAndThrowException("adapter"); }
+                result = Services.TRUE(Settings.ReadSetting(new[] { NullDriver_Name, adapter.Caste.InstanceName }, aspectName));
+            }
+            catch (Exception x)
+            {
+                LogMessages.Exception(x);
+            }
+            return result;
+        }
+
+        private const string NullDriver_Name = "NullDriver";
 
         /// <summary>
         /// Returns false while the adapter is being destroyed, whatever the aspect state.
