@@ -326,7 +326,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
         /// Starts the specified Services
         /// </summary>
         /// <param name="servicesToStart">Services to start</param>
-        private void StartServices(List<string> servicesToStart)
+        internal static void StartServices(List<string> servicesToStart)
         {
             try
             {
@@ -378,7 +378,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
         /// Stops the specified Services
         /// </summary>
         /// <param name="servicesToStop">Services to stop</param>
-        private void StopServices(List<string> servicesToStop)
+        internal static void StopServices(List<string> servicesToStop)
         {
             try
             {

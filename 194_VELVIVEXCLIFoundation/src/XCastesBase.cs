@@ -22,7 +22,9 @@ namespace VELVIVEX.CLI.Foundation
             RT_PlatformCaste,
             DB_PlatformCaste,
             RT_HVCaste,
-            DB_HVCaste
+            DB_HVCaste,
+            RT_A4Caste,
+            DB_A4Caste
         };
 
         /// <summary>

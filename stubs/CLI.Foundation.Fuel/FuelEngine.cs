@@ -42,14 +42,13 @@ namespace VELVIVEX.CLI.Foundation.Fuel
         bool RadioOn { get; }
     }
 
-    /// <summary>A power switch (FET) of a component: powered plugged in (AC) and on battery (DC), and now.</summary>
+    /// <summary>A power switch (FET) of a component: powered plugged in (AC) and on battery (DC).</summary>
     [Serializable]
     public sealed class FetState
     {
         public Fet Fet;
         public bool AC;
         public bool DC;
-        public bool PoweredOn;
     }
 
     public interface IFets1
@@ -127,14 +126,12 @@ namespace VELVIVEX.CLI.Foundation.Fuel
         string PowerPlanGUID { get; }
     }
 
-    /// <summary>A4 smart sleep: on or off, its preset (0 power saving, 1 balanced, 2 responsive), and how it goes.</summary>
+    /// <summary>A4 smart sleep: on or off, and its preset (0 power saving, 1 balanced, 2 responsive).</summary>
     public interface IA4_1
     {
         bool Enabled { get; set; }
         /// <summary>Set to anything but 0, 1 or 2 is refused.</summary>
         int Preset { get; set; }
-        /// <summary>0 off, 1 learning (the first minute after it was turned on), 2 running well.</summary>
-        int Feedback { get; }
     }
 
     public static class FuelEngine
@@ -251,13 +248,10 @@ namespace VELVIVEX.CLI.Foundation.Fuel
 
             public FetState[] GetFets()
             {
-                bool onBattery = OnBattery;
                 List<FetState> fets = new List<FetState>();
                 foreach (Fet fet in Device.Fets)
                 {
-                    FetState state = new FetState { Fet = fet, AC = Get("FetAC" + fet.Index, true), DC = Get("FetDC" + fet.Index, true) };
-                    state.PoweredOn = onBattery ? state.DC : state.AC;
-                    fets.Add(state);
+                    fets.Add(new FetState { Fet = fet, AC = Get("FetAC" + fet.Index, true), DC = Get("FetDC" + fet.Index, true) });
                 }
                 return fets.ToArray();
             }
@@ -486,26 +480,13 @@ namespace VELVIVEX.CLI.Foundation.Fuel
             bool IA4_1.Enabled
             {
                 get { return Get("A4Enabled", false); }
-                set
-                {
-                    if (value && !Get("A4Enabled", false)) { Set("A4Since", DateTime.UtcNow); }
-                    Set("A4Enabled", value);
-                }
+                set { Set("A4Enabled", value); }
             }
 
             public int Preset
             {
                 get { return Get("A4Preset", 1); }
                 set { if (value >= 0 && value <= 2) { Set("A4Preset", value); } }
-            }
-
-            public int Feedback
-            {
-                get
-                {
-                    if (!Get("A4Enabled", false)) { return 0; }
-                    return DateTime.UtcNow - Get("A4Since", DateTime.MinValue) < TimeSpan.FromMinutes(1) ? 1 : 2;
-                }
             }
 
             #endregion
