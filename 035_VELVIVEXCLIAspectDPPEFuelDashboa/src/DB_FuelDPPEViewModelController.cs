@@ -1,6 +1,5 @@
 using System.Windows;
 
-using LOG.Foundation;
 
 using VELVIVEX.CLI.Foundation;
 
@@ -15,6 +14,12 @@ namespace VELVIVEX.CLI.Aspect.DPPE.Fuel.Dashboard
 {
 	public class DB_FuelDPPEViewModelController : DBAspectViewModelController
 	{
+	    /// <summary>The page controller is made on the first show (DoShow); this one has no view model of its own.</summary>
+	    public DB_FuelDPPEViewModelController(string name)
+	        : base(null, name, null)
+	    {
+	    }
+
 		//Dictionaries
 		private static readonly string DB_FuelDPPE_Dictionary = "pack://application:,,,/CLI.Aspect.DPPE.Fuel.Dashboard;component/Dictionaries/DB_FuelDPPEDictionary.xaml";
 

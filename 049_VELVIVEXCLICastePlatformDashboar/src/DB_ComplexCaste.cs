@@ -78,7 +78,7 @@ namespace VELVIVEX.CLI.Caste.Platform.Dashboard{
 			bool ret_bool = true;
 
 			try{
-				SCaste = ((HClientComponent)IDB_).IRuntime.GetSCaste(InstanceName);
+				SCaste = _IDB.IRuntime.GetSCaste(InstanceName);
 				if(SCaste != null){
 						
 					ICaste icaste = SCaste.ICaste;

@@ -9,6 +9,12 @@ namespace VELVIVEX.CLI.Aspect.WiFi.Fuel.Dashboard
     /// </summary>
     public class DB_FuelWiFiViewModelController : DBAspectViewModelController
     {
+        /// <summary>The page controller is made on the first show (DoShow); this one has no view model of its own.</summary>
+        public DB_FuelWiFiViewModelController(string name)
+            : base(null, name, null)
+        {
+        }
+
         protected override void DoDestroy()
         {
             base.DoDestroy();

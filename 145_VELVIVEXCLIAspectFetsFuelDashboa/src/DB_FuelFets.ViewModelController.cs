@@ -7,6 +7,12 @@ namespace VELVIVEX.CLI.Aspect.Fets.Fuel.Dashboard
     #region public class : DB_FuelFetsViewModelController
     public class DB_FuelFetsViewModelController : DBAspectViewModelController
     {
+        /// <summary>The page controller is made on the first show (DoShow); this one has no view model of its own.</summary>
+        public DB_FuelFetsViewModelController(string name)
+            : base(null, name, null)
+        {
+        }
+
         #region private Data Members
 
         /// <summary>

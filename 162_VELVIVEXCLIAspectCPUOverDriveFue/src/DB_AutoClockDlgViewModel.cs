@@ -2,6 +2,7 @@ using System;
 using System.Windows.Input;
 using VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.Localization.Foundation.Private.Fuel;
@@ -178,8 +179,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             if (null != sCPUOverDrive)
             {
                 //Auto Tune completed or Rebooting needed
-                if ((CPUOD_Result.Complete == sCPUOverDrive.AutoTuneResult.Want.Current) ||
-                   (CPUOD_Result.PendingReset == sCPUOverDrive.AutoTuneResult.Want.Current))
+                if (CPUOD_Result.tsFinish == sCPUOverDrive.AutoTuneResult.Want.Current)
                 {
                     // MessageBox.Show blocks until dismissed, so the reboot starts only after the
                     // user acknowledges the message.
@@ -212,7 +212,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
         {
             // The request state is stored through Put before StartAutoTune runs.
             sCPUOverDrive.AutoTuneRequest.Want.Requested = true;
-            sCPUOverDrive.AutoTuneResult.Want.Requested = CPUOD_Result.AutoTuning;
+            sCPUOverDrive.AutoTuneResult.Want.Requested = CPUOD_Result.tsRunning;
             sCPUOverDrive.IAspect.Put(sCPUOverDrive as SCCAA);  //Put 
             iCPUOverDrive.StartAutoTune();
         }

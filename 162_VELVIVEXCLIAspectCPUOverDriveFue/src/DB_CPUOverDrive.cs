@@ -125,7 +125,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
                 // it directly under Performance. Other user types leave sub null and get no page.
                 switch (treeRoot.UserType)
                 {
-                  case UserType.Normal:
+                  case UserType.Standard:
                         {
                             sub = treeRoot.Add(DBTreeNodes.SUB_PERFORMANCE);
                             if (null != sub)
@@ -136,7 +136,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
                         }
                         break;
 
-                  case UserType.Developer:
+                  case UserType.Advanced:
                         {
                             sub = treeRoot.Add(DBTreeNodes.SUB_PERFORMANCE);
                         }

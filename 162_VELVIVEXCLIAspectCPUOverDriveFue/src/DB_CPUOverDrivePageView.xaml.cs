@@ -4,8 +4,6 @@ using System.Windows.Interop;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Client.Controls;
 using VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared;
-using VELVIVEX.CLI.Caste.Fuel.Shared.Private;
-using LOG.Foundation;
 using System.Windows;
 using VELVIVEX.Localization.Foundation.Private.Fuel;
 

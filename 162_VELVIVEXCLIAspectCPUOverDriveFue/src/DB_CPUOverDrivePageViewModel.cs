@@ -1,17 +1,17 @@
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared;
-using VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared.Private;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Foundation.Client;
 using VELVIVEX.Localization.Foundation.Private.Fuel;
 using System.Windows.Media;
-using LOG.Foundation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 
 namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
 {
+    using CPUOverDrive = VELVIVEX.Localization.Foundation.Private.Fuel.CPUOverDrive;
+
     /// <summary>
     /// View model for the CPU overdrive dashboard page. Every getter falls back to a default
     /// (enabled, visible, checked, zero) while no aspect has been populated.

@@ -6,6 +6,7 @@ using VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.Localization.Foundation.Private.Fuel;
+using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.CCCMessageBox;
 
 namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
@@ -130,12 +131,12 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
         {
             try
             {
-                warningDlg = new CCCMessageBox(VELVIVEX.Localization.Foundation.Private.Fuel.CPUOverDrive.WarningMessage, VELVIVEX.Localization.Foundation.Private.Fuel.CPUOverDrive.WarningTitle,CCCMessageBox.IMAGEID.ID_WARNING,
-                    (long)CCCMessageBox.RESPONSE.OK, (long)CCCMessageBox.RESPONSE.Cancel);
+                warningDlg = new CCCMessageBox(VELVIVEX.Localization.Foundation.Private.Fuel.CPUOverDrive.WarningMessage, VELVIVEX.Localization.Foundation.Private.Fuel.CPUOverDrive.WarningTitle,CCCMessageBox.IMAGEID.WARNING,
+                    new[] { CCCMessageBox.IDOK, CCCMessageBox.IDCANCEL });
                 warningDlg.MaxHeight = 300;
                 warningDlg.MaxWidth = 500;
                 // On Cancel no auto-clock dialog is created or shown.
-                if((long)CCCMessageBox.RESPONSE.Cancel == warningDlg.ShowDialog(null))
+                if(CCCMessageBox.IDCANCEL == warningDlg.ShowDialog(null))
                     return;
 
                 // A dialog kept from an earlier abandoned run is shown again instead of being

@@ -11,6 +11,12 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
 {
     public class DB_CPUOverDriveViewModelController : DBAspectViewModelController
     {
+        /// <summary>The page controller is made on the first show (DoShow); this one has no view model of its own.</summary>
+        public DB_CPUOverDriveViewModelController(string name)
+            : base(null, name, null)
+        {
+        }
+
 
         private static readonly string DB_CPUOverDrive_Page_Dictionary = "pack://application:,,,/CLI.Aspect.CPUOverDrive.Fuel.Dashboard;component/Dictionaries/DB_CPUOverDrivePageDictionary.xaml";
         private static readonly string DB_CPUOverDrive_Selector_Dictionary = "pack://application:,,,/CLI.Caste.Fuel.Dashboard;component/Dictionaries/DB_FuelSelectorDictionary.xaml";

@@ -17,6 +17,9 @@ using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 
 namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Dashboard
 {
+    using IPreferencesMenuEvents = VELVIVEX.CLI.Component.Dashboard.IPreferencesMenuEvents;
+    using MenuEventArgs = VELVIVEX.CLI.Component.Dashboard.MenuEventArgs;
+
     /// <summary>
     /// Dashboard aspect that places the page under the performance node and gates the processor and
     /// graphics overclocking leaves on licence acceptance.
@@ -332,7 +335,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Dashboard
                         // The aspect is captured before Delete because the page is gone afterwards
                         // and its aspect must still rebuild the tree.
                         leaf.IDBTreePages[0].Delete();
-                        iDBAspect.BuildNavigationTree(leaf.Root);
+                        iDBAspect.BuildTreeForAdvancedView(leaf.Root);
                     }
                 }
             }

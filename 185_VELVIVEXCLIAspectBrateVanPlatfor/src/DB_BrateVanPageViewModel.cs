@@ -214,7 +214,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Dashboard
                 
                 try
                 {
-                    PagePersistentData pagePersistentData = new PagePersistentData(path);
+                    PagePersistentData pagePersistentData = new PagePersistentData(path, null, null, null);
 
                     NotYetFound = false;
                     found = FindPage(searchLocation.Root, pagePersistentData);
@@ -608,7 +608,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Dashboard
             else
             {
                 // Build DBTree when Eula Accepted
-                idbAspect.BuildNavigationTree(CurrentLocation_.Root);
+                idbAspect.BuildTreeForAdvancedView(CurrentLocation_.Root);
             }
 
             // Check if feature supports
@@ -1133,7 +1133,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Dashboard
 
                         var message = Localization.Foundation.Private.Fuel.User.LogOffMessageBoxText;
                         var title = Localization.Foundation.Private.Fuel.User.LogOffMessageBoxTitle;
-                        CCCMessageBox logOffBox = new CCCMessageBox(message, title, CCCMessageBox.IMAGEID.MB_QUESTION,
+                        CCCMessageBox logOffBox = new CCCMessageBox(message, title, CCCMessageBox.IMAGEID.INFO,
                                                                     new long[] { MB_RESULT_YES, MB_RESULT_NO });
                         logOffBox.SetDefaultButton(MB_RESULT_NO);
                         if (MB_RESULT_YES == logOffBox.ShowDialog(DBUI.WPFWindow))
@@ -1311,11 +1311,11 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Dashboard
                 hasSetPassword = true;
             }
             // If Win7 and not running display the following msg
-            else if ((ACE.LOG.Foundation.Private.Utilities.OSType.WIN7 == ACE.LOG.Foundation.Private.Utilities.OSVersion) && !LogonServiceSecLogonIsRunning)
+            else if ((Utilities.OSType.DesktopVistaWin7 == Utilities.OSVersion) && !LogonServiceSecLogonIsRunning)
             {
                 var message = Localization.Foundation.Private.Fuel.User.SecLogonServiceNotRunningMessage;
                 var title = Localization.Foundation.Private.Fuel.User.SecLogonServiceTitle;
-                CCCMessageBox s = new CCCMessageBox(message, title, CCCMessageBox.IMAGEID.MB_WARNING,
+                CCCMessageBox s = new CCCMessageBox(message, title, CCCMessageBox.IMAGEID.WARNING,
                                                     new long[] { MB_RESULT_OK });
                 s.SetDefaultButton(MB_RESULT_OK);
                 if (MB_RESULT_OK == s.ShowDialog(DBUI.WPFWindow))

@@ -218,6 +218,16 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Dashboard
         /// </summary>
         private static DB_BrateVanPageViewModelController DB_BrateVanPageViewModelController = null;
 
+        /// <summary>
+        /// The page controller is made on the first show; it builds the aspect's pages again once the licence is
+        /// accepted.
+        /// </summary>
+        public DB_BrateVanViewModelController(string name, IDBAspect iDBAspect)
+            : base(null, name, null)
+        {
+            IDBAspect_ = iDBAspect;
+        }
+
         protected override void DoDestroy()
         {
 

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-using VELVIVEX.Foundation.SystemExtension;
 
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.Localization.Foundation.Private;
 using VELVIVEX.Localization.Foundation.Private.Fuel;
 
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Shared;
 
 using VELVIVEX.CLI.Caste.Fuel.Shared;
 using VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Shared;
@@ -21,6 +19,8 @@ using VELVIVEX.CLI.Component.Client.Shared.Private;
 
 namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Dashboard
 {
+    using CPUPStates = VELVIVEX.Localization.Foundation.Private.Fuel.CPUPStates;
+
     /// <summary>
     /// Dashboard aspect that puts the CPU P-states page under both the power and the performance
     /// sections of the navigation tree, sharing one view model controller between the two leaves.
@@ -217,7 +217,7 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Dashboard
                 IDBTreeNodeSub PerformanceNode = treeRoot.Add(DBTreeNodes.SUB_PERFORMANCE);
                 // For this user type the page goes one level deeper, under clock controls inside
                 // performance; other users get it directly under performance.
-                if (treeRoot.UserType == UserType.PRIRETIA && PerformanceNode != null)
+                if (treeRoot.UserType == UserType.Advanced && PerformanceNode != null)
                 {
                     PerformanceNode.Visible = true;
                     // If this returns null, the page is left out of the performance section

@@ -3,12 +3,10 @@ using System.IO;
 using System.Windows;
 
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.Foundation.UIExtension;
 
 using VELVIVEX.Localization.Foundation.Private;
 using VELVIVEX.Localization.Foundation.Private.Fuel;
 
-using VELVIVEX.CLI.UIExtension;
 
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
@@ -19,6 +17,12 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Dashboard
 {
     public class DB_FuelCPUPStatesViewModelController : DBAspectViewModelController
     {
+        /// <summary>The page controller is made on the first show (DoShow); this one has no view model of its own.</summary>
+        public DB_FuelCPUPStatesViewModelController(string name)
+            : base(null, name, null)
+        {
+        }
+
         #region Data Members
         static readonly string DB_FuelCPUPStates_Dictionary =
                     "pack://application:,,,/CLI.Aspect.CPUPStates.Fuel.Dashboard;component/Dictionaries/DB_FuelCPUPStatesDictionary.xaml";

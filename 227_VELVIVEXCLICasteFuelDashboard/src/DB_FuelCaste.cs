@@ -18,7 +18,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Dashboard
 		public override bool Initialize()
 		{
 			bool result = false;
-			base.SCaste = ((HClientComponent)base.IDB_).IRuntime.GetSCaste(base.InstanceName);
+			base.SCaste = _IDB.IRuntime.GetSCaste(base.InstanceName);
 			if (base.SCaste != null)
 			{
 				ICaste iCaste = base.SCaste.ICaste;

@@ -145,12 +145,12 @@ namespace VELVIVEX.CLI.Aspect.A4.A4.Dashboard
 
                 switch (treeRoot.UserType)
                 {
-                    case UserType.User:
+                    case UserType.Standard:
                         subPower = 
                             treeRoot
                             .Add(DBTreeNodes.SUB_POWER);
                         break;
-                    case UserType.Engineer:
+                    case UserType.Advanced:
                         subPower = 
                             treeRoot
                             .Add(DBTreeNodes.SUB_POWER);

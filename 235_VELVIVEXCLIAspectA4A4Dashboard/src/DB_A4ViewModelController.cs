@@ -9,6 +9,12 @@ namespace VELVIVEX.CLI.Aspect.A4.A4.Dashboard
     /// </summary>
     public class DB_A4ViewModelController : DBAspectViewModelController
     {
+        /// <summary>The page controller is made on the first show (DoShow); this one has no view model of its own.</summary>
+        public DB_A4ViewModelController(string name)
+            : base(null, name, null)
+        {
+        }
+
         /// <summary>
         /// Each page is identified by a key that refers to a dictionary.
         /// </summary>

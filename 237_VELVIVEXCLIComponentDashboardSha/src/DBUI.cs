@@ -60,6 +60,18 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
             return null == _WPFWindow ? null : WPFWindow.TryFindResource(resourceKey_);
         }
 
+        /// <summary>
+        /// Takes a page's data template out of the dashboard window's resources, where a page put it.
+        /// </summary>
+        public static void RemoveDataTemplate(
+            System.Windows.DataTemplate dataTemplate_)
+        {
+            if (null != _WPFWindow && null != dataTemplate_ && null != dataTemplate_.DataTemplateKey)
+            {
+                WPFWindow.Resources.Remove(dataTemplate_.DataTemplateKey);
+            }
+        }
+
         public override void Destroy()
         {
         }

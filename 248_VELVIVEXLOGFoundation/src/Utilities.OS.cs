@@ -81,6 +81,25 @@ namespace VELVIVEX.LOG.Foundation.Private
             }
         }
 
+        /// <summary>
+        /// Restarts the computer (the open programs are closed without asking when force is set); a refused restart
+        /// is logged.
+        /// </summary>
+        public static void RebootSystem(bool force)
+        {
+            if (!ExitWindowsEx(EWX_REBOOT | (force ? EWX_FORCE : 0), SHTDN_REASON_FLAG_PLANNED))
+            {
+                LogMessages.LogError("The system refused to restart the computer (" + Marshal.GetLastWin32Error() + ")");
+            }
+        }
+
+        private const int EWX_REBOOT = 0x2;
+        private const int EWX_FORCE = 0x4;
+        private const int SHTDN_REASON_FLAG_PLANNED = unchecked((int)0x80000000);
+
+        [DllImport("user32.dll", SetLastError = true)]
+        private static extern bool ExitWindowsEx(int flags, int reason);
+
         // DISPLAY_DEVICEA (cb, DeviceName[32], ...) and DEVMODEA (dmSize at 36), taken as plain buffers.
         private const int DisplayDeviceSize = 424;
         private const int DevModeSize = 156;

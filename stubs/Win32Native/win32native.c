@@ -1,5 +1,6 @@
 /* Stand-in for the user32 and kernel32 functions that the project's own [DllImport] declarations call
- * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs; 248 Utilities.OS.cs; 051 SingleAspectForm.cs),
+ * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs; 248 Utilities.OS.cs; 051 SingleAspectForm.cs;
+ * 185 DB_BrateVanPageViewModel.cs),
  * for Mono on Linux, which has neither library. dllmap.config, shipped beside each assembly as <assembly>.dll.config,
  * sends user32 and kernel32 here. The window handles in this process are Mono's own, not the
  * system's; the other programs' windows that the callers look for are those that a stand-in program
@@ -35,6 +36,14 @@ unsigned GetSysColor(int index)
 }
 
 int GetCurrentThreadId(void) { return (int)syscall(SYS_gettid); }
+
+/* No Windows session runs here to log off or restart: the request (EWX_LOGOFF 0, EWX_REBOOT 2, with EWX_FORCE 4) is
+ * written to the standard error and refused, as Windows refuses a caller without the shutdown privilege. */
+int ExitWindowsEx(unsigned flags, unsigned reason)
+{
+    fprintf(stderr, "ExitWindowsEx(%u, 0x%x): no session to end here\n", flags, reason);
+    return 0;
+}
 
 /* The threads here have no Win32 message queue to post to. */
 int PostThreadMessage(unsigned thread, unsigned msg, uintptr_t w, intptr_t l) { return 0; }
