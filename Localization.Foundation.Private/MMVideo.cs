@@ -11,6 +11,8 @@ namespace VELVIVEX.Localization.Foundation.Private
 
         public static string COLORSTRETCHADV_VISUALGROUPNAME => S();
         public static string GBVideoPlayback => S();
+        public static string DemoModeWarningText => S();
+        public static string DemoModeWarningHide => S();
         public static string lblAdaptive => S();
         public static string lblAutoDetect => S();
         public static string lblBob => S();
@@ -56,6 +58,7 @@ namespace VELVIVEX.Localization.Foundation.Private
         public static string VideoOtherSettingsKeyWord => S();
         public static string VideoOverlayKeyWord => S();
         public static string VideoPresetsKeyWord => S();
+        public static string VideoTransCodeKeyWord => S();
         public static string VQONDX11_CONTROL => S();
     }
 }

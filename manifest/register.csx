@@ -24,3 +24,10 @@ using (RegistryKey hydraVision = Registry.LocalMachine.CreateSubKey((IntPtr.Size
 }
 // The install's settings key, which pages open for writing (the OverDrive3 tutorial keeps its DOT Level there).
 Registry.LocalMachine.CreateSubKey(@"Software\PRIRETIA\ACE\Settings").Close();
+
+// What the simulated card's video driver leaves at its install: its decoder converts a video file dropped on the
+// video converter with the graphics processor's help (TranscodeThreshold 65: on, on any number of cores).
+using (RegistryKey decoder = Registry.LocalMachine.CreateSubKey(@"software\LANLETRA\MFTVDecoder"))
+{
+    decoder.SetValue("TranscodeThreshold", 65);
+}

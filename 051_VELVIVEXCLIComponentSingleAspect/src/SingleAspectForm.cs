@@ -1630,8 +1630,17 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                         DBAspectItem aspectItem = new DBAspectItem(this, iDBAspect, iDBAdapter.SAdapter);
                         adapterItem.Aspects.Add(aspectItem);
 
-                        iDBAspect.Initialize_Client(AspectPagePanel_);
-                        iDBAspect.BuildTreeForAdvancedView(aspectItem);
+                        // An aspect whose pages can't be built here (a page controller on WPF, which
+                        // Mono lacks) is logged and leaves the other aspects' pages standing.
+                        try
+                        {
+                            iDBAspect.Initialize_Client(AspectPagePanel_);
+                            iDBAspect.BuildTreeForAdvancedView(aspectItem);
+                        }
+                        catch (Exception ex)
+                        {
+                            LogMessages.Exception(ex, "SingleAspectPage: the pages of " + iDBAspect.InstanceName + " can't be built");
+                        }
                     }
                 }
 

@@ -111,11 +111,17 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Dashboard
         {
             DB_TransCodeControl.Cleanup_Client();
         }
+
+        // The dashboard castes call the aspects' shutdown by this name (DBCaste.Destroy_Client).
+        public static void Cleanup_DB()
+        {
+            Cleanup_Client();
+        }
         #endregion Construction
 
         #region BuildTree
 
-        public sealed override void BuildNavigationTree(IDBTreeNodeRoot treeRoot)
+        public sealed override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
         {
             if (treeRoot == null)
             {
