@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -48,16 +49,18 @@ namespace VELVIVEX.UserJobs.Tests
         private readonly Thread thread;
 
         internal InProcessRuntime(params string[] aspects)
+            : this(new List<string> { Caste("RT_GraphicsCaste_2", "CLI.Caste.Graphics.Runtime", aspects) })
         {
-            string entry = "";
-            for (int i = 0; i + 1 < aspects.Length; i += 2)
-            {
-                entry += "<aspect name=\"" + aspects[i] + "\" company=\"PRIRETIA\" filter=\"\"><location file=\"" + aspects[i + 1] + "\" ext=\"dll\"/></aspect>";
-            }
+        }
+
+        /// <summary>
+        /// The Runtime with the given castes (Caste entries), in that order.
+        /// </summary>
+        internal InProcessRuntime(List<string> castes)
+        {
             string file = Path.Combine(Host.DataHome, "Runtime.xml");
             File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
-                "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
-                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + entry + "</caste></component></ace>");
+                "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/>" + string.Concat(castes) + "</component></ace>");
             XManifestation manifest = new XManifestation();
             Assert.True(manifest.Read(file));
             XComponent component = manifest.Components.Find("Runtime") as XComponent;
@@ -68,6 +71,19 @@ namespace VELVIVEX.UserJobs.Tests
             // the profile manager is published before it has applied the logon profile; the Runtime holds it once it has
             FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.True(Host.WaitFor(() => Services.ConnectToObject("Runtime") != null && profileManager.GetValue(Services.ConnectToObject("Runtime")) != null));
+        }
+
+        /// <summary>
+        /// A caste's manifest entry with the given aspects (name, file) under it.
+        /// </summary>
+        internal static string Caste(string name, string file, params string[] aspects)
+        {
+            string entry = "";
+            for (int i = 0; i + 1 < aspects.Length; i += 2)
+            {
+                entry += "<aspect name=\"" + aspects[i] + "\" company=\"PRIRETIA\" filter=\"\"><location file=\"" + aspects[i + 1] + "\" ext=\"dll\"/></aspect>";
+            }
+            return "<caste name=\"" + name + "\" company=\"PRIRETIA\" filter=\"\"><location file=\"" + file + "\" ext=\"dll\"/>" + entry + "</caste>";
         }
 
         internal IComponent Component
