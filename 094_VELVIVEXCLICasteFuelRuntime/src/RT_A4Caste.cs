@@ -11,7 +11,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
     /// the A4 aspect; like the Fuel adapter, the adapter passes requests to stop and start services to the engine.
     /// The user may use it while the engine answers.
     /// </summary>
-    internal sealed class RT_A4Caste : RTCaste, IA4Caste
+    internal sealed class RT_A4Caste : RT_EngineCaste, IA4Caste
     {
         private static readonly object MyCasteLock = new object();
         private readonly Secured<Usability, Value_Usability> UsabilityA4Caste;
@@ -43,43 +43,10 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
             return true;
         }
 
-        public override void Cleanup()
-        {
-        }
-
-        protected override void DoCancel()
-        {
-            foreach (RTAdapter adapter in AdapterList) { adapter.Cancel(); }
-        }
-
-        protected override void DoFactory()
-        {
-            foreach (RTAdapter adapter in AdapterList) { adapter.Factory(); }
-        }
-
-        protected override void DoApply()
-        {
-            foreach (RTAdapter adapter in AdapterList) { adapter.Apply(); }
-        }
-
-        protected override void DoRefresh()
-        {
-            foreach (RTAdapter adapter in AdapterList) { adapter.Refresh(); }
-        }
-
-        protected override void DoRefresh(string[] adapterNames, string[] aspectNames)
-        {
-            DoRefresh();
-        }
-
         protected override void PreNotify()
         {
             S.NoteChange();
             SCaste = DoGet() as SA4Caste;
-        }
-
-        protected override void PostNotify()
-        {
         }
 
         /// <summary>

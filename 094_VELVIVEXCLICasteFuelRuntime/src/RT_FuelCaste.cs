@@ -10,7 +10,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
     /// The runtime Fuel caste: the machine's power management engine (Fuel) as one adapter, RT_FuelAdapter, which
     /// carries the Fuel aspects. The caste has no settings of its own; the user may use it while the engine answers.
     /// </summary>
-    internal sealed class RT_FuelCaste : RTCaste, IFuelCaste
+    internal sealed class RT_FuelCaste : RT_EngineCaste, IFuelCaste
     {
         private static readonly object MyCasteLock = new object();
         private readonly Secured<Usability, Value_Usability> UsabilityFuelCaste;
@@ -57,6 +57,45 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
             return ret;
         }
 
+        protected override void PreNotify()
+        {
+            S.NoteChange();
+            SCaste = DoGet() as SFuelCaste;
+        }
+
+        /// <summary>
+        /// The caste has nothing a client can change.
+        /// </summary>
+        protected override void DoPut(SCCAA clientSCaste)
+        {
+            if (!(clientSCaste is SFuelCaste))
+            {
+                LogMessages.ReportNullArgumentAndThrowException("clientSCaste as SFuelCaste");
+            }
+        }
+
+        protected override SCCAA DoGet()
+        {
+            return new SFuelCaste(S);
+        }
+
+        protected override SCCAA DoRealGet()
+        {
+            return S;
+        }
+    }
+
+    /// <summary>
+    /// Base of the castes over the platform's power engine (Fuel, A4): each holds its adapters, and passes a cancel,
+    /// factory reset, apply or refresh on to them.
+    /// </summary>
+    internal abstract class RT_EngineCaste : RTCaste
+    {
+        protected RT_EngineCaste(string name, HComponent comp, object casteLock)
+            : base(name, comp, casteLock)
+        {
+        }
+
         public override void Cleanup()
         {
         }
@@ -86,35 +125,8 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
             DoRefresh();
         }
 
-        protected override void PreNotify()
-        {
-            S.NoteChange();
-            SCaste = DoGet() as SFuelCaste;
-        }
-
         protected override void PostNotify()
         {
-        }
-
-        /// <summary>
-        /// The caste has nothing a client can change.
-        /// </summary>
-        protected override void DoPut(SCCAA clientSCaste)
-        {
-            if (!(clientSCaste is SFuelCaste))
-            {
-                LogMessages.ReportNullArgumentAndThrowException("clientSCaste as SFuelCaste");
-            }
-        }
-
-        protected override SCCAA DoGet()
-        {
-            return new SFuelCaste(S);
-        }
-
-        protected override SCCAA DoRealGet()
-        {
-            return S;
         }
     }
 }
