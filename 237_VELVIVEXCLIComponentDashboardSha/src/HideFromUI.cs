@@ -9,9 +9,10 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     NO,
 
     /// <summary>
-    /// The same value under the other spelling that callers use.
+    /// The same value under the other spellings that callers use.
     /// </summary>
-    No = NO
+    No = NO,
+    NONE = NO
 
   } // end of enum
 }
