@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using AEM.Plugin.HotKeys.Shared;
+using HotKeySource;
 using SimulatedDevice;
+using VELVIVEX.AEM.Actions.CCAA.Shared;
 using VELVIVEX.CLI.Aspect.A4.A4.Shared;
 using VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared;
 using VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared;
@@ -15,6 +19,8 @@ using VELVIVEX.CLI.Caste.Fuel.Shared;
 using VELVIVEX.CLI.Caste.Platform.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Fuel;
+using VELVIVEX.LOG.Foundation;
+using VELVIVEX.NEWAEM.Foundation;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -108,6 +114,24 @@ namespace VELVIVEX.Fuel.Tests
             Assert.True(Engine<IWiFi1>().RadioOn);
             FuelRuntime.Supply(false);
             Assert.False(Engine<IWiFi1>().RadioOn);
+        }
+
+        [Fact]
+        public void The_Wi_Fi_hotkeys_switch_the_radio_off_and_back_on()
+        {
+            IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+            foreach (string action in new[] { "Wi-Fi Radio OFF", "Turn the Wi-Fi radio on or off." })
+            {
+                HotKeyEventDescriptor key = new HotKeyEventDescriptor(action.StartsWith("Turn") ? Keys.F9 : Keys.F8, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
+                events.StartFiringEvent(key, VisibilityLevel.Basic);
+                events.Bind(events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>().Single(a => a.DisplayName == action), key);
+            }
+
+            Assert.True(KeySource.Press(Keys.F8 | Keys.Control | Keys.Alt));
+            Assert.True(Host.WaitFor(() => !Engine<IWiFi1>().RadioOn));
+            Assert.False(Aspect<SFuelWiFi>(SFuelCaste.CasteName, SFuelWiFi.AspectName).State.DCWant.Current);
+            Assert.True(KeySource.Press(Keys.F9 | Keys.Control | Keys.Alt));
+            Assert.True(Host.WaitFor(() => Engine<IWiFi1>().RadioOn));
         }
 
         [Fact]
