@@ -155,6 +155,9 @@ namespace VELVIVEX.Fuel.Tests
         public void CPU_P_state_limits_reach_the_CPU_and_a_minimum_above_its_maximum_is_refused()
         {
             SFuelCPUPStates pStates = Aspect<SFuelCPUPStates>(SFuelCaste.CasteName, SFuelCPUPStates.AspectName);
+            // the page shows the engine's P-states or the operating system's steps, and refuses to show both or none
+            Assert.True(pStates.AvailableCPUPStates.VisibleToPRIRETIA);
+            Assert.False(pStates.CPUPStatesOS.VisibleToPRIRETIA);
             pStates.CPUPStatesFusion[(int)CPUPStatesEnum.MIN_CPUPSTATES_DC].CPUPStatePercentage.Requested = 25;
             pStates.CPUPStatesFusion[(int)CPUPStatesEnum.MAX_CPUPSTATES_DC].CPUPStatePercentage.Requested = 75;
             PutAndApply(pStates);
