@@ -159,6 +159,62 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
                                             ContrastRedControl, ContrastGreenControl, ContrastBlueControl };
         }
     } 
+
+    /// <summary>
+    /// One colour control as a setting of the newer model: its value as text, whether it is
+    /// unapplied or at its default. The control itself keeps the values.
+    /// </summary>
+    [Serializable]
+    public sealed class SColourControlWriteable : NamedO, IWriteable
+    {
+        private readonly SPropertySetting_Float Control_;
+
+        public SColourControlWriteable(SPropertySetting_Float control)
+            : base(control.name)
+        {
+            Control_ = control;
+        }
+
+        private static string Text(float value)
+        {
+            return value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public string GetCurrentValue() { return Text(Control_.C); }
+        public string GetDefaultValue() { return Text(Control_.D); }
+        public string GetRequestedValue() { return Text(Control_.T); }
+        public void SetRequestedValue(string s)
+        {
+            Control_.T = float.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+        }
+        public bool UnApplied() { return Control_.UnApplied(); }
+        public bool AtDefault() { return Control_.AtDefault(); }
+        public ProfileControllingOptions ProfileControlling { get { return ProfileControllingOptions.None; } }
+        public System.Xml.XmlElement PropertyXmlElement { set { } }
+    }
+
+    /// <summary>
+    /// The eighteen colour controls of both targets as one feature of the newer model, so that the
+    /// aspect's state reports its unapplied values (a page's Cancel and OK go by it). The controls
+    /// are those of the older-model features; no profile controls them through this feature.
+    /// </summary>
+    [Serializable]
+    public sealed class SDisplaysColourControls : Feature
+    {
+        public static readonly string MyName = "ColourControls";
+
+        public SDisplaysColourControls(Tracking hasChanges, Tracking hasUpdated,
+                                       out Secured<Usability, Value_Usability> usability, params SFeature[] features)
+            : base(MyName, hasChanges, hasUpdated, out usability)
+        {
+            System.Collections.Generic.List<IWriteable> writeables = new System.Collections.Generic.List<IWriteable>();
+            foreach (SFeature feature in features)
+                foreach (SProperty property in feature.SProperties)
+                    writeables.Add(new SColourControlWriteable((SPropertySetting_Float)property));
+            Writeables = writeables.ToArray();
+            ProfileControlling = ProfileControllingOptions.None;
+        }
+    }
     #endregion
  
     #region Aspects
@@ -172,13 +228,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
         public const string AspectName = "DisplaysColour";
         public readonly SDisplaysColourFeature Desktop;
         public readonly SDisplaysColourFeature FullScreen3D;
+        public readonly SFeature[] SFeatures;
         
         /// <summary>
         /// The constructor takes the nine 3D properties first and the nine desktop properties
         /// after, which is the reverse of the Desktop and FullScreen3D enum order, so arguments
         /// must be passed in this exact sequence.
         /// </summary>
-        public SDisplaysColour(IAspect_DisplaysColour iAspect, 
+        public readonly SDisplaysColourControls Controls;
+
+        public SDisplaysColour(IAspect_DisplaysColour iAspect, out Secured<Usability, Value_Usability> usability,
+                               out Secured<Usability, Value_Usability> controlsUsability,
+                               out Tracking hasChanges, out Tracking hasUpdated, ProfileControllingOptions profileOptions, bool nulldriver,
                                SProperty_Float Gamma3DRed_C, SProperty_Float Gamma3DGreen_C,
                                SProperty_Float Gamma3DBlue_C, SProperty_Float Brightness3DRed_C,
                                SProperty_Float Brightness3DGreen_C, SProperty_Float Brightness3DBlue_C,
@@ -188,7 +249,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
                                SProperty_Float BrightnessDesktopRed_C, SProperty_Float BrightnessDesktopGreen_C, 
                                SProperty_Float BrightnessDesktopBlue_C, SProperty_Float ContrastDesktopRed_C, 
                                SProperty_Float ContrastDesktopGreen_C, SProperty_Float ContrastDesktopBlue_C)
-            : base(AspectName, iAspect)
+            : base(AspectName, iAspect, out usability, out hasChanges, out hasUpdated, profileOptions, nulldriver)
         {
             // The feature names "FullScreen" and "Desktop" become prefixes of every control name,
             // so changing them renames all eighteen controls.
@@ -202,8 +263,22 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Shared
 
             // FullScreen3D comes first in the feature array, so index 0 is not the same as
             // DisplaysColourSelection.Desktop.
-            _SFeatures = new SFeature[] { FullScreen3D, Desktop};
-            supportProfile = true;
+            SFeatures = new SFeature[] { FullScreen3D, Desktop};
+            Controls = new SDisplaysColourControls(hasChanges, hasUpdated, out controlsUsability, FullScreen3D, Desktop);
+            Features = new Feature[] { Controls };
+        }
+
+        /// <summary>
+        /// The state a client is given: the same features, whose temporary values are the runtime's.
+        /// </summary>
+        public SDisplaysColour(SDisplaysColour old)
+            : base(old)
+        {
+            FullScreen3D = old.FullScreen3D;
+            Desktop = old.Desktop;
+            SFeatures = old.SFeatures;
+            Controls = old.Controls;
+            Features = old.Features;
         }
     } 
     #endregion
