@@ -35,6 +35,10 @@ namespace VELVIVEX.CLI.Foundation
         , Default = UserLogon | Named
         // Kept in named profiles only, not restored at logon.
         , ProfileOnly = Named
+        // The notebook panel's features (CLI.Aspect.DeviceLCD.Graphics.Shared): kept in profiles, or
+        // left to the panel itself (hardware) and kept out of them.
+        , AspectControlled = UserLogon | Named
+        , HardAssetControlled = None
         // HydraVision's names for an aspect that no profile controls.
         , none = None
         , NOT_APPLICABLE = None
@@ -44,6 +48,9 @@ namespace VELVIVEX.CLI.Foundation
         , AnInputProfile = ProfileControllable, AnOutputProfile = ProfileControllable
         , REOPEN_AND_DEFAULT_VIRTUAL_ADAPTER_WRITE_AND_READ = ProfileControllable, STICKY_AND_DEFAULT_VIRTUAL_ADAPTER_WRITE_AND_READ = ProfileControllable
         , NONE = None, Unknown = None, UnControlled = None, Driver = None
+        // The information aspects' names for an aspect that no profile controls.
+        , NotApplicable = None
+        , Ignore = None
         // The Fuel and platform aspects' names for a feature no profile controls (the driver or the runtime does).
         , NotControlled = None
         , doesntControlProfiles = None

@@ -166,6 +166,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 					UsabilityDisplaysManager.SetValue(t_DM);
 					UsabilityInfoCentre.SetValue(t_InfoCentre);
 					UsabilityWelcome.SetValue(t_Welcome);
+					// The LanviNex page is the welcome page's web content: shown where the welcome page is.
+					UsabilityLanviNex.SetValue(t_Welcome);
 				}
 				else
 				{
@@ -768,6 +770,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 											tempDisplayInfo.ControllerIndex = -1;
 											tempDisplayInfo.DisplayOutputType = DisplayINFO3Array[i].DisplayOutputType;
 											tempDisplayInfo.MVPUSupported = (32 == (displayInfoVal & 32));//ADL_DISPLAY_DISPLAYINFO_MVPUSUPPORTED
+											// The library reports the displays of this vendor's adapter only.
+											tempDisplayInfo.IsLANLETRADisplay = true;
 
 											// Disconnected displays go to UnconnectedDisplays.
 											// Connected displays with no controller (index -1) are
