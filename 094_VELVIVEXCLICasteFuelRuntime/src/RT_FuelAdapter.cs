@@ -4,6 +4,7 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Foundation.Fuel;
 using VELVIVEX.CLI.Caste.Fuel.Shared;
+using VELVIVEX.CLI.Caste.A4.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 
 using VELVIVEX.Localization.Foundation.Private.Fuel;
@@ -86,8 +87,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
         {
             NullDriver = isNulldriver;
             // Control the profile
-            ProfileControlling_ = ProfileControllingOptions.Message
-                | ProfileControllingOptions.StopWatch;
+            ProfileControlling_ = ProfileControllingOptions.None;
 
 
             // Construction happens under the base lock, which the constructor passes in as a
@@ -326,7 +326,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
         /// Starts the specified Services
         /// </summary>
         /// <param name="servicesToStart">Services to start</param>
-        private void StartServices(List<string> servicesToStart)
+        internal static void StartServices(List<string> servicesToStart)
         {
             try
             {
@@ -378,7 +378,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
         /// Stops the specified Services
         /// </summary>
         /// <param name="servicesToStop">Services to stop</param>
-        private void StopServices(List<string> servicesToStop)
+        internal static void StopServices(List<string> servicesToStop)
         {
             try
             {

@@ -51,5 +51,11 @@ namespace VELVIVEX.CLI.Foundation
         // The information aspects' names for an aspect that no profile controls.
         , NotApplicable = None
         , Ignore = None
+        // The Fuel and platform aspects' names for a feature no profile controls (the driver or the runtime does).
+        , NotControlled = None
+        , doesntControlProfiles = None
+        , eNone = None
+        , eAllotted_Driver = None
+        , Custom_MawsNone_NoFile = None
     }
 }
