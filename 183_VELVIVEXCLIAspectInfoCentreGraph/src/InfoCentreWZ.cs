@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using MAPIControl = VELVIVEX.CLI.Component.Client.Shared.Private.IDesktopHWIFramework;
 using WIZARDControl = VELVIVEX.CLI.Component.Wizard.Shared.Private;
-using MAPIMessages = VELVIVEX.CLI.Component.Client.Shared.Private.IDesktopHWIFramework.Messages;
 
 using RMgr = VELVIVEX.ResourceManagement.Foundation.Private.ResourceManager;
 using VELVIVEX.LOG.Foundation;

@@ -63,7 +63,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard
                     AddInfoItem(label, Get2DDriverFilePath());
                     // The control centre label depends on the product type, but its line is added
                     // only after the D3D and OpenGL lines.
-                    string cccVesionText = (AppProductType.Desktop == Generations.ProductType)
+                    string cccVesionText = (AppProductType.CCCPro == Generations.ProductType)
                                             ? stringHolder.lblstrInfoCentreCCCProVersion.Text : 
                                                                 stringHolder.lblstrInfoCentreCCCVersion.Text;
                     AddInfoItem(stringHolder.lblstrInfoCentreD3DVersion.Text, GetD3DVersion());
