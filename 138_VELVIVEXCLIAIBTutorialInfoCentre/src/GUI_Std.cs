@@ -330,7 +330,7 @@ namespace VELVIVEX.CLI.AIB.TutorialInfoCentre.Tutorial.Dashboard
 			{
 				showing = true;
 
-				((HClientCCAA)myIDBAdapter).ValueUpdated += myNotifyAdapterValueUpdated;
+				myIDBAdapter.ValueUpdated += myNotifyAdapterValueUpdated;
 			}
 			else
 			{
@@ -348,7 +348,7 @@ namespace VELVIVEX.CLI.AIB.TutorialInfoCentre.Tutorial.Dashboard
 			{
 				showing = false;
 
-				((HClientCCAA)myIDBAdapter).ValueUpdated -= myNotifyAdapterValueUpdated;
+				myIDBAdapter.ValueUpdated -= myNotifyAdapterValueUpdated;
 			}
 			else
 			{
@@ -359,7 +359,7 @@ namespace VELVIVEX.CLI.AIB.TutorialInfoCentre.Tutorial.Dashboard
 		/// <summary>
 		/// Receives each new adapter snapshot.
 		/// </summary>
-		private void  AdapterValueUpdated (SCCAA newSCCAA_)
+		private void  AdapterValueUpdated (INamed sender, SCCAA newSCCAA_)
 		{
 			if (disposed)
 			{
