@@ -33,7 +33,8 @@ namespace VELVIVEX.CLI.Component.Wizard
             plugInPanel.Name = "plugInPanel";
             plugInPanel.Visible = false;
             Controls.Add(lbTasks);
-            Controls.Add(plugInPanel);
+            // InfoCentre's steps show in this panel (WizardForm hands it to that aspect); it covers the steps' panel while one runs
+            MainForm_.Controls.Add(plugInPanel);
         }
 
         internal bool IsTaskInfoAvailable
@@ -142,6 +143,7 @@ namespace VELVIVEX.CLI.Component.Wizard
         public void ShowStep(ITask iTask)
         {
             Bounds = MainForm_.panelPlugIn.Bounds;
+            plugInPanel.Visible = false;
             MainForm_.Controls.Add(this);
             BringToFront();
             Show();
@@ -179,6 +181,9 @@ namespace VELVIVEX.CLI.Component.Wizard
                         MainForm_.CurTask.DiscontinueTask();
                     }
                     MainForm_.CurTask = task;
+                    plugInPanel.Bounds = MainForm_.panelPlugIn.Bounds;
+                    plugInPanel.Visible = task.IWZAspect != null && task.IWZAspect.PlugInPanel == plugInPanel;
+                    plugInPanel.BringToFront();
                     task.PrepareTask();
                 }
                 catch (Exception ex)

@@ -126,6 +126,11 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard
                 PlugInPanel_ = plugInPanel;
 
             }
+            MenuText_ = StringHolder.lblInformationCentreTitleMenu.Text;
+            MenuIcon_ = StringHolder.pbMenuIcon.Image;
+            if (null == TaskQ1)
+                TaskQ1 = new WZ_InfoCentreTaskQ_Information(this, StringHolder);
+            DoExposeMe();
 
             base.Initialize_Client();
         }
@@ -328,6 +333,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard
                     Panel panel = iTask.IWZAspect.PlugInPanel;
                     panel.Controls.Add(form);
                 }
+                form.Populate(iTask.IWZAspect, true);
 
                 IsDestroyed = false;
             }
