@@ -12,5 +12,8 @@ namespace VELVIVEX.CLI.Caste.Local.Dashboard {
 
         public override void Cleanup() {
         }
+
+        public override void Destroy() {
+        }
     }
 }
