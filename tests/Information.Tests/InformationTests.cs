@@ -4,12 +4,16 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
@@ -215,6 +219,65 @@ namespace VELVIVEX.Information.Tests
             Assert.True(lanviNex.ShowPageOnStartup.ShowPageOnStartup.Current);
             Assert.Equal(bool.TrueString, Settings.ReadSetting(RuntimeFixture.LanviNex, "ShowPageOnStartup"));
             Assert.Equal("LeafName=Leaf_LanviNex", Settings.ReadSetting(new[] { "Dashboard" }, "ForcePage"));
+        }
+            [Fact]
+        public void The_wizards_information_step_shows_the_software_or_the_hardware_of_the_card()
+        {
+            const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            Assembly wizard = Assembly.Load("CLI.Aspect.InfoCentre.Graphics.Wizard");
+            object strings = Activator.CreateInstance(wizard.GetType("VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard.StringHolder"), true);
+            Type stepType = wizard.GetType("VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard.WZ_Step_ChooseInformation");
+            IStep step = (IStep)Activator.CreateInstance(stepType, Inner, null, new[] { strings }, null);
+            SCaste caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
+            Panel panel = new Panel();
+            HCaste hCaste = new Fake<HCaste>().On("get_SCaste", a => caste).Object;
+            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => caste.ICaste.GetSAdapter(0)).On("get_Caste", a => hCaste).Object;
+            IWZAspect aspect = new Fake<IWZAspect>().On("get_PlugInPanel", a => panel).On("get_Adapter", a => adapter).Object;
+            Form window = new Form();
+            window.Controls.Add(panel);
+            window.Show();
+            step.ShowStep(new Fake<ITask>().On("get_IWZAspect", a => aspect).Object);
+
+            UserControl form = (UserControl)panel.Controls[0];
+            TabControl tabs = (TabControl)form.Controls.Find("tabControlInfoType", true)[0];
+            ListView software = (ListView)form.Controls.Find("lstviewSoftware", true)[0];
+            ListView hardware = (ListView)form.Controls.Find("lstvwHardware", true)[0];
+            Assert.Contains(software.Items.Cast<ListViewItem>(), item => item.SubItems[0].Text == "lblstrInfoCentreProvider.Text");
+            Assert.Empty(hardware.Items);
+            tabs.SelectedIndex = 1;
+            Assert.Contains(hardware.Items.Cast<ListViewItem>(), item => item.SubItems.Count > 1 && item.SubItems[1].Text == "113-B50701-100");
+            stepType.GetMethod("Cleanup", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            window.Dispose();
+        }
+    }
+
+    /// <summary>An object of interface T (castable to the program's other interfaces) whose calls go to the handlers given by name.</summary>
+    internal sealed class Fake<T> : RealProxy, IRemotingTypeInfo
+    {
+        private readonly System.Collections.Generic.Dictionary<string, Func<object[], object>> handlers = new System.Collections.Generic.Dictionary<string, Func<object[], object>>();
+
+        internal Fake() : base(typeof(T)) { }
+
+        internal Fake<T> On(string method, Func<object[], object> handler)
+        {
+            handlers[method] = handler;
+            return this;
+        }
+
+        internal T Object { get { return (T)GetTransparentProxy(); } }
+
+        public string TypeName { get { return typeof(T).FullName; } set { } }
+
+        public bool CanCastTo(Type fromType, object o) { return fromType.IsInterface; }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            IMethodCallMessage call = (IMethodCallMessage)msg;
+            Type type = ((MethodInfo)call.MethodBase).ReturnType;
+            Func<object[], object> handler;
+            object result = handlers.TryGetValue(call.MethodName, out handler) ? handler(call.Args)
+                : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            return new ReturnMessage(type == typeof(void) ? null : result, null, 0, call.LogicalCallContext, call);
         }
     }
 }
