@@ -13,6 +13,7 @@ using VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
@@ -248,6 +249,27 @@ namespace VELVIVEX.Information.Tests
             Assert.Contains(hardware.Items.Cast<ListViewItem>(), item => item.SubItems.Count > 1 && item.SubItems[1].Text == "113-B50701-100");
             stepType.GetMethod("Cleanup", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             window.Dispose();
+        }
+        [Fact]
+        public void The_tutorial_information_page_lists_the_adapter_when_it_updates()
+        {
+            const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            Assembly tutorial = Assembly.Load("CLI.AIB.TutorialInfoCentre.Tutorial.Dashboard");
+            object strings = Activator.CreateInstance(tutorial.GetType("VELVIVEX.CLI.AIB.TutorialInfoCentre.Tutorial.Dashboard.StringHolder"), true);
+            Type pageType = tutorial.GetType("VELVIVEX.CLI.AIB.TutorialInfoCentre.Tutorial.Dashboard.GUI_Std");
+            UserControl page = (UserControl)Activator.CreateInstance(pageType, Inner, null, new[] { strings }, null);
+            SCaste caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
+            HCaste hCaste = new Fake<HCaste>().On("get_SCaste", a => caste).Object;
+            HAdapter adapter = new Fake<HAdapter>().On("get_Caste", a => hCaste).Object;
+            IDBAspect aspect = new Fake<IDBAspect>().On("get_Adapter", a => adapter).Object;
+            IDBTreeNodeRoot root = new Fake<IDBTreeNodeRoot>().On("get_IDBAspect", a => aspect).Object;
+            pageType.GetMethod("Show", Inner, null, new[] { typeof(IDBTreeNodeLeaf) }, null).Invoke(page, new object[] { new Fake<IDBTreeNodeLeaf>().On("get_Root", a => root).Object });
+
+            SGraphicsAdapter update = (SGraphicsAdapter)caste.ICaste.GetSAdapter(0);
+            pageType.GetMethod("AdapterValueUpdated", Inner).Invoke(page, new object[] { null, update });
+            ListView list = (ListView)page.Controls.Find("listViewData", true)[0];
+            Assert.Contains(list.Items.Cast<ListViewItem>(), item => item.SubItems.Count > 1 && item.SubItems[1].Text == update.AdapterName);
+            page.Dispose();
         }
     }
 
