@@ -589,10 +589,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
         /// <summary>
         /// Whether the manifest offers the aspect to the caste; a feature of an aspect (a name that is no
-        /// aspect of the driver's) is offered with its aspect.
+        /// aspect of the driver's) is offered with its aspect. The welcome page is the adapter's own, as its
+        /// usability says (not hidden, not an integrated GPU of a PowerXpress platform).
         /// </summary>
         public bool Available(string aspectName)
         {
+            if (GraphicsWelcomeRegistryPrefixes[2].Equals(aspectName)) { return UsabilityWelcome.Value.Value.VisibleToPRIRETIA; }
             return RT_GraphicsCaste.IsManifestAspect(aspectName) || !Find(aspectName);
         }
 
