@@ -22,6 +22,12 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Dashboard
         /// the dashboard closes.
         /// </summary>
         private static DB_UpdateNotificationPageViewModelController DB_UpdateNotificationPageViewModelController = null;
+
+        internal DB_UpdateNotificationViewModelController(string name)
+            : base(name)
+        {
+        }
+
         #region Overrides Assumptions
 
         protected override void DoDestroy()
