@@ -10,6 +10,8 @@ using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Dashboard
 {
+    using LanviNex = VELVIVEX.Localization.Foundation.Private.LanviNex;
+
     /// <summary>
     /// Dashboard aspect that adds the LanviNex home page to the graphics navigation tree for one
     /// adapter.

@@ -21,6 +21,11 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Dashboard
       /// </summary>
       private static DB_LanviNexPageViewModelController DB_LanviNexPageViewModelController = null;   
 
+      internal DB_LanviNexViewModelController(string name)
+         : base(name)
+      {
+      }
+
       protected override void DoShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
       {
          base.DoShowSelectorInvoker(pageToShow, pageToHide);

@@ -23,6 +23,6 @@ namespace VELVIVEX.CLI.Foundation
     /// Values are stored as ints, so inserting a member in the middle shifts the numbers of those
     /// after it.
     /// </summary>
-    public enum CCCProductType : int { FireStream, FirePro3D, FirePro2D, RadeonPremium, Vision, RadeonIntegrated, LANLETRA }
+    public enum CCCProductType : int { FireStream, FirePro3D, FirePro2D, RadeonPremium, Vision, RadeonIntegrated, LANLETRA, Foundation, FX, Desktop = LANLETRA } // (the last three: the LanviNex page's names)
     public delegate void NotifyCCAA(INamed sender, SCCAA newSCCAA);
 }

@@ -71,7 +71,9 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     OD_USER = Standard, DEFAULT = Standard, User = Standard, External_ = Standard, Any = Standard,
     Admin = Advanced, PRIRETIA = Advanced, Internal_ = Advanced, PreSales = Advanced,
     GENERAL_USER = Standard, NORMAL = Standard, EndUser = Standard, USER_EndUser = Standard,
-    ADMINISTRATOR = Advanced, PowerUser = Advanced, PRIRETIA_INTERNAL_USER = Advanced, ADVANCED = Advanced
+    ADMINISTRATOR = Advanced, PowerUser = Advanced, PRIRETIA_INTERNAL_USER = Advanced, ADVANCED = Advanced,
+    // The LanviNex page's name for the standard view.
+    Presentation = Standard
 
   } // end of enum
 
