@@ -10,10 +10,13 @@ using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.LanviNex.Graphics.Dashboard;
 using VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Dashboard;
 using VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
@@ -44,6 +47,7 @@ namespace VELVIVEX.Information.Tests
 
         public RuntimeFixture()
         {
+            VELVIVEX.Tests.Wpf.Install();
             Directory.CreateDirectory(DataHome);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
@@ -68,6 +72,32 @@ namespace VELVIVEX.Information.Tests
             thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
             thread.Start();
             for (int i = 0; i < 600 && Services.ConnectToObject("ProfileManager") == null; i++) { Thread.Sleep(100); }
+            Dashboard();
+        }
+
+        /// <summary>The Dashboard's user interface as the WPF pages see it: the Runtime, the standard view, a window.</summary>
+        private void Dashboard()
+        {
+            DBUI ui = new DBUI(Component, "DBUI");
+            ui.SetIDBForm(new Fake<IDBForm>().On("get_UserType", a => UserType.Standard).Object);
+            ui.SetWPFWindow(new System.Windows.Window());
+        }
+
+        /// <summary>
+        /// A WPF page's aspect controller (made as its dashboard aspect makes it) shown on a page of the adapter whose
+        /// aspect sends it the Runtime's state of that aspect; the page's view model.
+        /// </summary>
+        public T ShowPage<T>(string assembly, string controller, string aspectName) where T : DBPageViewModel
+        {
+            NotifyCCAA notify = null;
+            IDBAspect aspect = new Fake<IDBAspect>().On("add_ValueChanges", a => notify = (NotifyCCAA)a[0]).Object;
+            IDBTreeNodeRoot root = new Fake<IDBTreeNodeRoot>().On("get_UserType", a => UserType.Standard).Object;
+            IDBTreePage page = new Fake<IDBTreePage>().On("get_IDBAspect", a => aspect).On("get_Root", a => root).Object;
+            IDBAspectViewModelController pages = (IDBAspectViewModelController)Activator.CreateInstance(Assembly.Load(assembly).GetType(controller),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { controller }, null);
+            pages.Show(page);
+            notify(null, Get<SAspect>(aspectName));
+            return (T)pages.Create();
         }
 
         public IComponent Component
@@ -221,7 +251,44 @@ namespace VELVIVEX.Information.Tests
             Assert.Equal(bool.TrueString, Settings.ReadSetting(RuntimeFixture.LanviNex, "ShowPageOnStartup"));
             Assert.Equal("LeafName=Leaf_LanviNex", Settings.ReadSetting(new[] { "Dashboard" }, "ForcePage"));
         }
-            [Fact]
+        [Fact]
+        public void The_update_notification_page_switches_automatic_notification()
+        {
+            DB_UpdateNotificationPageViewModel page = runtime.ShowPage<DB_UpdateNotificationPageViewModel>("CLI.Aspect.UpdateNotification.Graphics.Dashboard",
+                "VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Dashboard.DB_UpdateNotificationViewModelController", SUpdateNotification.AspectName);
+            Assert.False(page.AutoUpdate_IsEnabled);
+            Assert.Equal(System.Windows.Visibility.Collapsed, page.ScheduledUpdateCheckDate_Visibility);
+
+            page.AutoUpdate_IsEnabled = true;
+            page.AutoUpdate_Command.Execute(null);
+            Assert.True(runtime.Get<SUpdateNotification>(SUpdateNotification.AspectName).AutoUpdateNotification.Control.Current);
+            Assert.Equal(bool.TrueString, Settings.ReadSetting(RuntimeFixture.UpdateNotification, "AutomaticUpdate"));
+            page.AutoUpdate_IsEnabled = false;
+            page.AutoUpdate_Command.Execute(null);
+            Assert.Equal(bool.FalseString, Settings.ReadSetting(RuntimeFixture.UpdateNotification, "AutomaticUpdate"));
+        }
+
+        [Fact]
+        public void The_web_page_shows_its_settings_and_turns_show_on_startup_off()
+        {
+            SLanviNex lanviNex = runtime.Get<SLanviNex>(SLanviNex.AspectName);
+            lanviNex.ShowPageOnStartup.ShowPageOnStartup.Requested = true;
+            lanviNex.AllowWebContent.AllowWebContent.Requested = false;
+            runtime.Apply(lanviNex);
+            DB_LanviNexPageViewModel page = runtime.ShowPage<DB_LanviNexPageViewModel>("CLI.Aspect.LanviNex.Graphics.Dashboard",
+                "VELVIVEX.CLI.Aspect.LanviNex.Graphics.Dashboard.DB_LanviNexViewModelController", SLanviNex.AspectName);
+            Assert.True(page.ShowPageOnStartup);
+            Assert.False(page.AllowWebContent);
+            Assert.Equal(System.Windows.Visibility.Visible, page.ShowPageOnStartupVisibility);
+
+            page.ShowPageOnStartup = false;
+            page.ShowPageOnStartup_Command.Execute(null);
+            Assert.False(runtime.Get<SLanviNex>(SLanviNex.AspectName).ShowPageOnStartup.ShowPageOnStartup.Current);
+            Assert.Equal(bool.FalseString, Settings.ReadSetting(RuntimeFixture.LanviNex, "ShowPageOnStartup"));
+            Assert.Null(Settings.ReadSetting(new[] { "Dashboard" }, "ForcePage"));
+        }
+
+        [Fact]
         public void The_wizards_information_step_shows_the_software_or_the_hardware_of_the_card()
         {
             const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
