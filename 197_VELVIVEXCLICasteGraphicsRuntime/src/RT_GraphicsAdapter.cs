@@ -45,9 +45,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         internal const string HotkeysHandling_Name = "HotkeysHandling";
         internal const string VeryLargeDesktop_AspectName = "VeryLargeDesktop";
         internal const string HideNonPRIRETIASpecific_Name = "HideNonPRIRETIASpecific";
+        internal const string Welcome_Name = "Welcome";
         internal static readonly string[] GraphicsDisplaysManagerRegistryPrefixes = { "Runtime", SGraphicsCaste.CasteName, SGraphicsCaste.DisplaysManager_Name };
         internal static readonly string[] GraphicsInfoCentreRegistryPrefixes = { "Runtime", SGraphicsCaste.CasteName, SGraphicsCaste.InfoCentre_Name };
-        internal static readonly string[] GraphicsWelcomeRegistryPrefixes = { "Runtime", SGraphicsCaste.CasteName, "Welcome" };
+        internal static readonly string[] GraphicsWelcomeRegistryPrefixes = { "Runtime", SGraphicsCaste.CasteName, Welcome_Name };
 
         /// <summary>The mode taken when nothing better is known: 800x600, 32 bits, 60 Hz, upright.</summary>
         internal static ModeInfo DefaultMode
@@ -594,7 +595,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         /// </summary>
         public bool Available(string aspectName)
         {
-            if (GraphicsWelcomeRegistryPrefixes[2].Equals(aspectName)) { return UsabilityWelcome.Value.Value.VisibleToPRIRETIA; }
+            if (Welcome_Name.Equals(aspectName)) { return UsabilityWelcome.Value.Value.VisibleToPRIRETIA; }
             return RT_GraphicsCaste.IsManifestAspect(aspectName) || !Find(aspectName);
         }
 
