@@ -1,8 +1,9 @@
-// Stand-in for the display library's custom resolutions of a digital panel (see ADL.cs): the timings of a size and
-// refresh rate are computed (a reduced blanking: short porches, at least 460 us of vertical blank) or, for a user's
-// own timing (standard 8), checked for agreement; the panel takes progressive modes from 200 pixels a side up to its
-// largest listed size at 24 to 75 Hz and up to 330 MHz, limits it reports with each timing. A custom resolution added is kept by the simulated display and becomes
-// one of its modes; deleting it removes both, unless the display shows it.
+// Stand-in for the display library's custom resolutions of a digital panel or a CRT (see ADL.cs): the timings of a
+// size and refresh rate are computed (a reduced blanking: short porches, at least 460 us of vertical blank) or, for a
+// user's own timing (standard 8), checked for agreement; the display takes progressive modes from 200 pixels a side up
+// to its largest listed size at 24 to 75 Hz (or up to its highest listed rate) and up to 330 MHz, limits it reports
+// with each timing. A custom resolution added is kept by the simulated display and becomes one of its modes; deleting
+// it removes both, unless the display shows it.
 namespace VELVIVEX.ADL
 {
     using System;
@@ -52,10 +53,10 @@ namespace VELVIVEX.ADL
         public static ADL_Display_CustomResolution_Set_Delegate ADL_Display_CustomResolution_Add = CustomResolutionAdd;
         public static ADL_Display_CustomResolution_Set_Delegate ADL_Display_CustomResolution_Delete = CustomResolutionDelete;
 
-        private static Display DigitalPanel(int adapterIndex, int displayIndex, out int status)
+        private static Display TimedDisplay(int adapterIndex, int displayIndex, out int status)
         {
             Display display = FindDisplay(adapterIndex, displayIndex, out status);
-            if (display != null && display.Kind != DisplayKind.DigitalFlatPanel)
+            if (display != null && display.Kind != DisplayKind.DigitalFlatPanel && display.Kind != DisplayKind.Crt)
             {
                 status = Result.ADL_ERR_NOT_SUPPORTED;
                 return null;
@@ -66,7 +67,7 @@ namespace VELVIVEX.ADL
         private static int CustomResolutionsGet(int adapterIndex, int displayIndex, out ADLCustomResolution[] resolutions)
         {
             int status;
-            Display display = DigitalPanel(adapterIndex, displayIndex, out status);
+            Display display = TimedDisplay(adapterIndex, displayIndex, out status);
             resolutions = new ADLCustomResolution[0];
             if (display != null)
             {
@@ -85,7 +86,7 @@ namespace VELVIVEX.ADL
         private static int CustomResolutionCompute(int adapterIndex, int displayIndex, ref ADLCustomResolution resolution)
         {
             int status;
-            Display display = DigitalPanel(adapterIndex, displayIndex, out status);
+            Display display = TimedDisplay(adapterIndex, displayIndex, out status);
             if (display == null)
             {
                 return status;
@@ -110,27 +111,28 @@ namespace VELVIVEX.ADL
             Limit(display, ref resolution);
             bool fits = !interlaced
                 && timing.Width >= MinimumSize && timing.Height >= MinimumSize && Math.Max(timing.Width, timing.Height) <= resolution.iMaxResolution
-                && timing.RefreshRate >= MinimumRefreshRate && timing.RefreshRate <= MaximumRefreshRate && timing.PixelClock <= MaximumPixelClock
+                && timing.RefreshRate >= MinimumRefreshRate && timing.RefreshRate <= resolution.iMaxRefreshRate && timing.PixelClock <= MaximumPixelClock
                 && timing.HTotal >= timing.Width + timing.HFrontPorch + timing.HSyncWidth && timing.HFrontPorch > 0 && timing.HSyncWidth > 0
                 && timing.VTotal >= timing.Height + timing.VFrontPorch + timing.VSyncWidth && timing.VFrontPorch > 0 && timing.VSyncWidth > 0
                 && Math.Abs(refresh - timing.RefreshRate) < 1.0;
             return fits ? Result.ADL_OK : Result.ADL_ERR_INVALID_PARAM;
         }
 
-        /// <summary>The panel's limits: its largest listed size.</summary>
+        /// <summary>The display's limits: its largest listed size and refresh rate.</summary>
         private static void Limit(Display display, ref ADLCustomResolution resolution)
         {
             lock (Device.Sync)
             {
                 resolution.iMaxResolution = 0;
+                resolution.iMaxRefreshRate = MaximumRefreshRate;
                 foreach (Mode mode in display.Modes)
                 {
                     resolution.iMaxResolution = Math.Max(resolution.iMaxResolution, Math.Max(mode.Width, mode.Height));
+                    resolution.iMaxRefreshRate = Math.Max(resolution.iMaxRefreshRate, mode.RefreshRate);
                 }
             }
             resolution.iMinResolution = MinimumSize;
             resolution.iMinRefreshRate = MinimumRefreshRate;
-            resolution.iMaxRefreshRate = MaximumRefreshRate;
             resolution.iMaxPixelClock = MaximumPixelClock;
         }
 
@@ -161,7 +163,7 @@ namespace VELVIVEX.ADL
         private static int CustomResolutionDelete(int adapterIndex, int displayIndex, ADLCustomResolution resolution)
         {
             int status;
-            Display display = DigitalPanel(adapterIndex, displayIndex, out status);
+            Display display = TimedDisplay(adapterIndex, displayIndex, out status);
             if (display == null)
             {
                 return status;

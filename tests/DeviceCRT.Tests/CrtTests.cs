@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Shared;
@@ -135,6 +136,50 @@ namespace VELVIVEX.DeviceCRT.Tests
             Assert.Equal(attr.EDID, shown.MonitorAttrControls.Control.Current.EDID);
             Assert.Equal(hue, shown.ColourCorrection.HueControl.Current);
             Assert.False(shown.UnApplied());
+        }
+
+        /// <summary>The custom resolution page's action on the monitor aspect, as the page puts it and applies it.</summary>
+        private CustomResolutionsFeature Act(ACTIONTYPE action, bool apply, Action<CustomResolutionsFeature> change = null)
+        {
+            SDeviceCRT crt = Aspect<SDeviceCRT>(SDeviceCRT.AspectName);
+            if (change != null) { change(crt.CustomResolutionsControls); }
+            crt.CustomResolutionsControls.ActionType.Requested = action;
+            crt.IAspect.Put(crt);
+            if (apply) { runtime.Component.Apply(); }
+            return Aspect<SDeviceCRT>(SDeviceCRT.AspectName).CustomResolutionsControls;
+        }
+
+        [Fact]
+        public void A_custom_resolution_of_the_CRT_is_made_from_the_mode_shown_verified_saved_read_back_and_deleted()
+        {
+            Mode shown = Crt.Current.Copy();
+            CustomResolutionsFeature custom = Act(ACTIONTYPE.NEW, false);
+            DisplayCustomMode created = custom.CustomModeList.Requested.DisplayCustomModes.Last();
+            Assert.Equal(new[] { shown.Width, shown.Height, shown.RefreshRate }, new[] { created.Width, created.Height, created.RefreshRate });
+            Assert.Equal(MODESTATE.NEW, created.ModeState);
+
+            // the user's size: verifying shows it on the CRT, saving keeps it and shows the mode shown before
+            Act(ACTIONTYPE.VERIFY, true, c =>
+            {
+                int last = c.CustomModeList.Requested.DisplayCustomModes.Count - 1;
+                DisplayCustomMode mode = c.CustomModeList.Requested.DisplayCustomModes[last];
+                mode.Width = 1152;
+                mode.Height = 864;
+                mode.RefreshRate = 75;
+                mode.Recalculate = true;
+                c.CustomModeList.Requested.DisplayCustomModes[last] = mode;
+                c.SelectedIndex.Requested = last;
+            });
+            Assert.Equal(1152, Crt.Current.Width);
+            Assert.True(((IDeviceCustomResolution)Aspect<SDeviceCRT>(SDeviceCRT.AspectName).IAspect).IsRestoreResolutionAvailable());
+            custom = Act(ACTIONTYPE.SAVE, true);
+            Assert.Equal(shown.Width, Crt.Current.Width);
+            Assert.Equal(MODESTATE.SAVED, custom.CustomModeList.Current.DisplayCustomModes.Single(m => m.Width == 1152).ModeState);
+            Assert.Contains(Crt.Modes, m => m.Width == 1152 && m.Height == 864 && m.RefreshRate == 75);
+
+            custom = Act(ACTIONTYPE.DELETE, true, c => c.SelectedIndex.Requested = c.CustomModeList.Current.DisplayCustomModes.FindIndex(m => m.Width == 1152));
+            Assert.DoesNotContain(custom.CustomModeList.Current.DisplayCustomModes, m => m.Width == 1152);
+            Assert.DoesNotContain(Crt.Modes, m => m.Width == 1152);
         }
 
         [Fact]

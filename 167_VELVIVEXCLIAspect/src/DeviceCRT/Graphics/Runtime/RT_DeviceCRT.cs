@@ -18,7 +18,7 @@ using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 {
-	internal sealed class RT_DeviceCRT : RT_GraphicsAspect, IObserveValueUpdated
+	internal sealed class RT_DeviceCRT : RT_GraphicsAspect, IObserveValueUpdated, IDeviceCustomResolution
 	{
 		#region Member Variables (D-HNG001)
 
@@ -172,6 +172,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 		private readonly Secured<ACTIONTYPE, Value_ActionType> ActionType_Default;
 		private readonly Secured<List<int>, Value_intList> SLSMapIndexList_Current;
 		private readonly Secured<Usability, Value_Usability> CustomResolutions_Usability;
+		private DevicePropertyCustomResController CustomResolutionsController;
 
 		#endregion
 
@@ -263,6 +264,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 
 			ImageScalingController = new DevicePropertyImageScalingController(iDEMDriverSettings, iDEMDeviceDFP2Settings_0712, _ImageScale_Current, _ImageScale_Default, _UsabilityImageScale,  _GPUScalingEnabled_Current, _GPUScalingEnabled_Default, _UsabilityGPUScalingEnabled, nd);
 
+			CustomResolutionsController = new DevicePropertyCustomResController(iGraphicsAdapter, CustomResolutions_Current, CustomResolutions_Default, SelectedIndex_Current, SelectedIndex_Default, ActionType_Current, ActionType_Default, SLSMapIndexList_Current, CustomResolutions_Usability, nd);
+
 			// These usability values depend on the controllers created just above, and they are
 			// set only by the first instance of a cousin group.
 			if (!cousinAspect)
@@ -302,6 +305,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 				usability6.Supported = iGraphicsAdapter.Supported(GPUScalingEnabled_Feature.MyName);
 				usability6.Accessible = iGraphicsAdapter.Accessible(SDeviceCRT.AspectName, GPUScalingEnabled_Feature.MyName);
 				_UsabilityGPUScalingEnabled.SetValue(usability6);
+
+				Usability usability7 = new Usability(true);
+				usability7.Supported = iGraphicsAdapter.Supported(CustomResolutionsFeature.MyName);
+				usability7.Accessible = iGraphicsAdapter.Accessible(SDeviceCRT.AspectName, CustomResolutionsFeature.MyName);
+				CustomResolutions_Usability.SetValue(usability7);
 			}
 		}
 
@@ -657,6 +665,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
                     colorCorrectionChanged = ColorCorrectionController.Put(this.s, sDeviceCRT);
 
                     this.ImageScalingController.Put(this.s, sDeviceCRT);
+                    this.CustomResolutionsController.Put(this.s, sDeviceCRT);
 
                     //Here we check if the aspect is previewing to decide if apply when receiveing a PUT or wait until the APPLY was called. 
 					if (base.Previewing)
@@ -1147,6 +1156,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 					}
 					ColorCorrectionController.Parse(s);
 					ImageScalingController.Parse((IDeviceInfo)s);
+					CustomResolutionsController.Parse(s);
 				}
 			}
 			else
@@ -1219,7 +1229,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 				}
 
 				ImageScalingController.Reset((IDeviceInfo)s);
-				
+				CustomResolutionsController.Reset(s);
 
 				// While previewing, the hardware shows requested values, so reverted position,
 				// size, sync or colour settings must be written back to the display.
@@ -1423,6 +1433,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 					}
 
 					colorCorrectionChanged |= this.ImageScalingController.Apply(this.s);
+					colorCorrectionChanged |= this.CustomResolutionsController.Apply(this.s);
 
 					// The caste and adapter refreshes are queued rather than run here. Boolean
 					// flags are used, so several changes still cause only one refresh each.
@@ -1441,9 +1452,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 					LogMessages.Exception(e);
 				}
 
-				// If colour correction or image scaling changed, the aspect re-reads the driver
-				// and then drops any requests that differ from what the driver now reports. The
-				// dirty flag is set so the new state is published.
+				// If colour correction, image scaling or custom resolutions changed, the aspect
+				// re-reads the driver and then drops any requests that differ from what the driver
+				// now reports. The dirty flag is set so the new state is published.
 				if (colorCorrectionChanged)
 				{
 					this.PrivateRefresh(refreshDeviceInfo: false);
@@ -1527,6 +1538,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
 			s.NoteChange();
 
 			SAspect = new SDeviceCRT(s);
+		}
+
+		/// <summary>Whether a verified custom resolution waits for the user to keep it or let it go.</summary>
+		public bool IsRestoreResolutionAvailable()
+		{
+			return CustomResolutionsController.IsRestoreAvailable();
 		}
 
 		private bool IsMoreThanOneDesktopInTheGPU(int adapterIndex)
