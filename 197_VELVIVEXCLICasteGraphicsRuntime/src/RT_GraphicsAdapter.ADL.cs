@@ -345,6 +345,44 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             mode.ModeFlag = modeInfo.ModeFlag;
         }
 
+        /// <summary>
+        /// The displays on the DisplayPort 1.2 multi-stream (MST) branches of the adapter's connectors: their place in
+        /// the topology and their share of the link's bandwidth. The feature is there where the driver reports any.
+        /// </summary>
+        internal void RefreshDPMSTInfo()
+        {
+            IntPtr buffer = IntPtr.Zero;
+            int count = 0;
+            List<DisplayDPMSTInfo> infos = new List<DisplayDPMSTInfo>();
+            try
+            {
+                if (ADL.ADL.ADL_Display_DPMSTInfo_Get == null || ADL.ADL.ADL_Display_DPMSTInfo_Get(Index, ref count, out buffer) != ADL.ADL.ADL_OK)
+                {
+                    LogMessages.LogError("FAILED: ADL_Display_DPMSTInfo_Get");
+                    count = 0;
+                }
+                foreach (ADLDisplayDPMSTInfo info in FromADLBuffer<ADLDisplayDPMSTInfo>(buffer, count))
+                {
+                    infos.Add(new DisplayDPMSTInfo
+                    {
+                        DisplayID = new DisplayIDInfo { DisplayIndex = info.DisplayID.DisplayLogicalIndex },
+                        TotalAvailableBandwidthInMpbs = info.TotalAvailableBandwidthInMbps,
+                        AllocatedBandwidthInMbps = info.AllocatedBandwidthInMbps,
+                        GlobalUniqueIdentifier = info.GlobalUniqueIdentifier,
+                        RADLinkCount = info.RADLinkCount,
+                        PhysicalConnectorID = info.PhysicalConnectorID,
+                        RAD = info.RAD
+                    });
+                }
+            }
+            finally
+            {
+                ADL.ADL.ADL_Main_Memory_Free(buffer);
+            }
+            DisplayDPMSTInfoList_.SetValue(new DisplayDPMSTInfoList(infos));
+            UsabilityDisplayDPMSTInfoList.SetValue(new CLI.Foundation.Usability(infos.Count > 0));
+        }
+
         private static List<T> FromADLBuffer<T>(IntPtr buffer, int count)
         {
             List<T> items = new List<T>();

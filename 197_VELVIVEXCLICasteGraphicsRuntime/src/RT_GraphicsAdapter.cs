@@ -93,6 +93,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         internal readonly Secured<bool, Value_bool> PRIRETIASpecific;
         internal readonly Secured<bool, Value_bool> IsHeadless;
         internal readonly Secured<bool, Value_bool> IsLDADisplayCapable;
+        private readonly Secured<Usability, Value_Usability> UsabilityDisplayDPMSTInfoList;
+        private readonly Secured<DisplayDPMSTInfoList, Value_DisplayDPMSTInfoList> DisplayDPMSTInfoList_;
         /// <summary>Linked to other adapters (CrossFire).</summary>
         internal readonly Secured<bool, Value_bool> Linked;
         internal readonly Secured<int, Value_int> ControllerCount;
@@ -193,7 +195,6 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             Secured<Usability, Value_Usability> usability, usabilityActive, usabilityMode, usabilityMapping;
             lock (LockCCAA)
             {
-                Secured<DisplayDPMSTInfoList, Value_DisplayDPMSTInfoList> dpmst;
                 Secured<SplitDisplayType, Value_SplitDisplayType> splitDisplayType;
                 Secured<List<int>, Value_SiblingAdapterList> siblings;
                 Secured<SLSMapGridInfo, Value_SLSMapGridInfo> slsGrid, slsGridDefault;
@@ -214,7 +215,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     out xgpPlatform, out AssociatedAllAdapters_,
                     out UsabilityDisplaysManager, out UsabilityDisplaysManagerExtended, out UsabilityDisplaysManagerClone, out UsabilityDisplaysManagerStretch,
                     out UsabilityDisplaysManagerRotation, out UsabilityGDIRotation, out UsabilityInfoCentre, out UsabilityWelcome, out UsabilityLanviNex,
-                    out _, out dpmst,
+                    out UsabilityDisplayDPMSTInfoList, out DisplayDPMSTInfoList_,
                     AvailableDisplays, ModeList, ControllerPossibleMappingListList,
                     out usabilityActive, out Active_Current, out Active_Default,
                     out UsabilityPrimary, out Primary_Current, out Primary_Default,
@@ -248,6 +249,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             IsLDADisplayCapable.SetValue(ADL.ADL.ADL_Adapter_LocalDisplayConfig_Get != null &&
                 ADL.ADL.ADL_OK == ADL.ADL.ADL_Adapter_LocalDisplayConfig_Get(index, 0, IntPtr.Zero, ref none, ref noSlaves, ref none, ref none));
             ADL.ADL.ADL_Main_Memory_Free(noSlaves);
+            RefreshDPMSTInfo();
             Mode_Client.Initialize();
             Mapping_Client.Initialize();
             NullMapping.Initialize();
@@ -447,6 +449,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         internal void InternalDoRefresh(string[] aspectNames)
         {
             RefreshDisplaysManagerAdapter(false, false);
+            RefreshDPMSTInfo();
             foreach (RTAspect aspect in AspectList.ToArray())
             {
                 if (aspectNames == null || Array.Exists(aspectNames, n => string.Equals(n, aspect.InstanceName, StringComparison.OrdinalIgnoreCase)))
@@ -462,6 +465,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         internal void InternalDoDetect()
         {
             RefreshDisplaysManagerAdapter(true, false);
+            RefreshDPMSTInfo();
             foreach (RTAspect aspect in AspectList.ToArray()) { aspect.Detect(); }
         }
 

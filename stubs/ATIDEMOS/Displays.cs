@@ -576,10 +576,10 @@ namespace VELVIVEX.DEM.OS
             return PanelKeep(adapterIndex, displayIndex, "DVIReduceBlanking", enable);
         }
 
-        /// <summary>The flat panel is connected by DVI (no DisplayPort, no HDMI, no audio), or by HDMI with audio (Device.HdmiPanel).</summary>
+        /// <summary>The flat panel is connected by DVI (no DisplayPort, no HDMI, no audio), by HDMI with audio (Device.HdmiPanel), or by DisplayPort on an MST branch (Device.MstBranch).</summary>
         public int GetDFP2DisplayPortSupport(int adapterIndex, int displayIndex, ref bool supported)
         {
-            return PanelFact(adapterIndex, displayIndex, false, ref supported);
+            return PanelFact(adapterIndex, displayIndex, Device.OnDisplayPort(Device.FindDisplay(displayIndex)), ref supported);
         }
 
         public int GetDFP2BaseAudioDeviceSupport(int adapterIndex, int displayIndex, ref bool supported)

@@ -102,11 +102,14 @@ namespace SimulatedDevice
             crt.X = panel.Current.Width;
             StartComponentVideo();
             StartTv();
+            StartMst();
         }
 
         static partial void StartComponentVideo();
 
         static partial void StartTv();
+
+        static partial void StartMst();
 
         private static Display Add(Display display, Mode[] modes)
         {

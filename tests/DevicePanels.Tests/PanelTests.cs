@@ -12,6 +12,7 @@ using HotKeySource;
 using VELVIVEX.AEM.Actions.CCAA.Shared;
 using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard;
 using VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Shared;
 using IMAGESCALE = VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.IMAGESCALE;
 using LCDSCALE = VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Shared.IMAGESCALE;
@@ -199,6 +200,39 @@ namespace VELVIVEX.DevicePanels.Tests
                 }
             }
             finally { Device.HdmiPanel = false; }
+        }
+
+        [Fact]
+        public void The_DisplayPort_MST_branch_of_the_flat_panel_shows_as_its_daisy_chain_support_and_on_the_DisplayPort_page()
+        {
+            Device.PlugMstBranch(1);
+            try
+            {
+                using (InProcessRuntime runtime = Start(false))
+                {
+                    SGraphicsAdapter adapter = (SGraphicsAdapter)runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0);
+                    DisplayDPMSTInfo info = adapter.DisplayDPMSTInfoList.DPMSTInfoList.Current.DisplayDPMSTInfosList.Single();
+                    Assert.True(adapter.DisplayDPMSTInfoList.VisibleToPRIRETIA);
+                    Assert.Equal(0, info.DisplayID.DisplayIndex);
+                    Assert.Equal("1.1", info.RAD);
+                    // what the panel's mode (1680x1050 at 60 Hz, 24 bits) takes of the link's 17.28 Gbit/s
+                    Assert.Equal(2540, info.AllocatedBandwidthInMbps);
+
+                    SDeviceDFP dfp = Aspect<SDeviceDFP>(runtime, "DeviceDFP.0");
+                    Control page = ShowPage(runtime, "CLI.Aspect.DeviceDFP.Graphics.Dashboard", "VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DeviceDFPAttributes",
+                        "VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DB_DeviceDFPControlArgs", dfp);
+                    Assert.Equal(VELVIVEX.Localization.Foundation.Private.DeviceDFP.lblYes, page.Controls.Find("lblDaisyChainSupportValue", true).Single().Text);
+
+                    // the DisplayPort page: the port, its one display and the share of the bandwidth it takes
+                    VELVIVEX.Tests.Wpf.Install();
+                    Type model = typeof(DisplayDPMST).Assembly.GetType("VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DB_DPPageViewModel");
+                    object view = Activator.CreateInstance(model, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { "DP" }, null);
+                    model.GetMethod("PopulateAspect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { adapter });
+                    Assert.Single((IEnumerable<string>)model.GetProperty("PortItemsList").GetValue(view));
+                    Assert.Equal(15, model.GetProperty("BandwidthUtilization").GetValue(view));
+                }
+            }
+            finally { Device.PlugMstBranch(0); }
         }
 
         private static CustomResolutionsFeature Act(InProcessRuntime runtime, string name, ACTIONTYPE action, bool apply, Action<CustomResolutionsFeature> change = null)
