@@ -5,12 +5,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
     using System.Windows.Forms;
     using System.Drawing;
 
-    using ACE.Graphics.DisplaysManager.Shared;
     using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
     using VELVIVEX.CLI.Caste.Graphics.Shared;
     using VELVIVEX.CLI.Component.Client.Shared;
     using VELVIVEX.CLI.Component.Dashboard.Shared;
     using VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared;
+    using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
     using VELVIVEX.CLI.Foundation;
     using VELVIVEX.LOG.Foundation;
 
@@ -114,7 +114,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
         private SGraphicsAdapter sGraphicsAdapter;
 
         private string[] _registryPrefixes;
-        private IDBTreeNodeSub dfpRoot;
+        private IDBTreeNodeLeaf dfpRoot;
+        private IDBTreeNodeLeaf dfpColourLeaf;
         private IDBTreeNodeLeaf dfpTroubleShootLeaf;
         private IDBTreeNodeRoot DBAspectRoot;
         private bool hasRegisteredAspectValueUpdated;
@@ -349,28 +350,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
                 Icon dbObjectIcon = Icon.FromHandle(bm.GetHicon());
                 SDeviceDFP2 sDeviceDFP2 = SAspect as SDeviceDFP2;
                 DBAspectRoot = aspectRoot;
-                // The whole subtree is hidden while the panel is not connected. Value updates keep
-                // this visibility in sync.
-                dfpRoot = aspectRoot.Add(ADV_NAME_ROOT_SUB, false, advTreeTextRootLeaf, dbObjectIcon);
-                dfpRoot.Visible = DeviceProperty2State.Connected == sDeviceDFP2.DeviceInfo.DisplayState;
-                dfpRoot.Add(
-                        ADV_NAME_ROOT_SUB_ATT_LEAF, false, advTreeTextRootSubAttributesLeaf, null,
+                // The root takes the pages as leaves of its own (it has no sub node with a title and icon); they are
+                // hidden while the panel is not connected, and value updates keep this visibility in sync.
+                dfpRoot = aspectRoot.Add(ADV_NAME_ROOT_SUB_ATT_LEAF, false, HideFromUI.No, advTreeTextRootSubAttributesLeaf, dbObjectIcon,
                         advTreeTextRootSubAttributesLeaf, false, attributesControl,
-                        advBannerText, stringHolder.pbBannerImage.BackgroundImage, ATTRIBUTES_HELP
-                    ).Visible = true;
-                dfpRoot.Add(
-                        ADV_NAME_ROOT_SUB_CC_LEAF, false, advTreeTextRootSubColourClarityLeaf, null,
+                        advBannerText, stringHolder.pbBannerImage.BackgroundImage, null, ATTRIBUTES_HELP, false);
+                dfpColourLeaf = aspectRoot.Add(ADV_NAME_ROOT_SUB_CC_LEAF, false, HideFromUI.No, advTreeTextRootSubColourClarityLeaf, dbObjectIcon,
                         advTreeTextRootSubColourClarityLeaf, true, colourCorrectionControl,
-                        advBannerText, stringHolder.pbBannerImage.BackgroundImage, COLOURCLARITY_HELP
-                    ).Visible = true;
+                        advBannerText, stringHolder.pbBannerImage.BackgroundImage, null, COLOURCLARITY_HELP, false);
+                dfpRoot.Visible = dfpColourLeaf.Visible = DeviceProperty2State.Connected == sDeviceDFP2.DeviceInfo.DisplayState;
                 // The reference is kept so value updates can re-evaluate HDTV visibility without
                 // rebuilding the tree.
-                dfpTroubleShootLeaf = dfpRoot.Add(
-                        ADV_NAME_ROOT_SUB_TRO_LEAF, false, advTreeTextRootSubTroubleShootLeaf, null,
+                dfpTroubleShootLeaf = aspectRoot.Add(ADV_NAME_ROOT_SUB_TRO_LEAF, false, HideFromUI.No, advTreeTextRootSubTroubleShootLeaf, dbObjectIcon,
                         advTreeTextRootSubTroubleShootLeaf, true, troubleShootControl,
-                        advBannerText, stringHolder.pbBannerImage.BackgroundImage, TROUBLESHOOT_HELP
-                    );
-                dfpTroubleShootLeaf.Visible = ShowHDTVSupport(this.SAspect as SDeviceDFP2);
+                        advBannerText, stringHolder.pbBannerImage.BackgroundImage, null, TROUBLESHOOT_HELP, false);
+                dfpTroubleShootLeaf.Visible = dfpRoot.Visible && ShowHDTVSupport(this.SAspect as SDeviceDFP2);
 
 
             }
@@ -476,15 +470,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
                 DBUI.IDBForm.AddLocalisation(advTreeTextRootSubKey, advTreeTextRootLeaf);
 
 
-                // The old subtree is deleted before building the new one, so a rebuild never
-                // leaves two entries for the same panel.
-                if ((object)dfpRoot != null)
-                    dfpRoot.Delete();
-
-                // DBAspectRoot is null until the tree has been built once. In that case only the
-                // label text changes.
-                if (DBAspectRoot != null)
-                    BuildTreeForAdvancedView(DBAspectRoot);
+                // The pages are leaves of the aspect's root, which keeps them: only the label text changes.
             }
             catch (Exception ex)
             {
@@ -536,7 +522,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
         /// root visibility with the connection state. Nothing happens to the tree until it has been
         /// built.
         /// </summary>
-        private void DB_DeviceDFP2_AspectValueUpdated(SCCAA newSCCAA)
+        private void DB_DeviceDFP2_AspectValueUpdated(INamed sender, SCCAA newSCCAA)
         {
             SAspect aspect = newSCCAA as SAspect;
             bool updateUIFromAspect;
@@ -582,7 +568,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
 
                             if (updateUIFromAspect != dfpRoot.Visible)
                             {
-                                dfpRoot.Visible = updateUIFromAspect;
+                                dfpRoot.Visible = dfpColourLeaf.Visible = updateUIFromAspect;
 
                                 // The HDTV leaf is re-evaluated only when the root becomes
                                 // visible. While the root is hidden, the leaf keeps its last

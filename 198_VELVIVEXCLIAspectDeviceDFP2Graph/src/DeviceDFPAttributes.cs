@@ -5,12 +5,10 @@ using System.Windows.Forms;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
 using VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard.DBUI;
+using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.DBUI;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
 {
@@ -22,7 +20,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
 		private const string FORM_NAME = "DeviceDFP2Attributes";
         private readonly VELVIVEX.CLI.Foundation.NotifyCCAA dfpNotifyAspectValueChanges;
 		SDeviceDFP2 sDeviceDFP2;
-        private DB_DeviceDFP2ControlArgs args = null;
+        private DB_DeviceDFP2ControlArgs args;
 		private bool showing = false;
         private bool disposed = false;
 		private System.Windows.Forms.GroupBox groupBoxPanelInfo;
@@ -72,12 +70,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
                 bmpImageUseCenterTransparent.MakeTransparent(System.Drawing.Color.Yellow);
 
             //For high DPI
-            IDBForm.ReSkinPictureBox(pbImageScale);
+            DBUI.IDBForm.ReSkinPictureBox(pbImageScale);
 
-            IDBForm.AddToolTip(cbReduceDVI, args.stringHolder.lblReduceDVITooltip.Text);
-            IDBForm.AddToolTip(cbAlternateDVI, args.stringHolder.lblAlternateDVITooltip.Text);
-            IDBForm.AddToolTip(rbFullPanelSize, args.stringHolder.lblScaleImgTooltip.Text);
-            IDBForm.AddToolTip(rbUseCenterTiming, args.stringHolder.lblUseCenteredTimingsTooltip.Text);
+            DBUI.IDBForm.AddToolTip(cbReduceDVI, args.stringHolder.lblReduceDVITooltip.Text);
+            DBUI.IDBForm.AddToolTip(cbAlternateDVI, args.stringHolder.lblAlternateDVITooltip.Text);
+            DBUI.IDBForm.AddToolTip(rbFullPanelSize, args.stringHolder.lblScaleImgTooltip.Text);
+            DBUI.IDBForm.AddToolTip(rbUseCenterTiming, args.stringHolder.lblUseCenteredTimingsTooltip.Text);
 			Dock = DockStyle.Fill;
 			// The page starts hidden; it becomes visible only through Show(node).
 			Hide();
@@ -167,7 +165,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
         /// form is registered for new aspect value changes
         /// </summary>
         /// <param name="newSCCAA">the changed aspect value</param>
-        public void AspectValueChanges(SCCAA newSCCAA)
+        public void AspectValueChanges(INamed sender, SCCAA newSCCAA)
         {
             SAspect newSAspect = newSCCAA as SAspect;
             // Changes arriving while hidden are ignored; the next Show reads the current value
@@ -249,7 +247,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
 						}
 						// Responsible for switching between the two transparent bitmaps in the Picturebox
 						// Determines what RadioButton is selected
-						if (newSAspectValue.DFPImageScaleControls.Control.Requested.CurrentImageScale == DFPIMAGESCALE.DFP_IMAGESCALE_FULLSCREEN)
+						if (newSAspectValue.DFPImageScaleControls.Control.Requested.CurrentImageScale == IMAGESCALE.STRECHED)
 						{
 							rbFullPanelSize.Checked = true;
 							rbUseCenterTiming.Checked = false;
@@ -383,7 +381,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
                 // The Requested value is read, changed and assigned back so the new scale is what
                 // the Put sends.
                 DFPImageScale q = sDeviceDFP2.DFPImageScaleControls.Control.Requested;
-                q.CurrentImageScale = DFPIMAGESCALE.DFP_IMAGESCALE_FULLSCREEN;
+                q.CurrentImageScale = IMAGESCALE.STRECHED;
                 sDeviceDFP2.DFPImageScaleControls.Control.Requested = q;
                 sDeviceDFP2.IAspect.Put(sDeviceDFP2);
                 // Client is set only after the Put, to the value that was requested.
@@ -395,7 +393,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
             if (sDeviceDFP2 != null)
             {
                 DFPImageScale q = sDeviceDFP2.DFPImageScaleControls.Control.Requested;
-                q.CurrentImageScale = DFPIMAGESCALE.DFP_IMAGESCALE_CENTERED;
+                q.CurrentImageScale = IMAGESCALE.NATIVE_SCALING;
                 sDeviceDFP2.DFPImageScaleControls.Control.Requested = q;
                 sDeviceDFP2.IAspect.Put(sDeviceDFP2);
                 sDeviceDFP2.DFPImageScaleControls.Control.Client = sDeviceDFP2.DFPImageScaleControls.Control.Requested;

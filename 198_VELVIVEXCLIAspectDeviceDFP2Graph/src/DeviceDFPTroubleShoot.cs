@@ -5,6 +5,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
   using Services = VELVIVEX.LOG.Foundation.Services;
   using HAspect = VELVIVEX.CLI.Foundation.HAspect;
   using IDeviceDFP2 = VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.IDeviceDFP2;
+  using DeviceDFPHDTVWarningDialog = VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DeviceDFPHDTVWarningDialog;
 
   // This form shows Trouble Shooting capabilities for the device dfp.
   internal sealed partial class DeviceDFPTroubleShoot : System.Windows.Forms.UserControl, IDeviceDFP2Form, VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.ICustomFormatValidator {
@@ -15,7 +16,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     private DB_DeviceDFP2ControlArgs args;
     private VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared.DisplayCustomizedMode dcms;
     private VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.CustomModeInfo customModeInfo;
-    private VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.ModeInfo currDFPMode;
+    private VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo currDFPMode;
     private VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.SDeviceDFP2 sDeviceDFP2;
     private bool showing;
     private bool disposed;
@@ -88,7 +89,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
 
       showing = false;
       disposed = false;
-      currDFPMode = new VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.ModeInfo();
+      currDFPMode = new VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo();
 
       VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(btnAddFormat, args.stringHolder.lblAddButtonTooltip.Text);
       VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(btnApplyFormat, args.stringHolder.lblApplyFormatTooltip.Text);
@@ -178,11 +179,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
       bool validCustomFormat = false;
 
       try {
-        dcms.baseModeWidth = mode.BaseModeWidth;
-        dcms.baseModeHeight = mode.BaseModeHeight;
-        dcms.modeWidth = mode.ModeWidth;
-        dcms.modeHeight = mode.ModeHeight;
-        dcms.RefreshRate = mode.RefreshRate;
+        dcms.baseModeWidth = (int)mode.BaseModeWidth;
+        dcms.baseModeHeight = (int)mode.BaseModeHeight;
+        dcms.modeWidth = (int)mode.ModeWidth;
+        dcms.modeHeight = (int)mode.ModeHeight;
+        dcms.RefreshRate = (int)mode.RefreshRate;
         validCustomFormat = (((HAspect)args.iDBAspect).SAspect.IAspect as IDeviceDFP2).IsDFPCustomizedModeValid(dcms);
       }
       catch (Exception ex) {
@@ -197,7 +198,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     ///	Notifies that control values changes occurs so UI can be refreshed.
     /// </summary>
     /// <param name="newSCCAA">New value.</param>
-    public void AspectValueChanges(VELVIVEX.CLI.Foundation.SCCAA newSCCAA) {
+    public void AspectValueChanges(VELVIVEX.CLI.Foundation.INamed sender, VELVIVEX.CLI.Foundation.SCCAA newSCCAA) {
       VELVIVEX.CLI.Foundation.SAspect spect = newSCCAA as VELVIVEX.CLI.Foundation.SAspect;
 
       // Changes that arrive while the page is not showing are dropped. The UI is rebuilt only when
@@ -233,7 +234,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     ///	Notifies that control values changes occurs so UI can be refreshed.
     /// </summary>
     /// <param name="newSCCAA">New value.</param>
-    public void AdapterValueUpdated(VELVIVEX.CLI.Foundation.SCCAA newSCCAA) {
+    public void AdapterValueUpdated(VELVIVEX.CLI.Foundation.INamed sender, VELVIVEX.CLI.Foundation.SCCAA newSCCAA) {
       if (disposed) {
         throw new System.ObjectDisposedException(FORM_NAME);
       }
@@ -263,7 +264,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
       }
 
       try {
-        VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.TroubleShoot fso = s.TroubleShootControls.Control.Requested;
+        VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot fso = s.TroubleShootControls.Control.Requested;
 
         // Apply and Remove start disabled on every refresh. Only a new list selection turns them
         // back on.
@@ -499,8 +500,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     }
 
 
-    private VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.ModeInfo GetCurrentDFPMode(Shared.SDeviceDFP2 s) {
-      VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.ModeInfo dfpMode = new VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.ModeInfo();
+    private VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo GetCurrentDFPMode(Shared.SDeviceDFP2 s) {
+      VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo dfpMode = new VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo();
       try {
         // Falls back to a default ModeInfo if the adapter lookup fails, which GetModeType then
         // reports as NOT_SUPPORTED.
@@ -526,7 +527,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
         // If switching to on then show dialog
         if (CheckState.Checked == e.NewValue) {
           string[] regPath = new string[1];
-          regPath[0] = args.iDBAspect.CoreName;
+          regPath[0] = ((HAspect)args.iDBAspect).SAspect.CoreName;
 
           if (false == Services.ReadDismissable(regPath, DISMISSABLE_KEY)) {
             DeviceDFPHDTVWarningDialog warningDialog = new DeviceDFPHDTVWarningDialog();
@@ -536,7 +537,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
               proceed = true;
 
               if (warningDialog.HideMessage) {
-                Services.WriteDismissable(regPath, DISMISSABLE_KEY, warningDialog.HideMessage);
+                VELVIVEX.LOG.Foundation.Private.Settings.WriteDismissable(regPath, DISMISSABLE_KEY, warningDialog.HideMessage);
               }
             } else if (DialogResult.No == dr) {
               proceed = false;
@@ -551,7 +552,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
         }
 
         if (true == proceed) {
-          VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.TroubleShoot fso = sDeviceDFP2.TroubleShootControls.Control.Requested;
+          VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot fso = sDeviceDFP2.TroubleShootControls.Control.Requested;
 
           string name = checkedListBox_HDTVModes.Items[e.Index].ToString();
           string hdtvmode = GetHDTVModeString(name);
@@ -649,11 +650,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
 
             // The base size and rate come from the current mode and only the size is taken from
             // the dialog, so a new format always belongs to the mode active when it was added.
-            modeToAdd.baseModeHeight = (uint)currDFPMode.YRes;
-            modeToAdd.baseModeWidth = (uint)currDFPMode.XRes;
-            modeToAdd.modeHeight = cmi.ModeHeight;
-            modeToAdd.modeWidth = cmi.ModeWidth;
-            modeToAdd.RefreshRate = (uint)currDFPMode.RefreshRate;
+            modeToAdd.baseModeHeight = (int)currDFPMode.YRes;
+            modeToAdd.baseModeWidth = (int)currDFPMode.XRes;
+            modeToAdd.modeHeight = (int)cmi.ModeHeight;
+            modeToAdd.modeWidth = (int)cmi.ModeWidth;
+            modeToAdd.RefreshRate = (int)currDFPMode.RefreshRate;
 
             if (doRestoreUnderscan) {
               (((HAspect)args.iDBAspect).SAspect.IAspect as IDeviceDFP2).RestoreUnderscan();
@@ -701,7 +702,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
           VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.SDeviceDFP2 s = sDeviceDFP2;
           // modeInfo starts as a copy of the current mode, so any fields not set below keep their
           // current values.
-          VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.ModeInfo modeInfo = currDFPMode;
+          VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo modeInfo = currDFPMode;
           bool applyModeInfo = false;
 
           // Apply standard mode ...
@@ -819,7 +820,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     // Adds the mode to the requested custom formats
     private void EventProcessAddCustomFormat(VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared.DisplayCustomizedMode modeToAdd) {
       if (null != sDeviceDFP2) {
-        string[] regPath = { args.iDBAspect.CoreName };
+        string[] regPath = { ((HAspect)args.iDBAspect).SAspect.CoreName };
         // The warning is informational. Whatever the user chooses, the format is still added, and
         // the dismiss choice is saved only on OK.
         if (false == Services.ReadDismissable(regPath, FORMAT_DISMISSABLE)) {
@@ -827,7 +828,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
             VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.CustomFormatSelectionDialogFactory.NewICustomFormatSelectionWarningDialog();
 
           if (DialogResult.OK == warningDialog.ShowFormatSelectionWarningDialog()) {
-            VELVIVEX.LOG.Foundation.Services.WriteDismissable(regPath, FORMAT_DISMISSABLE, warningDialog.HideMessage);
+            VELVIVEX.LOG.Foundation.Private.Settings.WriteDismissable(regPath, FORMAT_DISMISSABLE, warningDialog.HideMessage);
           }
         }
 
@@ -863,7 +864,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
       }
     }
 
-    private void EventProcessApplyFormat(VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.ModeInfo modeToApply) {
+    private void EventProcessApplyFormat(VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo modeToApply) {
       try {
         VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter sadapter = GetSGraphicsAdapter(sDeviceDFP2);
         VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste scaste = ((VELVIVEX.CLI.Foundation.HAspect)args.iDBAspect).Adapter.Caste.SCaste as 
@@ -877,8 +878,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
         sadapter.IAdapter.Put(sadapter);
 
         // Set the Panning mode if needed ...
-        if (VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.PanningMode.PanningMode_Unknown == scaste.DisplaysOptionsInfo.PanningMode.Control.Requested) {
-          scaste.DisplaysOptionsInfo.PanningMode.Control.Requested = VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.PanningMode.PanningMode_Flip;
+        if (VELVIVEX.CLI.Caste.Graphics.Shared.PanningMode.No_Panning == scaste.DisplaysOptionsInfo.PanningMode.Control.Requested) {
+          scaste.DisplaysOptionsInfo.PanningMode.Control.Requested = VELVIVEX.CLI.Caste.Graphics.Shared.PanningMode.Allow_Panning;
           scaste.ICaste.Put(scaste);
         }
 
@@ -888,7 +889,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
         }
 
         // Apply desktop ...
-        scaste.IComponent.Apply(VELVIVEX.CLI.Foundation.ApplyType.Apply);
+        scaste.IComponent.Apply(VELVIVEX.CLI.Foundation.ApplyType.Restorable);
       }
       catch (Exception ex) {
         Services.Exception(ex);

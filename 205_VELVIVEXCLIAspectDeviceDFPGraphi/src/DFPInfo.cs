@@ -16,6 +16,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
         public string MaxReportedRefreshRate { get; set; }
         public bool IsBaseAudioSupported { get; set; }
         public Connector ConnectorType { get; set; }
+        /// <summary>The audio goes over HDMI (the older flat panel's dashboard names its menu by it).</summary>
+        public bool IsBaseAudioHDMI { get { return ConnectorType == Connector.HDMI; } }
 
         public DFPInfo(string displayName, string maxReportedResolution, string maxReportedRefreshRate, bool isBaseAudioSupported, Connector connectorType)
             : this()

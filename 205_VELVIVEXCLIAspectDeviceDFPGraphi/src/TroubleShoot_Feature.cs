@@ -13,9 +13,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
         public TroubleShoot_Control Control;
 
         /// <summary>
-        /// Internal: features of this kind are created only from within this assembly.
+        /// Made by the flat panel aspects of both generations (SDeviceDFP, SDeviceDFP2).
         /// </summary>
-        internal TroubleShoot_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<TroubleShoot, Value_TroubleShoot> currentValue, out Secured<TroubleShoot, Value_TroubleShoot> defaultValue)
+        public TroubleShoot_Feature(Tracking hasChanges, Tracking hasUpdated, out Secured<Usability, Value_Usability> usability, out Secured<TroubleShoot, Value_TroubleShoot> currentValue, out Secured<TroubleShoot, Value_TroubleShoot> defaultValue)
             : base(MyName, hasChanges, hasUpdated, out usability)
         {
             // Must come before Writeables; the array captures the reference Control holds at that
@@ -29,7 +29,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             ProfileControlling_ = ProfileControllingOptions.None;
         }
 
-        internal TroubleShoot_Feature(TroubleShoot_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<TroubleShoot, Value_TroubleShoot> currentValue, out Secured<TroubleShoot, Value_TroubleShoot> defaultValue)
+        public TroubleShoot_Feature(TroubleShoot_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<TroubleShoot, Value_TroubleShoot> currentValue, out Secured<TroubleShoot, Value_TroubleShoot> defaultValue)
             : base(cousin, out usability)
         {
             Control = new TroubleShoot_Control(cousin.Control, out currentValue, out defaultValue);
@@ -44,7 +44,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
         /// Copies another instance; no value handles are returned, and the profile option is kept
         /// from the source.
         /// </summary>
-        internal TroubleShoot_Feature(TroubleShoot_Feature old)
+        public TroubleShoot_Feature(TroubleShoot_Feature old)
             : base(old)
         {
             Control = new TroubleShoot_Control(old.Control);

@@ -36,7 +36,7 @@ namespace VELVIVEX.DEM.OS
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV;DeviceTV2"
-                    : display.Kind == DisplayKind.ComponentVideo ? "DeviceCV2" : Device.NotebookPanel ? (Device.OlderNotebookPanel ? "DeviceLCD2" : "DeviceLCD") : "DeviceDFP";
+                    : display.Kind == DisplayKind.ComponentVideo ? "DeviceCV2" : Device.NotebookPanel ? (Device.OlderNotebookPanel ? "DeviceLCD2" : "DeviceLCD") : Device.OlderFlatPanel ? "DeviceDFP2" : "DeviceDFP";
                 if (!list.Contains(aspect))
                 {
                     list += ";" + aspect;

@@ -1,5 +1,5 @@
 // The flat panel of the simulated card (see Device.cs) as the two device aspects meet it: an external digital
-// flat panel on DVI, one on HDMI when Device.HdmiPanel is set (SIMULATED_PANEL=hdmi at start), or the notebook's
+// flat panel on DVI (of an older driver with SIMULATED_PANEL=dfp2), one on HDMI when Device.HdmiPanel is set (SIMULATED_PANEL=hdmi at start), or the notebook's
 // built-in LCD panel when Device.NotebookPanel is set (SIMULATED_PANEL=lcd, or lcd2 for an older driver), which is how the driver then reports it. The panel keeps the
 // custom resolutions the user gives it: their full timings, each one of the panel's modes as well.
 namespace SimulatedDevice
@@ -42,6 +42,8 @@ namespace SimulatedDevice
         public static bool OlderNotebookPanel = "lcd2".Equals(Environment.GetEnvironmentVariable("SIMULATED_PANEL"), StringComparison.OrdinalIgnoreCase);
         public static bool NotebookPanel = OlderNotebookPanel || "lcd".Equals(Environment.GetEnvironmentVariable("SIMULATED_PANEL"), StringComparison.OrdinalIgnoreCase);
         public static bool HdmiPanel = "hdmi".Equals(Environment.GetEnvironmentVariable("SIMULATED_PANEL"), StringComparison.OrdinalIgnoreCase);
+        /// <summary>The external flat panel of an older driver (SIMULATED_PANEL=dfp2), which offers the older flat panel aspect.</summary>
+        public static bool OlderFlatPanel = "dfp2".Equals(Environment.GetEnvironmentVariable("SIMULATED_PANEL"), StringComparison.OrdinalIgnoreCase);
 
         /// <summary>The custom resolutions kept for the display (the live list; lock Sync around its use).</summary>
         public static List<CustomTiming> CustomTimings(Display display)

@@ -115,7 +115,7 @@ namespace VELVIVEX.DevicePanels.Tests
         {
             Assembly dashboard = Assembly.LoadFrom(assembly + ".dll");
             HCaste caste = new Fake<HCaste>().On("get_SCaste", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName)).Object;
-            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0))
+            HAdapter adapter = new Fake<IDBAdapter>().On("get_SAdapter", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0))
                 .On("get_Caste", a => caste).Object;
             IDBAspect aspect = new Fake<IDBAspect>().On("get_SAspect", a => state).On("set_SAspect", a => state = (SAspect)a[0])
                 .On("get_Adapter", a => adapter).Object;
@@ -136,7 +136,7 @@ namespace VELVIVEX.DevicePanels.Tests
             else
             {
                 // an older page is shown for its tree leaf
-                page.GetType().GetMethod("Show", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDBTreeNodeLeaf) }, null)
+                page.GetType().GetMethod("Show", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(IDBTreeNodeLeaf) }, null)
                     .Invoke(page, new object[] { new Fake<IDBTreeNodeLeaf>().On("get_Root", a => new Fake<IDBTreeNodeRoot>().On("get_IDBAspect", b => aspect).Object).Object });
             }
             return page;
