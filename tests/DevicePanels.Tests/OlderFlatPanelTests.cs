@@ -78,6 +78,8 @@ namespace VELVIVEX.DevicePanels.Tests
         {
             // the warning the page shows before it forces a mode, dismissed for good earlier
             Settings.WriteDismissable(new[] { SDeviceDFP2.AspectName }, "DeviceDFP2HDTVFormatsWarning", true);
+            try
+            {
             using (InProcessRuntime runtime = Start())
             {
                 Control page = ShowPage(runtime, "DeviceDFPTroubleShoot");
@@ -89,6 +91,8 @@ namespace VELVIVEX.DevicePanels.Tests
                 Assert.True(Device.Get(Panel.Settings, "DEM.ForceHDTV.720p60", false));
                 Assert.True(Aspect(runtime).TroubleShootControls.Control.Current.Force720p60TroubleShoot);
             }
+            }
+            finally { Settings.WriteDismissable(new[] { SDeviceDFP2.AspectName }, "DeviceDFP2HDTVFormatsWarning", false); }
         }
 
         [Fact]
