@@ -36,14 +36,15 @@ namespace VELVIVEX.ADL
         {
             displayDPMSTInfos = IntPtr.Zero;
             numDisplays = 0;
-            if (!IsAdapter(adapterIndex))
+            if (!Device.IsGPU(adapterIndex))
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
+            // the branch hangs off the GPU with the displays; the set's other GPUs have none
             List<ADLDisplayDPMSTInfo> infos = new List<ADLDisplayDPMSTInfo>();
             lock (Device.Sync)
             {
-                for (int port = 1; port <= Device.MstBranch.Count; port++)
+                for (int port = 1; IsAdapter(adapterIndex) && port <= Device.MstBranch.Count; port++)
                 {
                     Display display = Device.MstBranch[port - 1];
                     ADLDisplayDPMSTInfo info = new ADLDisplayDPMSTInfo();
