@@ -230,7 +230,7 @@ namespace VELVIVEX.Information.Tests
             }
             finally
             {
-                server.Kill();
+                if (!server.HasExited) server.Kill();
             }
         }
 
