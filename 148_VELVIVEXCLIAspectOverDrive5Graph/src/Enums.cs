@@ -8,13 +8,17 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
     public enum Protocol
     {
         RPM = 0,
-        Percent = 1
+        Percent = 1,
+        // The runtime's names: a fan read in percent is set in percent (Manual), else in RPM.
+        PERCENT = Percent, PROTOCOL_PERCENTAGE = Percent, Manual = Percent, Automatic = RPM
     };
 
     public enum Algorithm
     {
         Automatic = 0,
-        Manual = 1
+        Manual = 1,
+        // The runtime's names for the driver's own (automatic) control.
+        Default = Automatic, Auto = Automatic, Custom = Automatic
     };
     /// <summary>
     /// UnKnown is 0, so a Result that is never set reads as UnKnown.
@@ -24,6 +28,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
         UnKnown = 0,
         Passed = 1,
         Failed = 2,
-        FailedOnPowerUnplug = 3
+        FailedOnPowerUnplug = 3,
+        // The runtime's names for a test's result.
+        noerror = Passed, fail_result_out_of_graphics_memory = Failed, Inconclusive = UnKnown
     };
 }

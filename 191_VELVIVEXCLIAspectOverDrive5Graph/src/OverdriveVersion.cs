@@ -14,6 +14,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 		/// <summary>
 		/// Newer tuning interface generation; Overdrive5 covers the older one.
 		/// </summary>
-		Overdrive6
+		Overdrive6,
+
+		// The names the runtime's caps read gives them.
+		V5 = Overdrive5,
+		Other = Overdrive6
 	}
 }

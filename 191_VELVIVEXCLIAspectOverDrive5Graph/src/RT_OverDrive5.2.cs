@@ -1,5 +1,4 @@
 using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared;
-using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime.Private;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared;
@@ -363,7 +362,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                     {
                         if (S_.GetFanSpeedProtocol(i).Want.Requested == Protocol.PERCENT)
                         {
-                            result = SetPercentFanSpeed(i);
+                            result = SetPercentFanSpeed(i, GetOneAdapterIndexOfTheGPU(i));
                             if (result != 0)
                             {
 								LogMessages.LogError("Set OD5 fan speed percentage fail. GPU Index=" + i.ToString() + " return code=" + result.ToString());
@@ -372,7 +371,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                         }
                         else
                         {
-                            result = SetRPMFanSpeed(i);
+                            result = SetRPMFanSpeed(i, GetOneAdapterIndexOfTheGPU(i));
                             if (result != 0)
                             {
                                 LogMessages.LogError("Set OD5 fan speed RPM fail. GPU Index=" + i.ToString() + " return code=" + result.ToString());
@@ -386,7 +385,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 {
                     if (forceApply || PowerControlDataCNotEqualsR(i))
                     {
-                        SetPowerControl(i);
+                        SetPowerControl(i, GetOneAdapterIndexOfTheGPU(i));
                     }
                 }
             }

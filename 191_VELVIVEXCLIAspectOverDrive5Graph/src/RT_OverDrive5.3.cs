@@ -220,13 +220,13 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             int GPUIndex;
             for (GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
             {
-                GetPerformanceDataFromDriver(GPUIndex);
-                GetPowerControlDataFromDriver(GPUIndex);
+                GetPerformanceDataFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex));
+                GetPowerControlDataFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex));
 
-                GetActivityDataFromDriver(GPUIndex);
-                GetTemperatureFromDriver(GPUIndex);
+                GetActivityDataFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex));
+                GetTemperatureFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex));
                 // false is passed here. Its meaning depends on GetFanSpeedDataFromDriver.
-                GetFanSpeedDataFromDriver(GPUIndex, false);
+                GetFanSpeedDataFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex), false);
             }
             #endregion
 
@@ -441,144 +441,6 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         }
         #endregion
 
-        #region DoCancel
-        /// <summary>
-        /// Executes an overclock cancel against OverDrive5
-        /// </summary>
-        protected override void DoCancel()
-        {
-            // Records whether this method unlocked the client itself, so that only a lock it
-            // lifted is restored at the end and an unlock made by the user is left as it was.
-            Boolean changedLocally = false;
-            if (!UnlockedC_.Value.Value)
-            {
-                changedLocally = true;
-                UnlockedC_.SetValue(true);
-            }
-
-            #region For GPU
-            int GPUIndex;
-            for (GPUIndex = 0; GPUIndex < NumberOfGPUs_; GPUIndex++)
-            {
-                // Each clock or voltage target is rolled back for every performance level, but
-                // only when that target has an unapplied change.
-                if (S_.GetCoreClockTarget(GPUIndex).UnApplied())
-                {
-                    int index;
-                    for (index = 0; index < PerformanceLevels_[GPUIndex]; index++)
-                    {
-                        S_.GetCoreClockTarget(GPUIndex).GetWant(index).Requested = S_.GetCoreClockTarget(GPUIndex).GetWant(index).Current;
-                    }
-                }
-                if (S_.GetMemoryClockTarget(GPUIndex).UnApplied())
-                {
-                    int index;
-                    for (index = 0; index < PerformanceLevels_[GPUIndex]; index++)
-                    {
-                        S_.GetMemoryClockTarget(GPUIndex).GetWant(index).Requested = S_.GetMemoryClockTarget(GPUIndex).GetWant(index).Current;
-                    }
-                }
-                if (S_.GetCoreVoltageTarget(GPUIndex).UnApplied())
-                {
-                    int index;
-                    for (index = 0; index < PerformanceLevels_[GPUIndex]; index++)
-                    {
-                        S_.GetCoreVoltageTarget(GPUIndex).GetWant(index).Requested = S_.GetCoreVoltageTarget(GPUIndex).GetWant(index).Current;
-                    }
-                }
-                if (S_.GetMemoryVoltageTarget(GPUIndex).UnApplied())
-                {
-                    int index;
-                    for (index = 0; index < PerformanceLevels_[GPUIndex]; index++)
-                    {
-                        S_.GetMemoryVoltageTarget(GPUIndex).GetWant(index).Requested = S_.GetMemoryVoltageTarget(GPUIndex).GetWant(index).Current;
-                    }
-                }
-
-                if (S_.GetFanSpeedPercentTarget(GPUIndex).UnApplied())
-                {
-                    S_.GetFanSpeedPercentTarget(GPUIndex).Want.Requested = S_.GetFanSpeedPercentTarget(GPUIndex).Want.Current;
-                }
-                if (S_.GetFanSpeedRPMTarget(GPUIndex).UnApplied())
-                {
-                    S_.GetFanSpeedRPMTarget(GPUIndex).Want.Requested = S_.GetFanSpeedRPMTarget(GPUIndex).Want.Current;
-                }
-                if (S_.GetFanSpeedProtocol(GPUIndex).UnApplied())
-                {
-                    S_.GetFanSpeedProtocol(GPUIndex).Want.Requested = S_.GetFanSpeedProtocol(GPUIndex).Want.Current;
-                }
-                if (S_.GetFanSpeedAlgorithm(GPUIndex).UnApplied())
-                {
-                    S_.GetFanSpeedAlgorithm(GPUIndex).Want.Requested = S_.GetFanSpeedAlgorithm(GPUIndex).Want.Current;
-                }
-
-
-                if (S_.GetTestOnceRequest(GPUIndex).UnApplied())
-                {
-                    S_.GetTestOnceRequest(GPUIndex).Want.Requested = S_.GetTestOnceRequest(GPUIndex).Want.Current;
-                }
-                if (S_.GetTestOnceResults(GPUIndex).UnApplied())
-                {
-                    S_.GetTestOnceResults(GPUIndex).Want.Requested = S_.GetTestOnceResults(GPUIndex).Want.Current;
-                }
-                if (S_.GetAutoTuneRequest(GPUIndex).UnApplied())
-                {
-                    S_.GetAutoTuneRequest(GPUIndex).Want.Requested = S_.GetAutoTuneRequest(GPUIndex).Want.Current;
-                }
-                // LoadFactor and PowerControlTarget are tested through Want.UnApplied rather than
-                // through the target's own UnApplied.
-                if (S_.GetLoadFactor(GPUIndex).Want.UnApplied())
-                {
-                    S_.GetLoadFactor(GPUIndex).Want.Requested = S_.GetLoadFactor(GPUIndex).Want.Current;
-                }
-                if (S_.GetPowerControlTarget(GPUIndex).Want.UnApplied())
-                {
-                    S_.GetPowerControlTarget(GPUIndex).Want.Requested = S_.GetPowerControlTarget(GPUIndex).Want.Current;
-                }
-            }
-            #endregion
-            #region For non- GPU
-
-            if (S_.AutoTuneAbort.Want.UnApplied())
-            {
-                S_.AutoTuneAbort.Want.Requested = S_.AutoTuneAbort.Want.Current;
-            }
-            if (S_.AutoTuneResume.Want.UnApplied())
-            {
-                S_.AutoTuneResume.Want.Requested = S_.AutoTuneResume.Want.Current;
-            }
-            if (S_.AutoTuneResult.Want.UnApplied())
-            {
-                S_.AutoTuneResult.Want.Requested = S_.AutoTuneResult.Want.Current;
-            }
-            if (S_.PollingRate.Want.UnApplied())
-            {
-                S_.PollingRate.Want.Requested = S_.PollingRate.Want.Current;
-            }
-            // Re-locks only if the unlock at the start was made here; a client that was already
-            // unlocked stays unlocked.
-            if (changedLocally)
-            {
-                UnlockedC_.SetValue(false);
-            }
-            // Unlocked and OverclockEnabled are rolled back last, after every target that depends
-            // on them has been reset.
-            if (S_.Unlocked.Want.UnApplied())
-            {
-                S_.Unlocked.Want.Requested = S_.Unlocked.Want.Current;
-            }
-            if (S_.OverclockEnabled.Want.UnApplied())
-            {
-                S_.OverclockEnabled.Want.Requested = S_.OverclockEnabled.Want.Current;
-            }
-
-            #endregion
-
-            // Marked dirty even when nothing was UnApplied, so observers always re-read after a
-            // cancel.
-            HasChanges.Dirty = true;
-        }
-        #endregion
         #endregion
     }
     #endregion

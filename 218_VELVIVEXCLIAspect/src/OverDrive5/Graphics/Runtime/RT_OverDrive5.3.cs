@@ -10,9 +10,6 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.ADL;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
-using VELVIVEX.CLI.Platform.Shared;
-using VELVIVEX.Plugin.BrateVan.Platform.Shared;
-using VELVIVEX.Plugin.BrateVan.Platform.Shared.I0702;
 
 #endregion
 
@@ -688,7 +685,7 @@ using VELVIVEX.DEM.Graphics.I0912;
             {
                 if (ADL.ADL.ADL_Overdrive6_CapabilitiesEx_Get != null)
                 {
-                    returnValue = ADL.ADL.ADL_Overdrive6_CapabilitiesEx_Get(AdapterIndex, ref odCapabilityEx);
+                    returnValue = ADL.ADL.ADL_Overdrive6_CapabilitiesEx_Get(AdapterIndex, out odCapabilityEx);
 
                     // The heat-map flag is only ever set to true here, never cleared.
                     if (returnValue == ADL.ADL.ADL_OK && ((odCapabilityEx.Capabilities & (Int32)ADLOD6CapabilitiesEx.ADLOD6Capabilities_HeatardMap_Supported) == (Int32)ADLOD6CapabilitiesEx.ADLOD6Capabilities_HeatardMap_Supported))

@@ -4,21 +4,16 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Security.Cryptography;
 
-using VELVIVEX.Version;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOGInfra;
 
 using VELVIVEX;
 using VELVIVEX.DEM.Graphics;
-using AspectToBE = VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared.AT_OverDrive5;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Runtime.Shared.Private;
 
 using VELVIVEX.ADL;
 using VELVIVEX.ADLQuadVPU;
-using VELVIVEX.BrateVan.Platform.Shared;
-using VELVIVEX.CLI.Graphics.RTUtils;
 
 namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 {
@@ -57,7 +52,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 }
                 else
                 {
-                    res = NullDriver_ADL_Overdrive6_StateEx_Get(adapterIndex, (int)OD6PARAMTYPE.ODN_GAMING_GET, out odParameters);
+                    res = NullDriver_ADL_Overdrive6_StateEx_Get(adapterIndex, (int)OD6PARAMTYPE.ODN_GAMING_GET, ref odParameters);
                 }
 
                 if (res == ADL.ADL.ADL_SUCCESS)
@@ -69,7 +64,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                     {
                         // This overwrites res, so the core section's choice of range source and
                         // the method's return value depend on this call rather than on StateEx.
-                        res = ADL.ADL.ADL_Overdrive6_Capabilities_Get(adapterIndex, out odGamingCapabilities);
+                        res = ADL.ADL.ADL_Overdrive6_Capabilities_Get(adapterIndex, ref odGamingCapabilities);
                     }
 
                     #region Core Tuning
@@ -149,7 +144,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                         {
                             // Capabilities are queried again and res is overwritten, so a failure
                             // here skips the memory section and becomes the method's return value.
-                            res = ADL.ADL.ADL_Overdrive6_Capabilities_Get(adapterIndex, out odGamingCapabilitiesEx);
+                            res = ADL.ADL.ADL_Overdrive6_Capabilities_Get(adapterIndex, ref odGamingCapabilitiesEx);
                         }
                         ADLOD6StateInfo odGamingStateInfoCurrent = new ADLOD6StateInfo();
                         ADLOD6StateInfo odGamingStateInfoDefault = new ADLOD6StateInfo();
@@ -169,12 +164,12 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                                     // call, which replaces the whole struct, so the count only
                                     // matters if the helper reads it.
                                     odGamingStateInfoCurrent.NumberOfPerformanceLevels = odGamingCapabilitiesEx.NumberOfPerformanceLevels;
-                                    res = GetOverdrive6StateInfoFromADL(adapterIndex, (int)OD6PARAMTYPE.ODN_GAMING_GET, out odGamingStateInfoCurrent);
+                                    res = GetOverdrive6StateInfoFromADL(adapterIndex, (int)OD6PARAMTYPE.ODN_GAMING_GET, ref odGamingStateInfoCurrent);
                                 }
                             }
                             else
                             {
-                                res = NullDriver_ADL_Overdrive6_StateInfo_Get(adapterIndex, (int)OD6PARAMTYPE.ODN_GAMING_GET, out odGamingStateInfoCurrent);
+                                res = NullDriver_ADL_Overdrive6_StateInfo_Get(adapterIndex, (int)OD6PARAMTYPE.ODN_GAMING_GET, ref odGamingStateInfoCurrent);
                             }
 
                             if (res == ADL.ADL.ADL_SUCCESS)
@@ -186,12 +181,12 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                                         odGamingStateInfoDefault.NumberOfPerformanceLevels = odGamingCapabilitiesEx.NumberOfPerformanceLevels;
                                         // The result of the optimal-state read is not checked
                                         // before its levels are indexed in the loop.
-                                        res = GetOverdrive6StateInfoFromADL(adapterIndex, (int)OD6PARAMTYPE.ODNORMALACTIVITY_GET_OPTIMAL, out odGamingStateInfoDefault);
+                                        res = GetOverdrive6StateInfoFromADL(adapterIndex, (int)OD6PARAMTYPE.ODNORMALACTIVITY_GET_OPTIMAL, ref odGamingStateInfoDefault);
                                     }
                                 }
                                 else
                                 {
-                                    res = NullDriver_ADL_Overdrive6_StateInfo_Get(adapterIndex, (int)OD6PARAMTYPE.ODNORMALACTIVITY_GET_OPTIMAL, out odGamingStateInfoDefault);
+                                    res = NullDriver_ADL_Overdrive6_StateInfo_Get(adapterIndex, (int)OD6PARAMTYPE.ODNORMALACTIVITY_GET_OPTIMAL, ref odGamingStateInfoDefault);
                                 }
 
                                 MCAListMin_[GPUIDInput].SetValue(odGamingCapabilitiesEx.MemoryClockRange.Min);
@@ -321,7 +316,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         private int GetActivityDataFromDriver(int GPUIDInput, int AdapterIndex)
         {
             // Any version other than OD5 is treated as OD6.
-            if (GPUODVersionList[GPUIDInput] == OD_VERSION.OD5)
+            if (GPUODVersionList[GPUIDInput] == OverdriveVersion.Overdrive5)
             {
                 return GetOD5ActivityData(GPUIDInput);
             }
@@ -348,7 +343,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             else
             {
                 res = GetOD5Activity(Adapter.SAdapter.Index, UDID_[GPUIDInput],
-                                       out performanceLevel, out activity, out voltage);
+                                       ref performanceLevel, ref activity, ref voltage);
             }
             // OD5 reports success as 0, while OD6 compares against ADL_SUCCESS.
             if (res == 0)
@@ -388,7 +383,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             }
             else
             {
-                res = NullDriver_ADL_Overdrive6_CurrentStatus_Get(AdapterIndex, out odNormalActivity);
+                res = NullDriver_ADL_Overdrive6_CurrentStatus_Get(AdapterIndex, ref odNormalActivity);
             }
             if (res == ADL.ADL.ADL_SUCCESS)
             {
@@ -414,7 +409,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         /// <returns></returns>
         private int SetPerformanceData(int GPUIDInput)
         {
-            if (GPUODVersionList[GPUIDInput] == OD_VERSION.OD5)
+            if (GPUODVersionList[GPUIDInput] == OverdriveVersion.Overdrive5)
             {
                 return SetOD5PerformanceData(GPUIDInput);
             }
@@ -524,7 +519,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 stateInfo.NumberOfPerformanceLevels = PerformanceLevels_[GPUIDInput];
                 // Setting the level count just before an out call has no effect on the input,
                 // because the out call replaces the struct.
-                res = GetOverdrive6StateInfoFromADL(adapterIndex, (int)OD6PARAMTYPE.ODNORMALACTIVITY_GET_OPTIMAL, out stateInfo);
+                res = GetOverdrive6StateInfoFromADL(adapterIndex, (int)OD6PARAMTYPE.ODNORMALACTIVITY_GET_OPTIMAL, ref stateInfo);
                 if (res == ADL.ADL.ADL_SUCCESS)
                 {
                     if (ADL.ADL.ADL_Overdrive6_State_Set != null)
@@ -692,7 +687,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             {
                 if (ADL.ADL.ADL_Overdrive6_Capabilities_Get != null)
                 {
-                    res = ADL.ADL.ADL_Overdrive6_Capabilities_Get(adapterIndex, out ODCaps);
+                    res = ADL.ADL.ADL_Overdrive6_Capabilities_Get(adapterIndex, ref ODCaps);
                     if (res == ADL.ADL.ADL_SUCCESS)
                     {
                         // When the capability bit is absent, res keeps the capabilities success

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using VELVIVEX.AEM.Plugin.GD.Shared;
 using VELVIVEX.AEM.Plugin.WinMessages.Shared;
-using VELVIVEX.AEM.Tools.Actions.CCAA.Shared;
 
 using VELVIVEX.DEM.Graphics;
 
@@ -769,7 +768,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             us.Supported = status;
             // Visibility forces Supported and Available to the same value and grants read access
             // only.
-            us.Accessible = ACE.CLI.Foundation.Privilege.Read;
+            us.Accessible = Privilege.Nobody;
 
             UpdateOneUsability(FeatureUsabilityObject_[(int)featureID], IsGlobalFeature(featureID) ? -1 : GPUID, us);
         }

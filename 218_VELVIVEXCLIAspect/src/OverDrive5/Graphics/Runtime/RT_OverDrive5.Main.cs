@@ -329,7 +329,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 bool gpuAllMemoryClockSameAndIsGDDR5 = false;
                 // The OD version for GPU i must be fetched first, since it chooses between the OD5
                 // query by UDID and the OD6 query by adapter index.
-                if (GPUODVersionList[i] == ADLOD5Version.OD5Version_1_x)
+                if ((int)GPUODVersionList[i] == (int)ADLOD5Version.OD5Version_1_x)
                 {
                     GetOD5PerformanceDataForPhysicalAdapter(GPUUDID[i], GPUGDDR5[i], ref GPUPerformanceLevels[i], ref gpuAllMemoryClockSameAndIsGDDR5);
                     GPUAllMemoryClockSameAndIsGDDR5[i] = gpuAllMemoryClockSameAndIsGDDR5;
@@ -637,7 +637,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 
         private int GetTemperatureFromDriver(int GPUIDInput, int AdapterIndex)
         {
-            if (GPUODVersionList[GPUIDInput] == ADLOD5Version.OD5Version_1_x)
+            if ((int)GPUODVersionList[GPUIDInput] == (int)ADLOD5Version.OD5Version_1_x)
             {
                 return GetOD5Temperature(GPUIDInput);
             }
@@ -729,7 +729,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         //Must pass onlyCurrent with false, to fill the GUI model includes max, min, default, supported number of points
         private int GetFanSpeedDataFromDriver(int GPUIDInput, int AdapterIndex, bool onlyCurrent)
         {
-            if (GPUODVersionList[GPUIDInput] == ADLOD5Version.OD5Version_1_x)
+            if ((int)GPUODVersionList[GPUIDInput] == (int)ADLOD5Version.OD5Version_1_x)
             {
                 return GetOD5FanSpeedData(GPUIDInput, onlyCurrent);
             }

@@ -107,7 +107,7 @@ using VELVIVEX.LOG.Foundation;
             S_ = null;
             NullDriver = nullDriver;
             IComponent = base.Adapter.Caste.Component as IComponent;
-            ProfileControlling_ = ProfileControllingOptions.All;
+            ProfileControlling_ = ProfileControllingOptions.Default;
 
             // the shared data is created only once, by the first adapter
             if (SStatic_ == null)
@@ -122,44 +122,44 @@ using VELVIVEX.LOG.Foundation;
 
                 // The ref arguments bind the shared SOverDrive5 to this instance's fields. Later
                 // adapters see the same shared object instead of building their own.
-                SStatic_ = new SOverDrive5(this, ref Usability, ref HasChanges, ref HasUpdated, ProfileControlling_, nullDriver, NumberOfGPUs_, UDID_, PerformanceLevels_,
-                    ref UnlockedUsability_, ref UnlockedC_, ref UnlockedD_,
-                    ref TimeUnlockedUsability_, ref TimeUnlockedC_,
-                    ref OverclockEnabledUsability_, ref OverclockEnabledC_, ref OverclockEnabledD_,
-                    ref LoadListUsability_, ref LoadListC_, ref LoadListD_, ref LoadListMin_, ref LoadListMax_,
-                    ref AutoTuneListUsability_, ref AutoTuneListC_, ref AutoTuneListD_,
-                    ref AutoTuneProgressUsability_, ref AutoTuneProgressC_,
-                    ref AutoTuneAbortUsability_, ref AutoTuneAbortC_, ref AutoTuneAbortD_,
-                    ref AutoTuneResumeUsability_, ref AutoTuneResumeC_, ref AutoTuneResumeD_,
-                    ref AutoTuneResultUsability_, ref AutoTuneResultC_, ref AutoTuneResultD_,
-                    ref TestOnceListUsability_, ref TestOnceListC_, ref TestOnceListD_,
-                    ref TestResultListUsability_, ref TestResultListC_, ref TestResultListD_,
-                    ref PollingRateUsability_, ref PollingRateC_, ref PollingRateD_, ref PollingRateMin_, ref PollingRateMax_,
-                    ref TemperatureListUsability_, ref TemperatureListNow_,
-                    ref ActivityListUsability_, ref ActivityListNow_,
-                    ref PrimarysListUsability_, ref PrimarysListC_,
-                    ref SlaveGPUsListUsability_, ref SlaveGPUsListC_,
-                    ref MasterGPUsListUsability_, ref MasterGPUsListC_,
-                    ref CCAListUsability_, ref CCAListMin_, ref CCAListMax_, ref CCAListNow_,
-                    ref CCTListUsability_, ref CCTListListC_, ref CCTListListD_, ref CCTListStep_, ref CCTListListMin_, ref CCTListListMax_,
-                    ref PCListUsability_, ref PCListC_, ref PCListD_, ref PCListStep_, ref PCListMin_, ref PCListMax_,
-                    ref MCAListUsability_, ref MCAListMin_, ref MCAListMax_, ref MCAListNow_,
-                    ref MCTListUsability_, ref MCTListListC_, ref MCTListListD_, ref MCTListStep_, ref MCTListListMin_, ref MCTListListMax_,
-                    ref CVAListUsability_, ref CVAListMin_, ref CVAListMax_, ref CVAListNow_,
-                    ref CVTListUsability_, ref CVTListListC_, ref CVTListListD_, ref CVTListStep_, ref CVTListListMin_, ref CVTListListMax_,
-                    ref MVAListUsability_, ref MVAListMin_, ref MVAListMax_, ref MVAListNow_,
-                    ref MVTListUsability_, ref MVTListListC_, ref MVTListListD_, ref MVTListStep_, ref MVTListListMin_, ref MVTListListMax_,
-                    ref FSPListUsability_, ref FSPListC_, ref FSPListD_,
-                    ref FSCListUsability_, ref FSCListC_, ref FSCListD_,
-                    ref FSRAListUsability_, ref FSRAListMin_, ref FSRAListMax_, ref FSRAListNow_,
-                    ref FSRTListUsability_, ref FSRTListC_, ref FSRTListD_, ref FSRTListMin_, ref FSRTListMax_, ref FSRTListStep_,
-                    ref FSPAListUsability_, ref FSPAListMin_, ref FSPAListMax_, ref FSPAListNow_,
-                    ref FSPTListUsability_, ref FSPTListC_, ref FSPTListD_, ref FSPTListMin_, ref FSPTListMax_, ref FSPTListStep_,
-                    ref TTListUsability_, ref TTListC_, ref TTListD_, ref TTListMin_, ref TTListMax_, ref TTListStep_,
-                    ref MFSListUsability_, ref MFSListC_, ref MFSListD_, ref MFSListMin_, ref MFSListMax_, ref MFSListStep_,
-                    ref AutoTuneSupportUsability_,
-                    ref AutoOverclockEnabledUsability_, ref AutoOverclockEnabledC_, ref AutoOverclockEnabledD_,
-                    ref HeatMapSupportListU_, ref HeatMapSupportListC_);
+                SStatic_ = new SOverDrive5(this, out Usability, out HasChanges, out HasUpdated, ProfileControlling_, nullDriver, NumberOfGPUs_, UDID_, PerformanceLevels_,
+                    out UnlockedUsability_, out UnlockedC_, out UnlockedD_,
+                    out TimeUnlockedUsability_, out TimeUnlockedC_,
+                    out OverclockEnabledUsability_, out OverclockEnabledC_, out OverclockEnabledD_,
+                    out LoadListUsability_, out LoadListC_, out LoadListD_, out LoadListMin_, out LoadListMax_,
+                    out AutoTuneListUsability_, out AutoTuneListC_, out AutoTuneListD_,
+                    out AutoTuneProgressUsability_, out AutoTuneProgressC_,
+                    out AutoTuneAbortUsability_, out AutoTuneAbortC_, out AutoTuneAbortD_,
+                    out AutoTuneResumeUsability_, out AutoTuneResumeC_, out AutoTuneResumeD_,
+                    out AutoTuneResultUsability_, out AutoTuneResultC_, out AutoTuneResultD_,
+                    out TestOnceListUsability_, out TestOnceListC_, out TestOnceListD_,
+                    out TestResultListUsability_, out TestResultListC_, out TestResultListD_,
+                    out PollingRateUsability_, out PollingRateC_, out PollingRateD_, out PollingRateMin_, out PollingRateMax_,
+                    out TemperatureListUsability_, out TemperatureListNow_,
+                    out ActivityListUsability_, out ActivityListNow_,
+                    out PrimarysListUsability_, out PrimarysListC_,
+                    out SlaveGPUsListUsability_, out SlaveGPUsListC_,
+                    out MasterGPUsListUsability_, out MasterGPUsListC_,
+                    out CCAListUsability_, out CCAListMin_, out CCAListMax_, out CCAListNow_,
+                    out CCTListUsability_, out CCTListListC_, out CCTListListD_, out CCTListStep_, out CCTListListMin_, out CCTListListMax_,
+                    out PCListUsability_, out PCListC_, out PCListD_, out PCListStep_, out PCListMin_, out PCListMax_,
+                    out MCAListUsability_, out MCAListMin_, out MCAListMax_, out MCAListNow_,
+                    out MCTListUsability_, out MCTListListC_, out MCTListListD_, out MCTListStep_, out MCTListListMin_, out MCTListListMax_,
+                    out CVAListUsability_, out CVAListMin_, out CVAListMax_, out CVAListNow_,
+                    out CVTListUsability_, out CVTListListC_, out CVTListListD_, out CVTListStep_, out CVTListListMin_, out CVTListListMax_,
+                    out MVAListUsability_, out MVAListMin_, out MVAListMax_, out MVAListNow_,
+                    out MVTListUsability_, out MVTListListC_, out MVTListListD_, out MVTListStep_, out MVTListListMin_, out MVTListListMax_,
+                    out FSPListUsability_, out FSPListC_, out FSPListD_,
+                    out FSCListUsability_, out FSCListC_, out FSCListD_,
+                    out FSRAListUsability_, out FSRAListMin_, out FSRAListMax_, out FSRAListNow_,
+                    out FSRTListUsability_, out FSRTListC_, out FSRTListD_, out FSRTListMin_, out FSRTListMax_, out FSRTListStep_,
+                    out FSPAListUsability_, out FSPAListMin_, out FSPAListMax_, out FSPAListNow_,
+                    out FSPTListUsability_, out FSPTListC_, out FSPTListD_, out FSPTListMin_, out FSPTListMax_, out FSPTListStep_,
+                    out TTListUsability_, out TTListC_, out TTListD_, out TTListMin_, out TTListMax_, out TTListStep_,
+                    out MFSListUsability_, out MFSListC_, out MFSListD_, out MFSListMin_, out MFSListMax_, out MFSListStep_,
+                    out AutoTuneSupportUsability_,
+                    out AutoOverclockEnabledUsability_, out AutoOverclockEnabledC_, out AutoOverclockEnabledD_,
+                    out HeatMapSupportListU_, out HeatMapSupportListC_);
             }
 
             // Later adapters rebuild the GPU lists here as well, so a newly added adapter is
@@ -175,44 +175,44 @@ using VELVIVEX.LOG.Foundation;
 
             // This is the per-adapter view for one GPU. It is passed SStatic_ so it works on the
             // shared data rather than a private copy.
-            S_ = new SOverDrive5(this, gpuIndex, ref Usability, ref HasChanges, ref HasUpdated, ProfileControlling_,
-                ref UnlockedUsability_, ref UnlockedC_, ref UnlockedD_,
-                ref TimeUnlockedUsability_, ref TimeUnlockedC_,
-                ref OverclockEnabledUsability_, ref OverclockEnabledC_, ref OverclockEnabledD_,
-                ref LoadListUsability_, ref LoadListC_, ref LoadListD_, ref LoadListMin_, ref LoadListMax_,
-                ref AutoTuneListUsability_, ref AutoTuneListC_, ref AutoTuneListD_,
-                ref AutoTuneProgressUsability_, ref AutoTuneProgressC_,
-                ref AutoTuneAbortUsability_, ref AutoTuneAbortC_, ref AutoTuneAbortD_,
-                ref AutoTuneResumeUsability_, ref AutoTuneResumeC_, ref AutoTuneResumeD_,
-                ref AutoTuneResultUsability_, ref AutoTuneResultC_, ref AutoTuneResultD_,
-                ref TestOnceListUsability_, ref TestOnceListC_, ref TestOnceListD_,
-                ref TestResultListUsability_, ref TestResultListC_, ref TestResultListD_,
-                ref PollingRateUsability_, ref PollingRateC_, ref PollingRateD_, ref PollingRateMin_, ref PollingRateMax_,
-                ref TemperatureListUsability_, ref TemperatureListNow_,
-                ref ActivityListUsability_, ref ActivityListNow_,
-                ref PrimarysListUsability_, ref PrimarysListC_,
-                ref SlaveGPUsListUsability_, ref SlaveGPUsListC_,
-                ref MasterGPUsListUsability_, ref MasterGPUsListC_,
-                ref CCAListUsability_, ref CCAListMin_, ref CCAListMax_, ref CCAListNow_,
-                ref CCTListUsability_, ref CCTListListC_, ref CCTListListD_, ref CCTListStep_, ref CCTListListMin_, ref CCTListListMax_,
-                ref PCListUsability_, ref PCListC_, ref PCListD_, ref PCListStep_, ref PCListMin_, ref PCListMax_,
-                ref MCAListUsability_, ref MCAListMin_, ref MCAListMax_, ref MCAListNow_,
-                ref MCTListUsability_, ref MCTListListC_, ref MCTListListD_, ref MCTListStep_, ref MCTListListMin_, ref MCTListListMax_,
-                ref CVAListUsability_, ref CVAListMin_, ref CVAListMax_, ref CVAListNow_,
-                ref CVTListUsability_, ref CVTListListC_, ref CVTListListD_, ref CVTListStep_, ref CVTListListMin_, ref CVTListListMax_,
-                ref MVAListUsability_, ref MVAListMin_, ref MVAListMax_, ref MVAListNow_,
-                ref MVTListUsability_, ref MVTListListC_, ref MVTListListD_, ref MVTListStep_, ref MVTListListMin_, ref MVTListListMax_,
-                ref FSPListUsability_, ref FSPListC_, ref FSPListD_,
-                ref FSCListUsability_, ref FSCListC_, ref FSCListD_,
-                ref FSRAListUsability_, ref FSRAListMin_, ref FSRAListMax_, ref FSRAListNow_,
-                ref FSRTListUsability_, ref FSRTListC_, ref FSRTListD_, ref FSRTListMin_, ref FSRTListMax_, ref FSRTListStep_,
-                ref FSPAListUsability_, ref FSPAListMin_, ref FSPAListMax_, ref FSPAListNow_,
-                ref FSPTListUsability_, ref FSPTListC_, ref FSPTListD_, ref FSPTListMin_, ref FSPTListMax_, ref FSPTListStep_,
-                ref TTListUsability_, ref TTListC_, ref TTListD_, ref TTListMin_, ref TTListMax_, ref TTListStep_,
-                ref MFSListUsability_, ref MFSListC_, ref MFSListD_, ref MFSListMin_, ref MFSListMax_, ref MFSListStep_,
-                ref AutoTuneSupportUsability_,
-                ref AutoOverclockEnabledUsability_, ref AutoOverclockEnabledC_, ref AutoOverclockEnabledD_,
-                ref HeatMapSupportListU_, ref HeatMapSupportListC_,
+            S_ = new SOverDrive5(this, gpuIndex, out Usability, out HasChanges, out HasUpdated, ProfileControlling_,
+                out UnlockedUsability_, out UnlockedC_, out UnlockedD_,
+                out TimeUnlockedUsability_, out TimeUnlockedC_,
+                out OverclockEnabledUsability_, out OverclockEnabledC_, out OverclockEnabledD_,
+                out LoadListUsability_, out LoadListC_, out LoadListD_, out LoadListMin_, out LoadListMax_,
+                out AutoTuneListUsability_, out AutoTuneListC_, out AutoTuneListD_,
+                out AutoTuneProgressUsability_, out AutoTuneProgressC_,
+                out AutoTuneAbortUsability_, out AutoTuneAbortC_, out AutoTuneAbortD_,
+                out AutoTuneResumeUsability_, out AutoTuneResumeC_, out AutoTuneResumeD_,
+                out AutoTuneResultUsability_, out AutoTuneResultC_, out AutoTuneResultD_,
+                out TestOnceListUsability_, out TestOnceListC_, out TestOnceListD_,
+                out TestResultListUsability_, out TestResultListC_, out TestResultListD_,
+                out PollingRateUsability_, out PollingRateC_, out PollingRateD_, out PollingRateMin_, out PollingRateMax_,
+                out TemperatureListUsability_, out TemperatureListNow_,
+                out ActivityListUsability_, out ActivityListNow_,
+                out PrimarysListUsability_, out PrimarysListC_,
+                out SlaveGPUsListUsability_, out SlaveGPUsListC_,
+                out MasterGPUsListUsability_, out MasterGPUsListC_,
+                out CCAListUsability_, out CCAListMin_, out CCAListMax_, out CCAListNow_,
+                out CCTListUsability_, out CCTListListC_, out CCTListListD_, out CCTListStep_, out CCTListListMin_, out CCTListListMax_,
+                out PCListUsability_, out PCListC_, out PCListD_, out PCListStep_, out PCListMin_, out PCListMax_,
+                out MCAListUsability_, out MCAListMin_, out MCAListMax_, out MCAListNow_,
+                out MCTListUsability_, out MCTListListC_, out MCTListListD_, out MCTListStep_, out MCTListListMin_, out MCTListListMax_,
+                out CVAListUsability_, out CVAListMin_, out CVAListMax_, out CVAListNow_,
+                out CVTListUsability_, out CVTListListC_, out CVTListListD_, out CVTListStep_, out CVTListListMin_, out CVTListListMax_,
+                out MVAListUsability_, out MVAListMin_, out MVAListMax_, out MVAListNow_,
+                out MVTListUsability_, out MVTListListC_, out MVTListListD_, out MVTListStep_, out MVTListListMin_, out MVTListListMax_,
+                out FSPListUsability_, out FSPListC_, out FSPListD_,
+                out FSCListUsability_, out FSCListC_, out FSCListD_,
+                out FSRAListUsability_, out FSRAListMin_, out FSRAListMax_, out FSRAListNow_,
+                out FSRTListUsability_, out FSRTListC_, out FSRTListD_, out FSRTListMin_, out FSRTListMax_, out FSRTListStep_,
+                out FSPAListUsability_, out FSPAListMin_, out FSPAListMax_, out FSPAListNow_,
+                out FSPTListUsability_, out FSPTListC_, out FSPTListD_, out FSPTListMin_, out FSPTListMax_, out FSPTListStep_,
+                out TTListUsability_, out TTListC_, out TTListD_, out TTListMin_, out TTListMax_, out TTListStep_,
+                out MFSListUsability_, out MFSListC_, out MFSListD_, out MFSListMin_, out MFSListMax_, out MFSListStep_,
+                out AutoTuneSupportUsability_,
+                out AutoOverclockEnabledUsability_, out AutoOverclockEnabledC_, out AutoOverclockEnabledD_,
+                out HeatMapSupportListU_, out HeatMapSupportListC_,
                 SStatic_);
 
             // The aspect as a whole is usable only if the adapter reports it as both supported and
@@ -232,7 +232,7 @@ using VELVIVEX.LOG.Foundation;
         /// </summary>
         public static CheckType Check(HAdapter adapter, string aspectFilter, List<HAspect> hAspectCreateList, List<HAspect> hAspectDestroyList)
         {
-            CheckType returnStatus = CheckType.Missed;
+            CheckType returnStatus = CheckType.CheckType_Unknown;
 
 
             IDEMDriverSettings_0601 iDEMDriverSetting = null;
@@ -335,7 +335,7 @@ using VELVIVEX.LOG.Foundation;
                 if (iGraphicsAdapter.Available(SOverDrive5.AspectName))
                 {
                     string vendorSpecificMethods;
-                    hasAspect = iGraphicsAdapter.Find(SOverDrive5.AspectName + ".Desktop", out vendorSpecificMethods);
+                    hasAspect = iGraphicsAdapter.Find(SOverDrive5.AspectName + ".Desktop");
 
                 }
             }
@@ -369,7 +369,7 @@ using VELVIVEX.LOG.Foundation;
                         // firstRefresh stays true only across the initial refresh and the power
                         // status handling, and is cleared right after.
                         rtOverDrive5.firstRefresh = true;
-                        (rtOverDrive5 as IRefreshable).DoRefresh();
+                        rtOverDrive5.DoRefresh();
                         rtOverDrive5.HandlePowerStatusChange(false, false);                                                
                                        
                         //restore to defaults
@@ -430,7 +430,7 @@ using VELVIVEX.LOG.Foundation;
                     // has been issued.
                     adapter.AspectList.Add(rtOverDrive5);
 
-                    returnStatus = CheckType.Added;
+                    returnStatus = CheckType.CheckType_Success;
                 }
             }
             return returnStatus;
@@ -527,7 +527,7 @@ using VELVIVEX.LOG.Foundation;
         {
             // Start and stop share one lock, so a timer cannot be created and disposed
             // concurrently.
-            lock (((CCAA)this).LockCCAA)
+            lock (LockCCAA)
             {
                 RefreshTimer_ = new Timer(new TimerCallback(TimerEventProcessor));
                 // The first tick comes after STEWaitingTime, then every PollingRateC_
@@ -539,7 +539,7 @@ using VELVIVEX.LOG.Foundation;
 
         private void StopPolling()
         {
-            lock (((CCAA)this).LockCCAA)
+            lock (LockCCAA)
             {
                 // The timer is null if polling was never started on this instance.
                 if (RefreshTimer_ != null)

@@ -635,7 +635,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 //Before looping through the GPUs selected to be tested, we need to build the list of boards being tested.
                 for (int i = 0; i < NumberOfGPUs_; i++)
                 {
-                    if (caste_.GetAutoTuneRequest(GPUIndex: i).Want.Requested)
+                    if (caste_.GetAutoTuneRequest(i).Want.Requested)
                     {
                         NumberOfSelectedGPUs_++;
                         SelectedGPUList_.Add(i);
@@ -656,7 +656,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 {
                     CurrentGPUIndex_ = i;
                     //First, check that the GPU is to be tested in the AutoTune
-                    if (caste_.GetAutoTuneRequest(GPUIndex: i).Want.Requested)
+                    if (caste_.GetAutoTuneRequest(i).Want.Requested)
                     {
                         // Tuning targets the top performance level, whose index is the level count
                         // minus one; with 3 levels that is index 2.

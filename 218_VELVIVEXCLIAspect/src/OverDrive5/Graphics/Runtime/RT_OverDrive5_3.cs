@@ -49,7 +49,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 }
                 else
                 {
-                    returnResult = NullDriver_ADL_Overdrive6_ThermalController_Caps(AdapterIndex, out thermalControllerCaps);
+                    returnResult = NullDriver_ADL_Overdrive6_ThermalController_Caps(AdapterIndex, ref thermalControllerCaps);
                 }
 
                 // UDID_ is indexed by GPUIDInput, while the driver calls use AdapterIndex; the two
@@ -90,7 +90,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                         }
                         else
                         {
-                            returnResult = NullDriver_ADL_Overdrive6_FanSpeed_Get(AdapterIndex, out fanSpeedInfo);
+                            returnResult = NullDriver_ADL_Overdrive6_FanSpeed_Get(AdapterIndex, ref fanSpeedInfo);
                         }
 
                         if (0 != returnResult)
@@ -438,7 +438,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             }
 
             // Check driver version should call OD5 or OD6 version
-            if (GPUODVersionList[GPUIDInput] == ADLOverdriveVersion.ADL_OD5)
+            if ((int)GPUODVersionList[GPUIDInput] == (int)ADLOverdriveVersion.ADL_OD5)
             {
                 return SetOD5PercentageFanSpeed(GPUIDInput, AdapterIndex, currentSpeed);
             }
@@ -544,7 +544,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 FSRTListC_[GPUIDInput].SetValue(currentSpeed);
                 FSRTListD_[GPUIDInput].SetValue(currentSpeed);
             }
-            if (GPUODVersionList[GPUIDInput] == ADLOverdriveVersion.ADL_OD5)
+            if ((int)GPUODVersionList[GPUIDInput] == (int)ADLOverdriveVersion.ADL_OD5)
             {
                 return SetOD5RPMFanSpeed(GPUIDInput, AdapterIndex, currentSpeed);
             }
@@ -633,7 +633,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         {
             int valuereturned = 0;
 
-            if (GPUODVersionList[GPUIDInput] == ADLOverdriveVersion.ADL_OD5)
+            if ((int)GPUODVersionList[GPUIDInput] == (int)ADLOverdriveVersion.ADL_OD5)
             {
                 valuereturned = IDEMOverDrive5_.ResetDefaultFanSpeed(Adapter.SAdapter.Index, UDID_[GPUIDInput]);
             }
@@ -653,7 +653,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         /// </summary>
         private int GetPowerControlDataFromDriver(int GPUIDInput, int AdapterIndex)
         {
-            if (GPUODVersionList[GPUIDInput] == ADLOverdriveVersion.ADL_OD5)
+            if ((int)GPUODVersionList[GPUIDInput] == (int)ADLOverdriveVersion.ADL_OD5)
             {
                 return GetOD5PowerControlData(GPUIDInput, AdapterIndex);
             }
@@ -712,7 +712,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             {
                 powerControlCaps = 0;
 
-                returnResult = NullDriver_ADL_PowerControl_Caps(GPUIDInput, out powerControlCaps);
+                returnResult = NullDriver_ADL_PowerControl_Caps(GPUIDInput, ref powerControlCaps);
 
                 if (returnResult == 0)
                 {
@@ -720,8 +720,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 
                     if (isSupported)
                     {
-                        returnResult = NullDriver_ADL_PowerControlInfo_Get(GPUIDInput, out powerControlInfo);
-                        returnResult &= NullDriver_ADL_PowerControl_Get(GPUIDInput, out iCurrentValue, out iDefaultValue);
+                        returnResult = NullDriver_ADL_PowerControlInfo_Get(GPUIDInput, ref powerControlInfo);
+                        returnResult &= NullDriver_ADL_PowerControl_Get(GPUIDInput, ref iCurrentValue, ref iDefaultValue);
                     }
                 }
             }
@@ -823,7 +823,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             {
                 powerControlCaps = 0;
 
-                returnResult = NullDriver_ADL_PowerControl_Caps(GPUIDInput, out powerControlCaps);
+                returnResult = NullDriver_ADL_PowerControl_Caps(GPUIDInput, ref powerControlCaps);
 
                 if (returnResult == 0)
                 {
@@ -831,8 +831,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 
                     if (isSupported)
                     {
-                        returnResult = NullDriver_ADL_PowerControlInfo_Get(GPUIDInput, out powerControlInfo);
-                        returnResult &= NullDriver_ADL_PowerControl_Get(GPUIDInput, out iCurrentValue, out iDefaultValue);
+                        returnResult = NullDriver_ADL_PowerControlInfo_Get(GPUIDInput, ref powerControlInfo);
+                        returnResult &= NullDriver_ADL_PowerControl_Get(GPUIDInput, ref iCurrentValue, ref iDefaultValue);
                     }
                 }
             }
