@@ -32,7 +32,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has (the CRT and the TV in both their versions).</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;TransCode;Overdrive5;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects() + InformationAspects();
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;TransCode;Overdrive5,Overdrive5.Desktop;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects() + InformationAspects();
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV;DeviceTV2"

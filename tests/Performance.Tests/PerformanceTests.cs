@@ -14,6 +14,7 @@ using VELVIVEX.CLI.Aspect.AForce.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.SmartGart.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
@@ -40,6 +41,7 @@ namespace VELVIVEX.Performance.Tests
             "RT_AForce", "CLI.Aspect.AForce.Graphics.Runtime", "RT_VPURecover", "CLI.Aspect.VPURecover.Graphics.Runtime",
             "RT_IntegratedUMAFrameBuffer", "CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Runtime", "RT_SmartGart", "CLI.Aspect.SmartGart.Graphics.Runtime",
             "RT_OverDrive3", "CLI.Aspect.OverDrive3.Graphics.Runtime", "RT_OverDrive2", "CLI.Aspect.OverDrive2.Graphics.Runtime",
+            "RT_OverDrive5", "CLI.Aspect.OverDrive5.Graphics.Runtime",
         };
         private static readonly string[] OverDrive3Settings = { "Runtime", "Graphics", SOverDrive3.AspectName };
         private readonly Shell shell = new Client();
@@ -60,7 +62,8 @@ namespace VELVIVEX.Performance.Tests
             string file = Path.Combine(DataHome, "Runtime.xml");
             File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
                 "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
-                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + entries + "</caste></component></ace>");
+                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + entries + "</caste><caste name=\"RT_PlatformCaste\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Caste.Platform.Runtime\" ext=\"dll\"/></caste></component></ace>");
             XManifestation manifest = new XManifestation();
             Assert.True(manifest.Read(file));
             XComponent component = manifest.Components.Find("Runtime") as XComponent;
@@ -241,6 +244,27 @@ namespace VELVIVEX.Performance.Tests
                 Assert.False(aspect.GetTestResult());
                 Assert.Equal(overDrive.CoreClock.Control.Default, runtime.Get<SOverDrive3>(SOverDrive3.AspectName).CoreClock.Control.Current);
             });
+        }
+
+        [Fact]
+        public void OverDrive5_sets_the_clocks_of_the_highest_level_while_overclocking_is_on_and_the_defaults_once_it_is_off()
+        {
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
+            Assert.True(overDrive.Unlocked.Want.Current);
+            int coreClock = overDrive.GetCoreClockTarget(0).GetWant(level).Default + overDrive.GetCoreClockTarget(0).Step.Current * 4;
+            int memoryClock = overDrive.GetMemoryClockTarget(0).GetWant(level).Default + overDrive.GetMemoryClockTarget(0).Step.Current * 2;
+            overDrive.OverclockEnabled.Want.Requested = true;
+            overDrive.GetCoreClockTarget(0).GetWant(level).Requested = coreClock;
+            overDrive.GetMemoryClockTarget(0).GetWant(level).Requested = memoryClock;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(coreClock, overDrive.GetCoreClockTarget(0).GetWant(level).Current);
+            Assert.Equal(coreClock, Device.Get(Device.Settings, "OD6.Level" + level + ".CoreClock", 0));
+            Assert.Equal(memoryClock, Device.Get(Device.Settings, "OD6.Level" + level + ".MemoryClock", 0));
+
+            overDrive.OverclockEnabled.Want.Requested = false;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(overDrive.GetCoreClockTarget(0).GetWant(level).Default, Device.Get(Device.Settings, "OD6.Level" + level + ".CoreClock", 0));
         }
     }
 }
