@@ -17,8 +17,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
     {
         Automatic = 0,
         Manual = 1,
-        // The runtime's names for the driver's own (automatic) control.
-        Default = Automatic, Auto = Automatic, Custom = Automatic
+        // The runtime's names: the driver's own control (Default, and Custom, its fan table) and a speed
+        // that is set (Auto, read when the driver reports a speed of the user's).
+        Default = Automatic, Custom = Automatic, Auto = Manual
     };
     /// <summary>
     /// UnKnown is 0, so a Result that is never set reads as UnKnown.

@@ -98,7 +98,7 @@ namespace VELVIVEX.ADL
         private const int ThermalCapsFanRPMRead = 0x400;
         private const int ThermalCapsFanRPMWrite = 0x800;
         private const int CapabilitiesExFanRPM = 0x80;
-        private const int FanSpeedTypeAutomatic = 0x100;
+        private const int FanSpeedTypeUserDefined = 0x100;
 
         private static int OverdriveCaps(int adapterIndex, ref int supported, ref int enabled, ref int version)
         {
@@ -322,7 +322,7 @@ namespace VELVIVEX.ADL
             int percent = Device.Get(Device.Settings, "OD6.FanSpeedPercent", -1);
             int level, activity;
             info.SpeedType = (int)(ADL_OD6_FANCTRL.ADL_OD6_FANCTRL_SPEED_TYPE_PERCENT | ADL_OD6_FANCTRL.ADL_OD6_FANCTRL_SPEED_TYPE_RPM)
-                | (percent < 0 ? FanSpeedTypeAutomatic : 0);
+                | (percent < 0 ? 0 : FanSpeedTypeUserDefined);
             OD6Heat(out level, out activity, out info.FanSpeedPercent);
             info.FanSpeedRPM = info.FanSpeedPercent * FanMaxRPM / 100;
             return Result.ADL_OK;

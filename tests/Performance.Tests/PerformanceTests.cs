@@ -266,5 +266,24 @@ namespace VELVIVEX.Performance.Tests
             overDrive = runtime.Apply(overDrive);
             Assert.Equal(overDrive.GetCoreClockTarget(0).GetWant(level).Default, Device.Get(Device.Settings, "OD6.Level" + level + ".CoreClock", 0));
         }
+
+        [Fact]
+        public void OverDrive5_runs_the_fan_at_the_speed_set_by_hand_and_gives_it_back_to_the_card_on_automatic()
+        {
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            overDrive.OverclockEnabled.Want.Requested = true;
+            overDrive.GetFanSpeedAlgorithm(0).Want.Requested = Algorithm.Manual;
+            overDrive.GetFanSpeedProtocol(0).Want.Requested = Protocol.Percent;
+            overDrive.GetFanSpeedPercentTarget(0).Want.Requested = 85;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(85, Device.Get(Device.Settings, "OD6.FanSpeedPercent", -1));
+            ((BaseRuntime)overDrive.IAspect).Refresh();
+            Assert.Equal(85 * 4000 / 100, runtime.Get<SOverDrive5>(SOverDrive5.AspectName).GetFanSpeedRPMActual(0).Now.Current);
+
+            overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            overDrive.GetFanSpeedAlgorithm(0).Want.Requested = Algorithm.Automatic;
+            runtime.Apply(overDrive);
+            Assert.Equal(-1, Device.Get(Device.Settings, "OD6.FanSpeedPercent", -1));
+        }
     }
 }
