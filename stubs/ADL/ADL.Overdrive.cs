@@ -1,7 +1,8 @@
 // Stand-in for the Overdrive functions of the vendor's display library VELVIVEX.ADL (see ADL.cs). The
 // simulated card is an Overdrive 6 part with two performance levels (clocks in units of 10 kHz), a
 // fan, a power limit, a target temperature and a thermal-limit unlock; what is set is kept in
-// SimulatedDevice.Device.Settings and read back, its load and heat are the device's (ADL.OverDriveHeat.cs).
+// SimulatedDevice.Device.Settings and read back, its load and heat are the device's (ADL.OverDriveHeat.cs). Its caps
+// report the generation of the device (Device.OverDrive5.cs).
 // Overdrive 5 power control does not exist on it.
 namespace VELVIVEX.ADL
 {
@@ -87,7 +88,6 @@ namespace VELVIVEX.ADL
             new ADLOD6PerformanceLevel { CoreClock = 85000, MemoryClock = 120000 },
         };
 
-        private const int OverdriveVersion = 6;
         private const int FanMaxRPM = 4000;
 
         // ADLOD6ThermalControllerCaps.Capabilities, ADLOD6CapabilitiesEx.Capabilities and
@@ -108,7 +108,7 @@ namespace VELVIVEX.ADL
             }
             supported = ADL_TRUE;
             enabled = ADL_TRUE;
-            version = OverdriveVersion;
+            version = Device.OverdriveVersion;
             return Result.ADL_OK;
         }
 

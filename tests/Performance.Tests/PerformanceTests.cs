@@ -20,6 +20,7 @@ using VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.NEWAEM.Foundation;
@@ -53,6 +54,7 @@ namespace VELVIVEX.Performance.Tests
         {
             Directory.CreateDirectory(DataHome);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Device.OverdriveVersion = 5;
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             string entries = "";
             for (int i = 0; i < Aspects.Length; i += 2)
@@ -246,25 +248,34 @@ namespace VELVIVEX.Performance.Tests
             });
         }
 
+        /// <summary>The Overdrive 5 levels the card keeps (stubs/ATIDEMOS), the highest one.</summary>
+        private static ODPerformanceLevel CardLevel(int level)
+        {
+            return Device.Get(Device.Settings, "DEM.OD5.Level" + level, new ODPerformanceLevel());
+        }
+
         [Fact]
-        public void OverDrive5_sets_the_clocks_of_the_highest_level_while_overclocking_is_on_and_the_defaults_once_it_is_off()
+        public void OverDrive5_sets_the_clocks_and_voltage_of_the_highest_level_while_overclocking_is_on_and_the_defaults_once_it_is_off()
         {
             SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
             int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
             Assert.True(overDrive.Unlocked.Want.Current);
             int coreClock = overDrive.GetCoreClockTarget(0).GetWant(level).Default + overDrive.GetCoreClockTarget(0).Step.Current * 4;
             int memoryClock = overDrive.GetMemoryClockTarget(0).GetWant(level).Default + overDrive.GetMemoryClockTarget(0).Step.Current * 2;
+            int coreVoltage = overDrive.GetCoreVoltageTarget(0).GetWant(level).Default + overDrive.GetCoreVoltageTarget(0).Step.Current * 2;
             overDrive.OverclockEnabled.Want.Requested = true;
             overDrive.GetCoreClockTarget(0).GetWant(level).Requested = coreClock;
             overDrive.GetMemoryClockTarget(0).GetWant(level).Requested = memoryClock;
+            overDrive.GetCoreVoltageTarget(0).GetWant(level).Requested = coreVoltage;
             overDrive = runtime.Apply(overDrive);
             Assert.Equal(coreClock, overDrive.GetCoreClockTarget(0).GetWant(level).Current);
-            Assert.Equal(coreClock, Device.Get(Device.Settings, "OD6.Level" + level + ".CoreClock", 0));
-            Assert.Equal(memoryClock, Device.Get(Device.Settings, "OD6.Level" + level + ".MemoryClock", 0));
+            Assert.Equal(coreClock, CardLevel(level).CoreClock);
+            Assert.Equal(memoryClock, CardLevel(level).MemoryClock);
+            Assert.Equal(coreVoltage, CardLevel(level).CoreVoltage);
 
             overDrive.OverclockEnabled.Want.Requested = false;
             overDrive = runtime.Apply(overDrive);
-            Assert.Equal(overDrive.GetCoreClockTarget(0).GetWant(level).Default, Device.Get(Device.Settings, "OD6.Level" + level + ".CoreClock", 0));
+            Assert.Equal(overDrive.GetCoreClockTarget(0).GetWant(level).Default, CardLevel(level).CoreClock);
         }
 
         [Fact]
@@ -276,14 +287,49 @@ namespace VELVIVEX.Performance.Tests
             overDrive.GetFanSpeedProtocol(0).Want.Requested = Protocol.Percent;
             overDrive.GetFanSpeedPercentTarget(0).Want.Requested = 85;
             overDrive = runtime.Apply(overDrive);
-            Assert.Equal(85, Device.Get(Device.Settings, "OD6.FanSpeedPercent", -1));
+            Assert.Equal(85, Device.Get(Device.Settings, "DEM.OD5.FanSpeedPercent", -1));
             ((BaseRuntime)overDrive.IAspect).Refresh();
-            Assert.Equal(85 * 4000 / 100, runtime.Get<SOverDrive5>(SOverDrive5.AspectName).GetFanSpeedRPMActual(0).Now.Current);
-
             overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            Assert.Equal(85, overDrive.GetFanSpeedPercentActual(0).Now.Current);
+            Assert.Equal(Algorithm.Manual, overDrive.GetFanSpeedAlgorithm(0).Want.Current);
+
             overDrive.GetFanSpeedAlgorithm(0).Want.Requested = Algorithm.Automatic;
             runtime.Apply(overDrive);
-            Assert.Equal(-1, Device.Get(Device.Settings, "OD6.FanSpeedPercent", -1));
+            Assert.Equal(-1, Device.Get(Device.Settings, "DEM.OD5.FanSpeedPercent", -1));
+        }
+
+        [Fact]
+        public void An_OverDrive5_test_once_passes_the_clocks_the_card_holds_and_fails_a_core_clock_past_its_voltage()
+        {
+            Settings.WriteSetting(new[] { "Graphics", "OverDrive5" }, "STEEngine", Path.GetFullPath("DXStress.exe"));
+            Settings.WriteSetting(new[] { "Graphics", "OverDrive5" }, "STECLI", Path.GetFullPath("DXStress.exe"));
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            ((BaseRuntime)overDrive.IAspect).Refresh();
+            Assert.Equal(Result.Passed, TestOnce(0));
+            Assert.Equal(Result.Failed, TestOnce(overDrive.GetCoreClockTarget(0).GetMaxList(overDrive.GetPerformanceLevel(0).Value.Current - 1).Current));
+        }
+
+        /// <summary>The page's Test once at a core clock of the highest level (0: as it is): its result, when the test is done.</summary>
+        private Result TestOnce(int coreClock)
+        {
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
+            overDrive.OverclockEnabled.Want.Requested = true;
+            if (coreClock != 0)
+            {
+                overDrive.GetCoreClockTarget(0).GetWant(level).Requested = coreClock;
+                overDrive = runtime.Apply(overDrive);
+            }
+            overDrive.GetTestOnceResults(0).Want.Requested = Result.UnKnown;
+            overDrive.GetTestOnceRequest(0).Want.Requested = true;
+            runtime.Apply(overDrive);
+            Result result = Result.UnKnown;
+            for (int i = 0; i < 300 && result == Result.UnKnown; i++)
+            {
+                Thread.Sleep(100);
+                result = runtime.Get<SOverDrive5>(SOverDrive5.AspectName).GetTestOnceResults(0).Want.Current;
+            }
+            return result;
         }
     }
 }

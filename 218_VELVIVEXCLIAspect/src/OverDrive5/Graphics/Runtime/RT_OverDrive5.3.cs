@@ -524,7 +524,7 @@ using VELVIVEX.DEM.Graphics.I0912;
 
             if (!NullDriver)
             {
-              returnValue = this.IDEMOverDrive5_.GetOD5ParameterInfo(Adapter.SAdapter.Index, UDID_[GPUIDInput], ref odParameters, out odPerformances, out odPerformanceDefaults, ref IsODAutoLimited);
+              returnValue = this.IDEMOverDrive5_.GetOD5ParameterInfo(Adapter.SAdapter.Index, UDID_[GPUIDInput], ref odParameters, out odPerformanceDefaults, out odPerformances, ref IsODAutoLimited);
             }
             else
             {
