@@ -309,7 +309,10 @@ namespace VELVIVEX.Performance.Tests
             Assert.Equal(Result.Failed, TestOnce(overDrive.GetCoreClockTarget(0).GetMaxList(overDrive.GetPerformanceLevel(0).Value.Current - 1).Current));
         }
 
-        /// <summary>The page's Test once at a core clock of the highest level (0: as it is): its result, when the test is done.</summary>
+        /// <summary>
+        /// The page's Test once at a core clock of the highest level (0: as it is): its result once the test is done,
+        /// after which the page takes the request back, as its Accept does.
+        /// </summary>
         private Result TestOnce(int coreClock)
         {
             SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
@@ -318,7 +321,6 @@ namespace VELVIVEX.Performance.Tests
             if (coreClock != 0)
             {
                 overDrive.GetCoreClockTarget(0).GetWant(level).Requested = coreClock;
-                overDrive = runtime.Apply(overDrive);
             }
             overDrive.GetTestOnceResults(0).Want.Requested = Result.UnKnown;
             overDrive.GetTestOnceRequest(0).Want.Requested = true;
@@ -327,8 +329,13 @@ namespace VELVIVEX.Performance.Tests
             for (int i = 0; i < 300 && result == Result.UnKnown; i++)
             {
                 Thread.Sleep(100);
-                result = runtime.Get<SOverDrive5>(SOverDrive5.AspectName).GetTestOnceResults(0).Want.Current;
+                result = runtime.Get<SOverDrive5>(SOverDrive5.AspectName).GetTestOnceResults(0).Want.Requested;
             }
+            Thread.Sleep(500);
+            overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            overDrive.GetTestOnceRequest(0).Want.Requested = false;
+            overDrive.GetTestOnceResults(0).Want.Requested = Result.UnKnown;
+            runtime.Apply(overDrive);
             return result;
         }
     }
