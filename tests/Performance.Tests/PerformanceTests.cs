@@ -55,6 +55,8 @@ namespace VELVIVEX.Performance.Tests
             Directory.CreateDirectory(DataHome);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
             Device.OverdriveVersion = 5;
+            // no OverDrive5 auto-tune left unfinished (its last known good settings would offer a resume instead)
+            Settings.DeleteSetting(new[] { "Graphics", "OverDrive5", "LKG" }, "CurrentGPU");
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             string entries = "";
             for (int i = 0; i < Aspects.Length; i += 2)
@@ -301,12 +303,49 @@ namespace VELVIVEX.Performance.Tests
         [Fact]
         public void An_OverDrive5_test_once_passes_the_clocks_the_card_holds_and_fails_a_core_clock_past_its_voltage()
         {
+            SOverDrive5 overDrive = UseStressEngine();
+            Assert.Equal(Result.Passed, TestOnce(0));
+            Assert.Equal(Result.Failed, TestOnce(overDrive.GetCoreClockTarget(0).GetMaxList(overDrive.GetPerformanceLevel(0).Value.Current - 1).Current));
+        }
+
+        /// <summary>The stress test engine that OverDrive5's tests run (the user settings name it), found by the aspect.</summary>
+        private SOverDrive5 UseStressEngine()
+        {
             Settings.WriteSetting(new[] { "Graphics", "OverDrive5" }, "STEEngine", Path.GetFullPath("DXStress.exe"));
             Settings.WriteSetting(new[] { "Graphics", "OverDrive5" }, "STECLI", Path.GetFullPath("DXStress.exe"));
             SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
             ((BaseRuntime)overDrive.IAspect).Refresh();
-            Assert.Equal(Result.Passed, TestOnce(0));
-            Assert.Equal(Result.Failed, TestOnce(overDrive.GetCoreClockTarget(0).GetMaxList(overDrive.GetPerformanceLevel(0).Value.Current - 1).Current));
+            return runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+        }
+
+        [Fact]
+        public void An_OverDrive5_auto_tune_raises_the_core_clock_while_the_tests_pass_keeping_the_last_good_one_until_aborted()
+        {
+            string[] lastKnownGood = { "Graphics", "OverDrive5", "LKG" };
+            SOverDrive5 overDrive = UseStressEngine();
+            int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
+            int stock = overDrive.GetCoreClockTarget(0).GetWant(level).Default;
+            overDrive.OverclockEnabled.Want.Requested = true;
+            overDrive.GetCoreClockTarget(0).GetWant(level).Requested = stock;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(stock, CardLevel(level).CoreClock);
+            overDrive.GetAutoTuneRequest(0).Want.Requested = true;
+            runtime.Apply(overDrive);
+            Func<int> lastGood = () => { int clock; return int.TryParse(Settings.ReadSetting(lastKnownGood, "CoreClock"), out clock) ? clock : 0; };
+            try
+            {
+                for (int i = 0; i < 600 && lastGood() <= stock; i++) { Thread.Sleep(100); }
+                Assert.True(lastGood() > stock, "the last good core clock " + lastGood());
+                Assert.True(CardLevel(level).CoreClock >= lastGood());
+            }
+            finally
+            {
+                overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+                overDrive.AutoTuneAbort.Want.Requested = true;
+                runtime.Apply(overDrive);
+            }
+            for (int i = 0; i < 300 && Settings.ReadSetting(lastKnownGood, "CurrentGPU") != null; i++) { Thread.Sleep(100); }
+            Assert.Null(Settings.ReadSetting(lastKnownGood, "CurrentGPU"));
         }
 
         /// <summary>

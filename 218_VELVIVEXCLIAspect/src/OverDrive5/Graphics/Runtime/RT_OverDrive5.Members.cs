@@ -334,17 +334,20 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             }
         }
 
-        /// <summary>Puts the auto-tune's own request, which DoPut takes while a run goes on.</summary>
+        /// <summary>
+        /// Requests the auto-tune's clocks and voltages of the GPU under test (the rest of the aspect stays as the
+        /// user put it while the run goes on).
+        /// </summary>
         private void OD5Put(SOverDrive5 s)
         {
-            AutoTunePut_ = true;
-            try
+            lock (LockCCAA)
             {
-                base.Put(s);
-            }
-            finally
-            {
-                AutoTunePut_ = false;
+                for (int level = 0; level < PerformanceLevels_[CurrentGPUIndex_]; level++)
+                {
+                    S_.GetCoreClockTarget(CurrentGPUIndex_).GetWant(level).Requested = s.GetCoreClockTarget(CurrentGPUIndex_).GetWant(level).Requested;
+                    S_.GetMemoryClockTarget(CurrentGPUIndex_).GetWant(level).Requested = s.GetMemoryClockTarget(CurrentGPUIndex_).GetWant(level).Requested;
+                    S_.GetCoreVoltageTarget(CurrentGPUIndex_).GetWant(level).Requested = s.GetCoreVoltageTarget(CurrentGPUIndex_).GetWant(level).Requested;
+                }
             }
         }
 
@@ -444,7 +447,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             }
             Thread.Sleep(STEWaitingTime);
             Result result = Result.Passed;
-            while (!testEngine_.WaitForExit(1000) && !AbortFlag_)
+            // an auto-tune's abort stops its test (a single test is stopped only by its engine's end)
+            while (!testEngine_.WaitForExit(1000) && !(AbortFlag_ && !isManualTesting_))
             {
                 GetActivityDataFromDriver(CurrentGPUIndex_, GetOneAdapterIndexOfTheGPU(CurrentGPUIndex_));
                 GetPerformanceDataFromDriver(CurrentGPUIndex_, GetOneAdapterIndexOfTheGPU(CurrentGPUIndex_));
@@ -455,7 +459,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 }
             }
             ForceToKillTestEngineer();
-            return AbortFlag_ ? Result.UnKnown : result;
+            return AbortFlag_ && !isManualTesting_ ? Result.UnKnown : result;
         }
 
         private void ForceToKillTestEngineer()
@@ -491,7 +495,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         private void DoSCLK()
         {
             CurrentPhase_ = AutoTunePhase.TestingCoreClock;
-            RequestedCoreClock_ = StepUp(s => s.GetCoreClockTarget(CurrentGPUIndex_), RequestedCoreClock_);
+            StepUp(s => s.GetCoreClockTarget(CurrentGPUIndex_), ref RequestedCoreClock_);
             SCLKDone_ = true;
         }
 
@@ -499,7 +503,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         private void DoMCLK()
         {
             CurrentPhase_ = AutoTunePhase.TestingMemoryClock;
-            RequestedMemoryClock_ = StepUp(s => s.GetMemoryClockTarget(CurrentGPUIndex_), RequestedMemoryClock_);
+            StepUp(s => s.GetMemoryClockTarget(CurrentGPUIndex_), ref RequestedMemoryClock_);
             MCLKDone_ = true;
         }
 
@@ -514,13 +518,14 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             RequestedMemoryClock_ = StepDown(s => s.GetMemoryClockTarget(CurrentGPUIndex_), savedValue_);
         }
 
-        private int StepUp(Func<SOverDrive5, IntegerListStepsFeature> target, int requested)
+        /// <summary>Steps a clock of the highest level up, keeping each that passes as requested and last known good.</summary>
+        private void StepUp(Func<SOverDrive5, IntegerListStepsFeature> target, ref int requested)
         {
             SOverDrive5 s = Get() as SOverDrive5;
             IntegerListStepsFeature clock = target(s);
             if (!clock.Usability.Available || clock.Step.Current == 0)
             {
-                return requested;
+                return;
             }
             SendTestCommand(true);
             StartTestEngine(TestMode.MultiTest, CurrentGPUIndex_);
@@ -542,7 +547,6 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 requested = want.Requested;
                 SaveLKG();
             }
-            return want.Requested;
         }
 
         private int StepDown(Func<SOverDrive5, IntegerListStepsFeature> target, int savedValue_)
