@@ -8,13 +8,18 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
     public enum Protocol
     {
         RPM = 0,
-        Percent = 1
+        Percent = 1,
+        // The runtime's names: a fan read in percent is set in percent (Manual), else in RPM.
+        PERCENT = Percent, PROTOCOL_PERCENTAGE = Percent, Manual = Percent, Automatic = RPM
     };
 
     public enum Algorithm
     {
         Automatic = 0,
-        Manual = 1
+        Manual = 1,
+        // The runtime's names: the driver's own control (Default, and Custom, its fan table) and a speed
+        // that is set (Auto, read when the driver reports a speed of the user's).
+        Default = Automatic, Custom = Automatic, Auto = Manual
     };
     /// <summary>
     /// UnKnown is 0, so a Result that is never set reads as UnKnown.
@@ -24,6 +29,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
         UnKnown = 0,
         Passed = 1,
         Failed = 2,
-        FailedOnPowerUnplug = 3
+        FailedOnPowerUnplug = 3,
+        // The runtime's names for a test's result.
+        noerror = Passed, fail_result_out_of_graphics_memory = Failed, Inconclusive = UnKnown
     };
 }

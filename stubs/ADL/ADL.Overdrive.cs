@@ -1,7 +1,8 @@
 // Stand-in for the Overdrive functions of the vendor's display library VELVIVEX.ADL (see ADL.cs). The
 // simulated card is an Overdrive 6 part with two performance levels (clocks in units of 10 kHz), a
 // fan, a power limit, a target temperature and a thermal-limit unlock; what is set is kept in
-// SimulatedDevice.Device.Settings and read back, its load and heat are the device's (ADL.OverDriveHeat.cs).
+// SimulatedDevice.Device.Settings and read back, its load and heat are the device's (ADL.OverDriveHeat.cs). Its caps
+// report the generation of the device (Device.OverDrive5.cs).
 // Overdrive 5 power control does not exist on it.
 namespace VELVIVEX.ADL
 {
@@ -87,7 +88,6 @@ namespace VELVIVEX.ADL
             new ADLOD6PerformanceLevel { CoreClock = 85000, MemoryClock = 120000 },
         };
 
-        private const int OverdriveVersion = 6;
         private const int FanMaxRPM = 4000;
 
         // ADLOD6ThermalControllerCaps.Capabilities, ADLOD6CapabilitiesEx.Capabilities and
@@ -98,7 +98,7 @@ namespace VELVIVEX.ADL
         private const int ThermalCapsFanRPMRead = 0x400;
         private const int ThermalCapsFanRPMWrite = 0x800;
         private const int CapabilitiesExFanRPM = 0x80;
-        private const int FanSpeedTypeAutomatic = 0x100;
+        private const int FanSpeedTypeUserDefined = 0x100;
 
         private static int OverdriveCaps(int adapterIndex, ref int supported, ref int enabled, ref int version)
         {
@@ -108,7 +108,7 @@ namespace VELVIVEX.ADL
             }
             supported = ADL_TRUE;
             enabled = ADL_TRUE;
-            version = OverdriveVersion;
+            version = Device.OverdriveVersion;
             return Result.ADL_OK;
         }
 
@@ -322,7 +322,7 @@ namespace VELVIVEX.ADL
             int percent = Device.Get(Device.Settings, "OD6.FanSpeedPercent", -1);
             int level, activity;
             info.SpeedType = (int)(ADL_OD6_FANCTRL.ADL_OD6_FANCTRL_SPEED_TYPE_PERCENT | ADL_OD6_FANCTRL.ADL_OD6_FANCTRL_SPEED_TYPE_RPM)
-                | (percent < 0 ? FanSpeedTypeAutomatic : 0);
+                | (percent < 0 ? 0 : FanSpeedTypeUserDefined);
             OD6Heat(out level, out activity, out info.FanSpeedPercent);
             info.FanSpeedRPM = info.FanSpeedPercent * FanMaxRPM / 100;
             return Result.ADL_OK;

@@ -14,11 +14,13 @@ using VELVIVEX.CLI.Aspect.AForce.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.SmartGart.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.NEWAEM.Foundation;
@@ -40,6 +42,7 @@ namespace VELVIVEX.Performance.Tests
             "RT_AForce", "CLI.Aspect.AForce.Graphics.Runtime", "RT_VPURecover", "CLI.Aspect.VPURecover.Graphics.Runtime",
             "RT_IntegratedUMAFrameBuffer", "CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Runtime", "RT_SmartGart", "CLI.Aspect.SmartGart.Graphics.Runtime",
             "RT_OverDrive3", "CLI.Aspect.OverDrive3.Graphics.Runtime", "RT_OverDrive2", "CLI.Aspect.OverDrive2.Graphics.Runtime",
+            "RT_OverDrive5", "CLI.Aspect.OverDrive5.Graphics.Runtime",
         };
         private static readonly string[] OverDrive3Settings = { "Runtime", "Graphics", SOverDrive3.AspectName };
         private readonly Shell shell = new Client();
@@ -51,6 +54,9 @@ namespace VELVIVEX.Performance.Tests
         {
             Directory.CreateDirectory(DataHome);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            Device.OverdriveVersion = 5;
+            // no OverDrive5 auto-tune left unfinished (its last known good settings would offer a resume instead)
+            Settings.DeleteSetting(new[] { "Graphics", "OverDrive5", "LKG" }, "CurrentGPU");
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
             string entries = "";
             for (int i = 0; i < Aspects.Length; i += 2)
@@ -60,7 +66,8 @@ namespace VELVIVEX.Performance.Tests
             string file = Path.Combine(DataHome, "Runtime.xml");
             File.WriteAllText(file, "<ace version=\"1\"><component name=\"Runtime\" company=\"PRIRETIA\" multiInstance=\"false\">" +
                 "<location file=\"CLI.Component.Runtime\" ext=\"dll\"/><caste name=\"RT_GraphicsCaste_2\" company=\"PRIRETIA\" filter=\"\">" +
-                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + entries + "</caste></component></ace>");
+                "<location file=\"CLI.Caste.Graphics.Runtime\" ext=\"dll\"/>" + entries + "</caste><caste name=\"RT_PlatformCaste\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Caste.Platform.Runtime\" ext=\"dll\"/></caste></component></ace>");
             XManifestation manifest = new XManifestation();
             Assert.True(manifest.Read(file));
             XComponent component = manifest.Components.Find("Runtime") as XComponent;
@@ -241,6 +248,134 @@ namespace VELVIVEX.Performance.Tests
                 Assert.False(aspect.GetTestResult());
                 Assert.Equal(overDrive.CoreClock.Control.Default, runtime.Get<SOverDrive3>(SOverDrive3.AspectName).CoreClock.Control.Current);
             });
+        }
+
+        /// <summary>The Overdrive 5 levels the card keeps (stubs/ATIDEMOS), the highest one.</summary>
+        private static ODPerformanceLevel CardLevel(int level)
+        {
+            return Device.Get(Device.Settings, "DEM.OD5.Level" + level, new ODPerformanceLevel());
+        }
+
+        [Fact]
+        public void OverDrive5_sets_the_clocks_and_voltage_of_the_highest_level_while_overclocking_is_on_and_the_defaults_once_it_is_off()
+        {
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
+            Assert.True(overDrive.Unlocked.Want.Current);
+            int coreClock = overDrive.GetCoreClockTarget(0).GetWant(level).Default + overDrive.GetCoreClockTarget(0).Step.Current * 4;
+            int memoryClock = overDrive.GetMemoryClockTarget(0).GetWant(level).Default + overDrive.GetMemoryClockTarget(0).Step.Current * 2;
+            int coreVoltage = overDrive.GetCoreVoltageTarget(0).GetWant(level).Default + overDrive.GetCoreVoltageTarget(0).Step.Current * 2;
+            overDrive.OverclockEnabled.Want.Requested = true;
+            overDrive.GetCoreClockTarget(0).GetWant(level).Requested = coreClock;
+            overDrive.GetMemoryClockTarget(0).GetWant(level).Requested = memoryClock;
+            overDrive.GetCoreVoltageTarget(0).GetWant(level).Requested = coreVoltage;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(coreClock, overDrive.GetCoreClockTarget(0).GetWant(level).Current);
+            Assert.Equal(coreClock, CardLevel(level).CoreClock);
+            Assert.Equal(memoryClock, CardLevel(level).MemoryClock);
+            Assert.Equal(coreVoltage, CardLevel(level).CoreVoltage);
+
+            overDrive.OverclockEnabled.Want.Requested = false;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(overDrive.GetCoreClockTarget(0).GetWant(level).Default, CardLevel(level).CoreClock);
+        }
+
+        [Fact]
+        public void OverDrive5_runs_the_fan_at_the_speed_set_by_hand_and_gives_it_back_to_the_card_on_automatic()
+        {
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            overDrive.OverclockEnabled.Want.Requested = true;
+            overDrive.GetFanSpeedAlgorithm(0).Want.Requested = Algorithm.Manual;
+            overDrive.GetFanSpeedProtocol(0).Want.Requested = Protocol.Percent;
+            overDrive.GetFanSpeedPercentTarget(0).Want.Requested = 85;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(85, Device.Get(Device.Settings, "DEM.OD5.FanSpeedPercent", -1));
+            ((BaseRuntime)overDrive.IAspect).Refresh();
+            overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            Assert.Equal(85, overDrive.GetFanSpeedPercentActual(0).Now.Current);
+            Assert.Equal(Algorithm.Manual, overDrive.GetFanSpeedAlgorithm(0).Want.Current);
+
+            overDrive.GetFanSpeedAlgorithm(0).Want.Requested = Algorithm.Automatic;
+            runtime.Apply(overDrive);
+            Assert.Equal(-1, Device.Get(Device.Settings, "DEM.OD5.FanSpeedPercent", -1));
+        }
+
+        [Fact]
+        public void An_OverDrive5_test_once_passes_the_clocks_the_card_holds_and_fails_a_core_clock_past_its_voltage()
+        {
+            SOverDrive5 overDrive = UseStressEngine();
+            Assert.Equal(Result.Passed, TestOnce(0));
+            Assert.Equal(Result.Failed, TestOnce(overDrive.GetCoreClockTarget(0).GetMaxList(overDrive.GetPerformanceLevel(0).Value.Current - 1).Current));
+        }
+
+        /// <summary>The stress test engine that OverDrive5's tests run (the user settings name it), found by the aspect.</summary>
+        private SOverDrive5 UseStressEngine()
+        {
+            Settings.WriteSetting(new[] { "Graphics", "OverDrive5" }, "STEEngine", Path.GetFullPath("DXStress.exe"));
+            Settings.WriteSetting(new[] { "Graphics", "OverDrive5" }, "STECLI", Path.GetFullPath("DXStress.exe"));
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            ((BaseRuntime)overDrive.IAspect).Refresh();
+            return runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+        }
+
+        [Fact]
+        public void An_OverDrive5_auto_tune_raises_the_core_clock_while_the_tests_pass_keeping_the_last_good_one_until_aborted()
+        {
+            string[] lastKnownGood = { "Graphics", "OverDrive5", "LKG" };
+            SOverDrive5 overDrive = UseStressEngine();
+            int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
+            int stock = overDrive.GetCoreClockTarget(0).GetWant(level).Default;
+            overDrive.OverclockEnabled.Want.Requested = true;
+            overDrive.GetCoreClockTarget(0).GetWant(level).Requested = stock;
+            overDrive = runtime.Apply(overDrive);
+            Assert.Equal(stock, CardLevel(level).CoreClock);
+            overDrive.GetAutoTuneRequest(0).Want.Requested = true;
+            runtime.Apply(overDrive);
+            Func<int> lastGood = () => { int clock; return int.TryParse(Settings.ReadSetting(lastKnownGood, "CoreClock"), out clock) ? clock : 0; };
+            try
+            {
+                for (int i = 0; i < 600 && lastGood() <= stock; i++) { Thread.Sleep(100); }
+                Assert.True(lastGood() > stock, "the last good core clock " + lastGood());
+                Assert.True(CardLevel(level).CoreClock >= lastGood());
+            }
+            finally
+            {
+                overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+                overDrive.AutoTuneAbort.Want.Requested = true;
+                runtime.Apply(overDrive);
+            }
+            for (int i = 0; i < 300 && Settings.ReadSetting(lastKnownGood, "CurrentGPU") != null; i++) { Thread.Sleep(100); }
+            Assert.Null(Settings.ReadSetting(lastKnownGood, "CurrentGPU"));
+        }
+
+        /// <summary>
+        /// The page's Test once at a core clock of the highest level (0: as it is): its result once the test is done,
+        /// after which the page takes the request back, as its Accept does.
+        /// </summary>
+        private Result TestOnce(int coreClock)
+        {
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
+            overDrive.OverclockEnabled.Want.Requested = true;
+            if (coreClock != 0)
+            {
+                overDrive.GetCoreClockTarget(0).GetWant(level).Requested = coreClock;
+            }
+            overDrive.GetTestOnceResults(0).Want.Requested = Result.UnKnown;
+            overDrive.GetTestOnceRequest(0).Want.Requested = true;
+            runtime.Apply(overDrive);
+            Result result = Result.UnKnown;
+            for (int i = 0; i < 300 && result == Result.UnKnown; i++)
+            {
+                Thread.Sleep(100);
+                result = runtime.Get<SOverDrive5>(SOverDrive5.AspectName).GetTestOnceResults(0).Want.Requested;
+            }
+            Thread.Sleep(500);
+            overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            overDrive.GetTestOnceRequest(0).Want.Requested = false;
+            overDrive.GetTestOnceResults(0).Want.Requested = Result.UnKnown;
+            runtime.Apply(overDrive);
+            return result;
         }
     }
 }
