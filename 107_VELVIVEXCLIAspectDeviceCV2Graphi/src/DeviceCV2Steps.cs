@@ -6,7 +6,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
     using VELVIVEX.CLI.Component.Client.Shared;
     using VELVIVEX.CLI.Component.Wizard.Shared;
     using VELVIVEX.CLI.Foundation;
-    using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.WZUI;
+    using VELVIVEX.CLI.Component.Wizard.Shared.Private;
+    using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+    using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 
     #region DeviceCV2Step
 
@@ -27,7 +29,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
         /// <summary>
         /// Applies pending changes and pumps messages until the component reports back, then
-        /// decides whether to keep or roll back. It ends by setting _NextStep: this step again on
+        /// decides whether to keep or roll back. It ends by setting NextStep_: this step again on
         /// rollback, originalNextStep otherwise.
         /// </summary>
         internal void Run()
@@ -81,7 +83,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     // Revert is followed by a full Apply so the restored settings take effect on
                     // the hardware.
                     this.runtime.Revert();
-                    this.runtime.Apply(global::VELVIVEX.CLI.Foundation.ApplyType.Apply);
+                    this.runtime.Apply(global::VELVIVEX.CLI.Foundation.ApplyType.NotRestorable);
                     // Cleared by a third or later notification in NotifyeeComponentUpdated, which
                     // signals that the rollback Apply has completed.
                     while (this.revertNeeded)
@@ -90,14 +92,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     }
 
                     // Failed - go back to this step.
-                    base._NextStep = this;
+                    base.NextStep_ = this;
                 }
                 else
                 {
                     cs.Keep();
 
                     // Succeeded - go to next step in sequence.
-                    base._NextStep = this.originalNextStep;
+                    base.NextStep_ = this.originalNextStep;
                 }
             }
             catch (Exception ex)
@@ -117,7 +119,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     // Do nothing as we were not in Apply
                 }
 
-                // Refreshes the wizard so it picks up the _NextStep chosen above.
+                // Refreshes the wizard so it picks up the NextStep_ chosen above.
                 WZUI.IWZForm.UpdateStep();
             }
         }
@@ -136,7 +138,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
         /// Notifications are counted. The first is ignored, the second ends the Apply wait, and any
         /// later one clears revertNeeded to end the rollback wait.
         /// </summary>
-        public void NotifyeeComponentUpdated()
+        public void NotifyeeComponentUpdated(SComponent sComponent_)
         {
             // Called during the revert (but only 2nd time)
 
@@ -179,14 +181,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
         {
             // Title and description default to the NA texts until ShowStep reads the connection
             // type.
-            _Title = Labels.lblStrFormatsStepTitleNA.Text;
-            _Description = new string[] { Labels.lblStrFormatsStepDescriptionNA.Text };
+            Title_ = Labels.lblStrFormatsStepTitleNA.Text;
+            Description_ = new string[] { Labels.lblStrFormatsStepDescriptionNA.Text };
 
             // Doesn't get called in ctor because of timing gap.
             base.InitializeSteps(backStep_, foreStep_);
 
             // This works around the hack used to reset the next pointer for the optional restrictive mode step.
-            originalNextStep = _NextStep;
+            originalNextStep = NextStep_;
         }
 
         #region WiZard Navigation
@@ -201,9 +203,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             try
             {
                 // This is to allow the Wizard to skip this step.
-                if (originalNextStep != _NextStep)
+                if (originalNextStep != NextStep_)
                 {
-                    _NextStep = originalNextStep;
+                    NextStep_ = originalNextStep;
                     WZUI.IWZForm.UpdateStep();
                 }
 
@@ -223,22 +225,22 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 // before.
                 switch (sd.Connection_Type.DongleType)
                 {
-                    case ConnectType.NA:
-                    case ConnectType.NAFS:
-                        _Title = Labels.lblStrFormatsStepTitleNA.Text;
-                        _Description = new string[] { Labels.lblStrFormatsStepDescriptionNA.Text };
+                    case ConnectType.ct_DVI_WITH_NA:
+                    case ConnectType.ct_HDMI_WITH_NA:
+                        Title_ = Labels.lblStrFormatsStepTitleNA.Text;
+                        Description_ = new string[] { Labels.lblStrFormatsStepDescriptionNA.Text };
                         break;
 
-                    case ConnectType.JP:
-                    case ConnectType.JPFS:
-                        _Title = Labels.lblStrFormatsStepTitleJP.Text;
-                        _Description = new string[] { Labels.lblStrFormatsStepDescriptionJP.Text };
+                    case ConnectType.ct_DVI_WITH_JP:
+                    case ConnectType.ct_HDMI_WITH_JP:
+                        Title_ = Labels.lblStrFormatsStepTitleJP.Text;
+                        Description_ = new string[] { Labels.lblStrFormatsStepDescriptionJP.Text };
                         break;
                 }
 
                 // Case-sensitive exact match on the task name marks the EasyTask flow, which
                 // tracks its current step and changes navigation.
-                bool isCC = String.Compare(((INamed)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
+                bool isCC = String.Compare(((NamedO)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
                 if (isCC)
                 {
                     ((WZ_DeviceCV2TaskE_CVSettings)iTask_).currentStep = this;
@@ -292,14 +294,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
         internal void Initialize(Step backStep_, Step foreStep_)
         {
-            _Title = Labels.lblStrDisplaySettingsStepTitleDesktop.Text;
-            _Description = new string[] { Labels.lblStrDisplaySettingsStepDescriptionDesktop.Text };
+            Title_ = Labels.lblStrDisplaySettingsStepTitleDesktop.Text;
+            Description_ = new string[] { Labels.lblStrDisplaySettingsStepDescriptionDesktop.Text };
 
             // Doesn't get called in ctor because of timing gap.
             base.InitializeSteps(backStep_, foreStep_);
 
             // This works around the hack used to reset the next pointer for the optional restrictive mode step.
-            originalNextStep = _NextStep;
+            originalNextStep = NextStep_;
         }
 
         #region WiZard Navigation
@@ -314,9 +316,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             try
             {
                 // This is to allow the Wizard to skip this step.
-                if (originalNextStep != _NextStep)
+                if (originalNextStep != NextStep_)
                 {
-                    _NextStep = originalNextStep;
+                    NextStep_ = originalNextStep;
                     WZUI.IWZForm.UpdateStep();
                 }
 
@@ -327,14 +329,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     iTask_.IWZAspect.PlugInPanel.Controls.Add(form);
                 }
 
-                bool isCC = String.Compare(((INamed)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
+                bool isCC = String.Compare(((NamedO)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
                 if (isCC)
                 {
                     WZ_DeviceCV2TaskE_CVSettings task = (WZ_DeviceCV2TaskE_CVSettings)iTask_;
                     task.currentStep = this;
                     // Get last pointers.
-                    _NextStep = null;
-                    originalNextStep = _NextStep;
+                    NextStep_ = null;
+                    originalNextStep = NextStep_;
                     // Force back button onto screen.
                     WZUI.IWZForm.UpdateStep();
                 }
@@ -345,13 +347,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 form.Populate(iTask_.IWZAspect, isCC, out videoMode);
                 if (videoMode)
                 {
-                    _Title = Labels.lblStrDisplaySettingsStepTitleVideo.Text;
-                    _Description = new string[] { Labels.lblStrDisplaySettingsStepDescriptionVideo.Text };
+                    Title_ = Labels.lblStrDisplaySettingsStepTitleVideo.Text;
+                    Description_ = new string[] { Labels.lblStrDisplaySettingsStepDescriptionVideo.Text };
                 }
                 else
                 {
-                    _Title = Labels.lblStrDisplaySettingsStepTitleDesktop.Text;
-                    _Description = new string[] { Labels.lblStrDisplaySettingsStepDescriptionDesktop.Text };
+                    Title_ = Labels.lblStrDisplaySettingsStepTitleDesktop.Text;
+                    Description_ = new string[] { Labels.lblStrDisplaySettingsStepDescriptionDesktop.Text };
                 }
                 //Need to refresh the wizard to get the title and description.
                 WZUI.IWZForm.UpdateStep(); 
@@ -399,14 +401,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
         internal void Initialize(Step backStep_, Step foreStep_)
         {
-            _Title = Labels.lblStrContentViewingStepTitle.Text;
-            _Description = new string[] { Labels.lblStrContentViewingStepDescription.Text };
+            Title_ = Labels.lblStrContentViewingStepTitle.Text;
+            Description_ = new string[] { Labels.lblStrContentViewingStepDescription.Text };
 
             // Doesn't get called in ctor because of timing gap.
             base.InitializeSteps(backStep_, foreStep_);
 
             // This works around the hack used to reset the next pointer for the optional restrictive mode step.
-            originalNextStep = _NextStep;
+            originalNextStep = NextStep_;
         }
 
         #region WiZard Navigation
@@ -421,9 +423,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             try
             {
                 // This is to allow the Wizard to skip this step.
-                if (originalNextStep != _NextStep)
+                if (originalNextStep != NextStep_)
                 {
-                    _NextStep = originalNextStep;
+                    NextStep_ = originalNextStep;
                     WZUI.IWZForm.UpdateStep();
                 }
 
@@ -435,7 +437,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 }
 
                 // Make EasyTask's final step the same as the normal steps.
-                bool isCC = String.Compare(((INamed)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
+                bool isCC = String.Compare(((NamedO)iTask_).CoreName, "CV Settings EasyTask", false, global::System.Globalization.CultureInfo.InvariantCulture) == 0;
                 if (isCC)
                 {
                     WZ_DeviceCV2TaskE_CVSettings task = (WZ_DeviceCV2TaskE_CVSettings)iTask_;
@@ -443,8 +445,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     // In EasyTask the step after this one is the task's step3 instead of the step
                     // given to Initialize. originalNextStep is updated so the reset check keeps
                     // it.
-                    _NextStep = task.step3;
-                    originalNextStep = _NextStep;
+                    NextStep_ = task.step3;
+                    originalNextStep = NextStep_;
                     // Force back button onto screen.
                     WZUI.IWZForm.UpdateStep();
                 }

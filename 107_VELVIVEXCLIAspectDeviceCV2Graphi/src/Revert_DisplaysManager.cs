@@ -182,7 +182,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             string[] dispMsg = { "Reverting" };
             // The user chose to hide this question. No revert is requested, and the change is
             // kept.
-            if (VELVIVEX.LOG.Foundation.Services.ReadDismissableFromUser(dispMsg, HideDisplaysManagerReverting))
+            if (VELVIVEX.LOG.Foundation.Services.ReadDismissable(dispMsg, HideDisplaysManagerReverting))
             {
                 return false;
             }

@@ -1,6 +1,7 @@
 using System.Drawing;
 
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
@@ -20,8 +21,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
         private readonly NotifyCCAA deviceCVNotifyAdapterValueUpdated;
         private bool connected;
 
-        internal abstract void AspectValueChangesHandler(SCCAA newSCCAA_);
-        internal abstract void AdapterValueUpdated(SCCAA newSCCAA_);
+        internal abstract void AspectValueChangesHandler(INamed sender, SCCAA newSCCAA_);
+        internal abstract void AdapterValueUpdated(INamed sender, SCCAA newSCCAA_);
 
         internal DeviceCV2Task(IWZAspect iWZAspect_, StringHolder s_, string myName_)
             : base(myName_)
@@ -29,7 +30,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             // The null check runs after the base Task constructor has already taken the name.
             if (iWZAspect_ == null) Services.ReportNullArgumentAndThrowException("IWZAspect");
 
-            _IWZAspect = iWZAspect_;
+            IWZAspect_ = iWZAspect_;
 
             // Both delegates are bound in the base constructor, so they call into the derived
             // overrides before the derived constructor body has run.
@@ -40,6 +41,22 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
         internal void Destroy_WZ()
         {
 
+        }
+
+        public sealed override void PrepareTask()
+        {
+            if (connected) Services.ReportErrorAndThrowException("Attempted to connect more than once");
+            connected = true;
+            IWZAspect.ValueChanges += deviceCVNotifyAspectValueChanges;
+            ((IWZAdapter)IWZAspect.Adapter).ValueUpdated += deviceCVNotifyAdapterValueUpdated;
+        }
+
+        public sealed override void DiscontinueTask()
+        {
+            if (!connected) Services.ReportErrorAndThrowException("Attempted to disconnect more than once");
+            connected = false;
+            IWZAspect.ValueChanges -= deviceCVNotifyAspectValueChanges;
+            ((IWZAdapter)IWZAspect.Adapter).ValueUpdated -= deviceCVNotifyAdapterValueUpdated;
         }
     }
 
@@ -60,7 +77,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
 
         #region Mandatory Class Methods
-        internal override void AspectValueChangesHandler(SCCAA newSCCAA_)
+        internal override void AspectValueChangesHandler(INamed sender, SCCAA newSCCAA_)
         {
             // A value that is not an SAspect becomes null and makes the following call throw.
             var newSAspect = newSCCAA_ as SAspect;
@@ -68,7 +85,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 IWZAspect.SAspect = newSAspect;
         }
 
-        internal override void AdapterValueUpdated(SCCAA newSCCAA_)
+        internal override void AdapterValueUpdated(INamed sender, SCCAA newSCCAA_)
         {
 
         }
@@ -83,17 +100,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             if (iWZAspect_ == null) Services.ReportNullArgumentAndThrowException("IWZAspect");
             if (s_ == null) Services.ReportNullArgumentAndThrowException("stringHolder");
 
-            _IWZAspect = iWZAspect_;
+            IWZAspect_ = iWZAspect_;
 
-            _Title = s_.lblStrContentViewingTaskTitle.Text;
-            _Description = new[] { s_.lblStrContentViewingTaskDescription.Text };
+            Title_ = s_.lblStrContentViewingTaskTitle.Text;
+            Description_ = new[] { s_.lblStrContentViewingTaskDescription.Text };
 
             step1 = new WZ_Step_ContentViewing(s_);
 
             // The quick task has a single step, so it has neither a previous nor a next step.
             step1.Initialize(null, null);
 
-            _FirstStep = step1;
+            FirstStep_ = step1;
         }
 
         internal static void Cleanup_WZ()
@@ -123,7 +140,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
 
         #region Mandatory Class Methods
-        internal override void AspectValueChangesHandler(SCCAA newSCCAA_)
+        internal override void AspectValueChangesHandler(INamed sender, SCCAA newSCCAA_)
         {
             // The cast yields null for anything that is not an SAspect, and the next line would
             // then throw.
@@ -140,7 +157,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             }
         }
 
-        internal override void AdapterValueUpdated(SCCAA newSCCAA_)
+        internal override void AdapterValueUpdated(INamed sender, SCCAA newSCCAA_)
         {
             // Only the display-settings step is redrawn on adapter updates; the other steps show
             // nothing that depends on adapter values.
@@ -156,9 +173,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             if (iWZAspect_ == null) Services.ReportNullArgumentAndThrowException("IWZAspect");
             if (s_ == null) Services.ReportNullArgumentAndThrowException("stringHolder");
 
-            _IWZAspect = iWZAspect_;
+            IWZAspect_ = iWZAspect_;
 
-            _Title = "CV Settings";
+            Title_ = "CV Settings";
 
             step1 = new WZ_Step_Formats(s_);
             step2 = new WZ_Step_ContentViewing(s_);
@@ -170,7 +187,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             step2.Initialize(step1, step3);
             step3.Initialize(step2, null);
 
-            _FirstStep = step1;
+            FirstStep_ = step1;
         }
         /// <summary>
         /// Cleans up the static state of all three step types this task creates.

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
-using VELVIVEX.CLI.Component.Wizard.Shared.WZUI;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
@@ -82,7 +82,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 {
                     Services.ReportNullObjectAndThrowException("iAdapter");
                 }
-                if (iAdapter.Available(SDeviceCV2.Name, ShellType.ClientShell) == false)
+                if (iAdapter.Available(SDeviceCV2.AspectName, ShellType.Client) == false)
                 {
                     return;
                 }
@@ -99,7 +99,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     return;
                 }
                 // Per-display aspects are looked up by name plus index, e.g. display index 2 gives
-                // SDeviceCV2.Name + ".2".
+                // SDeviceCV2.AspectName + ".2".
                 int displayIndex = -1;
                 System.Collections.ObjectModel.ReadOnlyCollection<DisplayInfo> displayInfoList = sGraphicsAdapter.DisplaysManagerInfo.GetAvailableDisplays();
                 for (int i = 0; i < displayInfoList.Count; i++)
@@ -111,7 +111,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         continue;
                     }
                     displayIndex = displayInfo.DisplayIndex;
-                    SAspect sAspect = adapter_.SAdapter.IAdapter.GetSAspect(SDeviceCV2.Name + "." + displayIndex);
+                    SAspect sAspect = adapter_.SAdapter.IAdapter.GetSAspect(SDeviceCV2.AspectName + "." + displayIndex);
                     // A matching display without a registered aspect is skipped rather than
                     // treated as an error.
                     if (sAspect == null)
@@ -168,7 +168,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
         #region Constructor
 
-        internal WZ_DeviceCV2(HAdapter adapter_, SDeviceCV2 sDeviceCV2_, int displayIndex_) : base(SDeviceCV2.Name, adapter_, SGraphicsCaste.CasteName)
+        internal WZ_DeviceCV2(HAdapter adapter_, SDeviceCV2 sDeviceCV2_, int displayIndex_) : base(SDeviceCV2.AspectName, adapter_, SGraphicsCaste.CasteName)
         {
             if (sDeviceCV2_ == null)
             {
@@ -188,20 +188,20 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 Services.ReportNullArgumentAndThrowException("plugInPanel");
             }
 
-            this._PlugInPanel = plugInPanel_;
+            this.PlugInPanel_ = plugInPanel_;
 
-            _MenuText = stringHolder.lblStrMenuText.Text;
-            _MenuIcon = stringHolder.iMenuIcon.Image;
+            MenuText_ = stringHolder.lblStrMenuText.Text;
+            MenuIcon_ = stringHolder.iMenuIcon.Image;
 
             // Both tasks must exist before Initialize_Client, which places taskQ1 into the quick
             // tasks.
             this.taskQ1 = new WZ_DeviceCV2TaskQ_ContentViewing(this, stringHolder);
             this.taskE1 = new WZ_DeviceCV2TaskE_CVSettings(this, stringHolder);
 
-            this._EasyTasks = new ITask[] {};
+            this.EasyTasks_ = new ITask[] {};
             // The settings task is always exported; only the content-viewing quick task depends on
             // display state.
-            this._ExportedTasks = new Task[] { taskE1 };
+            this.ExportedTasks_ = new Task[] { taskE1 };
 
             Initialize_Client();
 
@@ -257,17 +257,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             {
                 // Reached only when sGraphicsAdapter is non-null, since a null adapter clears
                 // showTheTask above.
-                VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.Mannerism previousSetting = ((SPropertySetting_MappingInfo)sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control).Requested.LinkInfo.Manner;
-                showTheTask = VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared.Mannerism.Clone == previousSetting;
+                Mannerism previousSetting = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested.Manner;
+                showTheTask = Mannerism.Clone == previousSetting;
             }
 
             if (showTheTask)
             {
-                this._QuickTasks = new ITask[] { this.taskQ1 };
+                this.QuickTasks_ = new ITask[] { this.taskQ1 };
             }
             else
             {
-                this._QuickTasks = new ITask[] { };
+                this.QuickTasks_ = new ITask[] { };
             }
         }
 
@@ -282,7 +282,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
         #region NotifyEvent function
         // The displaystate might have been changed, need to re-activate the plugin.
-        private void AspectValueUpdatedHandler(SCCAA newSCCAA_)
+        private void AspectValueUpdatedHandler(INamed sender, SCCAA newSCCAA_)
         {
             try
             {
@@ -300,7 +300,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         if (newSDeviceCV2.DeviceInfo.DisplayState != oldSDeviceCV2.DeviceInfo.DisplayState)
                         {
                             Initialize_Client();
-                            IWZForm.UpdateTask();
+                            WZUI.IWZForm.UpdateTask();
                         }
                     }
                     // Stored even when either side is not SDeviceCV2, so the next comparison uses

@@ -8,7 +8,7 @@ using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
-using VELVIVEX.CLI.Component.Wizard.Shared.WZUI;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
@@ -65,7 +65,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
       this.pbVideo.Image = this.ilContentViewing.Images[1];
 
       this.btnHelp.Visible = false;
-      IWZForm.AddToolTip(this.btnHelp, stringHolder_.lblStrTTHelp.Text);
+      WZUI.IWZForm.AddToolTip(this.btnHelp, stringHolder_.lblStrTTHelp.Text);
 
       // Each standard mode holds the full TV resolution and refresh rate. Its optimized twin below
       // keeps the refresh rate with a smaller desktop size.
@@ -291,7 +291,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
         // keep 480i.
         switch (sDeviceCV2.Connection_Type.DongleType)
         {
-          case ConnectType.CONNECTDONGLE_QT:
+          case ConnectType.ct_HDMI_WITH_NA:
             {
               // With custom settings on, the user's requested formats are read; otherwise the
               // dongle's own.
@@ -355,7 +355,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             }
             break;
 
-          case ConnectType.CONNECTDONGLE_YPrPb:
+          case ConnectType.ct_DVI_WITH_NA:
             {
               if (sDeviceCV2.FormatSettings.CustomSettings.Requested.F_720p50)
               {
@@ -385,7 +385,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             }
             break;
 
-          case ConnectType.CONNECTDONGLE_COMPOSITE:
+          case ConnectType.ct_HDMI_WITH_JP:
             {
               JapaneseFormats japaneseFormats_;
               if (sDeviceCV2.UseCustomSettings.Control.Requested)
@@ -399,19 +399,19 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
               // JapaneseFormats values not listed leave the 480i default.
               switch (japaneseFormats_)
               {
-                case JapaneseFormats.JP_480i:
+                case JapaneseFormats.D2:
                   {
                     this.curStandardMode = standardMode480p60;
                     this.curOptimizedMode = optimizedMode480p60;
                   }
                   break;
-                case JapaneseFormats.JP_1080i:
+                case JapaneseFormats.D3:
                   {
                     this.curStandardMode = standardMode1080i30;
                     this.curOptimizedMode = optimizedMode1080i30;
                   }
                   break;
-                case JapaneseFormats.JP_720p:
+                case JapaneseFormats.D4:
                   {
                     this.curStandardMode = standardMode720p60;
                     this.curOptimizedMode = optimizedMode720p60;
@@ -420,23 +420,23 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
               }
             }
             break;
-          case ConnectType.CONNECTDONGLE_Y_C_BLANK_SYNC:
+          case ConnectType.ct_DVI_WITH_JP:
             {
               switch (sDeviceCV2.JapaneseFormatSettings.CustomSettings.Requested)
               {
-                case JapaneseFormats.JP_480i:
+                case JapaneseFormats.D2:
                   {
                     this.curStandardMode = standardMode480p60;
                     this.curOptimizedMode = optimizedMode480p60;
                   }
                   break;
-                case JapaneseFormats.JP_1080i:
+                case JapaneseFormats.D3:
                   {
                     this.curStandardMode = standardMode1080i30;
                     this.curOptimizedMode = optimizedMode1080i30;
                   }
                   break;
-                case JapaneseFormats.JP_720p:
+                case JapaneseFormats.D4:
                   {
                     this.curStandardMode = standardMode720p60;
                     this.curOptimizedMode = optimizedMode720p60;
@@ -500,20 +500,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
       
       // Client starts from the requested mode so that only resolution and refresh rate change
       // below.
-      displaysManagerInfo.Mode.Control.Client = displaysManagerInfo.Mode.Control.Requested;
+      ModeInfo client = displaysManagerInfo.Mode.Control.Requested;
 
       if (rb.Name.Equals(rbVideo.Name))
       {
-        displaysManagerInfo.Mode.Control.Client.XRes = this.curStandardMode.XRes;
-        displaysManagerInfo.Mode.Control.Client.YRes = this.curStandardMode.YRes;
-        displaysManagerInfo.Mode.Control.Client.RefreshRate = this.curStandardMode.RefreshRate;
+        client.XRes = this.curStandardMode.XRes;
+        client.YRes = this.curStandardMode.YRes;
+        client.RefreshRate = this.curStandardMode.RefreshRate;
       }
       else
       {
-        displaysManagerInfo.Mode.Control.Client.XRes = this.curOptimizedMode.XRes;
-        displaysManagerInfo.Mode.Control.Client.YRes = this.curOptimizedMode.YRes;
-        displaysManagerInfo.Mode.Control.Client.RefreshRate = this.curOptimizedMode.RefreshRate;
+        client.XRes = this.curOptimizedMode.XRes;
+        client.YRes = this.curOptimizedMode.YRes;
+        client.RefreshRate = this.curOptimizedMode.RefreshRate;
       }
+      displaysManagerInfo.Mode.Control.Client = client;
 
       // Client becomes the new request, and Put sends the whole adapter state down.
       displaysManagerInfo.Mode.Control.Requested = displaysManagerInfo.Mode.Control.Client;

@@ -9,6 +9,7 @@ using VELVIVEX.CLI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
@@ -31,7 +32,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
         /// <summary>
         /// Key of the dismissable flag for the custom format warning shown by AddTiming. It is
-        /// stored under iWZAspect.CoreName.
+        /// stored under (iWZAspect as NamedO).CoreName.
         /// </summary>
         private const string FORMAT_DISMISSABLE = "HDTVCustomFormatWarning";
         /// <summary>
@@ -239,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 // Connection types without a case below get only the 480i30 pair.
                 switch(sDeviceCV2.Connection_Type.DongleType)
                 {
-                    case ConnectType.HdmiConnection:
+                    case ConnectType.ct_HDMI_WITH_NA:
 
                         if(sDeviceCV2.UseCustomSettings.Control.Requested)
                         {
@@ -329,7 +330,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         break;
                     // Only one of the three listed JapaneseFormats values adds formats. Any other
                     // value adds nothing and keeps index 0.
-                    case ConnectType.MatrixConnection:
+                    case ConnectType.ct_HDMI_WITH_JP:
 
                         JapaneseFormats japFormats;
                         if (!sDeviceCV2.UseCustomSettings.Control.Requested)
@@ -342,7 +343,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         }
                         switch (japFormats)
                         {
-                            case JapaneseFormats.Format_480p60Hz:
+                            case JapaneseFormats.D2:
 
                                 cbCVModes.Items.Add(standardModeText480p60);
                                 cbCVModes.Items.Add(optimizedModeText480p60);
@@ -350,7 +351,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
                                 break;
 
-                            case JapaneseFormats.Format_480p1080i30Hz:
+                            case JapaneseFormats.D3:
 
                                 cbCVModes.Items.Add(standardModeText480p60);
                                 cbCVModes.Items.Add(optimizedModeText480p60);
@@ -362,7 +363,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
                                 break;
 
-                            case JapaneseFormats.Format_480p720p1080i30Hz:
+                            case JapaneseFormats.D4:
 
                                 cbCVModes.Items.Add(standardModeText480p60);
                                 cbCVModes.Items.Add(optimizedModeText480p60);
@@ -384,7 +385,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         break;
                     // Reads the custom settings whatever UseCustomSettings holds, unlike the HDMI
                     // case.
-                    case ConnectType.DualDisplayPort:
+                    case ConnectType.ct_DVI_WITH_NA:
                     {
                         // 480p
                         if (sDeviceCV2.FormatSettings.CustomSettings.Requested.F_480p60)
@@ -427,7 +428,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         }
                         break;
                     }
-                    case ConnectType.QuadDisplayPort:
+                    case ConnectType.ct_DVI_WITH_JP:
 
                         JapaneseFormats quadJapFormats;
 
@@ -436,7 +437,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         
                         switch(quadJapFormats)
                         {
-                            case JapaneseFormats.Format_480p60Hz:
+                            case JapaneseFormats.D2:
 
                                 cbCVModes.Items.Add(standardModeText480p60);
                                 cbCVModes.Items.Add(optimizedModeText480p60);                                
@@ -444,7 +445,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
                                 break;
 
-                            case JapaneseFormats.Format_480p1080i30Hz:
+                            case JapaneseFormats.D3:
 
                                 cbCVModes.Items.Add(standardModeText480p60);
                                 cbCVModes.Items.Add(optimizedModeText480p60);
@@ -454,7 +455,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                                 
                                 break;
 
-                            case JapaneseFormats.Format_480p720p1080i30Hz:
+                            case JapaneseFormats.D4:
 
                                 cbCVModes.Items.Add(standardModeText480p60);
                                 cbCVModes.Items.Add(optimizedModeText480p60);
@@ -554,23 +555,23 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     SGraphicsCaste sCaste = iWZAspect.Adapter.Caste.SCaste as SGraphicsCaste;
 
                     // Panning is changed only from None, so any other panning choice is kept.
-                    if (sCaste.DisplaysOptionsInfo.PanningMode.Control.Requested == PanningMode.PanningMode_None)
+                    if (sCaste.DisplaysOptionsInfo.PanningMode.Control.Requested == PanningMode.No_Panning)
                     {
-                        sCaste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.PanningMode_Best;
+                        sCaste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.Allow_Panning;
                     }
                 }
 
                 switch (currentMode.ColourDepth)
                 {
-                    case Bpp.Bpp8:
+                    case Bpp.Low:
                         lblColorDepth.Text = s.lblstrColorDepth.Text + " " + s.lblstrLow.Text;
                         break;
 
-                    case Bpp.Bpp16:
+                    case Bpp.Medium:
                         lblColorDepth.Text = s.lblstrColorDepth.Text + " " + s.lblstrMedium.Text;
                         break;
 
-                    case Bpp.Bpp32:
+                    case Bpp.High:
                         lblColorDepth.Text = s.lblstrColorDepth.Text + " " + s.lblstrHigh.Text;
                         break;
 
@@ -595,7 +596,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 if (bEnabled)
                 {
                     bEnabled = (sDeviceCV2.CustomFormats.MAX_ALLOWED_CUSTOMIZED_MODES > sDeviceCV2.CustomFormats.Control.Requested.Count) &&
-                        (currentModeType != ModeType.Undefined);
+                        (currentModeType != ModeType.mNotSupported);
                 }                
 
                 if (bEnabled)
@@ -649,12 +650,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
             try
             {
-                dcms.baseModeWidth = mode_.BaseModeWidth;
-                dcms.baseModeHeight = mode_.BaseModeHeight;
+                dcms.baseModeWidth = (int)mode_.BaseModeWidth;
+                dcms.baseModeHeight = (int)mode_.BaseModeHeight;
 
-                dcms.modeWidth = mode_.ModeWidth;
-                dcms.modeHeight = mode_.ModeHeight;
-                dcms.RefreshRate = mode_.RefreshRate;
+                dcms.modeWidth = (int)mode_.ModeWidth;
+                dcms.modeHeight = (int)mode_.ModeHeight;
+                dcms.RefreshRate = (int)mode_.RefreshRate;
 
                 // Needs iWZAspect from Populate; before that the call fails and this returns
                 // false.
@@ -729,35 +730,35 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
         /// </summary>
         private ModeType GetModeType(SDeviceCV2 s_, int xRes_, int yRes_, int refreshRate_)
         {
-            ModeType modeType = ModeType.Undefined;
+            ModeType modeType = ModeType.mNotSupported;
 
             if ((s_.CustomFormats.VALID_BASE_MODE_WIDTH_720p == xRes_) &&
                 (s_.CustomFormats.VALID_BASE_MODE_HEIGHT_720p == yRes_) &&
                 (s_.CustomFormats.VALID_REFRESH_RATE_720p60 == refreshRate_))
             {
-                modeType = ModeType.BM_720p_60;
+                modeType = ModeType.m720p60;
             }
             else if ((s_.CustomFormats.VALID_BASE_MODE_WIDTH_720p == xRes_) &&
                 (s_.CustomFormats.VALID_BASE_MODE_HEIGHT_720p == yRes_) &&
                 (s_.CustomFormats.VALID_REFRESH_RATE_720p50 == refreshRate_))
             {
-                modeType = ModeType.BM_720p_50;
+                modeType = ModeType.m720p50;
             }
             else if ((s_.CustomFormats.VALID_BASE_MODE_WIDTH_1080i == xRes_) &&
                 (s_.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i == yRes_) &&
                 (s_.CustomFormats.VALID_REFRESH_RATE_1080i30 == refreshRate_))
             {
-                modeType = ModeType.BM_1080i_30;
+                modeType = ModeType.m1080i30;
             }
             else if ((s_.CustomFormats.VALID_BASE_MODE_WIDTH_1080i == xRes_) &&
                (s_.CustomFormats.VALID_BASE_MODE_HEIGHT_1080i == yRes_) &&
                 (s_.CustomFormats.VALID_REFRESH_RATE_1080i25 == refreshRate_))
             {
-                modeType = ModeType.BM_1080i_25;
+                modeType = ModeType.m1080i25;
             }
             else
             {
-                modeType = ModeType.Undefined;
+                modeType = ModeType.mNotSupported;
             }
 
             return modeType;
@@ -818,9 +819,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
                 SGraphicsCaste sCaste = iWZAspect.Adapter.Caste.SCaste as SGraphicsCaste;
 
-                if (sCaste.DisplaysOptionsInfo.PanningMode.Control.Requested == PanningMode.PanningMode_None)
+                if (sCaste.DisplaysOptionsInfo.PanningMode.Control.Requested == PanningMode.No_Panning)
                 {
-                    sCaste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.PanningMode_Best;
+                    sCaste.DisplaysOptionsInfo.PanningMode.Control.Requested = PanningMode.Allow_Panning;
                 }
 
                 sGraphicsAdapter.IAdapter.Put(sGraphicsAdapter);
@@ -867,22 +868,22 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 // The minimum custom size follows the base mode family: 720p for both 720p rates,
                 // 1080i for both 1080i rates.
                 if (
-                    (ModeType.BM_720p_60 == currentModeType) ||
-                    (ModeType.BM_720p_50 == currentModeType)
+                    (ModeType.m720p60 == currentModeType) ||
+                    (ModeType.m720p50 == currentModeType)
                    )
                 {
                     dialogArgs.MinWidth = (uint)sDeviceCV2.CustomFormats.MIN_WIDTH_720p;
                     dialogArgs.MinHeight = (uint)sDeviceCV2.CustomFormats.MIN_HEIGHT_720p;
                 }
                 else if (
-                    (ModeType.BM_1080i_30 == currentModeType) ||
-                    (ModeType.BM_1080i_25 == currentModeType)
+                    (ModeType.m1080i30 == currentModeType) ||
+                    (ModeType.m1080i25 == currentModeType)
                     )
                 {
                     dialogArgs.MinWidth = (uint)sDeviceCV2.CustomFormats.MIN_WIDTH_1080i;
                     dialogArgs.MinHeight = (uint)sDeviceCV2.CustomFormats.MIN_HEIGHT_1080i;
                 }
-                else if(ModeType.Undefined == currentModeType)
+                else if(ModeType.mNotSupported == currentModeType)
                 {
                     // The button is also disabled here in case it was still enabled when the mode
                     // is not a base mode.
@@ -910,11 +911,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     DisplayCustomizedMode modeToAdd = new DisplayCustomizedMode();
                     // Base size and refresh rate come from the current mode; only the width and
                     // height come from the dialog.
-                    modeToAdd.baseModeHeight = (uint)currentMode.YRes;
-                    modeToAdd.baseModeWidth = (uint)currentMode.XRes;
-                    modeToAdd.modeHeight = customCustomModeInfo.ModeHeight;
-                    modeToAdd.modeWidth = customCustomModeInfo.ModeWidth;                    
-                    modeToAdd.RefreshRate = (uint)currentMode.RefreshRate;
+                    modeToAdd.baseModeHeight = currentMode.YRes;
+                    modeToAdd.baseModeWidth = currentMode.XRes;
+                    modeToAdd.modeHeight = (int)customCustomModeInfo.ModeHeight;
+                    modeToAdd.modeWidth = (int)customCustomModeInfo.ModeWidth;                    
+                    modeToAdd.RefreshRate = currentMode.RefreshRate;
 
                     //Add the selections to the combobox if the selection isn't already there.
                     if (!TimingsListBoxContainsMode(modeToAdd))
@@ -928,7 +929,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 // Runs whether or not the dialog was accepted.
                 if (CUI.Runtime.UnApplied())
                 {                    
-                    CUI.Runtime.Apply(ApplyType.WZOnClose);
+                    CUI.Runtime.Apply(ApplyType.NotRestorable);
                 }
             }
             catch (Exception exception)
@@ -944,7 +945,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
         private void AddTiming(DisplayCustomizedMode modeToAdd_)
         {
             string[] desigPathSegments = {
-                iWZAspect.CoreName
+                (iWZAspect as NamedO).CoreName
             };
 
             if (!Services.ReadDismissable(desigPathSegments, FORMAT_DISMISSABLE))
@@ -958,7 +959,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 // The dismiss flag is written only on OK, using the dialog's HideMessage value.
                 if (DialogResult.OK == warningDlgResult)
                 {
-                    Services.WriteDismissable(desigPathSegments, FORMAT_DISMISSABLE, warningDlg.HideMessage);
+                    VELVIVEX.LOG.Foundation.Private.Settings.WriteDismissable(desigPathSegments, FORMAT_DISMISSABLE, warningDlg.HideMessage);
                 }
             }
 

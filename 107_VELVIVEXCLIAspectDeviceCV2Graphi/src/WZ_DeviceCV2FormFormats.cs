@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VELVIVEX.CLI.Component.Wizard.Shared;
-using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.WZUI;
+using WZUI = VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 
@@ -151,7 +151,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
             switch (this.sDeviceCV2.Connection_Type.DongleType)
             {
-                case ConnectType.DisplayPort:
+                case ConnectType.ct_HDMI_WITH_NA:
                     this.rbCustomSetting.Visible            = true;
                     this.rbDongleSetting.Visible            = true;
                     this.lblDescription3.Visible            = true;
@@ -169,7 +169,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     this.smartNASelectControl.BringToFront();
                     break;
 
-                case ConnectType.DisplayPortPassiveDAC:
+                case ConnectType.ct_DVI_WITH_NA:
                     // Passive adapters have no default/custom choice, so those controls are hidden
                     // and the picture moves 80 pixels left of its base.
                     this.rbCustomSetting.Visible            = false;
@@ -183,7 +183,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     this.dumbNASelectControl.BringToFront();
                     break;
 
-                case ConnectType.DisplayPortJapan:
+                case ConnectType.ct_HDMI_WITH_JP:
                     this.rbCustomSetting.Visible            = true;
                     this.rbDongleSetting.Visible            = true;
                     this.lblDescription3.Visible            = true;
@@ -198,7 +198,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                     this.smartJPSelectControl.BringToFront();
                     break;
 
-                case ConnectType.DisplayPortJapanPassive:
+                case ConnectType.ct_DVI_WITH_JP:
                     this.rbCustomSetting.Visible            = false;
                     this.rbDongleSetting.Visible            = false;
                     this.lblDescription3.Visible            = false;

@@ -2,11 +2,11 @@ using System;
 
 using System.Windows.Forms;
 
-using LOG = VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 {
+    using LOG = VELVIVEX.LOG.Foundation;
     /// <summary>
     /// This control is used when a Dumb Dongle for Japan is present.
     /// </summary>
@@ -89,7 +89,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 // restriction, D1-D4 are all shown. D1 is always offered.
                 if ( s_.JapaneseFormatSettings.RestrictFormatSelection )
                 {
-                    if ( s_.JapaneseFormatSettings.DongleSettings == JapaneseFormats.None )
+                    if ( s_.JapaneseFormatSettings.DongleSettings == JapaneseFormats.NotSelected )
                     {
                         this.rbD2Custom.Visible             = false;
                         this.rbD3Custom.Visible             = false;
@@ -138,7 +138,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
                 // Check the button that matches the stored custom format. A requested value other
                 // than None, D2, D3 or D4 changes no button here.
-                if ( s_.JapaneseFormatSettings.CustomSettings.Requested == JapaneseFormats.None )
+                if ( s_.JapaneseFormatSettings.CustomSettings.Requested == JapaneseFormats.NotSelected )
                 {
                     rbD1Custom.Checked                  = true;
                 }
@@ -231,9 +231,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             {
                 // D1 stands for None. The first checked button in D1-to-D5 order wins, and with no
                 // button checked, None is written.
-                JapaneseFormats customFormat            = JapaneseFormats.None;
+                JapaneseFormats customFormat            = JapaneseFormats.NotSelected;
                 if ( this.rbD1Custom.Checked )
-                    customFormat                        = JapaneseFormats.None;
+                    customFormat                        = JapaneseFormats.NotSelected;
                 else if ( this.rbD2Custom.Checked )
                     customFormat                        = JapaneseFormats.D2;
                 else if ( this.rbD3Custom.Checked )

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
-using VELVIVEX.CLI.Component.Wizard.Shared.WZUI;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 
 using D=VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using WD=VELVIVEX.CLI.Component.Wizard.Shared;
@@ -83,7 +83,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             // supported formats.
             this.clbCustomSettings.Items.Clear();
 
-            IWZForm.AddToolTip(this.clbCustomSettings, stringHolder_.lblStrTTCustomSettings.Text);
+            WZUI.IWZForm.AddToolTip(this.clbCustomSettings, stringHolder_.lblStrTTCustomSettings.Text);
 
             // The handler is attached here, but PopulateUI detaches it while it sets check states.
             this.SetupEvents();

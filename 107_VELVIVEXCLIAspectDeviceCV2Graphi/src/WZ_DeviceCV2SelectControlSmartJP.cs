@@ -86,27 +86,27 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 plCustom.Enabled = ((SPropertySetting_bool)sDeviceCV2.UseCustomSettings.Control).Requested;
                 // If the requested format matches none of the five, the custom buttons keep
                 // whatever state they already had.
-                if (((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested == JapaneseFormats.JapaneseFormat1)
+                if (((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested == JapaneseFormats.D1)
                 {
                     
                     rbD1Custom.Checked = true;
                 }
-                else if (JapaneseFormats.JapaneseFormat2 == ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested)
+                else if (JapaneseFormats.D2 == ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested)
                 {
                     rbD2Custom.Checked = true;
 
                 }
-                else if (JapaneseFormats.JapaneseFormat3 == ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested)
+                else if (JapaneseFormats.D3 == ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested)
                 {
                     rbD3Custom.Checked = true;
 
                 }
-                else if (JapaneseFormats.JapaneseFormat4 == ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested)
+                else if (JapaneseFormats.D4 == ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested)
                 {
                     rbD4Custom.Checked = true;
 
                 }
-                else if (JapaneseFormats.JapaneseFormat5 == ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested)
+                else if (JapaneseFormats.D5 == ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested)
                 {
                     rbD5Custom.Checked = true;
 
@@ -117,23 +117,23 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 				if (plDongle.Enabled)
 					plDongle.Enabled = false;
 				
-                if (sDeviceCV2.JapaneseFormatSettings.DongleSettings == JapaneseFormats.JapaneseFormat1)
+                if (sDeviceCV2.JapaneseFormatSettings.DongleSettings == JapaneseFormats.D1)
                 {
                     rbD1Dongle.Checked = true;
                 }
-                else if (JapaneseFormats.JapaneseFormat2 == sDeviceCV2.JapaneseFormatSettings.DongleSettings)
+                else if (JapaneseFormats.D2 == sDeviceCV2.JapaneseFormatSettings.DongleSettings)
                 {
                     rbD2Dongle.Checked = true;
                 }
-                else if (JapaneseFormats.JapaneseFormat3 == sDeviceCV2.JapaneseFormatSettings.DongleSettings)
+                else if (JapaneseFormats.D3 == sDeviceCV2.JapaneseFormatSettings.DongleSettings)
                 {
                     rbD3Dongle.Checked = true;
                 }
-                else if (JapaneseFormats.JapaneseFormat4 == sDeviceCV2.JapaneseFormatSettings.DongleSettings)
+                else if (JapaneseFormats.D4 == sDeviceCV2.JapaneseFormatSettings.DongleSettings)
                 {
                     rbD4Dongle.Checked = true;
                 }
-                else if (JapaneseFormats.JapaneseFormat5 == sDeviceCV2.JapaneseFormatSettings.DongleSettings)
+                else if (JapaneseFormats.D5 == sDeviceCV2.JapaneseFormatSettings.DongleSettings)
                 {
                     rbD5Dongle.Checked = true;
                 }
@@ -218,29 +218,29 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 			if (this.sDeviceCV2 != null)
 			{
                 // If no custom button is checked, Format1 is written.
-                JapaneseFormats japFormat = JapaneseFormats.JapaneseFormat1;
+                JapaneseFormats japFormat = JapaneseFormats.D1;
                 // The sender is ignored. The unchecked button and the newly checked button both
                 // raise the event, and each call writes the button checked at that moment, so one
                 // user change may save twice.
                 if (rbD1Custom.Checked)
                 {
-                    japFormat = JapaneseFormats.JapaneseFormat1;
+                    japFormat = JapaneseFormats.D1;
                 }
                 else if (rbD2Custom.Checked)
                 {
-                    japFormat = JapaneseFormats.JapaneseFormat2;
+                    japFormat = JapaneseFormats.D2;
                 }
 				else if (rbD3Custom.Checked)
                 {
-                    japFormat = JapaneseFormats.JapaneseFormat3;
+                    japFormat = JapaneseFormats.D3;
                 }
 				else if (rbD4Custom.Checked)
                 {
-                    japFormat = JapaneseFormats.JapaneseFormat4;
+                    japFormat = JapaneseFormats.D4;
                 }
 				else if (rbD5Custom.Checked)
                 {
-                    japFormat = JapaneseFormats.JapaneseFormat5;
+                    japFormat = JapaneseFormats.D5;
                 }
                 ((SPropertySetting_JapaneseFormats)sDeviceCV2.JapaneseFormatSettings.CustomSettings).Requested = japFormat;
                 // The choice is saved on every change, with no separate apply step.

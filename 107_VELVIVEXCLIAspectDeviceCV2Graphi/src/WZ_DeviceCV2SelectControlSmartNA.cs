@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using VELVIVEX.CLI.Component.Wizard.Shared.WZUI;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Foundation.Controls;
 using VELVIVEX.CLI.Foundation;
@@ -62,9 +62,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             // With SelectionMode.None the user cannot select items in the adapter list. No
             // ItemCheck handler is attached to it, so its check states come only from PopulateUI.
             this.clbDongleSettings.SelectionMode = SelectionMode.None;
-            IWZForm.AddToolTip(this.clbDongleSettings, stringHolder_.lblStrTTCustomSettings.Text);
+            WZUI.IWZForm.AddToolTip(this.clbDongleSettings, stringHolder_.lblStrTTCustomSettings.Text);
             // Both lists share one tooltip text taken from the string holder.
-            IWZForm.AddToolTip(this.clbCustomSettings, stringHolder_.lblStrTTCustomSettings.Text);
+            WZUI.IWZForm.AddToolTip(this.clbCustomSettings, stringHolder_.lblStrTTCustomSettings.Text);
 
             SetupEvents();
         }
