@@ -38,10 +38,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
             try
             {
-                // The dialog is built before Apply so the same instance can be handed to the
-                // update observer and shown afterwards.
+                // The observer only counts notifications, so it takes them on the Runtime's thread: switched
+                // through the dialog, they failed once it was closed (its window is gone) and the Runtime
+                // dropped the observer while the rollback waited for it.
                 Revert_DisplaysManager qf = new Revert_DisplaysManager(15);
-                nc = new NotifyComponent(new ComponentUpdated(this, qf).NotifyComponentUpdated);
+                nc = new NotifyComponent(new ComponentUpdated(this).NotifyComponentUpdated);
 
                 // Both flags are reset on every run, so the call counting in
                 // NotifyeeComponentUpdated starts fresh for each Apply.
