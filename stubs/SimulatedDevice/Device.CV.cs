@@ -1,7 +1,8 @@
 // The component video output of the simulated card (see Device.cs): an HDTV dongle on its video connector. The
 // environment variable SIMULATED_CV plugs one in at start: "smart" or "dumb" for a North American dongle, "smart-jp"
 // or "dumb-jp" for a Japanese (D-terminal) one. It then shows the second desktop in place of the CRT monitor (the
-// card has two controllers). A smart dongle learns from the TV which formats it takes; a dumb one sends standard
+// card has two controllers), or with "+clone" after the dongle's name (such as "smart+clone") the flat panel's
+// desktop beside it (a clone). A smart dongle learns from the TV which formats it takes; a dumb one sends standard
 // definition only until the user chooses the formats. The formats in effect decide the modes the output offers
 // (the driver-settings stand-in's CV.cs keeps the user's choice).
 namespace SimulatedDevice
@@ -33,6 +34,8 @@ namespace SimulatedDevice
         static partial void StartComponentVideo()
         {
             string dongle = (Environment.GetEnvironmentVariable("SIMULATED_CV") ?? "").ToLowerInvariant();
+            bool clone = dongle.EndsWith("+clone");
+            dongle = clone ? dongle.Substring(0, dongle.Length - 6) : dongle;
             bool japan = dongle.EndsWith("-jp");
             string kind = japan ? dongle.Substring(0, dongle.Length - 3) : dongle;
             if (kind != "smart" && kind != "dumb")
@@ -45,10 +48,13 @@ namespace SimulatedDevice
             cv.Settings["CV.DongleFormats"] = smart ? (japan ? CvSmartJapaneseFormats : CvSmartNorthAmericanFormats) : 1u;
             Add(cv, CvModes(CvDongleFormats(cv), japan).ToArray());
             Display crt = Displays.Find(d => d.Kind == DisplayKind.Crt);
+            Display shown = clone ? Displays.Find(d => d.Kind == DisplayKind.DigitalFlatPanel) : crt;
             cv.Mapped = true;
-            cv.Target = crt.Target;
-            cv.X = crt.X;
-            crt.Mapped = false;
+            cv.Target = shown.Target;
+            cv.X = shown.X;
+            crt.Mapped = clone;
+            // cloned, the flat panel shows the dongle's modes up to its own size scaled (GPU scaling)
+            shown.Modes.AddRange(clone ? cv.Modes.FindAll(m => m.Width <= shown.Current.Width && m.Height <= shown.Current.Height) : new System.Collections.Generic.List<Mode>());
         }
 
         public static int CvConnectType(Display display)
