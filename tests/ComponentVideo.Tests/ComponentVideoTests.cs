@@ -14,7 +14,7 @@ namespace VELVIVEX.ComponentVideo.Tests
 {
     /// <summary>
     /// The Runtime with the component video aspect over the simulated card with a smart North American HDTV dongle
-    /// plugged in (SIMULATED_CV, read when the card is first used).
+    /// plugged in, cloning the flat panel's desktop (SIMULATED_CV, read when the card is first used).
     /// </summary>
     public sealed class CVRuntime : IDisposable
     {
@@ -22,7 +22,7 @@ namespace VELVIVEX.ComponentVideo.Tests
 
         public CVRuntime()
         {
-            Environment.SetEnvironmentVariable("SIMULATED_CV", "smart");
+            Environment.SetEnvironmentVariable("SIMULATED_CV", "smart+clone");
             Runtime = new InProcessRuntime("RT_DeviceCV2", "CLI.Aspect.DeviceCV2.Graphics.Runtime");
         }
 
