@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using SimulatedDevice;
@@ -12,36 +10,11 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.Tests;
 using Xunit;
 
 namespace VELVIVEX.ComponentVideo.Tests
 {
-    /// <summary>An interface answered by handlers, by method name (the rest answer their type's default).</summary>
-    internal sealed class Fake<T> : RealProxy
-    {
-        private readonly Dictionary<string, Func<object[], object>> handlers = new Dictionary<string, Func<object[], object>>();
-
-        internal Fake() : base(typeof(T)) { }
-
-        internal Fake<T> On(string method, Func<object[], object> handler)
-        {
-            handlers[method] = handler;
-            return this;
-        }
-
-        internal T Object { get { return (T)GetTransparentProxy(); } }
-
-        public override IMessage Invoke(IMessage msg)
-        {
-            IMethodCallMessage call = (IMethodCallMessage)msg;
-            Type type = ((MethodInfo)call.MethodBase).ReturnType;
-            Func<object[], object> handler;
-            object result = handlers.TryGetValue(call.MethodName, out handler) ? handler(call.Args)
-                : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            return new ReturnMessage(type == typeof(void) ? null : result, null, 0, call.LogicalCallContext, call);
-        }
-    }
-
     /// <summary>
     /// The component video wizard's tasks over the Runtime in this process, the dongle cloning the flat panel's
     /// desktop: each step is shown on a panel as the wizard shows it, the user's choice made on its form, and the

@@ -9,6 +9,7 @@ using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
+using VELVIVEX.Tests;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
