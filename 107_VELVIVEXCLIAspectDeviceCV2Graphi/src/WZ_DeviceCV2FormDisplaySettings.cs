@@ -32,7 +32,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
         /// <summary>
         /// Key of the dismissable flag for the custom format warning shown by AddTiming. It is
-        /// stored under (iWZAspect as NamedO).CoreName.
+        /// stored under iWZAspect.CoreName.
         /// </summary>
         private const string FORMAT_DISMISSABLE = "HDTVCustomFormatWarning";
         /// <summary>

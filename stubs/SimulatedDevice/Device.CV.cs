@@ -53,8 +53,11 @@ namespace SimulatedDevice
             cv.Target = shown.Target;
             cv.X = shown.X;
             crt.Mapped = clone;
-            // cloned, the flat panel shows the dongle's modes up to its own size scaled (GPU scaling)
-            shown.Modes.AddRange(clone ? cv.Modes.FindAll(m => m.Width <= shown.Current.Width && m.Height <= shown.Current.Height) : new System.Collections.Generic.List<Mode>());
+            if (clone)
+            {
+                // the flat panel shows the dongle's modes up to its own size scaled (GPU scaling)
+                shown.Modes.AddRange(cv.Modes.FindAll(m => m.Width <= shown.Current.Width && m.Height <= shown.Current.Height));
+            }
         }
 
         public static int CvConnectType(Display display)
