@@ -80,6 +80,10 @@ namespace VELVIVEX.ComponentVideo.Tests
         [Fact]
         public void The_content_viewing_task_shows_video_in_the_television_s_own_format_and_reads_it_back()
         {
+            // the dongle's own formats (the user's may name one the panel can't show)
+            SDeviceCV2 state = cv.CV;
+            state.UseCustomSettings.Control.Requested = false;
+            cv.Apply(state);
             ITask task = Task("WZ_DeviceCV2TaskQ_ContentViewing");
             task.FirstStep.ShowStep(task);
             Find<RadioButton>("rbVideo").Checked = true;
@@ -89,7 +93,8 @@ namespace VELVIVEX.ComponentVideo.Tests
             }
 
             Assert.True(Shows(720, 480, 30) || Shows(1280, 720, 60) || Shows(1920, 1080, 30));
-            Assert.Equal(CVRuntime.Output.Current.Width, Device.FindDisplay(0).Current.Width);
+            Mode flatPanel = Device.FindDisplay(0).Current;
+            Assert.True(Shows(flatPanel.Width, flatPanel.Height, flatPanel.RefreshRate));
             task.FirstStep.ShowStep(task);
             Assert.True(Find<RadioButton>("rbVideo").Checked);
             Assert.True(Find<Label>("lblCurrentSetting").Visible);
