@@ -202,7 +202,7 @@ namespace VELVIVEX.Information.Tests
         [Fact]
         public void Check_now_asks_the_update_server_and_remind_me_later_sets_the_reminder()
         {
-            Process server = Process.Start(new ProcessStartInfo("mono", "UpdateServer.exe http://localhost:8097/") { UseShellExecute = false, RedirectStandardOutput = true });
+            Process server = Process.Start(new ProcessStartInfo("mono", "UpdateServer.exe http://localhost:8097/") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             try
             {
                 Assert.StartsWith("UpdateServer listening", server.StandardOutput.ReadLine());
