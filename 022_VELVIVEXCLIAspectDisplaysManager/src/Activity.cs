@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
-using VELVIVEX.CLI.Foundation.Client.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 

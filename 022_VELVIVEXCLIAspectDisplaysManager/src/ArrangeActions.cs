@@ -7,9 +7,7 @@ using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Foundation;
-using DMResources = VELVIVEX.CLI.Component.Dashboard.Shared.Private.ResourceManagement;
 namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 {
 	#region ArrangeActions
@@ -297,7 +295,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     {
                         // Detached before the canvas is built so later updates do not start a
                         // second arrange.
-                        VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.Runtime.ComponentUpdated -= nc;
+                        VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.Runtime.ComponentUpdated -= nc;
                         nc = null;
                         bool bSndFINISH = true; 
                         CheckIfSLSModeIsApplied = false;

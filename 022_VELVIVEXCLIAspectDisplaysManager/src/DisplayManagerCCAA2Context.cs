@@ -1385,11 +1385,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // removed.
             add
             {
-                Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated += value;
+                Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated += value;
             }
             remove
             {
-                Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated -= value;
+                Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated -= value;
             }
         }
 

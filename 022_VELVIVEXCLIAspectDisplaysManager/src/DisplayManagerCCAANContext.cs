@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
@@ -904,8 +903,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         /// </summary>
         public event RequestRevertDialog OnAfterComponentUpdated
         {
-            add    => Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated += value;
-            remove => Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated -= value;
+            add    => Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated += value;
+            remove => Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated -= value;
         }
 
         public event EventHandler OnGraphicsCasteValueChanges

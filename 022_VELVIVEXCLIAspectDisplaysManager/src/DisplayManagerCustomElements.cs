@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using VELVIVEX.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
 using VELVIVEX.LOG.Foundation;

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using VELVIVEX.Foundation;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.OSPlugin.Dashboard.Shared;
 
-using VELVIVEX.Device.DisplayManager.Interface;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using VELVIVEX.Foundation;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.OSPlugin.Dashboard.Shared;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;

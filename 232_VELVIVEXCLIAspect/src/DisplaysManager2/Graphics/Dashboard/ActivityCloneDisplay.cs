@@ -3,8 +3,6 @@ using System.Linq;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.Service;
-using VELVIVEX.CLI.Foundation.SecuredObject;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
@@ -16,8 +14,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Collections.ObjectModel;
-using Localization.Foundation.Private;
-using VELVIVEX.CLI.Foundation.Client.Component;
+using VELVIVEX.Localization.Foundation.Private;
 
 
 namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard

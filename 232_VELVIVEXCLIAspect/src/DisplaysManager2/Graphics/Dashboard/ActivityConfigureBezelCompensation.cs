@@ -1,14 +1,11 @@
 using System;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
-using VELVIVEX.CLI.Caste.Graphics.Custom;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
-using VELVIVEX.CLI.Foundation.Service;
-using Localization.Foundation.Private;
-using VELVIVEX.CLI.Foundation.SecuredObject;
+using VELVIVEX.Localization.Foundation.Private;
 using VELVIVEX.LOG.Foundation.Private;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
