@@ -7,6 +7,7 @@ using System.Threading;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using DMContext = VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Foundation.Client;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;

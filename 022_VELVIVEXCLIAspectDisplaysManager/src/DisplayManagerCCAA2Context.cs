@@ -1,15 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using System.Drawing;
 
-namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
+namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 {
-    internal sealed class DisplayManagerCCAA2Context : IDisplayManagerCCAAContext
+    public sealed class DisplayManagerCCAA2Context : IDisplayManagerCCAAContext
     {
         // 1st anticipate the message
         private event EventHandler OnGraphicsCasteValueChanged_;
@@ -1085,6 +1084,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 // This adds adapterIndex to the list stored in GPUToCousinsList. That dictionary
                 // is local and rebuilt on each call, so the change does not persist.
                 gpAdapterList.Add(adapterIndex);
+            }
+            // A GPU with one adapter has no cousins: its enabled displays are that adapter's.
+            if (gpAdapterList == null)
+            {
+                gpAdapterList = new List<int> { adapterIndex };
             }
 
 

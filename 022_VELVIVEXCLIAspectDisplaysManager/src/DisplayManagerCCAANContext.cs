@@ -8,9 +8,9 @@ using VELVIVEX.LOG.Foundation;
 
 
 
-namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
+namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 {
-    internal sealed class DisplayManagerCCAANContext : IDisplayManagerCCAAContext
+    public sealed class DisplayManagerCCAANContext : IDisplayManagerCCAAContext
     {
 
         private event EventHandler OnGraphicsCasteValueChanged_;

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
 using VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared;
 using VELVIVEX.LOG.Foundation;
 

@@ -5,14 +5,14 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
-namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
+namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 {
     /// <summary>
     /// Contract the dashboard uses to query and change the display layout. Each operation takes
     /// either an adapter, meaning a desktop surface, or a DisplayInfo, meaning a physical display,
     /// so callers must pass the kind the member names.
     /// </summary>
-    internal interface IDisplayManagerCCAAContext
+    public interface IDisplayManagerCCAAContext
     {
         void SetPrefered(DisplayInfo display);
         bool IsPrefered(DisplayInfo display);

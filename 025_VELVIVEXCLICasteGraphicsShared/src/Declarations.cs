@@ -73,7 +73,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         NONE = NotActive, not_extended = Single, DUAL_VIEW = Extended, DUAL_CONTROLLER = HStretch, eAssociated = DualClone,
         PatriciaMirrored = DualClone, PatriciaMirroredAndSplit = SingleClone, SplitSingle = HStretch,
         BatmanMirroredAndSplit = VStretch, BatmanPanned = VLD, BatmanPannedAndMirrored = NStretch,
-        SameSource = SingleClone, SameSourceMirrored = DualClone, Split = HStretch, NotAssigned = NotActive
+        SameSource = SingleClone, SameSourceMirrored = DualClone, Split = HStretch, NotAssigned = NotActive,
+        // The Displays Manager context's names: the primary desktop's manner and an extended one's.
+        Unknown = NotActive, Mosaic = Single, MosaicOne = Single, Extend = Extended
     }
 
     /// <summary>
@@ -161,7 +163,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// 32 bit per pixel
         /// </summary>
-        High    = 32
+        High    = 32,
+        // The Displays Manager's names
+        BPP_16 = Medium
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using VELVIVEX.LOG.Foundation;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using DMContext = VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
