@@ -73,7 +73,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         NONE = NotActive, not_extended = Single, DUAL_VIEW = Extended, DUAL_CONTROLLER = HStretch, eAssociated = DualClone,
         PatriciaMirrored = DualClone, PatriciaMirroredAndSplit = SingleClone, SplitSingle = HStretch,
         BatmanMirroredAndSplit = VStretch, BatmanPanned = VLD, BatmanPannedAndMirrored = NStretch,
-        SameSource = SingleClone, SameSourceMirrored = DualClone, Split = HStretch, NotAssigned = NotActive
+        SameSource = SingleClone, SameSourceMirrored = DualClone, Split = HStretch, NotAssigned = NotActive,
+        // The Displays Manager pages' and wizard's names.
+        Extend = Extended, Desktop = Extended, PIP = Extended, Stretch = HStretch, Stretch_Horizontal = HStretch, HorizontalStretch = HStretch,
+        VerticalStretch = VStretch, NOTACTIVE = NotActive, NOTSUPPORTED = NotActive, None = NotActive, Off = NotActive, Max = NotActive,
+        NoAttachedDevices = NotActive, SingleDisplay = Single, NORMAL = Single, Mirror = DualClone, DualDisplayClone = DualClone,
+        VLD_VIRTUALIZED = VLD, ADL3XillaTransitionMode = VLD
     }
 
     /// <summary>
@@ -113,7 +118,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         Angle270 = RotateLeft,
         _90 = RotateRight,
         Angle0 = Landscape, Angle0000 = Landscape, OrientationRotation0 = Landscape,
-        NotRotated = Landscape, Rotated90 = RotateRight, Rotated180 = Rotate180, Angle180 = Rotate180, Rotated270 = RotateLeft
+        NotRotated = Landscape, Rotated90 = RotateRight, Rotated180 = Rotate180, Angle180 = Rotate180, Rotated270 = RotateLeft,
+        Rotate_0 = Landscape, Rotate_90 = RotateRight, Rotate_180 = Rotate180, Rotate_270 = RotateLeft, Zero = Landscape, Ninety = RotateRight,
+        OneEighty = Rotate180, TwoSeventy = RotateLeft, Landscape_90 = RotateRight, Landscape_270 = RotateLeft, Degrees90 = RotateRight, Degrees270 = RotateLeft
     }
 
     /// <summary>
@@ -161,7 +168,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// 32 bit per pixel
         /// </summary>
-        High    = 32
+        High    = 32,
+
+        // The Displays Manager's names.
+        Eight = Low, Sixteen = Medium, ThirtyTwo = High
     }
 
     /// <summary>
@@ -279,6 +289,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// An undefined output device
         /// </summary>
         Unknown     = 0,
+        None        = Unknown,
 
         /// <summary>
         /// A composite output device

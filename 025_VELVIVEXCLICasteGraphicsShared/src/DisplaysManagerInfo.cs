@@ -29,7 +29,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         public enum ControllerIndex
         {
             ControllerPrimary = 0,
-            ControllerSecondary = 1
+            ControllerSecondary = 1,
+            Primary = ControllerPrimary, Secondary = ControllerSecondary
         }
 
         public readonly Active_Feature Active;
@@ -228,6 +229,33 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
                 }
             }
             return unconnected.ToArray();
+        }
+
+        /// <summary>
+        /// Indexes of the displays the requested mapping drives and of the connected ones it
+        /// leaves off.
+        /// </summary>
+        public int[] GetAllMappedAndOffConnectedDisplays()
+        {
+            return this.Displays(display => display.DisplayStatus || this.IsMapped(display));
+        }
+
+        /// <summary>
+        /// Indexes of the displays the requested mapping drives that are not connected.
+        /// </summary>
+        public int[] GetMappedAndUnconnectedDisplays()
+        {
+            return this.Displays(display => !display.DisplayStatus && this.IsMapped(display));
+        }
+
+        private int[] Displays(Predicate<DisplayInfo> match)
+        {
+            return this.AvailableDisplays_.FindAll(match).ConvertAll(display => display.DisplayIndex).ToArray();
+        }
+
+        private bool IsMapped(DisplayInfo display)
+        {
+            return this.Mapping.Control.Requested.DisplayIDList.Exists(id => id.DisplayIndex == display.DisplayIndex);
         }
 
         /// <summary>

@@ -37,11 +37,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         private readonly Secured<PowerXpressPlatform, Value_PXPlatform> PXPlatform_;
         private readonly Secured<ALICrossFireMode, Value_ALICrossFireMode> ALIMode_;
         private readonly Secured<Usability, Value_Usability> UsabilityDisplaysOptions_;
+        private readonly Secured<Usability, Value_Usability> UsabilityReverseModeList_;
 
         public PowerXpressMode PXMode { get { return this.PXMode_.Value.Value; } }
         public PowerXpressPlatform PXPlatfom { get { return this.PXPlatform_.Value.Value; } }
         public ALICrossFireMode ALIMode { get { return this.ALIMode_.Value.Value; } }
         public Usability UsabilityDisplaysOptions { get { return this.UsabilityDisplaysOptions_.Value.Value; } }
+        public Usability UsabilityReverseModeList { get { return this.UsabilityReverseModeList_.Value.Value; } }
 
         /// <summary>
         /// Builds the caste's state with new features and hands out the values the runtime writes.
@@ -85,6 +87,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             this.PXPlatform_ = pxPlatform = new Secured<PowerXpressPlatform, Value_PXPlatform>(hasUpdated);
             this.ALIMode_ = aliMode = new Secured<ALICrossFireMode, Value_ALICrossFireMode>(hasUpdated);
             this.UsabilityDisplaysOptions_ = usabilityDisplaysOptions = new Secured<Usability, Value_Usability>(hasUpdated);
+            this.UsabilityReverseModeList_ = new Secured<Usability, Value_Usability>(hasUpdated);
 
             this.Features = this.CasteFeatures();
         }
@@ -106,6 +109,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             this.PXPlatform_ = new Secured<PowerXpressPlatform, Value_PXPlatform>(old.PXPlatform_);
             this.ALIMode_ = new Secured<ALICrossFireMode, Value_ALICrossFireMode>(old.ALIMode_);
             this.UsabilityDisplaysOptions_ = new Secured<Usability, Value_Usability>(old.UsabilityDisplaysOptions_);
+            this.UsabilityReverseModeList_ = new Secured<Usability, Value_Usability>(old.UsabilityReverseModeList_);
 
             this.Features = this.CasteFeatures();
         }
