@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using LogMessages = VELVIVEX.LOG.Foundation.LogMessages;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 using VELVIVEX.CLI.Caste.Graphics.Wizard.Shared;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 using VELVIVEX.Common;

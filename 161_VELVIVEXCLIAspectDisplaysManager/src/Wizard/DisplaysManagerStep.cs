@@ -87,7 +87,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
 
                 runtime.ComponentUpdated += notifyComponent;
 
-                runtime.Apply(ApplyType.Ephemeral);
+                runtime.Apply(ApplyType.Restorable);
 
                 // This pumps messages until the second callback arrives. If it never comes, Run
                 // never returns, unless RunCleanUp sets the flag.

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
 {

@@ -2,7 +2,7 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.Common;
 using VELVIVEX.ResourceManagement.Foundation.Private;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using System;
 using System.Collections.Generic;
@@ -75,7 +75,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
 
                 deskArrCtrl.SetInitialSize(deskArrCtrl.Width, deskArrCtrl.Height);
 
-                IWZForm.AddToolTip(btnidentify, s.lblStrTTIdentify.Text);
+                VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI.IWZForm.AddToolTip(btnidentify, s.lblStrTTIdentify.Text);
 
                 Dock = DockStyle.Fill;
                 // Stays hidden until Populate(ITask, bool) shows it.
@@ -132,7 +132,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
 
         public void AutoApply()
         {
-            sGraphicsCaste.IComponent.Apply(ApplyType.eCurrentGraphicsConfiguration);
+            sGraphicsCaste.IComponent.Apply(ApplyType.Restorable);
         }
 
         public List<Angle> GetAllowableRotations(int adapterIndex)

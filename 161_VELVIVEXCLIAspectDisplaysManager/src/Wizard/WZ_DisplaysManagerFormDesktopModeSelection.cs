@@ -93,7 +93,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                 else
                 {
                     SGraphicsAdapter sGraphicsAdapter = iTask.sAdapters[iTask.currentSelectiveIndex] as SGraphicsAdapter;
-                    SDisplaysManager sDisplaysManager = sGraphicsAdapter.DisplaysManagerInfo;
+                    DisplaysManagerInfo sDisplaysManager = sGraphicsAdapter.DisplaysManagerInfo;
                     isExtendedDesktopVisible = sGraphicsAdapter.UsabilityDisplaysManagerExtended.VisibleToPRIRETIA;
                     isCloneVisible = sGraphicsAdapter.UsabilityDisplaysManagerClone.VisibleToPRIRETIA;
                     isStretchVisible = sGraphicsAdapter.UsabilityDisplaysManagerStretch.VisibleToPRIRETIA;

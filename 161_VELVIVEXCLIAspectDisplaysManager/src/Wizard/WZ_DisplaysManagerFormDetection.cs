@@ -11,9 +11,9 @@ using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.LOG.Foundation.Private.LowLevel;
 
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using TVType = VELVIVEX.CLI.Caste.Graphics.Shared.OutputType;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
 {

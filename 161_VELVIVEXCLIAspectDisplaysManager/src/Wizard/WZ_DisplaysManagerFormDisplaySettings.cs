@@ -484,7 +484,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
             ModeInfo m = mI.Mode.Control.Requested;
             // The text is parsed with the same rotation test used when it was built, so a rotated
             // display gets its X and Y back in the right fields.
-            ModesGeneration.ResolutionFromString(cbObj.SelectedItem as string, ref m.XRes, ref m.YRes, (int)mI.Mode.Control.Requested.Orientation == 270 || mI.Mode.Control.Requested.Orientation == Angle.Angle90);
+            int xRes = m.XRes, yRes = m.YRes;
+            ModesGeneration.ResolutionFromString(cbObj.SelectedItem as string, ref xRes, ref yRes, (int)mI.Mode.Control.Requested.Orientation == 270 || mI.Mode.Control.Requested.Orientation == Angle.Angle90);
+            m.XRes = xRes;
+            m.YRes = yRes;
             // m is read, changed and assigned back as a whole, so the new XRes and YRes reach
             // Requested even if ModeInfo is a value type.
             mI.Mode.Control.Requested = m;

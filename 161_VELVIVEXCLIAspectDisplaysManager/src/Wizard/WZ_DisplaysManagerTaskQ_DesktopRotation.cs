@@ -8,13 +8,11 @@ using VELVIVEX.CLI.Caste.Graphics.Wizard.Shared;
 using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Foundation;
-using VELVIVEX.CLI.Foundation.IGL;
 using GraphicsMannerism = VELVIVEX.CLI.Caste.Graphics.Shared.Mannerism;
 using GraphicsADLValue = System.Int32;
 using GraphicsADLIndices = System.Int32;
 using GraphicsADLDisplayTarget = System.Int32;
 using GraphicsCount = System.Int32;
-using ComponentResult = VELVIVEX.CLI.Foundation.Result;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
 

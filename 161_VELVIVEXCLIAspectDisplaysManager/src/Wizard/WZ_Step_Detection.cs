@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using ControllerIndex = VELVIVEX.CLI.Caste.Graphics.Shared.DisplaysManagerInfo.ControllerIndex;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
