@@ -87,6 +87,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
             // This page exports no tasks of its own to other plug-ins.
             ExportedTasks_ = new Task[0];
 	        destroyIndex = -1;
+            DoExposeMe();
             base.Initialize_Client();
         }
 
