@@ -74,8 +74,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         PatriciaMirrored = DualClone, PatriciaMirroredAndSplit = SingleClone, SplitSingle = HStretch,
         BatmanMirroredAndSplit = VStretch, BatmanPanned = VLD, BatmanPannedAndMirrored = NStretch,
         SameSource = SingleClone, SameSourceMirrored = DualClone, Split = HStretch, NotAssigned = NotActive,
-        // The Displays Manager context's names: the primary desktop's manner and an extended one's.
-        Unknown = NotActive, Mosaic = Single, MosaicOne = Single, Extend = Extended
+        // The Displays Manager pages' and wizard's names.
+        Extend = Extended, Desktop = Extended, PIP = Extended, Stretch = HStretch, Stretch_Horizontal = HStretch, HorizontalStretch = HStretch,
+        VerticalStretch = VStretch, NOTACTIVE = NotActive, NOTSUPPORTED = NotActive, None = NotActive, Off = NotActive, Max = NotActive,
+        NoAttachedDevices = NotActive, SingleDisplay = Single, NORMAL = Single, Mirror = DualClone, DualDisplayClone = DualClone,
+        VLD_VIRTUALIZED = VLD, ADL3XillaTransitionMode = VLD,
+        // The Displays Manager context's names: the primary desktop's manner.
+        Unknown = NotActive, Mosaic = Single, MosaicOne = Single
     }
 
     /// <summary>
@@ -115,7 +120,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         Angle270 = RotateLeft,
         _90 = RotateRight,
         Angle0 = Landscape, Angle0000 = Landscape, OrientationRotation0 = Landscape,
-        NotRotated = Landscape, Rotated90 = RotateRight, Rotated180 = Rotate180, Angle180 = Rotate180, Rotated270 = RotateLeft
+        NotRotated = Landscape, Rotated90 = RotateRight, Rotated180 = Rotate180, Angle180 = Rotate180, Rotated270 = RotateLeft,
+        Rotate_0 = Landscape, Rotate_90 = RotateRight, Rotate_180 = Rotate180, Rotate_270 = RotateLeft, Zero = Landscape, Ninety = RotateRight,
+        OneEighty = Rotate180, TwoSeventy = RotateLeft, Landscape_90 = RotateRight, Landscape_270 = RotateLeft, Degrees90 = RotateRight, Degrees270 = RotateLeft
     }
 
     /// <summary>
@@ -164,8 +171,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// 32 bit per pixel
         /// </summary>
         High    = 32,
-        // The Displays Manager's names
-        BPP_16 = Medium
+
+        // The Displays Manager's names.
+        Eight = Low, Sixteen = Medium, ThirtyTwo = High, BPP_16 = Medium
     }
 
     /// <summary>
@@ -283,6 +291,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// An undefined output device
         /// </summary>
         Unknown     = 0,
+        None        = Unknown,
 
         /// <summary>
         /// A composite output device
