@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 {
