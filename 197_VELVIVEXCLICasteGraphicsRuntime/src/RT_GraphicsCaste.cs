@@ -845,7 +845,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// A listener that throws, here or in a client process that has gone, is dropped.
+        /// Listeners are told on a pool thread (as BaseRuntime tells its own), so a client window that relays the
+        /// notice onto its own thread while that thread waits for this caste's call doesn't hang. A listener that
+        /// throws, here or in a client process that has gone, is dropped.
         /// </summary>
         private void NotifyGraphics(NotifyGraphicsCaste listeners, bool changes)
         {
@@ -853,12 +855,15 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             SAdapter[] adapters = GetSAdapters();
             foreach (NotifyGraphicsCaste listener in listeners.GetInvocationList())
             {
-                try { listener(SCaste, adapters); }
-                catch (Exception e)
+                listener.BeginInvoke(SCaste, adapters, delegate (IAsyncResult result)
                 {
-                    if (changes) { GraphicsCasteValueChanges_ -= listener; } else { GraphicsCasteValueUpdated_ -= listener; }
-                    LogMessages.Exception(e, "Graphics caste listener dropped");
-                }
+                    try { listener.EndInvoke(result); }
+                    catch (Exception e)
+                    {
+                        if (changes) { GraphicsCasteValueChanges_ -= listener; } else { GraphicsCasteValueUpdated_ -= listener; }
+                        LogMessages.Exception(e, "Graphics caste listener dropped");
+                    }
+                }, null);
             }
         }
 
