@@ -766,6 +766,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 											displayInfoVal = DisplayINFO3Array[i].DisplayInfoValue;
 											tempDisplayInfo.DisplayStatus = (1 == (displayInfoVal & 1));//ADL_DISPLAY_DISPLAYINFO_DISPLAYCONNECTED
 											tempDisplayInfo.DisplayName = DisplayINFO3Array[i].DisplayName;
+											// The display's id as the mapping names it (SetDisplayIDList): the Displays Manager finds a display's place by it.
+											tempDisplayInfo.DisplayID.DisplayIndex = tempDisplayInfo.DisplayIndex;
+											tempDisplayInfo.DisplayID.EDID = tempDisplayInfo.DisplayName;
+											tempDisplayInfo.DisplayID.BDFInfo = BDFInfo;
 											tempDisplayInfo.AdapterIndex = -1;
 											tempDisplayInfo.ControllerIndex = -1;
 											tempDisplayInfo.DisplayOutputType = DisplayINFO3Array[i].DisplayOutputType;

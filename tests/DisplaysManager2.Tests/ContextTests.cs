@@ -67,5 +67,29 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 }
             }
         }
+
+        [Fact]
+        public void The_first_display_of_a_cloned_desktop_is_its_preferred_one()
+        {
+            // The flat panel and the CRT show one desktop (cloned).
+            lock (Device.Sync) { Device.FindDisplay(1).Target = 0; }
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime())
+                {
+                    SGraphicsAdapter adapter;
+                    IDisplayManagerCCAAContext context = Context(runtime, out adapter);
+                    Assert.Equal(Mannerism.DualClone, context.GetManner(adapter));
+                    List<DisplayInfo> displays = new List<DisplayInfo>(context.GetEnabledDisplays());
+                    Assert.Equal(2, displays.Count);
+                    Assert.True(context.IsPrefered(displays.Find(display => display.DisplayIndex == 0)));
+                    Assert.False(context.IsPrefered(displays.Find(display => display.DisplayIndex == 1)));
+                }
+            }
+            finally
+            {
+                lock (Device.Sync) { Device.FindDisplay(1).Target = 1; }
+            }
+        }
     }
 }
