@@ -305,7 +305,8 @@ namespace VELVIVEX.CLI.Foundation
                         {
                             return;
                         }
-                        if (ThreadSwitch_.InvokeRequired)
+                        // A control without a window (a dialog once closed, under Mono) takes the notice directly.
+                        if (ThreadSwitch_.InvokeRequired && ThreadSwitch_.IsHandleCreated)
                         {
                             // Invoke blocks until the client has run on the UI thread.
                             ThreadSwitch_.Invoke(ComponentUpdatedDelegate, new object[] { newSComponent });
