@@ -3,15 +3,14 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 
 
 
-namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
+namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 {
-    internal sealed class DisplayManagerCCAANContext : IDisplayManagerCCAAContext
+    public sealed class DisplayManagerCCAANContext : IDisplayManagerCCAAContext
     {
 
         private event EventHandler OnGraphicsCasteValueChanged_;
@@ -904,8 +903,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         /// </summary>
         public event RequestRevertDialog OnAfterComponentUpdated
         {
-            add    => Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated += value;
-            remove => Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated -= value;
+            add    => Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated += value;
+            remove => Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated -= value;
         }
 
         public event EventHandler OnGraphicsCasteValueChanges
