@@ -237,6 +237,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             usabilityActive.SetValue(new Usability(true));
             usabilityMode.SetValue(new Usability(true));
             usabilityMapping.SetValue(new Usability(true));
+            // Cross-display is available where the driver supports it (each refresh reads that support).
+            UsabilityCrossDisplay.SetValue(new Usability(true));
             // The adapter drives two controllers (desktop targets), the mapping's two slots.
             ControllerCount.SetValue(2);
             ControllerDEMAdapterIndexList.SetValue(new List<int> { index, index });

@@ -26,11 +26,6 @@ namespace VELVIVEX.ADL
         public static ADL_Graphics_Platform_Get_Delegate ADL_Graphics_Platform_Get = PlatformGet;
         public static ADL_CDS_UnsafeMode_Set_Delegate ADL_CDS_UnsafeMode_Set = UnsafeModeSet;
 
-        // A single adapter has no partner for cross-display setups.
-        public static ADL_Adapter_CrossdisplayAdapterRole_Caps_Delegate ADL_Adapter_CrossdisplayAdapterRole_Caps;
-        public static ADL_Adapter_CrossdisplayInfo_Get_Delegate ADL_Adapter_CrossdisplayInfo_Get;
-        public static ADL_Adapter_CrossdisplayInfo_Set_Delegate ADL_Adapter_CrossdisplayInfo_Set;
-
         /// <summary>Key, in the adapter's store, under which the driver setting name is kept as a string.</summary>
         private static string DriverSettingKey(string name)
         {

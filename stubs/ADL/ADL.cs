@@ -2,7 +2,7 @@
 // had on this machine. Each library function is a static delegate field, as the callers use them:
 // they test a field for null and call it. The functions work on the one simulated adapter of
 // SimulatedDevice (a digital flat panel, a CRT monitor and a TV): what is set is kept there and read
-// back. Functions of hardware the simulated card lacks (cross-display, local display,
+// back. Functions of hardware the simulated card lacks (local display,
 // frame lock / genlock, multimedia features, Overdrive 5 power control) stay null, so callers take
 // their "not available" path. Buffers handed out are allocated with Marshal.AllocCoTaskMem and are
 // released with ADL_Main_Memory_Free, which also releases the CoTaskMem buffers callers pass in.

@@ -32,10 +32,14 @@ namespace VELVIVEX.Displays.Tests
             "RT_DisplaysOptions", "CLI.Aspect.DisplaysOptions.Graphics.Runtime",
         };
 
+        private static readonly string[] HotkeysHandling = { "RT_HotkeysHandling", "CLI.Aspect.HotkeysHandling.Graphics.Runtime" };
+
         private static readonly string[] DisplaysOptionsSettings = { "Runtime", SGraphicsCaste.CasteName, SGraphicsCaste.DisplaysOptions_Name };
 
         public DisplaysTests()
         {
+            // The logon profile an earlier test's Runtime kept would be applied as the next one starts.
+            System.IO.File.Delete(System.IO.Path.Combine(Host.DataHome, "PRIRETIA", "ACE", "Profiles.xml"));
             Settings.DeleteSetting(DisplaysOptionsSettings, "DisplayDetection");
             lock (Device.Sync)
             {
@@ -268,6 +272,105 @@ namespace VELVIVEX.Displays.Tests
                     Device.FindDisplay(0).Orientation = 0;
                     Device.FindDisplay(1).Mapped = true;
                 }
+            }
+        }
+
+        /// <summary>Binds a key to the Displays Manager action of that name, types it, and lets the key go again.</summary>
+        private static void Type(string action, Keys key, Func<bool> reached)
+        {
+            IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+            HotKeyEventDescriptor hotKey = new HotKeyEventDescriptor(key, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
+            AspectActionDescriptor bound = events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>().Single(a => a.DisplayName == action);
+            events.StartFiringEvent(hotKey, VisibilityLevel.Basic);
+            events.Bind(bound, hotKey);
+            try
+            {
+                Assert.True(KeySource.Press(key | Keys.Control | Keys.Alt));
+                Assert.True(Host.WaitFor(reached));
+            }
+            finally
+            {
+                // the key is the process's own, which the next Runtime's event manager would find taken
+                events.Unbind(bound, hotKey);
+                events.StopFiringEvent(hotKey);
+            }
+        }
+
+        private static int BlackAndWhiteLevel()
+        {
+            int level = -1;
+            (VELVIVEX.DEM.OS.OS.GetIDEMI(typeof(IDEMDisplaysColourSettings_0601).ToString()) as IDEMDisplaysColourSettings_0601).GetBlackAndWhiteLevel(0, ref level);
+            return level;
+        }
+
+        [Fact]
+        public void The_black_and_white_level_hotkeys_set_the_PC_standard_and_the_MCE_levels_on_the_card()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime(Aspects.Concat(HotkeysHandling).ToArray()))
+            {
+                Assert.Equal(0, BlackAndWhiteLevel());
+                Type("PC Standard black/white levels", Keys.F9, () => BlackAndWhiteLevel() == 1);
+                Assert.True(Host.WaitFor(() => Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName).BlackAndWhite.Control.Current == 1));
+                Type("Microsoft MCE black/white levels", Keys.F10, () => BlackAndWhiteLevel() == 0);
+            }
+        }
+
+        [Fact]
+        public void The_panel_scaling_hotkey_toggles_the_notebook_panel_between_expansion_and_GPU_scaling()
+        {
+            Device.NotebookPanel = true;
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(new[] { "RT_DeviceLCD/DeviceLCD2", "CLI.Aspect.DeviceLCD.Graphics.Runtime" }.Concat(HotkeysHandling).ToArray()))
+                {
+                    Func<int> expansion = () =>
+                    {
+                        int supported = 0, current = 0, defaultValue = 0;
+                        ADL.ADL.ADL_Display_ImageExpansion_Get(0, 0, ref supported, ref current, ref defaultValue);
+                        return current;
+                    };
+                    Assert.Equal(1, expansion());
+                    Type("Toggle notebook panel scaling modes", Keys.F11, () => expansion() == 0);
+                }
+            }
+            finally
+            {
+                Device.NotebookPanel = false;
+                lock (Device.Sync) { Device.FindDisplay(0).Settings.Clear(); }
+            }
+        }
+
+        [Fact]
+        public void CrossDisplay_lets_the_second_GPU_render_for_the_displays_and_goes_off_again()
+        {
+            Device.GPUs = 2;
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
+                    SGraphicsAdapter adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) as SGraphicsAdapter;
+                    Assert.True(adapter.DisplaysManagerInfo.CrossDisplay.VisibleToAnyone);
+                    Assert.Equal(1, adapter.DisplaysManagerInfo.CrossDisplay.RenderAdapterIndex.Current);
+                    // as the CrossDisplay page's choice does: the mode requested and put, then applied
+                    adapter.DisplaysManagerInfo.CrossDisplay.XDMode.Requested = XDMode.CrossDisplay;
+                    adapter.IAdapter.Put(adapter);
+                    runtime.Component.Apply();
+                    Assert.Equal(1, Device.Get(Device.Settings, "CrossDisplay\\Render", -1));
+                    // read back from the card
+                    runtime.Component.Refresh();
+                    adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) as SGraphicsAdapter;
+                    Assert.Equal(XDMode.CrossDisplay, adapter.DisplaysManagerInfo.CrossDisplay.XDMode.Current);
+
+                    adapter.DisplaysManagerInfo.CrossDisplay.XDMode.Requested = XDMode.MultipleAdapter;
+                    adapter.IAdapter.Put(adapter);
+                    runtime.Component.Apply();
+                    Assert.Equal(-1, Device.Get(Device.Settings, "CrossDisplay\\Render", 0));
+                }
+            }
+            finally
+            {
+                Device.GPUs = 1;
+                lock (Device.Sync) { Device.Settings.Remove("CrossDisplay\\Render"); }
             }
         }
     }

@@ -700,6 +700,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                     if (this.usabilityBlackAndWhite.Value.Value.VisibleToAnyone && 1 != this.s.BlackAndWhite.Control.Requested)
                     {
                         this.s.BlackAndWhite.Control.Requested = 1;
+                        // the component applies what the aspect's state handed out shows unapplied
+                        this.DoPreNotify();
                         this.IRTComponent.Apply();
                     }
                 }
@@ -715,6 +717,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                     if (this.usabilityBlackAndWhite.Value.Value.VisibleToAnyone && 0 != this.s.BlackAndWhite.Control.Requested)
                     {
                         this.s.BlackAndWhite.Control.Requested = 0;
+                        // the component applies what the aspect's state handed out shows unapplied
+                        this.DoPreNotify();
                         this.IRTComponent.Apply();
                     }
                 }
