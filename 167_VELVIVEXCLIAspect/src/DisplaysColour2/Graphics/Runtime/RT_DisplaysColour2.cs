@@ -700,7 +700,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                     if (this.usabilityBlackAndWhite.Value.Value.VisibleToAnyone && 1 != this.s.BlackAndWhite.Control.Requested)
                     {
                         this.s.BlackAndWhite.Control.Requested = 1;
-                        // the component applies what the aspect's state handed out shows unapplied
+                        // the component applies by the state the aspect last handed out: renew it first
                         this.DoPreNotify();
                         this.IRTComponent.Apply();
                     }
@@ -717,7 +717,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                     if (this.usabilityBlackAndWhite.Value.Value.VisibleToAnyone && 0 != this.s.BlackAndWhite.Control.Requested)
                     {
                         this.s.BlackAndWhite.Control.Requested = 0;
-                        // the component applies what the aspect's state handed out shows unapplied
+                        // the component applies by the state the aspect last handed out: renew it first
                         this.DoPreNotify();
                         this.IRTComponent.Apply();
                     }
