@@ -12,6 +12,7 @@ using HotKeySource;
 using VELVIVEX.AEM.Actions.CCAA.Shared;
 using VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard;
 using VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Shared;
 using IMAGESCALE = VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.IMAGESCALE;
 using LCDSCALE = VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Shared.IMAGESCALE;
@@ -114,7 +115,7 @@ namespace VELVIVEX.DevicePanels.Tests
         {
             Assembly dashboard = Assembly.LoadFrom(assembly + ".dll");
             HCaste caste = new Fake<HCaste>().On("get_SCaste", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName)).Object;
-            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0))
+            HAdapter adapter = new Fake<IDBAdapter>().On("get_SAdapter", a => runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0))
                 .On("get_Caste", a => caste).Object;
             IDBAspect aspect = new Fake<IDBAspect>().On("get_SAspect", a => state).On("set_SAspect", a => state = (SAspect)a[0])
                 .On("get_Adapter", a => adapter).Object;
@@ -135,7 +136,7 @@ namespace VELVIVEX.DevicePanels.Tests
             else
             {
                 // an older page is shown for its tree leaf
-                page.GetType().GetMethod("Show", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(IDBTreeNodeLeaf) }, null)
+                page.GetType().GetMethod("Show", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { typeof(IDBTreeNodeLeaf) }, null)
                     .Invoke(page, new object[] { new Fake<IDBTreeNodeLeaf>().On("get_Root", a => new Fake<IDBTreeNodeRoot>().On("get_IDBAspect", b => aspect).Object).Object });
             }
             return page;
@@ -199,6 +200,39 @@ namespace VELVIVEX.DevicePanels.Tests
                 }
             }
             finally { Device.HdmiPanel = false; }
+        }
+
+        [Fact]
+        public void The_DisplayPort_MST_branch_of_the_flat_panel_shows_as_its_daisy_chain_support_and_on_the_DisplayPort_page()
+        {
+            Device.PlugMstBranch(1);
+            try
+            {
+                using (InProcessRuntime runtime = Start(false))
+                {
+                    SGraphicsAdapter adapter = (SGraphicsAdapter)runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0);
+                    DisplayDPMSTInfo info = adapter.DisplayDPMSTInfoList.DPMSTInfoList.Current.DisplayDPMSTInfosList.Single();
+                    Assert.True(adapter.DisplayDPMSTInfoList.VisibleToPRIRETIA);
+                    Assert.Equal(0, info.DisplayID.DisplayIndex);
+                    Assert.Equal("1.1", info.RAD);
+                    // what the panel's mode (1680x1050 at 60 Hz, 24 bits) takes of the link's 17.28 Gbit/s
+                    Assert.Equal(2540, info.AllocatedBandwidthInMbps);
+
+                    SDeviceDFP dfp = Aspect<SDeviceDFP>(runtime, "DeviceDFP.0");
+                    Control page = ShowPage(runtime, "CLI.Aspect.DeviceDFP.Graphics.Dashboard", "VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DeviceDFPAttributes",
+                        "VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DB_DeviceDFPControlArgs", dfp);
+                    Assert.Equal(VELVIVEX.Localization.Foundation.Private.DeviceDFP.lblYes, page.Controls.Find("lblDaisyChainSupportValue", true).Single().Text);
+
+                    // the DisplayPort page: the port, its one display and the share of the bandwidth it takes
+                    VELVIVEX.Tests.Wpf.Install();
+                    Type model = typeof(DisplayDPMST).Assembly.GetType("VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DB_DPPageViewModel");
+                    object view = Activator.CreateInstance(model, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { "DP" }, null);
+                    model.GetMethod("PopulateAspect", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view, new object[] { adapter });
+                    Assert.Single((IEnumerable<string>)model.GetProperty("PortItemsList").GetValue(view));
+                    Assert.Equal(15, model.GetProperty("BandwidthUtilization").GetValue(view));
+                }
+            }
+            finally { Device.PlugMstBranch(0); }
         }
 
         private static CustomResolutionsFeature Act(InProcessRuntime runtime, string name, ACTIONTYPE action, bool apply, Action<CustomResolutionsFeature> change = null)
