@@ -15,6 +15,8 @@ using VELVIVEX.Localization.Foundation.Private;
 
 namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
 {
+    using OverDrive5 = VELVIVEX.Localization.Foundation.Private.OverDrive5;
+
     public sealed class DB_OverDrive5 : DB_GraphicAspects
     {
         #region Fields
@@ -35,6 +37,23 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
         /// concurrent Check calls.
         /// </summary>
         private static ArrayList db_OverDrive5s = ArrayList.Synchronized(new ArrayList());
+
+        private static StringHolder stringHolder_;
+
+        /// <summary>
+        /// The page's strings, made when the page first asks for them and shared by the pages of every adapter.
+        /// </summary>
+        internal static StringHolder stringHolder
+        {
+            get
+            {
+                if (stringHolder_ == null)
+                {
+                    stringHolder_ = new StringHolder();
+                }
+                return stringHolder_;
+            }
+        }
 
         #endregion
 
@@ -179,7 +198,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
             // event would keep it alive after the client is destroyed.
             if (requestRevertDialog != null)
             {
-                VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated -= requestRevertDialog;
+                VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated -= requestRevertDialog;
                 requestRevertDialog = null;
             }
 

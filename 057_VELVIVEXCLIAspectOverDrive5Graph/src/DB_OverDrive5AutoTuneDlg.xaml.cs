@@ -11,7 +11,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard {
     using VELVIVEX.CLI.Foundation;
     using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
     using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared;
-    using Runtime = VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.Runtime;
+    using DBUI = VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
 
     public partial class DB_OverDrive5AutoTuneDlg : Window {
         private static readonly string[] _db_Prefixes = {"Dashboard"};
@@ -189,7 +189,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard {
             this.cbGPUSelection.Items.Clear();
             this.cbGPUSelection.Items.Add(new GpuSelectionItem(OverDrive5.lblStrAll, 0));
 
-            ICaste sCaste = Runtime.GetSCaste(GRAPHICS_NAME).ICaste;
+            ICaste sCaste = DBUI.Runtime.GetSCaste(GRAPHICS_NAME).ICaste;
 
             // It is on purpose SOverDrive5_.NumberOfGPUs.Value.Current and 
             // not SOverDrive5_.NumberOfGPUs.Value.Current-1 because we shall count the last one
@@ -236,7 +236,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard {
             SOverDrive5_.AutoTuneAbort.Want.Requested = true;
 
             SOverDrive5_.IAspect.Put(SOverDrive5_);
-            Runtime.Apply();
+            DBUI.Runtime.Apply();
 
             Close();
         }
@@ -300,7 +300,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard {
                 // The changes are put back into the aspect before Runtime.Apply. Without the Put,
                 // the requested values would not be part of what gets applied.
                 SOverDrive5_.IAspect.Put(SOverDrive5_);
-                Runtime.Apply();
+                DBUI.Runtime.Apply();
             }
         }
 

@@ -4,7 +4,7 @@ using System.Windows.Interop;
 
 using VELVIVEX.LOG.Foundation;
 
-using DBUI = VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
+using DBUI = VELVIVEX.CLI.Component.Dashboard.Shared.DBUI;
 using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared;
 
 namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard

@@ -28,6 +28,11 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
 	      /// </summary>
 	      private static DB_OverDrive5PageViewModelController DB_OverDrive5PageViewModelController = null;
 
+	      internal DB_OverDrive5ViewModelController(string name)
+	          : base(name)
+	      {
+	      }
+
 	      protected override void DoDestroy()
 				{
 				}

@@ -10,5 +10,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
         Resume,
         Completed,
         FailedOnPowerUnplug,
+        // The dialogs' names: a run not started yet, or one to resume after an error.
+        Initial = Request, NotStarted = Request, IdleWithoutFailures = Request, IdleWithAutoTuneErrors = Resume,
     }
 }

@@ -47,7 +47,9 @@ namespace VELVIVEX.CLI.Foundation
         // and for access by anyone.
         Full = Everyone, Accessible = Everyone, Enabled = Everyone,
         // the license evaluation's names:
-        Unavailable = Nobody, Inconsistent = Nobody };
+        Unavailable = Nobody, Inconsistent = Nobody,
+        // the OverDrive 5 page's name for a value that can't be set:
+        ReadOnly = Nobody };
     
     /// <summary>
     /// Who does the handling of persitence

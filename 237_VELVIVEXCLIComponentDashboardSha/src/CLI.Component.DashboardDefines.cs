@@ -73,7 +73,9 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     GENERAL_USER = Standard, NORMAL = Standard, EndUser = Standard, USER_EndUser = Standard,
     ADMINISTRATOR = Advanced, PowerUser = Advanced, PRIRETIA_INTERNAL_USER = Advanced, ADVANCED = Advanced,
     // The LanviNex page's name for the standard view.
-    Presentation = Standard
+    Presentation = Standard,
+    // The OverDrive 5 page's name for it.
+    STANDARD = Standard
 
   } // end of enum
 

@@ -8,7 +8,6 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 
 using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.Controls;
 
 
 namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard

@@ -12,7 +12,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
     /// <summary>
     /// DB Controller for the OverDrive5 page
     /// </summary>
-    internal sealed class DB_OverDrive5Control : DB_GraphicsAspectVMController
+    internal class DB_OverDrive5Control : DB_GraphicsAspectVMController
     {
         /// <summary>
         /// The default XML resources for a page controller.
@@ -21,7 +21,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
         /// <summary>
         /// The index of the adapter shown by this page.
         /// </summary>
-        private int myAdapterIndex;
+        protected int myAdapterIndex;
 
         /// <summary>
         /// The main form instance that will be cached/reused after the child form is created.

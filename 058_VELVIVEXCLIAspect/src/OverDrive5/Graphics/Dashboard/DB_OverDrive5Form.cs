@@ -82,7 +82,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
         private bool bPCChanged;
 
         private OverDrive5AutoTuneDlg odAutoTuneProgress;
-        private OverDrive5TestOnceDlg odTestOnceDialog;
+        private DB_OverDrive5TestOnceDlg odTestOnceDialog;
 
         /// <summary>
         /// The last gauge level drawn, so the image is swapped only when the level changes. -1
@@ -917,7 +917,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
 
         private void ShowUnlockWarningForPowerPlay()
         {
-            OverDrive5WarningOkDlg odWarageDialog = new OverDrive5WarningOkDlg(stringHolder.lblstrMsgOD5WarningTitle.Text, stringHolder.lblstrMsgOD5WarningPPMode.Text);
+            AutoTuneWarningOkDialog odWarageDialog = new AutoTuneWarningOkDialog(stringHolder.lblstrMsgOD5WarningTitle.Text, stringHolder.lblstrMsgOD5WarningPPMode.Text);
             odWarageDialog.ShowDialog(this);
         }
 
@@ -1246,10 +1246,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
 
             // The dialog is kept in a field while it is open, so ArrangeUI can update its result
             // and buttons.
-            this.odTestOnceDialog = new OverDrive5TestOnceDlg(this.sOverDrive5, this.stringHolder, this.gpuIndex);
+            this.odTestOnceDialog = new DB_OverDrive5TestOnceDlg(this.sOverDrive5, this.gpuIndex);
             if (null != this.odTestOnceDialog)
             {
-                this.odTestOnceDialog.ShowDialog(this);
+                this.odTestOnceDialog.ShowDialog();
                 this.odTestOnceDialog = null;
             }
         }
@@ -1557,7 +1557,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
         /// <summary>
         /// The runtime is refreshed on each notification because CleanUp clears it.
         /// </summary>
-        private void AspectValueChanges(SCCAA newSCCAA_)
+        private void AspectValueChanges(INamed sender, SCCAA newSCCAA_)
         {
             this.iRunTime = DBUI.Runtime;
 
