@@ -4,6 +4,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Threading;
 using System.Windows.Forms;
 using AEM.Plugin.HotKeys.Shared;
@@ -17,6 +20,7 @@ using VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.SmartGart.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.VPURecover.Graphics.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
@@ -52,6 +56,7 @@ namespace VELVIVEX.Performance.Tests
 
         public RuntimeFixture()
         {
+            VELVIVEX.Tests.Wpf.Install();
             Directory.CreateDirectory(DataHome);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
             Device.OverdriveVersion = 5;
@@ -376,6 +381,87 @@ namespace VELVIVEX.Performance.Tests
             overDrive.GetTestOnceResults(0).Want.Requested = Result.UnKnown;
             runtime.Apply(overDrive);
             return result;
+        }
+            [Fact]
+        public void The_OverDrive5_page_shows_once_the_terms_are_accepted_and_sets_the_core_clock_of_the_highest_level()
+        {
+            const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            string[] terms = { "Runtime", "Platform", "BrateVan" };
+            DBUI ui = new DBUI(runtime.Component, "DBUI");
+            ui.SetIDBForm(new Fake<IDBForm>().On("get_UserType", a => UserType.Standard).Object);
+            ui.SetWPFWindow(new System.Windows.Window());
+            SAdapter adapter = runtime.Component.GetSCaste("Graphics").ICaste.GetSAdapter(0);
+            HCaste caste = new Fake<HCaste>().On("get_InstanceName", a => "Graphics").Object;
+            HAdapter hAdapter = new Fake<HAdapter>().On("get_SAdapter", a => adapter).On("get_Caste", a => caste).Object;
+            Assembly dashboard = Assembly.Load("CLI.Aspect.OverDrive5.Graphics.Dashboard");
+            Type aspectType = dashboard.GetType("VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard.DB_OverDrive5");
+            IDBAspect aspect = (IDBAspect)Activator.CreateInstance(aspectType, Inner, null, new object[] { hAdapter, runtime.Get<SOverDrive5>(SOverDrive5.AspectName) }, null);
+            aspectType.GetMethod("Initialize_Client", Type.EmptyTypes).Invoke(aspect, null);
+
+            // The dashboard's tree: the page's leaves, each shown as the terms say.
+            IDBTreePage page = null;
+            bool visible = true;
+            IDBTreePage leaf = new Fake<IDBTreePage>().On("get_IDBAspect", a => aspect).On("set_Visible", a => visible = (bool)a[0])
+                .On("get_LeafNode", a => new Fake<IDBTreeNodeLeaf>().Object).On("get_IDBAspectViewModelController", a => page.IDBAspectViewModelController).Object;
+            IDBAspectViewModelController controller = null;
+            IDBTreeNodeSub sub = null;
+            sub = new Fake<IDBTreeNodeSub>().On("Add", a => a.Length == 1 ? (object)sub : (controller = (IDBAspectViewModelController)a[2]) == null ? null : leaf).Object;
+            IDBTreeNodeRoot root = new Fake<IDBTreeNodeRoot>().On("get_UserType", a => UserType.Standard).On("Add", a => sub).Object;
+            page = new Fake<IDBTreePage>().On("get_IDBAspect", a => aspect).On("get_IDBAspectViewModelController", a => controller).Object;
+
+            Settings.DeleteSetting(terms, "EULA_Accepted");
+            aspect.BuildTreeForAdvancedView(root);
+            Assert.False(visible);
+            Settings.WriteSetting(terms, "EULA_Accepted", bool.TrueString);
+            aspect.BuildTreeForAdvancedView(root);
+            Assert.True(visible);
+
+            controller.Show(page);
+            UserControl form = (UserControl)Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.Cast<Control>()).FirstOrDefault(c => c.GetType().Name == "DB_OverDrive5Form")
+                ?? (UserControl)dashboard.GetType("VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard.DB_OverDrive5Control").GetField("mainForm", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Type formType = form.GetType();
+            ((CheckBox)formType.GetField("checkboxEnableOD5Settings", Inner).GetValue(form)).Checked = true;
+            TrackBar clock = (TrackBar)formType.GetField("tbRequestedGPUClock", Inner).GetValue(form);
+            clock.Value = clock.Maximum;
+            formType.GetMethod("trackbar_Scroll", Inner).Invoke(form, new object[] { clock, EventArgs.Empty });
+            runtime.Component.Apply();
+
+            SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
+            int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
+            Assert.True(overDrive.OverclockEnabled.Want.Current);
+            Assert.Equal(overDrive.GetCoreClockTarget(0).GetMaxList(level).Current, CardLevel(level).CoreClock);
+            overDrive.OverclockEnabled.Want.Requested = false;
+            runtime.Apply(overDrive);
+        }
+    }
+
+    /// <summary>An object of interface T (castable to the program's other interfaces) whose calls go to the handlers given by name.</summary>
+    internal sealed class Fake<T> : RealProxy, IRemotingTypeInfo
+    {
+        private readonly System.Collections.Generic.Dictionary<string, Func<object[], object>> handlers = new System.Collections.Generic.Dictionary<string, Func<object[], object>>();
+
+        internal Fake() : base(typeof(T)) { }
+
+        internal Fake<T> On(string method, Func<object[], object> handler)
+        {
+            handlers[method] = handler;
+            return this;
+        }
+
+        internal T Object { get { return (T)GetTransparentProxy(); } }
+
+        public string TypeName { get { return typeof(T).FullName; } set { } }
+
+        public bool CanCastTo(Type fromType, object o) { return fromType.IsInterface; }
+
+        public override IMessage Invoke(IMessage msg)
+        {
+            IMethodCallMessage call = (IMethodCallMessage)msg;
+            Type type = ((MethodInfo)call.MethodBase).ReturnType;
+            Func<object[], object> handler;
+            object result = handlers.TryGetValue(call.MethodName, out handler) ? handler(call.Args)
+                : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            return new ReturnMessage(type == typeof(void) ? null : result, null, 0, call.LogicalCallContext, call);
         }
     }
 }
