@@ -388,7 +388,10 @@ namespace VELVIVEX.Performance.Tests
             const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
             string[] terms = { "Runtime", "Platform", "BrateVan" };
             DBUI ui = new DBUI(runtime.Component, "DBUI");
-            ui.SetIDBForm(new Fake<IDBForm>().On("get_UserType", a => UserType.Standard).Object);
+            // The dashboard's window: the runtime's notices reach the page on its thread.
+            Form window = new Form();
+            window.Show();
+            ui.SetIDBForm(new Fake<IDBForm>().On("get_UserType", a => UserType.Standard).On("get_Form", a => window).Object);
             ui.SetWPFWindow(new System.Windows.Window());
             SAdapter adapter = runtime.Component.GetSCaste("Graphics").ICaste.GetSAdapter(0);
             HCaste caste = new Fake<HCaste>().On("get_InstanceName", a => "Graphics").Object;
@@ -417,21 +420,27 @@ namespace VELVIVEX.Performance.Tests
             Assert.True(visible);
 
             controller.Show(page);
-            UserControl form = (UserControl)Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.Cast<Control>()).FirstOrDefault(c => c.GetType().Name == "DB_OverDrive5Form")
-                ?? (UserControl)dashboard.GetType("VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard.DB_OverDrive5Control").GetField("mainForm", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            UserControl form = (UserControl)dashboard.GetType("VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard.DB_OverDrive5Control").GetField("mainForm", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            window.Controls.Add(form);
             Type formType = form.GetType();
+            for (int i = 0; i < 300 && formType.GetField("sOverDrive5", Inner).GetValue(form) == null; i++) { Application.DoEvents(); Thread.Sleep(20); }
             ((CheckBox)formType.GetField("checkboxEnableOD5Settings", Inner).GetValue(form)).Checked = true;
+            runtime.Component.Apply();
+            for (int i = 0; i < 300 && !((SOverDrive5)formType.GetField("sOverDrive5", Inner).GetValue(form)).OverclockEnabled.Want.Current; i++) { Application.DoEvents(); Thread.Sleep(20); }
             TrackBar clock = (TrackBar)formType.GetField("tbRequestedGPUClock", Inner).GetValue(form);
-            clock.Value = clock.Maximum;
+            // One step up from the clock the card runs.
+            clock.Value += 1;
             formType.GetMethod("trackbar_Scroll", Inner).Invoke(form, new object[] { clock, EventArgs.Empty });
             runtime.Component.Apply();
 
             SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
             int level = overDrive.GetPerformanceLevel(0).Value.Current - 1;
             Assert.True(overDrive.OverclockEnabled.Want.Current);
-            Assert.Equal(overDrive.GetCoreClockTarget(0).GetMaxList(level).Current, CardLevel(level).CoreClock);
+            Assert.Equal(overDrive.GetCoreClockTarget(0).GetMinList(level).Current + clock.Value * overDrive.GetCoreClockTarget(0).Step.Current, CardLevel(level).CoreClock);
+            Assert.Equal(CardLevel(level).CoreClock, overDrive.GetCoreClockTarget(0).GetWant(level).Current);
             overDrive.OverclockEnabled.Want.Requested = false;
             runtime.Apply(overDrive);
+            window.Dispose();
         }
     }
 
