@@ -1,4 +1,3 @@
-using System;
 using System.Windows.Forms;
 
 namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
@@ -10,13 +9,12 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
     /// </summary>
     internal sealed class OverDrive5WarningDlg : Form
     {
-        private readonly Button btnAgree = new Button { Name = "btnAgree", Text = "btnAgree", DialogResult = DialogResult.OK };
-
         internal OverDrive5WarningDlg(bool temperatureAvailable_)
         {
             FlowLayoutPanel panel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, AutoSize = true };
             panel.Controls.Add(new Label { Name = "lbWarning", Text = "lbWarning", AutoSize = true });
             panel.Controls.Add(new Label { Name = "lbTemperature", Text = "lbTemperature", AutoSize = true, Visible = temperatureAvailable_ });
+            Button btnAgree = new Button { Name = "btnAgree", Text = "btnAgree", DialogResult = DialogResult.OK };
             Button btnDisagree = new Button { Name = "btnDisagree", Text = "btnDisagree", DialogResult = DialogResult.Cancel };
             panel.Controls.Add(btnAgree);
             panel.Controls.Add(btnDisagree);
