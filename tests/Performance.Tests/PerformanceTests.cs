@@ -412,6 +412,7 @@ namespace VELVIVEX.Performance.Tests
             IDBTreeNodeRoot root = new Fake<IDBTreeNodeRoot>().On("get_UserType", a => UserType.Standard).On("Add", a => sub).Object;
             page = new Fake<IDBTreePage>().On("get_IDBAspect", a => aspect).On("get_IDBAspectViewModelController", a => controller).Object;
 
+            string accepted = Settings.ReadSetting(terms, "EULA_Accepted");
             Settings.DeleteSetting(terms, "EULA_Accepted");
             aspect.BuildTreeForAdvancedView(root);
             Assert.False(visible);
@@ -441,6 +442,7 @@ namespace VELVIVEX.Performance.Tests
             overDrive.OverclockEnabled.Want.Requested = false;
             runtime.Apply(overDrive);
             window.Dispose();
+            if (accepted == null) { Settings.DeleteSetting(terms, "EULA_Accepted"); } else { Settings.WriteSetting(terms, "EULA_Accepted", accepted); }
         }
     }
 
