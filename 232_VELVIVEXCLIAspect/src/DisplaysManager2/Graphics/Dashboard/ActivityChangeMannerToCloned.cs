@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using VELVIVEX.Foundation;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.OSPlugin.Dashboard.Shared;
 
-using VELVIVEX.Device.DisplayManager.Interface;
 
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using DMContext = VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
