@@ -436,9 +436,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             int level = PerformanceLevels_[CurrentGPUIndex_] - 1;
             int coreClock = s.GetCoreClockTarget(CurrentGPUIndex_).GetWant(level).Current;
             int memoryClock = s.GetMemoryClockTarget(CurrentGPUIndex_).GetWant(level).Current;
+            Process engine;
             try
             {
-                testEngine_ = Process.Start(new ProcessStartInfo(STEFileName, TestSeconds.ToString()) { UseShellExecute = false });
+                engine = testEngine_ = Process.Start(new ProcessStartInfo(STEFileName, TestSeconds.ToString()) { UseShellExecute = false });
             }
             catch (Exception e)
             {
@@ -448,7 +449,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             Thread.Sleep(STEWaitingTime);
             Result result = Result.Passed;
             // an auto-tune's abort stops its test (a single test is stopped only by its engine's end)
-            while (!testEngine_.WaitForExit(1000) && !(AbortFlag_ && !isManualTesting_))
+            // (the engine of this test: another thread's abort kills it and clears testEngine_)
+            while (!engine.WaitForExit(1000) && !(AbortFlag_ && !isManualTesting_))
             {
                 GetActivityDataFromDriver(CurrentGPUIndex_, GetOneAdapterIndexOfTheGPU(CurrentGPUIndex_));
                 GetPerformanceDataFromDriver(CurrentGPUIndex_, GetOneAdapterIndexOfTheGPU(CurrentGPUIndex_));
