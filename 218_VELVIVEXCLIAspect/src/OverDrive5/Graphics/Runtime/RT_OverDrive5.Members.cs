@@ -449,7 +449,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             Thread.Sleep(STEWaitingTime);
             Result result = Result.Passed;
             // an auto-tune's abort stops its test (a single test is stopped only by its engine's end)
-            // (the engine of this test: another thread's abort kills it and clears testEngine_)
+            // (the engine of this test, which it disposes: another thread's abort kills it and clears testEngine_)
             while (!engine.WaitForExit(1000) && !(AbortFlag_ && !isManualTesting_))
             {
                 GetActivityDataFromDriver(CurrentGPUIndex_, GetOneAdapterIndexOfTheGPU(CurrentGPUIndex_));
@@ -461,6 +461,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 }
             }
             ForceToKillTestEngineer();
+            engine.Dispose();
             return AbortFlag_ && !isManualTesting_ ? Result.UnKnown : result;
         }
 
@@ -481,7 +482,6 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 catch (InvalidOperationException)
                 {
                 }
-                engine.Dispose();
             }
         }
 
