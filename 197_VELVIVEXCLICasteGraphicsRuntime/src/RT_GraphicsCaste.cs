@@ -77,7 +77,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         /// aspect handles (panel scaling, black and white levels).
         /// </summary>
         private static readonly string[] DMHotkeyNames = { "DM_Hotkey_Rotate0", "DM_Hotkey_Rotate90", "DM_Hotkey_Rotate180", "DM_Hotkey_Rotate270",
-            "DM_Hotkey_ToggleRotation0_180", "DM_Hotkey_Toggle_CrossDisplayMode", SHotkeysHandling.DM_Hotkey_SwitchAmongstPanelScalingModes,
+            "DM_Hotkey_ToggleRotation0_180", "DM_Hotkey_Toggle_CrossDisplayMode", "DM_Hotkey_SwapDisplayMapping", "DM_Hotkey_SwitchAmongstDisplay",
+            "DM_Hotkey_DisableAllNonPrimary", "DM_Hotkey_EnableClone", "DM_Hotkey_EnableExtended", SHotkeysHandling.DM_Hotkey_SwitchAmongstPanelScalingModes,
             SHotkeysHandling.DM_Hotkey_PC_Standard_black_white, SHotkeysHandling.DM_Hotkey_Microsoft_MCE_black_white };
 
         #endregion
@@ -912,6 +913,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 case "DM_Hotkey_Rotate270": DMHotkeysHandling.Rotate_Current(Angle.P270, this, adapter, IComponent); break;
                 case "DM_Hotkey_ToggleRotation0_180": DMHotkeysHandling.ToggleRotation0_180(this, adapter, IComponent); break;
                 case "DM_Hotkey_Toggle_CrossDisplayMode": DMHotkeysHandling.ToggleCrossDisplayMode(this, adapter, IComponent); break;
+                case "DM_Hotkey_SwapDisplayMapping": DMHotkeysHandling.SwapDisplayMapping(this, adapter, IComponent); break;
+                case "DM_Hotkey_SwitchAmongstDisplay": DMHotkeysHandling.SwitchAmongstDisplay(this, adapter, IComponent); break;
+                case "DM_Hotkey_DisableAllNonPrimary": DMHotkeysHandling.DisableAllNonPrimary(this, adapter, IComponent); break;
+                case "DM_Hotkey_EnableClone": DMHotkeysHandling.EnableClone(this, adapter, IComponent); break;
+                case "DM_Hotkey_EnableExtended": DMHotkeysHandling.EnableExtended(this, adapter, IComponent); break;
                 default:
                     HAdapter hAdapter = AdapterList.Find(a => a.SAdapter != null && a.SAdapter.Index == adapterIndex);
                     foreach (HAspect aspect in hAdapter == null ? new List<HAspect>() : new List<HAspect>(hAdapter.AspectList))
@@ -942,7 +948,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
         /// <summary>
         /// A Displays Manager hotkey works only while its adapter allows it: active, with rotation or
-        /// cross-display shown.
+        /// cross-display shown for those keys.
         /// </summary>
         internal void CheckDisplaysManagerHotkeys()
         {
@@ -955,7 +961,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     AspectActionDescriptor action = DMHotkeyActions_.Find(a => a.SinkName == binding.SinkName && a.Name == binding.ActionName);
                     RT_GraphicsAdapter adapter = action == null ? null : AdapterList.Find(a => a.InstanceName == action.AdapterName) as RT_GraphicsAdapter;
                     bool usable = adapter != null && adapter.Active_Current.Value.Value && (action.Name.EndsWith("CrossDisplayMode")
-                        ? adapter.S.DisplaysManagerInfo.CrossDisplay.VisibleToAnyone : adapter.S.UsabilityDisplaysManagerRotation.VisibleToAnyone);
+                        ? adapter.S.DisplaysManagerInfo.CrossDisplay.VisibleToAnyone : !action.Name.Contains("Rotat") || adapter.S.UsabilityDisplaysManagerRotation.VisibleToAnyone);
                     if (binding.Enabled != usable)
                     {
                         binding.Enabled = usable;
