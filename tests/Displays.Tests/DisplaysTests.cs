@@ -296,6 +296,69 @@ namespace VELVIVEX.Displays.Tests
             }
         }
 
+        private static bool Shows(int display, bool mapped, int target)
+        {
+            lock (Device.Sync) { return Device.FindDisplay(display).Mapped == mapped && (!mapped || Device.FindDisplay(display).Target == target); }
+        }
+
+        /// <summary>The card's first layout again: the panel and the CRT extended, the TV off, the CRT's own modes.</summary>
+        private static void FirstLayout()
+        {
+            lock (Device.Sync)
+            {
+                Display panel = Device.FindDisplay(0), crt = Device.FindDisplay(1);
+                crt.Modes.RemoveAll(m => m.SameAs(panel.Modes[3]));
+                panel.Mapped = crt.Mapped = true;
+                Device.FindDisplay(2).Mapped = false;
+                panel.Target = panel.X = 0;
+                crt.Target = 1;
+                panel.Current = panel.Modes[3].Copy();
+                crt.Current = crt.Modes[2].Copy();
+                crt.X = panel.Current.Width;
+            }
+        }
+
+        [Fact]
+        public void The_disable_non_primary_displays_hotkey_leaves_the_primary_display_alone_on()
+        {
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
+                    Type("DM_Hotkey_DisableAllNonPrimary", Keys.F2, () => Shows(1, false, 0) && Shows(0, true, 0));
+                }
+            }
+            finally
+            {
+                FirstLayout();
+            }
+        }
+
+        [Fact]
+        public void The_switch_and_clone_hotkeys_move_the_desktop_to_the_next_display_and_show_it_on_two()
+        {
+            // the panel's desktop alone, on a CRT that can show the panel's mode too
+            lock (Device.Sync)
+            {
+                Device.FindDisplay(1).Mapped = false;
+                Device.FindDisplay(1).Modes.Add(Device.FindDisplay(0).Modes[3].Copy());
+            }
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
+                    Type("DM_Hotkey_SwitchAmongstDisplay", Keys.F3, () => Shows(0, false, 0) && Shows(1, true, 0));
+                    Type("DM_Hotkey_EnableClone", Keys.F4, () => Shows(0, true, 0) && Shows(1, true, 0));
+                    SGraphicsAdapter adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) as SGraphicsAdapter;
+                    Assert.True(Host.WaitFor(() => adapter.DisplaysManagerInfo.Mapping.Control.Current.Manner == Mannerism.Clone));
+                }
+            }
+            finally
+            {
+                FirstLayout();
+            }
+        }
+
         private static int BlackAndWhiteLevel()
         {
             int level = -1;
