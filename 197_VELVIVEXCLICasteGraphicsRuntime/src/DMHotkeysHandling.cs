@@ -220,7 +220,17 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
                         isSwitched = true;
                         iGraphicsCaste.RequestDisplaysManagerMultipleAssign(new List<DMInfo> { dmInfo });
-                        iComponent.Apply();
+                        // the other display shows the desktop in its preferred mode (the first of its list)
+                        RT_GraphicsAdapter rtAdapter = (iGraphicsCaste as RT_GraphicsCaste).AdapterList[sGraphicsAdapter.Index] as RT_GraphicsAdapter;
+                        rtAdapter.UsePreferMode = true;
+                        try
+                        {
+                            iComponent.Apply();
+                        }
+                        finally
+                        {
+                            rtAdapter.UsePreferMode = false;
+                        }
                     }
                 }
             }

@@ -335,19 +335,31 @@ namespace VELVIVEX.Displays.Tests
         }
 
         [Fact]
-        public void The_switch_and_clone_hotkeys_move_the_desktop_to_the_next_display_and_show_it_on_two()
+        public void The_switch_hotkey_moves_the_desktop_alone_to_the_next_display_in_its_preferred_mode()
         {
-            // the panel's desktop alone, on a CRT that can show the panel's mode too
-            lock (Device.Sync)
-            {
-                Device.FindDisplay(1).Mapped = false;
-                Device.FindDisplay(1).Modes.Add(Device.FindDisplay(0).Modes[3].Copy());
-            }
+            lock (Device.Sync) { Device.FindDisplay(1).Mapped = false; }
             try
             {
                 using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
                 {
                     Type("DM_Hotkey_SwitchAmongstDisplay", Keys.F3, () => Shows(0, false, 0) && Shows(1, true, 0));
+                }
+            }
+            finally
+            {
+                FirstLayout();
+            }
+        }
+
+        [Fact]
+        public void The_clone_hotkey_shows_the_extended_desktops_displays_one_desktop()
+        {
+            // a CRT that can show the panel's mode too
+            lock (Device.Sync) { Device.FindDisplay(1).Modes.Add(Device.FindDisplay(0).Modes[3].Copy()); }
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
                     Type("DM_Hotkey_EnableClone", Keys.F4, () => Shows(0, true, 0) && Shows(1, true, 0));
                     SGraphicsAdapter adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) as SGraphicsAdapter;
                     Assert.True(Host.WaitFor(() => adapter.DisplaysManagerInfo.Mapping.Control.Current.Manner == Mannerism.Clone));
