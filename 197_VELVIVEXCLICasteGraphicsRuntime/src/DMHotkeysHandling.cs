@@ -150,8 +150,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Swaps the displays of the two controllers on each adapter of the controller pair (the mapping only,
-        /// each desktop keeps its mode), where the adapter allows a swap.
+        /// Swaps the displays of the two controllers on each adapter of the controller pair, where the adapter
+        /// allows a swap; two desktops exchange their modes too, so that each display keeps its own.
         /// </summary>
         internal static bool SwapDisplayMapping(IGraphicsCaste iGraphicsCaste, SGraphicsAdapter sGraphicsAdapter, IComponent iComponent)
         {
@@ -173,6 +173,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                             displayIDList[1] = first;
                             dmInfoList.Add(dmInfo);
                         }
+                    }
+                    if (dmInfoList.Count == 2)
+                    {
+                        ModeInfo first = dmInfoList[0].ModeInfo;
+                        dmInfoList[0].ModeInfo.CopyFrom(dmInfoList[1].ModeInfo, false);
+                        dmInfoList[1].ModeInfo.CopyFrom(first, false);
                     }
                     if (dmInfoList.Count > 0)
                     {
