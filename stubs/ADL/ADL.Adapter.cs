@@ -1,5 +1,6 @@
 // Stand-in for the adapter functions of the vendor's display library VELVIVEX.ADL (see ADL.cs): the
-// simulated card is one adapter, always primary; its activity, speed setting and unsafe-mode flag are
+// simulated card's desktops are its logical adapters (ADL.Cousins.cs), active while their desktop is shown,
+// the primary one where the primary desktop is; its speed setting and unsafe-mode flag are
 // kept in SimulatedDevice.Device.Settings. The other GPUs of a CrossFire set (ADL.MultiGPU.cs) have no
 // displays, so they show no desktop.
 namespace VELVIVEX.ADL
@@ -34,23 +35,23 @@ namespace VELVIVEX.ADL
 
         private static int NumberOfAdaptersGet(ref int numAdapters)
         {
-            numAdapters = Device.GPUs;
+            numAdapters = Device.Adapters;
             return Result.ADL_OK;
         }
 
         private static int ActiveGet(int adapterIndex, ref int status)
         {
-            if (!Device.IsGPU(adapterIndex))
+            if (Device.GPUOfAdapter(adapterIndex) < 0)
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
-            status = IsAdapter(adapterIndex) ? AdapterValue("Active", ADL_TRUE) : ADL_FALSE;
+            status = IsAdapter(adapterIndex) && Device.DesktopDisplays(Device.ControllerOfAdapter(adapterIndex)).Count > 0 ? ADL_TRUE : ADL_FALSE;
             return Result.ADL_OK;
         }
 
         private static int ActiveSet(int adapterIndex, int status, ref int newlyActivated)
         {
-            if (!Device.IsGPU(adapterIndex))
+            if (Device.GPUOfAdapter(adapterIndex) < 0)
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
@@ -63,25 +64,28 @@ namespace VELVIVEX.ADL
             {
                 return status == ADL_TRUE ? Result.ADL_ERR : Result.ADL_OK;
             }
-            // The primary adapter carries the desktop and cannot be switched off.
-            if (status == ADL_FALSE)
+            // The primary adapter carries the primary desktop and cannot be switched off.
+            int controller = Device.ControllerOfAdapter(adapterIndex);
+            bool wasActive = Device.DesktopDisplays(controller).Count > 0;
+            if (!Device.SetDesktopShown(controller, status == ADL_TRUE))
             {
                 return Result.ADL_ERR;
             }
-            newlyActivated = AdapterValue("Active", ADL_TRUE) == ADL_FALSE ? ADL_TRUE : ADL_FALSE;
-            Device.Set(Device.Settings, "Active", status);
+            newlyActivated = !wasActive && status == ADL_TRUE ? ADL_TRUE : ADL_FALSE;
             return Result.ADL_OK;
         }
 
         private static int PrimaryGet(ref int primaryAdapterIndex)
         {
-            primaryAdapterIndex = Device.AdapterIndex;
+            primaryAdapterIndex = Device.AdapterOfController(Device.PrimaryController);
             return Result.ADL_OK;
         }
 
+        /// <summary>Makes the adapter's desktop the primary one; it must be shown.</summary>
         private static int PrimarySet(int adapterIndex)
         {
-            return IsAdapter(adapterIndex) ? Result.ADL_OK : Result.ADL_ERR_INVALID_ADL_IDX;
+            return !IsAdapter(adapterIndex) ? Result.ADL_ERR_INVALID_ADL_IDX
+                : Device.SetPrimaryController(Device.ControllerOfAdapter(adapterIndex)) ? Result.ADL_OK : Result.ADL_ERR;
         }
 
         private static int ModeSwitch(int adapterIndex)
@@ -89,14 +93,14 @@ namespace VELVIVEX.ADL
             return Device.IsGPU(adapterIndex) ? Result.ADL_OK : Result.ADL_ERR_INVALID_ADL_IDX;
         }
 
-        /// <summary>Each GPU of the set on a bus of its own.</summary>
+        /// <summary>Each GPU of the set on a bus of its own; the first GPU's other desktops are further functions of its device.</summary>
         private static int LocationPathGet(out IntPtr locationPaths)
         {
-            ADLAdapterLocationPath[] paths = new ADLAdapterLocationPath[Device.GPUs];
+            ADLAdapterLocationPath[] paths = new ADLAdapterLocationPath[Device.Adapters];
             for (int i = 0; i < paths.Length; i++)
             {
                 paths[i].AdapterIndex = i;
-                paths[i].LocationPath = string.Format(@"PCI#VEN_{0:X4}&DEV_{1:X4}#{2}#0", Device.VendorId, Device.DeviceId, Device.BusNumber + i);
+                paths[i].LocationPath = string.Format(@"PCI#VEN_{0:X4}&DEV_{1:X4}#{2}#{3}", Device.VendorId, Device.DeviceId, Device.BusNumber + Device.GPUOfAdapter(i), Math.Max(0, Device.ControllerOfAdapter(i)));
             }
             locationPaths = ToBuffer(paths);
             return Result.ADL_OK;

@@ -85,7 +85,7 @@ namespace VELVIVEX.ADL
             return Result.ADL_OK;
         }
 
-        /// <summary>The current mode of one display, or with displayIndex -1 of every mapped display by desktop target.</summary>
+        /// <summary>The current mode of one display, or with displayIndex -1 of every display showing the adapter's desktop.</summary>
         private static int ModesGet(int adapterIndex, int displayIndex, ref int numModes, out IntPtr modes)
         {
             modes = IntPtr.Zero;
@@ -100,7 +100,7 @@ namespace VELVIVEX.ADL
                 {
                     return Result.ADL_ERR_INVALID_DISPLAY_IDX;
                 }
-                List<Display> mapped = Device.Displays.FindAll(d => d.Mapped && (displayIndex == -1 || d.Index == displayIndex));
+                List<Display> mapped = Device.Displays.FindAll(d => d.Mapped && (displayIndex == -1 ? Device.OnAdapter(adapterIndex, d.Target) : d.Index == displayIndex));
                 mapped.Sort((x, y) => x.Target.CompareTo(y.Target));
                 foreach (Display display in mapped)
                 {
@@ -394,7 +394,7 @@ namespace VELVIVEX.ADL
             ADLDisplayID id = new ADLDisplayID();
             id.DisplayLogicalIndex = display.Index;
             id.DisplayPhysicalIndex = display.Index;
-            id.DisplayLogicalAdapterIndex = Device.AdapterIndex;
+            id.DisplayLogicalAdapterIndex = display.Mapped ? Device.AdapterOfController(display.Target) : Device.AdapterIndex;
             id.DisplayPhysicalAdapterIndex = Device.AdapterIndex;
             return id;
         }

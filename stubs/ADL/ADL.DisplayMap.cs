@@ -1,7 +1,8 @@
 // Stand-in for the desktop-layout functions of the vendor's display library VELVIVEX.ADL (see ADL.cs): the
 // desktops of the simulated adapter, the displays that show them and their modes, read from and written to
-// SimulatedDevice. A desktop is a target (controller) of the adapter, numbered by its DisplayMapIndex;
-// displays showing the same target clone it. A desktop's DisplayMapValue is 4 on one display, 8 cloned.
+// SimulatedDevice. A desktop is a target (controller) of the card, a logical adapter of its own (ADL.Cousins.cs),
+// numbered by its DisplayMapIndex; displays showing the same target clone it. A desktop's DisplayMapValue is 4 on
+// one display, 8 cloned.
 namespace VELVIVEX.ADL
 {
     using System;
@@ -24,7 +25,7 @@ namespace VELVIVEX.ADL
         /// <summary>Display caps of the card: clone (4) and extended desktop (128), no stretched desktop.</summary>
         private const int CapsCloneExtended = 4 | 128;
 
-        /// <summary>Each desktop with its mode, then every display showing one, by desktop.</summary>
+        /// <summary>The adapter's desktop (every desktop of its GPU with the GPU-info option) with its mode, then every display showing one, by desktop.</summary>
         private static int DisplayMapConfigGet(int adapterIndex, ref int numMaps, out IntPtr maps, ref int numTargets, out IntPtr targets, int options)
         {
             maps = IntPtr.Zero;
@@ -37,21 +38,22 @@ namespace VELVIVEX.ADL
             List<ADLDisplayTarget> targetList = new List<ADLDisplayTarget>();
             lock (Device.Sync)
             {
-                List<Display> mapped = MappedDisplays();
+                List<Display> mapped = MappedDisplays().FindAll(d => (options & MapOptionGPUInfo) != 0 || Device.OnAdapter(adapterIndex, d.Target));
                 foreach (Display display in mapped)
                 {
                     int shown = mapped.FindAll(d => d.Target == display.Target).Count;
-                    if (!mapList.Exists(m => m.DisplayMapIndex == display.Target))
+                    int desktop = Device.DesktopIndex(display.Target);
+                    if (!mapList.Exists(m => m.DisplayMapIndex == desktop))
                     {
                         ADLDisplayMap map = new ADLDisplayMap();
-                        map.DisplayMapIndex = display.Target;
+                        map.DisplayMapIndex = desktop;
                         map.ADLMode = DesktopMode(display);
                         map.DisplayMapValue = shown > 1 ? MapClone : MapSingle;
                         mapList.Add(map);
                     }
                     ADLDisplayTarget target = new ADLDisplayTarget();
                     target.DisplayID = DisplayID(display);
-                    target.DisplayMapIndex = display.Target;
+                    target.DisplayMapIndex = desktop;
                     targetList.Add(target);
                 }
             }
@@ -63,9 +65,11 @@ namespace VELVIVEX.ADL
         }
 
         /// <summary>
-        /// Lays the desktops out anew: each target display shows the desktop of its DisplayMapIndex in that
-        /// desktop's mode, and the displays not named show none. Nothing changes when a display is missing or
-        /// disconnected, a target names no given desktop, or a display cannot show its desktop's mode.
+        /// Lays the desktops given out anew: each target display shows the desktop of its DisplayMapIndex in that
+        /// desktop's mode (a desktop's first display that very mode, the displays cloning it the same size at a rate
+        /// of their own), and the other displays of those desktops show none; with an adapter per desktop the other
+        /// desktops keep the displays that no target takes, and on the one adapter every other display shows none. Nothing changes when a display is missing or disconnected, a desktop is not the
+        /// card's, a target names no given desktop, or a display cannot show its desktop's mode.
         /// </summary>
         private static int DisplayMapConfigSet(int adapterIndex, int numMaps, ADLDisplayMap[] maps, int numTargets, ADLDisplayTarget[] targets)
         {
@@ -85,6 +89,7 @@ namespace VELVIVEX.ADL
             {
                 Display[] shown = new Display[numTargets];
                 ADLDisplayMap[] desktops = new ADLDisplayMap[numTargets];
+                bool[] cloning = new bool[numTargets];
                 for (int i = 0; i < numTargets; i++)
                 {
                     shown[i] = Device.FindDisplay(targets[i].DisplayID.DisplayLogicalIndex);
@@ -93,7 +98,8 @@ namespace VELVIVEX.ADL
                         return Result.ADL_ERR_INVALID_DISPLAY_IDX;
                     }
                     int map = Array.FindIndex(maps, 0, numMaps, m => m.DisplayMapIndex == targets[i].DisplayMapIndex);
-                    if (!IsConnected(shown[i]) || map < 0 || FindMode(shown[i], maps[map].ADLMode) == null)
+                    cloning[i] = Array.FindIndex(targets, 0, i, t => t.DisplayMapIndex == targets[i].DisplayMapIndex) >= 0;
+                    if (!IsConnected(shown[i]) || map < 0 || Device.ControllerOfDesktop(maps[map].DisplayMapIndex) < 0 || ShownMode(shown[i], maps[map].ADLMode, cloning[i]) == null)
                     {
                         return Result.ADL_ERR_INVALID_PARAM;
                     }
@@ -101,21 +107,25 @@ namespace VELVIVEX.ADL
                 }
                 foreach (Display display in Device.Displays)
                 {
-                    display.Mapped = false;
+                    if (!Device.Cousins || Array.Exists(maps, m => Device.ControllerOfDesktop(m.DisplayMapIndex) == display.Target) || Array.IndexOf(shown, display) >= 0)
+                    {
+                        display.Mapped = false;
+                    }
                 }
                 for (int i = 0; i < numTargets; i++)
                 {
                     shown[i].Mapped = true;
-                    shown[i].Target = desktops[i].DisplayMapIndex;
-                    Show(shown[i], desktops[i].ADLMode);
+                    shown[i].Target = Device.ControllerOfDesktop(desktops[i].DisplayMapIndex);
+                    Show(shown[i], desktops[i].ADLMode, cloning[i]);
                 }
             }
             return Result.ADL_OK;
         }
 
         /// <summary>
-        /// Sets the mode of a desktop on every display showing it. The desktop is the one of displayIndex, or
-        /// with -1 the one of the mode's display, or with that -1 too the adapter's first desktop.
+        /// Sets the mode of a desktop on every display showing it (the displays cloning it the same size at a rate
+        /// of their own). The desktop is the one of displayIndex, or with -1 the one of the mode's display, or with
+        /// that -1 too the adapter's desktop.
         /// </summary>
         private static int ModesSet(int adapterIndex, int displayIndex, int numModes, ADLMode[] modes)
         {
@@ -137,19 +147,19 @@ namespace VELVIVEX.ADL
                 for (int i = 0; i < numModes; i++)
                 {
                     int index = displayIndex != -1 ? displayIndex : modes[i].DisplayID.DisplayLogicalIndex;
-                    Display display = index != -1 ? mapped.Find(d => d.Index == index) : mapped.Count > 0 ? mapped[0] : null;
+                    Display display = mapped.Find(d => index != -1 ? d.Index == index : Device.OnAdapter(adapterIndex, d.Target));
                     if (display == null)
                     {
                         return Result.ADL_ERR_INVALID_DISPLAY_IDX;
                     }
                     List<Display> desktop = mapped.FindAll(d => d.Target == display.Target);
-                    if (desktop.Exists(d => FindMode(d, modes[i]) == null))
+                    if (desktop.Exists(d => ShownMode(d, modes[i], d != display) == null))
                     {
                         return Result.ADL_ERR_INVALID_PARAM;
                     }
                     foreach (Display shown in desktop)
                     {
-                        Show(shown, modes[i]);
+                        Show(shown, modes[i], shown != display);
                     }
                 }
             }
@@ -194,9 +204,15 @@ namespace VELVIVEX.ADL
                 && m.ColourDepth == mode.ColourDepth && m.RefreshRate == (int)Math.Round(mode.RefreshRate));
         }
 
-        private static void Show(Display display, ADLMode mode)
+        /// <summary>The mode a display shows a desktop in: that very mode, or cloning it the display's fastest of that size.</summary>
+        private static Mode ShownMode(Display display, ADLMode mode, bool cloning)
         {
-            display.Current = FindMode(display, mode).Copy();
+            return FindMode(display, mode) ?? (cloning ? display.Modes.FindLast(m => m.Width == mode.XRes && m.Height == mode.YRes && m.ColourDepth == mode.ColourDepth) : null);
+        }
+
+        private static void Show(Display display, ADLMode mode, bool cloning)
+        {
+            display.Current = ShownMode(display, mode, cloning).Copy();
             display.X = mode.XPos;
             display.Y = mode.YPos;
             display.Orientation = mode.Orientation;

@@ -69,9 +69,10 @@ namespace VELVIVEX.ADL
             return (T)Marshal.PtrToStructure(new IntPtr(buffer.ToInt64() + index * Marshal.SizeOf(typeof(T))), typeof(T));
         }
 
+        /// <summary>Whether the adapter is one of the simulated card's logical adapters (a desktop of its first GPU, ADL.Cousins.cs).</summary>
         private static bool IsAdapter(int adapterIndex)
         {
-            return adapterIndex == Device.AdapterIndex;
+            return Device.GPUOfAdapter(adapterIndex) == Device.AdapterIndex;
         }
 
         /// <summary>The display, or null with status set to the ADL error for a wrong adapter or display index.</summary>

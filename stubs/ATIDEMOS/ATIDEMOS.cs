@@ -30,9 +30,10 @@ namespace VELVIVEX.DEM.OS
             return null;
         }
 
+        /// <summary>Whether the adapter is one of the simulated card's logical adapters (its desktops, SimulatedDevice Device.Cousins.cs).</summary>
         static bool IsAdapter(int adapterIndex)
         {
-            return adapterIndex == Device.AdapterIndex;
+            return Device.GPUOfAdapter(adapterIndex) == Device.AdapterIndex;
         }
 
         /// <summary>The display, or null when the adapter or display index is not the simulated one's.</summary>

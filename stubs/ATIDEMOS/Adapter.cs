@@ -2,7 +2,9 @@
 // offers, and the operating system's view of it (its colour is in Colour.cs). The
 // adapter is a PCI Express card whose platform's integrated GPU takes a frame buffer from system memory
 // (its size is set here); it has no recovery dumps, and stereo only as a workstation card
-// (SimulatedDevice.Device.Workstation).
+// (SimulatedDevice.Device.Workstation). Its second desktop is a logical adapter of its own (SimulatedDevice
+// Device.Cousins.cs), named as the system names a card's secondary adapter, whose driver offers the desktop's
+// settings only.
 using System;
 using System.IO;
 using SimulatedDevice;
@@ -29,6 +31,10 @@ namespace VELVIVEX.DEM.OS
         const string UMAKey = "UMAFrameBuffer";
         static readonly int[] UMASizes = { 32, 64, 128, 256 };
 
+        /// <summary>What the driver offers on a secondary adapter: the settings of its desktop.</summary>
+        const string CousinAspects = "DisplaysManager";
+        const string Secondary = " Secondary";
+
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has (the CRT and the TV in both their versions).</summary>
         static string DriverAspects()
         {
@@ -47,7 +53,7 @@ namespace VELVIVEX.DEM.OS
 
         public int GetPRIRETIAAdapterInfo(int adapterIndex, ref PRIRETIAAdapterInfoDataStruct info)
         {
-            if (!Device.IsGPU(adapterIndex))
+            if (Device.GPUOfAdapter(adapterIndex) < 0)
             {
                 return BadParameter;
             }
@@ -73,11 +79,11 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The driver's feature list (the adapter's driver setting AspectList), separated by ';'.</summary>
         public bool InitAspectList(int adapterIndex, ref string aspectList)
         {
-            if (!Device.IsGPU(adapterIndex))
+            if (Device.GPUOfAdapter(adapterIndex) < 0)
             {
                 return false;
             }
-            aspectList = Device.Get(Device.Settings, AspectListKey, DriverAspects());
+            aspectList = Device.IsGPU(adapterIndex) ? Device.Get(Device.Settings, AspectListKey, DriverAspects()) : CousinAspects;
             return true;
         }
 
@@ -103,11 +109,11 @@ namespace VELVIVEX.DEM.OS
 
         public int IsSamePhysicalAdapter(int adapterIndex, int otherAdapterIndex, ref bool same)
         {
-            if (!Device.IsGPU(adapterIndex) || !Device.IsGPU(otherAdapterIndex))
+            if (Device.GPUOfAdapter(adapterIndex) < 0 || Device.GPUOfAdapter(otherAdapterIndex) < 0)
             {
                 return BadParameter;
             }
-            same = adapterIndex == otherAdapterIndex;
+            same = Device.GPUOfAdapter(adapterIndex) == Device.GPUOfAdapter(otherAdapterIndex);
             return Ok;
         }
 
@@ -222,11 +228,11 @@ namespace VELVIVEX.DEM.OS
 
         public int GetOSAdapterInfo(int adapterIndex, ref OSAdapterInfoDataStruct info)
         {
-            if (!Device.IsGPU(adapterIndex))
+            if (Device.GPUOfAdapter(adapterIndex) < 0)
             {
                 return BadParameter;
             }
-            info.AdapterName = Device.AdapterName;
+            info.AdapterName = Device.AdapterName + (Device.IsGPU(adapterIndex) ? "" : Secondary);
             info.PNPDeviceID = string.Format(@"PCI\VEN_{0:X4}&DEV_{1:X4}&SUBSYS_{1:X4}{0:X4}&REV_00", Device.VendorId, Device.DeviceId);
             return Ok;
         }
