@@ -301,7 +301,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             DisplayInfo display = AvailableDisplays.Find(d => d.DisplayIndex == displayIndex);
             if (-1 != displayIndex && display.DisplayName != null)
             {
-                id.EDID = display.DisplayName;
+                id.EDID = display.DisplayName.Replace(" ", string.Empty);
             }
             id.BDFInfo = BDFInfo;
             while (mapping.DisplayIDList.Count <= controllerIndex)

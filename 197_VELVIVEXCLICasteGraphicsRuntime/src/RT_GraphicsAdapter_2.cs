@@ -58,6 +58,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 				var t = UsabilityDisplaysManagerRotation.Value.Value;
 				t.Supported = true;
 				UsabilityDisplaysManagerRotation.SetValue(t);
+				// The driver can make any adapter primary; whether this one can now is its Available (UpdatePrimary).
+				var tPrimary = UsabilityPrimary.Value.Value;
+				tPrimary.Supported = true;
+				UsabilityPrimary.SetValue(tPrimary);
 				AccelerationLevel.SetValue(RT_GraphicsCaste.GetAccelerationLevel(S.Index));
 				// if display is active, get aspect info
 				if (Active_Current.Value.Value)
@@ -767,8 +771,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 											tempDisplayInfo.DisplayStatus = (1 == (displayInfoVal & 1));//ADL_DISPLAY_DISPLAYINFO_DISPLAYCONNECTED
 											tempDisplayInfo.DisplayName = DisplayINFO3Array[i].DisplayName;
 											// The display's id as the mapping names it (SetDisplayIDList): the Displays Manager finds a display's place by it.
+											// Its EDID name is one word, as the mapping's text form (MapInfo.TryParse) takes it.
 											tempDisplayInfo.DisplayID.DisplayIndex = tempDisplayInfo.DisplayIndex;
-											tempDisplayInfo.DisplayID.EDID = tempDisplayInfo.DisplayName;
+											tempDisplayInfo.DisplayID.EDID = tempDisplayInfo.DisplayName.Replace(" ", string.Empty);
 											tempDisplayInfo.DisplayID.BDFInfo = BDFInfo;
 											tempDisplayInfo.AdapterIndex = -1;
 											tempDisplayInfo.ControllerIndex = -1;
