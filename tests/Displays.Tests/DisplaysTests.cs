@@ -280,7 +280,8 @@ namespace VELVIVEX.Displays.Tests
         {
             IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
             HotKeyEventDescriptor hotKey = new HotKeyEventDescriptor(key, HotKeyModifiers.Ctrl | HotKeyModifiers.Alt);
-            AspectActionDescriptor bound = events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>().Single(a => a.DisplayName == action);
+            // the action of the first adapter (the primary desktop's)
+            AspectActionDescriptor bound = events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>().First(a => a.DisplayName == action);
             events.StartFiringEvent(hotKey, VisibilityLevel.Basic);
             events.Bind(bound, hotKey);
             try
@@ -301,11 +302,13 @@ namespace VELVIVEX.Displays.Tests
             lock (Device.Sync) { return Device.FindDisplay(display).Mapped == mapped && (!mapped || Device.FindDisplay(display).Target == target); }
         }
 
-        /// <summary>The card's first layout again: the panel and the CRT extended, the TV off, the CRT's own modes.</summary>
+        /// <summary>The card's first layout again: one adapter, the panel and the CRT extended, the TV off, the CRT's own modes.</summary>
         private static void FirstLayout()
         {
             lock (Device.Sync)
             {
+                Device.Cousins = false;
+                Device.Settings.Remove("PrimaryController");
                 Display panel = Device.FindDisplay(0), crt = Device.FindDisplay(1);
                 crt.Modes.RemoveAll(m => m.SameAs(panel.Modes[3]));
                 panel.Mapped = crt.Mapped = true;
@@ -363,6 +366,45 @@ namespace VELVIVEX.Displays.Tests
                     Type("DM_Hotkey_EnableClone", Keys.F4, () => Shows(0, true, 0) && Shows(1, true, 0));
                     SGraphicsAdapter adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) as SGraphicsAdapter;
                     Assert.True(Host.WaitFor(() => adapter.DisplaysManagerInfo.Mapping.Control.Current.Manner == Mannerism.Clone));
+                }
+            }
+            finally
+            {
+                FirstLayout();
+            }
+        }
+
+        [Fact]
+        public void The_swap_hotkey_exchanges_the_two_desktops_displays()
+        {
+            // an adapter per desktop: the panel's and the CRT's
+            Device.Cousins = true;
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
+                    Type("DM_Hotkey_SwapDisplayMapping", Keys.F5, () => Shows(0, true, 1) && Shows(1, true, 0));
+                }
+            }
+            finally
+            {
+                FirstLayout();
+            }
+        }
+
+        [Fact]
+        public void The_extended_hotkey_gives_the_next_display_a_desktop_of_its_own()
+        {
+            lock (Device.Sync)
+            {
+                Device.Cousins = true;
+                Device.FindDisplay(1).Mapped = false;
+            }
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
+                    Type("DM_Hotkey_EnableExtended", Keys.F6, () => Shows(0, true, 0) && Shows(1, true, 1));
                 }
             }
             finally
