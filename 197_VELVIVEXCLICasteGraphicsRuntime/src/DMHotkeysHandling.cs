@@ -358,7 +358,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         /// <summary>
         /// Gives the second display a desktop of its own: the adapter maps both controllers' displays (the other
         /// controller taking a connected display it can drive where it has none) as extended, and its first
-        /// inactive cousin is switched on for the second desktop.
+        /// inactive cousin is switched on with that mapping for the second desktop.
         /// </summary>
         internal static bool EnableExtended(IGraphicsCaste iGraphicsCaste, SGraphicsAdapter sGraphicsAdapter, IComponent iComponent)
         {
@@ -375,9 +375,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 {
                     int cousinIndex = cousins[inactive];
                     SGraphicsAdapter cousin = iGraphicsCaste.GetSAdapter(cousinIndex) as SGraphicsAdapter;
-                    DMInfo cousinDMInfo = new DMInfo(cousinIndex, cousin.OSAdapterIndex, cousin.Present, true, false,
-                        cousin.DisplaysManagerInfo.Mode.Control.Current, cousin.DisplaysManagerInfo.Mapping.Control.Current, false);
                     dmInfo.MapInfo.Manner = Mannerism.Extended;
+                    // the new desktop's adapter maps the same two displays, as the Displays Manager context's Extend does
+                    DMInfo cousinDMInfo = new DMInfo(cousinIndex, cousin.OSAdapterIndex, cousin.Present, true, false,
+                        cousin.DisplaysManagerInfo.Mode.Control.Current, dmInfo.MapInfo, false);
 
                     isExtended = true;
                     iGraphicsCaste.RequestDisplaysManagerMultipleAssign(new List<DMInfo> { cousinDMInfo, dmInfo });
