@@ -268,9 +268,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                         SGraphicsAdapter other = iGraphicsCaste.GetSAdapter(i) as SGraphicsAdapter;
                         if (i != primaryIndex && other != null && other.Present && other.DisplaysManagerInfo.Active.Control.Requested)
                         {
-                            DMInfo otherDMInfo = RequestedDMInfo(other);
-                            otherDMInfo.IsActive = false;
-                            dmInfoList.Add(otherDMInfo);
+                            dmInfoList.Add(SwitchedOff(other));
                         }
                     }
 
@@ -336,9 +334,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                         SGraphicsAdapter other = iGraphicsCaste.GetSAdapter(adapterIndex) as SGraphicsAdapter;
                         if (adapterIndex != keeperIndex && other.DisplaysManagerInfo.Active.Control.Requested)
                         {
-                            DMInfo otherDMInfo = RequestedDMInfo(other);
-                            otherDMInfo.IsActive = false;
-                            dmInfoList.Add(otherDMInfo);
+                            dmInfoList.Add(SwitchedOff(other));
                         }
                     }
 
@@ -405,6 +401,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             return new DMInfo(sGraphicsAdapter.Index, sGraphicsAdapter.OSAdapterIndex, sGraphicsAdapter.Present,
                 sGraphicsAdapter.DisplaysManagerInfo.Active.Control.Requested, sGraphicsAdapter.DisplaysManagerInfo.Primary.Control.Requested,
                 sGraphicsAdapter.DisplaysManagerInfo.Mode.Control.Requested, sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested, false);
+        }
+
+        private static DMInfo SwitchedOff(SGraphicsAdapter sGraphicsAdapter)
+        {
+            DMInfo dmInfo = RequestedDMInfo(sGraphicsAdapter);
+            dmInfo.IsActive = false;
+            return dmInfo;
         }
 
         /// <summary>The adapters that drive the two controllers, each once.</summary>
