@@ -13,45 +13,13 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.OS;
+using VELVIVEX.Tests;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace VELVIVEX.DeviceProperty.Tests
 {
-    /// <summary>
-    /// An object of interface T whose calls go to the handlers given by method name; any other call
-    /// returns the default of its type.
-    /// </summary>
-    internal sealed class Fake<T> : RealProxy
-    {
-        private readonly Dictionary<string, Func<object[], object>> handlers = new Dictionary<string, Func<object[], object>>();
-
-        internal Fake() : base(typeof(T)) { }
-
-        internal Fake<T> On(string method, Func<object[], object> handler)
-        {
-            handlers[method] = handler;
-            return this;
-        }
-
-        internal T Object { get { return (T)GetTransparentProxy(); } }
-
-        public override IMessage Invoke(IMessage msg)
-        {
-            IMethodCallMessage call = (IMethodCallMessage)msg;
-            Type type = ((MethodInfo)call.MethodBase).ReturnType;
-            Func<object[], object> handler;
-            object result = handlers.TryGetValue(call.MethodName, out handler) ? handler(call.Args)
-                : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            if (type == typeof(void))
-            {
-                result = null;
-            }
-            return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-        }
-    }
-
     /// <summary>
     /// A page of the dashboard as a device aspect's page holds it: its dashboard aspect keeps the
     /// last state it was told of and tells the page's form of newer ones.

@@ -10,6 +10,7 @@ using VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.DEM.OS;
+using VELVIVEX.Tests;
 using Xunit;
 
 namespace VELVIVEX.DeviceProperty.Tests

@@ -22,6 +22,7 @@ using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.LOG.Foundation.Private;
+using VELVIVEX.Tests;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -337,36 +338,6 @@ namespace VELVIVEX.Information.Tests
             ListView list = (ListView)page.Controls.Find("listViewData", true)[0];
             Assert.Contains(list.Items.Cast<ListViewItem>(), item => item.SubItems.Count > 1 && item.SubItems[1].Text == update.AdapterName);
             page.Dispose();
-        }
-    }
-
-    /// <summary>An object of interface T (castable to the program's other interfaces) whose calls go to the handlers given by name.</summary>
-    internal sealed class Fake<T> : RealProxy, IRemotingTypeInfo
-    {
-        private readonly System.Collections.Generic.Dictionary<string, Func<object[], object>> handlers = new System.Collections.Generic.Dictionary<string, Func<object[], object>>();
-
-        internal Fake() : base(typeof(T)) { }
-
-        internal Fake<T> On(string method, Func<object[], object> handler)
-        {
-            handlers[method] = handler;
-            return this;
-        }
-
-        internal T Object { get { return (T)GetTransparentProxy(); } }
-
-        public string TypeName { get { return typeof(T).FullName; } set { } }
-
-        public bool CanCastTo(Type fromType, object o) { return fromType.IsInterface; }
-
-        public override IMessage Invoke(IMessage msg)
-        {
-            IMethodCallMessage call = (IMethodCallMessage)msg;
-            Type type = ((MethodInfo)call.MethodBase).ReturnType;
-            Func<object[], object> handler;
-            object result = handlers.TryGetValue(call.MethodName, out handler) ? handler(call.Args)
-                : type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            return new ReturnMessage(type == typeof(void) ? null : result, null, 0, call.LogicalCallContext, call);
         }
     }
 }

@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.Remoting;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 
 namespace VELVIVEX.Tests
 {
-    /// <summary>An object of interface T whose calls go to the handlers given by name; others return the default.</summary>
-    internal sealed class Fake<T> : RealProxy
+    /// <summary>An object of interface T (castable to the program's other interfaces) whose calls go to the handlers given by name; others return the default.</summary>
+    internal sealed class Fake<T> : RealProxy, IRemotingTypeInfo
     {
         private readonly Dictionary<string, Func<object[], object>> handlers = new Dictionary<string, Func<object[], object>>();
 
@@ -20,6 +21,10 @@ namespace VELVIVEX.Tests
         }
 
         internal T Object { get { return (T)GetTransparentProxy(); } }
+
+        public string TypeName { get { return typeof(T).FullName; } set { } }
+
+        public bool CanCastTo(Type fromType, object o) { return fromType.IsInterface; }
 
         public override IMessage Invoke(IMessage msg)
         {

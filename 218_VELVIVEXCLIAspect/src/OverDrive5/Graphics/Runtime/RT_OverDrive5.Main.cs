@@ -155,10 +155,13 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             // Deregister with the OS when the graphics driver has been uninstalled event.
             UnRegisterGraphicsDriverEvent();
 
-            // Kill the periodic sample timer
+            // Kill the periodic sample timer, and let a sample already under way finish
             if (RefreshTimer_ != null)
             {
-                RefreshTimer_.Dispose();
+                using (System.Threading.ManualResetEvent sampled = new System.Threading.ManualResetEvent(false))
+                {
+                    if (RefreshTimer_.Dispose(sampled)) { sampled.WaitOne(); }
+                }
                 RefreshTimer_ = null;
             }
 
