@@ -215,7 +215,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
 //
 //###############################################################################
 
-public sealed class Gdi32API
+public sealed partial class Gdi32API
 {
   //###################
   //#####  ENUMS  #####
@@ -286,7 +286,7 @@ public sealed class Gdi32API
   }
 
   // These tell GDI what an LPSTR or LPTSR is.
-  [StructLayout(LayoutKind.Sequential, CharSet=CharSet.Ansi )]
+  [StructLayout(LayoutKind.Sequential, CharSet=System.Runtime.InteropServices.CharSet.Ansi )]
   public struct DISPLAY_DEVICEA_
   {
     /// <summary>

@@ -399,7 +399,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
         /// <summary>
         /// Handler Logic for watchin for SAspect changes
         /// </summary>
-		private void AspectValueChanges(SCCAA newSCCAA)
+		private void AspectValueChanges(INamed sender, SCCAA newSCCAA)
 		{
 			SAspect newSAspect = newSCCAA as SAspect;
 
@@ -419,7 +419,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
 		/// <summary>
 		/// Handler Logic for watching for SAdapter changes
 		/// </summary>
-		private void AdapterValueUpdated(SCCAA newSCCAA)
+		private void AdapterValueUpdated(INamed sender, SCCAA newSCCAA)
 		{
 			SAdapter newSAdapter = newSCCAA as SAdapter;
 
@@ -459,7 +459,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
 			{
                 IDBForm_.SelectCurrentView
                 (
-                    UserType.Administrator,
+                    UserType.ADMINISTRATOR,
                     IDBForm_.CasteName,
                     adapterIndex.ToString(),
                     IDBForm_.AspectName,
@@ -508,7 +508,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                     int X = this.ModeInfoCurrent_.XRes / col;
                     int Y = this.ModeInfoCurrent_.YRes / row;
                     int XRes = this.ModeInfoCurrent_.XRes;
-                    if ((modeOrientation == Angle.Rotate270) || (modeOrientation == Angle.Rotate90))
+                    if ((modeOrientation == Angle.RotateLeft) || (modeOrientation == Angle.RotateRight))
                     {
                         X = this.ModeInfoCurrent_.YRes / col;
                         Y = this.ModeInfoCurrent_.XRes / row;
@@ -657,7 +657,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                             int Y = adapter.DisplaysManagerInfo.Mode.Control.Current.YRes;
                             // Width and height are swapped for a portrait orientation, so the text
                             // is centred in the rotated display.
-                            if ((modeOrientation == Angle.Rotate270) || (modeOrientation == Angle.Rotate90))
+                            if ((modeOrientation == Angle.RotateLeft) || (modeOrientation == Angle.RotateRight))
                             {
                                 Y = adapter.DisplaysManagerInfo.Mode.Control.Current.XRes;
                                 X = adapter.DisplaysManagerInfo.Mode.Control.Current.YRes;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
-using VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
 
@@ -729,7 +728,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
 
                 displayNode.Number = number;
          
-                IDBForm.AddToolTip( displayNode, name );
+                DBUI.IDBForm.AddToolTip( displayNode, name );
 
                 displayNode.Left   = x;
                 displayNode.Top    = y;

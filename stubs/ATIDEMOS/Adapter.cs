@@ -32,7 +32,7 @@ namespace VELVIVEX.DEM.OS
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has (the CRT and the TV in both their versions).</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;TransCode;Overdrive5,Overdrive5.Desktop;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects() + InformationAspects();
+            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;TransCode;Overdrive5,Overdrive5.Desktop;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects() + InformationAspects() + VeryLargeDesktopAspects();
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV;DeviceTV2"
@@ -163,7 +163,7 @@ namespace VELVIVEX.DEM.OS
             return Ok;
         }
 
-        /// <summary>Whether the mapped displays together are wider than one surface of the adapter.</summary>
+        /// <summary>Whether the mapped displays together are wider than one surface of the adapter, or its desktop is spread over other adapters.</summary>
         public bool IsCurrentModeVeryLargeDesktopMode(int adapterIndex)
         {
             lock (Device.Sync)
@@ -176,7 +176,7 @@ namespace VELVIVEX.DEM.OS
                         right = Math.Max(right, display.X + display.Current.Width);
                     }
                 }
-                return IsAdapter(adapterIndex) && right > SurfaceWidth;
+                return (IsAdapter(adapterIndex) && right > SurfaceWidth) || Device.VeryLargeDesktopMaster == adapterIndex;
             }
         }
 

@@ -1,8 +1,9 @@
 /* Stand-in for the user32 and kernel32 functions that the project's own [DllImport] declarations call
  * (186 Skinner.cs; 194 BallonToolTip.cs and AutoComboBox.cs; 161 User32API.cs; 248 Utilities.OS.cs; 051 SingleAspectForm.cs;
  * 185 DB_BrateVanPageViewModel.cs),
+ * and the gdi32 functions of 088's page,
  * for Mono on Linux, which has neither library. dllmap.config, shipped beside each assembly as <assembly>.dll.config,
- * sends user32 and kernel32 here. The window handles in this process are Mono's own, not the
+ * sends user32, kernel32 and gdi32 here. The window handles in this process are Mono's own, not the
  * system's; the other programs' windows that the callers look for are those that a stand-in program
  * lists in the user data folder (FindWindow, PostMessage: see stubs/LOG.Foundation/User32APIs.cs), and
  * every other window function answers "no such window" (NULL, 0 or FALSE), as Windows does for an invalid
@@ -280,6 +281,25 @@ void *GetDC(void *hwnd) { return NULL; }
 int ReleaseDC(void *hwnd, void *hdc) { return 0; }
 int FillRect(void *hdc, const void *rect, void *brush) { return 0; }
 void *LoadCursorFromFile(const char *file) { return NULL; }
+
+/* gdi32 (088 Very Large Desktop page: its identify numbers and its arrangement's tiles): no display has a device
+ * context here, so CreateDC gives none; a memory context made compatible with a context is that context itself
+ * (Mono's own, which System.Drawing can draw into); bitmaps, fonts and brushes are not made, and nothing is drawn. */
+void *CreateDC(const char *driver, const char *device, const char *output, void *devmode) { return NULL; }
+int DeleteDC(void *hdc) { return hdc != NULL; }
+void *CreateCompatibleDC(void *hdc) { return hdc; }
+void *CreateCompatibleBitmap(void *hdc, int width, int height) { return NULL; }
+void *SelectObject(void *hdc, void *object) { return NULL; }
+int DeleteObject(void *object) { return object != NULL; }
+int BitBlt(void *dest, int x, int y, int width, int height, void *source, int sx, int sy, int rop) { return 0; }
+int StretchBlt(void *dest, int x, int y, int width, int height, void *source, int sx, int sy, int swidth, int sheight, int rop) { return 0; }
+int SetBkMode(void *hdc, int mode) { return 0; }
+int SetTextColor(void *hdc, int color) { return 0; }
+void *CreateFont(int height, int width, int escapement, int orientation, int weight, int italic, int underline, int strikeout,
+    int charset, int outprecision, int clipprecision, int quality, int pitchfamily, const char *face) { return NULL; }
+void *CreateSolidBrush(int color) { return NULL; }
+int GetTextExtentPoint32(void *hdc, const char *text, int count, int *size) { size[0] = size[1] = 0; return 0; }
+int TextOut(void *hdc, int x, int y, const char *text, int count) { return 0; }
 
 /* The three displays of the simulated adapter (stubs/SimulatedDevice) as it starts: the flat panel and the CRT
  * show the desktop (StateFlags DISPLAY_DEVICE_ATTACHED_TO_DESKTOP), the TV does not; their modes come through ADL
