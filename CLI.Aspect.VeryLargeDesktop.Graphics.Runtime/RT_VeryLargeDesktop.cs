@@ -36,7 +36,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Runtime
             Usability.SetValue(new Usability(true));
             FeatureUsability.SetValue(new Usability(true));
             State.SetValue((int)SVeryLargeDesktop.VLDSTATE_OK);
-            Default.SetValue(new VeryLargeDesktopInfo(false, string.Empty, new[] { adapter.SAdapter.Index }));
+            Default.SetValue(new VeryLargeDesktopInfo(false, "1x1", new[] { adapter.SAdapter.Index }));
         }
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Runtime
             int[] participants = new int[0];
             string[] arrangements = new string[0];
             int enabled = ADL.ADL.ADL_FALSE;
-            string arrangement = string.Empty;
+            string arrangement = "1x1";
             int[] current = new[] { Adapter.SAdapter.Index };
             if (!NullDriver)
             {

@@ -22,12 +22,19 @@ namespace VELVIVEX.ADL
         public static ADL_VeryLargeDesktop_Master_Get_Delegate ADL_VeryLargeDesktop_Master_Get = VeryLargeDesktopMasterGet;
         public static ADL_VeryLargeDesktop_Set_Delegate ADL_VeryLargeDesktop_Set = VeryLargeDesktopSet;
 
-        /// <summary>A very large desktop needs a second adapter to spread over.</summary>
-        private static int VeryLargeDesktopCaps(int adapterIndex, ref int supported)
+        /// <summary>The adapters the library counts, each of which may take part.</summary>
+        private static int VeryLargeDesktopAdapters()
         {
             int count = 0;
             NumberOfAdaptersGet(ref count);
-            if (!Device.IsGPU(adapterIndex))
+            return count;
+        }
+
+        /// <summary>A very large desktop needs a second adapter to spread over.</summary>
+        private static int VeryLargeDesktopCaps(int adapterIndex, ref int supported)
+        {
+            int count = VeryLargeDesktopAdapters();
+            if (adapterIndex < 0 || adapterIndex >= count)
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
@@ -38,9 +45,8 @@ namespace VELVIVEX.ADL
         /// <summary>Every adapter the library counts, and the grids two or more of them can form.</summary>
         private static int VeryLargeDesktopParticipantsGet(int adapterIndex, ref int[] participants, ref string[] arrangements)
         {
-            int count = 0;
-            NumberOfAdaptersGet(ref count);
-            if (!Device.IsGPU(adapterIndex))
+            int count = VeryLargeDesktopAdapters();
+            if (adapterIndex < 0 || adapterIndex >= count)
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
@@ -54,10 +60,10 @@ namespace VELVIVEX.ADL
             return Result.ADL_OK;
         }
 
-        /// <summary>Whether the adapter holds the very large desktop, and the grid and adapters last set (the adapter alone before any were).</summary>
+        /// <summary>Whether the adapter holds the very large desktop, and the grid and adapters last set (before any were, the adapter alone: "1x1").</summary>
         private static int VeryLargeDesktopGet(int adapterIndex, ref int enabled, ref string arrangement, ref int[] participants)
         {
-            if (!Device.IsGPU(adapterIndex))
+            if (adapterIndex < 0 || adapterIndex >= VeryLargeDesktopAdapters())
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
@@ -66,7 +72,7 @@ namespace VELVIVEX.ADL
                 List<int> set = Device.VeryLargeDesktopParticipants;
                 bool own = set.Count > 0 && set[0] == adapterIndex;
                 enabled = Device.VeryLargeDesktopMaster == adapterIndex ? ADL_TRUE : ADL_FALSE;
-                arrangement = own ? Device.VeryLargeDesktopArrangement : string.Empty;
+                arrangement = own ? Device.VeryLargeDesktopArrangement : "1x1";
                 participants = own ? set.ToArray() : new[] { adapterIndex };
             }
             return Result.ADL_OK;
@@ -80,7 +86,7 @@ namespace VELVIVEX.ADL
 
         private static int VeryLargeDesktopSet(int adapterIndex, int enable, string arrangement, int[] participants)
         {
-            if (!Device.IsGPU(adapterIndex))
+            if (adapterIndex < 0 || adapterIndex >= VeryLargeDesktopAdapters())
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
@@ -88,7 +94,7 @@ namespace VELVIVEX.ADL
             {
                 return Result.ADL_ERR_INVALID_PARAM;
             }
-            return Device.SetVeryLargeDesktop(adapterIndex, enable == ADL_TRUE, arrangement, participants == null ? null : new List<int>(participants))
+            return Device.SetVeryLargeDesktop(adapterIndex, enable == ADL_TRUE, arrangement, participants == null ? null : new List<int>(participants), VeryLargeDesktopAdapters())
                 ? Result.ADL_OK : Result.ADL_ERR_INVALID_PARAM;
         }
     }

@@ -28,11 +28,11 @@ namespace SimulatedDevice
 
         /// <summary>
         /// Spreads the master's desktop over the participants in the grid, or (enable false) gives each adapter its
-        /// own desktop again. The grid must have one cell per participant, the master first; every participant a
-        /// GPU of the card, none twice, at least two; another adapter's very large desktop must be off first. A
-        /// refused request changes nothing.
+        /// own desktop again. The grid must have one cell per participant, the master first; every participant one
+        /// of the card's adapters (0 .. adapters - 1), none twice, at least two; another adapter's very large desktop
+        /// must be off first. A refused request changes nothing.
         /// </summary>
-        public static bool SetVeryLargeDesktop(int master, bool enable, string arrangement, List<int> participants)
+        public static bool SetVeryLargeDesktop(int master, bool enable, string arrangement, List<int> participants, int adapters)
         {
             lock (Sync)
             {
@@ -47,7 +47,7 @@ namespace SimulatedDevice
                 int rows, columns;
                 if (!ParseArrangement(arrangement, out rows, out columns) || participants == null || participants.Count < 2
                     || rows * columns != participants.Count || participants[0] != master
-                    || participants.Exists(p => !IsGPU(p) || participants.IndexOf(p) != participants.LastIndexOf(p))
+                    || participants.Exists(p => p < 0 || p >= adapters || participants.IndexOf(p) != participants.LastIndexOf(p))
                     || (VeryLargeDesktopMaster != -1 && VeryLargeDesktopMaster != master))
                 {
                     return false;
