@@ -92,7 +92,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Runtime
             Refresh();
         }
 
-        /// <summary>Asks for the very large desktop off, and switches it off at once when apply_after.</summary>
+        /// <summary>Asks for the very large desktop off; when apply_after, switches it off at once on whichever adapter holds it.</summary>
         public void disableAllAdaptersVeryLargeDesktop(bool apply_after)
         {
             VeryLargeDesktopInfo off = new VeryLargeDesktopInfo(S.VeryLargeDesktop.Control.Requested);
@@ -100,6 +100,11 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Runtime
             S.VeryLargeDesktop.Control.Requested = off;
             if (apply_after)
             {
+                int master = GetCurrentEnabledVeryLargeDesktop();
+                if (master != -1 && master != Adapter.SAdapter.Index)
+                {
+                    ADL.ADL.ADL_VeryLargeDesktop_Set(master, ADL.ADL.ADL_FALSE, string.Empty, null);
+                }
                 Apply();
             }
         }

@@ -18,20 +18,20 @@ public sealed partial class Gdi32API
 
   internal const int FW_BOLD = 700;
   internal const int ANSI_CHARSET = 0;
-  internal const int SRCCOPY = 0x00CC0020;
+  internal const int SRCCOPY = (int)Rop.S;
 
   /// <summary>Background mix modes for SetBkMode.</summary>
   internal static class Bk
   {
-    internal const int TRANSPARENT = 1;
-    internal const int OPAQUE = 2;
+    internal const int TRANSPARENT = (int)BkMode.Transparent;
+    internal const int OPAQUE = (int)BkMode.Opaque;
   }
 
   /// <summary>Raster operations for BitBlt and StretchBlt: the source, or the source ANDed with the brush.</summary>
   internal static class RasterOps
   {
-    internal const int SRCCOPY = 0x00CC0020;
-    internal const int MERGECOPY = 0x00C000CA;
+    internal const int SRCCOPY = (int)Rop.S;
+    internal const int MERGECOPY = (int)Rop.PSa;
   }
 
   /// <summary>CreateFont's character set, precisions, quality, pitch and family.</summary>
