@@ -5,8 +5,8 @@ using VELVIVEX.CLI.Foundation;
 namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared
 {
     /// <summary>
-    /// Aspect holding the desktop colour features. Each constructor must fill Features with the
-    /// same four features in the same order.
+    /// Aspect holding the desktop and full-screen 3D colour features. Each constructor must fill Features with the
+    /// same five features in the same order.
     /// </summary>
     [Serializable]
     public sealed class SDisplaysColour2 : SAspect
@@ -28,6 +28,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared
         public readonly LUT_Feature LUTDesktop;
         public readonly DisplaysColour2_Feature Desktop;
         public readonly BlackAndWhite_Feature BlackAndWhite;
+        /// <summary>
+        /// The colour full-screen 3D applications get (the ramp the driver broadcasts to them).
+        /// </summary>
+        public readonly DisplaysColour2_Feature FullScreen3D;
         #endregion
 
         #region Constructor
@@ -43,7 +47,9 @@ out Secured<string, Value_string> LUTDesktop_Current, out Secured<string, Value_
 out Secured<ColourSetting, Value_ColourSetting> Desktop_Current, out Secured<ColourSetting, Value_ColourSetting> Desktop_Default,
 out Secured<int, Value_int> blackAndWhite_Current, out Secured<int, Value_int> blackAndWhite_Default,
 out Secured<Usability, Value_Usability> usabilityPRIRETIAModeDesktop, out Secured<Usability, Value_Usability> usabilityLUTDesktop,
-out Secured<Usability, Value_Usability> usabilityDesktop, out Secured<Usability, Value_Usability> usabilityBlackAndWhite)
+out Secured<Usability, Value_Usability> usabilityDesktop, out Secured<Usability, Value_Usability> usabilityBlackAndWhite,
+out Secured<ColourSetting, Value_ColourSetting> FullScreen3D_Current, out Secured<ColourSetting, Value_ColourSetting> FullScreen3D_Default,
+out Secured<Usability, Value_Usability> usabilityFullScreen3D)
             : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, nulldriver)
         {
             // The string passed to each feature is its name. BlackAndWhite_Feature uses its own
@@ -52,10 +58,11 @@ out Secured<Usability, Value_Usability> usabilityDesktop, out Secured<Usability,
             LUTDesktop = new LUT_Feature(hasChanges, hasUpdated, out usabilityLUTDesktop, out LUTDesktop_Current, out LUTDesktop_Default, "LUT_Desktop");
             Desktop = new DisplaysColour2_Feature(hasChanges, hasUpdated, out usabilityDesktop, out Desktop_Current, out Desktop_Default, "Desktop");
             BlackAndWhite = new BlackAndWhite_Feature(hasChanges, hasUpdated, out usabilityBlackAndWhite, out blackAndWhite_Current, out blackAndWhite_Default);
+            FullScreen3D = new DisplaysColour2_Feature(hasChanges, hasUpdated, out usabilityFullScreen3D, out FullScreen3D_Current, out FullScreen3D_Default, "FullScreen3D");
 
             // Features lists Desktop before LUTDesktop, which differs from the field order. All
             // three constructors use this same order.
-            Features = new Feature[]{PRIRETIAModeDesktop, Desktop, LUTDesktop, BlackAndWhite};
+            Features = new Feature[]{PRIRETIAModeDesktop, Desktop, LUTDesktop, BlackAndWhite, FullScreen3D};
         }
         /// <summary>
         /// Builds an aspect from a cousin. Each feature is built from the cousin's matching
@@ -70,6 +77,8 @@ out Secured<ColourSetting, Value_ColourSetting> Desktop_Current, out Secured<Col
 out Secured<int, Value_int> blackAndWhite_Current, out Secured<int, Value_int> blackAndWhite_Default,
 out Secured<Usability, Value_Usability> usabilityPRIRETIAModeDesktop, out Secured<Usability, Value_Usability> usabilityLUTDesktop,
 out Secured<Usability, Value_Usability> usabilityDesktop, out Secured<Usability, Value_Usability> usabilityBlackAndWhite,
+out Secured<ColourSetting, Value_ColourSetting> FullScreen3D_Current, out Secured<ColourSetting, Value_ColourSetting> FullScreen3D_Default,
+out Secured<Usability, Value_Usability> usabilityFullScreen3D,
             SDisplaysColour2 cousin)
             : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, cousin)
         {
@@ -77,9 +86,10 @@ out Secured<Usability, Value_Usability> usabilityDesktop, out Secured<Usability,
             LUTDesktop = new LUT_Feature(cousin.LUTDesktop, out usabilityLUTDesktop, out LUTDesktop_Current, out LUTDesktop_Default);
             Desktop = new DisplaysColour2_Feature(cousin.Desktop, out usabilityDesktop, out Desktop_Current, out Desktop_Default);
             BlackAndWhite = new BlackAndWhite_Feature(cousin.BlackAndWhite, out usabilityBlackAndWhite, out blackAndWhite_Current, out blackAndWhite_Default);
+            FullScreen3D = new DisplaysColour2_Feature(cousin.FullScreen3D, out usabilityFullScreen3D, out FullScreen3D_Current, out FullScreen3D_Default);
 
             // Keep the same order as the other constructors.
-            Features = new Feature[]{PRIRETIAModeDesktop, Desktop, LUTDesktop, BlackAndWhite};
+            Features = new Feature[]{PRIRETIAModeDesktop, Desktop, LUTDesktop, BlackAndWhite, FullScreen3D};
         }
         /// <summary>
         /// Copy constructor. The null check runs only after base(old) has already been given the
@@ -93,8 +103,9 @@ out Secured<Usability, Value_Usability> usabilityDesktop, out Secured<Usability,
             LUTDesktop = new LUT_Feature(old.LUTDesktop);
             Desktop = new DisplaysColour2_Feature(old.Desktop);
             BlackAndWhite = new BlackAndWhite_Feature(old.BlackAndWhite);
+            FullScreen3D = new DisplaysColour2_Feature(old.FullScreen3D);
             // Keep the same order as the other constructors.
-            Features = new Feature[] { PRIRETIAModeDesktop, Desktop, LUTDesktop, BlackAndWhite };
+            Features = new Feature[] { PRIRETIAModeDesktop, Desktop, LUTDesktop, BlackAndWhite, FullScreen3D };
         }
         #endregion
     }

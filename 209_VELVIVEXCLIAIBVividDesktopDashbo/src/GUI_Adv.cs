@@ -13,6 +13,7 @@ using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
+using VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard;
 
 namespace VELVIVEX.CLI.AIB.VividDesktop.Dashboard
 {
@@ -125,7 +126,7 @@ namespace VELVIVEX.CLI.AIB.VividDesktop.Dashboard
         private TrackBar trackBarGamma;
         private int iValue;
         private System.Drawing.Bitmap mBitmapSource ;
-        private string[] gammaText = SMMOverlayFeature.gammaText;
+        private string[] gammaText = SMMStaticGammaFeature.gammaText;
         private Button buttonAdvance;
         private ImageOverlayAttribute imageOverlayAttribute;
         public bool bOnce;
@@ -749,7 +750,7 @@ namespace VELVIVEX.CLI.AIB.VividDesktop.Dashboard
 		/// <param name="newSCCAA">
 		/// SDisplaysColour2.
 		/// </param>
-		private void AspectValueChanges( SCCAA newSCCAA )
+		private void AspectValueChanges( INamed named, SCCAA newSCCAA )
 		{
 			if (disposed)
 			{

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard;
 
 namespace VELVIVEX.CLI.AIB.VividDesktop.Dashboard
 {

@@ -75,7 +75,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                 out this.usabilityPRIRETIAModeDesktop,
                 out this.usabilityLUTDesktop,
                 out this.usabilityDesktop,
-                out this.usabilityBlackAndWhite);
+                out this.usabilityBlackAndWhite,
+                out this.ColourSettingFullScreen3D_C,
+                out this.ColourSettingFullScreen3D_D,
+                out this.usabilityFullScreen3D);
 
             Usability                           f                 = new Usability(true);
 
@@ -103,6 +106,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
             f.Accessible                        = this.IGraphicsAdapter.Accessible(SDisplaysColour2.AspectName, BlackAndWhite_Feature.MyName);
 
             this.usabilityBlackAndWhite.SetValue(f);
+
+            f.Supported                         = this.IGraphicsAdapter.Supported(this.s.FullScreen3D.InstanceName);
+            f.Accessible                        = this.IGraphicsAdapter.Accessible(SDisplaysColour2.AspectName, this.s.FullScreen3D.InstanceName);
+
+            this.usabilityFullScreen3D.SetValue(f);
             
             // Make and Parse
 
@@ -470,6 +478,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
             {
                 this.s.BlackAndWhite.Control.Requested = this.s.BlackAndWhite.Control.Current;
             }
+            if (this.s.FullScreen3D.Control.UnApplied())
+            {
+                this.s.FullScreen3D.Control.Requested = this.s.FullScreen3D.Control.Current;
+            }
 
             if (this.MadeChanges)
             {
@@ -513,6 +525,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
             if (!this.s.BlackAndWhite.Control.AtDefault())
             {
                 this.s.BlackAndWhite.Control.Requested = this.s.BlackAndWhite.Control.Default;
+            }
+            if (!this.s.FullScreen3D.Control.AtDefault())
+            {
+                this.s.FullScreen3D.Control.Requested = this.s.FullScreen3D.Control.Default;
             }
             if (this.MadeChanges)
             {
@@ -596,6 +612,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                 if ((!this.s.BlackAndWhite.Control.Requested.Equals(sDisplaysColour2.BlackAndWhite.Control.Requested)))
                 {
                     this.s.BlackAndWhite.Control.Requested = sDisplaysColour2.BlackAndWhite.Control.Requested;
+                }
+
+                if (!this.s.FullScreen3D.Control.Requested.Equals(sDisplaysColour2.FullScreen3D.Control.Requested) &&
+                    this.Validate(this.GetGammaData(sDisplaysColour2.FullScreen3D.Control.Requested)))
+                {
+                    this.s.FullScreen3D.Control.Requested = sDisplaysColour2.FullScreen3D.Control.Requested;
                 }
 
                 if (this.Previewing)
@@ -823,6 +845,22 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                         LogMessages.LogError("Calling iDEM_cs.SetBlackAndWhiteLevel failed and return value is " + ret.ToString());
                     }
                 }
+
+                if (this.s.FullScreen3D.Control.UnApplied())
+                {
+                    // The full-screen 3D ramp is sent for broadcast (flag 0x1), as colour v1 sends it.
+                    ControllerGamma16Data gammaTable3D = this.GetGammaData(this.s.FullScreen3D.Control.Requested);
+                    gammaTable3D.UlFlags = 0x1;
+                    int ret = NullDriver ? 0 : this.iDEM_cs.SetGamma(base.Adapter.SAdapter.Index, gammaTable3D);
+                    if (ret == 0)
+                    {
+                        this.ColourSettingFullScreen3D_C.SetValue(this.s.FullScreen3D.Control.Requested);
+                    }
+                    else
+                    {
+                        LogMessages.LogError("Calling iDEM_cs.SetGamma for full-screen 3D failed and return value is " + ret.ToString());
+                    }
+                }
             }
             catch (Exception ex)
             {
@@ -845,6 +883,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                     return;
                 }
                 this.Parse();
+                this.ColourSettingFullScreen3D_C.SetValue(this.s.Desktop.Control.Default);
+                this.ColourSettingFullScreen3D_D.SetValue(this.s.Desktop.Control.Default);
+                this.s.FullScreen3D.Control.Requested = this.s.FullScreen3D.Control.Client = this.s.Desktop.Control.Default;
                 // convert setting to gamma table
                 this.GammaTable_Desktop_C = this.GetGammaData(this.s.Desktop.Control.Default);
 
@@ -1510,6 +1551,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
         private readonly Secured<Usability, Value_Usability> usabilityLUTDesktop;
         private readonly Secured<Usability, Value_Usability> usabilityDesktop;
         private readonly Secured<Usability, Value_Usability> usabilityBlackAndWhite;
+        private readonly Secured<Usability, Value_Usability> usabilityFullScreen3D;
 
         private readonly Secured<bool, Value_bool> PRIRETIAModeDesktop_C;
         private readonly Secured<bool, Value_bool> PRIRETIAModeDesktop_D;
@@ -1517,6 +1559,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
         private readonly Secured<string, Value_string> LUTDesktop_D;
         private readonly Secured<ColourSetting, Value_ColourSetting> ColourSettingDesktop_C;
         private readonly Secured<ColourSetting, Value_ColourSetting> ColourSettingDesktop_D;
+        private readonly Secured<ColourSetting, Value_ColourSetting> ColourSettingFullScreen3D_C;
+        private readonly Secured<ColourSetting, Value_ColourSetting> ColourSettingFullScreen3D_D;
         private readonly Secured<int, Value_int> BlackAndWhite_C;
         private readonly Secured<int, Value_int> BlackAndWhite_D;
 
