@@ -217,7 +217,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
 
                     bool pass = true;
 
-                    // nFeatures is 4 while Make builds 3 feature settings. The check compares
+                    // nFeatures is 5 while Make builds 3 feature settings. The check compares
                     // against the feature count that SDisplaysColour2 reports.
                     if (nFeatures != GraphicsAspectFeaturesLength)
                     {
@@ -1535,7 +1535,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
 
         static private readonly ushort[] LUT_Max = new ushort[256];
         static private readonly ushort[] LUT_Min = new ushort[256];
-        static private readonly int nFeatures = 4;
+        static private readonly int nFeatures = 5;
         static readonly       int   clampLUT16  = 65535;
         
         /// <summary>
