@@ -32,6 +32,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         public readonly AllPossibleMapping_Feature AllPossibleMapping;
         public readonly NewSLSMapIndexInfoIndex_Feature NewSLSMapIndexInfoIndex;
         public readonly PXLinkInfo_Feature PXLinkInfo;
+        /// <summary>
+        /// The audio output devices of the displays (HDMI audio) and the one that plays by default.
+        /// </summary>
+        public readonly Audio_Feature Audio;
 
         private readonly Secured<PowerXpressMode, Value_PowerXpressMode> PXMode_;
         private readonly Secured<PowerXpressPlatform, Value_PXPlatform> PXPlatform_;
@@ -69,7 +73,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             out Secured<PowerXpressMode, Value_PowerXpressMode> pxMode,
             out Secured<PowerXpressPlatform, Value_PXPlatform> pxPlatform,
             out Secured<ALICrossFireMode, Value_ALICrossFireMode> aliMode,
-            out Secured<Usability, Value_Usability> usabilityDisplaysOptions)
+            out Secured<Usability, Value_Usability> usabilityDisplaysOptions,
+            out Secured<Usability, Value_Usability> usabilityAudio,
+            out Secured<AudioDeviceInfoList, Value_AudioDeviceInfoList> audioDevices_Current,
+            out Secured<AudioDeviceInfo, Value_AudioDeviceInfo> defaultAudioDevice_Current, out Secured<AudioDeviceInfo, Value_AudioDeviceInfo> defaultAudioDevice_Default,
+            out Secured<AudioDeviceInfo, Value_AudioDeviceInfo> defaultCommunicationDevice_Current, out Secured<AudioDeviceInfo, Value_AudioDeviceInfo> defaultCommunicationDevice_Default,
+            out Secured<bool, Value_bool> audioMessage_Current, out Secured<bool, Value_bool> audioMessage_Default)
             : base(CasteName, iCaste, out hasChanges, out hasUpdated, profileOptions, nulldriver, out usability)
         {
             this.IComponent = iComponent;
@@ -82,6 +91,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
                 out possibleMappingDataMinusOneAddOne_Current, out possibleMappingDataReMapping_Current);
             this.NewSLSMapIndexInfoIndex = new NewSLSMapIndexInfoIndex_Feature(hasUpdated, out usabilityNewSLSMapIndexInfoIndex, out newSLSMapIndexInfo_Current);
             this.PXLinkInfo = new PXLinkInfo_Feature(hasUpdated, out usabilityPXLinkInfo, out pxLinkMethod_Current, out pxIntegratedGPU_Current, out pxDiscreteGPU_Current);
+            this.Audio = new Audio_Feature(hasChanges, hasUpdated, out usabilityAudio, out audioDevices_Current, out defaultAudioDevice_Current, out defaultAudioDevice_Default,
+                out defaultCommunicationDevice_Current, out defaultCommunicationDevice_Default, out audioMessage_Current, out audioMessage_Default);
 
             this.PXMode_ = pxMode = new Secured<PowerXpressMode, Value_PowerXpressMode>(hasUpdated);
             this.PXPlatform_ = pxPlatform = new Secured<PowerXpressPlatform, Value_PXPlatform>(hasUpdated);
@@ -104,6 +115,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             this.AllPossibleMapping = new AllPossibleMapping_Feature(old.AllPossibleMapping);
             this.NewSLSMapIndexInfoIndex = new NewSLSMapIndexInfoIndex_Feature(old.NewSLSMapIndexInfoIndex);
             this.PXLinkInfo = new PXLinkInfo_Feature(old.PXLinkInfo);
+            this.Audio = new Audio_Feature(old.Audio);
 
             this.PXMode_ = new Secured<PowerXpressMode, Value_PowerXpressMode>(old.PXMode_);
             this.PXPlatform_ = new Secured<PowerXpressPlatform, Value_PXPlatform>(old.PXPlatform_);
@@ -126,6 +138,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             features.Add(this.AllPossibleMapping);
             features.Add(this.NewSLSMapIndexInfoIndex);
             features.Add(this.PXLinkInfo);
+            features.Add(this.Audio);
             return features.ToArray();
         }
     }

@@ -27,7 +27,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
     /// notifications, and serves IGraphicsCaste. Initialize and the display-layout passes are the derived
     /// class's.
     /// </summary>
-    public abstract class RT_GraphicsCaste : RTCaste, IGraphicsCaste, IObserveComponentUpdated
+    public abstract partial class RT_GraphicsCaste : RTCaste, IGraphicsCaste, IObserveComponentUpdated
     {
         private static readonly object MyCasteLock = new object();
 
@@ -157,7 +157,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     out _, out _, out _, out _, out _, out _,
                     out _, out _,
                     out _, out PXLinkMethod_Current, out PXIntegratedGPU_Current, out PXDiscreteGPU_Current,
-                    out PXMode, out PXPlatform, out ALIMode, out UsabilityDisplaysOptions);
+                    out PXMode, out PXPlatform, out ALIMode, out UsabilityDisplaysOptions,
+                    out UsabilityAudio, out AudioDevices_Current, out DefaultAudioDevice_Current, out DefaultAudioDevice_Default,
+                    out DefaultCommunicationDevice_Current, out DefaultCommunicationDevice_Default, out AudioMessage_Current, out AudioMessage_Default);
                 usability.SetValue(new Usability(true));
                 SCaste = new SGraphicsCaste(S);
             }

@@ -391,6 +391,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                         a.ForceChange(0, 0);
                         a.CloneSAdapter();
                     }
+                    this.Audio_Refresh();
                     this.ForceChange(0, 0);
                     SCaste = new SGraphicsCaste(this.S);
                     if (!initialized)
@@ -421,6 +422,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 int numAdapters = GetNumberOfAdapters();
 
                 this.DisplaysOptions_Cancel();
+                this.Audio_Cancel();
 
                 // silence DISPLAY CHANGE Processing
                 // remove WMDisplayChange notification
@@ -496,6 +498,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
 
             this.DisplaysOptions_Factory();
+            this.Audio_Factory();
 
             this.DoApply(Action.Factory);
             this.DoKeep();
@@ -619,6 +622,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
 
                     this.DisplaysOptions_Apply();
+                    this.Audio_Apply();
                     this.NoRevertApplyLater = false;
 
                     // The requested primary, active, mode and mapping values are copied up front.
@@ -1204,6 +1208,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             try
             {
                 this.DisplaysOptions_Refresh();
+                this.Audio_Refresh();
 
                 this.ResetWMDisplayChange();
                 this.UnregisterWMDisplayChangeCaste();
@@ -1689,7 +1694,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// Only panning mode and display detection are taken from the incoming caste, and only when
+        /// Only panning mode, display detection and the default audio device are taken from the incoming caste, and only when
         /// they differ. Values of any other type are ignored.
         /// </summary>
         protected override void DoPut(SCCAA sCaste)
@@ -1708,6 +1713,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 {
                     this.DisplayDetection_Requested_DoSet(
                         sgps.DisplaysOptionsInfo.DisplayDetection.Control.Requested);
+                }
+                if (!this.S.Audio.DefaultAudioDevice.Requested.Equals(sgps.Audio.DefaultAudioDevice.Requested) &&
+                    sgps.Audio.DefaultAudioDevice.Requested.DeviceID != null)
+                {
+                    this.S.Audio.DefaultAudioDevice.Requested = sgps.Audio.DefaultAudioDevice.Requested;
                 }
             }
         }

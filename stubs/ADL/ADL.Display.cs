@@ -30,7 +30,7 @@ namespace VELVIVEX.ADL
         public static ADL_DFP_AllowOnlyCETimings_Get_Delegate ADL_DFP_AllowOnlyCETimings_Get = CETimingsGet;
         public static ADL_Display_Value_Set_Delegate ADL_DFP_AllowOnlyCETimings_Set = CETimingsSet;
         public static ADL_Display_Value_Get_Delegate ADL_DFP_HDMISupport_Get = (int a, int d, ref int v) => DfpFeatureGet(a, d, ADL_TRUE, out v);
-        public static ADL_Display_Value_Get_Delegate ADL_DFP_BaseAudioSupport_Get = (int a, int d, ref int v) => DfpFeatureGet(a, d, ADL_FALSE, out v);
+        public static ADL_Display_Value_Get_Delegate ADL_DFP_BaseAudioSupport_Get = (int a, int d, ref int v) => DfpFeatureGet(a, d, Device.HdmiAudio ? ADL_TRUE : ADL_FALSE, out v);
         public static ADL_Display_Value_Get_Delegate ADL_DFP_MVPUAnalogSupport_Get = (int a, int d, ref int v) => DfpFeatureGet(a, d, ADL_FALSE, out v);
 
         // The digital flat panel can be split (ADL.DeviceProperty.cs).

@@ -1,5 +1,6 @@
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
@@ -7,13 +8,14 @@ using Xunit;
 namespace VELVIVEX.Displays.Tests
 {
     /// <summary>
-    /// The Vivid Desktop presets (209) over colour v2's desktop and full-screen 3D colour, through the Runtime in this process.
+    /// The Vivid Desktop presets (209) over colour v2's desktop and full-screen 3D colour, and the displays' HDMI audio devices
+    /// of the Graphics caste, through the Runtime in this process.
     /// </summary>
-    public class VividDesktopTests
+    public class VividDesktopAndAudioTests
     {
         private static readonly string[] Aspects = { "RT_DisplaysColour2", "CLI.Aspect.DisplaysColour2.Graphics.Runtime" };
 
-        public VividDesktopTests()
+        public VividDesktopAndAudioTests()
         {
             // the display tests' own clean start: no earlier logon profile, no colour left on the card
             new DisplaysTests().Dispose();
@@ -54,6 +56,38 @@ namespace VELVIVEX.Displays.Tests
                 colour.IAspect.Put(colour);
                 runtime.Component.Apply();
                 Assert.Equal(preset, DisplaysTests.Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName).FullScreen3D.Control.Current);
+            }
+        }
+
+        [Fact]
+        public void The_HDMI_display_is_an_audio_output_device_and_the_default_one_takes_only_a_device_of_the_list()
+        {
+            Device.HdmiAudio = true;
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime())
+                {
+                    SGraphicsCaste caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName) as SGraphicsCaste;
+                    AudioDeviceInfo panel = Assert.Single(caste.Audio.AudioDevicesInfoList.Current.AudioDevicesInfoList);
+                    Assert.Equal("Digital Flat Panel", panel.DeviceFriendlyName);
+                    Assert.Equal(DeviceStatus.DEVICE_STATE_ACTIVE, panel.DeviceStatus);
+                    Assert.True(caste.Audio.Usability.Supported);
+                    Assert.Equal(panel, caste.Audio.DefaultAudioDevice.Current);
+
+                    // a device that no display has is put back at the apply
+                    AudioDeviceInfo absent = panel;
+                    absent.DeviceID = "HDMI\\0.9";
+                    caste.Audio.DefaultAudioDevice.Requested = absent;
+                    caste.ICaste.Put(caste);
+                    runtime.Component.Apply();
+                    caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName) as SGraphicsCaste;
+                    Assert.Equal(panel, caste.Audio.DefaultAudioDevice.Current);
+                    Assert.Equal(panel, caste.Audio.DefaultAudioDevice.Requested);
+                }
+            }
+            finally
+            {
+                Device.HdmiAudio = false;
             }
         }
     }
