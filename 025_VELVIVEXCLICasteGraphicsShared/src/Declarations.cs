@@ -80,7 +80,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         NoAttachedDevices = NotActive, SingleDisplay = Single, NORMAL = Single, Mirror = DualClone, DualDisplayClone = DualClone,
         VLD_VIRTUALIZED = VLD, ADL3XillaTransitionMode = VLD,
         // The Displays Manager context's names: the primary desktop's manner.
-        Unknown = NotActive, Mosaic = Single, MosaicOne = Single
+        Unknown = NotActive, Mosaic = Single, MosaicOne = Single,
+        // The Displays Manager page's (135) names.
+        ExtShutoff = NotActive, Invalid = NotActive, Undefined = NotActive, Standard = Single
     }
 
     /// <summary>
@@ -122,7 +124,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         Angle0 = Landscape, Angle0000 = Landscape, OrientationRotation0 = Landscape,
         NotRotated = Landscape, Rotated90 = RotateRight, Rotated180 = Rotate180, Angle180 = Rotate180, Rotated270 = RotateLeft,
         Rotate_0 = Landscape, Rotate_90 = RotateRight, Rotate_180 = Rotate180, Rotate_270 = RotateLeft, Zero = Landscape, Ninety = RotateRight,
-        OneEighty = Rotate180, TwoSeventy = RotateLeft, Landscape_90 = RotateRight, Landscape_270 = RotateLeft, Degrees90 = RotateRight, Degrees270 = RotateLeft
+        OneEighty = Rotate180, TwoSeventy = RotateLeft, Landscape_90 = RotateRight, Landscape_270 = RotateLeft, Degrees90 = RotateRight, Degrees270 = RotateLeft,
+        // The Displays Manager page's (135) names.
+        Portrait = RotateRight, PackedLandscape = Rotate180, PackedPortrait = RotateLeft, Deg_000 = Landscape, Deg_090 = RotateRight, Deg_180 = Rotate180, Deg_270 = RotateLeft,
+        LAND_SCAPE = Landscape, CLOCK_WISE = RotateRight, CLOCK_WISE_180 = Rotate180, CLOCK_WISE_270 = RotateLeft
     }
 
     /// <summary>
@@ -173,7 +178,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         High    = 32,
 
         // The Displays Manager's names.
-        Eight = Low, Sixteen = Medium, ThirtyTwo = High, BPP_16 = Medium
+        Eight = Low, Sixteen = Medium, ThirtyTwo = High, BPP_16 = Medium, BPP_8 = Low
     }
 
     /// <summary>

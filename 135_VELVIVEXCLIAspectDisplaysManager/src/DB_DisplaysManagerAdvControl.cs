@@ -1,7 +1,6 @@
 using System.Resources;
 using System.Windows.Forms;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;

@@ -1,7 +1,6 @@
 using System.Resources;
 using System.Windows.Forms;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
@@ -20,12 +19,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         /// Both fields stay null until Initialize_DB runs.
         /// </summary>
         protected internal Panel DrawArea;
-        protected internal StringHolder StringHolder;
+        protected internal Graphics.StringHolder StringHolder;
 
         public DB_DisplaysManagerControl(string name) : base(name) { }
 
 
-        internal void Initialize_DB(StringHolder stringHolder, Panel drawArea)
+        internal void Initialize_DB(Graphics.StringHolder stringHolder, Panel drawArea)
         {
             // A null argument is reported and thrown here, so both fields are either set together
             // or left unset.

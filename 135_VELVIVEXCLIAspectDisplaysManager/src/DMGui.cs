@@ -22,7 +22,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         private const string Dashboard_Name = "Dashboard";
         private const string Hide_1_Name = "1";
         private const string Hide_true_Name = "true";
-        private readonly StringHolder stringHolder;
+        private readonly Graphics.StringHolder stringHolder;
         private IDBAspect iDBAspect;
         private NotifyGraphicsCaste dmNotifyGraphicsCasteValueChanges;
         private IDBForm iDBForm;
@@ -93,7 +93,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         }
         #endregion
 
-        internal DMGui(StringHolder inStringHolder)
+        internal DMGui(Graphics.StringHolder inStringHolder)
         {
             if (inStringHolder == null)
             {
@@ -106,7 +106,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             // Stays at 0 until Show receives a node whose adapter index is zero or more.
             _currentSelectiveIndex = 0;  // Dashboard, at least will select the first available adapter.
 
-            iDBForm = Component.Dashboard.Shared.Private.DBUI.IDBForm;
+            iDBForm = Component.Dashboard.Shared.DBUI.IDBForm;
             showing = false;
             dmNotifyGraphicsCasteValueChanges = new NotifyGraphicsCaste(GraphicsCasteValueChanges);
             InitializeComponent();
@@ -143,7 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             InitializeDetectDisplaysButton();
             iDBForm.AddToolTip(btnDetect, stringHolder.lblstrDetectDisplaysButtonToolTip.Text);
 
-            this.Dock = Component.Dashboard.Shared.Private.DBUI.IDBForm.AspectUIDockStyle;
+            this.Dock = Component.Dashboard.Shared.DBUI.IDBForm.AspectUIDockStyle;
             // The page starts hidden; Show(IDBTreeNodeLeaf) makes it visible and connects it.
             Hide();
         }

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.Common;
@@ -28,7 +29,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         internal static readonly int SCROLL_DISTANCE = 1;
         internal static readonly int SCROLL_GAP_SPACE = 0;
 
-        private readonly StringHolder stringHolder;
+        private readonly Graphics.StringHolder stringHolder;
         private readonly IDisplaysManagerGenericForm iDMForm;
         private Mannerism currentManner;
         private int _selDisplay;
@@ -92,7 +93,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         #endregion
 
         #region Aggregated Data
-        public DeskArrCtrl(IDisplaysManagerGenericForm iDMFormIn, StringHolder stringHolderIn)
+        public DeskArrCtrl(IDisplaysManagerGenericForm iDMFormIn, Graphics.StringHolder stringHolderIn)
         {
             try
             {

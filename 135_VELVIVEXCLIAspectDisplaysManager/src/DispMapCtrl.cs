@@ -45,7 +45,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         private static readonly string pRC_Name = "pRC.ani";
         private static readonly string Core_Static_Name = "Core-Static";
 
-        private readonly StringHolder stringHolder;
+        private readonly Graphics.StringHolder stringHolder;
         private readonly IDisplaysManagerGenericForm iDMGenericForm;
 
         private Image[] displayType;
@@ -109,7 +109,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         /// </summary>
         /// <param name="iDMGenericFormIn"></param>
         /// <param name="stringHolderIn"></param>
-        public DispMapCtrl(IDisplaysManagerGenericForm iDMGenericFormIn, StringHolder stringHolderIn)
+        public DispMapCtrl(IDisplaysManagerGenericForm iDMGenericFormIn, Graphics.StringHolder stringHolderIn)
         {
             try
             {
@@ -936,7 +936,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                                                     // StringHolder.Percent_s in the localized text is
                                                     // replaced by the associated adapter's OS index, so
                                                     // an index of 2 shows as "2" in the item.
-                                                    str = str.Replace(StringHolder.Percent_s, osAdapterIndexStr);
+                                                    str = str.Replace(Graphics.StringHolder.Percent_s, osAdapterIndexStr);
 
                                                     MenuItem tempClone = new MenuItem(str + " " + dispTypeStr, Menu_OnExtendedToClone);
                                                     dispNodeMenu.MenuItems.Add(tempClone);
@@ -945,11 +945,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                                                 if (sga.UsabilityDisplaysManagerStretch.VisibleToPRIRETIA)
                                                 {
                                                     string strhstretch = stringHolder.lblstrHorStretchOnto.Text;
-                                                    strhstretch = strhstretch.Replace(StringHolder.Percent_s, osAdapterIndexStr);
+                                                    strhstretch = strhstretch.Replace(Graphics.StringHolder.Percent_s, osAdapterIndexStr);
                                                     MenuItem tempHStretch = new MenuItem(strhstretch + " " + dispTypeStr, Menu_OnExtendedToHStretch);
 
                                                     string strvstretch = stringHolder.lblstrVerStretchOnto.Text;
-                                                    strvstretch = strvstretch.Replace(StringHolder.Percent_s, osAdapterIndexStr);
+                                                    strvstretch = strvstretch.Replace(Graphics.StringHolder.Percent_s, osAdapterIndexStr);
                                                     MenuItem tempVStretch = new MenuItem(strvstretch + " " + dispTypeStr, Menu_OnExtendedToVStretch);
 
                                                     dispNodeMenu.MenuItems.Add(tempHStretch);

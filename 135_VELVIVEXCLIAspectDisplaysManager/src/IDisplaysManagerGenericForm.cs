@@ -15,7 +15,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         /// these.
         /// </summary>
         Foundation.SAdapter[]                                                            sAdapters                            {get;}
-        ACE.Graphics.DisplaysManager.Shared.DMInfo[]                                     dminfos                              {get;}
+        Caste.Graphics.Shared.DMInfo[]                                     dminfos                              {get;}
         /// <summary>
         /// Index of the adapter the form currently shows, which the GetCurrentSelective methods
         /// resolve.
@@ -26,8 +26,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
  
         Caste.Graphics.Shared.SGraphicsAdapter                                           GetCurrentSelectiveSGraphicsAdapter  ();
         Caste.Graphics.Shared.SGraphicsAdapter                                           GetSGraphicsAdapter                  (int adapterIndex);
-        ACE.Graphics.DisplaysManager.Shared.DMInfo                                       GetCurrentSelectiveDM_INFO           ();
-        ACE.Graphics.DisplaysManager.Shared.DMInfo                                       GetDM_INFO                           (int adapterIndex);
+        Caste.Graphics.Shared.DMInfo                                       GetCurrentSelectiveDM_INFO           ();
+        Caste.Graphics.Shared.DMInfo                                       GetDM_INFO                           (int adapterIndex);
         void                                                                             Populate                             ();
         /// <summary>
         /// Switches the form to the adapter at adapterIndex.
@@ -38,6 +38,6 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         /// Returns a new list of the rotations the adapter at adapterIndex allows, so callers may
         /// change it freely.
         /// </summary>
-        System.Collections.Generic.List<ACE.Graphics.DisplaysManager.Shared.Angle>       GetAllowableRotations                (int adapterIndex);
+        System.Collections.Generic.List<Caste.Graphics.Shared.Angle>       GetAllowableRotations                (int adapterIndex);
     }
 }

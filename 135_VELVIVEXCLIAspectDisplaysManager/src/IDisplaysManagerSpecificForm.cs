@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections;
 
-using CLI.Component.Dashboard.Shared;
 
 
 namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard

@@ -18,7 +18,7 @@ namespace VELVIVEX.CLI.Foundation
     /// <summary>
     /// Zero is NotRestorable, so an unset ApplyType means the change cannot be restored.
     /// </summary>
-    public enum ApplyType : int { NotRestorable, Restorable, Force, Revert = Restorable, NoRevert = NotRestorable }
+    public enum ApplyType : int { NotRestorable, Restorable, Force, Revert = Restorable, NoRevert = NotRestorable, Real = Restorable }
     /// <summary>
     /// Values are stored as ints, so inserting a member in the middle shifts the numbers of those
     /// after it.

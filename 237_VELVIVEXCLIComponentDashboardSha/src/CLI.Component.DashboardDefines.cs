@@ -75,7 +75,9 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     // The LanviNex page's name for the standard view.
     Presentation = Standard,
     // The OverDrive 5 page's name for it.
-    STANDARD = Standard
+    STANDARD = Standard,
+    // The Displays Manager page's name for the advanced view.
+    Administrator = Advanced
 
   } // end of enum
 

@@ -146,67 +146,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
         /// </summary>
         internal List<Angle> GetAllowableRotations(int adapterIndex_)
         {
-            List<Angle> allowableRotations = new List<Angle>();
-            try
-            {
-                SGraphicsAdapter sGA = sAdapters[adapterIndex_] as SGraphicsAdapter;
-                DisplaysManagerInfo displaysManagerInfo = sGA.DisplaysManagerInfo;
-                DMInfo dmInfo = DMinfos[adapterIndex_];
-
-                ModesGeneration modesGeneration =
-                    new ModesGeneration("", "", "", "", "Angle0", "Angle90", "Angle180", "Angle270");
-
-                // Adapters that are specific and active depend only on display-manager rotation
-                // usability and on a device being connected. All other adapters need both GDI and
-                // display-manager rotation usable.
-                bool rotating = true;
-                if (sGA.PRIRETIASpecific && (sGA.Active))
-                {
-                    if (sGA.UsabilityDisplaysManagerRotation.VisibleToPRIRETIA && (!sGA.DisplaysManagerInfo.OnDeviceNotConnected))
-                    {
-                        rotating = true;
-                    }
-                    else
-                    {
-                        rotating = false;
-                    }
-                }
-                else
-                {
-                    rotating = sGA.UsabilityGDIRotation.VisibleToPRIRETIA && sGA.UsabilityDisplaysManagerRotation.VisibleToPRIRETIA;
-                }
-
-                // If either info object is null or rotating is false, the list stays empty.
-                if (rotating && (displaysManagerInfo != null) && (dmInfo != null))
-                {
-                    List<string> percentageTmp;
-                    List<string> resolutionTmp;
-                    List<string> depthTmp;
-                    List<string> orientationTmp;
-                    int percentageIndex = -1;
-                    int resolutionIndex = -1;
-                    int depthIndex = -1;
-
-                    // Current orientation from device.
-                    modesGeneration.FetchCurrentModeList(dmInfo.ModeInfo, displaysManagerInfo.GetModeList(),
-                        (((int)displaysManagerInfo.Mode.Control.Requested.Orientation == 270) || (displaysManagerInfo.Mode.Control.Requested.Orientation == Angle.Angle90)),
-                        rotating,
-                        ref percentageIndex, ref resolutionIndex, ref depthIndex,
-                        out percentageTmp, out resolutionTmp, out depthTmp, out orientationTmp);
-
-                    // Each orientation string returned by the mode generator is converted back
-                    // into an Angle.
-                    foreach (string orientationElement in orientationTmp)
-                    {
-                        allowableRotations.Add(modesGeneration.OrientationfromString(orientationElement));
-                    }
-                }
-            }
-            catch (Exception exception)
-            {
-                LogMessages.Exception(exception);
-            }
-            return allowableRotations;
+            return ModesGeneration.GetAllowableRotations(sAdapters, DMinfos, adapterIndex_);
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
 using VELVIVEX.LOG.Foundation;
-using VELVIVEX.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 
