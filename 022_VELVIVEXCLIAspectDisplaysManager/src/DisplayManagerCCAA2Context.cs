@@ -8,7 +8,7 @@ using System.Drawing;
 
 namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 {
-    public sealed class DisplayManagerCCAA2Context : IDisplayManagerCCAAContext
+    public sealed partial class DisplayManagerCCAA2Context : IDisplayManagerCCAAContext
     {
         // 1st anticipate the message
         private event EventHandler OnGraphicsCasteValueChanged_;

@@ -10,7 +10,7 @@ using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 {
-    public sealed class DisplayManagerCCAANContext : IDisplayManagerCCAAContext
+    public sealed partial class DisplayManagerCCAANContext : IDisplayManagerCCAAContext
     {
 
         private event EventHandler OnGraphicsCasteValueChanged_;

@@ -12,7 +12,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
     /// either an adapter, meaning a desktop surface, or a DisplayInfo, meaning a physical display,
     /// so callers must pass the kind the member names.
     /// </summary>
-    public interface IDisplayManagerCCAAContext
+    public partial interface IDisplayManagerCCAAContext
     {
         void SetPrefered(DisplayInfo display);
         bool IsPrefered(DisplayInfo display);
