@@ -8,6 +8,7 @@ using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using DMContext = VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Dashboard.Shared.Private;
 using VELVIVEX.CLI.Foundation.Client;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
@@ -118,7 +119,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     SLSCreateGroupDialog SLSCreateGroupDialg;
                     using (SLSCreateGroupDialg = new SLSCreateGroupDialog(StringHolder_.lblCreateGroupDialogTitle.Text,strInfo, StringHolder_.lblCIANo.Text, StringHolder_.lblCIAYes.Text, StringHolder_.lblCreateGroupDialogHelp.Text))
                     {
-                        resultDiag = SLSCreateGroupDialg.ShowDialog(DBUI.IDBForm.FormHandle);
+                        resultDiag = SLSCreateGroupDialg.ShowDialog(((IWPFWindow)DBUI.IDBForm).FormHandle);
 
                         if (resultDiag == DialogResult.OK)
                         {

@@ -81,7 +81,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 
                         // Windows 7's revert behavior is to last modified Display. This behaviour motivates
                         // the use of AutoApplyNoRevert API at the place of normal AutoApply API
-                        if (Utilities.OSVersion >= OSVersion.WINDOWS_7)
+                        if (Utilities.OSVersion >= Utilities.OSType.W7)
                         {
                             // On Windows 7 and later, only a wireless display skips the revert
                             // prompt; all other displays use the normal apply.

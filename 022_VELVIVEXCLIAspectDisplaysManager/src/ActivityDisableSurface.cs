@@ -75,7 +75,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     {
                         // Windows 7's revert behavior is to last modified Display. This behaviour motivates
                         // the use of AutoApplyNoRevert API at the place of normal AutoApply API
-                        if (Utilities.OSVersion >= OSVersion.WINDOWS_7)
+                        if (Utilities.OSVersion >= Utilities.OSType.W7)
                         {
                             // On Windows 7 and later, a normal disable is used unless a wireless
                             // display is in the requested mapping; that case skips the revert
@@ -122,7 +122,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             {
                 int m = -1; //  WD Mapped Index
 
-                List<DisplayInfo> availableDisplays = sa.DisplaysManagerInfo.GetAvailableDisplays();
+                List<DisplayInfo> availableDisplays = new List<DisplayInfo>(sa.DisplaysManagerInfo.GetAvailableDisplays());
 
                 foreach (DisplayInfo di in availableDisplays)
                 {

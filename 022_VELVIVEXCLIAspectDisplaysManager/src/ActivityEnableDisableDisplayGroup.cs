@@ -282,7 +282,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         /// </summary>
         private void DmContext__OnGraphicsCasteValueChanges(Object sender, EventArgs e)
         {
-            List<SGraphicsAdapter> graphicsAdapterList = DmCCAAContext_.GetPresentAdapters();
+            List<SGraphicsAdapter> graphicsAdapterList = new List<SGraphicsAdapter>(DmCCAAContext_.GetPresentAdapters());
             foreach (SGraphicsAdapter SGraphicsAdapter in graphicsAdapterList)
             {
                 // Adapters are matched by OS index, because the objects in the new list replace

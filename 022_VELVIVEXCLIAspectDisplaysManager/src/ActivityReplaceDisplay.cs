@@ -52,7 +52,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                             // From Vista on, a WD target is applied without revert and any other
                             // target with the usual auto apply; older systems always use auto
                             // apply.
-                            if(Utilities.OSVersion >= Utilities.OS_VERSION.VISTA)
+                            if(Utilities.OSVersion >= Utilities.OSType.OS_TYPE_VISTA)
                             {
                                 if(replaceCandidates[0].DisplayShowType != DisplayType.WD)
                                     DmCCAAContext_.AutoApply();
@@ -155,7 +155,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 {
                     DmCCAAContext_.Replace(ActivatedDisplay_, selectedDisplay.DisplayInfo);
                     // Same apply rule as in Start, but based on the display the user picked.
-                    if(Utilities.OSVersion >= Utilities.OS_VERSION.VISTA)
+                    if(Utilities.OSVersion >= Utilities.OSType.OS_TYPE_VISTA)
                     {
                         if(selectedDisplay.DisplayInfo.DisplayShowType != DisplayType.WD)
                             DmCCAAContext_.AutoApply();

@@ -82,7 +82,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // adapter.
             if (swapCandidates.Count == 1)
             {
-                DmCCAAContext_.SwapTwoDesktopsWithSettings(graphicsAdapter, true);
+                DmCCAAContext_.SwapTwoDesktopsWithSettings(graphicsAdapter);
             }
             else if (swapCandidates.Count > 0)
             {
@@ -155,7 +155,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             {
                 Surface surfaceDesktop2 = sender as Surface;
 
-                DmCCAAContext_.SwapTwoDesktopsWithSettings(SwapedDesktop1_, surfaceDesktop2.Adapter, true);
+                DmCCAAContext_.SwapTwoDesktopsWithSettings(SwapedDesktop1_, surfaceDesktop2.Adapter);
 
                 PutToInitialState();
                 SendOnFinished();
@@ -200,7 +200,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         private void ExecuteSwapDisplaysOrderOnly()
         {
             SGraphicsAdapter graphicsAdapter = (ContentPanel_.Canvas as SurfacesArranger).SelectedSurface.Adapter;
-            DmCCAAContext_.SwapTwoDesktopsOrderOnly(graphicsAdapter, true);
+            DmCCAAContext_.SwapTwoDesktopsOrderOnly(graphicsAdapter);
         }
 
         public override ToolStripDropDown GetMenu(object o)

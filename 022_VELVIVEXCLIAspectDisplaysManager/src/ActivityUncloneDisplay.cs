@@ -38,7 +38,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 Display selectedDisplay = DisplaysPalette_.SelectedItem;
                 SGraphicsAdapter enabledAdapter = DmCCAAContext_.GetAdapterForEnabledDisplay(selectedDisplay.DisplayInfo);
                 DmCCAAContext_.Unclone(selectedDisplay.DisplayInfo, enabledAdapter);
-                if(Utilities.OSVersion >= Utilities.OS_VERSION.VISTA)
+                if(Utilities.OSVersion >= Utilities.OSType.OS_TYPE_VISTA)
                 {
                     if(selectedDisplay.DisplayInfo.DisplayShowType != DisplayType.WD)
                         DmCCAAContext_.AutoApply();

@@ -462,7 +462,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             IDBTreePage LEAF_MODE_Panel = null;
             try
             {
-                SGraphicsAdapter sGA = ((HAdapter)this.IDBAdapter_).SAdapter as SGraphicsAdapter;
+                SGraphicsAdapter sGA = ((HAdapter)this.Adapter).SAdapter as SGraphicsAdapter;
 
                 DisplaysManagerInfo dmInfo = sGA.DisplaysManagerInfo;
 

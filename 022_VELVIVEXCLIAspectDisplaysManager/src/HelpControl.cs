@@ -56,7 +56,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         /// A null argument keeps the previous title or pages. Next is only ever turned on here,
         /// never off. Any exception is logged and not rethrown.
         /// </summary>
-        public void SetHelpContent(string helpTitle, string[] helpPages)
+        public void SetHelpContent(string helpTitle, params string[] helpPages)
         {
             try
             {

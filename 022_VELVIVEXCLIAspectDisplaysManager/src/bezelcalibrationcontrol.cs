@@ -7,9 +7,7 @@ using System.ComponentModel;
 using VELVIVEX.ResourceManagement.Foundation.Private; // For ResourceManager.ApplyResources((Control)this);
 
 using VELVIVEX.LOG.Foundation; // For LogMessages.
-using VELVIVEX.Foundation.UserInterface; // For cDrawUtils, cLogoOrVisaIcon, cClickableLink.
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared; // For StringHolder1
-using VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard.Properties;
 
 namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 {

@@ -16,6 +16,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         List<SGraphicsAdapter> GetActiveAdaptersForGPU(DisplayInfo display);
         ReadOnlyCollection<int> GetEnabledCousinsList(int adapterIndex);
         SGraphicsAdapter GetSGraphicsAdapter(int adapterIndex);
+        SGraphicsAdapter GetAdapter(int adapterIndex);
+        void AvailableAdapterClone(SGraphicsAdapter adapterToClone, ReadOnlyCollection<DisplayInfo> displaysToClone);
         ReadOnlyCollection<DisplayIDInfo> GetDisplayIDInfoList(SGraphicsAdapter adapter);
         ReadOnlyCollection<DisplayInfo> GetClonedDisplays(SGraphicsAdapter adapter, bool connectedOnly);
         ReadOnlyCollection<DisplayInfo> GetDisabledDisplays(SGraphicsAdapter adapter);
@@ -68,6 +70,20 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         public SGraphicsAdapter GetSGraphicsAdapter(int adapterIndex)
         {
             return RuntimeConnectorCCAA2_.IGraphicsCaste.GetSAdapter(adapterIndex) as SGraphicsAdapter;
+        }
+
+        public SGraphicsAdapter GetAdapter(int adapterIndex)
+        {
+            return GetSGraphicsAdapter(adapterIndex);
+        }
+
+        /// <summary>Each display clones the adapter's desktop.</summary>
+        public void AvailableAdapterClone(SGraphicsAdapter adapterToClone, ReadOnlyCollection<DisplayInfo> displaysToClone)
+        {
+            foreach (DisplayInfo display in displaysToClone)
+            {
+                AvailableAdapterClone(adapterToClone, display);
+            }
         }
 
         /// <summary>The displays the desktop is mapped to, first the preferred one.</summary>
@@ -294,6 +310,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         public List<SGraphicsAdapter> GetActiveAdaptersForGPU(DisplayInfo display) { return this.DisplayManagerCCAA2Context_.GetActiveAdaptersForGPU(display); }
         public ReadOnlyCollection<int> GetEnabledCousinsList(int adapterIndex) { return this.DisplayManagerCCAA2Context_.GetEnabledCousinsList(adapterIndex); }
         public SGraphicsAdapter GetSGraphicsAdapter(int adapterIndex) { return this.DisplayManagerCCAA2Context_.GetSGraphicsAdapter(adapterIndex); }
+        public SGraphicsAdapter GetAdapter(int adapterIndex) { return this.DisplayManagerCCAA2Context_.GetAdapter(adapterIndex); }
+        public void AvailableAdapterClone(SGraphicsAdapter adapterToClone, ReadOnlyCollection<DisplayInfo> displaysToClone) { this.DisplayManagerCCAA2Context_.AvailableAdapterClone(adapterToClone, displaysToClone); }
         public ReadOnlyCollection<DisplayIDInfo> GetDisplayIDInfoList(SGraphicsAdapter adapter) { return this.DisplayManagerCCAA2Context_.GetDisplayIDInfoList(adapter); }
         public ReadOnlyCollection<DisplayInfo> GetClonedDisplays(SGraphicsAdapter adapter, bool connectedOnly) { return this.DisplayManagerCCAA2Context_.GetClonedDisplays(adapter, connectedOnly); }
         public ReadOnlyCollection<DisplayInfo> GetDisabledDisplays(SGraphicsAdapter adapter) { return this.DisplayManagerCCAA2Context_.GetDisabledDisplays(adapter); }

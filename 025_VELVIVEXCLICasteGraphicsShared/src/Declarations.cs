@@ -82,7 +82,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         // The Displays Manager context's names: the primary desktop's manner.
         Unknown = NotActive, Mosaic = Single, MosaicOne = Single,
         // The Displays Manager page's (135) names.
-        ExtShutoff = NotActive, Invalid = NotActive, Undefined = NotActive, Standard = Single
+        ExtShutoff = NotActive, Invalid = NotActive, Undefined = NotActive, Standard = Single,
+        // The Displays Manager 2 dashboard's names: a display group is a desktop stretched over N displays; a desktop of
+        // one display (that a clone would take away), of one display cloned, one that takes no part (APU).
+        SLS = NStretch, DisplaySpanningGroup = NStretch, Cloned = DualClone, ClonePrimary = DualClone, CloneSecondary = DualClone,
+        AllClone = DualClone, DELL = Single, DELLCRT = SingleClone, APU = NotActive
     }
 
     /// <summary>
@@ -127,7 +131,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         OneEighty = Rotate180, TwoSeventy = RotateLeft, Landscape_90 = RotateRight, Landscape_270 = RotateLeft, Degrees90 = RotateRight, Degrees270 = RotateLeft,
         // The Displays Manager page's (135) names.
         Portrait = RotateRight, PackedLandscape = Rotate180, PackedPortrait = RotateLeft, Deg_000 = Landscape, Deg_090 = RotateRight, Deg_180 = Rotate180, Deg_270 = RotateLeft,
-        LAND_SCAPE = Landscape, CLOCK_WISE = RotateRight, CLOCK_WISE_180 = Rotate180, CLOCK_WISE_270 = RotateLeft
+        LAND_SCAPE = Landscape, CLOCK_WISE = RotateRight, CLOCK_WISE_180 = Rotate180, CLOCK_WISE_270 = RotateLeft,
+        // The Displays Manager 2 dashboard's names.
+        A90 = RotateRight, A270 = RotateLeft, ReversePortrait = RotateLeft, DEGREES_0 = Landscape, DEGREES_90 = RotateRight,
+        DEGREES_180 = Rotate180, DEGREES_270 = RotateLeft
     }
 
     /// <summary>
@@ -178,7 +185,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         High    = 32,
 
         // The Displays Manager's names.
-        Eight = Low, Sixteen = Medium, ThirtyTwo = High, BPP_16 = Medium, BPP_8 = Low
+        Eight = Low, Sixteen = Medium, ThirtyTwo = High, BPP_16 = Medium, BPP_8 = Low,
+        BppType8 = Low, BppType16 = Medium, BppType32 = High, BPP32 = High, B32 = High
     }
 
     /// <summary>
@@ -215,7 +223,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// Compensated for Overlap
         /// </summary>
-        Overlap = 2
+        Overlap = 2,
+
+        // The Displays Manager 2 dashboard's names.
+        BezelCompensationN = Bezel, PIN_VISIBLE = Overlap
     }
 
     /// <summary>
@@ -531,7 +542,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// Split-Display into 4:3 left, one 16:9.
         /// </summary>
-        Left_4_3 = 1
+        Left_4_3 = 1,
+
+        // The Displays Manager's split surface's names (125): the wide panel's split and the cloned split; no runtime
+        // reports them.
+        SDM_RADEON_HDT = 2,
+        SDM_CLONE = 3
     }
 
     #endregion

@@ -31,13 +31,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
     {
         public DisplayIDInfo DisplayID;
         public XY PositionInGrid;
-        public XY BezelOffset;
+        public XY_float BezelOffset;
 
         public SLSDisplayIDInfo(SLSDisplayIDInfo input)
         {
             this.DisplayID = new DisplayIDInfo(input.DisplayID);
             this.PositionInGrid = new XY(input.PositionInGrid);
-            this.BezelOffset = new XY(input.BezelOffset);
+            this.BezelOffset = new XY_float(input.BezelOffset);
         }
 
         public bool Equals(SLSDisplayIDInfo other)

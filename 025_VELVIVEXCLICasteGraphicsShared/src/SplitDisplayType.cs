@@ -25,7 +25,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// <summary>
         /// Stretched
         /// </summary>
-        Stretched = 3
+        Stretched = 3,
+        // The Displays Manager's split display tiles' names (125): each part a desktop of its own, and the vertical
+        // split; no runtime reports them.
+        Siblings = 4,
+        VFTB = 5
     }
     #endregion
 

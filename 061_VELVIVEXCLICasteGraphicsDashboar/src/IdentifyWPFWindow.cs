@@ -40,6 +40,22 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
             CloseLater();
         }
 
+        /// <summary>Every desktop's number on it (the Displays Manager 2 page's "identify all").</summary>
+        public IdentifyWPFWindow(IEnumerable<SGraphicsAdapter> adapters)
+        {
+            foreach (SGraphicsAdapter adapter in adapters)
+            {
+                Show(adapter.SurfaceIndex.ToString(), adapter);
+            }
+            CloseLater();
+        }
+
+        /// <summary>A display's desktop number on the desktop it shows.</summary>
+        public IdentifyWPFWindow(SGraphicsAdapter adapter, DisplayInfo display)
+            : this(adapter)
+        {
+        }
+
         private void CloseLater()
         {
             DispatcherTimer timer = new DispatcherTimer();

@@ -22,7 +22,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
         /// <summary>
         /// VNG level page
         /// </summary>
-        GPU = 3
+        GPU = 3,
+        // The Displays Manager 2 pages' names.
+        DisplayLevel = Display, SystemLevel = Global
     }
 
     /// <summary>

@@ -77,7 +77,9 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     // The OverDrive 5 page's name for it.
     STANDARD = Standard,
     // The Displays Manager page's name for the advanced view.
-    Administrator = Advanced
+    Administrator = Advanced,
+    // The Displays Manager 2 dashboard's name for the view its desktop and display pages are in.
+    OS = Advanced
 
   } // end of enum
 

@@ -232,7 +232,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     dialogResult = ShowWarningDialog(StringHolder_.lblReplaceDialogTitleClone.Text, StringHolder_.lblMannerChangeToClonedDeskDestrWarning.Text, StringHolder_.lblReplaceDialogBtnContinue.Text, StringHolder_.lblCIABtnCancel.Text);
                 }
 
-                Canvas canvas = ContentPanel_.Canvas;
+                Control canvas = ContentPanel_.Canvas;
                 Surface surface = sender as Surface;
                 if (dialogResult == DialogResult.Yes)
                 {

@@ -137,7 +137,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // button gets no tooltip.
             if (StringHolder_ != null)
             {
-                IDBForm.AddToolTip(btnPIADetect, StringHolder_.lblstrDetectDisplaysButtonToolTip.Text);
+                VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.AddToolTip(btnPIADetect, StringHolder_.lblstrDetectDisplaysButtonToolTip.Text);
             }
         }
 

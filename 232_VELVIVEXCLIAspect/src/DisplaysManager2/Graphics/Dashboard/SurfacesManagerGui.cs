@@ -197,7 +197,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 
         public void MakeCCCOnTop(bool onTop)
         {
-            DBUI.IDBForm.Form.Topmost = onTop;
+            DBUI.IDBForm.Form.TopMost = onTop;
         }
 
         public void GetCCCLocationAndDimensions(ref Point DBFormLocation, ref Size DBFormSize)

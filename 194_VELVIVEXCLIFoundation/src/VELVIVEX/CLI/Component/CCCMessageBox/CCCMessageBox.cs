@@ -23,7 +23,9 @@ namespace VELVIVEX.CLI.Component.CCCMessageBox
             ERROR = 0,
             INFO,
             WARNING,
-            ID_WARNING = WARNING
+            ID_WARNING = WARNING,
+            // The Displays Manager 2 dashboard's names.
+            Warning = WARNING, Question = INFO
         }
 
         public delegate bool HelpHandlerDeligate();
