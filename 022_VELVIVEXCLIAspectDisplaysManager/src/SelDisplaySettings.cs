@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -82,7 +83,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             ModeInfo mode = Adapter_.DisplaysManagerInfo.Mode.Control.Requested;
             int resX = -1, resY = -1, refresh = -1;
             List<string> res, bpp, rates, angles;
-            ModesGeneration_.FetchCurrentModeList(mode, Adapter_.DisplaysManagerInfo.GetModeList(), Portrait(mode), Adapter_.DisplaysManagerInfo.Mode.Control.Current.Orientation != Angle.Angle0 || Adapter_.DisplaysManagerInfo.GetModeList().Count > 0,
+            // (the desktop can turn where its mode list holds turned modes)
+            ModesGeneration_.FetchCurrentModeList(mode, Adapter_.DisplaysManagerInfo.GetModeList(), Portrait(mode), Adapter_.DisplaysManagerInfo.GetModeList().Any(m => m.Orientation != mode.Orientation),
                 ref resX, ref resY, ref refresh, out res, out bpp, out rates, out angles);
             Populating_ = true;
             try

@@ -27,7 +27,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         None = 0,
         LassoBox,
         DockingStationAA,
-        DockingStationAI
+        DockingStationAI,
+        // The Displays Manager 2 page's name: a platform whose only graphics is the external one; no runtime reports it.
+        OnlyXGP
     }
 
     public enum XDMode

@@ -79,7 +79,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     // The Displays Manager page's name for the advanced view.
     Administrator = Advanced,
     // The Displays Manager 2 dashboard's name for the view its desktop and display pages are in.
-    OS = Advanced
+    OS = Advanced, Novice = Standard
 
   } // end of enum
 

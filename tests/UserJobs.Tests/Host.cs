@@ -9,7 +9,9 @@ using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using Xunit;
 
+#if !PAGES_FIXTURE // (a test project that links VideoPages.Tests/PagesFixture.cs too gets it from there)
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+#endif
 
 namespace VELVIVEX.UserJobs.Tests
 {

@@ -47,6 +47,15 @@ namespace VELVIVEX.VideoPages.Tests
         /// and more runtime aspects where it needs them.
         /// </summary>
         protected PagesFixture(string aspect, params string[] moreRuntimeAspects)
+            : this(new[] { aspect }.Concat(moreRuntimeAspects).ToArray(), aspect)
+        {
+        }
+
+        /// <summary>
+        /// The Runtime with those aspects and the Dashboard with the pages of one ("name", or "name/part" for DB_name in
+        /// CLI.Aspect.part.Graphics.Dashboard).
+        /// </summary>
+        protected PagesFixture(string[] runtimeAspects, string dashboardAspect)
         {
             VELVIVEX.Tests.Wpf.Install();
             Directory.CreateDirectory(DataHome);
@@ -54,7 +63,7 @@ namespace VELVIVEX.VideoPages.Tests
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
 
             XComponent runtime = Component("Runtime", "CLI.Component.Runtime", "RT_GraphicsCaste_2", "CLI.Caste.Graphics.Runtime",
-                "RT_", ".Graphics.Runtime", new[] { aspect }.Concat(moreRuntimeAspects).ToArray());
+                "RT_", ".Graphics.Runtime", runtimeAspects);
             Assert.True((bool)Call(runtimeShell, "Initialize", runtime.Name, runtime, new ArrayList()));
             runtimeThread = new Thread(() => Call(runtimeShell, "Run", new string[0], "Runtime"));
             runtimeThread.Start();
@@ -62,7 +71,7 @@ namespace VELVIVEX.VideoPages.Tests
 
             Dashboard = new DashboardComponent(new string[0], new AutoResetEvent(false));
             Assert.True(Dashboard.Initialize(Component("Dashboard", "CLI.Component.Dashboard", "DB_GraphicsCaste", "CLI.Caste.Graphics.Dashboard",
-                "DB_", ".Graphics.Dashboard", aspect).Castes));
+                "DB_", ".Graphics.Dashboard", dashboardAspect).Castes));
             ManualResetEvent ready = new ManualResetEvent(false);
             Exception failure = null;
             uiThread = new Thread(() =>
@@ -189,8 +198,8 @@ namespace VELVIVEX.VideoPages.Tests
         private static XComponent Component(string name, string file, string casteName, string casteFile, string prefix, string suffix, params string[] aspects)
         {
             string path = Path.Combine(DataHome, name + ".xml");
-            string entries = string.Concat(aspects.Select(aspect => "<aspect name=\"" + prefix + aspect + "\" company=\"PRIRETIA\" filter=\"\">" +
-                "<location file=\"CLI.Aspect." + aspect + suffix + "\" ext=\"dll\"/></aspect>"));
+            string entries = string.Concat(aspects.Select(aspect => "<aspect name=\"" + prefix + aspect.Split('/').First() + "\" company=\"PRIRETIA\" filter=\"\">" +
+                "<location file=\"CLI.Aspect." + aspect.Split('/').Last() + suffix + "\" ext=\"dll\"/></aspect>"));
             File.WriteAllText(path, "<ace version=\"1\"><component name=\"" + name + "\" company=\"PRIRETIA\" multiInstance=\"false\">" +
                 "<location file=\"" + file + "\" ext=\"dll\"/><caste name=\"" + casteName + "\" company=\"PRIRETIA\" filter=\"\">" +
                 "<location file=\"" + casteFile + "\" ext=\"dll\"/>" + entries + "</caste></component></ace>");

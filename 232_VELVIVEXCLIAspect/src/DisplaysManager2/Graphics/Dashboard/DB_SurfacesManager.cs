@@ -453,7 +453,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // them.
             if (!localised)
             {
-                VELVIVEX.CLI.Component.Dashboard.Shared.IDBForm form = VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm;
+                VELVIVEX.CLI.Component.Dashboard.Shared.IDBForm form = VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm;
                 form.AddLocalisation(DM_Hotkey_Rotate0_Key, VELVIVEX.Localization.Foundation.Private.DashboardShared.lblHotkey_Rotate0);
                 form.AddLocalisation(DM_Hotkey_Rotate90_Key, VELVIVEX.Localization.Foundation.Private.DashboardShared.lblHotkey_Rotate90);
                 form.AddLocalisation(DM_Hotkey_Rotate180_Key, VELVIVEX.Localization.Foundation.Private.DashboardShared.lblHotkey_Rotate180);
@@ -492,7 +492,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // it added here.
             this.AdapterValueUpdatedHandler_ = new VELVIVEX.CLI.Foundation.NotifyCCAA(AdapterValueUpdatedHandlerWorker);
 
-            ((VELVIVEX.CLI.Foundation.HClientCCAA)(this.Adapter as VELVIVEX.CLI.Component.Dashboard.Shared.IDBAdapter)).ValueUpdated += this.AdapterValueUpdatedHandler_;
+            (this.Adapter as VELVIVEX.CLI.Component.Dashboard.Shared.IDBAdapter).ValueUpdated += this.AdapterValueUpdatedHandler_;
             
             // The controllers must exist before BuildNavigationTree adds leaves with them. Until
             // this call they are null.
@@ -502,7 +502,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         public override void Destroy_Client()
         {
             this.DestroyDMController();
-            ((VELVIVEX.CLI.Foundation.HClientCCAA)(this.Adapter as VELVIVEX.CLI.Component.Dashboard.Shared.IDBAdapter)).ValueUpdated -= this.AdapterValueUpdatedHandler_;
+            (this.Adapter as VELVIVEX.CLI.Component.Dashboard.Shared.IDBAdapter).ValueUpdated -= this.AdapterValueUpdatedHandler_;
 
             // If the taskbar window exists but is hidden, it is shown again, so the client does
             // not close with the taskbar hidden.
@@ -532,7 +532,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             {
                 try
                 {
-                    VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated -= RequestRevertDialog;
+                    VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated -= RequestRevertDialog;
                 }
                 catch (System.Exception e)
                 {
@@ -569,7 +569,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreePage leafMode = null;
             try
             {
-                VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter sga = ((VELVIVEX.CLI.Foundation.HAdapter)base.IDBAdapter_).SAdapter as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
+                VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter sga = ((VELVIVEX.CLI.Foundation.HAdapter)base.Adapter).SAdapter as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
                 VELVIVEX.CLI.Caste.Graphics.Shared.DisplaysManagerInfo dmInfo = sga.DisplaysManagerInfo;
                 // Both maps get an entry for this root, so a rebuild of the same root overwrites
                 // the entries instead of adding new ones.
@@ -807,7 +807,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             try
             {
                 RequestRevertDialog = new VELVIVEX.CLI.Component.Dashboard.Shared.RequestRevertDialog(DmContext__OnAfterComponentUpdated);
-                VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.IDBForm.RevertAfterComponentUpdated += RequestRevertDialog;
+                VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated += RequestRevertDialog;
             }
             catch (System.Exception e)
             {
@@ -834,7 +834,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     ccc.SetDefaultButton(RESTORE_BUTTON_ID);
                 // Any result other than the keep button, including the restore button, restores
                 // the previous state.
-                if (KEEP_BUTTON_ID == ccc.ShowDialog(  VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBUI.WPFWindow) )
+                if (KEEP_BUTTON_ID == ccc.ShowDialog(  VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.WPFWindow) )
                 {
                     IGraphicsCaste.Keep();
                 }

@@ -25,7 +25,7 @@ namespace VELVIVEX.CLI.Component.CCCMessageBox
             WARNING,
             ID_WARNING = WARNING,
             // The Displays Manager 2 dashboard's names.
-            Warning = WARNING, Question = INFO
+            Warning = WARNING, Question = INFO, imgAlert = WARNING
         }
 
         public delegate bool HelpHandlerDeligate();
