@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using SimulatedDevice;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.VideoPages.Tests;
 using Xunit;
@@ -33,7 +34,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
             return !on;
         }
 
-        private static string Show(string value)
+        internal static string Show(string value)
         {
             string before = Settings.ReadSetting(new[] { string.Empty }, "ShowDisplayPropsPage");
             Settings.WriteSetting(new[] { string.Empty }, "ShowDisplayPropsPage", value);
@@ -55,9 +56,65 @@ namespace VELVIVEX.DisplaysManager2.Tests
             return found;
         }
 
-        private static IEnumerable<Control> All(Control parent)
+        internal static IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
+        }
+    }
+
+    /// <summary>The same with an adapter per desktop (the flat panel's and the CRT's, extended).</summary>
+    public sealed class CousinPagesFixture : PagesFixture, IDisposable
+    {
+        private readonly bool cousins = Cousins(true);
+        private readonly string shown = SurfacesPagesFixture.Show("True");
+
+        public CousinPagesFixture()
+            : base(new string[0], "SurfacesManager/DisplaysManager2")
+        {
+        }
+
+        private static bool Cousins(bool on)
+        {
+            lock (Device.Sync) { Device.Cousins = on; }
+            return on;
+        }
+
+        void IDisposable.Dispose()
+        {
+            Dispose();
+            lock (Device.Sync)
+            {
+                Device.Settings.Remove("PrimaryController");
+                Device.FindDisplay(0).X = 0;
+                Device.FindDisplay(1).X = Device.FindDisplay(0).Current.Width;
+            }
+            Cousins(false);
+            SurfacesPagesFixture.Show(shown);
+        }
+
+        /// <summary>
+        /// The desktops and displays page (SurfacesManagerGui) over the Graphics caste's aspect, as its controller shows it
+        /// (the Dashboard's tree, which holds only the advanced view, has no entry for it: the page of the aspect's desktop
+        /// properties leaf hands it the aspect).
+        /// </summary>
+        internal T Find<T>(Control page) where T : Control
+        {
+            T found = null;
+            OnUI(() => found = SurfacesPagesFixture.All(page).OfType<T>().First());
+            return found;
+        }
+
+        internal Control OpenCanvasPage()
+        {
+            IDBTreePage page = Tree.FindLeaf("Leaf_Mode", true).IDBTreePages[0];
+            Control gui = null;
+            OnUI(() =>
+            {
+                gui = (Control)Activator.CreateInstance(Type.GetType("VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard.SurfacesManagerGui, CLI.Aspect.DisplaysManager2.Graphics.Dashboard"), true);
+                ((IDBPageForm)gui).Show(page);
+            });
+            Settle();
+            return gui;
         }
     }
 
@@ -101,6 +158,39 @@ namespace VELVIVEX.DisplaysManager2.Tests
             {
                 fixture.Runtime.Revert("Graphics", "DisplaysManager", null);
             }
+        }
+    }
+
+    /// <summary>The desktops and displays page (the canvas) over an adapter per desktop.</summary>
+    public class CanvasPageTests : IClassFixture<CousinPagesFixture>
+    {
+        private readonly CousinPagesFixture fixture;
+
+        public CanvasPageTests(CousinPagesFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void Making_the_second_desktop_primary_from_its_menu_on_the_canvas_moves_the_primary_desktop()
+        {
+            Control page = fixture.OpenCanvasPage();
+            SurfacesArranger canvas = fixture.Find<SurfacesArranger>(page);
+            ToolStripItem primary = null;
+            fixture.OnUI(() =>
+            {
+                Assert.Equal(2, canvas.Controls.Count);
+                Surface second = canvas.Controls.OfType<Surface>().Single(surface => !surface.Primary);
+                // a click on the desktop selects it
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(second, new object[] { click });
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(second, new object[] { click });
+                Assert.Same(second, canvas.SelectedSurface);
+                ToolStripDropDown menu = ((IUIContext)page).GetMenuProvider().GetMenu(second);
+                primary = menu.Items.OfType<ToolStripItem>().First(item => "Switch Primary".Equals(item.Tag));
+            });
+            fixture.OnUI(() => primary.PerformClick());
+            Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return 1 == Device.PrimaryController; } }));
         }
     }
 }
