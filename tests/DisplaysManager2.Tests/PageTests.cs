@@ -13,60 +13,15 @@ using Xunit;
 namespace VELVIVEX.DisplaysManager2.Tests
 {
     /// <summary>
-    /// The Runtime (the Graphics caste keeps the desktops) and the Dashboard with the Displays Manager 2 pages
-    /// (DB_SurfacesManager), one desktop on the flat panel.
+    /// The Runtime (the Graphics caste keeps the desktops) over the card with an adapter per desktop (the flat panel's and
+    /// the CRT's, extended), and the Dashboard with the Displays Manager 2 pages (DB_SurfacesManager). (One Dashboard a
+    /// process: both page tests share it.)
     /// </summary>
-    public sealed class SurfacesPagesFixture : PagesFixture, IDisposable
-    {
-        // (runs before the Runtime starts: the CRT as a second desktop needs a cousin adapter that the card lacks)
-        private readonly bool crtOff = Map(false);
-        // (the user's setting that shows the Displays Manager's pages; without it DB_SurfacesManager makes no page)
-        private readonly string shown = Show("True");
-
-        public SurfacesPagesFixture()
-            : base(new string[0], "SurfacesManager/DisplaysManager2")
-        {
-        }
-
-        private static bool Map(bool on)
-        {
-            lock (Device.Sync) { Device.FindDisplay(1).Mapped = on; }
-            return !on;
-        }
-
-        internal static string Show(string value)
-        {
-            string before = Settings.ReadSetting(new[] { string.Empty }, "ShowDisplayPropsPage");
-            Settings.WriteSetting(new[] { string.Empty }, "ShowDisplayPropsPage", value);
-            return before ?? "False";
-        }
-
-        void IDisposable.Dispose()
-        {
-            Dispose();
-            Map(crtOff);
-            Show(shown);
-        }
-
-        /// <summary>The first control of that type on the page.</summary>
-        internal T Find<T>(Control page) where T : Control
-        {
-            T found = null;
-            OnUI(() => found = All(page).OfType<T>().First());
-            return found;
-        }
-
-        internal static IEnumerable<Control> All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
-        }
-    }
-
-    /// <summary>The same with an adapter per desktop (the flat panel's and the CRT's, extended).</summary>
     public sealed class CousinPagesFixture : PagesFixture, IDisposable
     {
         private readonly bool cousins = Cousins(true);
-        private readonly string shown = SurfacesPagesFixture.Show("True");
+        // (the user's setting that shows the Displays Manager's pages; without it DB_SurfacesManager makes no page)
+        private readonly string shown = Show("True");
 
         public CousinPagesFixture()
             : base(new string[0], "SurfacesManager/DisplaysManager2")
@@ -89,7 +44,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 Device.FindDisplay(1).X = Device.FindDisplay(0).Current.Width;
             }
             Cousins(false);
-            SurfacesPagesFixture.Show(shown);
+            Show(shown);
         }
 
         /// <summary>
@@ -97,11 +52,24 @@ namespace VELVIVEX.DisplaysManager2.Tests
         /// (the Dashboard's tree, which holds only the advanced view, has no entry for it: the page of the aspect's desktop
         /// properties leaf hands it the aspect).
         /// </summary>
+        private static string Show(string value)
+        {
+            string before = Settings.ReadSetting(new[] { string.Empty }, "ShowDisplayPropsPage");
+            Settings.WriteSetting(new[] { string.Empty }, "ShowDisplayPropsPage", value);
+            return before ?? "False";
+        }
+
+        /// <summary>The first control of that type on the page.</summary>
         internal T Find<T>(Control page) where T : Control
         {
             T found = null;
-            OnUI(() => found = SurfacesPagesFixture.All(page).OfType<T>().First());
+            OnUI(() => found = All(page).OfType<T>().First());
             return found;
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
         }
 
         internal Control OpenCanvasPage()
@@ -121,11 +89,11 @@ namespace VELVIVEX.DisplaysManager2.Tests
     /// <summary>
     /// The Displays Manager 2 page as a user works it: the desktop on the canvas, its menu, an entry of the menu.
     /// </summary>
-    public class PageTests : IClassFixture<SurfacesPagesFixture>
+    public class PageTests : IClassFixture<CousinPagesFixture>
     {
-        private readonly SurfacesPagesFixture fixture;
+        private readonly CousinPagesFixture fixture;
 
-        public PageTests(SurfacesPagesFixture fixture)
+        public PageTests(CousinPagesFixture fixture)
         {
             this.fixture = fixture;
         }
@@ -158,17 +126,6 @@ namespace VELVIVEX.DisplaysManager2.Tests
             {
                 fixture.Runtime.Revert("Graphics", "DisplaysManager", null);
             }
-        }
-    }
-
-    /// <summary>The desktops and displays page (the canvas) over an adapter per desktop.</summary>
-    public class CanvasPageTests : IClassFixture<CousinPagesFixture>
-    {
-        private readonly CousinPagesFixture fixture;
-
-        public CanvasPageTests(CousinPagesFixture fixture)
-        {
-            this.fixture = fixture;
         }
 
         [Fact]
