@@ -149,5 +149,55 @@ namespace VELVIVEX.DisplaysManager2.Tests
             fixture.OnUI(() => primary.PerformClick());
             Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return 1 == Device.PrimaryController; } }));
         }
+
+        [Fact]
+        public void Disabling_the_other_desktop_from_its_menu_on_the_canvas_takes_its_display_off_until_the_revert()
+        {
+            Control page = fixture.OpenCanvasPage();
+            SurfacesArranger canvas = fixture.Find<SurfacesArranger>(page);
+            ToolStripItem disable = null;
+            int controller = -1;
+            fixture.OnUI(() =>
+            {
+                Surface other = canvas.Controls.OfType<Surface>().Single(surface => !surface.Primary);
+                controller = Device.ControllerOfAdapter(other.Adapter.Index);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(other, new object[] { click });
+                ToolStripDropDown menu = ((IUIContext)page).GetMenuProvider().GetMenu(other);
+                disable = menu.Items.OfType<ToolStripItem>().First(item => "Disable Surface".Equals(item.Tag));
+            });
+            Func<bool> shown = () => { lock (Device.Sync) { return Device.Displays.Exists(d => d.Mapped && d.Target == controller); } };
+            Assert.True(shown());
+
+            fixture.OnUI(() => disable.PerformClick());
+            Assert.True(PagesFixture.WaitFor(() => !shown()));
+
+            fixture.Runtime.Revert("Graphics", "DisplaysManager", null);
+            Assert.True(PagesFixture.WaitFor(shown));
+        }
+
+        [Fact]
+        public void Rotating_a_desktop_from_its_menu_on_the_canvas_turns_its_display_until_the_revert()
+        {
+            Control page = fixture.OpenCanvasPage();
+            SurfacesArranger canvas = fixture.Find<SurfacesArranger>(page);
+            ToolStripItem portrait = null;
+            int controller = -1;
+            fixture.OnUI(() =>
+            {
+                Surface desktop = canvas.SelectedSurface;
+                controller = Device.ControllerOfAdapter(desktop.Adapter.Index);
+                ToolStripDropDown menu = ((IUIContext)page).GetMenuProvider().GetMenu(desktop);
+                portrait = menu.Items.OfType<ToolStripMenuItem>().SelectMany(item => item.DropDownItems.OfType<ToolStripItem>())
+                    .First(item => "Rotate Surface 90".Equals(item.Tag));
+            });
+            Func<int> orientation = () => { lock (Device.Sync) { return Device.Displays.Find(d => d.Mapped && d.Target == controller).Orientation; } };
+
+            fixture.OnUI(() => portrait.PerformClick());
+            Assert.True(PagesFixture.WaitFor(() => 90 == orientation()));
+
+            fixture.Runtime.Revert("Graphics", "DisplaysManager", null);
+            Assert.True(PagesFixture.WaitFor(() => 0 == orientation()));
+        }
     }
 }
