@@ -75,7 +75,11 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     // The LanviNex page's name for the standard view.
     Presentation = Standard,
     // The OverDrive 5 page's name for it.
-    STANDARD = Standard
+    STANDARD = Standard,
+    // The Displays Manager page's name for the advanced view.
+    Administrator = Advanced,
+    // The Displays Manager 2 dashboard's name for the view its desktop and display pages are in.
+    OS = Advanced, Novice = Standard
 
   } // end of enum
 
