@@ -1,6 +1,6 @@
 // Stand-in for the adapter functions of the vendor's display library VELVIVEX.ADL (see ADL.cs): the
-// simulated card's desktops are its logical adapters (ADL.Cousins.cs), active while their desktop is shown,
-// the primary one where the primary desktop is; its speed setting and unsafe-mode flag are
+// simulated card's adapters (one, or with SIMULATED_COUSINS one per desktop, ADL.Cousins.cs) are active while their
+// desktop is shown, the primary one where the primary desktop is; its speed setting and unsafe-mode flag are
 // kept in SimulatedDevice.Device.Settings. The other GPUs of a CrossFire set (ADL.MultiGPU.cs) have no
 // displays, so they show no desktop.
 namespace VELVIVEX.ADL

@@ -1,7 +1,7 @@
 // Stand-in for the desktop-layout functions of the vendor's display library VELVIVEX.ADL (see ADL.cs): the
 // desktops of the simulated adapter, the displays that show them and their modes, read from and written to
-// SimulatedDevice. A desktop is a target (controller) of the card, a logical adapter of its own (ADL.Cousins.cs),
-// numbered by its DisplayMapIndex; displays showing the same target clone it. A desktop's DisplayMapValue is 4 on
+// SimulatedDevice. A desktop is a target (controller) of the card (with SIMULATED_COUSINS a logical adapter of its
+// own, ADL.Cousins.cs), numbered by its DisplayMapIndex; displays showing the same target clone it. A desktop's DisplayMapValue is 4 on
 // one display, 8 cloned.
 namespace VELVIVEX.ADL
 {
