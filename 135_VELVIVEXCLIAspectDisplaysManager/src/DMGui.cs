@@ -312,6 +312,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
             // Connecting comes last, so a change that arrives at once finds the index already set.
             DBAspectConnect(tmpIDBGraphicsCaste);
+            // The caste tells only of later changes: the page starts from the caste's present state.
+            SCaste casteNow = nodeToShow.Root.IDBAspect.Adapter.Caste.SCaste;
+            GraphicsCasteValueChanges(casteNow, casteNow.ICaste.GetSAdapters());
         }
 
         /// <summary>
