@@ -88,12 +88,13 @@ namespace SimulatedDevice
         static Device()
         {
             Display panel = Add(new Display(0, "Digital Flat Panel", "SIM", DisplayKind.DigitalFlatPanel),
-                new[] { new Mode(800, 600, 32, 60), new Mode(1024, 768, 32, 60), new Mode(1280, 1024, 32, 60), new Mode(1680, 1050, 32, 60) });
+                new[] { new Mode(800, 600, 32, 60), new Mode(1024, 768, 32, 60), new Mode(1280, 1024, 32, 60),
+                    new Mode(1680, 1050, 16, 60), new Mode(1680, 1050, 32, 59), new Mode(1680, 1050, 32, 60) });
             Display crt = Add(new Display(1, "CRT Monitor", "SIM", DisplayKind.Crt),
                 new[] { new Mode(640, 480, 32, 60), new Mode(800, 600, 32, 75), new Mode(1024, 768, 32, 85), new Mode(1280, 1024, 32, 75) });
             Add(new Display(2, "TV", "SIM", DisplayKind.Tv),
                 new[] { new Mode(640, 480, 32, 60), new Mode(720, 576, 32, 50), new Mode(1280, 720, 32, 60) });
-            panel.Current = panel.Modes[3].Copy();
+            panel.Current = panel.Modes[panel.Modes.Count - 1].Copy();
             panel.Mapped = true;
             panel.Target = 0;
             crt.Current = crt.Modes[2].Copy();
