@@ -15,76 +15,90 @@ using Xunit;
 namespace VELVIVEX.DisplaysManager.Tests
 {
     /// <summary>
-    /// The Displays Manager page (DM1) as the Dashboard joins it: its dashboard aspect builds its leaf, the leaf's
-    /// control shows the page for the Runtime's graphics adapter, and the user's choices on the page are put to
-    /// the Runtime in this process, which the page's OK applies.
+    /// The page as the Dashboard opens it on the Runtime's graphics adapter (in this process): its dashboard aspect
+    /// builds its leaf, the leaf's control shows the page.
     /// </summary>
-    public class DisplaysManagerPageTests : IDisposable
+    internal sealed class OpenPage : IDisposable
     {
-        private readonly InProcessRuntime runtime;
-        private readonly Panel drawArea = new Panel();
-        private readonly IDBTreeNodeLeaf leaf;
-        private readonly IDBControl control;
-        private static RequestRevertDialog keepOrRevert;
+        internal readonly InProcessRuntime Runtime;
+        internal readonly Panel DrawArea = new Panel();
+        internal readonly IDBTreeNodeLeaf Leaf;
+        internal readonly IDBControl Control;
+        internal static RequestRevertDialog KeepOrRevert;
 
-        static DisplaysManagerPageTests()
+        static OpenPage()
         {
             new DBUI(null, "DBUI").SetIDBForm(new Fake<IDBForm>()
-                .On("add_RevertAfterComponentUpdated", a => keepOrRevert = (RequestRevertDialog)a[0]).Object);
+                .On("add_RevertAfterComponentUpdated", a => KeepOrRevert = (RequestRevertDialog)a[0]).Object);
         }
 
-        public DisplaysManagerPageTests()
+        /// <param name="cousins">each desktop on an adapter of its own; else one desktop, on the flat panel in its own mode</param>
+        internal OpenPage(bool cousins)
         {
             lock (Device.Sync)
             {
-                // one desktop, on the flat panel in its own mode, as the page's rotation needs
-                Device.FindDisplay(1).Mapped = false;
+                Device.Cousins = cousins;
+                Device.FindDisplay(1).Mapped = cousins;
                 Device.FindDisplay(0).Current = Device.FindDisplay(0).Modes.Last().Copy();
                 Device.FindDisplay(0).Orientation = 0;
             }
-            runtime = new InProcessRuntime();
+            Runtime = new InProcessRuntime();
             try
             {
-                leaf = ShowPage(out control);
+                SCaste caste = Runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
+                IDBGraphicsCaste dbCaste = new Fake<IDBGraphicsCaste>().On("get_SCaste", a => caste).On("get_InstanceName", a => SGraphicsCaste.CasteName).Object;
+                HAdapter adapter = new Fake<IDBAdapter>().On("get_Caste", a => dbCaste).On("get_SAdapter", a => caste.ICaste.GetSAdapter(0)).Object;
+                DB_DisplaysManager aspect = (DB_DisplaysManager)Activator.CreateInstance(typeof(DB_DisplaysManager),
+                    BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { adapter }, null);
+                aspect.Initialize_Client(DrawArea);
+
+                IDBControl shown = null;
+                IDBTreeNodeRoot root = null;
+                root = new Fake<IDBTreeNodeRoot>().On("get_IDBAspect", a => aspect)
+                    .On("Add", a => { shown = (IDBControl)a[7]; return new Fake<IDBTreeNodeLeaf>().On("get_Root", b => root).Object; }).Object;
+                Leaf = new Fake<IDBTreeNodeLeaf>().On("get_Root", a => root).Object;
+                aspect.BuildTreeForAdvancedView(root);
+                Control = shown;
+                Control.Show(Leaf);
             }
             catch
             {
-                runtime.Dispose();
+                Dispose();
                 throw;
             }
-        }
-
-        /// <summary>The page as the Dashboard opens it on the Runtime's graphics adapter: its leaf, with the leaf's control shown.</summary>
-        private IDBTreeNodeLeaf ShowPage(out IDBControl control)
-        {
-
-            SCaste caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
-            IDBGraphicsCaste dbCaste = new Fake<IDBGraphicsCaste>().On("get_SCaste", a => caste).On("get_InstanceName", a => SGraphicsCaste.CasteName).Object;
-            HAdapter adapter = new Fake<IDBAdapter>().On("get_Caste", a => dbCaste).On("get_SAdapter", a => caste.ICaste.GetSAdapter(0)).Object;
-            DB_DisplaysManager aspect = (DB_DisplaysManager)Activator.CreateInstance(typeof(DB_DisplaysManager),
-                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { adapter }, null);
-            aspect.Initialize_Client(drawArea);
-
-            IDBControl shown = null;
-            IDBTreeNodeRoot root = null;
-            root = new Fake<IDBTreeNodeRoot>().On("get_IDBAspect", a => aspect)
-                .On("Add", a => { shown = (IDBControl)a[7]; return new Fake<IDBTreeNodeLeaf>().On("get_Root", b => root).Object; }).Object;
-            IDBTreeNodeLeaf leaf = new Fake<IDBTreeNodeLeaf>().On("get_Root", a => root).Object;
-            aspect.BuildTreeForAdvancedView(root);
-            control = shown;
-            control.Show(leaf);
-            return leaf;
         }
 
         public void Dispose()
         {
             DB_DisplaysManager.Cleanup_DB();
-            runtime.Dispose();
+            Runtime.Dispose();
             lock (Device.Sync)
             {
+                Device.Cousins = false;
+                Device.Settings.Remove("PrimaryController");
                 Device.FindDisplay(1).Mapped = true;
                 Device.FindDisplay(2).Connected = true;
             }
+        }
+
+        internal T Find<T>(string name) where T : Control
+        {
+            return (T)DrawArea.Controls.Find(name, true).Single();
+        }
+    }
+
+    /// <summary>
+    /// The Displays Manager page (DM1) as the Dashboard joins it: the user's choices on the page are put to the
+    /// Runtime in this process, which the page's OK applies.
+    /// </summary>
+    public class DisplaysManagerPageTests : IDisposable
+    {
+        private readonly OpenPage page = new OpenPage(false);
+        private InProcessRuntime runtime { get { return page.Runtime; } }
+
+        public void Dispose()
+        {
+            page.Dispose();
         }
 
         private static SimulatedDevice.Display Panel { get { return Device.FindDisplay(0); } }
@@ -96,7 +110,7 @@ namespace VELVIVEX.DisplaysManager.Tests
 
         private T Find<T>(string name) where T : Control
         {
-            return (T)drawArea.Controls.Find(name, true).Single();
+            return page.Find<T>(name);
         }
 
         /// <summary>The user picks the first entry of a list of the page that the test accepts, then presses OK.</summary>
@@ -117,13 +131,13 @@ namespace VELVIVEX.DisplaysManager.Tests
             lock (Device.Sync) { Assert.Equal(1024, Panel.Current.Width); }
 
             // after the apply the page offers to keep the change; the Reverting component's No puts the earlier one back
-            Assert.NotNull(keepOrRevert);
+            Assert.NotNull(OpenPage.KeepOrRevert);
             Assert.True(runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.IsRestoreAvailable());
             runtime.Component.Revert(SGraphicsCaste.CasteName, SGraphicsCaste.DisplaysManager_Name, null);
             Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Panel.Current.Width == 1680; } }));
 
             // Yes keeps it: nothing is left to put back
-            control.Show(leaf);
+            page.Control.Show(page.Leaf);
             Choose("cbDeskArea", s => s.StartsWith("1280 x 1024"));
             runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.Keep();
             Assert.False(runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.IsRestoreAvailable());
@@ -137,7 +151,7 @@ namespace VELVIVEX.DisplaysManager.Tests
             Choose("cbColQual", s => s != high);
             lock (Device.Sync) { Assert.Equal(16, Panel.Current.ColourDepth); }
 
-            control.Show(leaf);
+            page.Control.Show(page.Leaf);
             Assert.NotEqual(high, Find<ComboBox>("cbColQual").Text);
             Assert.Equal(16, (int)Adapter.DisplaysManagerInfo.Mode.Control.Current.ColourDepth);
         }
@@ -168,6 +182,55 @@ namespace VELVIVEX.DisplaysManager.Tests
             lock (Device.Sync) { Device.FindDisplay(2).Connected = false; }
             typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find<Button>("btnDetect"), new object[] { EventArgs.Empty });
             Assert.True(Host.WaitFor(() => Adapter.DisplaysManagerInfo.GetAllMappedAndOffConnectedDisplays().Length == 2));
+        }
+    }
+
+    /// <summary>
+    /// The page's jobs between desktops, over a card that shows each desktop on an adapter of its own.
+    /// </summary>
+    public class DisplaysManagerPageDesktopTests : IDisposable
+    {
+        private readonly OpenPage page = new OpenPage(true);
+
+        public void Dispose()
+        {
+            page.Dispose();
+        }
+
+        /// <summary>A desktop's tile in the page's arrangement, by its adapter.</summary>
+        private Control Tile(int adapterIndex)
+        {
+            Control arrangement = page.DrawArea.Controls.Find("DMGui", true).Single().Controls.Cast<Control>()
+                .SelectMany(c => c.Controls.Cast<Control>()).Single(c => c.GetType().Name == "DeskArrCtrl");
+            return arrangement.Controls.Cast<Control>().Single(c => (int)c.GetType().GetProperty("id", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c, null) == adapterIndex);
+        }
+
+        /// <summary>An item of a desktop tile's menu, as the user's click on it.</summary>
+        private static void Menu(Control tile, int item)
+        {
+            MenuItem menuItem = tile.ContextMenu.MenuItems[item];
+            Assert.True(menuItem.Enabled);
+            menuItem.PerformClick();
+        }
+
+        [Fact]
+        public void Primary_chosen_on_the_second_desktop_makes_it_the_primary_one()
+        {
+            int second = page.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapters()
+                .Cast<SGraphicsAdapter>().Single(a => a.DisplaysManagerInfo.Active.Control.Current && !a.DisplaysManagerInfo.Primary.Control.Current).Index;
+            Menu(Tile(second), 1);
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.PrimaryController == 1; } }));
+        }
+
+        [Fact]
+        public void Enable_unticked_on_the_second_desktop_switches_it_off_and_the_primary_one_stays()
+        {
+            SAdapter[] adapters = page.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapters();
+            int second = adapters.Cast<SGraphicsAdapter>().Single(a => a.DisplaysManagerInfo.Active.Control.Current && !a.DisplaysManagerInfo.Primary.Control.Current).Index;
+            Menu(Tile(second), 0);
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return !Device.FindDisplay(1).Mapped; } }));
+            lock (Device.Sync) { Assert.True(Device.FindDisplay(0).Mapped); }
+            Assert.False(page.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(second).Active);
         }
     }
 }
