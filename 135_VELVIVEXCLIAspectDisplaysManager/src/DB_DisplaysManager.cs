@@ -118,7 +118,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         {
             if (requestRevertDialog != null)
             {
-                DBUI.IDBForm.RevertAfterComponentUpdated -= requestRevertDialog;
+                // the Dashboard may have let its form go first
+                if (DBUI.IDBForm != null)
+                {
+                    DBUI.IDBForm.RevertAfterComponentUpdated -= requestRevertDialog;
+                }
                 requestRevertDialog = null;
             }
             DB_DisplaysManagerAdvControl.Cleanup_DB();

@@ -46,7 +46,7 @@ namespace VELVIVEX.Dashboard.Component.Tests
             Assert.Equal(0, Host.RunProgram("Dashboard"));
 
             string log = Host.LogSince(before);
-            Assert.Contains("Dashboard: the tree holds 3 pages: ScreenSaver(DemoAspect) ADV:Welcome(root)(Welcome) STD:TutorialInfoCentre(root)(InfoCentre)", log);
+            Assert.Contains("Dashboard: the tree holds 4 pages: ScreenSaver(DemoAspect) ADV:Welcome(root)(Welcome) STD:TutorialInfoCentre(root)(InfoCentre) ADV:DisplaysManager(root)(DisplaysManager)", log);
             Assert.Contains("The Dashboard window cannot be made", log);
             Assert.Contains("The Dashboard has no window to show", log);
         }
