@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -25,6 +26,7 @@ namespace VELVIVEX.DisplaysManager.Tests
         internal readonly IDBTreeNodeLeaf Leaf;
         internal readonly IDBControl Control;
         internal static RequestRevertDialog KeepOrRevert;
+        private readonly List<object[]> saved = new List<object[]>();
 
         static OpenPage()
         {
@@ -37,6 +39,7 @@ namespace VELVIVEX.DisplaysManager.Tests
         {
             lock (Device.Sync)
             {
+                Device.Displays.ForEach(d => saved.Add(new object[] { d.Mapped, d.Target, d.X, d.Y, d.Current.Copy() }));
                 Device.Cousins = cousins;
                 Device.FindDisplay(1).Mapped = cousins;
                 Device.FindDisplay(0).Current = Device.FindDisplay(0).Modes.Last().Copy();
@@ -76,8 +79,16 @@ namespace VELVIVEX.DisplaysManager.Tests
             {
                 Device.Cousins = false;
                 Device.Settings.Remove("PrimaryController");
-                Device.FindDisplay(1).Mapped = true;
                 Device.FindDisplay(2).Connected = true;
+                for (int i = 0; i < saved.Count; i++)
+                {
+                    SimulatedDevice.Display display = Device.Displays[i];
+                    display.Mapped = (bool)saved[i][0];
+                    display.Target = (int)saved[i][1];
+                    display.X = (int)saved[i][2];
+                    display.Y = (int)saved[i][3];
+                    display.Current = (Mode)saved[i][4];
+                }
             }
         }
 
@@ -220,6 +231,23 @@ namespace VELVIVEX.DisplaysManager.Tests
                 .Cast<SGraphicsAdapter>().Single(a => a.DisplaysManagerInfo.Active.Control.Current && !a.DisplaysManagerInfo.Primary.Control.Current).Index;
             Menu(Tile(second), 1);
             Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.PrimaryController == 1; } }));
+        }
+
+        [Fact]
+        public void Swap_on_the_display_map_moves_the_first_desktop_with_its_mode_onto_the_other_display()
+        {
+            Control map = page.DrawArea.Controls.Find("DMGui", true).Single().Controls.Cast<Control>()
+                .SelectMany(c => c.Controls.Cast<Control>()).Single(c => c.GetType().Name == "DispMapCtrl");
+            // the flat panel's picture in the map's first desktop box, right-clicked
+            Control panelPicture = map.Controls.Find("pbDisp1", true).Single().Controls.Cast<Control>().Single();
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(panelPicture, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0) });
+            Assert.NotNull(panelPicture.ContextMenu);
+            MenuItem swapWithModes = (MenuItem)map.GetType().GetField("swapExtendedSettingsMenuItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(map);
+            swapWithModes.PerformClick();
+
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(1).Target == 0 && Device.FindDisplay(0).Target == 1; } }));
+            lock (Device.Sync) { Assert.Equal(1680, Device.FindDisplay(0).Current.Width); }
         }
 
         [Fact]
