@@ -160,6 +160,7 @@ namespace VELVIVEX.CLI.Component.Eeu
                     {
                         adapter.DisplaysManagerInfo.CrossDisplay.XDMode.Requested = chosen;
                         adapter.IAdapter.Put(adapter);
+                        runtime.Apply();
                     }
                     return;
                 }
@@ -168,7 +169,7 @@ namespace VELVIVEX.CLI.Component.Eeu
         }
 
         /// <summary>
-        /// The WPF prompt (EEU_43); where WPF cannot be loaded the current mode stays.
+        /// The WPF prompt (EEU_43); where WPF cannot be loaded, its WinForms form asks.
         /// </summary>
         private static XDMode AskCrossDisplayMode(Platform platform, XDMode current)
         {
@@ -178,8 +179,12 @@ namespace VELVIVEX.CLI.Component.Eeu
             }
             catch (Exception e)
             {
-                LogMessages.Exception(e, "Eeu: the CrossDisplay prompt cannot be shown");
-                return current;
+                LogMessages.Exception(e, "Eeu: the WPF CrossDisplay prompt cannot be shown");
+                using (ConfirmationDlg_OK_Cancel_Discardable dlg = new ConfirmationDlg_OK_Cancel_Discardable(platform, current, MyName, ACE10_NAME, ACE10_NAME))
+                {
+                    dlg.ShowDialog();
+                    return dlg.CurrentUserAction;
+                }
             }
         }
 

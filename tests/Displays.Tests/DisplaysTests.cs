@@ -11,6 +11,7 @@ using ColourSetting = VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared.Colour
 using VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Component.Eeu;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.LOG.Foundation;
@@ -458,7 +459,7 @@ namespace VELVIVEX.Displays.Tests
         }
 
         [Fact]
-        public void CrossDisplay_lets_the_second_GPU_render_for_the_displays_and_goes_off_again()
+        public void CrossDisplay_lets_the_second_GPU_render_for_the_displays_goes_off_again_and_the_toggle_prompt_turns_it_on()
         {
             Device.GPUs = 2;
             try
@@ -482,6 +483,23 @@ namespace VELVIVEX.Displays.Tests
                     adapter.IAdapter.Put(adapter);
                     runtime.Component.Apply();
                     Assert.Equal(-1, Device.Get(Device.Settings, "CrossDisplay\\Render", 0));
+
+                    // the toggle hotkey's prompt (Eeu ace10): where WPF can't show, its WinForms form asks; CrossDisplay, OK
+                    runtime.Component.Refresh();
+                    Timer user = new Timer { Interval = 200 };
+                    user.Tick += (o, e) =>
+                    {
+                        Form prompt = Application.OpenForms.OfType<ConfirmationDlg_OK_Cancel_Discardable>().FirstOrDefault();
+                        if (null != prompt)
+                        {
+                            user.Stop();
+                            ((RadioButton)prompt.Controls.Find("rBtnEnableXD", false)[0]).Checked = true;
+                            ((Button)prompt.Controls.Find("btnOK", false)[0]).PerformClick();
+                        }
+                    };
+                    user.Start();
+                    new Eeu(new[] { "ace10" }, new System.Threading.AutoResetEvent(false)).Run();
+                    Assert.Equal(1, Device.Get(Device.Settings, "CrossDisplay\\Render", -1));
                 }
             }
             finally
