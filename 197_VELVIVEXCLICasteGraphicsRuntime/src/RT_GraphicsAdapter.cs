@@ -366,11 +366,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// The desktop an active adapter shows, numbered from 0 as the system's display devices; -1 for none.
+        /// The adapter's number as the system numbers its display devices (from 1), with a desktop or without:
+        /// the pages name an adapter by it (the very large desktop's participants, the desktops' badges).
         /// </summary>
         internal void GenerateSurfaceIndex()
         {
-            SurfaceIndex.SetValue(Active.Value.Value ? OSAdapterIndex.Value.Value - 1 : -1);
+            SurfaceIndex.SetValue(OSAdapterIndex.Value.Value);
         }
 
         /// <summary>

@@ -97,6 +97,9 @@ namespace VELVIVEX.Displays.Tests
         {
             SVeryLargeDesktop s = Runtime.Aspect;
             Assert.Equal(new[] { 0, 1 }, s.Participants);
+            // the page names each by its surface number (from 1), the second GPU without a desktop too, and maps a tick back by it
+            SAdapter[] adapters = Runtime.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapters();
+            Assert.Equal(new[] { 1, 2 }, s.Participants.Select(p => adapters[p].SurfaceIndex));
             s = Runtime.Apply(true, "1x2", 0);
             Assert.Equal(-1, Device.VeryLargeDesktopMaster);
             Assert.NotEqual((int)SVeryLargeDesktop.VLDSTATE_OK, s.VeryLargeDesktopState);
