@@ -152,23 +152,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
-        /// Edits the requested mapping in place. When the last display is removed, the adapter
-        /// itself is requested inactive. The adapter is submitted and applied even when the display
-        /// was not in the mapping.
+        /// The Graphics caste's mapping holds a display per controller (two slots, each read as one), as the wrapped
+        /// context edits it: the display's desktop goes off with its adapter there, and the change is applied.
         /// </summary>
         public void DisableDisplay(DisplayInfo displayInfo)
         {
-            SGraphicsAdapter adapter = this.GetAdapterForEnabledDisplay(displayInfo);
-            MapInfo map              = adapter.DisplaysManagerInfo.Mapping.Control.Requested;
-            if (map.DisplayIDList.Contains(displayInfo.DisplayID))
-            {
-                map.DisplayIDList.Remove(displayInfo.DisplayID);
-                if (map.DisplayIDList.Count == 0)
-                {
-                    adapter.DisplaysManagerInfo.Active.Control.Requested = false;
-                }
-            }
-            adapter.IAdapter.Put(adapter);
+            this.DisplayManagerCCAA2Context_.DisableDisplay(displayInfo);
             this.AutoApply();
         }
 
@@ -231,25 +220,19 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
-        /// The adapter argument plays no part. The display is simply disabled on the adapter that
-        /// currently drives it.
+        /// The display's controller slot is emptied in the desktop's two-slot mapping by the wrapped context.
         /// </summary>
         public void Unclone(DisplayInfo displayInfo, SGraphicsAdapter sGraphicsAdapter)
         {
-            this.DisableDisplay(displayInfo);
+            this.DisplayManagerCCAA2Context_.Unclone(displayInfo, sGraphicsAdapter);
         }
 
         /// <summary>
-        /// Starts from a copy of the adapter's current mapping, so earlier unapplied requested
-        /// edits are replaced rather than extended.
+        /// The display takes the free controller slot of the desktop's two-slot mapping (the wrapped context).
         /// </summary>
         public void AvailableAdapterClone(SGraphicsAdapter adapterToClone, DisplayInfo displayInfoToClone)
         {
-            MapInfo map = new MapInfo(adapterToClone.DisplaysManagerInfo.Mapping.Control.Current);
-            map.DisplayIDList.Add(displayInfoToClone.DisplayID);
-            adapterToClone.DisplaysManagerInfo.Mapping.Control.Requested = map;
-            adapterToClone.IAdapter.Put(adapterToClone);
-            this.AutoApply();
+            this.DisplayManagerCCAA2Context_.AvailableAdapterClone(adapterToClone, displayInfoToClone);
         }
 
         /// <summary>
@@ -538,40 +521,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
-        /// Adapter 1's display list and mode are copied before any requested list is cleared or
-        /// overwritten. Adapter 2 therefore receives adapter 1's original values, not the
-        /// already-swapped ones. Both adapters are submitted before a single apply, so the swap is
-        /// applied as one change.
+        /// Both desktops' two-slot mappings name the displays of both controllers: the wrapped context exchanges the
+        /// controllers' displays and the two desktops' modes, as one change.
         /// </summary>
         public void SwapTwoDesktopsWithSettings(SGraphicsAdapter adapter1, SGraphicsAdapter adapter2)
         {
-            MapInfo map1    = adapter1.DisplaysManagerInfo.Mapping.Control.Current;
-            var adapter1DisplayIDList = new List<DisplayIDInfo>(map1.DisplayIDList);
-            MapInfo newMap1 = adapter1.DisplaysManagerInfo.Mapping.Control.Requested;
-            newMap1.DisplayIDList.Clear();
-            MapInfo newMap2 = adapter1.DisplaysManagerInfo.Mapping.Control.Requested;
-
-            newMap2.DisplayIDList.AddRange(adapter2.DisplaysManagerInfo.Mapping.Control.Current.DisplayIDList);
-            {
-                MapInfo map2 = adapter2.DisplaysManagerInfo.Mapping.Control.Requested;
-                map2.DisplayIDList.Clear();
-                adapter2.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList.AddRange(adapter1DisplayIDList);
-
-                {
-                    // Kept as a copy so adapter 2 gets adapter 1's original mode after adapter 1's
-                    // requested mode has been overwritten.
-                    ModeInfo modeInfo1 = new ModeInfo(adapter1.DisplaysManagerInfo.Mode.Control.Current);
-                    {
-                        ModeInfo newModeInfo1 = adapter1.DisplaysManagerInfo.Mode.Control.Requested;
-                        newModeInfo1.CopyFrom(adapter2.DisplaysManagerInfo.Mode.Control.Current, false);
-                        adapter2.DisplaysManagerInfo.Mode.Control.Requested.CopyFrom(modeInfo1, false);
-
-                        adapter1.IAdapter.Put(adapter1);
-                        adapter2.IAdapter.Put(adapter2);
-                        this.AutoApply();
-                    }
-                }
-            }
+            this.DisplayManagerCCAA2Context_.SwapTwoDesktopsWithSettings(adapter1, adapter2);
         }
 
         public void SwapTwoDesktopsOrderOnly(SGraphicsAdapter sAdapter)

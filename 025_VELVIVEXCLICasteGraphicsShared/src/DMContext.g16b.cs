@@ -169,7 +169,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
             Extend(display);
         }
 
-        /// <summary>The desktops a display that has a desktop of its own can clone instead (none where it is in a display group).</summary>
+        /// <summary>
+        /// The desktops a display that has a desktop of its own can clone instead (none where it is in a display group): those
+        /// with a free controller, or whose mapping names the display already (the extended desktops of a controller pair).
+        /// </summary>
         public List<SGraphicsAdapter> GetCandidatesForMannerChangeToCloned(DisplayInfo display, out bool becauseOfSLS)
         {
             SGraphicsAdapter own = GetAdapterForEnabledDisplay(display);
@@ -179,10 +182,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                 return new List<SGraphicsAdapter>();
             }
             return GetAdaptersForGPU(display, adapter => adapter.Active && (null == own || adapter.Index != own.Index)
-                && adapter.DisplaysManagerInfo.Mapping.Control.Current.DisplayIDList.Any(id => id.DisplayIndex == -1));
+                && adapter.DisplaysManagerInfo.Mapping.Control.Current.DisplayIDList.Any(id => id.DisplayIndex == -1 || id.DisplayIndex == display.DisplayIndex));
         }
 
-        /// <summary>The display's desktop goes; the display clones the adapter's desktop.</summary>
+        /// <summary>The display's desktop goes; the display clones the adapter's desktop, on its own controller or a free one.</summary>
         public void ChangeMannerToCloned(DisplayInfo display, SGraphicsAdapter adapter)
         {
             SGraphicsAdapter own = GetAdapterForEnabledDisplay(display);
@@ -193,7 +196,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
             }
             var mapInfo = new MapInfo(adapter.DisplaysManagerInfo.Mapping.Control.Current);
             mapInfo.Manner = Mannerism.Clone;
-            Clone(adapter, display, mapInfo, mapInfo.DisplayIDList.FindIndex(id => id.DisplayIndex == -1));
+            int controller = mapInfo.DisplayIDList.FindIndex(id => id.DisplayIndex == display.DisplayIndex);
+            Clone(adapter, display, mapInfo, controller != -1 ? controller : mapInfo.DisplayIDList.FindIndex(id => id.DisplayIndex == -1));
         }
 
         public void DisableSurfaceNoRevert(SGraphicsAdapter adapter)

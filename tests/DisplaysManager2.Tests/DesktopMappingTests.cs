@@ -84,7 +84,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         /// <summary>The Displays Manager wizard's mapping rule of that name (MappingsGeneration), as its desktop mode step calls it, then the step's apply.</summary>
-        private static void Wizard(Desktops desktops, string rule, params object[] arguments)
+        internal static void Wizard(Desktops desktops, string rule, params object[] arguments)
         {
             SCaste caste = desktops.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
             SAdapter[] sAdapters = caste.ICaste.GetSAdapters();
@@ -103,7 +103,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
             desktops.Runtime.Component.Apply(ApplyType.Restorable);
         }
 
-        private static void Clone()
+        internal static void Clone()
         {
             Device.FindDisplay(1).Target = 0;
             Device.FindDisplay(1).X = 0;

@@ -1,0 +1,126 @@
+using System.Collections.Generic;
+using SimulatedDevice;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
+using VELVIVEX.UserJobs.Tests;
+using Xunit;
+using static VELVIVEX.DisplaysManager2.Tests.DesktopMappingTests;
+
+namespace VELVIVEX.DisplaysManager2.Tests
+{
+    /// <summary>
+    /// The Displays Manager pages' jobs on one display through the display manager context (DMContext), as their
+    /// activities call it, over the Runtime in this process and the card with an adapter per desktop: the flat panel
+    /// shows the first desktop; the CRT clones it or shows the second.
+    /// </summary>
+    public class UncloneTests
+    {
+        private static DisplayInfo Display(IDisplayManagerCCAAContext context, int index)
+        {
+            return new List<DisplayInfo>(context.GetAllDisplays()).Find(d => d.DisplayIndex == index);
+        }
+
+        [Fact]
+        public void Uncloning_the_CRT_leaves_the_desktop_on_the_panel_and_the_revert_clones_again()
+        {
+            using (Desktops desktops = new Desktops(Clone))
+            {
+                List<SGraphicsAdapter> adapters;
+                IDisplayManagerCCAAContext context = desktops.Context(out adapters);
+                context.Unclone(Display(context, 1), adapters[0]);
+                context.AutoApply();
+
+                Assert.Equal(new[] { 0, -1, -1 }, Shown());
+                Assert.True(Host.WaitFor(() => desktops.Context(out adapters).GetManner(adapters[0]) == Mannerism.Single));
+                desktops.Revert();
+                Assert.Equal(new[] { 0, 0, -1 }, Shown());
+            }
+        }
+
+        [Fact]
+        public void A_single_display_chosen_in_the_wizard_for_a_cloned_desktop_turns_the_CRT_off()
+        {
+            using (Desktops desktops = new Desktops(Clone))
+            {
+                Wizard(desktops, "DisableDevices", 0, 1, 1, -1);
+
+                Assert.Equal(new[] { 0, -1, -1 }, Shown());
+                desktops.Revert();
+                Assert.Equal(new[] { 0, 0, -1 }, Shown());
+            }
+        }
+
+        [Fact]
+        public void Cloning_the_free_CRT_onto_the_desktop_shows_the_desktop_on_both_displays()
+        {
+            using (Desktops desktops = new Desktops(() => { Clone(); Device.FindDisplay(1).Mapped = false; }))
+            {
+                List<SGraphicsAdapter> adapters;
+                IDisplayManagerCCAAContext context = desktops.Context(out adapters);
+                Assert.True(context.IsAdapterForCloneAvailable(Display(context, 1), adapters[0]));
+                context.AvailableAdapterClone(adapters[0], Display(context, 1));
+                context.AutoApply();
+
+                Assert.Equal(new[] { 0, 0, -1 }, Shown());
+                desktops.Revert();
+                Assert.Equal(new[] { 0, -1, -1 }, Shown());
+            }
+        }
+
+        [Fact]
+        public void A_cloned_display_changed_to_extended_shows_a_desktop_of_its_own_and_back_to_cloned()
+        {
+            using (Desktops desktops = new Desktops(Clone))
+            {
+                List<SGraphicsAdapter> adapters;
+                IDisplayManagerCCAAContext context = desktops.Context(out adapters);
+                Assert.True(context.CanChangeMannerFromClonedToExtended(Display(context, 1)));
+                context.MannerChangeFromClonedToExtended(Display(context, 1));
+                context.AutoApply();
+                Assert.Equal(new[] { 0, 1, -1 }, Shown());
+
+                Assert.True(Host.WaitFor(() => desktops.Context(out adapters).GetManner(adapters[0]) == Mannerism.Extended));
+                context = desktops.Context(out adapters);
+                bool becauseOfSLS;
+                SGraphicsAdapter candidate = Assert.Single(context.GetCandidatesForMannerChangeToCloned(Display(context, 1), out becauseOfSLS));
+                context.ChangeMannerToCloned(Display(context, 1), candidate);
+                context.AutoApply();
+                Assert.Equal(new[] { 0, 0, -1 }, Shown());
+                desktops.Revert();
+                Assert.Equal(new[] { 0, 1, -1 }, Shown());
+            }
+        }
+
+        [Fact]
+        public void Disabling_the_CRT_takes_the_second_desktop_off_and_the_revert_brings_it_back()
+        {
+            using (Desktops desktops = new Desktops(() => { }))
+            {
+                List<SGraphicsAdapter> adapters;
+                IDisplayManagerCCAAContext context = desktops.Context(out adapters);
+                context.DisableDisplay(Display(context, 1));
+                context.AutoApply();
+
+                Assert.Equal(new[] { 0, -1, -1 }, Shown());
+                Assert.True(Host.WaitFor(() => !desktops.Context(out adapters).GetActiveAdapters().Contains(adapters[1])));
+                desktops.Revert();
+                Assert.Equal(new[] { 0, 1, -1 }, Shown());
+            }
+        }
+
+        [Fact]
+        public void Swapping_the_desktops_moves_each_with_its_mode_to_the_other_display_and_the_revert_swaps_back()
+        {
+            using (Desktops desktops = new Desktops(() => { }))
+            {
+                List<SGraphicsAdapter> adapters;
+                desktops.Context(out adapters).SwapTwoDesktopsWithSettings(adapters[0]);
+
+                Assert.Equal(new[] { 1, 0, -1 }, Shown());
+                lock (Device.Sync) { Assert.Equal(new[] { 1680, 1024 }, new[] { Device.FindDisplay(0).Current.Width, Device.FindDisplay(1).Current.Width }); }
+                desktops.Revert();
+                Assert.Equal(new[] { 0, 1, -1 }, Shown());
+            }
+        }
+    }
+}
