@@ -152,8 +152,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
-        /// The Graphics caste's mapping holds a display per controller (two slots, each read as one), as the wrapped
-        /// context edits it: the display's desktop goes off with its adapter there, and the change is applied.
+        /// The Graphics caste's mapping names the display of each controller (two slots, both read), as the wrapped
+        /// context edits it: there the display's desktop goes off with its adapter. The change is applied.
         /// </summary>
         public void DisableDisplay(DisplayInfo displayInfo)
         {
