@@ -109,7 +109,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
-        public void Swapping_the_desktops_moves_each_with_its_mode_to_the_other_display_and_the_revert_swaps_back()
+        public void Swapping_the_desktops_exchanges_their_displays_each_display_keeping_its_mode_and_the_revert_swaps_back()
         {
             using (Desktops desktops = new Desktops(() => { }))
             {
