@@ -428,6 +428,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                                                                                 ContentPanel_,PaletteInstructionArea_, 
                                                                                 CanvasInstructionArea_, DisplaysPalette_, 
                                                                                 StringHolder_) 
+                                                                            },
+
+                { CONFIGURE_DISPLAY_NAME,                                   new ActivityConfigureDisplay( 
+                                                                                DmCCAAContext_,DmUIContext_, 
+                                                                                ContentPanel_,PaletteInstructionArea_, 
+                                                                                CanvasInstructionArea_, DisplaysPalette_, 
+                                                                                StringHolder_) 
                                                                             }
             };
         }
@@ -911,6 +918,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             {
                 contextMenu.Items.Add( menuItem );
             }
+
+            // the display's own property page (ActivityConfigureDisplay)
+            menuItem = new ToolStripMenuItem( StringHolder_.lblMenuConfigureDisplay.Text ) { Tag = CONFIGURE_DISPLAY_NAME };
+            menuItem.Click += new EventHandler( MenuItemOnClick );
+            contextMenu.Items.Add( menuItem );
 
             return contextMenu;
         }

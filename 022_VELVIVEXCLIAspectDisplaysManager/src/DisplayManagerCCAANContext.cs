@@ -432,11 +432,26 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
+        /// Whether the Graphics caste publishes the driver's mappings one display change away (ReplaceOne). A caste that
+        /// keeps only the displays each controller can drive (the adapters' possible mappings) has the CCAA2 context
+        /// replace through them, on both desktops of the GPU.
+        /// </summary>
+        private bool HasReplaceOneMappings
+        {
+            get { return 0 < ((SGraphicsCaste)this.RuntimeConnectorCCAAN_.SCaste).AllPossibleMapping.PossibleMappingDataReplaceOne.Current.Count; }
+        }
+
+        /// <summary>
         /// The adapter is looked up through displayReplaceWith, the display being removed. display
         /// is appended at the end of the list. Example: [A,B] with B replaced by C gives [A,C].
         /// </summary>
         public void Replace(DisplayInfo display, DisplayInfo displayReplaceWith)
         {
+            if (!this.HasReplaceOneMappings)
+            {
+                this.DisplayManagerCCAA2Context_.Replace(display, displayReplaceWith);
+                return;
+            }
             SGraphicsAdapter adapter = this.GetAdapterForEnabledDisplay(displayReplaceWith);
             if (adapter != null)
             {
@@ -463,6 +478,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         /// </summary>
         public List<DisplayInfo> GetReplaceCandidates(DisplayInfo displayInfo)
         {
+            if (!this.HasReplaceOneMappings)
+            {
+                return this.DisplayManagerCCAA2Context_.GetReplaceCandidates(displayInfo);
+            }
             List<DisplayInfo> displayCandidates = new List<DisplayInfo>();
             List<SGraphicsAdapter> adaptersForGPUs     = this.GetAdaptersForGPU(displayInfo, adapter => adapter.Active && !this.IsSLSDesktop(adapter));
             if (adaptersForGPUs.Count > 0)

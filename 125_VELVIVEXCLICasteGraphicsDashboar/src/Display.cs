@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
@@ -48,11 +49,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
             UpdateProperties();
         }
 
-        /// <summary>Reads again whether the display shows a desktop.</summary>
+        /// <summary>Reads again whether the display shows a desktop (each desktop's adapter lists the display as its own).</summary>
         public void UpdateProperties()
         {
             Available = !IsGhostDisplay && null != IDisplayManagerCCAAContext_
-                && !IDisplayManagerCCAAContext_.GetEnabledDisplays().Contains(DisplayInfo_);
+                && !IDisplayManagerCCAAContext_.GetEnabledDisplays().Any(enabled => enabled.DisplayIndex == DisplayInfo_.DisplayIndex);
             Invalidate();
         }
 

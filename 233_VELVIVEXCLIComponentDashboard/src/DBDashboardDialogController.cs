@@ -137,8 +137,8 @@ namespace VELVIVEX.CLI.Component.Dashboard
         }
 
         /// <summary>
-        /// Moves to the first page whose leaf, aspect, adapter and caste have the names given; a null
-        /// name matches any. True when the dashboard moved.
+        /// Moves to the first page whose leaf, aspect, adapter and caste have the names given and that it can show; a null
+        /// name matches any, and so does an empty leaf or aspect name (the aspect's first page). True when the dashboard moved.
         /// </summary>
         public bool SelectCurrentView(string casteName, string adapterName, string aspectName, string leafName)
         {
@@ -148,10 +148,11 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 foreach (IDBTreePage page in root.Pages)
                 {
                     PagePersistentData data = page.PersistentData;
-                    if ((null == leafName || leafName == data.LeafName) && (null == aspectName || aspectName == data.AspectName)
-                        && (null == adapterName || adapterName == data.AdapterName) && (null == casteName || casteName == data.CasteName))
+                    if ((string.IsNullOrEmpty(leafName) || leafName == data.LeafName) && (string.IsNullOrEmpty(aspectName) || aspectName == data.AspectName)
+                        && (null == adapterName || adapterName == data.AdapterName) && (null == casteName || casteName == data.CasteName)
+                        && Navigate(page))
                     {
-                        return Navigate(page);
+                        return true;
                     }
                 }
             }

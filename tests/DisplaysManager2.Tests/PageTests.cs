@@ -14,17 +14,19 @@ namespace VELVIVEX.DisplaysManager2.Tests
 {
     /// <summary>
     /// The Runtime (the Graphics caste keeps the desktops) over the card with an adapter per desktop (the flat panel's and
-    /// the CRT's, extended), and the Dashboard with the Displays Manager 2 pages (DB_SurfacesManager). (One Dashboard a
-    /// process: both page tests share it.)
+    /// the CRT's, extended), and the Dashboard with the Displays Manager 2 pages (DB_SurfacesManager) and the CRT monitor's
+    /// (DB_DeviceCRT, which the canvas opens). (One Dashboard a process: the page and canvas tests share it.)
     /// </summary>
     public sealed class CousinPagesFixture : PagesFixture, IDisposable
     {
         private readonly bool cousins = Cousins(true);
         // (the user's setting that shows the Displays Manager's pages; without it DB_SurfacesManager makes no page)
         private readonly string shown = Show("True");
+        // (the CRT monitor's desktop at a size the TV shows too, which the TV needs to take its place)
+        private readonly Mode crtMode = CrtMode(Device.FindDisplay(1).Modes[0]);
 
         public CousinPagesFixture()
-            : base(new string[0], "SurfacesManager/DisplaysManager2")
+            : base(new[] { "DeviceDFP|DeviceDFP2" }, "SurfacesManager/DisplaysManager2", "DeviceDFP")
         {
         }
 
@@ -34,9 +36,20 @@ namespace VELVIVEX.DisplaysManager2.Tests
             return on;
         }
 
+        private static Mode CrtMode(Mode mode)
+        {
+            lock (Device.Sync)
+            {
+                Mode before = Device.FindDisplay(1).Current;
+                Device.FindDisplay(1).Current = mode.Copy();
+                return before;
+            }
+        }
+
         void IDisposable.Dispose()
         {
             Dispose();
+            CrtMode(crtMode);
             lock (Device.Sync)
             {
                 Device.Settings.Remove("PrimaryController");
@@ -67,7 +80,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
             return found;
         }
 
-        private static IEnumerable<Control> All(Control parent)
+        internal static IEnumerable<Control> All(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(All(child)));
         }
@@ -89,7 +102,13 @@ namespace VELVIVEX.DisplaysManager2.Tests
     /// <summary>
     /// The Displays Manager 2 page as a user works it: the desktop on the canvas, its menu, an entry of the menu.
     /// </summary>
-    public class PageTests : IClassFixture<CousinPagesFixture>
+    [CollectionDefinition("Displays Manager 2 pages")]
+    public class CousinPagesCollection : ICollectionFixture<CousinPagesFixture>
+    {
+    }
+
+    [Collection("Displays Manager 2 pages")]
+    public class PageTests
     {
         private readonly CousinPagesFixture fixture;
 

@@ -52,10 +52,10 @@ namespace VELVIVEX.VideoPages.Tests
         }
 
         /// <summary>
-        /// The Runtime with those aspects and the Dashboard with the pages of one ("name", or "name/part" for DB_name in
+        /// The Runtime with those aspects and the Dashboard with the pages of these ("name", or "name/part" for DB_name in
         /// CLI.Aspect.part.Graphics.Dashboard).
         /// </summary>
-        protected PagesFixture(string[] runtimeAspects, string dashboardAspect)
+        protected PagesFixture(string[] runtimeAspects, params string[] dashboardAspects)
         {
             VELVIVEX.Tests.Wpf.Install();
             Directory.CreateDirectory(DataHome);
@@ -71,7 +71,7 @@ namespace VELVIVEX.VideoPages.Tests
 
             Dashboard = new DashboardComponent(new string[0], new AutoResetEvent(false));
             Assert.True(Dashboard.Initialize(Component("Dashboard", "CLI.Component.Dashboard", "DB_GraphicsCaste", "CLI.Caste.Graphics.Dashboard",
-                "DB_", ".Graphics.Dashboard", dashboardAspect).Castes));
+                "DB_", ".Graphics.Dashboard", dashboardAspects).Castes));
             ManualResetEvent ready = new ManualResetEvent(false);
             Exception failure = null;
             uiThread = new Thread(() =>
@@ -198,8 +198,10 @@ namespace VELVIVEX.VideoPages.Tests
         private static XComponent Component(string name, string file, string casteName, string casteFile, string prefix, string suffix, params string[] aspects)
         {
             string path = Path.Combine(DataHome, name + ".xml");
-            string entries = string.Concat(aspects.Select(aspect => "<aspect name=\"" + prefix + aspect.Split('/').First() + "\" company=\"PRIRETIA\" filter=\"\">" +
-                "<location file=\"CLI.Aspect." + aspect.Split('/').Last() + suffix + "\" ext=\"dll\"/></aspect>"));
+            // ("name|filter": the aspect with that filter, which a device aspect of the first generation needs where the
+            // driver doesn't name its second generation)
+            string entries = string.Concat(aspects.Select(entry => entry.Split('|')).Select(aspect => "<aspect name=\"" + prefix + aspect[0].Split('/').First() +
+                "\" company=\"PRIRETIA\" filter=\"" + aspect.Skip(1).FirstOrDefault() + "\"><location file=\"CLI.Aspect." + aspect[0].Split('/').Last() + suffix + "\" ext=\"dll\"/></aspect>"));
             File.WriteAllText(path, "<ace version=\"1\"><component name=\"" + name + "\" company=\"PRIRETIA\" multiInstance=\"false\">" +
                 "<location file=\"" + file + "\" ext=\"dll\"/><caste name=\"" + casteName + "\" company=\"PRIRETIA\" filter=\"\">" +
                 "<location file=\"" + casteFile + "\" ext=\"dll\"/>" + entries + "</caste></component></ace>");
