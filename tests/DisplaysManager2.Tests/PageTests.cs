@@ -14,8 +14,8 @@ namespace VELVIVEX.DisplaysManager2.Tests
 {
     /// <summary>
     /// The Runtime (the Graphics caste keeps the desktops) over the card with an adapter per desktop (the flat panel's and
-    /// the CRT's, extended), and the Dashboard with the Displays Manager 2 pages (DB_SurfacesManager) and the CRT monitor's
-    /// (DB_DeviceCRT, which the canvas opens). (One Dashboard a process: the page and canvas tests share it.)
+    /// the CRT's, extended), and the Dashboard with the Displays Manager 2 pages (DB_SurfacesManager) and the flat panel's
+    /// (DB_DeviceDFP, which the canvas opens). (One Dashboard a process: the page and canvas tests share it.)
     /// </summary>
     public sealed class CousinPagesFixture : PagesFixture, IDisposable
     {
