@@ -39,7 +39,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 
         public bool IsSLSDesktop(SGraphicsAdapter adapter)
         {
-            return false;
+            return adapter.DisplaysManagerInfo.SLSMapInfo.SLSMapActive.Current && 0 <= adapter.DisplaysManagerInfo.SLSMapInfo.SLSMapIndex.Current;
         }
 
         #region PUBLIC_METHODS

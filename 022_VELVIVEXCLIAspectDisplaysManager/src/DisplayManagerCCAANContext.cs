@@ -109,8 +109,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
-        /// IsSLSDesktop always returns false, so in practice only adapters in clone manner allow a
-        /// preferred display. Disabled displays, and displays with adapter index -1, never qualify.
+        /// A display group's or a clone's desktop allows a preferred display. Disabled displays, and
+        /// displays with adapter index -1, never qualify.
         /// </summary>
         public bool CanBePrefered(DisplayInfo display)
         {
@@ -133,7 +133,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 
         public bool IsSLSDesktop(SGraphicsAdapter adapter)
         {
-            return false;
+            return this.DisplayManagerCCAA2Context_.IsSLSDesktop(adapter);
         }
 
         public void Rotate(SGraphicsAdapter sGraphicsAdapter, Angle angle)

@@ -230,13 +230,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
             return adapter.DisplaysManagerInfo.SLSCapsInfo.ConvertToSLSSupported.Current;
         }
 
-        /// <summary>
-        /// The display groups the GPU can make. The caste's model holds them in its AllPossibleSLSMaps feature, which no
-        /// runtime fills, so there are none.
-        /// </summary>
+        /// <summary>The display groups the GPU can make, as the caste's AllPossibleSLSMaps feature holds them.</summary>
         public ReadOnlyCollection<PossibleSLSMapInfo> GetPossibleSLSMapLists(BDF bdf)
         {
-            return new List<PossibleSLSMapInfo>().AsReadOnly();
+            var caste = RuntimeConnectorCCAA2_.SCaste as SGraphicsCaste;
+            return caste.AllPossibleSLSMaps.PossibleMappingDataSLSMaps.Current.Where(comb => comb.BDFInfo.Equals(bdf))
+                .SelectMany(comb => comb.PossibleSLSMapList).ToList().AsReadOnly();
         }
 
         /// <summary>The grids (columns x rows) of the display groups the GPU can make.</summary>

@@ -31,6 +31,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         public readonly Platform_Feature Platform;
         public readonly AllPossibleMapping_Feature AllPossibleMapping;
         public readonly NewSLSMapIndexInfoIndex_Feature NewSLSMapIndexInfoIndex;
+        /// <summary>The display groups (SLS maps) each GPU's displays can form.</summary>
+        public readonly AllPossibleSLSMaps_Feature AllPossibleSLSMaps;
         public readonly PXLinkInfo_Feature PXLinkInfo;
         /// <summary>
         /// The audio output devices of the displays (HDMI audio) and the one that plays by default.
@@ -78,7 +80,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             out Secured<AudioDeviceInfoList, Value_AudioDeviceInfoList> audioDevices_Current,
             out Secured<AudioDeviceInfo, Value_AudioDeviceInfo> defaultAudioDevice_Current, out Secured<AudioDeviceInfo, Value_AudioDeviceInfo> defaultAudioDevice_Default,
             out Secured<AudioDeviceInfo, Value_AudioDeviceInfo> defaultCommunicationDevice_Current, out Secured<AudioDeviceInfo, Value_AudioDeviceInfo> defaultCommunicationDevice_Default,
-            out Secured<bool, Value_bool> audioMessage_Current, out Secured<bool, Value_bool> audioMessage_Default)
+            out Secured<bool, Value_bool> audioMessage_Current, out Secured<bool, Value_bool> audioMessage_Default,
+            out Secured<Usability, Value_Usability> usabilityAllPossibleSLSMaps, out Secured<List<PossibleSLSMapInfoComb>, Value_PossibleSLSMapsData> possibleSLSMaps_Current,
+            out Secured<List<PossibleGridInfo>, Value_PossibleGridsPatternData> possibleGridsPattern_Current)
             : base(CasteName, iCaste, out hasChanges, out hasUpdated, profileOptions, nulldriver, out usability)
         {
             this.IComponent = iComponent;
@@ -90,6 +94,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
                 out possibleMappingDataAddOne_Current, out possibleMappingDataMinusOne_Current, out possibleMappingDataReplaceOne_Current,
                 out possibleMappingDataMinusOneAddOne_Current, out possibleMappingDataReMapping_Current);
             this.NewSLSMapIndexInfoIndex = new NewSLSMapIndexInfoIndex_Feature(hasUpdated, out usabilityNewSLSMapIndexInfoIndex, out newSLSMapIndexInfo_Current);
+            this.AllPossibleSLSMaps = new AllPossibleSLSMaps_Feature(hasUpdated, out usabilityAllPossibleSLSMaps, out possibleSLSMaps_Current, out possibleGridsPattern_Current);
             this.PXLinkInfo = new PXLinkInfo_Feature(hasUpdated, out usabilityPXLinkInfo, out pxLinkMethod_Current, out pxIntegratedGPU_Current, out pxDiscreteGPU_Current);
             this.Audio = new Audio_Feature(hasChanges, hasUpdated, out usabilityAudio, out audioDevices_Current, out defaultAudioDevice_Current, out defaultAudioDevice_Default,
                 out defaultCommunicationDevice_Current, out defaultCommunicationDevice_Default, out audioMessage_Current, out audioMessage_Default);
@@ -114,6 +119,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             this.Platform = new Platform_Feature(old.Platform);
             this.AllPossibleMapping = new AllPossibleMapping_Feature(old.AllPossibleMapping);
             this.NewSLSMapIndexInfoIndex = new NewSLSMapIndexInfoIndex_Feature(old.NewSLSMapIndexInfoIndex);
+            this.AllPossibleSLSMaps = new AllPossibleSLSMaps_Feature(old.AllPossibleSLSMaps);
             this.PXLinkInfo = new PXLinkInfo_Feature(old.PXLinkInfo);
             this.Audio = new Audio_Feature(old.Audio);
 
@@ -137,6 +143,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             features.Add(this.Platform);
             features.Add(this.AllPossibleMapping);
             features.Add(this.NewSLSMapIndexInfoIndex);
+            features.Add(this.AllPossibleSLSMaps);
             features.Add(this.PXLinkInfo);
             features.Add(this.Audio);
             return features.ToArray();

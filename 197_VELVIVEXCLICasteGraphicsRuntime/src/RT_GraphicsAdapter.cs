@@ -198,10 +198,6 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             {
                 Secured<SplitDisplayType, Value_SplitDisplayType> splitDisplayType;
                 Secured<List<int>, Value_SiblingAdapterList> siblings;
-                Secured<SLSMapGridInfo, Value_SLSMapGridInfo> slsGrid, slsGridDefault;
-                Secured<List<ModeInfo>, Value_SLSModeList> slsModes, bezelModes;
-                Secured<CompensationType, Value_CompensationType> compensation;
-                Secured<XY, Value_XY> slsView;
                 Secured<SLSBuilderMapGridInfo, Value_SLSBuilderMapGridInfo> builderGrid, builderGridDefault;
                 Secured<List<SLSImageMixModeTypeEnum>, Value_SLSImageMixModeTypeEnumList> mixModes;
                 Secured<List<SLSDisplayAvailableOperationInfo>, Value_SLSDisplayAvailableOperationInfoList> slsOperations;
@@ -226,10 +222,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     out XDMode_Current, out XDMode_Default, out DisplayAdapterIndex_Current, out DisplayAdapterIndex_Default,
                     out RenderAdapterIndex_Current, out RenderAdapterIndex_Default,
                     out _, out splitDisplayType, out siblings, out _, out _,
-                    out _, out _, out _, out _, out slsGrid, out slsGridDefault, out slsModes, out bezelModes,
-                    out compensation, out _, out _, out slsView,
+                    out SLSMap_.Usability, out SLSMap_.Active, out SLSMap_.ActiveDefault, out SLSMap_.Index,
+                    out SLSMap_.Grid, out SLSMap_.GridDefault, out SLSMap_.Modes, out SLSMap_.BezelModes,
+                    out SLSMap_.Compensation, out SLSMap_.BezelEnable, out SLSMap_.BezelEnableDefault, out SLSMap_.View,
                     out _, out builderGrid, out builderGridDefault, out mixModes, out slsOperations,
-                    out _, out _,
+                    out SLSMap_.CapsUsability, out SLSMap_.ConvertToSLSSupported,
                     out UsabilitySwapDevice, out UsabilitySwapDeviceMaintainOrder, out ControllerDEMAdapterIndexList,
                     out OnDeviceNotConnected, out ControllerOnDeviceNotConnectedList);
             }

@@ -970,6 +970,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 					// Runs last because it reads the requested mapping that may have just been
 					// reset.
 					RecheckMappingDisplaysManagerAdapter();
+					RefreshSLS(DoNotOverwriteT);
 				}
 			}
 			catch (Exception e)
@@ -1696,7 +1697,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 		/// </summary>
 		internal bool ApplyDisplaysManagerAdapter(bool preApplyRefresh)
 		{
-			bool rtnVal = false;
+			bool rtnVal = ApplySLS();
 			try
 			{
 				var i = 0;
@@ -3754,6 +3755,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 			var sCaste = sAdapter as SGraphicsAdapter;
 			if (null != sCaste)
 			{
+				hasChanges = PutSLS(sCaste);
 				if (S.DisplaysManagerInfo.Active.Control.Requested != sCaste.DisplaysManagerInfo.Active.Control.Requested)
 				{
 					hasChanges = true;

@@ -160,7 +160,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     out _, out PXLinkMethod_Current, out PXIntegratedGPU_Current, out PXDiscreteGPU_Current,
                     out PXMode, out PXPlatform, out ALIMode, out UsabilityDisplaysOptions,
                     out UsabilityAudio, out AudioDevices_Current, out DefaultAudioDevice_Current, out DefaultAudioDevice_Default,
-                    out DefaultCommunicationDevice_Current, out DefaultCommunicationDevice_Default, out AudioMessage_Current, out AudioMessage_Default);
+                    out DefaultCommunicationDevice_Current, out DefaultCommunicationDevice_Default, out AudioMessage_Current, out AudioMessage_Default,
+                    out UsabilityAllPossibleSLSMaps, out PossibleSLSMaps_Current, out PossibleGridsPattern_Current);
                 usability.SetValue(new Usability(true));
                 SCaste = new SGraphicsCaste(S);
             }

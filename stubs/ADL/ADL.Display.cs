@@ -108,7 +108,8 @@ namespace VELVIVEX.ADL
                     mode.XPos = display.X;
                     mode.YPos = display.Y;
                     mode.Orientation = display.Orientation;
-                    list.Add(mode);
+                    // (a desktop across a display group: the group's size)
+                    list.Add(displayIndex == -1 ? DesktopMode(display) : mode);
                 }
             }
             numModes = list.Count;

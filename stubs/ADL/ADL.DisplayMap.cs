@@ -7,6 +7,7 @@ namespace VELVIVEX.ADL
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using SimulatedDevice;
     using Result = VELVIVEX.ADL.ADLStatus;
 
@@ -194,6 +195,15 @@ namespace VELVIVEX.ADL
             mode.XPos = display.X;
             mode.YPos = display.Y;
             mode.Orientation = display.Orientation;
+            // (a desktop across a display group is the group's size, from its top left display)
+            DisplayGroup group = Device.ActiveGroupOf(display);
+            if (group != null)
+            {
+                mode.XRes = group.Width;
+                mode.YRes = group.Height;
+                mode.XPos = Device.DesktopDisplays(display.Target).ConvertAll(d => d.X).Min();
+                mode.YPos = Device.DesktopDisplays(display.Target).ConvertAll(d => d.Y).Min();
+            }
             return mode;
         }
 
