@@ -153,8 +153,18 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             bezelMode.XRes = width;
             bezelMode.YRes = height;
             SLSMap_.BezelModes.SetValue(index >= 0 && ADL.ADL.ADL_TRUE == bezel ? new List<ModeInfo> { bezelMode } : new List<ModeInfo>());
+            // (a desktop across its group is shown in the manner of a display group, in the group's span, which it lists)
+            MapInfo mapping = new MapInfo(Mapping_Current.Value.Value);
+            if (SLSMap_.Active.Value.Value)
+            {
+                ModeList.RemoveAll(mode => mode.Equals(span, false));
+                ModeList.Add(span);
+                mapping.Manner = Mannerism.SLS;
+                Mapping_Current.SetValue(mapping);
+            }
             if (!keepRequests)
             {
+                S.DisplaysManagerInfo.Mapping.Control.Requested = mapping;
                 SLSMapInfo_Feature info = S.DisplaysManagerInfo.SLSMapInfo;
                 info.SLSMapActive.Requested = SLSMap_.Active.Value.Value;
                 info.SLSMapGrid.Requested = new SLSMapGridInfo(grid);

@@ -1,9 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using SimulatedDevice;
+using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.VideoPages.Tests;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -91,6 +97,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
 
                 Assert.Equal(new[] { 0, 1280, 1280, 1280 }, Shown());
                 Assert.True(context.IsSLSDesktop(desktop));
+                Assert.Equal(Mannerism.SLS, context.GetManner(desktop));
                 Assert.Equal(2560, desktop.DisplaysManagerInfo.Mode.Control.Current.XRes);
                 Assert.Equal(new[] { 0, 1 }, desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.SLSDisplayIDList.Select(id => id.DisplayID.DisplayIndex));
             }
@@ -163,6 +170,77 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 desktop = group.Desktop(out context);
                 Assert.Equal(2640, desktop.DisplaysManagerInfo.SLSMapInfo.BezelModeList.Current.Single().XRes);
                 Assert.Equal(2640, desktop.DisplaysManagerInfo.Mode.Control.Current.XRes);
+            }
+        }
+    }
+
+    /// <summary>The display group's menu on the Displays Manager 2 canvas (with the page tests: one Dashboard a process).</summary>
+    public partial class PageTests
+    {
+        [Fact]
+        public void Disabling_the_display_group_from_its_desktops_menu_leaves_the_desktop_on_its_first_display()
+        {
+            // a group of the panel and the CRT on the first desktop, as the create activity requests it
+            SCaste caste = fixture.Runtime.GetSCaste(SGraphicsCaste.CasteName);
+            IRuntimeConnector connector;
+            IDisplayManagerCCAAContext context = new DisplayManagerCCAANContext(out connector);
+            List<SGraphicsAdapter> adapters = caste.ICaste.GetSAdapters().Select(a => a as SGraphicsAdapter).ToList();
+            connector.Update(caste, adapters, caste.ICaste as IGraphicsCaste);
+            SGraphicsAdapter desktop = adapters.Single(a => 0 == Device.ControllerOfAdapter(a.Index));
+            SLSMapGridInfo grid = new SLSMapGridInfo(desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Requested);
+            grid.SLSDisplayIDList.Clear();
+            grid.Grid = new XY { X = 2, Y = 1 };
+            grid.SLSDisplayIDList.AddRange(context.GetPossibleSLSMapLists(desktop.BDF).First(m => 2 == m.Grid.X && 0 == m.DisplayIDList[0].DisplayIndex).DisplayIDList
+                .Select((id, cell) => new SLSDisplayIDInfo { DisplayID = id, PositionInGrid = new XY { X = cell, Y = 0 } }));
+            desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Requested = grid;
+            desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapActive.Requested = true;
+            Mode[] modes;
+            lock (Device.Sync) { modes = new[] { Device.FindDisplay(0).Current.Copy(), Device.FindDisplay(1).Current.Copy() }; }
+            desktop.IAdapter.Put(desktop);
+            context.AutoApplyNoRevert();
+            try
+            {
+                Control page = fixture.OpenCanvasPage();
+                SurfacesArranger canvas = fixture.Find<SurfacesArranger>(page);
+                ToolStripItem disable = null;
+                fixture.OnUI(() =>
+                {
+                    Surface surface = canvas.Controls.OfType<Surface>().Single(s => s.Adapter.Index == desktop.Index);
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
+                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(surface, new object[] { click });
+                    ToolStripDropDown menu = ((IUIContext)page).GetMenuProvider().GetMenu(surface);
+                    disable = menu.Items.OfType<ToolStripMenuItem>().SelectMany(item => item.DropDownItems.OfType<ToolStripItem>())
+                        .First(item => "Disable Display Group".Equals(item.Tag));
+                    // Yes in the warning the activity asks first
+                    Timer yes = new Timer { Interval = 100 };
+                    yes.Tick += (sender, e) =>
+                    {
+                        Form warning = Application.OpenForms.Cast<Form>().FirstOrDefault(f => "SLSEnableDisableWarningDlg" == f.GetType().Name);
+                        if (null != warning)
+                        {
+                            yes.Stop();
+                            warning.DialogResult = DialogResult.Yes;
+                        }
+                    };
+                    yes.Start();
+                });
+                fixture.OnUI(() => disable.PerformClick());
+
+                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return !Device.GroupOfController(0).Active && Device.FindDisplay(0).Mapped && !Device.FindDisplay(1).Mapped; } }));
+            }
+            finally
+            {
+                // the CRT back on the second desktop, both in their modes
+                lock (Device.Sync)
+                {
+                    Device.DisplayGroups.Clear();
+                    Device.FindDisplay(0).Current = modes[0];
+                    Device.FindDisplay(1).Current = modes[1];
+                    Device.FindDisplay(1).Mapped = true;
+                    Device.FindDisplay(1).Target = 1;
+                    Device.FindDisplay(1).X = Device.FindDisplay(0).Current.Width;
+                }
+                context.DetectDisplays();
             }
         }
     }

@@ -89,7 +89,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
     /// <summary>
     /// The Displays Manager 2 page as a user works it: the desktop on the canvas, its menu, an entry of the menu.
     /// </summary>
-    public class PageTests : IClassFixture<CousinPagesFixture>
+    public partial class PageTests : IClassFixture<CousinPagesFixture>
     {
         private readonly CousinPagesFixture fixture;
 
