@@ -84,26 +84,6 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
-        public void A_display_group_of_the_cloned_displays_spans_the_desktop_across_them_side_by_side()
-        {
-            using (Group group = new Group())
-            {
-                IDisplayManagerCCAAContext context;
-                SGraphicsAdapter desktop = group.Desktop(out context);
-                // the grids offered: the panel and the CRT share 1280x1024, the TV neither's size
-                Assert.Equal(new[] { "1x2", "2x1" }, context.GetCapableGridList(desktop.BDF).Select(xy => xy.X + "x" + xy.Y).OrderBy(s => s));
-
-                desktop = group.Create(out context);
-
-                Assert.Equal(new[] { 0, 1280, 1280, 1280 }, Shown());
-                Assert.True(context.IsSLSDesktop(desktop));
-                Assert.Equal(Mannerism.SLS, context.GetManner(desktop));
-                Assert.Equal(2560, desktop.DisplaysManagerInfo.Mode.Control.Current.XRes);
-                Assert.Equal(new[] { 0, 1 }, desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.SLSDisplayIDList.Select(id => id.DisplayID.DisplayIndex));
-            }
-        }
-
-        [Fact]
         public void A_display_group_switched_off_leaves_the_desktop_on_its_first_display_and_switched_on_spans_it_again()
         {
             using (Group group = new Group())
@@ -177,16 +157,113 @@ namespace VELVIVEX.DisplaysManager2.Tests
     /// <summary>The display group's menu on the Displays Manager 2 canvas (with the page tests: one Dashboard a process).</summary>
     public partial class PageTests
     {
+        /// <summary>The Runtime's desktops in a new client's context, the first desktop's adapter.</summary>
+        private SGraphicsAdapter FirstDesktop(out IDisplayManagerCCAAContext context)
+        {
+            SCaste caste = fixture.Runtime.GetSCaste(SGraphicsCaste.CasteName);
+            IRuntimeConnector connector;
+            context = new DisplayManagerCCAANContext(out connector);
+            List<SGraphicsAdapter> adapters = caste.ICaste.GetSAdapters().Select(a => a as SGraphicsAdapter).ToList();
+            connector.Update(caste, adapters, caste.ICaste as IGraphicsCaste);
+            return adapters.Single(a => 0 == Device.ControllerOfAdapter(a.Index));
+        }
+
+        /// <summary>
+        /// Clicks the desktop's display group entry on the canvas (in its submenu where it has one), a timer on the page's
+        /// thread answering the dialog the activity shows with what the user would do.
+        /// </summary>
+        private void ClickOnTheCanvas(int adapterIndex, string entry, string dialog, Action<Form> answer)
+        {
+            Control page = fixture.OpenCanvasPage();
+            SurfacesArranger canvas = fixture.Find<SurfacesArranger>(page);
+            ToolStripItem item = null;
+            fixture.OnUI(() =>
+            {
+                Surface surface = canvas.Controls.OfType<Surface>().Single(s => s.Adapter.Index == adapterIndex);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(surface, new object[] { click });
+                ToolStripDropDown menu = ((IUIContext)page).GetMenuProvider().GetMenu(surface);
+                item = menu.Items.OfType<ToolStripItem>().Concat(menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripItem>()))
+                    .First(i => entry.Equals(i.Tag));
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => dialog == f.GetType().Name);
+                    if (null != shown)
+                    {
+                        timer.Stop();
+                        answer(shown);
+                    }
+                };
+                timer.Start();
+            });
+            fixture.OnUI(() => item.PerformClick());
+        }
+
+        /// <summary>The card as the page tests have it: the CRT on the second desktop, both displays in their modes, no group.</summary>
+        private static void Restore(IDisplayManagerCCAAContext context, Mode[] modes)
+        {
+            lock (Device.Sync)
+            {
+                Device.DisplayGroups.Clear();
+                Device.FindDisplay(0).Current = modes[0];
+                Device.FindDisplay(1).Current = modes[1];
+                Device.FindDisplay(1).Mapped = true;
+                Device.FindDisplay(1).Target = 1;
+                Device.FindDisplay(1).X = Device.FindDisplay(0).Current.Width;
+            }
+            context.DetectDisplays();
+        }
+
+        private static Mode[] Modes()
+        {
+            lock (Device.Sync) { return new[] { Device.FindDisplay(0).Current.Copy(), Device.FindDisplay(1).Current.Copy() }; }
+        }
+
+        [Fact]
+        public void Creating_a_display_group_from_the_cloned_desktops_menu_picks_a_grid_and_spans_the_desktop()
+        {
+            IDisplayManagerCCAAContext context;
+            Mode[] modes = Modes();
+            // the CRT clones the first desktop in a size both displays have
+            lock (Device.Sync)
+            {
+                Device.FindDisplay(0).Current = Device.FindDisplay(0).Modes[1].Copy();
+                Device.FindDisplay(1).Target = 0;
+                Device.FindDisplay(1).X = 0;
+            }
+            FirstDesktop(out context);
+            context.DetectDisplays();
+            try
+            {
+                int desktop = FirstDesktop(out context).Index;
+                ClickOnTheCanvas(desktop, "Create Display Group", "PickGridDialog", dialog =>
+                {
+                    ComboBox grids = dialog.Controls.OfType<ComboBox>().Single();
+                    grids.SelectedItem = grids.Items.Cast<string>().First(grid => grid.Contains("2 x 1"));
+                    dialog.Controls.OfType<Button>().First(button => "btnOK" == button.Name).PerformClick();
+                });
+
+                // the desktop spans both displays side by side in the size they share, and reads back so
+                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { DisplayGroup group = Device.GroupOfController(0); return null != group && group.Active && 2 == group.Columns; } }));
+                lock (Device.Sync) { Assert.Equal(new[] { 1280, 1280, 1280 }, new[] { Device.FindDisplay(1).X - Device.FindDisplay(0).X, Device.FindDisplay(0).Current.Width, Device.FindDisplay(1).Current.Width }); }
+                Assert.True(PagesFixture.WaitFor(() => context.IsSLSDesktop(FirstDesktop(out context))));
+                SGraphicsAdapter spanned = FirstDesktop(out context);
+                Assert.Equal(Mannerism.SLS, context.GetManner(spanned));
+                Assert.Equal(2560, spanned.DisplaysManagerInfo.Mode.Control.Current.XRes);
+            }
+            finally
+            {
+                Restore(context, modes);
+            }
+        }
+
         [Fact]
         public void Disabling_the_display_group_from_its_desktops_menu_leaves_the_desktop_on_its_first_display()
         {
             // a group of the panel and the CRT on the first desktop, as the create activity requests it
-            SCaste caste = fixture.Runtime.GetSCaste(SGraphicsCaste.CasteName);
-            IRuntimeConnector connector;
-            IDisplayManagerCCAAContext context = new DisplayManagerCCAANContext(out connector);
-            List<SGraphicsAdapter> adapters = caste.ICaste.GetSAdapters().Select(a => a as SGraphicsAdapter).ToList();
-            connector.Update(caste, adapters, caste.ICaste as IGraphicsCaste);
-            SGraphicsAdapter desktop = adapters.Single(a => 0 == Device.ControllerOfAdapter(a.Index));
+            IDisplayManagerCCAAContext context;
+            SGraphicsAdapter desktop = FirstDesktop(out context);
             SLSMapGridInfo grid = new SLSMapGridInfo(desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Requested);
             grid.SLSDisplayIDList.Clear();
             grid.Grid = new XY { X = 2, Y = 1 };
@@ -194,53 +271,19 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 .Select((id, cell) => new SLSDisplayIDInfo { DisplayID = id, PositionInGrid = new XY { X = cell, Y = 0 } }));
             desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Requested = grid;
             desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapActive.Requested = true;
-            Mode[] modes;
-            lock (Device.Sync) { modes = new[] { Device.FindDisplay(0).Current.Copy(), Device.FindDisplay(1).Current.Copy() }; }
+            Mode[] modes = Modes();
             desktop.IAdapter.Put(desktop);
             context.AutoApplyNoRevert();
             try
             {
-                Control page = fixture.OpenCanvasPage();
-                SurfacesArranger canvas = fixture.Find<SurfacesArranger>(page);
-                ToolStripItem disable = null;
-                fixture.OnUI(() =>
-                {
-                    Surface surface = canvas.Controls.OfType<Surface>().Single(s => s.Adapter.Index == desktop.Index);
-                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0);
-                    typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(surface, new object[] { click });
-                    ToolStripDropDown menu = ((IUIContext)page).GetMenuProvider().GetMenu(surface);
-                    disable = menu.Items.OfType<ToolStripMenuItem>().SelectMany(item => item.DropDownItems.OfType<ToolStripItem>())
-                        .First(item => "Disable Display Group".Equals(item.Tag));
-                    // Yes in the warning the activity asks first
-                    Timer yes = new Timer { Interval = 100 };
-                    yes.Tick += (sender, e) =>
-                    {
-                        Form warning = Application.OpenForms.Cast<Form>().FirstOrDefault(f => "SLSEnableDisableWarningDlg" == f.GetType().Name);
-                        if (null != warning)
-                        {
-                            yes.Stop();
-                            warning.DialogResult = DialogResult.Yes;
-                        }
-                    };
-                    yes.Start();
-                });
-                fixture.OnUI(() => disable.PerformClick());
+                // Yes in the warning the activity asks first
+                ClickOnTheCanvas(desktop.Index, "Disable Display Group", "SLSEnableDisableWarningDlg", warning => warning.DialogResult = DialogResult.Yes);
 
                 Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return !Device.GroupOfController(0).Active && Device.FindDisplay(0).Mapped && !Device.FindDisplay(1).Mapped; } }));
             }
             finally
             {
-                // the CRT back on the second desktop, both in their modes
-                lock (Device.Sync)
-                {
-                    Device.DisplayGroups.Clear();
-                    Device.FindDisplay(0).Current = modes[0];
-                    Device.FindDisplay(1).Current = modes[1];
-                    Device.FindDisplay(1).Mapped = true;
-                    Device.FindDisplay(1).Target = 1;
-                    Device.FindDisplay(1).X = Device.FindDisplay(0).Current.Width;
-                }
-                context.DetectDisplays();
+                Restore(context, modes);
             }
         }
     }
