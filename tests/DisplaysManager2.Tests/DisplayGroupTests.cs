@@ -258,11 +258,9 @@ namespace VELVIVEX.DisplaysManager2.Tests
             }
         }
 
-        [Fact]
-        public void Disabling_the_display_group_from_its_desktops_menu_leaves_the_desktop_on_its_first_display()
+        /// <summary>A group of the panel and the CRT on the first desktop, as the create activity requests it.</summary>
+        private SGraphicsAdapter Group(out IDisplayManagerCCAAContext context)
         {
-            // a group of the panel and the CRT on the first desktop, as the create activity requests it
-            IDisplayManagerCCAAContext context;
             SGraphicsAdapter desktop = FirstDesktop(out context);
             SLSMapGridInfo grid = new SLSMapGridInfo(desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Requested);
             grid.SLSDisplayIDList.Clear();
@@ -271,15 +269,42 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 .Select((id, cell) => new SLSDisplayIDInfo { DisplayID = id, PositionInGrid = new XY { X = cell, Y = 0 } }));
             desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Requested = grid;
             desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapActive.Requested = true;
-            Mode[] modes = Modes();
             desktop.IAdapter.Put(desktop);
             context.AutoApplyNoRevert();
+            return desktop;
+        }
+
+        [Fact]
+        public void Disabling_the_display_group_from_its_desktops_menu_leaves_the_desktop_on_its_first_display()
+        {
+            Mode[] modes = Modes();
+            IDisplayManagerCCAAContext context;
+            SGraphicsAdapter desktop = Group(out context);
             try
             {
                 // Yes in the warning the activity asks first
                 ClickOnTheCanvas(desktop.Index, "Disable Display Group", "SLSEnableDisableWarningDlg", warning => warning.DialogResult = DialogResult.Yes);
 
                 Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return !Device.GroupOfController(0).Active && Device.FindDisplay(0).Mapped && !Device.FindDisplay(1).Mapped; } }));
+            }
+            finally
+            {
+                Restore(context, modes);
+            }
+        }
+
+        [Fact]
+        public void Configuring_bezel_compensation_from_the_display_groups_menu_turns_it_on()
+        {
+            Mode[] modes = Modes();
+            IDisplayManagerCCAAContext context;
+            SGraphicsAdapter desktop = Group(out context);
+            try
+            {
+                ClickOnTheCanvas(desktop.Index, "Configure Bezel Compensation", "BezelCalibrationControl", calibration => { });
+
+                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return Device.GroupOfController(0).Bezel; } }));
+                Assert.True(PagesFixture.WaitFor(() => context.GetBezelReady(FirstDesktop(out context))));
             }
             finally
             {
