@@ -108,7 +108,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
     }
 
     [Collection("Displays Manager 2 pages")]
-    public class PageTests
+    public partial class PageTests
     {
         private readonly CousinPagesFixture fixture;
 
