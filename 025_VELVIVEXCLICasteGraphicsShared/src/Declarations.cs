@@ -86,7 +86,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         // The Displays Manager 2 dashboard's names: a display group is a desktop stretched over N displays; a desktop of
         // one display (that a clone would take away), of one display cloned, one that takes no part (APU).
         SLS = NStretch, DisplaySpanningGroup = NStretch, Cloned = DualClone, ClonePrimary = DualClone, CloneSecondary = DualClone,
-        AllClone = DualClone, DELL = Single, DELLCRT = SingleClone, APU = NotActive
+        AllClone = DualClone, DELL = Single, DELLCRT = SingleClone, APU = NotActive,
+        // The Displays Manager 2 wizard's names (137): its desktop mode step extends for Eyefinity and disables the
+        // second display for a single desktop; its rotation page labels Independent desktops, the EyefinityPro clone
+        // and the CatalystVision/CatalystPlex stretches.
+        Extended_ = Extended, ExtendedDesktop = Extended, Extended_Desktop = Extended, Independent = Extended, Eyefinity = Extended,
+        Clone_ = DualClone, EyefinityPro = DualClone, WinSep = DualClone, Single_ = Single, Single_Desktop = Single,
+        Stretch_ = HStretch, CatalystVision = HStretch, CatalystPlex = VStretch
     }
 
     /// <summary>
@@ -134,7 +140,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         LAND_SCAPE = Landscape, CLOCK_WISE = RotateRight, CLOCK_WISE_180 = Rotate180, CLOCK_WISE_270 = RotateLeft,
         // The Displays Manager 2 dashboard's names.
         A90 = RotateRight, A270 = RotateLeft, ReversePortrait = RotateLeft, DEGREES_0 = Landscape, DEGREES_90 = RotateRight,
-        DEGREES_180 = Rotate180, DEGREES_270 = RotateLeft
+        DEGREES_180 = Rotate180, DEGREES_270 = RotateLeft,
+        // The Displays Manager 2 wizard's names.
+        Rotate90 = RotateRight, Rotate270 = RotateLeft, Portrait_90 = RotateRight, Portrait_270 = RotateLeft
     }
 
     /// <summary>
@@ -186,7 +194,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         // The Displays Manager's names.
         Eight = Low, Sixteen = Medium, ThirtyTwo = High, BPP_16 = Medium, BPP_8 = Low,
-        BppType8 = Low, BppType16 = Medium, BppType32 = High, BPP32 = High, B32 = High
+        BppType8 = Low, BppType16 = Medium, BppType32 = High, BPP32 = High, B32 = High,
+        Bpp8 = Low, Bpp16 = Medium, Bpp32 = High
     }
 
     /// <summary>

@@ -29,7 +29,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         // The Displays Manager's split display tiles' names (125): each part a desktop of its own, and the vertical
         // split; no runtime reports them.
         Siblings = 4,
-        VFTB = 5
+        VFTB = 5,
+        // The Displays Manager 2 wizard's name: no split display.
+        NotSupported = Disabled
     }
     #endregion
 

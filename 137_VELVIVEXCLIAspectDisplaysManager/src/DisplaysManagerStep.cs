@@ -7,11 +7,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
     using VELVIVEX.CLI.Foundation;
     using System.Windows.Forms;
     using VELVIVEX.CLI.Caste.Graphics.Shared;
-    using VELVIVEX.CLI.Caste.DisplayManager.Shared;
-    using GPUDetection;
-    using VELVIVEX.CLI.Lib.Foundation;
-    using VELVIVEX.CLI.Foundation.Param;
-    using VELVIVEX.CLI.Foundation.Param.System;
+    using VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard;
     using VELVIVEX.LOG.Foundation;
 
     // [skip details: Internal type without any public componenet]
@@ -54,7 +50,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                 firstCallDone = secondCallDone = revertNeeded = false;
 
                 runtime.ComponentUpdated += notifyComponent;
-                runtime.Apply(ApplyType.Apply);
+                runtime.Apply(ApplyType.Restorable);
 
                 while (!secondCallDone) Application.DoEvents();     //blocking till apply is done
 

@@ -108,7 +108,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
             /// IS DDMCCA version ///
             if (Generations.GraphicsCasteType.Legacy == Generations.GraphicsCasteVersion)
             {
-                IDisplayManagerCCAAContext_ = new DisplayManagerCCAANContext(out IRuntimeConnector_, true);
+                IDisplayManagerCCAAContext_ = new DisplayManagerCCAANContext(out IRuntimeConnector_);
             }
             else
             {

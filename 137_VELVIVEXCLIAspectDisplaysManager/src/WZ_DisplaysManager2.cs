@@ -7,7 +7,7 @@ using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Client.Shared.Private;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared.Private;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.ResourceManagement.Foundation.Private;
@@ -224,6 +224,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
             // This wizard exports no tasks for other aspects to find.
             ExportedTasks_ = new Component.Wizard.Shared.Private.Task[0];
             destroyIndex = -1;
+            DoExposeMe();
             Initialize_Client();
         }
 

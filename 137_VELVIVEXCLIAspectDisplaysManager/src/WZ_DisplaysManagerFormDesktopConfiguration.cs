@@ -6,8 +6,9 @@ using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
+using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.Common;
 using VELVIVEX.LOG.Foundation;
@@ -151,7 +152,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
 
                 //We will use the identify button to detect the adapter index for each display device
                 //"Identify"
-                IWZForm.AddToolTip(btnidentify, s.lblStrTTIdentify.Text);
+                VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI.IWZForm.AddToolTip(btnidentify, s.lblStrTTIdentify.Text);
 
                 //Put everything into the parent control area.
                 this.Dock = DockStyle.Fill;

@@ -592,16 +592,16 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                             // An output type not listed here keeps the label's earlier text.
                             switch (displayInfo.DisplayOutputType)
                             {
-                                case (int) OASIS._3link.Gestalt._Common.AnalogTVOutput: device_[i].DisplayName.Text = this.StringHolder_.lblStrAnalog.Text;
+                                case (int) OutputType.Analog: device_[i].DisplayName.Text = this.StringHolder_.lblStrAnalog.Text;
                                     break;
 
-                                case (int) OASIS._3link.Gestalt._Common.CompositeOutput: device_[i].DisplayName.Text = this.StringHolder_.lblStrComposite.Text;
+                                case (int) OutputType.Composite: device_[i].DisplayName.Text = this.StringHolder_.lblStrComposite.Text;
                                     break;
 
-                                case (int) OASIS._3link.Gestalt._Common.DigitalTVOutput: device_[i].DisplayName.Text = this.StringHolder_.lblStrDigital.Text;
+                                case (int) OutputType.Digital: device_[i].DisplayName.Text = this.StringHolder_.lblStrDigital.Text;
                                     break;
 
-                                case (int) OASIS._3link.Gestalt._Common.SVideoOutput: device_[i].DisplayName.Text = this.StringHolder_.lblStrSVideo.Text;
+                                case (int) OutputType.SVideo: device_[i].DisplayName.Text = this.StringHolder_.lblStrSVideo.Text;
                                     break;
 
                                 case 0: device_[i].DisplayName.Text = string.Empty;

@@ -534,7 +534,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
             var requested = dm.Mode.Control.Requested;
             // The rotation flag must match the one used when the strings were built, or width and
             // height would be parsed swapped.
-            ModesGeneration.ResolutionFromString(cb.SelectedItem as string, ref requested.XRes, ref requested.YRes, (dm.Mode.Control.Requested.Orientation == Angle.Rotate270) || (dm.Mode.Control.Requested.Orientation == Angle.Rotate90));
+            int xRes = requested.XRes, yRes = requested.YRes;
+            ModesGeneration.ResolutionFromString(cb.SelectedItem as string, ref xRes, ref yRes, (dm.Mode.Control.Requested.Orientation == Angle.Rotate270) || (dm.Mode.Control.Requested.Orientation == Angle.Rotate90));
+            requested.XRes = xRes;
+            requested.YRes = yRes;
             dm.Mode.Control.Requested = requested;
         }
 

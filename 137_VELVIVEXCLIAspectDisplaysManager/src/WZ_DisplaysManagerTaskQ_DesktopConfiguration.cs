@@ -2,16 +2,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
 {
     using CLI.Component.Wizard.Shared;
     using CLI.Foundation;
-    using CLI.Foundation.Parameters;
 
-    using CLI.Foundation.Param.System;
     using System;
     using VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard;
     using VELVIVEX.CLI.Caste.Graphics.Shared;
-    using GPUDetection;
-    using VELVIVEX.CLI.CATC;
-    using CLI.Lib.Foundation;
-    using VELVIVEX.CLI.Foundation.Param;
     using VELVIVEX.LOG.Foundation;
     // [skip details: Internal type without any public componenet]
     internal sealed class WZ_DisplaysManagerTaskQ_DesktopConfiguration : DisplaysManagerTask

@@ -2,18 +2,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
 {
     using CLI.Component.Wizard.Shared;
     using CLI.Foundation;
-    using CLI.Foundation.Parameters;
 
-    using CLI.Foundation.Param.System;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard;
     using VELVIVEX.CLI.Caste.Graphics.Shared;
-    using GPUDetection;
-    using VELVIVEX.CLI.CATC;
-    using CLI.Lib.Foundation;
-    using VELVIVEX.CLI.Foundation.Param;
     using VELVIVEX.LOG.Foundation;
     // [skip details: Internal type without any public componenet]
     internal sealed class WZ_DisplaysManagerTaskQ_DesktopRotation : DisplaysManagerTask
@@ -89,7 +83,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                 {
                     description = stringHolder.lblStrTaskDescriptionMoreThan2EnabledDisplays.Text;
                 }
-                else if (Mannerism.Desktop == CurrentManner_ || Mannerism.Clone == CurrentManner_ || Mannerism.Eyefinity == CurrentManner_)
+                else if (Mannerism.Single == CurrentManner_ || Mannerism.Clone == CurrentManner_ || Mannerism.Eyefinity == CurrentManner_)
                 {
                     isAvailable = true;
                     description = stringHolder.lblStrDesktopRotationTaskDescription.Text;

@@ -8,13 +8,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
     using VELVIVEX.CLI.Component.Wizard.Shared;
     using VELVIVEX.CLI.Component.Wizard.Shared.Private;
     using VELVIVEX.CLI.Foundation;
-    using GPUDetection;
-    using VELVIVEX.CLI.CATC;
 
     using VELVIVEX.LOG.Foundation;
-    using VELVIVEX.CLI.Foundation.Param;
-    using VELVIVEX.CLI.Foundation.Param.System;
-    using VELVIVEX.CLI.Lib.Foundation;
 
     // [skip details: Internal type without any public componenet]
     internal sealed class WZ_Step_Detection : DisplaysManagerStep

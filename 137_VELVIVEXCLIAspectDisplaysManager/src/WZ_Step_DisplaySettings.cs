@@ -131,7 +131,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard {
                 // Put is called only when the requested mode differs from the current one, which
                 // avoids rewriting an unchanged adapter.
                 if (!modeInfo.Equals(iDMInfo_.Mode.Control.Current)) {
-                    Boolean success = iSGA.IAdapter.Put(iSGA);
+                    iSGA.IAdapter.Put(iSGA);
                     } // End of Step 1 -> if 
 
                 // Commit the changes on the second display
@@ -143,7 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard {
                 // The second display may sit on another adapter, so its own requested mode is
                 // checked and committed separately.
                 if (!(iDMInfo_.Mode.Control.Requested.Equals(iDMInfo_.Mode.Control.Current))) {
-                    Boolean success = iSGA.IAdapter.Put(iSGA);
+                    iSGA.IAdapter.Put(iSGA);
                 }
             }
 

@@ -2,7 +2,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics {
     /// <summary>
     /// Class VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.StringHolder.
     /// </summary>
-    internal sealed class StringHolder : System.Windows.Forms.UserControl {
+    internal class StringHolder : System.Windows.Forms.UserControl {
         /// <summary>
         /// Required designer variable.
         /// </summary>
