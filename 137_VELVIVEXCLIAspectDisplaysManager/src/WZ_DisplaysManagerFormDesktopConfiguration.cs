@@ -144,7 +144,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                     IDisplayManagerCCAAContext_ = new DisplayManagerCCAA2Context(out IRuntimeConnector_);
                 }
                 // The arranger gets no UI context and no string holder.
-                SurfaceArranger_ = new SurfacesArranger(IDisplayManagerCCAAContext_, (IDisplayManagerUIContext)null, (StringHolder1)null);
+                SurfaceArranger_ = new SurfacesArranger(null, (IDisplayManagerUIContext)null, (StringHolder1)null);
                 surfaceFrame.Controls.Add(SurfaceArranger_);
                 // Subscribed only after the arranger exists; any drag is then sent to
                 // OnSurfacePositionChanged.
@@ -246,8 +246,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                 }
 
                 IRuntimeConnector_.Update(sCaste, SAdapters, iGraphicsCaste);
-                // The arranger is redrawn only after the connector has the current adapters.
-                SurfaceArranger_.RefreshContent();
+                // The arranger is given the context (and drawn) only after the connector has the current adapters.
+                SurfaceArranger_.SetContext(IDisplayManagerCCAAContext_, null, null);
             }
             catch (Exception ex)
             {

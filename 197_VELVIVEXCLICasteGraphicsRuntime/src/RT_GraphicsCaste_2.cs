@@ -1874,6 +1874,15 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             }
         }
 
+        /// <summary>
+        /// An adapter's activation or deactivation queued for the next apply is a change not yet applied, as the
+        /// Displays Manager wizard's steps ask before they apply.
+        /// </summary>
+        protected override bool IamUnApplied()
+        {
+            return this.SetActivateDeactivateLater.Exists(i => 0 <= i);
+        }
+
         public override void RequestRefreshAdapterLater(int adapterIndex)
         {
             if (IsAdapterIndexValid(adapterIndex))
