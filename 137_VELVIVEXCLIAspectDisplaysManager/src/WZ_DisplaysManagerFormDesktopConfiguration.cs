@@ -6,8 +6,9 @@ using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
+using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
-using VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
+using static VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.Common;
 using VELVIVEX.LOG.Foundation;
@@ -143,7 +144,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                     IDisplayManagerCCAAContext_ = new DisplayManagerCCAA2Context(out IRuntimeConnector_);
                 }
                 // The arranger gets no UI context and no string holder.
-                SurfaceArranger_ = new SurfacesArranger(IDisplayManagerCCAAContext_, (IDisplayManagerUIContext)null, (StringHolder1)null);
+                SurfaceArranger_ = new SurfacesArranger(null, (IDisplayManagerUIContext)null, (StringHolder1)null);
                 surfaceFrame.Controls.Add(SurfaceArranger_);
                 // Subscribed only after the arranger exists; any drag is then sent to
                 // OnSurfacePositionChanged.
@@ -151,7 +152,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
 
                 //We will use the identify button to detect the adapter index for each display device
                 //"Identify"
-                IWZForm.AddToolTip(btnidentify, s.lblStrTTIdentify.Text);
+                VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI.IWZForm.AddToolTip(btnidentify, s.lblStrTTIdentify.Text);
 
                 //Put everything into the parent control area.
                 this.Dock = DockStyle.Fill;
@@ -245,8 +246,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                 }
 
                 IRuntimeConnector_.Update(sCaste, SAdapters, iGraphicsCaste);
-                // The arranger is redrawn only after the connector has the current adapters.
-                SurfaceArranger_.RefreshContent();
+                // The arranger is given the context (and drawn) only after the connector has the current adapters.
+                SurfaceArranger_.SetContext(IDisplayManagerCCAAContext_, null, null);
             }
             catch (Exception ex)
             {
