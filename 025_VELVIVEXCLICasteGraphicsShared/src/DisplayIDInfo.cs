@@ -26,11 +26,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         }
 
         /// <summary>
-        /// The same display index on the same adapter, whatever EDID either side holds.
+        /// The same display index on the same device, whatever EDID either side holds: the adapters of one GPU (a desktop
+        /// each) differ in their function only, and each lists the GPU's displays.
         /// </summary>
         public bool EqualsNoEDID(DisplayIDInfo other)
         {
-            return this.DisplayIndex == other.DisplayIndex && this.BDFInfo.Equals(other.BDFInfo);
+            return this.DisplayIndex == other.DisplayIndex && this.BDFInfo.BusNo == other.BDFInfo.BusNo && this.BDFInfo.DeviceNo == other.BDFInfo.DeviceNo;
         }
 
         public override bool Equals(object obj)
@@ -40,7 +41,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         public override int GetHashCode()
         {
-            return this.DisplayIndex ^ this.BDFInfo.GetHashCode();
+            return this.DisplayIndex ^ (this.BDFInfo.BusNo << 16) ^ (this.BDFInfo.DeviceNo << 8);
         }
 
         /// <summary>

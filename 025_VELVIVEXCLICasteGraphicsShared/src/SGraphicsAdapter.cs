@@ -127,7 +127,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         #endregion
 
         /// <summary>
-        /// The indexes of every adapter of the same card, this one included.
+        /// The indexes of the other adapters of the same card.
         /// </summary>
         public int[] GetAssociatedAllAdapters()
         {

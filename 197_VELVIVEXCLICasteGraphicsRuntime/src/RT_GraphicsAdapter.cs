@@ -245,7 +245,14 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             ControllerCount.SetValue(2);
             ControllerDEMAdapterIndexList.SetValue(new List<int> { index, index });
             ControllerOnDeviceNotConnectedList.SetValue(new List<bool> { false, false });
-            AssociatedAllAdapters_.SetValue(new List<int> { index });
+            // The other adapters of the same card as the driver tells them, until the caste links its adapters (UpdateLinkedAdapters).
+            var associated = new List<int>();
+            for (int i = 0, count = hCaste is RT_GraphicsCaste ? ((RT_GraphicsCaste)hCaste).ADLNumberOfAdapters : 0; i < count && IDEMATIAdapterInfo_0601 != null; i++)
+            {
+                bool same = false;
+                if (i != index && 0 == IDEMATIAdapterInfo_0601.IsSamePhysicalAdapter(index, i, ref same) && same) { associated.Add(i); }
+            }
+            AssociatedAllAdapters_.SetValue(associated);
             // Displays may hang off the other GPUs of its multi-GPU set when the driver offers a local display configuration.
             int none = 0;
             IntPtr noSlaves = IntPtr.Zero;
@@ -270,7 +277,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// The other adapters of the same card, active or not, and this one.
+        /// The other adapters of the same card, active or not.
         /// </summary>
         internal List<int> AssociatedAllAdapters
         {

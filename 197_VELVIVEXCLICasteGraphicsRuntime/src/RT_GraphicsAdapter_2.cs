@@ -2197,6 +2197,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 						}
 					}
 					S.DisplaysManagerInfo.UpdatePossibleControllerMappingList();
+					RT_GraphicsCaste.UpdatePossibleMappings(this);
 				}
 
 			}

@@ -155,7 +155,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     out PanningMode_Current, out PanningMode_Default, out DisplayDetection_Current, out DisplayDetection_Default,
                     out UsabilityPanningMode, out UsabilityDisplayDetection,
                     out Platform_Usability_, out Platform_Current_,
-                    out _, out _, out _, out _, out _, out _,
+                    out UsabilityAllPossibleMapping, out PossibleMappingDataAddOne, out PossibleMappingDataMinusOne,
+                    out PossibleMappingDataReplaceOne, out PossibleMappingDataMinusOneAddOne, out _,
                     out _, out _,
                     out _, out PXLinkMethod_Current, out PXIntegratedGPU_Current, out PXDiscreteGPU_Current,
                     out PXMode, out PXPlatform, out ALIMode, out UsabilityDisplaysOptions,
@@ -557,8 +558,6 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         {
             List<int> cousins;
             GetAllCousins(adapter.Index, out cousins);
-            cousins.Add(adapter.Index);
-            cousins.Sort();
             adapter.AssociatedAllAdapters.Clear();
             adapter.AssociatedAllAdapters.AddRange(cousins);
         }
