@@ -2198,6 +2198,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 						}
 					}
 					S.DisplaysManagerInfo.UpdatePossibleControllerMappingList();
+					RT_GraphicsCaste.UpdatePossibleMappings(this);
 				}
 
 			}
