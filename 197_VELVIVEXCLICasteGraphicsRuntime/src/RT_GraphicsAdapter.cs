@@ -344,8 +344,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         }
 
         /// <summary>
-        /// The operating system's view of the adapter: its name, device id, display device (\\.\DISPLAYn, the
-        /// system numbering its display devices from 1 in the library's order) and PCI location.
+        /// The operating system's view of the adapter: its name, device id, display device (the name of the screen
+        /// that shows its desktop, \\.\DISPLAYn on Windows) and PCI location.
         /// </summary>
         internal void InitOSGraphicsAdapterInfo()
         {
@@ -360,7 +360,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             PNPDeviceID.SetValue(info.PNPDeviceID);
             DeviceID.SetValue(info.PNPDeviceID);
             OSAdapterIndex.SetValue(Index + 1);
-            DispDeviceName.SetValue(@"\\.\DISPLAY" + (Index + 1));
+            DispDeviceName.SetValue(info.DisplayDeviceName);
             BDF_.SetValue(RT_GraphicsCaste.GetAdapterBDF(Index));
             IsMultifunction.SetValue(0 != BDFInfo.FunctionNo);
         }

@@ -234,6 +234,11 @@ namespace VELVIVEX.DEM.OS
             }
             info.AdapterName = Device.AdapterName + (Device.IsGPU(adapterIndex) ? "" : Secondary);
             info.PNPDeviceID = string.Format(@"PCI\VEN_{0:X4}&DEV_{1:X4}&SUBSYS_{1:X4}{0:X4}&REV_00", Device.VendorId, Device.DeviceId);
+            // The system's screens, one a desktop in the controllers' order, name the display devices (Mono on X:
+            // "Display 0", "Display 1"); an adapter without a screen of its own keeps the Windows name.
+            int controller = Device.ControllerOfAdapter(adapterIndex);
+            System.Windows.Forms.Screen[] screens = System.Windows.Forms.Screen.AllScreens;
+            info.DisplayDeviceName = 0 <= controller && controller < screens.Length ? screens[controller].DeviceName : @"\\.\DISPLAY" + (adapterIndex + 1);
             return Ok;
         }
     }

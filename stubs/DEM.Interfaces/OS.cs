@@ -26,5 +26,7 @@ namespace VELVIVEX.DEM.OS
     {
         public string AdapterName;
         public string PNPDeviceID;
+        /// <summary>The display device of the adapter's desktop, as the system names the screen that shows it.</summary>
+        public string DisplayDeviceName;
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard;
@@ -248,6 +249,37 @@ namespace VELVIVEX.DisplaysManager.Tests
 
             Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(1).Target == 0 && Device.FindDisplay(0).Target == 1; } }));
             lock (Device.Sync) { Assert.Equal(1680, Device.FindDisplay(0).Current.Width); }
+        }
+
+        [Fact]
+        public void Identify_on_a_desktop_shows_its_number_over_the_screen_that_shows_it()
+        {
+            // the page's identify windows, as they show for the two seconds it waits (seen from another thread)
+            List<string> shown = new List<string>();
+            bool done = false;
+            Thread watch = new Thread(() =>
+            {
+                while (!Volatile.Read(ref done))
+                {
+                    try
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "IdentifyForm" && f.Visible).ToList())
+                        {
+                            shown.Add(form.GetType().GetProperty("ShownText").GetValue(form, null) + " " + form.Size);
+                        }
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                    Thread.Sleep(50);
+                }
+            });
+            watch.Start();
+            Menu(Tile(0), 2);
+            Volatile.Write(ref done, true);
+            watch.Join();
+            // the first desktop is on this X server's first screen
+            Assert.Contains("1 " + Screen.AllScreens[0].Bounds.Size, shown);
         }
 
         [Fact]
