@@ -233,6 +233,10 @@ namespace VELVIVEX.VideoPages.Tests
             {
                 Area.Destroy();
                 Call(Dashboard, "Destroy_UI");
+                // (Mono posts the loop's quit to the window of the context's main form, without one to the thread that made
+                // the first window, the tests' own, where it ended the next dialog shown there: a form of this thread takes it)
+                context.MainForm = new Form();
+                context.MainForm.Handle.ToString();
                 context.ExitThread();
             });
             Dashboard.Destroy();
@@ -240,6 +244,7 @@ namespace VELVIVEX.VideoPages.Tests
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(runtimeThread.Join(30000));
             Services.UnPublishObject("Component.Runtime");
+            Assert.True(uiThread.Join(30000));
         }
     }
 
