@@ -150,16 +150,18 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
-        /// Clones displayInfoToClone into the first empty controller slot of its adapter's map.
-        /// With no slot at -1, nothing is changed or applied. adapterToClone is not used.
+        /// Clones displayInfoToClone into adapterToClone's map (the display's own adapter's where
+        /// none is given): on the controller slot the display holds there (its own controller of an
+        /// extended desktop pair), else on the first empty one; the desktop the display showed goes,
+        /// as in NoAvailableAdapterClone. With neither slot, nothing is changed or applied.
         /// </summary>
         public void AvailableAdapterClone(SGraphicsAdapter adapterToClone, DisplayInfo displayInfoToClone)
         {
-            int controller = -1;
-            SGraphicsAdapter sGraphicsAdapter = GetAdapter(displayInfoToClone);
+            SGraphicsAdapter sGraphicsAdapter = adapterToClone ?? GetAdapter(displayInfoToClone);
             var mapInfo = new MapInfo(sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current);
             mapInfo.Manner = Mannerism.Clone;
-            for (int i = 0; i < mapInfo.DisplayIDList.Count; i++)
+            int controller = mapInfo.DisplayIDList.FindIndex(id => id.DisplayIndex == displayInfoToClone.DisplayIndex);
+            for (int i = 0; controller == -1 && i < mapInfo.DisplayIDList.Count; i++)
             {
                 if (mapInfo.DisplayIDList[i].DisplayIndex == -1)
                 {
@@ -169,6 +171,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
             }
             if (controller != -1)
             {
+                SGraphicsAdapter own = GetAdapterForEnabledDisplay(displayInfoToClone);
+                if (null != own && own.Index != sGraphicsAdapter.Index)
+                {
+                    own.DisplaysManagerInfo.Active.Control.Requested = false;
+                    own.IAdapter.Put(own);
+                }
                 Clone(sGraphicsAdapter, displayInfoToClone, mapInfo, controller);
             }
         }

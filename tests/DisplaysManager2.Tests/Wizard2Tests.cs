@@ -141,6 +141,26 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
+        public void The_desktop_mode_task_duplicates_the_first_desktop_on_the_CRT_and_shows_it_when_run_again()
+        {
+            // the desktops at a size both displays have, the first one primary
+            using (Desktops desktops = new Desktops(() => { Device.Settings.Remove("PrimaryController"); Device.FindDisplay(0).Current = Device.FindDisplay(0).Modes[1].Copy(); }))
+            {
+                ITask task = Task(Aspect(desktops), "DisplaysManager DesktopMode Selection");
+                task.FirstStep.ShowStep(task);
+                RadioButton clone = Find<RadioButton>("rbClone");
+                clone.Checked = true;
+                Raise(clone, "OnClick");
+                Forward(task.FirstStep, task);
+
+                Assert.True(Host.WaitFor(() => DesktopMappingTests.Shown().SequenceEqual(new[] { 0, 0, -1 })));
+                task = Task(Aspect(desktops), "DisplaysManager DesktopMode Selection");
+                task.FirstStep.ShowStep(task);
+                Assert.True(Find<RadioButton>("rbClone").Checked);
+            }
+        }
+
+        [Fact]
         public void The_desktop_configuration_task_puts_the_second_desktop_where_it_is_dragged()
         {
             using (Desktops desktops = new Desktops(() => { }))
