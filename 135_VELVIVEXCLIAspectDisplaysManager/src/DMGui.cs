@@ -134,7 +134,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             // Passes the computed size to the arrangement view as its starting size.
             deskArrCtrl.SetInitialSize(deskArrCtrl.Width, deskArrCtrl.Height);
             
-            selDisplaySettings = new SelDisplaySettings(this, stringHolder);
+            selDisplaySettings = new SelDisplaySettings(new DMGuiModes(this, stringHolder));
             Controls.Add(selDisplaySettings);
             selDisplaySettings.Left = Left;
             selDisplaySettings.Top = groupBox1.Bottom + (int)(6 * scaleWidth);
@@ -274,7 +274,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         {
             List<Angle> angles = null;
             if (selDisplaySettings != null)
-                angles = selDisplaySettings.GetAllowableRotations(adapterIndex);
+                angles = ModesGeneration.GetAllowableRotations(sAdapters, dminfos, adapterIndex);
             else
                 angles = new List<Angle>();
                 

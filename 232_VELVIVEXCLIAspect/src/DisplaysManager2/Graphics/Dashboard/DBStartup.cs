@@ -61,7 +61,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // This overload creates the form even when the view model has been destroyed.
             if (MainForm_ == null)
             {
-                MainForm_ = new SelDisplaySettings();
+                MainForm_ = new SelDisplaySettings(new ModeControlModes());
             }
 
             if (this.DBPageWinformHostViewModel_ != null)
@@ -79,7 +79,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 // model to take it.
                 if (MainForm_ == null)
                 {
-                    MainForm_ = new SelDisplaySettings();
+                    MainForm_ = new SelDisplaySettings(new ModeControlModes());
                 }
 
                 this.DBPageWinformHostViewModel_.IDBPageForm = MainForm_;
