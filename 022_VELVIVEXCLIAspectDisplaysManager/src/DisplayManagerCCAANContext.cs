@@ -236,43 +236,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
-        /// Every adapter on the GPU of displayInfoToDisable has that display dropped. Only the
-        /// adapter whose current mapping equals adapterToClone's receives displayInfoToClone. All
-        /// adapters are submitted first and applied once at the end, so the changes take effect
-        /// together.
+        /// The display takes the controller slot of displayInfoToDisable in the desktop's two-slot mapping, whose desktop
+        /// goes where it showed one of its own (the wrapped context), as one change.
         /// </summary>
         public void NoAvailableAdapterClone(SGraphicsAdapter adapterToClone, DisplayInfo displayInfoToDisable, DisplayInfo displayInfoToClone)
         {
-            List<SGraphicsAdapter> adapterCandidatesForDisable = this.GetAdaptersForGPU(displayInfoToDisable, null);
-            foreach (SGraphicsAdapter adapterCandidateForDisable in adapterCandidatesForDisable)
-            {
-                MapInfo map = new MapInfo(adapterCandidateForDisable.DisplaysManagerInfo.Mapping.Control.Current);
-
-                // Finding MRU adapter
-                bool foundMRUAdapter = false;
-                if (adapterCandidateForDisable.DisplaysManagerInfo.Mapping.Control.Current.Equals(adapterToClone.DisplaysManagerInfo.Mapping.Control.Current))
-                {
-                    foundMRUAdapter = true;
-                }
-
-                // Replace displayInfoToDisable id with dispalyToClone id
-                if (map.DisplayIDList.Contains(displayInfoToDisable.DisplayID))
-                {
-                    map.DisplayIDList.Remove(displayInfoToDisable.DisplayID);
-                    // An adapter left with no displays is requested inactive.
-                    if (map.DisplayIDList.Count == 0)
-                    {
-                        adapterCandidateForDisable.DisplaysManagerInfo.Active.Control.Requested = false;
-                    }
-                }
-                if (foundMRUAdapter)
-                {
-                    map.DisplayIDList.Add(displayInfoToClone.DisplayID);
-                }
-                adapterCandidateForDisable.DisplaysManagerInfo.Mapping.Control.Requested = map;
-                adapterCandidateForDisable.IAdapter.Put(adapterCandidateForDisable);
-            }
-            this.AutoApply();
+            this.DisplayManagerCCAA2Context_.NoAvailableAdapterClone(adapterToClone, displayInfoToDisable, displayInfoToClone);
         }
 
         /// <summary>
@@ -426,7 +395,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 
         /// <summary>
         /// The adapter is looked up through displayReplaceWith, the display being removed. display
-        /// is appended at the end of the list. Example: [A,B] with B replaced by C gives [A,C].
+        /// takes its place (its controller) in the list. Example: [A,B] with A replaced by C gives [C,B].
         /// </summary>
         public void Replace(DisplayInfo display, DisplayInfo displayReplaceWith)
         {
@@ -440,8 +409,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
             {
                 MapInfo map              = adapter.DisplaysManagerInfo.Mapping.Control.Current;
                 List<DisplayIDInfo> displayIDList    = new List<DisplayIDInfo>(map.DisplayIDList);
-                displayIDList.Remove(displayReplaceWith.DisplayID);
-                displayIDList.Add(display.DisplayID);
+                displayIDList[displayIDList.IndexOf(displayReplaceWith.DisplayID)] = display.DisplayID;
 
                 adapter.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList.Clear();
                 adapter.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList.AddRange(displayIDList);

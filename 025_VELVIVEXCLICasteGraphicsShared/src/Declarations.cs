@@ -86,9 +86,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         // The Displays Manager page's (135) names.
         ExtShutoff = NotActive, Invalid = NotActive, Undefined = NotActive, Standard = Single,
         // The Displays Manager 2 dashboard's names: a display group is a desktop stretched over N displays; a desktop of
-        // one display (that a clone would take away), of one display cloned, one that takes no part (APU).
+        // one display beside another desktop, which a clone that takes its display (its controller) away ends, as the
+        // display manager context's NoAvailableAdapterClone ends an Extend one; of one display cloned; one that takes no part (APU).
         SLS = NStretch, DisplaySpanningGroup = NStretch, Cloned = DualClone, ClonePrimary = DualClone, CloneSecondary = DualClone,
-        AllClone = DualClone, DELL = Single, DELLCRT = SingleClone, APU = NotActive,
+        AllClone = DualClone, DELL = Extended, DELLCRT = SingleClone, APU = NotActive,
         // The Displays Manager 2 wizard's names (137): its desktop mode step extends for Eyefinity and disables the
         // second display for a single desktop; its rotation page labels Independent desktops, the EyefinityPro clone
         // and the CatalystVision/CatalystPlex stretches.

@@ -315,12 +315,26 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
 
         public void NotifyeeGraphicsCasteValueChanges(SCaste newSCaste, SAdapter[] newSAdapters)
         {
+            KeepNewer(newSCaste);
             NotifyGraphicsCasteClients(LockGraphicsCasteValueChanges_, LocalGraphicsCasteValueChanges_, newSCaste, newSAdapters);
         }
 
         public void NotifyeeGraphicsCasteValueUpdated(SCaste newSCaste, SAdapter[] newSAdapters)
         {
+            KeepNewer(newSCaste);
             NotifyGraphicsCasteClients(LockGraphicsCasteValueUpdated_, LocalGraphicsCasteValueUpdated_, newSCaste, newSAdapters);
+        }
+
+        /// <summary>The runtime caste's state a notice brings is the one the pages opened later read (SCaste).</summary>
+        private void KeepNewer(SCaste newSCaste)
+        {
+            lock (LockCCAA)
+            {
+                if (newSCaste.IsNewerThan(SCaste))
+                {
+                    SCaste = newSCaste;
+                }
+            }
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using SimulatedDevice;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
@@ -64,6 +65,51 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 Assert.Equal(new[] { 0, 0, -1 }, Shown());
                 desktops.Revert();
                 Assert.Equal(new[] { 0, -1, -1 }, Shown());
+            }
+        }
+
+        [Fact]
+        public void Cloning_the_free_CRT_where_the_TV_holds_the_other_controller_takes_the_TVs_desktop_and_shows_the_first_on_both()
+        {
+            // the TV shows the second desktop (SIMULATED_TV=on), the flat panel's desktop at a size the CRT has
+            using (Desktops desktops = new Desktops(() => { Clone(); Device.FindDisplay(1).Mapped = false; Device.FindDisplay(2).Mapped = true; Device.FindDisplay(2).Target = 1; Device.FindDisplay(2).X = 1024; }))
+            {
+                List<SGraphicsAdapter> adapters;
+                IDisplayManagerCCAAContext context = desktops.Context(out adapters);
+                // as ActivityCloneDisplay: no free controller, the one display to replace, on a desktop the clone takes away
+                Assert.False(context.IsAdapterForCloneAvailable(Display(context, 1), adapters[0]));
+                DisplayInfo tv = Assert.Single(context.GetCloneDisplayCandidates(Display(context, 1)));
+                Assert.Equal(Mannerism.DELL, context.GetManner(context.GetAdapter(tv)));
+                context.NoAvailableAdapterClone(adapters[0], tv, Display(context, 1));
+                context.AutoApply();
+
+                Assert.Equal(new[] { 0, 0, -1 }, Shown());
+                desktops.Revert();
+                // the panel's desktop and the second one are shown again (the second on the display the clone freed: README)
+                Assert.Equal(new[] { 0, 1 }, Shown().Where(desktop => desktop != -1));
+            }
+        }
+
+        [Fact]
+        public void Replacing_the_display_of_the_first_controller_puts_the_new_one_on_its_desktop()
+        {
+            // the CRT shows the first desktop at a size the TV has, the flat panel the second
+            using (Desktops desktops = new Desktops(() =>
+            {
+                Device.FindDisplay(1).Target = 0;
+                Device.FindDisplay(1).X = 0;
+                Device.FindDisplay(1).Current = Device.FindDisplay(1).Modes[0].Copy();
+                Device.FindDisplay(0).Target = 1;
+                Device.FindDisplay(0).X = 640;
+            }))
+            {
+                List<SGraphicsAdapter> adapters;
+                IDisplayManagerCCAAContext context = desktops.Context(out adapters);
+                context.Replace(Display(context, 2), Display(context, 1));
+
+                Assert.Equal(new[] { 1, -1, 0 }, Shown());
+                desktops.Revert();
+                Assert.Equal(new[] { 1, 0, -1 }, Shown());
             }
         }
 
