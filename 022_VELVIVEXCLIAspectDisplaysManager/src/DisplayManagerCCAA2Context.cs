@@ -22,9 +22,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
             iRuntimeConnectorCCAA2 = RuntimeConnectorCCAA2_;
         }
 
+        /// <summary>
+        /// No display can be preferred through this context (CanBePrefered), so nothing changes, as the N context leaves a
+        /// display that can't be (the wizard's easy setup asks for its first display on every step).
+        /// </summary>
         public void SetPrefered(DisplayInfo display)
         {
-            throw new NotImplementedException("SetPrefered");
         }
 
         public bool IsPrefered(DisplayInfo display)

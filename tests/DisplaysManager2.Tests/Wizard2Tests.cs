@@ -198,6 +198,30 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
+        public void The_easy_setup_sets_the_resolution_picked_for_the_first_of_two_desktops()
+        {
+            using (Desktops desktops = new Desktops(() => Device.Settings.Remove("PrimaryController")))
+            {
+                // detection (the displays as they are), desktop mode (extended), then the display settings
+                ITask task = Task(Aspect(desktops), "DisplaysManager Easy Setup");
+                IStep step = task.FirstStep;
+                step.ShowStep(task);
+                Forward(step, task);
+                step = step.NextStep;
+                step.ShowStep(task);
+                Forward(step, task);
+                step = step.NextStep;
+                step.ShowStep(task);
+                ComboBox resolutions = Find<ComboBox>("cbResolution1");
+                resolutions.SelectedIndex = resolutions.Items.Cast<string>().ToList().FindIndex(i => i.Replace(" ", "") == "1024x768");
+                Raise(resolutions, "OnSelectionChangeCommitted");
+                Forward(step, task);
+
+                lock (Device.Sync) { Assert.Equal(new[] { 1024, 768 }, new[] { Device.FindDisplay(0).Current.Width, Device.FindDisplay(0).Current.Height }); }
+            }
+        }
+
+        [Fact]
         public void The_video_mode_bridge_runs_the_video_task_between_the_desktop_mode_and_the_display_settings()
         {
             using (Desktops desktops = new Desktops(() => { }))
