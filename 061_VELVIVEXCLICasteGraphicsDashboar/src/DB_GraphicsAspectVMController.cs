@@ -51,6 +51,15 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard
             get { return PageScopeLevel_; }
         }
 
+        /// <summary>
+        /// A leaf takes the pages of one scope: the pages of an aspect on each adapter, between which the selector chooses.
+        /// </summary>
+        public override bool PageScopeLevelCompare(IDBAspectViewModelController pageIDBAspectViewModelController)
+        {
+            IDBGraphicsAspectVMController other = pageIDBAspectViewModelController as IDBGraphicsAspectVMController;
+            return null != other && other.PageScopeLevel == PageScopeLevel;
+        }
+
         public void ShowSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
             DoShowSelectorInvoker(pageToShow, pageToHide);

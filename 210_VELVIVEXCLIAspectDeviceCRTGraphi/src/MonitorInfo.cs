@@ -98,10 +98,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
 
             try
             {
-                // Removing every space also strips spaces inside DisplayName, so "Generic Monitor"
-                // reads back as "GenericMonitor". A value containing '=' or '\n' cannot round-trip
-                // either.
-                string[] strs = s.Replace(" ", string.Empty).Split('\n');
+                // Only the spaces around each '=' that ToString writes are removed, so a DisplayName
+                // such as "Generic Monitor" reads back whole. A value containing '=' or '\n' cannot
+                // round-trip.
+                string[] strs = s.Replace(" = ", "=").Split('\n');
                 foreach (string str in strs)
                 {
                     string[] curr = str.Split('=');

@@ -4,7 +4,7 @@
 // (its size is set here); it has no recovery dumps, and stereo only as a workstation card
 // (SimulatedDevice.Device.Workstation). Its second desktop is a logical adapter of its own (SimulatedDevice
 // Device.Cousins.cs), named as the system names a card's secondary adapter, whose driver offers the desktop's
-// settings only.
+// settings and the displays' (their device aspects share their state with the first adapter's).
 using System;
 using System.IO;
 using SimulatedDevice;
@@ -31,14 +31,19 @@ namespace VELVIVEX.DEM.OS
         const string UMAKey = "UMAFrameBuffer";
         static readonly int[] UMASizes = { 32, 64, 128, 256 };
 
-        /// <summary>What the driver offers on a secondary adapter: the settings of its desktop.</summary>
+        /// <summary>What the driver offers on a secondary adapter: the settings of its desktop (and of its displays, DeviceAspects).</summary>
         const string CousinAspects = "DisplaysManager";
         const string Secondary = " Secondary";
 
         /// <summary>The features the driver offers: those of the adapter, then one per kind of display it has (the CRT and the TV in both their versions).</summary>
         static string DriverAspects()
         {
-            string list = "DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;TransCode;Overdrive5,Overdrive5.Desktop;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects() + InformationAspects() + VeryLargeDesktopAspects();
+            return DeviceAspects("DisplaysManager;InfoCentre;Welcome;DisplaysOptions;" + Device.ColourAspect + ";Radeon3D;MMVideo;TransCode;Overdrive5,Overdrive5.Desktop;AForce;VPURecover;IntegratedUMAFrameBuffer;SmartGart;Overdrive3;Overdrive2" + MultiGPUAspects() + InformationAspects() + VeryLargeDesktopAspects());
+        }
+
+        /// <summary>The list and one device aspect per kind of display that the adapter reports (each adapter of the card reports them all).</summary>
+        static string DeviceAspects(string list)
+        {
             foreach (Display display in Device.Displays)
             {
                 string aspect = display.Kind == DisplayKind.Crt ? "DeviceCRT,DeviceCRT2" : display.Kind == DisplayKind.Tv ? "DeviceTV;DeviceTV2"
@@ -83,7 +88,7 @@ namespace VELVIVEX.DEM.OS
             {
                 return false;
             }
-            aspectList = Device.IsGPU(adapterIndex) ? Device.Get(Device.Settings, AspectListKey, DriverAspects()) : CousinAspects;
+            aspectList = Device.IsGPU(adapterIndex) ? Device.Get(Device.Settings, AspectListKey, DriverAspects()) : DeviceAspects(CousinAspects);
             return true;
         }
 

@@ -83,5 +83,16 @@ namespace VELVIVEX.DisplaysManager2.Tests
             Assert.Equal("DeviceDFP.0", fixture.Controller.AspectName);
             Assert.Equal("0", fixture.Controller.AdapterName);
         }
+
+        [Fact]
+        public void The_CRTs_properties_from_its_menu_open_its_page_on_its_desktops_adapter()
+        {
+            Control page = fixture.OpenCanvasPage();
+            ToolStripItem properties = MenuEntry(page, 1, "Configure Display");
+
+            fixture.OnUI(() => properties.PerformClick());
+            Assert.Equal("DeviceCRT.1", fixture.Controller.AspectName);
+            Assert.Equal("1", fixture.Controller.AdapterName);
+        }
     }
 }

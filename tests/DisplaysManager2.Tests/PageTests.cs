@@ -15,7 +15,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
     /// <summary>
     /// The Runtime (the Graphics caste keeps the desktops) over the card with an adapter per desktop (the flat panel's and
     /// the CRT's, extended), and the Dashboard with the Displays Manager 2 pages (DB_SurfacesManager) and the flat panel's
-    /// (DB_DeviceDFP, which the canvas opens). (One Dashboard a process: the page and canvas tests share it.)
+    /// and the CRT's (DB_DeviceDFP, DB_DeviceCRT, which the canvas opens; RT_DeviceCRT offers itself only beside RT_DeviceCRT2). (One Dashboard a process: the page and canvas tests share it.)
     /// </summary>
     public sealed class CousinPagesFixture : PagesFixture, IDisposable
     {
@@ -26,7 +26,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
         private readonly Mode crtMode = CrtMode(Device.FindDisplay(1).Modes[0]);
 
         public CousinPagesFixture()
-            : base(new[] { "DeviceDFP|DeviceDFP2" }, "SurfacesManager/DisplaysManager2", "DeviceDFP")
+            : base(new[] { "DeviceDFP|DeviceDFP2", "DeviceCRT", "DeviceCRT2" }, "SurfacesManager/DisplaysManager2", "DeviceDFP", "DeviceCRT")
         {
         }
 
