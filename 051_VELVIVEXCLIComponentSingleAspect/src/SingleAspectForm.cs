@@ -1483,6 +1483,8 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                     if (CancelButton_.Enabled)
                     {
                         SingleAspectComponent_.IRuntime.Apply(ApplyType.Restorable);
+                        // nothing is left pending, so closing cancels nothing (the Runtime's notice of it comes later, on this thread)
+                        CancelButton_.Enabled = false;
                         AskAfterApply();
                     }
                 }

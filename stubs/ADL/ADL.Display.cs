@@ -58,6 +58,10 @@ namespace VELVIVEX.ADL
             {
                 return Result.ADL_ERR_INVALID_ADL_IDX;
             }
+            if (forceDetect != 0)
+            {
+                Device.DetectCables();
+            }
             List<ADLDisplayInfo> infos = new List<ADLDisplayInfo>();
             lock (Device.Sync)
             {

@@ -120,6 +120,24 @@ namespace SimulatedDevice
             return display;
         }
 
+        /// <summary>
+        /// The cables as the user plugs them while the card runs: the file that SIMULATED_UNPLUGGED names lists the
+        /// indexes of the displays unplugged, one a line (without the file they stay as they are). The driver looks
+        /// when the program asks it to detect displays.
+        /// </summary>
+        public static void DetectCables()
+        {
+            string path = System.Environment.GetEnvironmentVariable("SIMULATED_UNPLUGGED");
+            if (!string.IsNullOrEmpty(path) && System.IO.File.Exists(path))
+            {
+                List<string> unplugged = new List<string>(System.IO.File.ReadAllLines(path)).ConvertAll(line => line.Trim());
+                lock (Sync)
+                {
+                    Displays.ForEach(display => display.Connected = !unplugged.Contains(display.Index.ToString()));
+                }
+            }
+        }
+
         public static Display FindDisplay(int index)
         {
             return Displays.Find(d => d.Index == index);

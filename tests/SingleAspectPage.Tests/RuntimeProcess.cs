@@ -52,6 +52,12 @@ namespace VELVIVEX.SingleAspectPage.Tests
             }
         }
 
+        /// <summary>The graphics caste as the Runtime holds it.</summary>
+        internal ICaste Graphics
+        {
+            get { return (Services.ConnectToObject("Runtime") as IComponent).GetSCaste("Graphics").ICaste; }
+        }
+
         public void Dispose()
         {
             process.Kill();
