@@ -52,12 +52,6 @@ namespace VELVIVEX.SingleAspectPage.Tests
             }
         }
 
-        /// <summary>The graphics caste as the Runtime holds it.</summary>
-        internal ICaste Graphics
-        {
-            get { return (Services.ConnectToObject("Runtime") as IComponent).GetSCaste("Graphics").ICaste; }
-        }
-
         public void Dispose()
         {
             process.Kill();

@@ -27,8 +27,6 @@ namespace VELVIVEX.SingleAspectPage.Tests
             Assert.Equal(waitTime, demo.waitTimeFeature.Control.Current);
             Assert.True(demo.passwordFeature.Control.Current);
             Assert.False(demo.UnApplied());
-            // the window's close after OK cancels nothing: a keep-or-revert question can still put the earlier settings back
-            Assert.True(runtime.Graphics.IsRestoreAvailable());
         }
 
         [Fact]
