@@ -1,8 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using SimulatedDevice;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.Tests;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -117,6 +123,153 @@ namespace VELVIVEX.DisplaysManager.Tests
             {
                 lock (Device.Sync) { Device.FindDisplay(2).Connected = true; }
             }
+        }
+    }
+
+    /// <summary>
+    /// The wizard's tasks run through its own steps and forms over the Runtime in this process: the wizard aspect made
+    /// on the first adapter (beside the other wizard aspects given), each step shown on a panel, the user's choice
+    /// made on its form, and the step left forward, which applies and answers Yes when it asks to keep the change.
+    /// </summary>
+    public class DisplaysManagerWizardStepTests : IDisposable
+    {
+        private readonly Panel panel = new Panel();
+        private readonly List<object[]> saved = new List<object[]>();
+        private InProcessRuntime runtime;
+        private IWZAspect aspect;
+        private ITask current;
+
+        /// <summary>The Runtime over the card as arranged.</summary>
+        private void Start(Action arrange, params HAspect[] others)
+        {
+            lock (Device.Sync)
+            {
+                Device.Displays.ForEach(d => saved.Add(new object[] { d.Mapped, d.Target, d.X, d.Y, d.Current.Copy() }));
+                arrange();
+            }
+            runtime = new InProcessRuntime();
+            typeof(WZUI).GetField("Runtime_", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, runtime.Component);
+            typeof(WZUI).GetField("IWZForm_", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null,
+                new Fake<IWZForm>().On("Run", a => { ((WorkerThread)a[0])(); return null; }).On("get_Form", a => new Form()).Object);
+            SCaste caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
+            HCaste hCaste = new Fake<HCaste>().On("get_SCaste", a => caste).On("get_InstanceName", a => SGraphicsCaste.CasteName).Object;
+            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => caste.ICaste.GetSAdapter(0)).On("get_Caste", a => hCaste)
+                .On("get_AspectList", a => new List<HAspect>(others)).Object;
+            aspect = (IWZAspect)Activator.CreateInstance(Assembly.Load("CLI.Aspect.DisplaysManager.Graphics.Wizard")
+                .GetType("VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard.WZ_DisplaysManager"),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { adapter, caste }, null);
+            aspect.Initialize_Client(panel);
+        }
+
+        public void Dispose()
+        {
+            // the steps' forms are the process's, as the Wizard leaves them at its end
+            aspect.GetType().GetMethod("Cleanup_WZ").Invoke(null, null);
+            runtime.Dispose();
+            lock (Device.Sync)
+            {
+                Device.Cousins = false;
+                for (int i = 0; i < saved.Count; i++)
+                {
+                    SimulatedDevice.Display display = Device.Displays[i];
+                    display.Mapped = (bool)saved[i][0];
+                    display.Target = (int)saved[i][1];
+                    display.X = (int)saved[i][2];
+                    display.Y = (int)saved[i][3];
+                    display.Current = (Mode)saved[i][4];
+                }
+            }
+        }
+
+        /// <summary>A task of the wizard started and its first step shown, as the Wizard does.</summary>
+        private ITask Task(string name)
+        {
+            if (current != null) current.DiscontinueTask();
+            ITask task = current = aspect.QuickTasks.Concat(aspect.EasyTasks).First(t => t.InstanceName == name);
+            task.PrepareTask();
+            task.FirstStep.ShowStep(task);
+            return task;
+        }
+
+        private T Find<T>(string name) where T : Control
+        {
+            return (T)panel.Controls.Find(name, true).First();
+        }
+
+        /// <summary>Leaves the step forward, answering Yes when the keep-or-revert dialog shows.</summary>
+        private static void Forward(ITask task, IStep step)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Revert_DisplaysManager" && f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    ((Button)dialog.Controls.Find("btnYes", true)[0]).PerformClick();
+                }
+            };
+            timer.Start();
+            step.HideStep(task, true);
+            timer.Dispose();
+        }
+
+        private void Pick(string list, string resolution)
+        {
+            ComboBox resolutions = Find<ComboBox>(list);
+            resolutions.SelectedIndex = resolutions.Items.Cast<string>().ToList().FindIndex(i => i.Replace(" ", "") == resolution);
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(resolutions, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void The_resolution_picked_for_a_duplicated_desktop_reaches_both_displays_and_the_task_shows_it_again()
+        {
+            // a desktop per adapter, the flat panel's first at 1024x768, a size the CRT has too
+            Start(() => { Device.Cousins = true; Device.Settings.Remove("PrimaryController"); Device.FindDisplay(0).Current = Device.FindDisplay(0).Modes[1].Copy(); });
+            ITask task = Task("DisplaysManager DesktopMode Selection");
+            Find<RadioButton>("rbClone").Checked = true;
+            Forward(task, task.FirstStep);
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(1).Mapped && Device.FindDisplay(1).Target == Device.FindDisplay(0).Target; } }));
+
+            task = Task("DisplaysManager Displays Settings");
+            Pick("cbResolution1", "800x600");
+            Forward(task, task.FirstStep);
+
+            lock (Device.Sync) { Assert.Equal(new[] { 800, 800 }, new[] { Device.FindDisplay(0).Current.Width, Device.FindDisplay(1).Current.Width }); }
+            task = Task("DisplaysManager Displays Settings");
+            Assert.Equal("800x600", ((string)Find<ComboBox>("cbResolution1").SelectedItem).Replace(" ", ""));
+            // each display named once, as the duplicated desktop's main display and its duplicate
+            Assert.Equal(new[] { "lblstrMain.Text Digital Flat Panel", "lblstrDuplicate.Text CRT Monitor" },
+                new[] { Find<Label>("lblDisplay1").Text, Find<Label>("lblDisplay2").Text });
+        }
+
+        [Fact]
+        public void The_easy_setup_with_no_second_display_bridges_to_the_TV_content_viewing_and_then_sets_the_TV_alone()
+        {
+            List<string> calls = new List<string>();
+            IStep viewing = new Fake<IStep>().On("ShowStep", a => { calls.Add("show"); return null; }).Object;
+            ITask tvTask = new Fake<ITask>().On("get_InstanceName", a => "ContentViewing QuickTask").On("get_FirstStep", a => viewing).Object;
+            IWZAspect tv = new Fake<IWZAspect>().On("get_InstanceName", a => "DeviceTV2").On("get_ExportedTasks", a => new[] { tvTask }).Object;
+            // the TV shows the one desktop, the flat panel and the CRT plugged in but off
+            Start(() => { SimulatedDevice.Display t = Device.FindDisplay(2); t.Mapped = true; t.Target = 0; t.X = 0; Device.FindDisplay(0).Mapped = Device.FindDisplay(1).Mapped = false; }, tv);
+            ITask task = Task("DisplaysManager Easy Setup");
+            RadioButton none = Find<RadioButton>("rbNone");
+            Assert.True(none.Parent.ClientRectangle.Contains(none.Bounds));
+            // the user takes a second display and then none
+            none.Parent.Controls.OfType<RadioButton>().First(r => r.Enabled && r != none).PerformClick();
+            none.PerformClick();
+            Forward(task, task.FirstStep);
+
+            IStep bridge = task.FirstStep.NextStep;
+            bridge.PrepareStep();
+            bridge.ShowStep(task);
+            Assert.Equal(new[] { "show" }, calls);
+            bridge.HideStep(task, true);
+            IStep settings = bridge.NextStep;
+            Assert.Equal("DisplaySettings", settings.InstanceName);
+            settings.ShowStep(task);
+            Assert.Equal("lblstrDesktop.Text: TV", Find<Label>("lblDisplay1").Text);
+            Assert.False(Find<Label>("lblDisplay2").Visible);
         }
     }
 }

@@ -113,7 +113,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                         else
                             lblDescription1.Text = s.lblStrDescription1ExtendQuick.Text;
                         break;
-                    case Mannerism.Duplicate:
+                    case Mannerism.Clone:
                         lblDescription1.Text = s.lblStrDescription1Clone.Text;
                         break;
                     case Mannerism.Stretch_Horizontal:
@@ -367,7 +367,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                         sPhysicalAdapter = iTask.sAdapters[displayInfo_.AdapterIndex] as SGraphicsAdapter;
                         lblDisplay_.Text = s.lblstrDesktop.Text + " " + sPhysicalAdapter.OSAdapterIndex.ToString() + ": ";
                         break;
-                    case Mannerism.Duplicate:
+                    case Mannerism.Clone:
                         if (displayIndex_ == 0)
                             lblDisplay_.Text = s.lblstrMain.Text + " ";
                         else
@@ -443,7 +443,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                         else
                             pbContent_.Image = ilContent.Images[2];
                         break;
-                    case Mannerism.Duplicate:
+                    case Mannerism.Clone:
                         pbContent_.Image = ilContent.Images[0];
                         break;
                     case Mannerism.Stretch_Horizontal:
