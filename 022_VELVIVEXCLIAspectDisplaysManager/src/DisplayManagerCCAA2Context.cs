@@ -24,7 +24,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
 
         public void SetPrefered(DisplayInfo display)
         {
-            throw new NotImplementedException("SetPrefered");
+            // no display of this generation can be preferred (CanBePrefered), so there is none to set
         }
 
         public bool IsPrefered(DisplayInfo display)

@@ -198,6 +198,21 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
+        public void The_easy_setup_shows_the_display_settings_of_the_one_display_detected()
+        {
+            using (Desktops desktops = new Desktops(OneDesktop))
+            {
+                ITask task = Task(Aspect(desktops), "DisplaysManager Easy Setup");
+                task.FirstStep.ShowStep(task);
+                Forward(task.FirstStep, task);
+                IStep settings = task.FirstStep.NextStep;
+                Assert.Equal("DisplaySettings", settings.InstanceName);
+                settings.ShowStep(task);
+                Assert.Equal("1680x1050", ((string)Find<ComboBox>("cbResolution1").SelectedItem).Replace(" ", ""));
+            }
+        }
+
+        [Fact]
         public void The_video_mode_bridge_runs_the_video_task_between_the_desktop_mode_and_the_display_settings()
         {
             using (Desktops desktops = new Desktops(() => { }))
