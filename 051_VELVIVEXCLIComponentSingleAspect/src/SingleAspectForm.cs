@@ -1447,12 +1447,19 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
         }
 
         /// <summary>
-        /// Every component update is accepted at once.
+        /// Every component update is accepted at once, unless a page's keep-or-revert question is open: the Runtime's
+        /// Accept keeps every caste, which would drop the snapshot that the question's No restores.
         /// </summary>
         void ComponentUpdatedHandle(SComponent newSComponent)
         {
-            SingleAspectComponent_.IRuntime.Accept();
+            if (!RevertAsked_)
+            {
+                SingleAspectComponent_.IRuntime.Accept();
+            }
         }
+
+        /// <summary>A page's RevertAfterComponentUpdated started its keep-or-revert question (it keeps or restores the change itself).</summary>
+        bool RevertAsked_;
 
         void HelpButton__Click(object sender, EventArgs e)
         {
@@ -1508,7 +1515,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             RequestRevertDialog reverts = RevertAfterComponentUpdated;
             foreach (RequestRevertDialog page in null == reverts ? new Delegate[0] : reverts.GetInvocationList())
             {
-                page();
+                RevertAsked_ |= page();
             }
             RequestRebootDialog pages = RebootAfterComponentUpdated;
             foreach (RequestRebootDialog page in null == pages ? new Delegate[0] : pages.GetInvocationList())

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using Xunit;
@@ -50,6 +51,18 @@ namespace VELVIVEX.SingleAspectPage.Tests
                 IComponent runtime = Services.ConnectToObject("Runtime") as IComponent;
                 return runtime.GetSCaste("Graphics").ICaste.GetSAdapter(0).IAdapter.GetSAspect("DemoAspect") as SDemoAspect;
             }
+        }
+
+        /// <summary>The graphics caste as the Runtime holds it.</summary>
+        internal ICaste Graphics
+        {
+            get { return (Services.ConnectToObject("Runtime") as IComponent).GetSCaste("Graphics").ICaste; }
+        }
+
+        /// <summary>The width of the first adapter's desktop as the Runtime reads it from the card.</summary>
+        internal int DesktopWidth
+        {
+            get { return ((SGraphicsAdapter)Graphics.GetSAdapter(0)).DisplaysManagerInfo.Mode.Control.Current.XRes; }
         }
 
         public void Dispose()

@@ -1,3 +1,4 @@
+using System.Threading;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using Xunit;
 
@@ -27,6 +28,25 @@ namespace VELVIVEX.SingleAspectPage.Tests
             Assert.Equal(waitTime, demo.waitTimeFeature.Control.Current);
             Assert.True(demo.passwordFeature.Control.Current);
             Assert.False(demo.UnApplied());
+        }
+
+        [Fact]
+        public void OK_on_the_Displays_Manager_page_leaves_the_keep_question_to_put_the_earlier_desktop_back()
+        {
+            int before = runtime.DesktopWidth;
+            Assert.NotEqual(1280, before);
+
+            Assert.Null(PageDriver.RunDisplaysManagerInOwnDomain("1280 x 1024"));
+
+            Assert.Equal(1280, runtime.DesktopWidth);
+            // the window has closed; the keep question it started (Reverting -displaysmanager) can still restore
+            Assert.True(runtime.Graphics.IsRestoreAvailable());
+            // and its countdown (15 s) answers No
+            for (int i = 0; i < 400 && runtime.DesktopWidth != before; i++)
+            {
+                Thread.Sleep(100);
+            }
+            Assert.Equal(before, runtime.DesktopWidth);
         }
 
         [Fact]
