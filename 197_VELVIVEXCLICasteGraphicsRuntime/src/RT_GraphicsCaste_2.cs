@@ -735,8 +735,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                                             // A freshly activated adapter gets a requested mode
                                             // chosen during activation. That mode replaces the one
                                             // copied earlier, so the mode pass below does not
-                                            // overwrite it.
-                                            if (newlyActivate)
+                                            // overwrite it; a revert keeps the saved one.
+                                            if (newlyActivate && actionType != Action.Revert)
                                             {
                                                 modeInfoList[i] = rt_ga.S.DisplaysManagerInfo.Mode.Control.GetRequestedValue();
                                             }

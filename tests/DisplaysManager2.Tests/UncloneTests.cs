@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using SimulatedDevice;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
@@ -85,8 +84,8 @@ namespace VELVIVEX.DisplaysManager2.Tests
 
                 Assert.Equal(new[] { 0, 0, -1 }, Shown());
                 desktops.Revert();
-                // the panel's desktop and the second one are shown again (the second on the display the clone freed: README)
-                Assert.Equal(new[] { 0, 1 }, Shown().Where(desktop => desktop != -1));
+                // the panel shows its desktop again, the TV the second one
+                Assert.Equal(new[] { 0, -1, 1 }, Shown());
             }
         }
 
