@@ -51,7 +51,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
         public void GrowSurface()
         {
             SurfaceGrowing_ = false;
-            if (!ResizeThread_.IsAlive && ResizeThread_.ThreadState == ThreadState.Unstarted)
+            if (0 != (ResizeThread_.ThreadState & ThreadState.Unstarted))
             {
                 ResizeThread_.Start();
             }

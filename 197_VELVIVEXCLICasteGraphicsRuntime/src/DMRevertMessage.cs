@@ -5,7 +5,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 {
     /// <summary>
     /// The display layout an apply can be reverted to: before an apply the caste saves every adapter's
-    /// current layout (active, primary, mode, mapping) and the driver pruning modes; Restore makes the saved
+    /// current layout (active, primary, mode, mapping, its display group on or off and in which cells) and the driver pruning modes; Restore makes the saved
     /// layout the requested one again, for the caste to apply; Keep forgets it.
     /// </summary>
     internal sealed class DMRevertMessage
@@ -13,6 +13,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         private readonly RT_GraphicsCaste Caste_;
         private List<DMInfo> Layout_;
         private List<int> Pruning_;
+        private readonly Dictionary<int, KeyValuePair<bool, SLSMapGridInfo>> Groups_ = new Dictionary<int, KeyValuePair<bool, SLSMapGridInfo>>();
 
         internal DMRevertMessage(RT_GraphicsCaste caste)
         {
@@ -23,6 +24,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
         {
             Layout_ = Caste_.DisplaysManagerMultipleRead(true);
             Pruning_ = new List<int>(driverPruning);
+            foreach (DMInfo saved in Layout_)
+            {
+                SLSMapInfo_Feature group = (Caste_.AdapterList[saved.DEMAdapterIndex] as RT_GraphicsAdapter).S.DisplaysManagerInfo.SLSMapInfo;
+                Groups_[saved.DEMAdapterIndex] = new KeyValuePair<bool, SLSMapGridInfo>(group.SLSMapActive.Current, new SLSMapGridInfo(group.SLSMapGrid.Current));
+            }
         }
 
         internal bool IsRestoreAvailable()
@@ -43,6 +49,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 adapter.Mapping_Requested_DoSet(saved.MapInfo);
                 adapter.Primary_Requested_DoSet(saved.IsPrimary, true);
                 adapter.Active_Requested_DoSet(saved.IsActive, true);
+                adapter.S.DisplaysManagerInfo.SLSMapInfo.SLSMapActive.Requested = Groups_[saved.DEMAdapterIndex].Key;
+                adapter.S.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Requested = new SLSMapGridInfo(Groups_[saved.DEMAdapterIndex].Value);
             }
             Caste_.DisplaysManagerSetAllAdaptersPruningMode(Pruning_, -1);
             return true;

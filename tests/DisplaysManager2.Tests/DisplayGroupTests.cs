@@ -130,6 +130,32 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
+        public void A_display_group_re_arranged_so_that_it_can_be_reverted_is_put_back_by_the_revert()
+        {
+            using (Group group = new Group())
+            {
+                IDisplayManagerCCAAContext context;
+                SGraphicsAdapter desktop = group.Create(out context);
+                List<SLSDisplayIDInfo> cells = desktop.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Requested.SLSDisplayIDList;
+                cells.Reverse();
+                for (int i = 0; i < cells.Count; i++)
+                {
+                    SLSDisplayIDInfo cell = cells[i];
+                    cell.PositionInGrid = new XY { X = i, Y = 0 };
+                    cells[i] = cell;
+                }
+                // (as ArrangeActions' Rearrange applies the cells picked: the keep-or-revert question follows)
+                desktop.IAdapter.Put(desktop);
+                context.AutoApply();
+                Assert.Equal(new[] { 1280, 1280, 0, 1280 }, Shown());
+
+                // No (or the countdown): the group's displays go back to their cells
+                group.Desktops.Revert();
+                Assert.True(Host.WaitFor(() => new[] { 0, 1280, 1280, 1280 }.SequenceEqual(Shown())));
+            }
+        }
+
+        [Fact]
         public void Bezel_compensation_moves_the_second_display_by_its_offset_and_widens_the_desktop()
         {
             using (Group group = new Group())

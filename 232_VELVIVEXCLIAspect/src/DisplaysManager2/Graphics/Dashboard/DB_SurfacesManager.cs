@@ -348,6 +348,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 {
                     VELVIVEX.LOG.Foundation.LogMessages.ReportNullObjectAndThrowException("iCaste");
                 }
+                // (the caste the keep-or-revert question keeps or restores)
+                IGraphicsCaste = ICaste as VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste;
 
                 var count = ICaste.GetNumberOfAdapters();
                 // No adapters is reported as an error before the adapter array is read.
@@ -824,17 +826,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             bool bRevert = false;
             if (IGraphicsCaste != null && IGraphicsCaste.IsRestoreAvailable())
             {
-                VELVIVEX.CLI.Component.CCCMessageBox.CCCMessageBox ccc = new VELVIVEX.CLI.Component.CCCMessageBox.CCCMessageBox(VELVIVEX.Localization.Foundation.Private.DisplaysManager.RevertMessage, 
-                    VELVIVEX.Localization.Foundation.Private.Dashboard.CCCTitle, 
-                    VELVIVEX.CLI.Component.CCCMessageBox.CCCMessageBox.IMAGEID.imgAlert,
-                    new long[] { KEEP_BUTTON_ID, RESTORE_BUTTON_ID }, 
-                    REVERT_TIMER_SECONDS);
-                    ccc.AutoCloseTextTemplate = VELVIVEX.Localization.Foundation.Private.Common.Reverting_Timered;
-                    // Restore is the default button for the timed message box.
-                    ccc.SetDefaultButton(RESTORE_BUTTON_ID);
-                // Any result other than the keep button, including the restore button, restores
-                // the previous state.
-                if (KEEP_BUTTON_ID == ccc.ShowDialog(  VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.WPFWindow) )
+                bool keep;
+                try
+                {
+                    keep = AskKeep();
+                }
+                catch (System.Exception e)
+                {
+                    // where WPF can't be loaded (Mono), the Windows Forms keep-or-revert form asks
+                    VELVIVEX.LOG.Foundation.LogMessages.Exception(e, "The WPF keep-or-revert question cannot be shown");
+                    keep = !Revert_DisplaysManager.Revert_DM(VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.Form);
+                }
+                if (keep)
                 {
                     IGraphicsCaste.Keep();
                 }
@@ -845,6 +848,23 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 }
             }
             return bRevert;
+        }
+
+        private static bool AskKeep()
+        {
+            {
+                VELVIVEX.CLI.Component.CCCMessageBox.CCCMessageBox ccc = new VELVIVEX.CLI.Component.CCCMessageBox.CCCMessageBox(VELVIVEX.Localization.Foundation.Private.DisplaysManager.RevertMessage, 
+                    VELVIVEX.Localization.Foundation.Private.Dashboard.CCCTitle, 
+                    VELVIVEX.CLI.Component.CCCMessageBox.CCCMessageBox.IMAGEID.imgAlert,
+                    new long[] { KEEP_BUTTON_ID, RESTORE_BUTTON_ID }, 
+                    REVERT_TIMER_SECONDS);
+                    ccc.AutoCloseTextTemplate = VELVIVEX.Localization.Foundation.Private.Common.Reverting_Timered;
+                    // Restore is the default button for the timed message box.
+                    ccc.SetDefaultButton(RESTORE_BUTTON_ID);
+                // Any result other than the keep button, including the restore button, restores
+                // the previous state.
+                return KEEP_BUTTON_ID == ccc.ShowDialog(  VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.WPFWindow);
+            }
         }
 
         /// <summary>
