@@ -227,6 +227,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 GetTemperatureFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex));
                 // false is passed here. Its meaning depends on GetFanSpeedDataFromDriver.
                 GetFanSpeedDataFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex), false);
+                // the target temperature and maximum fan speed too, as the driver event's refresh reads them
+                bool isFuzzyController = GetFuzzyControllerCaps(GetOneAdapterIndexOfTheGPU(GPUIndex));
+                GetTargetTemperatureDataFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex), isFuzzyController);
+                GetMaxFanSpeedDataFromDriver(GPUIndex, GetOneAdapterIndexOfTheGPU(GPUIndex), isFuzzyController);
             }
             #endregion
 

@@ -287,6 +287,23 @@ namespace VELVIVEX.Performance.Tests
         }
 
         [Fact]
+        public void OverDrive5_leaves_nothing_unapplied_once_its_polling_has_read_the_card()
+        {
+            // a page's listener starts the polling (first after a second), which reads the target temperature and
+            // maximum fan speed; the page then puts what it shows, with nothing changed
+            NotifyCCAA listener = (sender, s) => { };
+            IAspect aspect = runtime.Get<SOverDrive5>(SOverDrive5.AspectName).IAspect;
+            aspect.ValueChanges += listener;
+            try
+            {
+                Thread.Sleep(2500);
+                aspect.Put(runtime.Get<SOverDrive5>(SOverDrive5.AspectName));
+                Assert.False(runtime.Component.UnApplied());
+            }
+            finally { aspect.ValueChanges -= listener; }
+        }
+
+        [Fact]
         public void OverDrive5_runs_the_fan_at_the_speed_set_by_hand_and_gives_it_back_to_the_card_on_automatic()
         {
             SOverDrive5 overDrive = runtime.Get<SOverDrive5>(SOverDrive5.AspectName);
