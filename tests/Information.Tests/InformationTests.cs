@@ -168,7 +168,7 @@ namespace VELVIVEX.Information.Tests
                 Assert.Contains(list.Items.Cast<ListViewItem>(), item => item.SubItems.Count > 1 && item.SubItems[1].Text == "113-B50701-100");
 
                 formType.GetMethod("menuItemListViewCopyAll_Click", Inner).Invoke(page, new object[] { null, EventArgs.Empty });
-                Assert.Contains("113-B50701-100", Clipboard.GetText());
+                Assert.Contains("113-B50701-100", CopiedText());
 
                 int[] before = Process.GetProcesses().Where(p => IsSystemInfo(p)).Select(p => p.Id).ToArray();
                 formType.GetMethod("btnSystemInfo_Click", Inner).Invoke(page, new object[] { null, EventArgs.Empty });
@@ -177,6 +177,16 @@ namespace VELVIVEX.Information.Tests
                 Assert.NotNull(systemInfo);
                 systemInfo.Kill();
             }
+        }
+
+        // What the copy put on the clipboard, read from Mono's own clipboard store. (Mono's Clipboard.GetText
+        // asks the X server, which asks this same process; with the Runtime's hot key thread sharing its X lock
+        // that took minutes on a loaded machine and came back empty.)
+        private static string CopiedText()
+        {
+            const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic;
+            object clipboard = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Clipboard", Any | BindingFlags.Static).GetValue(null);
+            return (string)clipboard.GetType().GetMethod("GetPlainText", Any | BindingFlags.Instance).Invoke(clipboard, null);
         }
 
         private static bool IsSystemInfo(Process process)
