@@ -37,7 +37,8 @@ namespace VELVIVEX.DisplaysManager.Tests
         public void Dispose()
         {
             runtime.Dispose();
-            lock (Device.Sync) { Device.FindDisplay(1).Mapped = true; }
+            // the rotation test leaves the flat panel turned, and the display settings lists then offer portrait sizes
+            lock (Device.Sync) { Device.FindDisplay(1).Mapped = true; Device.FindDisplay(0).Orientation = 0; }
         }
 
         private SGraphicsAdapter Adapter
@@ -212,6 +213,35 @@ namespace VELVIVEX.DisplaysManager.Tests
             timer.Start();
             step.HideStep(task, true);
             timer.Dispose();
+        }
+
+        private void Pick(string list, string resolution)
+        {
+            ComboBox resolutions = Find<ComboBox>(list);
+            resolutions.SelectedIndex = resolutions.Items.Cast<string>().ToList().FindIndex(i => i.Replace(" ", "") == resolution);
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(resolutions, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void The_resolution_picked_for_a_duplicated_desktop_reaches_both_displays_and_the_task_shows_it_again()
+        {
+            // a desktop per adapter, the flat panel's first at 1024x768, a size the CRT has too
+            Start(() => { Device.Cousins = true; Device.Settings.Remove("PrimaryController"); Device.FindDisplay(0).Current = Device.FindDisplay(0).Modes[1].Copy(); });
+            ITask task = Task("DisplaysManager DesktopMode Selection");
+            Find<RadioButton>("rbClone").Checked = true;
+            Forward(task, task.FirstStep);
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(1).Mapped && Device.FindDisplay(1).Target == Device.FindDisplay(0).Target; } }));
+
+            task = Task("DisplaysManager Displays Settings");
+            Pick("cbResolution1", "800x600");
+            Forward(task, task.FirstStep);
+
+            lock (Device.Sync) { Assert.Equal(new[] { 800, 800 }, new[] { Device.FindDisplay(0).Current.Width, Device.FindDisplay(1).Current.Width }); }
+            task = Task("DisplaysManager Displays Settings");
+            Assert.Equal("800x600", ((string)Find<ComboBox>("cbResolution1").SelectedItem).Replace(" ", ""));
+            // each display named once, as the duplicated desktop's main display and its duplicate
+            Assert.Equal(new[] { "lblstrMain.Text Digital Flat Panel", "lblstrDuplicate.Text CRT Monitor" },
+                new[] { Find<Label>("lblDisplay1").Text, Find<Label>("lblDisplay2").Text });
         }
 
         [Fact]
