@@ -45,7 +45,8 @@ namespace VELVIVEX.CLI.Component.Dashboard
         }
 
         /// <summary>
-        /// Lets the page's controller finish its edits, then applies what every page changed.
+        /// Lets the page's controller finish its edits, applies what every page changed, then lets the pages ask
+        /// to keep or revert it, or to restart.
         /// </summary>
         public void Apply()
         {
@@ -54,6 +55,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 Page_.IDBAspectViewModelController.PreApply();
             }
             DBUI.Runtime.Apply();
+            ((DBDashboardDialogController)DBUI.IDBForm).AskAfterApply();
         }
 
         /// <summary>

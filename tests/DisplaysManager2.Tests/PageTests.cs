@@ -117,24 +117,40 @@ namespace VELVIVEX.DisplaysManager2.Tests
             this.fixture = fixture;
         }
 
-        [Fact]
-        public void A_desktop_area_chosen_on_the_desktop_properties_page_reaches_the_panel_with_Apply()
+        /// <summary>Chooses the area of the desktop properties page that starts with that one, as the user commits it; what was chosen.</summary>
+        private string ChooseArea(Control page, string start)
         {
-            Control page = fixture.Open("Leaf_Mode");
             ComboBox area = fixture.Find<ComboBox>(page, "cbDeskArea");
             string chosen = null;
             fixture.OnUI(() =>
             {
-                chosen = area.Items.Cast<string>().First(item => item.Replace(" ", "").StartsWith("1024x768"));
+                chosen = area.Items.Cast<string>().First(item => item.Replace(" ", "").StartsWith(start.Replace(" ", "")));
                 area.SelectedItem = chosen;
                 // (the page takes a choice the user commits)
                 typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(area, new object[] { EventArgs.Empty });
             });
             fixture.Settle();
+            return chosen;
+        }
+
+        private static int Width()
+        {
+            lock (Device.Sync) { return Device.FindDisplay(0).Current.Width; }
+        }
+
+        [Fact]
+        public void A_desktop_area_chosen_on_the_desktop_properties_page_reaches_the_panel_with_Apply_and_stays_once_kept()
+        {
+            Control page = fixture.Open("Leaf_Mode");
+            string before = null;
+            fixture.OnUI(() => before = fixture.Find<ComboBox>(page, "cbDeskArea").Text);
+            string chosen = ChooseArea(page, "1024x768");
             try
             {
+                // Yes to the keep question
                 fixture.Apply();
-                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return 1024 == Device.FindDisplay(0).Current.Width; } }));
+                Assert.True(PagesFixture.WaitFor(() => 1024 == Width()));
+                Assert.False(fixture.Runtime.GetSCaste("Graphics").ICaste.IsRestoreAvailable());
                 // the page shows the desktop's area again
                 page = fixture.Open("Leaf_Mode");
                 string shown = null;
@@ -143,8 +159,20 @@ namespace VELVIVEX.DisplaysManager2.Tests
             }
             finally
             {
-                fixture.Runtime.Revert("Graphics", "DisplaysManager", null);
+                ChooseArea(fixture.Open("Leaf_Mode"), before);
+                fixture.Apply();
             }
+        }
+
+        [Fact]
+        public void No_to_the_keep_question_after_the_Dashboards_Apply_puts_the_earlier_desktop_area_back()
+        {
+            int width = Width();
+            Assert.NotEqual(1024, width);
+            ChooseArea(fixture.Open("Leaf_Mode"), "1024x768");
+            fixture.Apply("btnNo");
+            Assert.True(PagesFixture.WaitFor(() => 1024 != Width()));
+            Assert.Equal(width, Width());
         }
 
         [Fact]

@@ -170,11 +170,27 @@ namespace VELVIVEX.VideoPages.Tests
         }
 
         /// <summary>
-        /// The Apply button of the Dashboard's aspect area.
+        /// The Apply button of the Dashboard's aspect area; a keep-or-revert question that a page asks after it is answered
+        /// with that button (Yes by default).
         /// </summary>
-        internal void Apply()
+        internal void Apply(string answer = "btnYes")
         {
-            OnUI(() => Area.Apply());
+            OnUI(() =>
+            {
+                using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.Find(answer, true).Length > 0);
+                        if (null != question)
+                        {
+                            ((Button)question.Controls.Find(answer, true)[0]).PerformClick();
+                        }
+                    };
+                    timer.Start();
+                    Area.Apply();
+                }
+            });
             Settle();
         }
 
