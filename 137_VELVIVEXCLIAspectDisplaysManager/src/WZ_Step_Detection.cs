@@ -94,14 +94,15 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
 
                 if (easyTask.UseSecondSelectedDisplay == false)
                 {
-                    // With one display in easy setup, the next step follows the display type: CV
-                    // goes to step6 and TV goes to step7 when those steps exist; anything else
-                    // goes to step3. With a second display, step2 is next.
-                    if (DisplayType.CV == easyTask.CurrentFirstDisplayInfo.DisplayType && easyTask.step6 != null)
+                    // With one display in easy setup, the next step follows the type of the display
+                    // picked (the current displays are read again only after the apply): CV goes to
+                    // step6 and TV goes to step7 when those steps exist; anything else goes to step3.
+                    // With a second display, step2 is next.
+                    if (DisplayType.CV == easyTask.RequestedFirstDisplayInfo.DisplayType && easyTask.step6 != null)
                     {
                         NextStep_ = easyTask.step6;
                     }
-                    else if (DisplayType.TV == easyTask.CurrentFirstDisplayInfo.DisplayType && easyTask.step7 != null)
+                    else if (DisplayType.TV == easyTask.RequestedFirstDisplayInfo.DisplayType && easyTask.step7 != null)
                     {
                         NextStep_ = easyTask.step7;
                     }

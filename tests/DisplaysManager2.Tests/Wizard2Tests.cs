@@ -252,6 +252,60 @@ namespace VELVIVEX.DisplaysManager2.Tests
             }
         }
 
+        [Fact]
+        public void The_easy_setup_makes_the_component_video_output_picked_as_main_display_the_one_desktop_and_runs_its_settings_task()
+        {
+            SimulatedDevice.Display flatPanel = Device.FindDisplay(0);
+            int flatPanelModes = flatPanel.Modes.Count;
+            try
+            {
+                // one adapter (as the Runtime starts by default), the dongle plugged in cloning the flat panel's desktop at a size both show
+                using (Desktops desktops = new Desktops(() =>
+                {
+                    Device.Cousins = false;
+                    Environment.SetEnvironmentVariable("SIMULATED_CV", "smart+clone");
+                    typeof(Device).GetMethod("StartComponentVideo", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                    flatPanel.Current = new Mode(1280, 720, 32, 60);
+                    Device.Displays.Last().Current = new Mode(1280, 720, 32, 60);
+                }))
+                {
+                    List<string> calls = new List<string>();
+                    IStep cvStep = new Fake<IStep>().On("ShowStep", a => { calls.Add("show"); return null; }).On("HideStep", a => { calls.Add("hide"); return null; }).Object;
+                    ITask cvSettings = new Fake<ITask>().On("get_InstanceName", a => "CV Settings EasyTask").On("get_FirstStep", a => cvStep)
+                        .On("PrepareTask", a => { calls.Add("prepare"); return null; }).On("DiscontinueTask", a => { calls.Add("discontinue"); return null; }).Object;
+                    IWZAspect deviceCV = new Fake<IWZAspect>().On("get_InstanceName", a => "DeviceCV2").On("get_ExportedTasks", a => new[] { cvSettings }).Object;
+                    ITask task = Task(Aspect(desktops, deviceCV), "DisplaysManager Easy Setup");
+                    IStep detection = task.FirstStep;
+                    detection.ShowStep(task);
+                    // the output as main display (the form takes a click after its first one), None as second
+                    RadioButton cv = Find<Panel>("panelMainDisplays").Controls.OfType<RadioButton>().First(r => r.Text.StartsWith("lblStrCV"));
+                    cv.Checked = true;
+                    Raise(cv, "OnClick");
+                    Raise(cv, "OnClick");
+                    Forward(detection, task);
+
+                    Assert.True(Host.WaitFor(() => Device.Displays.Where(d => d.Mapped).Select(d => d.Kind).SequenceEqual(new[] { DisplayKind.ComponentVideo })));
+                    // the context applied the change at once (nothing was left to keep): the Graphics caste's notice of it, as the wizard's caste hands it on
+                    SCaste caste = desktops.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
+                    task.GetType().GetMethod("GraphicsCasteValueChanges", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(task, new object[] { caste, caste.ICaste.GetSAdapters() });
+                    IStep bridge = detection.NextStep;
+                    bridge.PrepareStep();
+                    bridge.ShowStep(task);
+                    bridge.HideStep(task, true);
+                    Assert.Equal(new[] { "prepare", "show", "hide", "discontinue" }, calls);
+                }
+            }
+            finally
+            {
+                lock (Device.Sync)
+                {
+                    Device.Displays.RemoveAll(d => d.Kind == DisplayKind.ComponentVideo);
+                    flatPanel.Modes.RemoveRange(flatPanelModes, flatPanel.Modes.Count - flatPanelModes);
+                }
+                Environment.SetEnvironmentVariable("SIMULATED_CV", null);
+            }
+        }
+
         private static IEnumerable<Control> All(Control control)
         {
             foreach (Control child in control.Controls)
