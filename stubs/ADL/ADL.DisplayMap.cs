@@ -70,7 +70,7 @@ namespace VELVIVEX.ADL
         /// desktop's mode (a desktop's first display that very mode, the displays cloning it the same size at a rate
         /// of their own), and the other displays of those desktops show none; with an adapter per desktop the other
         /// desktops keep the displays that no target takes, and on the one adapter every other display shows none. Nothing changes when a display is missing or disconnected, a desktop is not the
-        /// card's, a target names no given desktop, or a display cannot show its desktop's mode.
+        /// card's, a target names no given desktop, or a display cannot clone its desktop's mode.
         /// </summary>
         private static int DisplayMapConfigSet(int adapterIndex, int numMaps, ADLDisplayMap[] maps, int numTargets, ADLDisplayTarget[] targets)
         {
@@ -100,7 +100,7 @@ namespace VELVIVEX.ADL
                     }
                     int map = Array.FindIndex(maps, 0, numMaps, m => m.DisplayMapIndex == targets[i].DisplayMapIndex);
                     cloning[i] = Array.FindIndex(targets, 0, i, t => t.DisplayMapIndex == targets[i].DisplayMapIndex) >= 0;
-                    if (!IsConnected(shown[i]) || map < 0 || Device.ControllerOfDesktop(maps[map].DisplayMapIndex) < 0 || ShownMode(shown[i], maps[map].ADLMode, cloning[i]) == null)
+                    if (!IsConnected(shown[i]) || map < 0 || Device.ControllerOfDesktop(maps[map].DisplayMapIndex) < 0 || (cloning[i] && ShownMode(shown[i], maps[map].ADLMode, true) == null))
                     {
                         return Result.ADL_ERR_INVALID_PARAM;
                     }
@@ -117,7 +117,16 @@ namespace VELVIVEX.ADL
                 {
                     shown[i].Mapped = true;
                     shown[i].Target = Device.ControllerOfDesktop(desktops[i].DisplayMapIndex);
-                    Show(shown[i], desktops[i].ADLMode, cloning[i]);
+                    // (a desktop's first display that lacks its mode shows it in the display's own, as the system picks one the display has)
+                    ADLMode mode = desktops[i].ADLMode;
+                    if (ShownMode(shown[i], mode, cloning[i]) == null)
+                    {
+                        mode.XRes = shown[i].Current.Width;
+                        mode.YRes = shown[i].Current.Height;
+                        mode.ColourDepth = shown[i].Current.ColourDepth;
+                        mode.RefreshRate = shown[i].Current.RefreshRate;
+                    }
+                    Show(shown[i], mode, cloning[i]);
                 }
             }
             return Result.ADL_OK;

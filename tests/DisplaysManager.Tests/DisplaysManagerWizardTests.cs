@@ -170,6 +170,7 @@ namespace VELVIVEX.DisplaysManager.Tests
             lock (Device.Sync)
             {
                 Device.Cousins = false;
+                Device.Displays.RemoveRange(saved.Count, Device.Displays.Count - saved.Count);
                 for (int i = 0; i < saved.Count; i++)
                 {
                     SimulatedDevice.Display display = Device.Displays[i];
@@ -271,6 +272,23 @@ namespace VELVIVEX.DisplaysManager.Tests
             settings.ShowStep(task);
             Assert.Equal("lblstrDesktop.Text: TV", Find<Label>("lblDisplay1").Text);
             Assert.False(Find<Label>("lblDisplay2").Visible);
+        }
+
+        [Fact]
+        public void The_easy_setup_with_the_component_video_output_alone_makes_it_the_one_desktop()
+        {
+            // the dongle clones the flat panel's desktop (SIMULATED_CV=smart+clone), the CRT shows the other one
+            SimulatedDevice.Display output = new SimulatedDevice.Display(3, "Component Video", "SIM", DisplayKind.ComponentVideo);
+            output.Modes.AddRange(Device.CvModes(0x5B, false));
+            output.Current = output.Modes[0].Copy();
+            output.Mapped = true;
+            Start(() => Device.Displays.Add(output));
+            ITask task = Task("DisplaysManager Easy Setup");
+            panel.Controls.Find("rbCV", true).OfType<RadioButton>().First(r => r.Parent.Name == "panelMainDisplays").PerformClick();
+            Find<RadioButton>("rbNone").PerformClick();
+            Forward(task, task.FirstStep);
+
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.Displays.FindAll(d => d.Mapped).SequenceEqual(new[] { output }); } }));
         }
     }
 }
