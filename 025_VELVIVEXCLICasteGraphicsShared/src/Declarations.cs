@@ -76,7 +76,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         SameSource = SingleClone, SameSourceMirrored = DualClone, Split = HStretch, NotAssigned = NotActive,
         // The Displays Manager pages' and wizard's names.
         Extend = Extended, Desktop = Extended, PIP = Extended, Stretch = HStretch, Stretch_Horizontal = HStretch, HorizontalStretch = HStretch,
-        VerticalStretch = VStretch, NOTACTIVE = NotActive, NOTSUPPORTED = NotActive, None = Single, Max = NotActive,
+        VerticalStretch = VStretch, NOTACTIVE = Single, NOTSUPPORTED = NotActive, None = Single, Max = NotActive,
         // Off: a cloned or stretched desktop that the wizard takes a display from goes on with its other display alone.
         Off = Single,
         NoAttachedDevices = NotActive, SingleDisplay = Single, NORMAL = Single, Mirror = DualClone, DualDisplayClone = DualClone,

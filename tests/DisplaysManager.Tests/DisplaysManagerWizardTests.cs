@@ -275,20 +275,31 @@ namespace VELVIVEX.DisplaysManager.Tests
         }
 
         [Fact]
-        public void The_easy_setup_with_the_component_video_output_alone_makes_it_the_one_desktop()
+        public void The_easy_setup_with_the_component_video_output_alone_makes_it_the_one_desktop_and_bridges_to_its_settings()
         {
+            List<string> calls = new List<string>();
+            IStep formats = new Fake<IStep>().On("ShowStep", a => { calls.Add("show"); return null; }).Object;
+            ITask cvTask = new Fake<ITask>().On("get_InstanceName", a => "CV Settings EasyTask").On("get_FirstStep", a => formats).Object;
+            IWZAspect cv = new Fake<IWZAspect>().On("get_InstanceName", a => "DeviceCV2").On("get_ExportedTasks", a => new[] { cvTask }).Object;
             // the dongle clones the flat panel's desktop (SIMULATED_CV=smart+clone), the CRT shows the other one
             SimulatedDevice.Display output = new SimulatedDevice.Display(3, "Component Video", "SIM", DisplayKind.ComponentVideo);
             output.Modes.AddRange(Device.CvModes(0x5B, false));
             output.Current = output.Modes[0].Copy();
             output.Mapped = true;
-            Start(() => Device.Displays.Add(output));
+            Start(() => Device.Displays.Add(output), cv);
             ITask task = Task("DisplaysManager Easy Setup");
             panel.Controls.Find("rbCV", true).OfType<RadioButton>().First(r => r.Parent.Name == "panelMainDisplays").PerformClick();
             Find<RadioButton>("rbNone").PerformClick();
             Forward(task, task.FirstStep);
 
             Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.Displays.FindAll(d => d.Mapped).SequenceEqual(new[] { output }); } }));
+            // the caste's next update reaches the task (GraphicsCasteValueChanges), which reads the displays again
+            SGraphicsCaste caste = (SGraphicsCaste)runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
+            task.GetType().GetMethod("RefreshData", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(SGraphicsCaste) }, null).Invoke(task, new object[] { caste });
+            IStep bridge = task.FirstStep.NextStep;
+            bridge.PrepareStep();
+            bridge.ShowStep(task);
+            Assert.Equal(new[] { "show" }, calls);
         }
     }
 }
