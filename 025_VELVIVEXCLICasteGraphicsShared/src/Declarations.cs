@@ -79,7 +79,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         VerticalStretch = VStretch, NOTACTIVE = Single, NOTSUPPORTED = NotActive, None = Single, Max = NotActive,
         // Off: a cloned or stretched desktop that the wizard takes a display from goes on with its other display alone.
         Off = Single,
-        NoAttachedDevices = NotActive, SingleDisplay = Single, NORMAL = Single, Mirror = DualClone, DualDisplayClone = DualClone,
+        NoAttachedDevices = NotActive, SingleDisplay = Single, NORMAL = Single, Mirror = DualClone,
+        // The DM1 wizard's detection step: its two-adapter branch (a desktop per adapter) is the extended desktop's.
+        DualDisplayClone = Extended,
         VLD_VIRTUALIZED = VLD, ADL3XillaTransitionMode = VLD,
         // The Displays Manager context's names: the primary desktop's manner.
         Unknown = NotActive, Mosaic = Single, MosaicOne = Single,

@@ -258,12 +258,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                     int indexFirstAdapter;
                     int indexSecondAdapter;
 
-                    // In extended mode the two controllers belong to different adapters, so both
-                    // are rewritten in one multiple-assign request; any other mode (a clone is on
-                    // the one adapter) edits only this adapter's mapping.
+                    // In clone mode the two controllers may belong to different adapters, so both
+                    // are rewritten in one multiple-assign request; any other mode edits only this
+                    // adapter's mapping.
                     switch ((Mannerism)currMode_)
                     {
-                        case Mannerism.Extended:
+                        case Mannerism.DualDisplayClone:
                             indexFirstAdapter = sAdapter.DisplaysManagerInfo.ControllerDEMAdapterIndexList[(int)ControllerIndex.Primary];
                             indexSecondAdapter = sAdapter.DisplaysManagerInfo.ControllerDEMAdapterIndexList[(int)ControllerIndex.Secondary];
                             // If the OS primary adapter is the one on the secondary controller,
