@@ -700,6 +700,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         /// </summary>
         private void SendOnArrangingFinished()
         {
+            // The arrange is over: stop watching the bezel compensation that ExecuteBezelCompensation started.
+            this.DmCCAAContext_.OnGraphicsCasteValueChanges -= new EventHandler(DmContext__OnGraphicsCasteValueChanges);
             if (OnArrangingFinished_ != null)
             {
                 // Handlers are called one at a time, so a handler that throws is logged and the

@@ -196,13 +196,14 @@ namespace VELVIVEX.DisplaysManager2.Tests
 
         /// <summary>
         /// Clicks the desktop's display group entry on the canvas (in its submenu where it has one), a timer on the page's
-        /// thread answering the dialog the activity shows with what the user would do.
+        /// thread answering the dialog the activity shows with what the user would do; the page.
         /// </summary>
-        private void ClickOnTheCanvas(int adapterIndex, string entry, string dialog, Action<Form> answer)
+        private Control ClickOnTheCanvas(int adapterIndex, string entry, string dialog, Action<Form> answer)
         {
             Control page = fixture.OpenCanvasPage();
             SurfacesArranger canvas = fixture.Find<SurfacesArranger>(page);
             ToolStripItem item = null;
+            Timer timer = null;
             fixture.OnUI(() =>
             {
                 Surface surface = canvas.Controls.OfType<Surface>().Single(s => s.Adapter.Index == adapterIndex);
@@ -211,7 +212,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 ToolStripDropDown menu = ((IUIContext)page).GetMenuProvider().GetMenu(surface);
                 item = menu.Items.OfType<ToolStripItem>().Concat(menu.Items.OfType<ToolStripMenuItem>().SelectMany(i => i.DropDownItems.OfType<ToolStripItem>()))
                     .First(i => entry.Equals(i.Tag));
-                Timer timer = new Timer { Interval = 100 };
+                timer = new Timer { Interval = 100 };
                 timer.Tick += (sender, e) =>
                 {
                     Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => dialog == f.GetType().Name);
@@ -224,6 +225,20 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 timer.Start();
             });
             fixture.OnUI(() => item.PerformClick());
+            fixture.OnUI(timer.Stop);
+            return page;
+        }
+
+        /// <summary>Clicks the canvas instruction area's button once it reads so (the arrange and bezel steps' Yes, No, Done).</summary>
+        private void Press(Control page, string text)
+        {
+            Button button = null;
+            Assert.True(PagesFixture.WaitFor(() =>
+            {
+                fixture.OnUI(() => button = CousinPagesFixture.All(page).OfType<Button>().FirstOrDefault(b => b.Visible && b.Enabled && text == b.Text));
+                return null != button;
+            }));
+            fixture.OnUI(() => button.PerformClick());
         }
 
         /// <summary>The card as the page tests have it: the CRT on the second desktop, both displays in their modes, no group.</summary>
@@ -236,6 +251,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 Device.FindDisplay(1).Current = modes[1];
                 Device.FindDisplay(1).Mapped = true;
                 Device.FindDisplay(1).Target = 1;
+                Device.FindDisplay(0).X = 0;
                 Device.FindDisplay(1).X = Device.FindDisplay(0).Current.Width;
             }
             context.DetectDisplays();
@@ -246,37 +262,88 @@ namespace VELVIVEX.DisplaysManager2.Tests
             lock (Device.Sync) { return new[] { Device.FindDisplay(0).Current.Copy(), Device.FindDisplay(1).Current.Copy() }; }
         }
 
-        [Fact]
-        public void Creating_a_display_group_from_the_cloned_desktops_menu_picks_a_grid_and_spans_the_desktop()
+        /// <summary>
+        /// The CRT clones the first desktop in a size both displays have; "Create Display Group" on its menu, "2 x 1" picked in
+        /// the grid dialog: the page, once the desktop spans both displays side by side (the arrange step follows).
+        /// </summary>
+        private Control CreateOnTheCanvas(out IDisplayManagerCCAAContext context)
         {
-            IDisplayManagerCCAAContext context;
-            Mode[] modes = Modes();
-            // the CRT clones the first desktop in a size both displays have
+            // (the first desktop the primary one, at the origin)
             lock (Device.Sync)
             {
+                Device.Settings.Remove("PrimaryController");
+                Device.FindDisplay(0).X = 0;
                 Device.FindDisplay(0).Current = Device.FindDisplay(0).Modes[1].Copy();
                 Device.FindDisplay(1).Target = 0;
                 Device.FindDisplay(1).X = 0;
             }
             FirstDesktop(out context);
             context.DetectDisplays();
+            Control page = ClickOnTheCanvas(FirstDesktop(out context).Index, "Create Display Group", "PickGridDialog", dialog =>
+            {
+                ComboBox grids = dialog.Controls.OfType<ComboBox>().Single();
+                grids.SelectedItem = grids.Items.Cast<string>().First(grid => grid.Contains("2 x 1"));
+                dialog.Controls.OfType<Button>().First(button => "btnOK" == button.Name).PerformClick();
+            });
+            Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { DisplayGroup group = Device.GroupOfController(0); return null != group && group.Active && 2 == group.Columns; } }));
+            return page;
+        }
+
+        [Fact]
+        public void Creating_a_display_group_from_the_cloned_desktops_menu_picks_a_grid_and_spans_the_desktop()
+        {
+            IDisplayManagerCCAAContext context = null;
+            Mode[] modes = Modes();
             try
             {
-                int desktop = FirstDesktop(out context).Index;
-                ClickOnTheCanvas(desktop, "Create Display Group", "PickGridDialog", dialog =>
-                {
-                    ComboBox grids = dialog.Controls.OfType<ComboBox>().Single();
-                    grids.SelectedItem = grids.Items.Cast<string>().First(grid => grid.Contains("2 x 1"));
-                    dialog.Controls.OfType<Button>().First(button => "btnOK" == button.Name).PerformClick();
-                });
+                Control page = CreateOnTheCanvas(out context);
 
                 // the desktop spans both displays side by side in the size they share, and reads back so
-                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { DisplayGroup group = Device.GroupOfController(0); return null != group && group.Active && 2 == group.Columns; } }));
                 lock (Device.Sync) { Assert.Equal(new[] { 1280, 1280, 1280 }, new[] { Device.FindDisplay(1).X - Device.FindDisplay(0).X, Device.FindDisplay(0).Current.Width, Device.FindDisplay(1).Current.Width }); }
                 Assert.True(PagesFixture.WaitFor(() => context.IsSLSDesktop(FirstDesktop(out context))));
                 SGraphicsAdapter spanned = FirstDesktop(out context);
                 Assert.Equal(Mannerism.SLS, context.GetManner(spanned));
                 Assert.Equal(2560, spanned.DisplaysManagerInfo.Mode.Control.Current.XRes);
+
+                // Yes to the arrangement the arrange step proposes, No to the bezel compensation it offers next
+                Press(page, "lblCIAYes.Text");
+                Press(page, "lblCIANo.Text");
+            }
+            finally
+            {
+                Restore(context, modes);
+            }
+        }
+
+        [Fact]
+        public void After_create_the_arrange_steps_No_lets_the_user_pick_each_displays_cell_and_the_group_reads_back_so()
+        {
+            IDisplayManagerCCAAContext context = null;
+            Mode[] modes = Modes();
+            try
+            {
+                Control page = CreateOnTheCanvas(out context);
+                // No to the automatic arrangement: the zoomed desktop's cells are picked, the right one first
+                Press(page, "lblCIANo.Text");
+                SurfaceGrow zoomed = fixture.Find<SurfaceGrow>(page);
+                fixture.OnUI(() =>
+                {
+                    foreach (int x in new[] { zoomed.Width * 3 / 4, zoomed.Width / 4 })
+                    {
+                        typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(zoomed, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, zoomed.Height / 2, 0) });
+                    }
+                });
+                // the displays swap cells on the card (kept: Yes to the keep question, which the Dashboard doesn't ask yet)
+                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return 1280 == Device.FindDisplay(0).X - Device.FindDisplay(1).X; } }));
+                fixture.Runtime.Accept();
+
+                // Done, then No to the bezel compensation: the canvas offers its menu again, the group reads back arranged
+                Press(page, "lblCIAbtnDone.Text");
+                Press(page, "lblCIANo.Text");
+                Assert.True(PagesFixture.WaitFor(() => 1 == FirstDesktop(out context).DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.SLSDisplayIDList
+                    .Single(id => 0 == id.DisplayID.DisplayIndex).PositionInGrid.X));
+                Surface desktop = fixture.Find<SurfacesArranger>(page).SelectedSurface;
+                fixture.OnUI(() => Assert.NotNull(((IUIContext)page).GetMenuProvider().GetMenu(desktop)));
             }
             finally
             {
