@@ -253,6 +253,8 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 Device.FindDisplay(1).Target = 1;
                 Device.FindDisplay(0).X = 0;
                 Device.FindDisplay(1).X = Device.FindDisplay(0).Current.Width;
+                Device.FindDisplay(0).Y = 0;
+                Device.FindDisplay(1).Y = 0;
             }
             context.DetectDisplays();
         }

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using SimulatedDevice;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared.DMContext;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.VideoPages.Tests;
@@ -161,6 +162,10 @@ namespace VELVIVEX.DisplaysManager2.Tests
             {
                 ChooseArea(fixture.Open("Leaf_Mode"), before);
                 fixture.Apply();
+                // (the panel, grown back over the CRT's desktop, pushed that out above it: the CRT back right of the panel)
+                IDisplayManagerCCAAContext context;
+                FirstDesktop(out context);
+                Restore(context, Modes());
             }
         }
 
