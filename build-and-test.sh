@@ -22,8 +22,8 @@ for dll in bin/*.Tests.dll; do
   xml="$results/$(basename "$dll" .dll).xml"
   xmls+=("$xml")
   # (sed drops the byte-order marks that the runner writes under Mono; a runner that Mono's X11 teardown
-  # kills by a signal, or that hangs there past the time-out, runs once more)
-  for try in 1 2; do
+  # kills by a signal, or that hangs there past the time-out, runs again, up to three times)
+  for try in 1 2 3; do
     status=0
     MONO_IOMAP=all timeout -k 10 900 xvfb-run -a mono "$runner" "$dll" -xml "$xml" </dev/null 2>&1 | sed 's/\xef\xbb\xbf//g' || status=$?
     [ "$status" -lt 128 ] && [ "$status" -ne 124 ] && break
