@@ -370,7 +370,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
-        public void Disabling_the_display_group_from_its_desktops_menu_leaves_the_desktop_on_its_first_display()
+        public void Disabling_the_display_group_from_its_desktops_menu_leaves_the_desktop_on_its_first_display_and_enabling_spans_it_again()
         {
             Mode[] modes = Modes();
             IDisplayManagerCCAAContext context;
@@ -381,6 +381,10 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 ClickOnTheCanvas(desktop.Index, "Disable Display Group", "SLSEnableDisableWarningDlg", warning => warning.DialogResult = DialogResult.Yes);
 
                 Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return !Device.GroupOfController(0).Active && Device.FindDisplay(0).Mapped && !Device.FindDisplay(1).Mapped; } }));
+
+                // and enabled again from the same menu, it spans both displays once more
+                ClickOnTheCanvas(desktop.Index, "Enable Display Group", "SLSEnableDisableWarningDlg", warning => warning.DialogResult = DialogResult.Yes);
+                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return Device.GroupOfController(0).Active && Device.FindDisplay(0).Mapped && Device.FindDisplay(1).Mapped; } }));
             }
             finally
             {
