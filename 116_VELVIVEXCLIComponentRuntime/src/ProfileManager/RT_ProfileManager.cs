@@ -1559,10 +1559,15 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
 
         private void WriteProfileDocument(string version, string fileName)
         {
-            // The registry option is rewritten on every file write, so the two stay in step.
-            this.WriteProfileOption(this.userProfile.ProfileOption, this.userProfile.ProfileName);
-            ProfileBuilder.Write(version, this.userProfile.LogonProfile,
-                                 this.userProfile.NamedProfiles, fileName);
+            // One write at a time: a save, add or delete writes outside the document's lock, beside the runtime
+            // update's rewrite inside it (two writes at once failed with a sharing violation).
+            lock (this.userProfile)
+            {
+                // The registry option is rewritten on every file write, so the two stay in step.
+                this.WriteProfileOption(this.userProfile.ProfileOption, this.userProfile.ProfileName);
+                ProfileBuilder.Write(version, this.userProfile.LogonProfile,
+                                     this.userProfile.NamedProfiles, fileName);
+            }
         }
 
         private void WriteProfileOption(POption option, string optionProfile)
