@@ -196,11 +196,16 @@ namespace VELVIVEX.DisplaysManager2.Tests
 
         /// <summary>
         /// Clicks the desktop's display group entry on the canvas (in its submenu where it has one), a timer on the page's
-        /// thread answering the dialog the activity shows with what the user would do; the page.
+        /// thread answering the dialog the activity shows with what the user would do; the page (in the window given, shown
+        /// as the Dashboard's window shows it: the zoomed desktop of the arrange step grows only on the screen).
         /// </summary>
-        private Control ClickOnTheCanvas(int adapterIndex, string entry, string dialog, Action<Form> answer)
+        private Control ClickOnTheCanvas(int adapterIndex, string entry, string dialog, Action<Form> answer, Form window = null)
         {
             Control page = fixture.OpenCanvasPage();
+            if (null != window)
+            {
+                fixture.OnUI(() => { page.Dock = DockStyle.Fill; window.Controls.Add(page); window.Show(); });
+            }
             SurfacesArranger canvas = fixture.Find<SurfacesArranger>(page);
             ToolStripItem item = null;
             Timer timer = null;
@@ -325,30 +330,65 @@ namespace VELVIVEX.DisplaysManager2.Tests
             try
             {
                 Control page = CreateOnTheCanvas(out context);
-                // No to the automatic arrangement: the zoomed desktop's cells are picked, the right one first
+                // No to the automatic arrangement
                 Press(page, "lblCIANo.Text");
-                SurfaceGrow zoomed = fixture.Find<SurfaceGrow>(page);
-                fixture.OnUI(() =>
-                {
-                    foreach (int x in new[] { zoomed.Width * 3 / 4, zoomed.Width / 4 })
-                    {
-                        typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(zoomed, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, zoomed.Height / 2, 0) });
-                    }
-                });
-                // the displays swap cells on the card (kept: Yes to the keep question, which the Dashboard doesn't ask yet)
-                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return 1280 == Device.FindDisplay(0).X - Device.FindDisplay(1).X; } }));
-                fixture.Runtime.Accept();
-
-                // Done, then No to the bezel compensation: the canvas offers its menu again, the group reads back arranged
-                Press(page, "lblCIAbtnDone.Text");
-                Press(page, "lblCIANo.Text");
-                Assert.True(PagesFixture.WaitFor(() => 1 == FirstDesktop(out context).DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.SLSDisplayIDList
-                    .Single(id => 0 == id.DisplayID.DisplayIndex).PositionInGrid.X));
-                Surface desktop = fixture.Find<SurfacesArranger>(page).SelectedSurface;
-                fixture.OnUI(() => Assert.NotNull(((IUIContext)page).GetMenuProvider().GetMenu(desktop)));
+                ArrangeByHand(page, ref context);
             }
             finally
             {
+                Restore(context, modes);
+            }
+        }
+
+        /// <summary>
+        /// The arrange step (after No to its proposal, or started by hand) once the zoomed desktop shows the display to pick:
+        /// its cells picked, the right one first: the displays swap cells on the card; Done, then No to the bezel
+        /// compensation: the canvas offers its menu again and the group reads back arranged.
+        /// </summary>
+        private void ArrangeByHand(Control page, ref IDisplayManagerCCAAContext context)
+        {
+            Assert.True(PagesFixture.WaitFor(() =>
+            {
+                bool picking = false;
+                fixture.OnUI(() => picking = Application.OpenForms.Cast<Form>().Any(form => form.Visible && System.Drawing.Color.Black == form.BackColor));
+                return picking;
+            }));
+            SurfaceGrow zoomed = fixture.Find<SurfaceGrow>(page);
+            fixture.OnUI(() =>
+            {
+                foreach (int x in new[] { zoomed.Width * 3 / 4, zoomed.Width / 4 })
+                {
+                    typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(zoomed, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, zoomed.Height / 2, 0) });
+                }
+            });
+            // (kept: the test accepts, as Yes to the keep question does)
+            Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return 1280 == Device.FindDisplay(0).X - Device.FindDisplay(1).X; } }));
+            fixture.Runtime.Accept();
+            Press(page, "lblCIAbtnDone.Text");
+            Press(page, "lblCIANo.Text");
+            IDisplayManagerCCAAContext read = context;
+            Assert.True(PagesFixture.WaitFor(() => 1 == FirstDesktop(out read).DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.SLSDisplayIDList
+                .Single(id => 0 == id.DisplayID.DisplayIndex).PositionInGrid.X));
+            context = read;
+            Surface desktop = fixture.Find<SurfacesArranger>(page).SelectedSurface;
+            fixture.OnUI(() => Assert.NotNull(((IUIContext)page).GetMenuProvider().GetMenu(desktop)));
+        }
+
+        [Fact]
+        public void Arrange_Display_Group_on_the_groups_menu_lets_the_user_pick_each_displays_cell_and_the_group_reads_back_so()
+        {
+            Mode[] modes = Modes();
+            IDisplayManagerCCAAContext context;
+            SGraphicsAdapter desktop = Group(out context);
+            Form window = null;
+            fixture.OnUI(() => window = new Form { Size = new System.Drawing.Size(800, 600) });
+            try
+            {
+                ArrangeByHand(ClickOnTheCanvas(desktop.Index, "Arrange Display Group", "(none)", dialog => { }, window), ref context);
+            }
+            finally
+            {
+                fixture.OnUI(window.Dispose);
                 Restore(context, modes);
             }
         }
