@@ -1506,26 +1506,13 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
         }
 
         /// <summary>
-        /// After an apply, each page may have its change kept or reverted (RevertAfterComponentUpdated), and each
-        /// page whose change takes effect only at the next start asks whether to restart now; a restart asked
-        /// for is logged, and this window restarts no machine itself.
+        /// After an apply, each page may have its change kept or reverted, and each page whose change takes effect only
+        /// at the next start asks whether to restart now (DBFormQuestions); once a page asked to keep or revert, this
+        /// window accepts no component update.
         /// </summary>
         void AskAfterApply()
         {
-            RequestRevertDialog reverts = RevertAfterComponentUpdated;
-            foreach (RequestRevertDialog page in null == reverts ? new Delegate[0] : reverts.GetInvocationList())
-            {
-                RevertAsked_ |= page();
-            }
-            RequestRebootDialog pages = RebootAfterComponentUpdated;
-            foreach (RequestRebootDialog page in null == pages ? new Delegate[0] : pages.GetInvocationList())
-            {
-                RebootAction action = page();
-                if (RebootAction.No != action)
-                {
-                    LogMessages.LogDebug("SingleAspectPage: " + page.Target + " asks to restart the computer (" + action + ")");
-                }
-            }
+            DBFormQuestions.AskAfterApply(RevertAfterComponentUpdated, RebootAfterComponentUpdated, "SingleAspectPage", () => RevertAsked_ = true);
         }
 
         void CancelButton_Click(object sender, EventArgs e)

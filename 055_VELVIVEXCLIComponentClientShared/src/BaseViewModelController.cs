@@ -14,7 +14,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared.Private
         /// The child controllers; lock the list while walking it.
         /// </summary>
         protected readonly List<BaseViewModelController> childMVControllers_ = new List<BaseViewModelController>();
-        private readonly BaseViewModelController Parent_;
+        protected readonly BaseViewModelController Parent_;
 
         protected BaseViewModelController(string name, BaseViewModelController parent)
             : base(name)

@@ -55,7 +55,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 Page_.IDBAspectViewModelController.PreApply();
             }
             DBUI.Runtime.Apply();
-            ((DBDashboardDialogController)DBUI.IDBForm).AskAfterApply();
+            ((DBDashboardDialogController)Parent_).AskAfterApply();
         }
 
         /// <summary>

@@ -169,32 +169,13 @@ namespace VELVIVEX.CLI.Component.Dashboard
         }
 
         /// <summary>
-        /// After an apply, each page may have its change kept or reverted (RevertAfterComponentUpdated: a page that
-        /// answers true asked; what it restored, such as the earlier displays, is requested again and applied here, with
-        /// no new revert), and each page whose change takes effect only at the next start asks whether to restart now; a
-        /// restart asked for is logged, and the Dashboard restarts no machine itself.
+        /// After an apply, each page may have its change kept or reverted, and each page whose change takes effect only
+        /// at the next start asks whether to restart now (DBFormQuestions); what a page restored on its keep question,
+        /// such as the earlier displays, is requested again and applied here, with no new revert.
         /// </summary>
         internal void AskAfterApply()
         {
-            bool asked = false;
-            RequestRevertDialog reverts = RevertAfterComponentUpdated;
-            foreach (RequestRevertDialog page in null == reverts ? new Delegate[0] : reverts.GetInvocationList())
-            {
-                asked |= page();
-            }
-            if (asked)
-            {
-                DBUI.Runtime.Apply(ApplyType.NoRevert);
-            }
-            RequestRebootDialog reboots = RebootAfterComponentUpdated;
-            foreach (RequestRebootDialog page in null == reboots ? new Delegate[0] : reboots.GetInvocationList())
-            {
-                RebootAction action = page();
-                if (RebootAction.No != action)
-                {
-                    LogMessages.LogDebug("Dashboard: " + page.Target + " asks to restart the computer (" + action + ")");
-                }
-            }
+            DBFormQuestions.AskAfterApply(RevertAfterComponentUpdated, RebootAfterComponentUpdated, "Dashboard", () => DBUI.Runtime.Apply(ApplyType.NoRevert));
         }
 
         #region IDBForm

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.CLI.Component.Client.Shared;
@@ -42,4 +43,39 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
     void       LaunchHotkeyManager(string groupName, string subGroupName);
 
   } // end of interface
+
+  /// <summary>
+  /// The questions after an apply, asked alike by both windows (the Dashboard and SingleAspectPage).
+  /// </summary>
+  public static class DBFormQuestions
+  {
+
+    /// <summary>
+    /// Raises each page's RevertAfterComponentUpdated (reverts) in turn: a page that answers true asked its keep
+    /// question and keeps or restores the change itself; once one asked, asked runs (before any restart question).
+    /// Then each page whose change takes effect only at the next start asks whether to restart now (reboots); a
+    /// restart asked for is logged under the window's name, and no machine is restarted here.
+    /// </summary>
+    public static void AskAfterApply(RequestRevertDialog reverts, RequestRebootDialog reboots, string window, Action asked)
+    {
+      bool pageAsked = false;
+      foreach (RequestRevertDialog page in null == reverts ? new Delegate[0] : reverts.GetInvocationList())
+      {
+        pageAsked |= page();
+      }
+      if (pageAsked)
+      {
+        asked();
+      }
+      foreach (RequestRebootDialog page in null == reboots ? new Delegate[0] : reboots.GetInvocationList())
+      {
+        RebootAction action = page();
+        if (RebootAction.No != action)
+        {
+          LogMessages.LogDebug(window + ": " + page.Target + " asks to restart the computer (" + action + ")");
+        }
+      }
+    }
+
+  } // end of class
 }
