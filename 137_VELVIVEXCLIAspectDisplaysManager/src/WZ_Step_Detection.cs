@@ -38,13 +38,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
         {
             try
             {
+                // While the wizard applies and asks to keep (its form disabled) the form shown stays: Populate fills a
+                // new one only when the wizard is enabled.
+                if (form != null && !WZUI.IWZForm.Form.Enabled)
+                    return;
+
                 if (form != null)
                 {
                     form.Dispose();
                     form = null;
                 }
 
-                // A new form is built on every show so it reflects the current adapter state.
+                // Otherwise a new form is built on every show so it reflects the current adapter state.
                 form = new WZ_DisplaysManagerFormDetection(s, iAdapter);
                 
                 // The form must be in the plug-in panel before Populate runs.

@@ -198,6 +198,21 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
+        public void The_detection_step_shown_again_while_the_wizard_applies_keeps_listing_the_displays()
+        {
+            using (Desktops desktops = new Desktops(() => { }))
+            {
+                ITask task = Task(Aspect(desktops), "DisplaysManager Easy Setup");
+                task.FirstStep.ShowStep(task);
+                // the Graphics caste's change during the apply shows the step again while the wizard's form is disabled (WizardForm.Run)
+                Form busy = new Form { Enabled = false };
+                typeof(WZUI).GetField("IWZForm_", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new Fake<IWZForm>().On("get_Form", a => busy).Object);
+                task.FirstStep.ShowStep(task);
+                Assert.Contains("lblStrCRT", string.Join("|", All(panel).Select(c => c.Text)));
+            }
+        }
+
+        [Fact]
         public void The_easy_setup_sets_the_resolution_picked_for_the_first_of_two_desktops()
         {
             using (Desktops desktops = new Desktops(() => Device.Settings.Remove("PrimaryController")))
