@@ -121,7 +121,10 @@ namespace VELVIVEX.ADL
             return Result.ADL_OK;
         }
 
-        /// <summary>Every mode some connected display of the adapter can show, once each.</summary>
+        /// <summary>
+        /// Every mode some connected display of the adapter can show, once each; while the adapter's desktop is cloned
+        /// (shown on several displays, not as a display group), only those whose size and depth each of them has.
+        /// </summary>
         private static int PossibleModeGet(int adapterIndex, ref int numModes, out IntPtr modes)
         {
             modes = IntPtr.Zero;
@@ -144,6 +147,11 @@ namespace VELVIVEX.ADL
                             }
                         }
                     }
+                }
+                List<Display> clone = Device.Displays.FindAll(d => d.Mapped && Device.OnAdapter(adapterIndex, d.Target));
+                if (clone.Count > 1 && clone.TrueForAll(d => d.Target == clone[0].Target) && Device.ActiveGroupOf(clone[0]) == null)
+                {
+                    distinct.RemoveAll(m => !clone.TrueForAll(d => d.Modes.Exists(o => o.Width == m.Width && o.Height == m.Height && o.ColourDepth == m.ColourDepth)));
                 }
             }
             distinct.Sort((x, y) => x.Width != y.Width ? x.Width.CompareTo(y.Width)

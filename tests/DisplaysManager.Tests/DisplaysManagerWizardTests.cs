@@ -234,6 +234,10 @@ namespace VELVIVEX.DisplaysManager.Tests
             Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(1).Mapped && Device.FindDisplay(1).Target == Device.FindDisplay(0).Target; } }));
 
             task = Task("DisplaysManager Displays Settings");
+            // the list holds the sizes both displays show (the CRT lacks 1680x1050), placed on the step at its first show
+            ComboBox sizes = Find<ComboBox>("cbResolution1");
+            Assert.DoesNotContain("1680x1050", sizes.Items.Cast<string>().Select(i => i.Replace(" ", "")));
+            Assert.True(sizes.Left >= 0);
             Pick("cbResolution1", "800x600");
             Forward(task, task.FirstStep);
 
