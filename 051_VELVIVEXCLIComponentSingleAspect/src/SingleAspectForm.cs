@@ -205,8 +205,15 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                         DBAspectItem aspectItem = new DBAspectItem(Form_, iDBAspect, iDBAdapter.SAdapter);
                         Aspects_.Add(aspectItem);
 
-                        iDBAspect.Initialize_Client(Form_.AspectPagePanel_);
-                        iDBAspect.BuildTreeForAdvancedView(aspectItem);
+                        try
+                        {
+                            iDBAspect.Initialize_Client(Form_.AspectPagePanel_);
+                            iDBAspect.BuildTreeForAdvancedView(aspectItem);
+                        }
+                        catch (Exception ex)
+                        {
+                            LogMessages.Exception(ex, "SingleAspectPage: the pages of " + iDBAspect.InstanceName + " can't be built");
+                        }
                     }
                 }
 

@@ -1,11 +1,13 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.SingleAspectPage.Tests
 {
@@ -28,6 +30,11 @@ namespace VELVIVEX.SingleAspectPage.Tests
         internal static string RunDisplaysManagerInOwnDomain(string area)
         {
             return NewInOwnDomain().RunDisplaysManager(area);
+        }
+
+        internal static string ShowSecondDesktopInOwnDomain()
+        {
+            return NewInOwnDomain().ShowSecondDesktop();
         }
 
         private static PageDriver NewInOwnDomain()
@@ -64,14 +71,68 @@ namespace VELVIVEX.SingleAspectPage.Tests
             }, "OkButton_");
         }
 
-        private string Run(string page, Func<Form, bool> ready, Func<Form, MethodInvoker[]> changes, string button)
+        /// <summary>
+        /// Opens the Displays Manager page over a desktop per adapter; the user turns the second desktop off from its
+        /// tile's menu, extends the desktop onto its display again from the map's spare displays, and clicks that
+        /// display on the map (which shows the second desktop's page). Tells the desktop area the page then shows
+        /// (null: no page shows).
+        /// </summary>
+        public string ShowSecondDesktop()
+        {
+            Thread ui;
+            Form form = Open("ADV: Displays Manager (root)", f => f.Controls.Find("cbDeskArea", true).OfType<ComboBox>().Any(c => c.Items.Count >= 2), out ui);
+            ICaste graphics = (Services.ConnectToObject("Runtime") as IComponent).GetSCaste("Graphics").ICaste;
+            OnPage(form, delegate
+            {
+                Control tiles = All(form).First(c => c.GetType().Name == "DeskArrCtrl" && c.Visible);
+                tiles.Controls.Cast<Control>().Single(c => (int)c.GetType().GetProperty("id", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c, null) == 1).ContextMenu.MenuItems[0].PerformClick();
+            });
+            Control spares = form.Controls.Find("pnlAddDisp", true).Single();
+            int count = 0;
+            for (int i = 0; i < Timeout / 100 && (graphics.GetSAdapter(1).Active || count < 2); i++)
+            {
+                Thread.Sleep(100);
+                OnPage(form, delegate { count = spares.Controls.Count; });
+            }
+            OnPage(form, delegate
+            {
+                // the CRT, first of the spare displays, right-clicked: extended
+                Control crt = spares.Controls[0];
+                MouseDown(crt, MouseButtons.Right);
+                crt.ContextMenu.MenuItems[0].PerformClick();
+            });
+            for (int i = 0; i < Timeout / 100 && !graphics.GetSAdapter(1).Active; i++)
+            {
+                Thread.Sleep(100);
+            }
+            // the adapter's notice reaches the page
+            Thread.Sleep(3000);
+            OnPage(form, delegate { MouseDown(form.Controls.Find("pbDisp2", true).Single().Controls.Cast<Control>().Single(), MouseButtons.Left); });
+            string area = null;
+            OnPage(form, delegate { area = form.Controls.Find("cbDeskArea", true).OfType<ComboBox>().Where(c => c.Visible).Select(c => c.Text).FirstOrDefault(); });
+            OnPage(form, delegate { Find<Button>(form, "CancelButton_").PerformClick(); });
+            ui.Join(Timeout);
+            return area;
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        private static void MouseDown(Control control, MouseButtons button)
+        {
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(button, 1, 2, 2, 0) });
+        }
+
+        private static Form Open(string page, Func<Form, bool> ready, out Thread ui)
         {
             XManifest manifest = XManifest.NewXManifest();
             manifest.ReadManifest();
             XComponent xc = manifest.Components.Find("SingleAspectPage") as XComponent;
             Shell shell = new Client();
             Call(shell, "Initialize", "SingleAspectPage", xc, new ArrayList { page });
-            Thread ui = new Thread(() => Call(shell, "Run", new[] { page }, "SingleAspectPage")) { IsBackground = true };
+            ui = new Thread(() => Call(shell, "Run", new[] { page }, "SingleAspectPage")) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
 
@@ -81,6 +142,13 @@ namespace VELVIVEX.SingleAspectPage.Tests
                 Thread.Sleep(100);
                 form = Application.OpenForms.Cast<Form>().FirstOrDefault();
             }
+            return form;
+        }
+
+        private string Run(string page, Func<Form, bool> ready, Func<Form, MethodInvoker[]> changes, string button)
+        {
+            Thread ui;
+            Form form = Open(page, ready, out ui);
             if (form == null)
             {
                 return "no window";

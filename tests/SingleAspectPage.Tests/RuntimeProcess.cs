@@ -17,15 +17,25 @@ namespace VELVIVEX.SingleAspectPage.Tests
     /// registered; it publishes into the tests' data folder and keeps the user settings it writes (the screen saver
     /// of the Demo aspect among them) in a home folder of its own.
     /// </summary>
-    public sealed class RuntimeProcess : IDisposable
+    public class RuntimeProcess : IDisposable
     {
         internal static readonly string DataHome = Path.Combine(Path.GetTempPath(), "SingleAspectPage.Tests." + Guid.NewGuid().ToString("N"));
         private readonly Process process;
 
-        public RuntimeProcess()
+        public RuntimeProcess() : this(null)
+        {
+        }
+
+        /// <param name="variable">a SIMULATED_ setting of the card that the Runtime starts with (1)</param>
+        protected RuntimeProcess(string variable)
         {
             Directory.CreateDirectory(Path.Combine(DataHome, "home"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+            // an earlier Runtime's addresses are not this one's
+            if (Directory.Exists(Services.LocalAppDataPath + "Objects"))
+            {
+                Directory.Delete(Services.LocalAppDataPath + "Objects", true);
+            }
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             using (Process register = Process.Start(new ProcessStartInfo("csharp", "manifest/register.csx") { WorkingDirectory = Path.GetFullPath(Path.Combine(bin, "..")), UseShellExecute = false }))
             {
@@ -34,6 +44,10 @@ namespace VELVIVEX.SingleAspectPage.Tests
             ProcessStartInfo start = new ProcessStartInfo("mono", "CLI.EXE.exe Runtime") { WorkingDirectory = bin, UseShellExecute = false };
             start.EnvironmentVariables["HOME"] = Path.Combine(DataHome, "home");
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            if (variable != null)
+            {
+                start.EnvironmentVariables[variable] = "1";
+            }
             process = Process.Start(start);
             for (int i = 0; i < 600 && !File.Exists(Path.Combine(Services.LocalAppDataPath + "Objects", "ProfileManager")); i++)
             {
@@ -62,13 +76,27 @@ namespace VELVIVEX.SingleAspectPage.Tests
         /// <summary>The width of the first adapter's desktop as the Runtime reads it from the card.</summary>
         internal int DesktopWidth
         {
-            get { return ((SGraphicsAdapter)Graphics.GetSAdapter(0)).DisplaysManagerInfo.Mode.Control.Current.XRes; }
+            get { return Width(0); }
+        }
+
+        /// <summary>The width of an adapter's desktop as the Runtime reads it from the card.</summary>
+        internal int Width(int adapter)
+        {
+            return ((SGraphicsAdapter)Graphics.GetSAdapter(adapter)).DisplaysManagerInfo.Mode.Control.Current.XRes;
         }
 
         public void Dispose()
         {
             process.Kill();
             process.WaitForExit();
+        }
+    }
+
+    /// <summary>The Runtime over a card that shows each desktop on an adapter of its own (SIMULATED_COUSINS).</summary>
+    public sealed class CousinsRuntimeProcess : RuntimeProcess
+    {
+        public CousinsRuntimeProcess() : base("SIMULATED_COUSINS")
+        {
         }
     }
 }

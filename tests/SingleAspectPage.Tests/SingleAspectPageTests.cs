@@ -63,4 +63,28 @@ namespace VELVIVEX.SingleAspectPage.Tests
             Assert.False(after.UnApplied());
         }
     }
+
+    /// <summary>
+    /// The Displays Manager page shown alone over a card with a desktop per adapter.
+    /// </summary>
+    public class DisplaysManagerPageTests : IClassFixture<CousinsRuntimeProcess>
+    {
+        private readonly CousinsRuntimeProcess runtime;
+
+        public DisplaysManagerPageTests(CousinsRuntimeProcess runtime)
+        {
+            this.runtime = runtime;
+        }
+
+        [Fact]
+        public void The_second_desktop_turned_off_and_on_again_shows_its_settings_when_its_display_is_clicked_on_the_map()
+        {
+            Assert.NotEqual(runtime.Width(0), runtime.Width(1));
+
+            string area = PageDriver.ShowSecondDesktopInOwnDomain();
+
+            Assert.NotNull(area);
+            Assert.StartsWith(runtime.Width(1) + " x", area);
+        }
+    }
 }
