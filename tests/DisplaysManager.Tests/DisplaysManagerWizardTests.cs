@@ -224,6 +224,25 @@ namespace VELVIVEX.DisplaysManager.Tests
         }
 
         [Fact]
+        public void The_desktop_configuration_shows_both_desktops_whole_in_its_arrangement()
+        {
+            // a desktop per adapter, the flat panel's at 1680x1050 and the CRT's at 640x480: the arrangement scrolls
+            Start(() =>
+            {
+                Device.Cousins = true;
+                Device.Settings.Remove("PrimaryController");
+                Device.FindDisplay(0).Current = Device.FindDisplay(0).Modes.Last().Copy();
+                Device.FindDisplay(1).Mapped = true;
+                Device.FindDisplay(1).Current = Device.FindDisplay(1).Modes[0].Copy();
+            });
+            Task("DisplaysManager Desktop Configuration");
+            Control arrangement = panel.Controls.Find("vScrollBarDeskArr", true).Single().Parent.Controls.Cast<Control>().Single(c => c.GetType().Name == "DesktopArrangementCtrl");
+            Control[] desktops = arrangement.Controls.Cast<Control>().Where(c => c.GetType().Name == "UIDisplayNode").ToArray();
+            Assert.Equal(2, desktops.Length);
+            Assert.All(desktops, d => Assert.True(arrangement.ClientRectangle.Contains(d.Bounds), d.Bounds + " outside " + arrangement.ClientRectangle));
+        }
+
+        [Fact]
         public void The_resolution_picked_for_a_duplicated_desktop_reaches_both_displays_and_the_task_shows_it_again()
         {
             // a desktop per adapter, the flat panel's first at 1024x768, a size the CRT has too
