@@ -315,7 +315,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             {
                 displayIDInfo = new DisplayIDInfo();
                 
-                string[] subSplitSring = deviceInfoElem.Split(new Char[]{' '}, StringSplitOptions.RemoveEmptyEntries);
+                string[] subSplitSring = deviceInfoElem.Split(new Char[]{' '}, StringSplitOptions.None);
 
                 if(1 == subSplitSring.Length)
                 {

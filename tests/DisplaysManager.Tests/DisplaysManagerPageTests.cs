@@ -252,6 +252,28 @@ namespace VELVIVEX.DisplaysManager.Tests
         }
 
         [Fact]
+        public void A_free_display_dragged_onto_a_desktop_extended_on_the_same_page_can_take_its_place()
+        {
+            // the second desktop turned off from its tile's menu, then the desktop extended onto the CRT again from the map's free displays
+            Menu(Tile(1), 0);
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return !Device.FindDisplay(1).Mapped; } }));
+            page.Control.Show(page.Leaf);
+            Control map = page.Find<Panel>("pnlAddDisp").Parent;
+            Control crt = page.Find<Panel>("pnlAddDisp").Controls[0];
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(crt, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0) });
+            crt.ContextMenu.MenuItems[0].PerformClick();
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(1).Mapped; } }));
+
+            // the TV, free, dragged over the second desktop's box: the drop is taken (its menu offers the TV in the CRT's place)
+            page.Control.Show(page.Leaf);
+            Panel second = page.Find<Panel>("pbDisp2");
+            object tv = page.Find<Panel>("pnlAddDisp").Controls[0].Tag;
+            map.GetType().GetMethod("pbDisp2_DragEnter", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(map, new object[] { second, new DragEventArgs(new DataObject(tv), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None) });
+            Assert.True(second.AllowDrop);
+        }
+
+        [Fact]
         public void Identify_on_a_desktop_shows_its_number_over_the_screen_that_shows_it()
         {
             // the page's identify windows, as they show for the two seconds it waits (seen from another thread)
