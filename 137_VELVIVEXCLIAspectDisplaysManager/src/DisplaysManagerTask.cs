@@ -370,7 +370,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
         /// The caste is replaced first because UpdateRuntimeConnector reads sGraphicsCaste and
         /// sAdapters.
         /// </summary>
-        protected void RefreshData(SGraphicsCaste newGraphicsCaste)
+        internal void RefreshData(SGraphicsCaste newGraphicsCaste)
         {
             sGraphicsCaste = newGraphicsCaste;
            

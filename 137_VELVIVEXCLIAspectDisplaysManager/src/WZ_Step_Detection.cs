@@ -132,6 +132,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
             {
                 WZUI.IWZForm.Run(this.Run, this.RunCleanUp);
             }
+            // The context applies the displays itself, so often no keep question lets the caste's change notice in
+            // before the next step shows: that step reads the layout applied.
+            if (movingForward_)
+                (iTask_ as DisplaysManagerTask).RefreshData(WZUI.Runtime.GetSCaste(SGraphicsCaste.CasteName) as SGraphicsCaste);
             if(form != null)
                 form.Destroy();
         }

@@ -69,7 +69,7 @@ namespace VELVIVEX.ADL
         /// Lays the desktops given out anew: each target display shows the desktop of its DisplayMapIndex in that
         /// desktop's mode (a desktop's first display that very mode, the displays cloning it the same size at a rate
         /// of their own), and the other displays of those desktops show none; with an adapter per desktop the other
-        /// desktops keep the displays that no target takes, and on the one adapter every other display shows none. Nothing changes when a display is missing or disconnected, a desktop is not the
+        /// desktops keep the displays that no target takes, and on the one adapter every other display shows none. Nothing changes when a display is missing, disconnected or named for two desktops (a display shows one), a desktop is not the
         /// card's, a target names no given desktop, or a display cannot clone its desktop's mode.
         /// </summary>
         private static int DisplayMapConfigSet(int adapterIndex, int numMaps, ADLDisplayMap[] maps, int numTargets, ADLDisplayTarget[] targets)
@@ -100,7 +100,7 @@ namespace VELVIVEX.ADL
                     }
                     int map = Array.FindIndex(maps, 0, numMaps, m => m.DisplayMapIndex == targets[i].DisplayMapIndex);
                     cloning[i] = Array.FindIndex(targets, 0, i, t => t.DisplayMapIndex == targets[i].DisplayMapIndex) >= 0;
-                    if (!IsConnected(shown[i]) || map < 0 || Device.ControllerOfDesktop(maps[map].DisplayMapIndex) < 0 || (cloning[i] && ShownMode(shown[i], maps[map].ADLMode, true) == null))
+                    if (!IsConnected(shown[i]) || Array.FindIndex(targets, 0, i, t => t.DisplayID.DisplayLogicalIndex == targets[i].DisplayID.DisplayLogicalIndex && t.DisplayMapIndex != targets[i].DisplayMapIndex) >= 0 || map < 0 || Device.ControllerOfDesktop(maps[map].DisplayMapIndex) < 0 || (cloning[i] && ShownMode(shown[i], maps[map].ADLMode, true) == null))
                     {
                         return Result.ADL_ERR_INVALID_PARAM;
                     }

@@ -293,10 +293,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
                     IStep detection = task.FirstStep;
                     detection.ShowStep(task);
                     // the output as main display (the form takes a click after its first one), None as second
-                    RadioButton cv = Find<Panel>("panelMainDisplays").Controls.OfType<RadioButton>().First(r => r.Text.StartsWith("lblStrCV"));
-                    cv.Checked = true;
-                    Raise(cv, "OnClick");
-                    Raise(cv, "OnClick");
+                    Pick("panelMainDisplays", "lblStrCV");
                     Forward(detection, task);
 
                     Assert.True(Host.WaitFor(() => Device.Displays.Where(d => d.Mapped).Select(d => d.Kind).SequenceEqual(new[] { DisplayKind.ComponentVideo })));
@@ -319,6 +316,51 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 }
                 Environment.SetEnvironmentVariable("SIMULATED_CV", null);
             }
+        }
+
+        [Fact]
+        public void The_easy_setup_with_the_CRT_picked_as_main_display_and_the_flat_panel_as_second_goes_on_to_the_desktop_modes()
+        {
+            using (Desktops desktops = new Desktops(() => { }))
+            {
+                ITask task = Task(Aspect(desktops), "DisplaysManager Easy Setup");
+                IStep detection = task.FirstStep;
+                detection.ShowStep(task);
+                Pick("panelMainDisplays", "lblStrCRT");
+                Pick("panelSecondDisplays", "lblStrDFP");
+                Forward(detection, task);
+
+                // (the card refuses the CRT on both desktops, then the second desktop goes off: the flat panel shows the first)
+                detection.NextStep.ShowStep(task);
+                Assert.True(Find<RadioButton>("rbExtend").Visible);
+            }
+        }
+
+        [Fact]
+        public void The_easy_setup_makes_the_TV_picked_as_main_display_the_one_desktop_and_shows_it_in_the_display_settings()
+        {
+            using (Desktops desktops = new Desktops(() => { }))
+            {
+                ITask task = Task(Aspect(desktops), "DisplaysManager Easy Setup");
+                IStep detection = task.FirstStep;
+                detection.ShowStep(task);
+                Pick("panelMainDisplays", "lblStrTV");
+                Forward(detection, task);
+
+                Assert.Equal(new[] { -1, -1, 0 }, DesktopMappingTests.Shown());
+                // shown before the Graphics caste's change notice reaches the wizard
+                detection.NextStep.ShowStep(task);
+                Assert.EndsWith("TV", Find<Label>("lblDisplay1").Text);
+            }
+        }
+
+        /// <summary>Picks the display in the detection step's column (the form takes a click after its first one).</summary>
+        private void Pick(string column, string display)
+        {
+            RadioButton button = Find<Panel>(column).Controls.OfType<RadioButton>().First(r => r.Text.StartsWith(display));
+            button.Checked = true;
+            Raise(button, "OnClick");
+            Raise(button, "OnClick");
         }
 
         private static IEnumerable<Control> All(Control control)
