@@ -122,8 +122,9 @@ namespace VELVIVEX.ADL
         }
 
         /// <summary>
-        /// Every mode some connected display of the adapter can show, once each; while the adapter's desktop is cloned
-        /// (shown on several displays, not as a display group), only those whose size and depth each of them has.
+        /// Every mode some display showing the adapter's desktop can show (while it shows none, some connected display),
+        /// once each, as the card sets only a mode its display has; while the adapter's desktop is cloned (shown on
+        /// several displays, not as a display group), only those whose size and depth each of them has.
         /// </summary>
         private static int PossibleModeGet(int adapterIndex, ref int numModes, out IntPtr modes)
         {
@@ -135,7 +136,8 @@ namespace VELVIVEX.ADL
             List<Mode> distinct = new List<Mode>();
             lock (Device.Sync)
             {
-                foreach (Display display in Device.Displays)
+                List<Display> shown = Device.Displays.FindAll(d => d.Mapped && Device.OnAdapter(adapterIndex, d.Target) && IsConnected(d));
+                foreach (Display display in shown.Count > 0 ? shown : Device.Displays)
                 {
                     if (IsConnected(display))
                     {

@@ -104,6 +104,19 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
+        public void The_display_settings_task_offers_the_second_desktop_only_sizes_its_CRT_has()
+        {
+            using (Desktops desktops = new Desktops(() => Device.FindDisplay(1).Current = Device.FindDisplay(1).Modes[0].Copy()))
+            {
+                ITask task = Task(Aspect(desktops), "DisplaysManager Displays Settings");
+                task.FirstStep.ShowStep(task);
+                List<string> sizes;
+                lock (Device.Sync) { sizes = Device.FindDisplay(1).Modes.Select(m => m.Width + "x" + m.Height).ToList(); }
+                Assert.All(Find<ComboBox>("cbResolution2").Items.Cast<string>(), size => Assert.Contains(size.Replace(" ", ""), sizes));
+            }
+        }
+
+        [Fact]
         public void The_rotation_task_turns_the_desktop_to_portrait_and_shows_it_when_run_again()
         {
             using (Desktops desktops = new Desktops(OneDesktop))
