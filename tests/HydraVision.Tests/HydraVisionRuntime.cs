@@ -58,7 +58,10 @@ namespace VELVIVEX.HydraVision.Tests
                 .Invoke(shell, new object[] { component.Name, component, new ArrayList() }));
             thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
             thread.Start();
-            Assert.True(WaitFor(() => Services.ConnectToObject("ProfileManager") != null));
+            // the profile manager is published before its logon profile's apply, which unbinds the aspects' hotkeys; the
+            // Runtime holds it once it has applied it
+            FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.True(WaitFor(() => !(Services.ConnectToObject("Runtime") == null || profileManager.GetValue(Services.ConnectToObject("Runtime")) == null)));
         }
 
         internal static bool WaitFor(Func<bool> condition)

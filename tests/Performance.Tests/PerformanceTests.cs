@@ -81,7 +81,10 @@ namespace VELVIVEX.Performance.Tests
                 .Invoke(shell, new object[] { component.Name, component, new ArrayList() }));
             thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
             thread.Start();
-            for (int i = 0; i < 600 && Services.ConnectToObject("ProfileManager") == null; i++) { Thread.Sleep(100); }
+            // the profile manager is published before its logon profile's apply, which unbinds the aspects' hotkeys; the
+            // Runtime holds it once it has applied it
+            FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
+            for (int i = 0; i < 600 && (Services.ConnectToObject("Runtime") == null || profileManager.GetValue(Services.ConnectToObject("Runtime")) == null); i++) { Thread.Sleep(100); }
         }
 
         public IComponent Component
