@@ -205,15 +205,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                         DBAspectItem aspectItem = new DBAspectItem(Form_, iDBAspect, iDBAdapter.SAdapter);
                         Aspects_.Add(aspectItem);
 
-                        try
-                        {
-                            iDBAspect.Initialize_Client(Form_.AspectPagePanel_);
-                            iDBAspect.BuildTreeForAdvancedView(aspectItem);
-                        }
-                        catch (Exception ex)
-                        {
-                            LogMessages.Exception(ex, "SingleAspectPage: the pages of " + iDBAspect.InstanceName + " can't be built");
-                        }
+                        Form_.BuildAspectPages(iDBAspect, aspectItem);
                     }
                 }
 
@@ -1633,17 +1625,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                         DBAspectItem aspectItem = new DBAspectItem(this, iDBAspect, iDBAdapter.SAdapter);
                         adapterItem.Aspects.Add(aspectItem);
 
-                        // An aspect whose pages can't be built here (a page controller on WPF, which
-                        // Mono lacks) is logged and leaves the other aspects' pages standing.
-                        try
-                        {
-                            iDBAspect.Initialize_Client(AspectPagePanel_);
-                            iDBAspect.BuildTreeForAdvancedView(aspectItem);
-                        }
-                        catch (Exception ex)
-                        {
-                            LogMessages.Exception(ex, "SingleAspectPage: the pages of " + iDBAspect.InstanceName + " can't be built");
-                        }
+                        BuildAspectPages(iDBAspect, aspectItem);
                     }
                 }
 
@@ -1655,6 +1637,23 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
             // raised until then only record state in their AdapterItem.
             JumpAdapter();
             IsInitializing_ = false;
+        }
+
+        /// <summary>
+        /// An aspect whose pages can't be built here (a page controller on WPF, which Mono lacks) is
+        /// logged and leaves the other aspects' pages standing.
+        /// </summary>
+        void BuildAspectPages(IDBAspect iDBAspect, DBAspectItem aspectItem)
+        {
+            try
+            {
+                iDBAspect.Initialize_Client(AspectPagePanel_);
+                iDBAspect.BuildTreeForAdvancedView(aspectItem);
+            }
+            catch (Exception ex)
+            {
+                LogMessages.Exception(ex, "SingleAspectPage: the pages of " + iDBAspect.InstanceName + " can't be built");
+            }
         }
 
         void SetFormToFront()
