@@ -1759,15 +1759,6 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 								{
 									GetAllPossibleModes(false);
 								}
-								// if preferred mode is used, choose the first mode in list with requested orientation
-								if (UsePreferMode)
-								{
-									// Assumes ModeList is not empty. The first listed mode counts
-									// as preferred.
-									ModeInfo bestModeInfo = ModeList[0];
-									bestModeInfo.Orientation = S.DisplaysManagerInfo.Mode.Control.Requested.Orientation;
-									Mode_Requested_DoSet(bestModeInfo, false);
-								}
 
 								//need to set the invalid modes which are not in mode list to the best mode.
 								if (Utilities.OSType.OS_TYPE_VISTA > RT_GraphicsCaste.OSVersion)
@@ -1854,6 +1845,16 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 								// The refresh keeps pending requests (DoNotOverwriteT) so that the
 								// mode step below can still apply the requested mode.
 								RefreshDisplaysManagerAdapter(false, true);
+								// if preferred mode is used, choose the first mode in list with requested orientation
+								// (the list the refresh read of the displays now mapped: the card lists their modes)
+								if (UsePreferMode)
+								{
+									// Assumes ModeList is not empty. The first listed mode counts
+									// as preferred.
+									ModeInfo bestModeInfo = ModeList[0];
+									bestModeInfo.Orientation = S.DisplaysManagerInfo.Mode.Control.Requested.Orientation;
+									Mode_Requested_DoSet(bestModeInfo, false);
+								}
 
 								rtnVal = true;
 							}

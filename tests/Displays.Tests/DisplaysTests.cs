@@ -346,7 +346,11 @@ namespace VELVIVEX.Displays.Tests
             {
                 using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
                 {
-                    Type("DM_Hotkey_SwitchAmongstDisplay", Keys.F3, () => Shows(0, false, 0) && Shows(1, true, 0));
+                    // the CRT's preferred mode: the first of its own list (the panel's first, 800x600 at 60 Hz, it lacks)
+                    Mode preferred = Device.FindDisplay(1).Modes[0];
+                    Type("DM_Hotkey_SwitchAmongstDisplay", Keys.F3, () => Shows(0, false, 0) && Shows(1, true, 0) && Device.FindDisplay(1).Current.SameAs(preferred));
+                    SGraphicsAdapter adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) as SGraphicsAdapter;
+                    Assert.True(Host.WaitFor(() => adapter.DisplaysManagerInfo.Mode.Control.Current.XRes == preferred.Width));
                 }
             }
             finally
