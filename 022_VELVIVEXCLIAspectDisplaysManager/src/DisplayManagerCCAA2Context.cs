@@ -306,7 +306,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         /// Puts display into the controller slot that displayReplaceWith occupies, on the surface
         /// that owns displayReplaceWith's desktop. That is the adapter from its AdapterIndex, not
         /// the adapter the display is cabled to. displayReplaceWith must be enabled, because
-        /// GetAdapterForEnabledDisplay returns null for AdapterIndex -1.
+        /// GetAdapterForEnabledDisplay returns null for AdapterIndex -1. The slot takes display's whole ID (the
+        /// wizard finds a desktop's displays in its map by it), as the N context's Replace puts it.
         /// </summary>
         public void Replace(DisplayInfo display, DisplayInfo displayReplaceWith)
         {
@@ -336,7 +337,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                 var controllerLinkedWithReplaceWithDisplay = dmInfo.MapInfo.DisplayIDList[0];
                 if (controllerLinkedWithReplaceWithDisplay.DisplayIndex == displayReplaceWithIndex)
                 {
-                    SetDisplayIDList(0, display.DisplayIndex, ref dmInfo);
+                    dmInfo.MapInfo.DisplayIDList[0] = display.DisplayID;
                     replaced = true;
                 }
             }
@@ -347,7 +348,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                 var controllerLinkedWithReplaceWithDisplay_2 = dmInfo.MapInfo.DisplayIDList[1];
                 if (controllerLinkedWithReplaceWithDisplay_2.DisplayIndex == displayReplaceWithIndex)
                 {
-                    SetDisplayIDList(1, display.DisplayIndex, ref dmInfo);
+                    dmInfo.MapInfo.DisplayIDList[1] = display.DisplayID;
                     replaced = true;
                 }
             }
@@ -358,12 +359,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                 var displayToRemove = dmInfo.MapInfo.DisplayIDList[0];
                 if (displayToRemove.DisplayIndex == -1)
                 {
-                    SetDisplayIDList(1, display.DisplayIndex, ref dmInfo);
+                    dmInfo.MapInfo.DisplayIDList[1] = display.DisplayID;
 
                 }
                 else
                 {
-                    SetDisplayIDList(0, display.DisplayIndex, ref dmInfo);
+                    dmInfo.MapInfo.DisplayIDList[0] = display.DisplayID;
                 }
             }
             toSetForTwoAdapters.Add(dmInfo);
@@ -381,11 +382,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                 var controllerLinkedWithReplaceWithDisplay = dmInfo.MapInfo.DisplayIDList[0];
                 if (controllerLinkedWithReplaceWithDisplay.DisplayIndex == displayReplaceWithIndex)
                 {
-                    SetDisplayIDList(0, display.DisplayIndex, ref dmInfo);
+                    dmInfo.MapInfo.DisplayIDList[0] = display.DisplayID;
                 }
                 else if (dmInfo.MapInfo.DisplayIDList[1].DisplayIndex == displayReplaceWithIndex)    //targeted display not linked with controller 0
                 {
-                    SetDisplayIDList(1, display.DisplayIndex, ref dmInfo);
+                    dmInfo.MapInfo.DisplayIDList[1] = display.DisplayID;
                 }
                 toSetForTwoAdapters.Add(dmInfo);
             }

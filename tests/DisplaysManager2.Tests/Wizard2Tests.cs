@@ -367,6 +367,30 @@ namespace VELVIVEX.DisplaysManager2.Tests
             }
         }
 
+        [Fact]
+        public void The_easy_setup_gone_back_after_the_CRT_as_main_display_makes_the_TV_picked_then_the_one_desktop_and_shows_it()
+        {
+            using (Desktops desktops = new Desktops(() => { }))
+            {
+                ITask task = Task(Aspect(desktops), "DisplaysManager Easy Setup");
+                IStep detection = task.FirstStep;
+                detection.ShowStep(task);
+                Pick("panelMainDisplays", "lblStrCRT");
+                Pick("panelSecondDisplays", "lblStrDFP");
+                Forward(detection, task);
+                // the desktop mode step, then Back
+                detection.NextStep.ShowStep(task);
+                detection.NextStep.HideStep(task, false);
+                detection.ShowStep(task);
+                Pick("panelMainDisplays", "lblStrTV");
+                Forward(detection, task);
+
+                Assert.Equal(new[] { -1, -1, 0 }, DesktopMappingTests.Shown());
+                detection.NextStep.ShowStep(task);
+                Assert.EndsWith("TV", Find<Label>("lblDisplay1").Text);
+            }
+        }
+
         /// <summary>Picks the display in the detection step's column (the form takes a click after its first one).</summary>
         private void Pick(string column, string display)
         {
