@@ -699,7 +699,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
         }
 
         /// <summary>
-        /// Swaps the two controller slots on both surfaces named by ControllerDEMAdapterIndexList,
+        /// Swaps the two controller slots (each with its display's whole ID) on both surfaces named by ControllerDEMAdapterIndexList,
         /// and gives each surface the other's mode. The modes come from snapshots taken before
         /// either is changed, so the copy is a true exchange. Both requests are submitted together.
         /// If both indices are the same adapter, the same adapter is sent twice.
@@ -722,9 +722,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                                        adapter1.DisplaysManagerInfo.Mapping.Control.Current,
                                        false);
             var controllerLinkedWithReplaceWithDisplay = dmInfoSrc.MapInfo.DisplayIDList[0];
-            var tempIndex = controllerLinkedWithReplaceWithDisplay.DisplayIndex;
-            SetDisplayIDList(0, dmInfoSrc.MapInfo.DisplayIDList[1].DisplayIndex, ref dmInfoSrc);
-            SetDisplayIDList(1, tempIndex, ref dmInfoSrc);
+            dmInfoSrc.MapInfo.DisplayIDList[0] = dmInfoSrc.MapInfo.DisplayIDList[1];
+            dmInfoSrc.MapInfo.DisplayIDList[1] = controllerLinkedWithReplaceWithDisplay;
 
             dmInfoSrc.ModeInfo.CopyFrom(destDMInfo.ModeInfo, false);
 
@@ -739,9 +738,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                                         adapter2.DisplaysManagerInfo.Mapping.Control.Current,
                                         false);
             var controllerLinkedWithReplaceWithDisplay_2 = dmInfoDest.MapInfo.DisplayIDList[0];
-            tempIndex = controllerLinkedWithReplaceWithDisplay_2.DisplayIndex;
-            SetDisplayIDList(0, dmInfoDest.MapInfo.DisplayIDList[1].DisplayIndex, ref dmInfoDest);
-            SetDisplayIDList(1, tempIndex, ref dmInfoDest);
+            dmInfoDest.MapInfo.DisplayIDList[0] = dmInfoDest.MapInfo.DisplayIDList[1];
+            dmInfoDest.MapInfo.DisplayIDList[1] = controllerLinkedWithReplaceWithDisplay_2;
 
             dmInfoDest.ModeInfo.CopyFrom(srcDMInfo.ModeInfo, false);
 
@@ -781,9 +779,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                                          adapter1.DisplaysManagerInfo.Mapping.Control.Current,
                                          false);
             var controllerLinkedWithReplaceWithDisplay = dmInfoSrc.MapInfo.DisplayIDList[0];
-            var tempIndex = controllerLinkedWithReplaceWithDisplay.DisplayIndex;
-            SetDisplayIDList(0, dmInfoSrc.MapInfo.DisplayIDList[1].DisplayIndex, ref dmInfoSrc);
-            SetDisplayIDList(1, tempIndex, ref dmInfoSrc);
+            dmInfoSrc.MapInfo.DisplayIDList[0] = dmInfoSrc.MapInfo.DisplayIDList[1];
+            dmInfoSrc.MapInfo.DisplayIDList[1] = controllerLinkedWithReplaceWithDisplay;
 
             var toSetForTwoAdapters = new List<DMInfo>();
             toSetForTwoAdapters.Add(dmInfoSrc);
@@ -800,9 +797,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared.DMContext
                                             adapter2.DisplaysManagerInfo.Mapping.Control.Current,
                                             false);
                 var controllerLinkedWithReplaceWithDisplay_2 = dmInfoDest.MapInfo.DisplayIDList[0];
-                tempIndex = controllerLinkedWithReplaceWithDisplay_2.DisplayIndex;
-                SetDisplayIDList(0, dmInfoDest.MapInfo.DisplayIDList[1].DisplayIndex, ref dmInfoDest);
-                SetDisplayIDList(1, tempIndex, ref dmInfoDest);
+                dmInfoDest.MapInfo.DisplayIDList[0] = dmInfoDest.MapInfo.DisplayIDList[1];
+                dmInfoDest.MapInfo.DisplayIDList[1] = controllerLinkedWithReplaceWithDisplay_2;
 
                 toSetForTwoAdapters.Add(dmInfoDest);
                 dmInfoDest = null;

@@ -162,6 +162,10 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 desktops.Context(out adapters).SwapTwoDesktopsWithSettings(adapters[0]);
 
                 Assert.Equal(new[] { 1, 0, -1 }, Shown());
+                // each slot names its display whole (the wizard finds a desktop's displays by it)
+                IDisplayManagerCCAAContext context = desktops.Context(out adapters);
+                Assert.All(adapters[0].DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList.FindAll(id => id.DisplayIndex != -1),
+                    id => Assert.Equal(Display(context, id.DisplayIndex).DisplayID, id));
                 lock (Device.Sync) { Assert.Equal(new[] { 1680, 1024 }, new[] { Device.FindDisplay(0).Current.Width, Device.FindDisplay(1).Current.Width }); }
                 desktops.Revert();
                 Assert.Equal(new[] { 0, 1, -1 }, Shown());
