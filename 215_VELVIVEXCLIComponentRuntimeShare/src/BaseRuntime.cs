@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Threading;
 using System.Xml;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
@@ -230,8 +232,13 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
             bool changes = MadeChanges;
             bool updated = MadeUpdated;
             if (changes || updated) { PreNotify(); }
-            if (changes) { NotifyAll(ValueChanges_); }
-            if (updated) { NotifyAll(ValueUpdated_); }
+            // (the clients' notices are queued before the Runtime's own listeners are told: what these raise in turn
+            // reaches a client after them)
+            foreach (bool runtimes in new[] { false, true })
+            {
+                if (changes) { NotifyAll(ValueChanges_, runtimes); }
+                if (updated) { NotifyAll(ValueUpdated_, runtimes); }
+            }
             PostNotify();
             if (IRTComponent != null)
             {
@@ -242,29 +249,37 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
             if (HasUpdated != null) { HasUpdated.Dirty = false; }
         }
 
-        private void NotifyAll(NotifyCCAA listeners)
+        private void NotifyAll(NotifyCCAA listeners, bool runtimes)
         {
             if (listeners != null)
             {
                 foreach (NotifyCCAA listener in listeners.GetInvocationList())
                 {
-                    Notify(listener);
+                    if (runtimes == IsRuntime(listener)) { Notify(listener); }
                 }
             }
         }
 
+        private static bool IsRuntime(NotifyCCAA listener)
+        {
+            return !System.Runtime.Remoting.RemotingServices.IsTransparentProxy(listener.Target) && listener.Target is BaseRuntime;
+        }
+
         /// <summary>
         /// Listeners are told on a pool thread, so a caller never waits for a client, which may itself be waiting
-        /// for this call to return (a client window relays the notice onto its own thread). A listener that throws,
-        /// in this process or another, is dropped from both events.
+        /// for this call to return (a client window relays the notice onto its own thread). Clients are told one
+        /// notice after the other, as the notices were raised: a client's adapter has the adapter's notice before
+        /// the notice of an aspect that follows from it (the runtime aspect listens to its adapter), whose page
+        /// reads the adapter. A listener that throws, in this process or another, is dropped from both events.
         /// </summary>
         private void Notify(NotifyCCAA listener)
         {
-            listener.BeginInvoke(this, SCCAA_, delegate (IAsyncResult result)
+            SCCAA state = SCCAA_;
+            WaitCallback tell = delegate
             {
                 try
                 {
-                    listener.EndInvoke(result);
+                    listener(this, state);
                 }
                 catch (Exception x)
                 {
@@ -275,8 +290,35 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
                     }
                     LogMessages.Exception(x, "listener of " + InstanceName + " dropped");
                 }
-            }, null);
+            };
+            if (IsRuntime(listener))
+            {
+                ThreadPool.QueueUserWorkItem(tell);
+                return;
+            }
+            lock (ClientNotices_)
+            {
+                ClientNotices_.Enqueue(tell);
+                if (TellingClients_) { return; }
+                TellingClients_ = true;
+            }
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                while (true)
+                {
+                    WaitCallback next;
+                    lock (ClientNotices_)
+                    {
+                        if (0 == ClientNotices_.Count) { TellingClients_ = false; return; }
+                        next = ClientNotices_.Dequeue();
+                    }
+                    next(null);
+                }
+            });
         }
+
+        private static readonly Queue<WaitCallback> ClientNotices_ = new Queue<WaitCallback>();
+        private static bool TellingClients_;
 
         /// <summary>
         /// A new listener is told the present state at once. The first listener and the going of the last

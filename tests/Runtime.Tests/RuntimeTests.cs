@@ -90,6 +90,27 @@ namespace VELVIVEX.Runtime.Tests
         }
 
         [Fact]
+        public void A_client_is_told_the_notices_in_the_order_they_were_raised()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
+            {
+                ICCAA caste = runtime.Component.GetSCaste("Platform").ICaste;
+                ICCAA adapter = Adapter(runtime.Component).IAdapter;
+                List<string> told = new List<string>();
+                // (a client window's thread can take a while over the adapter's notice)
+                adapter.ValueChanges += (sender, state) => { Thread.Sleep(200); lock (told) { told.Add("adapter"); } };
+                caste.ValueChanges += (sender, state) => { lock (told) { told.Add("caste"); } };
+                Assert.True(Host.WaitFor(() => { lock (told) { return 2 == told.Count; } }));
+                lock (told) { told.Clear(); }
+
+                adapter.Put(adapter.Get(), true);
+                caste.Put(caste.Get(), true);
+                Assert.True(Host.WaitFor(() => { lock (told) { return 2 == told.Count; } }));
+                Assert.Equal(new[] { "adapter", "caste" }, told);
+            }
+        }
+
+        [Fact]
         public void Applying_a_profile_that_does_not_exist_changes_nothing()
         {
             using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
