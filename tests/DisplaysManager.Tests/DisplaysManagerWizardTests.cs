@@ -198,6 +198,9 @@ namespace VELVIVEX.DisplaysManager.Tests
             return (T)panel.Controls.Find(name, true).First();
         }
 
+        /// <summary>The keep-or-revert dialog's countdown as Forward last saw it.</summary>
+        private static string keepCountdown;
+
         /// <summary>Leaves the step forward, answering Yes when the keep-or-revert dialog shows.</summary>
         private static void Forward(ITask task, IStep step)
         {
@@ -208,6 +211,7 @@ namespace VELVIVEX.DisplaysManager.Tests
                 if (dialog != null)
                 {
                     timer.Stop();
+                    keepCountdown = dialog.Controls.Find("lbTimerMessage", true)[0].Text;
                     ((Button)dialog.Controls.Find("btnYes", true)[0]).PerformClick();
                 }
             };
@@ -240,6 +244,18 @@ namespace VELVIVEX.DisplaysManager.Tests
             Control[] desktops = arrangement.Controls.Cast<Control>().Where(c => c.GetType().Name == "UIDisplayNode").ToArray();
             Assert.Equal(2, desktops.Length);
             Assert.All(desktops, d => Assert.True(arrangement.ClientRectangle.Contains(d.Bounds), d.Bounds + " outside " + arrangement.ClientRectangle));
+        }
+
+        [Fact]
+        public void The_display_settings_show_no_clone_label_and_the_keep_question_counts_its_seconds()
+        {
+            Start(() => Device.FindDisplay(1).Mapped = false);
+            ITask task = Task("DisplaysManager Displays Settings");
+            Assert.False(Find<Label>("lblstrClone").Visible);
+            Pick("cbResolution1", "1024x768");
+            keepCountdown = null;
+            Forward(task, task.FirstStep);
+            Assert.Matches(@"^lbTimerMessage\.Text 1\d$", keepCountdown);
         }
 
         [Fact]
