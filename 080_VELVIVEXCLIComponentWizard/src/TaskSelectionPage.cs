@@ -124,10 +124,11 @@ namespace VELVIVEX.CLI.Component.Wizard
             get { return null; }
         }
 
-        /// <value>The first step of the task started when this page was left forward.</value>
+        /// <value>The first step of the task started when this page was left forward; a task that its aspect
+        /// doesn't offer in the current layout has none, and this page shows again.</value>
         public IStep NextStep
         {
-            get { return MainForm_.CurTask == null ? null : MainForm_.CurTask.FirstStep; }
+            get { return MainForm_.CurTask == null ? null : MainForm_.CurTask.FirstStep ?? this; }
         }
 
         public IStep PrevStep

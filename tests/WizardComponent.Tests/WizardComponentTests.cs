@@ -2,9 +2,11 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.Tests;
 using Xunit;
 
 namespace VELVIVEX.WizardComponent.Tests
@@ -79,6 +81,25 @@ namespace VELVIVEX.WizardComponent.Tests
                 Assert.Null(Record.Exception(() => tips.SetToolTip(go, "Go")));
                 Assert.Equal("Go", tips.GetToolTip(go));
             }
+        }
+
+        [Fact]
+        public void Next_from_the_task_list_shows_the_tasks_first_step_or_the_list_again_where_its_aspect_offers_it_not()
+        {
+            // a Displays Manager task not offered in the current layout (its display settings beside an extended desktop) has no first step
+            Assembly wizard = typeof(VELVIVEX.CLI.Component.Wizard.Wizard).Assembly;
+            object form = FormatterServices.GetUninitializedObject(wizard.GetType("VELVIVEX.CLI.Component.Wizard.WizardForm"));
+            IStep page = (IStep)FormatterServices.GetUninitializedObject(wizard.GetType("VELVIVEX.CLI.Component.Wizard.TaskSelectionPage"));
+            GC.SuppressFinalize(form);
+            GC.SuppressFinalize(page);
+            page.GetType().GetField("MainForm_", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, form);
+            FieldInfo started = form.GetType().GetField("CurTask_", BindingFlags.Instance | BindingFlags.NonPublic);
+
+            IStep first = new Fake<IStep>().Object;
+            started.SetValue(form, new Fake<ITask>().On("get_FirstStep", a => first).Object);
+            Assert.Same(first, page.NextStep);
+            started.SetValue(form, new Fake<ITask>().Object);
+            Assert.Same(page, page.NextStep);
         }
 
         /// <summary>A wizard aspect with no runtime behind it.</summary>
