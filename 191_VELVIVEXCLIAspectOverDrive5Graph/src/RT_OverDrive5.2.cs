@@ -255,9 +255,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 if (S_.PollingRate.Want.Requested != S_.PollingRate.Want.Current)
                 {
                     PollingRateC_.SetValue(S_.PollingRate.Want.Requested);
-                    // Polling is restarted so the new rate takes effect.
-                    StopPolling();
-                    StartPolling();
+                    // Polling, while a listener keeps it running, is restarted so the new rate takes effect.
+                    if (RefreshTimer_ != null) { StopPolling(); StartPolling(); }
                 }
 
 				// The order of checks is abort, then resume, then new tests. A request to abort

@@ -370,6 +370,8 @@ namespace VELVIVEX.Performance.Tests
                 overDrive.AutoTuneAbort.Want.Requested = true;
                 runtime.Apply(overDrive);
             }
+            // the auto-tune ends (after the step the abort stopped has gone back to the last good clock) by taking the card out of its test mode
+            for (int i = 0; i < 300 && Device.Get(Device.Settings, "DEM.OD5.Feature." + (int)Overdrive5EventSetting.OVERDRIVE_EVENT_POLLING_ENABLE, false); i++) { Thread.Sleep(100); }
             for (int i = 0; i < 300 && Settings.ReadSetting(lastKnownGood, "CurrentGPU") != null; i++) { Thread.Sleep(100); }
             Assert.Null(Settings.ReadSetting(lastKnownGood, "CurrentGPU"));
         }

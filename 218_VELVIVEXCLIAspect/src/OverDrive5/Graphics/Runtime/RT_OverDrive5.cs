@@ -545,6 +545,7 @@ using VELVIVEX.LOG.Foundation;
                 if (RefreshTimer_ != null)
                 {
                     RefreshTimer_.Dispose();
+                    RefreshTimer_ = null;
                 }
             }
         }
