@@ -69,6 +69,12 @@ namespace VELVIVEX.LOG.Foundation
                 {
                     UnPublish(objectName);
                 }
+                // the channel's listening thread would keep the domain from unloading
+                if (channel != null)
+                {
+                    ChannelServices.UnregisterChannel(channel);
+                    channel = null;
+                }
             }
         }
 
