@@ -332,24 +332,6 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
-        public void The_easy_setup_with_the_CRT_picked_as_main_display_and_the_flat_panel_as_second_goes_on_to_the_desktop_modes()
-        {
-            using (Desktops desktops = new Desktops(() => { }))
-            {
-                ITask task = Task(Aspect(desktops), "DisplaysManager Easy Setup");
-                IStep detection = task.FirstStep;
-                detection.ShowStep(task);
-                Pick("panelMainDisplays", "lblStrCRT");
-                Pick("panelSecondDisplays", "lblStrDFP");
-                Forward(detection, task);
-
-                // (the card refuses the CRT on both desktops, then the second desktop goes off: the flat panel shows the first)
-                detection.NextStep.ShowStep(task);
-                Assert.True(Find<RadioButton>("rbExtend").Visible);
-            }
-        }
-
-        [Fact]
         public void The_easy_setup_makes_the_TV_picked_as_main_display_the_one_desktop_and_shows_it_in_the_display_settings()
         {
             using (Desktops desktops = new Desktops(() => { }))
@@ -368,7 +350,7 @@ namespace VELVIVEX.DisplaysManager2.Tests
         }
 
         [Fact]
-        public void The_easy_setup_gone_back_after_the_CRT_as_main_display_makes_the_TV_picked_then_the_one_desktop_and_shows_it()
+        public void The_easy_setup_with_the_CRT_as_main_display_goes_on_to_the_desktop_modes_and_gone_back_makes_the_TV_picked_then_the_one_desktop()
         {
             using (Desktops desktops = new Desktops(() => { }))
             {
@@ -378,8 +360,10 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 Pick("panelMainDisplays", "lblStrCRT");
                 Pick("panelSecondDisplays", "lblStrDFP");
                 Forward(detection, task);
-                // the desktop mode step, then Back
+                // (the card refuses the CRT on both desktops, then the second desktop goes off: the flat panel shows the first)
                 detection.NextStep.ShowStep(task);
+                Assert.True(Find<RadioButton>("rbExtend").Visible);
+                // Back
                 detection.NextStep.HideStep(task, false);
                 detection.ShowStep(task);
                 Pick("panelMainDisplays", "lblStrTV");
