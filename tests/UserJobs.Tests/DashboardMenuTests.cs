@@ -109,5 +109,27 @@ namespace VELVIVEX.UserJobs.Tests
                 Assert.False(KeySource.Press(Keys.F8 | Keys.Control | Keys.Alt));
             }
         }
+
+        [Fact]
+        public void A_profiles_key_changed_in_the_hotkey_window_applies_the_profile()
+        {
+            HotKeyModifiers ctrlAlt = HotKeyModifiers.Ctrl | HotKeyModifiers.Alt;
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_DemoAspect", "CLI.Aspect.DemoAspect.Demo.Runtime"))
+            using (DB_ProfileManager profiles = new DB_ProfileManager())
+            {
+                ScreenSaver.SetWaitTime(runtime, 7);
+                Assert.True(profiles.Save("Seven by another key", profiles.supportedAspects.Where(a => a.Name == "DemoAspect").ToArray(), Keys.F9, ctrlAlt));
+                using (DB_HotKeyManager hotKeys = new DB_HotKeyManager())
+                {
+                    ActionDescriptor profile = hotKeys.lvHotkeys.Items.Cast<ListViewItem>().Select(row => (ActionDescriptor)row.Tag).Single(a => a.Name == "Seven by another key");
+                    Assert.True(hotKeys.Assign(profile, Keys.F10, ctrlAlt));
+                }
+
+                ScreenSaver.SetWaitTime(runtime, 12);
+                Assert.True(KeySource.Press(Keys.F10 | Keys.Control | Keys.Alt));
+                Assert.True(Host.WaitFor(() => "420" == ScreenSaver.WaitTime()));
+                profiles.refProfileManager.DeleteProfile("Seven by another key");
+            }
+        }
     }
 }

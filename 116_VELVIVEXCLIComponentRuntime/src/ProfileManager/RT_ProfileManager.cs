@@ -75,8 +75,8 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
         #region HotkeyManager support
         private VELVIVEX.NEWAEM.Foundation.IEventManager EventManager_ = null;
         /// <summary>
-        /// Maps a hotkey event name to the profile it applies; HandleHotkeyEvent reads it and
-        /// NotifyHotkeysManager fills and clears it.
+        /// Maps a hotkey event name to the profile it applies; HandleHotkeyEvent reads it,
+        /// NotifyHotkeysManager fills and clears it, and OnBindingDataChanged adds a profile's new key.
         /// </summary>
         private Dictionary<string, string> HotkeyToProfileMapping_ = new Dictionary<string, string>();
 
@@ -1771,6 +1771,9 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
                                  // turns digit keys into "1".
                                  key = ecEvent.Key.ToString();
                                  modifier = global::AEM.Plugin.HotKeys.Shared.HotKeyHelper.ModifiersToString(ecEvent.Modifier);
+                                 // a profile's key bound in the hotkey manager applies the profile
+                                 if (action is ProfileActionDescriptor)
+                                     HotkeyToProfileMapping_[ecEvent.Name] = action.Name;
                             }
                             // Profile actions are named after their profile and update its hotkey;
                             // an aspect action name usually finds no profile and refreshes the
