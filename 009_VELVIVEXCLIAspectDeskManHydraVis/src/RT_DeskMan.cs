@@ -371,13 +371,13 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Runtime
             {
                 var StartTime = new DateTime();
 
-                // The manager's window doubles as its on/off state: no window means start it, a
-                // window means close it. So this branch toggles the process rather than driving it
-                // to the requested value.
+                // The manager's window doubles as its on/off state: it is started when no window is
+                // found and it is requested (or launched for the first time), and closed when a
+                // window is found and it is not requested.
                 if (IntPtr.Zero == hWnd)
                 {
                     // If the window cannot be found, the Desktop manager should be launched.
-                    if (File.Exists(DMEngine))
+                    if (File.Exists(DMEngine) && (S.EnableDMFeature.Control.Requested || LaunchForTheFirstTime))
                     {
                         var DMProcess = new Process();
                         DMProcess.StartInfo.FileName = DMEngine;
@@ -403,14 +403,15 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Runtime
                             Thread.Sleep(100);
                         }
 
-                        // Cleared only after a real launch attempt, so if the engine file is
-                        // missing the first-launch request stays pending for the next apply.
+                        // Cleared after a real launch attempt (or when the manager is turned off),
+                        // so if the engine file is missing the first-launch request stays pending.
                         LaunchForTheFirstTime    = false; // reset, so it can only happen once.
                     }
                 }
-                else
+                else if (!S.EnableDMFeature.Control.Requested)
                 {
                     // Shutdown the DM
+                    LaunchForTheFirstTime    = false; // turned off, so it is not launched again
                     User32APIs.PostMessage(hWnd, 0x0010, 0, 0); // WM_CLOSE
                     StartTime = DateTime.Now;
 

@@ -31,6 +31,8 @@ namespace VELVIVEX.HydraVision.Tests
         internal static readonly string DataHome = Path.Combine(Path.GetTempPath(), "HydraVision.Tests." + Guid.NewGuid().ToString("N"));
         private readonly Shell shell = new Client();
         private readonly Thread thread;
+        /// <summary>The engine started before the Runtime (as a session starts it), and the engine running after the Runtime's first apply.</summary>
+        internal readonly Process EngineStartedFirst, EngineAfterStart;
 
         public HydraVisionRuntime()
         {
@@ -43,6 +45,8 @@ namespace VELVIVEX.HydraVision.Tests
             {
                 install.SetValue("InstallDir", bin.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar);
             }
+            EngineStartedFirst = Process.Start("mono", Path.Combine(bin, "HydraDM.exe"));
+            Assert.True(WaitFor(() => Window("wcBralatiaDesktop") != null));
             string aspects = string.Join("", new[] { "DeskMan", "MultiDesk", "HydraGrid:Grid", "MDProp", "Settings" }.Select(a =>
                 "<aspect name=\"RT_" + a.Split(':')[0] + "\" company=\"PRIRETIA\" filter=\"\"><location file=\"CLI.Aspect." + a.Split(':').Last() +
                 ".HydraVision.Runtime\" ext=\"dll\"/></aspect>"));
@@ -62,6 +66,9 @@ namespace VELVIVEX.HydraVision.Tests
             // Runtime holds it once it has applied it
             FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.True(WaitFor(() => !(Services.ConnectToObject("Runtime") == null || profileManager.GetValue(Services.ConnectToObject("Runtime")) == null)));
+            // the Runtime's first apply, which a user's logon profile makes (the tests' Graphics caste has no aspects of one)
+            Component.Apply();
+            EngineAfterStart = Window("wcBralatiaDesktop");
         }
 
         internal static bool WaitFor(Func<bool> condition)

@@ -188,6 +188,12 @@ namespace VELVIVEX.HydraVision.Tests
             Assert.Equal(4, Value(@"\HydraGrid", "PresetLayout"));
         }
 
+        [Fact]
+        public void The_desktop_manager_started_before_the_Runtime_stays_up_through_its_first_apply()
+        {
+            Assert.Equal<int?>(runtime.EngineStartedFirst.Id, runtime.EngineAfterStart?.Id);
+        }
+
         /// <summary>The wizard window the step forms reach through WZUI.</summary>
         private sealed class WizardWindow : Form, IWZForm
         {
