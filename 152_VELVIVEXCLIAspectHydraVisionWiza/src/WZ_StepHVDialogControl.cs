@@ -43,7 +43,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
         // Controls are hidden only when the instance name equals taskName, compared
         // case-sensitively with the invariant culture.
         bool   showControls               = string.Compare(name, WZ_HVTask.taskName, false, System.Globalization.CultureInfo.InvariantCulture) == 0 ? false : true;
-                          form.Populate                   (sDesk, showControls);
+                          form.Populate                   (sDesk.IAspect.Get() as SDeskMan, showControls);
       }
       catch (Exception e)
       {

@@ -41,7 +41,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard {
 				bool isTypicalSetup = !(String.Compare(instanceName, "HV Setting",
 						false, CultureInfo.InvariantCulture) == 0);
 
-				form.Populate(sGrid, isTypicalSetup);
+				form.Populate(sGrid.IAspect.Get() as SHydraGrid, isTypicalSetup);
 			} catch (Exception e) {
 				LogMessages.Exception(e);
 			}

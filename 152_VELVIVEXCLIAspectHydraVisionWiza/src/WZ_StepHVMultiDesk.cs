@@ -40,7 +40,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard {
 				bool isTypicalSetup = !(String.Compare(instanceName, "HV Setting",
 						false, CultureInfo.InvariantCulture) == 0);
 
-				form.Populate(sMD, isTypicalSetup);
+				form.Populate(sMD.IAspect.Get() as SMDProp, isTypicalSetup);
 			} catch (Exception e) {
 				LogMessages.Exception(e);
 			}

@@ -44,7 +44,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard {
 				bool isTypicalSetup = !(String.Compare(instanceName, "HV Setting",
 						false, CultureInfo.InvariantCulture) == 0);
 
-				form.Populate(sDesk, isTypicalSetup);
+				form.Populate(sDesk.IAspect.Get() as SDeskMan, isTypicalSetup);
 			} catch (Exception e) {
 				LogMessages.Exception(e);
 			}

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Shared;
@@ -171,7 +172,7 @@ namespace VELVIVEX.HydraVision.Tests
         [Fact]
         public void The_wizard_grid_step_puts_a_chosen_layout_and_applies_it_when_it_moves_on()
         {
-            new WZUI(runtime.Component, "Wizard").SetIWZForm(new WizardWindow());
+            Wizard();
             SHydraGrid grid = runtime.Get<SHydraGrid>(SHydraGrid.AspectName);
             Assembly wizard = typeof(WZ_HV).Assembly;
             StringHolder strings = new StringHolder();
@@ -192,6 +193,102 @@ namespace VELVIVEX.HydraVision.Tests
         public void The_desktop_manager_started_before_the_Runtime_stays_up_through_its_first_apply()
         {
             Assert.Equal<int?>(runtime.EngineStartedFirst.Id, runtime.EngineAfterStart?.Id);
+        }
+
+        [Fact]
+        public void The_wizard_task_run_again_shows_the_values_as_they_are_and_its_position_memory_step_applies_its_own_value_alone()
+        {
+            Wizard();
+            // the wizard's HydraVision aspect as WZ_HV.Check makes it, with the three aspects' state as the wizard read it
+            // (its copy: the wizard runs in a process of its own)
+            WZ_HV aspect = (WZ_HV)FormatterServices.GetUninitializedObject(typeof(WZ_HV));
+            SDeskMan deskMan = new SDeskMan(runtime.Get<SDeskMan>(SDeskMan.AspectName));
+            SMDProp mdProp = new SMDProp(runtime.Get<SMDProp>(SMDProp.AspectName));
+            foreach (SAspect state in new SAspect[] { new SHydraGrid(runtime.Get<SHydraGrid>(SHydraGrid.AspectName)), deskMan, mdProp })
+            {
+                typeof(WZ_HV).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Single(f => f.FieldType == state.GetType()).SetValue(aspect, state);
+            }
+            aspect.Initialize_Client(new Panel());
+            ITask task = aspect.EasyTasks.Single();
+            bool preserve = !deskMan.PreserveAPSFeature.Control.Current, mouseWheel = !mdProp.MousewheelFeature.Control.Current;
+            try
+            {
+                // the first run: on its last step the dialog step's values and the others change (as its pages or
+                // another client change them), and the task is told
+                IStep step = Run(task, 5);
+                SDeskMan changed = runtime.Get<SDeskMan>(SDeskMan.AspectName);
+                changed.PreserveAPSFeature.Control.Requested = preserve;
+                changed.DialogPositionControlFeature.Control.Requested = 4;
+                changed.DialogMonitorNumberFeature.Control.Requested = 1;
+                runtime.Apply(changed);
+                SMDProp changedMD = runtime.Get<SMDProp>(SMDProp.AspectName);
+                changedMD.MousewheelFeature.Control.Requested = mouseWheel;
+                runtime.Apply(changedMD);
+                Type taskHV = typeof(WZ_HV).Assembly.GetType("VELVIVEX.CLI.Aspect.HydraVision.Wizard.TaskHV");
+                FieldInfo toldDesk = taskHV.GetField("sOldDesk", BindingFlags.Instance | BindingFlags.NonPublic), toldMD = taskHV.GetField("sOldMD", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.True(WaitFor(() => ((SDeskMan)toldDesk.GetValue(task)).DialogPositionControlFeature.Control.Requested == 4
+                    && ((SMDProp)toldMD.GetValue(task)).MousewheelFeature.Control.Requested == mouseWheel));
+                step.HideStep(task, true);
+                task.DiscontinueTask();
+
+                // the second run, on the position memory step: its page shows the value as it is
+                step = Run(task, 2);
+                Control page = Page("WZ_StepPreserveAppPosSize");
+                CheckBox positionMemory = page.Controls.Find("chkPreserveAppPostSize", true).OfType<CheckBox>().Single();
+                Assert.Equal(preserve, positionMemory.Checked);
+                positionMemory.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(positionMemory, new object[] { EventArgs.Empty });
+
+                // Next applies the position memory alone
+                step.HideStep(task, true);
+                Assert.Equal(new object[] { preserve ? 0 : 1, 4, 1 }, new[] { "PositionMemory", "DialogPositionControl", "DialogMonitorNumber" }.Select(v => Value("", v)));
+
+                step = step.NextStep.NextStep.NextStep;
+                step.ShowStep(task);
+                Assert.Equal(mouseWheel, Page("WZ_StepHVMultiDesk").Controls.Find("chkMouseWheel", true).OfType<CheckBox>().Single().Checked);
+                task.DiscontinueTask();
+            }
+            finally
+            {
+                WZ_HV.Cleanup_WZ();
+                SDeskMan back = runtime.Get<SDeskMan>(SDeskMan.AspectName);
+                back.PreserveAPSFeature.Control.Requested = deskMan.PreserveAPSFeature.Control.Current;
+                back.DialogPositionControlFeature.Control.Requested = deskMan.DialogPositionControlFeature.Control.Current;
+                back.DialogMonitorNumberFeature.Control.Requested = deskMan.DialogMonitorNumberFeature.Control.Current;
+                runtime.Apply(back);
+                SMDProp backMD = runtime.Get<SMDProp>(SMDProp.AspectName);
+                backMD.MousewheelFeature.Control.Requested = mdProp.MousewheelFeature.Control.Current;
+                runtime.Apply(backMD);
+            }
+        }
+
+        /// <summary>The wizard's UI, which the step pages reach (a process has one).</summary>
+        private void Wizard()
+        {
+            if (WZUI.Runtime == null)
+            {
+                new WZUI(runtime.Component, "Wizard").SetIWZForm(new WizardWindow());
+            }
+        }
+
+        /// <summary>Starts the task and shows its steps up to the given one, moving on from each as Next does.</summary>
+        private static IStep Run(ITask task, int steps)
+        {
+            task.PrepareTask();
+            IStep step = task.FirstStep;
+            step.ShowStep(task);
+            for (int i = 1; i < steps; i++)
+            {
+                step.HideStep(task, true);
+                step = step.NextStep;
+                step.ShowStep(task);
+            }
+            return step;
+        }
+
+        /// <summary>The page of a step of the wizard's HydraVision task (each step class keeps one).</summary>
+        private static Control Page(string step)
+        {
+            return (Control)typeof(WZ_HV).Assembly.GetType("VELVIVEX.CLI.Aspect.HydraVision.Wizard." + step).GetField("form", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
         }
 
         /// <summary>The wizard window the step forms reach through WZUI.</summary>
