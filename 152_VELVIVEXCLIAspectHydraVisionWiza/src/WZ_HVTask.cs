@@ -52,8 +52,9 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
 
     /// <summary>
     /// The forms are static per step class, so one refresh updates a page whichever step instance
-    /// showed it. A desktop-manager change refreshes those of the three pages built on SDeskMan that
-    /// have been shown (a form exists only then).
+    /// showed it. A change refreshes only the page in view: a form exists once its step has been shown
+    /// (the grid's until it is hidden), and Populate shows the page, so a hidden one would show again
+    /// under the current step.
     /// </summary>
     internal override void Refresh(SAspect s)
     {
@@ -63,13 +64,13 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
           }
           else if (typeof(SDeskMan) == s.GetType())
           {
-            WZ_StepHVWndMaxBehavior.form?.Populate(s);
-            WZ_StepHVDialogControl .form?.Populate(s);
-            WZ_StepPreserveAppPosSize.form?.Populate(s);
+            if (WZ_StepHVWndMaxBehavior.form?.Visible == true) WZ_StepHVWndMaxBehavior.form.Populate(s);
+            if (WZ_StepHVDialogControl .form?.Visible == true) WZ_StepHVDialogControl .form.Populate(s);
+            if (WZ_StepPreserveAppPosSize.form?.Visible == true) WZ_StepPreserveAppPosSize.form.Populate(s);
         }
           else if (typeof(SMDProp) == s.GetType())
           {
-            WZ_StepHVMultiDesk    .form?.Populate(s);
+            if (WZ_StepHVMultiDesk    .form?.Visible == true) WZ_StepHVMultiDesk    .form.Populate(s);
         }
     }
 

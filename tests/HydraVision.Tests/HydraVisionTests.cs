@@ -196,7 +196,7 @@ namespace VELVIVEX.HydraVision.Tests
         }
 
         [Fact]
-        public void The_wizard_task_run_again_shows_the_values_as_they_are_and_its_position_memory_step_applies_its_own_value_alone()
+        public void The_wizard_task_run_again_shows_the_values_as_they_are_and_keeps_the_pages_of_the_other_steps_hidden()
         {
             Wizard();
             // the wizard's HydraVision aspect as WZ_HV.Check makes it, with the three aspects' state as the wizard read it
@@ -231,12 +231,18 @@ namespace VELVIVEX.HydraVision.Tests
                 step.HideStep(task, true);
                 task.DiscontinueTask();
 
-                // the second run, on the position memory step: its page shows the value as it is
+                // the second run, on the position memory step: its page shows the value as it is, and a change
+                // told to the task refreshes that page alone
                 step = Run(task, 2);
                 Control page = Page("WZ_StepPreserveAppPosSize");
                 CheckBox positionMemory = page.Controls.Find("chkPreserveAppPostSize", true).OfType<CheckBox>().Single();
                 Assert.Equal(preserve, positionMemory.Checked);
+                FieldInfo shown = page.GetType().GetField("sDesk", BindingFlags.Instance | BindingFlags.NonPublic);
+                object before = shown.GetValue(page);
                 positionMemory.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(positionMemory, new object[] { EventArgs.Empty });
+                Assert.True(WaitFor(() => shown.GetValue(page) != before));
+                Assert.False(Page("WZ_StepHVWndMaxBehavior").Visible);
+                Assert.False(Page("WZ_StepHVDialogControl").Visible);
 
                 // Next applies the position memory alone
                 step.HideStep(task, true);
