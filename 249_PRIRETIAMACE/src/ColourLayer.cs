@@ -263,6 +263,9 @@ namespace PRIRETIA.MACE
             }
             else if (m_iDispVer == 2)
             {
+                // From the aspect's present structure: the notice of an earlier Put, which may come
+                // later, is then no newer than the cache and leaves this request in it.
+                AspectValue2Changes(m_iDispAspect2.Get() as SAspect);
                 ColourSetting colour = m_DispFeat2.Control.Requested;
                 colour.Brightness_Red = colour.Brightness_Green = colour.Brightness_Blue = target;
                 m_DispFeat2.Control.Requested = colour;
@@ -303,6 +306,7 @@ namespace PRIRETIA.MACE
             }
             else if (m_iDispVer == 2)
             {
+                AspectValue2Changes(m_iDispAspect2.Get() as SAspect);
                 ColourSetting colour = m_DispFeat2.Control.Requested;
                 colour.Gamma_Red = colour.Gamma_Green = colour.Gamma_Blue = target;
                 m_DispFeat2.Control.Requested = colour;
@@ -343,6 +347,7 @@ namespace PRIRETIA.MACE
             }
             else if (m_iDispVer == 2)
             {
+                AspectValue2Changes(m_iDispAspect2.Get() as SAspect);
                 ColourSetting colour = m_DispFeat2.Control.Requested;
                 colour.Contrast_Red = colour.Contrast_Green = colour.Contrast_Blue = target;
                 m_DispFeat2.Control.Requested = colour;

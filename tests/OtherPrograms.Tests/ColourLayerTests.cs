@@ -1,6 +1,10 @@
 using System;
+using System.Threading;
 using PRIRETIA.MACE;
 using SimulatedDevice;
+using VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
@@ -75,6 +79,52 @@ namespace OtherPrograms.Tests
                 Assert.Equal(16.67f, new ColourLayer(runtime.Component).getGamma(), 2);
                 Assert.Equal(applied, CardRamp(128));
                 colour.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void SecondGenerationKeepsTheThreeValuesOfOneApplyWhenTheFirstPutsNoticeComesLate()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_DisplaysColour2", "CLI.Aspect.DisplaysColour2.Graphics.Runtime"))
+            {
+                ColourLayer colour = new ColourLayer(runtime.Component);
+                // the Runtime tells its clients one notice after the other: a client that waits holds back the layer's
+                IGraphicsCaste caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste as IGraphicsCaste;
+                ICCAA aspect = caste.GetSAspect(caste.GetPrimary(), "DisplaysColour2").IAspect;
+                ColourSetting start = (aspect.Get() as SDisplaysColour2).Desktop.Control.Current;
+                AutoResetEvent told = new AutoResetEvent(false), go = new AutoResetEvent(false);
+                bool holding = true;
+                NotifyCCAA waiting = (sender, state) => { if (holding) { told.Set(); go.WaitOne(); } };
+                aspect.ValueChanges += waiting;
+                try
+                {
+                    Assert.True(told.WaitOne(30000));
+                    colour.setBrightness(75);
+                    colour.setContrast(60);
+                    // the brightness's notice reaches the layer between the contrast and the gamma
+                    go.Set();
+                    Assert.True(told.WaitOne(30000));
+                    colour.setGamma(30);
+                }
+                finally
+                {
+                    aspect.ValueChanges -= waiting;
+                    holding = false;
+                    go.Set();
+                }
+                colour.Apply();
+
+                ColourLayer readBack = new ColourLayer(runtime.Component);
+                float[] values = { readBack.getBrightness(), readBack.getContrast(), (float)Math.Round(readBack.getGamma(), 2) };
+                readBack.Disconnect();
+                colour.Disconnect();
+
+                // (the colour the other tests start from)
+                SDisplaysColour2 applied = aspect.Get() as SDisplaysColour2;
+                applied.Desktop.Control.Requested = start;
+                aspect.Put(applied);
+                runtime.Component.Apply();
+                Assert.Equal(new[] { 75f, 60f, 30f }, values);
             }
         }
     }
