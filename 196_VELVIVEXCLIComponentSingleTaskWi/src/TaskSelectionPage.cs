@@ -1445,10 +1445,11 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                     btnForQuickTaskGo.Enabled = true;
                 }
 
-                // Image.Equals compares references, so the shared info image is not processed
-                // again on every selection. MakeTransparent changes the holder's bitmap itself, so
-                // every user of pbInfo sees the transparency.
-                if (!pbForAction.Image.Equals(MainForm_.StringHolder.pbInfo.Image))
+                // object.Equals compares references, so the shared info image is not processed
+                // again on every selection (the picture box has no image before the first).
+                // MakeTransparent changes the holder's bitmap itself, so every user of pbInfo sees
+                // the transparency.
+                if (!object.Equals(pbForAction.Image, MainForm_.StringHolder.pbInfo.Image))
                 {
                     Bitmap bmp = MainForm_.StringHolder.pbInfo.Image as Bitmap;
 
@@ -1995,6 +1996,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             this.tvEasyTask.ShowPlusMinus = false;
             this.tvEasyTask.ShowRootLines = false;
             this.tvEasyTask.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvEasyTask_AfterSelect);
+            this.tvEasyTask.DoubleClick += new System.EventHandler(this.tvEasyTask_DoubleClick);
             // 
             // tvAspect
             // 
@@ -2019,6 +2021,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             this.tvQuickTask.ShowPlusMinus = false;
             this.tvQuickTask.ShowRootLines = false;
             this.tvQuickTask.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvQuickTask_AfterSelect);
+            this.tvQuickTask.DoubleClick += new System.EventHandler(this.tvQuickTask_DoubleClick);
             // 
             // tabControl
             // 
