@@ -105,6 +105,16 @@ namespace VELVIVEX.Video.Tests
                 Assert.True(KeySource.Press(Keys.F9 | Keys.Control | Keys.Alt));
                 Assert.True(Host.WaitFor(() => DeviceItem(VIDEOITEMS.CONTROLLER_VIDEO_DEMOMODE).CurrentValue != 0));
                 Assert.True(Video(runtime).demoModeFeature.DemoModeState.Current);
+
+                // (the keys are the process's own, which the next Runtime's event manager would find taken)
+                foreach (HotKeyEventDescriptor hotKey in new[] { brighter, demoOn })
+                {
+                    foreach (BindingDescriptor binding in events.GetBoundActions(hotKey))
+                    {
+                        events.Unbind(events.TryGetAction(binding.SinkName, binding.ActionName), hotKey);
+                    }
+                    events.StopFiringEvent(hotKey);
+                }
             }
         }
 
