@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
+using VELVIVEX.CLI.Foundation;
+using VELVIVEX.Tests;
+using VELVIVEX.UserJobs.Tests;
+using Xunit;
+
+namespace VELVIVEX.Video.Tests
+{
+    /// <summary>
+    /// The MMVideo wizard's tasks over the Runtime in this process: the wizard aspect made on the first adapter and its
+    /// client started on a panel the size of the Wizard's step panel; a step shown there, the user's choice made on its
+    /// form, and the step left with Finish, which applies through the wizard's runtime.
+    /// </summary>
+    public class MMVideoWizardTests
+    {
+        private static readonly Panel Panel = new Panel { Size = new Size(624, 310) };
+
+        /// <summary>The wizard aspect on the Runtime's first adapter, its client on a panel the size of WizardForm's panelPlugIn.</summary>
+        private static IWZAspect Aspect(InProcessRuntime runtime)
+        {
+            typeof(WZUI).GetField("Runtime_", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, runtime.Component);
+            typeof(WZUI).GetField("IWZForm_", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new Fake<IWZForm>().Object);
+            SCaste caste = runtime.Component.GetSCaste(SGraphicsCaste.CasteName);
+            HCaste hCaste = new Fake<HCaste>().On("get_SCaste", a => caste).On("get_InstanceName", a => SGraphicsCaste.CasteName).Object;
+            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => caste.ICaste.GetSAdapter(0)).On("get_Caste", a => hCaste)
+                .On("get_AspectList", a => new List<HAspect>()).Object;
+            IWZAspect aspect = (IWZAspect)Activator.CreateInstance(typeof(WZ_MMVideo), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { adapter, MMVideoTests.Video(runtime) }, null);
+            aspect.Initialize_Client(Panel);
+            return aspect;
+        }
+
+        /// <summary>The step's form, which every control of it shows in, inside the step.</summary>
+        private static Control ShownWhole(string control)
+        {
+            Control form = Panel.Controls.Find(control, true)[0];
+            while (form.Parent != Panel)
+            {
+                form = form.Parent;
+            }
+            Assert.True(Panel.ClientRectangle.Contains(form.Bounds));
+            foreach (Control shown in form.Controls)
+            {
+                Assert.True(form.ClientRectangle.Contains(shown.Bounds), shown.Name);
+            }
+            return form;
+        }
+
+        [Fact]
+        public void The_video_adjustments_step_shows_its_presets_and_application_box_and_applies_the_preset_chosen()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
+            {
+                SMMVideo before = MMVideoTests.Video(runtime);
+                ITask task = Aspect(runtime).QuickTasks[0];
+                task.FirstStep.ShowStep(task);
+
+                ShownWhole("cbListPresets");
+                ((CheckBox)Panel.Controls.Find("chboxApplication", true)[0]).Checked = false;
+                ((ComboBox)Panel.Controls.Find("cbListPresets", true)[0]).SelectedIndex = 2;
+                task.FirstStep.HideStep(task, true);
+                SMMVideo applied = MMVideoTests.Video(runtime);
+                int preset = applied.mainSetFeature.mainSet.Current;
+                bool applicationDecides = applied.overlayFeature.appDecide.Current;
+
+                // (the video settings the other tests start from)
+                applied.mainSetFeature.mainSet.Requested = before.mainSetFeature.mainSet.Current;
+                applied.overlayFeature.appDecide.Requested = before.overlayFeature.appDecide.Current;
+                applied.IAspect.Put(applied, false, PutType.Client);
+                runtime.Component.Apply();
+                Assert.Equal((int)MAINOVERLAYSET.MAIN_PRESET3, preset);
+                Assert.False(applicationDecides);
+            }
+        }
+
+        [Fact]
+        public void The_video_display_mode_step_shows_its_theater_mode_choices_and_applies_the_one_chosen()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
+            {
+                SMMVideo before = MMVideoTests.Video(runtime);
+                ITask task = Aspect(runtime).QuickTasks[1];
+                task.FirstStep.ShowStep(task);
+
+                ShownWhole("cbCloneMode");
+                ComboBox clone = (ComboBox)Panel.Controls.Find("cbCloneMode", true)[0];
+                clone.SelectedIndex = (clone.SelectedIndex + 1) % clone.Items.Count;
+                int chosen = MMVideoTests.Video(runtime).theaterFeature.displayMode.Requested;
+                task.FirstStep.HideStep(task, true);
+                SMMVideo applied = MMVideoTests.Video(runtime);
+                int displayMode = applied.theaterFeature.displayMode.Current;
+
+                // (the video settings the other tests start from)
+                applied.theaterFeature.displayMode.Requested = before.theaterFeature.displayMode.Current;
+                applied.IAspect.Put(applied, false, PutType.Client);
+                runtime.Component.Apply();
+                Assert.NotEqual(before.theaterFeature.displayMode.Current, chosen);
+                Assert.Equal(chosen, displayMode);
+            }
+        }
+    }
+}
