@@ -312,6 +312,9 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
 
         protected override void DoDestroy()
         {
+            // A reconstruct within the caste's apply (RT_MultiVPU2's post-apply pass starts one) can destroy the
+            // aspect while its own post-apply pass is still due: that pass is not run on the destroyed aspect.
+            RTCaste_.PostApplyValueChanges -= requestPostApplyValueChanges;
             IDEMDriverSettings_ = null;
             IDEMMultiVPUSettings_ = null;
         }

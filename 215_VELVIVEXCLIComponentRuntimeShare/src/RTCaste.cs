@@ -213,14 +213,21 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
         public event RequestPreApplyValueChanges PreApplyValueChanges;
         public event RequestPostApplyValueChanges PostApplyValueChanges;
 
-        /// <summary>Runs each handler of PreApplyValueChanges (post false) or PostApplyValueChanges once; true when one had a change.</summary>
+        /// <summary>
+        /// Runs each handler of PreApplyValueChanges (post false) or PostApplyValueChanges once, unless an earlier one took
+        /// it off (a reconstruct that destroyed its aspect); true when one had a change.
+        /// </summary>
         protected bool RaiseApplyValueChanges(bool post)
         {
             Delegate handlers = post ? (Delegate)PostApplyValueChanges : PreApplyValueChanges;
             bool changed = false;
             foreach (Delegate handler in handlers == null ? new Delegate[0] : handlers.GetInvocationList())
             {
-                changed |= (bool)handler.DynamicInvoke();
+                Delegate subscribed = post ? (Delegate)PostApplyValueChanges : PreApplyValueChanges;
+                if (subscribed != null && Array.IndexOf(subscribed.GetInvocationList(), handler) >= 0)
+                {
+                    changed |= (bool)handler.DynamicInvoke();
+                }
             }
             return changed;
         }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -89,8 +90,16 @@ namespace VELVIVEX.MultiGPU.Tests
             s = Runtime.Aspect(SMultiVPU3.AspectName) as SMultiVPU3;
             Assert.True(s.MultiVPU3.Control.Current.Status);
             s.MultiVPU3.Control.Requested = new MultiVPUInfo(false, 1);
+            int logged = Log.Length;
             Runtime.Apply(s);
             Assert.Empty(Device.CrossFireSlaves);
+            // (the apply's reconstruct destroys the aspect before its post-apply pass is due)
+            Assert.DoesNotContain("NullReferenceException", Log.Substring(logged));
+        }
+
+        private static string Log
+        {
+            get { return File.ReadAllText(Path.Combine(InProcessRuntime.DataHome, "PRIRETIA", "ACE", "ACE.log")); }
         }
 
         [Fact]
