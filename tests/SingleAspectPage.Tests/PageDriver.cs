@@ -37,6 +37,12 @@ namespace VELVIVEX.SingleAspectPage.Tests
             return NewInOwnDomain().ShowSecondDesktop();
         }
 
+        /// <summary>Opens the page and scrolls to each of the controls as a user does; those that still lie outside the window's page area.</summary>
+        internal static string[] OutOfReachInOwnDomain(string page, params string[] controls)
+        {
+            return NewInOwnDomain().OutOfReach(page, controls);
+        }
+
         private static PageDriver NewInOwnDomain()
         {
             AppDomain domain = AppDomain.CreateDomain("SingleAspectPage", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
@@ -113,6 +119,49 @@ namespace VELVIVEX.SingleAspectPage.Tests
             OnPage(form, delegate { Find<Button>(form, "CancelButton_").PerformClick(); });
             ui.Join(Timeout);
             return area;
+        }
+
+        public string[] OutOfReach(string page, string[] controls)
+        {
+            Thread ui;
+            Form form = Open(page, f => f.Controls.Find(controls[0], true).Any(c => c.Visible), out ui);
+            List<string> outside = new List<string>();
+            OnPage(form, delegate
+            {
+                Control area = form.Controls.Find("AspectPagePanel_", true).Single();
+                foreach (string name in controls)
+                {
+                    Control control = form.Controls.Find(name, true).First(c => c.Visible);
+                    // the scroll bars of the page (and of what holds the control on it) moved until the control's top
+                    // is at their top, or as far as they go
+                    for (Control holder = control.Parent; holder != area; holder = holder.Parent)
+                    {
+                        ScrollableControl scrollable = holder as ScrollableControl;
+                        if (null != scrollable)
+                        {
+                            scrollable.AutoScrollPosition = new System.Drawing.Point(-scrollable.AutoScrollPosition.X, -scrollable.AutoScrollPosition.Y + Within(control, scrollable).Y);
+                        }
+                    }
+                    if (!new System.Drawing.Rectangle(System.Drawing.Point.Empty, area.ClientSize).Contains(Within(control, area)))
+                    {
+                        outside.Add(name);
+                    }
+                }
+            });
+            OnPage(form, delegate { form.Close(); });
+            ui.Join(Timeout);
+            return outside.ToArray();
+        }
+
+        /// <summary>Where the control lies in the holder's client area.</summary>
+        private static System.Drawing.Rectangle Within(Control control, Control holder)
+        {
+            System.Drawing.Rectangle bounds = control.Bounds;
+            for (Control parent = control.Parent; parent != holder; parent = parent.Parent)
+            {
+                bounds.Offset(parent.Location);
+            }
+            return bounds;
         }
 
         private static IEnumerable<Control> All(Control parent)

@@ -62,6 +62,14 @@ namespace VELVIVEX.SingleAspectPage.Tests
             Assert.Equal(before.screenSaverFeature.Control.Current, after.screenSaverFeature.Control.Current);
             Assert.False(after.UnApplied());
         }
+
+        [Fact]
+        public void Every_control_of_the_colour_and_SmartGart_pages_scrolls_into_the_window()
+        {
+            // the pages are taller than the window's page area: the hue slider and the retest button lie at their feet
+            Assert.Empty(PageDriver.OutOfReachInOwnDomain("ADV: Monitor Properties -> Color CLARITY(tm) (root.sub.leaf)", "trackBarHue", "trackBarTemperature"));
+            Assert.Empty(PageDriver.OutOfReachInOwnDomain("ADV: SmartGart (root)", "trackBarAGPSpeed", "buttonRetestAll"));
+        }
     }
 
     /// <summary>
