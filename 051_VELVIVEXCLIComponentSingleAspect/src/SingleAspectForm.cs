@@ -1541,8 +1541,8 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
         /// <summary>
         /// Teardown order matters. The window property is removed first. Each adapter's
         /// notifications are detached before its aspect clients are destroyed, so no adapter event
-        /// can rebuild aspects during teardown. Any exception is logged, and the remaining steps
-        /// are then skipped.
+        /// can rebuild aspects during teardown. Any other exception is logged, and the remaining
+        /// steps are then skipped.
         /// </summary>
         void Form_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -1563,7 +1563,17 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
                             // delegates with the same target and method compare equal.
                             aspect.IDBAspect.ValueChanges -= new NotifyCCAA(AspectValueChanges);
                         }
-                        aspect.IDBAspect.Destroy_Client();
+                        // An aspect whose client can't be destroyed here (DB_Radeon3D's page controllers rest on
+                        // WPF, which Mono lacks) is logged and leaves the rest of the teardown to run: the
+                        // displayed aspect's Cleanup_DB comes before the window disposes the pages.
+                        try
+                        {
+                            aspect.IDBAspect.Destroy_Client();
+                        }
+                        catch (Exception ex)
+                        {
+                            LogMessages.Exception(ex, "SingleAspectPage: the client of " + aspect.IDBAspect.InstanceName + " can't be destroyed");
+                        }
                     }
                 }
 

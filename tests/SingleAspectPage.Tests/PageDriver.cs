@@ -43,6 +43,12 @@ namespace VELVIVEX.SingleAspectPage.Tests
             return NewInOwnDomain().OutOfReach(page, controls);
         }
 
+        /// <summary>Opens the page and closes its window (the close box); null once it has closed, else what went wrong.</summary>
+        internal static string OpenAndCloseInOwnDomain(string page, string control)
+        {
+            return NewInOwnDomain().OpenAndClose(page, control);
+        }
+
         private static PageDriver NewInOwnDomain()
         {
             AppDomain domain = AppDomain.CreateDomain("SingleAspectPage", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
@@ -162,6 +168,19 @@ namespace VELVIVEX.SingleAspectPage.Tests
                 bounds.Offset(parent.Location);
             }
             return bounds;
+        }
+
+        public string OpenAndClose(string page, string control)
+        {
+            Thread ui;
+            Form form = Open(page, f => f.Controls.Find(control, true).Any(c => c.Visible), out ui);
+            if (form == null)
+            {
+                return "no window";
+            }
+            OnPage(form, delegate { form.Close(); });
+            // (the client's castes clean their aspects' pages up once the window has closed, on its thread)
+            return ui.Join(Timeout) ? null : "the window did not close";
         }
 
         private static IEnumerable<Control> All(Control parent)

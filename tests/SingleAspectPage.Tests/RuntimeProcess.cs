@@ -27,7 +27,13 @@ namespace VELVIVEX.SingleAspectPage.Tests
         }
 
         /// <param name="variable">a SIMULATED_ setting of the card that the Runtime starts with (1)</param>
-        protected RuntimeProcess(string variable)
+        protected RuntimeProcess(string variable) : this(variable, "1")
+        {
+        }
+
+        /// <param name="variable">a SIMULATED_ setting of the card that the Runtime starts with</param>
+        /// <param name="value">its value</param>
+        protected RuntimeProcess(string variable, string value)
         {
             Directory.CreateDirectory(Path.Combine(DataHome, "home"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
@@ -46,7 +52,7 @@ namespace VELVIVEX.SingleAspectPage.Tests
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             if (variable != null)
             {
-                start.EnvironmentVariables[variable] = "1";
+                start.EnvironmentVariables[variable] = value;
             }
             process = Process.Start(start);
             for (int i = 0; i < 600 && !File.Exists(Path.Combine(Services.LocalAppDataPath + "Objects", "ProfileManager")); i++)
@@ -65,6 +71,12 @@ namespace VELVIVEX.SingleAspectPage.Tests
                 IComponent runtime = Services.ConnectToObject("Runtime") as IComponent;
                 return runtime.GetSCaste("Graphics").ICaste.GetSAdapter(0).IAdapter.GetSAspect("DemoAspect") as SDemoAspect;
             }
+        }
+
+        /// <summary>What the Runtime and the pages have logged so far.</summary>
+        internal static string Log
+        {
+            get { return File.ReadAllText(Path.Combine(DataHome, "PRIRETIA", "ACE", "ACE.log")); }
         }
 
         /// <summary>The graphics caste as the Runtime holds it.</summary>
@@ -89,6 +101,14 @@ namespace VELVIVEX.SingleAspectPage.Tests
         {
             process.Kill();
             process.WaitForExit();
+        }
+    }
+
+    /// <summary>The Runtime over a card with a smart North American component video dongle cloning the flat panel's desktop (SIMULATED_CV=smart+clone).</summary>
+    public sealed class ComponentVideoRuntimeProcess : RuntimeProcess
+    {
+        public ComponentVideoRuntimeProcess() : base("SIMULATED_CV", "smart+clone")
+        {
         }
     }
 

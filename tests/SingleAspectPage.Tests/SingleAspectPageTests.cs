@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using Xunit;
@@ -93,6 +94,33 @@ namespace VELVIVEX.SingleAspectPage.Tests
 
             Assert.NotNull(area);
             Assert.StartsWith(runtime.Width(1) + " x", area);
+        }
+    }
+
+    /// <summary>
+    /// The component video formats page shown alone over a card with a smart dongle, which the page (in this process)
+    /// sees too.
+    /// </summary>
+    public class ComponentVideoPageTests : IClassFixture<ComponentVideoRuntimeProcess>, IDisposable
+    {
+        public ComponentVideoPageTests(ComponentVideoRuntimeProcess runtime)
+        {
+            Environment.SetEnvironmentVariable("SIMULATED_CV", "smart+clone");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("SIMULATED_CV", null);
+        }
+
+        [Fact]
+        public void The_formats_page_closes_its_window_without_an_error()
+        {
+            int logged = RuntimeProcess.Log.Length;
+
+            Assert.Null(PageDriver.OpenAndCloseInOwnDomain("ADV: Component Video -> Formats (root.sub.leaf)", "chbUseCustomSettings"));
+
+            Assert.DoesNotContain("ObjectDisposedException", RuntimeProcess.Log.Substring(logged));
         }
     }
 }
