@@ -232,9 +232,9 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
 
                 Gdi32API.SetBkMode( hdcSearch, Gdi32API.Bk.TRANSPARENT );
 
-                // When Status is set, each tile shows a live capture of its screen region instead
-                // of a plain colored box.
-                bool enableGraphicsSnapshot = S_.VeryLargeDesktop.Control.Requested.Status;
+                // While the desktop is spread (the current Status), each tile shows a live capture
+                // of its screen region instead of a plain colored box.
+                bool enableGraphicsSnapshot = S_.VeryLargeDesktop.Control.Current.Status;
 
 		        if ( enableGraphicsSnapshot )
                 {

@@ -43,6 +43,15 @@ namespace VELVIVEX.SingleAspectPage.Tests
             return NewInOwnDomain().OutOfReach(page, controls);
         }
 
+        /// <summary>
+        /// Opens the Very Large Desktop page, chooses the grid (and no other participant), ticks the switch and answers
+        /// Yes in the warning; null once the page shows the switch off again (the card refused), else what went wrong.
+        /// </summary>
+        internal static string RefusedVeryLargeDesktopInOwnDomain(string arrangement)
+        {
+            return NewInOwnDomain().RefusedVeryLargeDesktop(arrangement);
+        }
+
         /// <summary>Opens the page and closes its window (the close box); null once it has closed, else what went wrong.</summary>
         internal static string OpenAndCloseInOwnDomain(string page, string control)
         {
@@ -168,6 +177,52 @@ namespace VELVIVEX.SingleAspectPage.Tests
                 bounds.Offset(parent.Location);
             }
             return bounds;
+        }
+
+        public string RefusedVeryLargeDesktop(string arrangement)
+        {
+            Thread ui;
+            Form form = Open("ADV: VeryLargeDesktop (root)", f => f.Controls.Find("cbArrangements", true).OfType<ComboBox>().Any(c => c.Items.Count >= 1), out ui);
+            if (form == null)
+            {
+                return "no window";
+            }
+            CheckBox feature = Find<CheckBox>(form, "checkBoxVeryLargeDesktopFeature");
+            OnPage(form, delegate
+            {
+                ComboBox box = Find<ComboBox>(form, "cbArrangements");
+                box.SelectedItem = arrangement;
+                // as the user's pick raises it
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+            });
+            Thread.Sleep(1000);
+            OnPage(form, delegate
+            {
+                // the warning the tick shows is answered Yes
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form warning = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible && f.Controls.Find("btnYes", true).Length > 0);
+                    if (null != warning)
+                    {
+                        timer.Dispose();
+                        ((Button)warning.Controls.Find("btnYes", true)[0]).PerformClick();
+                    }
+                };
+                timer.Start();
+                // a click (the box ticks itself on it)
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(feature, new object[] { EventArgs.Empty });
+            });
+            // the Runtime's notices (of the request, then of the card's answer) reach the page in turn
+            bool off = false;
+            for (int i = 0; i < Timeout / 100 && !off; i++)
+            {
+                Thread.Sleep(100);
+                OnPage(form, delegate { off = !feature.Checked; });
+            }
+            OnPage(form, delegate { form.Close(); });
+            ui.Join(Timeout);
+            return off ? null : "the page did not show the switch off again";
         }
 
         public string OpenAndClose(string page, string control)

@@ -104,6 +104,14 @@ namespace VELVIVEX.SingleAspectPage.Tests
         }
     }
 
+    /// <summary>The Runtime over a card of two GPUs (SIMULATED_GPUS=2).</summary>
+    public sealed class TwoGPUsRuntimeProcess : RuntimeProcess
+    {
+        public TwoGPUsRuntimeProcess() : base("SIMULATED_GPUS", "2")
+        {
+        }
+    }
+
     /// <summary>The Runtime over a card with a smart North American component video dongle cloning the flat panel's desktop (SIMULATED_CV=smart+clone).</summary>
     public sealed class ComponentVideoRuntimeProcess : RuntimeProcess
     {

@@ -98,6 +98,33 @@ namespace VELVIVEX.SingleAspectPage.Tests
     }
 
     /// <summary>
+    /// The Very Large Desktop page shown alone over a card of two GPUs, which the page (in this process) sees too.
+    /// </summary>
+    public class VeryLargeDesktopPageTests : IClassFixture<TwoGPUsRuntimeProcess>, IDisposable
+    {
+        public VeryLargeDesktopPageTests(TwoGPUsRuntimeProcess runtime)
+        {
+            Environment.SetEnvironmentVariable("SIMULATED_GPUS", "2");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("SIMULATED_GPUS", null);
+        }
+
+        [Fact]
+        public void A_grid_without_a_second_participant_is_refused_and_the_page_shows_it_without_an_error()
+        {
+            int logged = RuntimeProcess.Log.Length;
+
+            Assert.Null(PageDriver.RefusedVeryLargeDesktopInOwnDomain("1x2"));
+
+            // (the notice of the request, one participant in a 1x2 grid, reaches the page after the card's refusal)
+            Assert.DoesNotContain("DivideByZeroException", RuntimeProcess.Log.Substring(logged));
+        }
+    }
+
+    /// <summary>
     /// The component video formats page shown alone over a card with a smart dongle, which the page (in this process)
     /// sees too.
     /// </summary>
