@@ -37,6 +37,27 @@ namespace VELVIVEX.SingleAspectPage.Tests
             return NewInOwnDomain().ShowSecondDesktop();
         }
 
+        /// <summary>Opens the page and scrolls to each of the controls as a user does; those that still lie outside the window's page area.</summary>
+        internal static string[] OutOfReachInOwnDomain(string page, params string[] controls)
+        {
+            return NewInOwnDomain().OutOfReach(page, controls);
+        }
+
+        /// <summary>
+        /// Opens the Very Large Desktop page, chooses the grid (and no other participant), ticks the switch and answers
+        /// Yes in the warning; null once the page shows the switch off again (the card refused), else what went wrong.
+        /// </summary>
+        internal static string RefusedVeryLargeDesktopInOwnDomain(string arrangement)
+        {
+            return NewInOwnDomain().RefusedVeryLargeDesktop(arrangement);
+        }
+
+        /// <summary>Opens the page and closes its window (the close box); null once it has closed, else what went wrong.</summary>
+        internal static string OpenAndCloseInOwnDomain(string page, string control)
+        {
+            return NewInOwnDomain().OpenAndClose(page, control);
+        }
+
         private static PageDriver NewInOwnDomain()
         {
             AppDomain domain = AppDomain.CreateDomain("SingleAspectPage", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
@@ -113,6 +134,108 @@ namespace VELVIVEX.SingleAspectPage.Tests
             OnPage(form, delegate { Find<Button>(form, "CancelButton_").PerformClick(); });
             ui.Join(Timeout);
             return area;
+        }
+
+        public string[] OutOfReach(string page, string[] controls)
+        {
+            Thread ui;
+            Form form = Open(page, f => f.Controls.Find(controls[0], true).Any(c => c.Visible), out ui);
+            List<string> outside = new List<string>();
+            OnPage(form, delegate
+            {
+                Control area = form.Controls.Find("AspectPagePanel_", true).Single();
+                foreach (string name in controls)
+                {
+                    Control control = form.Controls.Find(name, true).First(c => c.Visible);
+                    // the scroll bars of the page (and of what holds the control on it) moved until the control's top
+                    // is at their top, or as far as they go
+                    for (Control holder = control.Parent; holder != area; holder = holder.Parent)
+                    {
+                        ScrollableControl scrollable = holder as ScrollableControl;
+                        if (null != scrollable)
+                        {
+                            scrollable.AutoScrollPosition = new System.Drawing.Point(-scrollable.AutoScrollPosition.X, -scrollable.AutoScrollPosition.Y + Within(control, scrollable).Y);
+                        }
+                    }
+                    if (!new System.Drawing.Rectangle(System.Drawing.Point.Empty, area.ClientSize).Contains(Within(control, area)))
+                    {
+                        outside.Add(name);
+                    }
+                }
+            });
+            OnPage(form, delegate { form.Close(); });
+            ui.Join(Timeout);
+            return outside.ToArray();
+        }
+
+        /// <summary>Where the control lies in the holder's client area.</summary>
+        private static System.Drawing.Rectangle Within(Control control, Control holder)
+        {
+            System.Drawing.Rectangle bounds = control.Bounds;
+            for (Control parent = control.Parent; parent != holder; parent = parent.Parent)
+            {
+                bounds.Offset(parent.Location);
+            }
+            return bounds;
+        }
+
+        public string RefusedVeryLargeDesktop(string arrangement)
+        {
+            Thread ui;
+            Form form = Open("ADV: VeryLargeDesktop (root)", f => f.Controls.Find("cbArrangements", true).OfType<ComboBox>().Any(c => c.Items.Count >= 1), out ui);
+            if (form == null)
+            {
+                return "no window";
+            }
+            CheckBox feature = Find<CheckBox>(form, "checkBoxVeryLargeDesktopFeature");
+            OnPage(form, delegate
+            {
+                ComboBox box = Find<ComboBox>(form, "cbArrangements");
+                box.SelectedItem = arrangement;
+                // as the user's pick raises it
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+            });
+            Thread.Sleep(1000);
+            OnPage(form, delegate
+            {
+                // the warning the tick shows is answered Yes
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form warning = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible && f.Controls.Find("btnYes", true).Length > 0);
+                    if (null != warning)
+                    {
+                        timer.Dispose();
+                        ((Button)warning.Controls.Find("btnYes", true)[0]).PerformClick();
+                    }
+                };
+                timer.Start();
+                // a click (the box ticks itself on it)
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(feature, new object[] { EventArgs.Empty });
+            });
+            // the Runtime's notices (of the request, then of the card's answer) reach the page in turn
+            bool off = false;
+            for (int i = 0; i < Timeout / 100 && !off; i++)
+            {
+                Thread.Sleep(100);
+                OnPage(form, delegate { off = !feature.Checked; });
+            }
+            OnPage(form, delegate { form.Close(); });
+            ui.Join(Timeout);
+            return off ? null : "the page did not show the switch off again";
+        }
+
+        public string OpenAndClose(string page, string control)
+        {
+            Thread ui;
+            Form form = Open(page, f => f.Controls.Find(control, true).Any(c => c.Visible), out ui);
+            if (form == null)
+            {
+                return "no window";
+            }
+            OnPage(form, delegate { form.Close(); });
+            // (the client's castes clean their aspects' pages up once the window has closed, on its thread)
+            return ui.Join(Timeout) ? null : "the window did not close";
         }
 
         private static IEnumerable<Control> All(Control parent)

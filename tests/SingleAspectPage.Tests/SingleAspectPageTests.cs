@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using Xunit;
@@ -62,6 +63,14 @@ namespace VELVIVEX.SingleAspectPage.Tests
             Assert.Equal(before.screenSaverFeature.Control.Current, after.screenSaverFeature.Control.Current);
             Assert.False(after.UnApplied());
         }
+
+        [Fact]
+        public void Every_control_of_the_colour_and_SmartGart_pages_scrolls_into_the_window()
+        {
+            // the pages are taller than the window's page area: the hue slider and the retest button lie at their feet
+            Assert.Empty(PageDriver.OutOfReachInOwnDomain("ADV: Monitor Properties -> Color CLARITY(tm) (root.sub.leaf)", "trackBarHue", "trackBarTemperature"));
+            Assert.Empty(PageDriver.OutOfReachInOwnDomain("ADV: SmartGart (root)", "trackBarAGPSpeed", "buttonRetestAll"));
+        }
     }
 
     /// <summary>
@@ -85,6 +94,60 @@ namespace VELVIVEX.SingleAspectPage.Tests
 
             Assert.NotNull(area);
             Assert.StartsWith(runtime.Width(1) + " x", area);
+        }
+    }
+
+    /// <summary>
+    /// The Very Large Desktop page shown alone over a card of two GPUs, which the page (in this process) sees too.
+    /// </summary>
+    public class VeryLargeDesktopPageTests : IClassFixture<TwoGPUsRuntimeProcess>, IDisposable
+    {
+        public VeryLargeDesktopPageTests(TwoGPUsRuntimeProcess runtime)
+        {
+            Environment.SetEnvironmentVariable("SIMULATED_GPUS", "2");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("SIMULATED_GPUS", null);
+        }
+
+        [Fact]
+        public void A_grid_without_a_second_participant_is_refused_and_the_page_shows_it_without_an_error()
+        {
+            int logged = RuntimeProcess.Log.Length;
+
+            Assert.Null(PageDriver.RefusedVeryLargeDesktopInOwnDomain("1x2"));
+
+            // (the notice of the request, one participant in a 1x2 grid, reaches the page after the card's refusal)
+            Assert.DoesNotContain("DivideByZeroException", RuntimeProcess.Log.Substring(logged));
+        }
+    }
+
+    /// <summary>
+    /// The component video formats page shown alone over a card with a smart dongle, which the page (in this process)
+    /// sees too.
+    /// </summary>
+    public class ComponentVideoPageTests : IClassFixture<ComponentVideoRuntimeProcess>, IDisposable
+    {
+        public ComponentVideoPageTests(ComponentVideoRuntimeProcess runtime)
+        {
+            Environment.SetEnvironmentVariable("SIMULATED_CV", "smart+clone");
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("SIMULATED_CV", null);
+        }
+
+        [Fact]
+        public void The_formats_page_closes_its_window_without_an_error()
+        {
+            int logged = RuntimeProcess.Log.Length;
+
+            Assert.Null(PageDriver.OpenAndCloseInOwnDomain("ADV: Component Video -> Formats (root.sub.leaf)", "chbUseCustomSettings"));
+
+            Assert.DoesNotContain("ObjectDisposedException", RuntimeProcess.Log.Substring(logged));
         }
     }
 }
