@@ -1068,7 +1068,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                                         {
                                             if (ad.Present.Value.Value)
                                             {
-                                                ad.ProcessModeSwitchLater();
+                                                anyAdapterActionsTaken |= ad.ProcessModeSwitchLater();
                                             }
                                         }
                                     }
@@ -1138,9 +1138,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     driverPruningInitialList = null;
 
                     // For example, a user Apply with nothing pending when it started, plus a later
-                    // request for no revert, drops the snapshot. That way no revert prompt covers
-                    // only side effects.
-                    if (hmRevertMessageSet && !triggeredDisplaysManagerAction && NoRevertApplyLater)
+                    // request for no revert or no action on the displays, drops the snapshot. That
+                    // way no revert prompt covers only side effects.
+                    if (hmRevertMessageSet && !triggeredDisplaysManagerAction && (NoRevertApplyLater || !anyAdapterActionsTaken))
                     {
                         this.DoKeep();
                     }

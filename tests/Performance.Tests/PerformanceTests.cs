@@ -217,6 +217,19 @@ namespace VELVIVEX.Performance.Tests
         }
 
         [Fact]
+        public void OK_on_a_page_that_changes_no_display_leaves_the_displays_nothing_to_restore()
+        {
+            SOverDrive2 overDrive = runtime.Get<SOverDrive2>(SOverDrive2.AspectName);
+            bool before = overDrive.OverDrive.Control.Current;
+            overDrive.OverDrive.Control.Requested = !before;
+            overDrive = runtime.Apply(overDrive);
+            // the Displays Manager's keep question (Reverting -displaysmanager) is asked while the Graphics caste can restore
+            Assert.False(runtime.Component.GetSCaste("Graphics").ICaste.IsRestoreAvailable());
+            overDrive.OverDrive.Control.Requested = before;
+            runtime.Apply(overDrive);
+        }
+
+        [Fact]
         public void OverDrive3_takes_clocks_once_unlocked_and_a_revert_restores_the_clocks_before()
         {
             SOverDrive3 overDrive = runtime.Get<SOverDrive3>(SOverDrive3.AspectName);
