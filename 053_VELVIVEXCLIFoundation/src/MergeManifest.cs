@@ -43,9 +43,11 @@ namespace VELVIVEX.CLI.Foundation
                     }
                 }
 
-                if (doc != null)
+                // a component starting beside this one may be reading the manifest: it is written only when the packages merge into another one
+                string manifest = LOG.Foundation.Services.LocalAppDataPath + MANIFEST;
+                if (doc != null && (!System.IO.File.Exists(manifest) || System.IO.File.ReadAllText(manifest) != doc.OuterXml))
                 {
-                    doc.Save(LOG.Foundation.Services.LocalAppDataPath + MANIFEST);
+                    System.IO.File.WriteAllText(manifest, doc.OuterXml);
                 }
             }
             else

@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using VELVIVEX.CLI.Foundation;
 using Xunit;
@@ -64,6 +66,45 @@ namespace VELVIVEX.Trunk.Tests
             Assert.NotNull(manifest.Components.Find("Reverting"));
             Assert.Null(manifest.Components.Find("Wizard"));
             Assert.Null(manifest.Components.Find("Help"));
+        }
+
+        /// <summary>Starts "CLI.EXE &lt;component&gt;" from bin/ with the data folder given, as a user starts it.</summary>
+        private static Process Start(string component, string dataHome)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("mono", "CLI.EXE.exe " + component) { WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory, UseShellExecute = false };
+            start.EnvironmentVariables["XDG_DATA_HOME"] = dataHome;
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            return Process.Start(start);
+        }
+
+        [Fact]
+        public void Components_started_together_each_read_the_manifest_the_packages_merge_into()
+        {
+            string dataHome = Path.Combine(Path.GetTempPath(), "Trunk.Tests." + Guid.NewGuid().ToString("N"));
+            using (Process register = Process.Start(new ProcessStartInfo("csharp", "manifest/register.csx") { WorkingDirectory = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..")), UseShellExecute = false }))
+            {
+                register.WaitForExit();
+            }
+            // the user's first start, then two at a time (as the keep dialogs of two pages start after one OK)
+            using (Process first = Start("Nobody", dataHome))
+            {
+                Assert.True(first.WaitForExit(120000));
+            }
+            for (int pair = 0; pair < 30; pair++)
+            {
+                using (Process one = Start("Nobody", dataHome))
+                using (Process other = Start("Nobody", dataHome))
+                {
+                    Assert.True(one.WaitForExit(120000));
+                    Assert.True(other.WaitForExit(120000));
+                }
+            }
+
+            // the starts found the manifest and looked the name up in it
+            string log = File.ReadAllText(Path.Combine(dataHome, "PRIRETIA", "ACE", "ACE.log"));
+            Assert.DoesNotContain("The manifest could not be read", log);
+            Assert.Contains("No component Nobody in the manifest", log);
+            Directory.Delete(dataHome, true);
         }
 
         [Fact]
