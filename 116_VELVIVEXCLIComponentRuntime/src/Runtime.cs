@@ -263,11 +263,12 @@ namespace VELVIVEX.CLI.Component.Runtime
         }
 
         /// <summary>
-        /// The detection a client asks for when it starts.
+        /// The detection a client asks for when it starts; a caste whose change can still be reverted (its keep question
+        /// may be open) is not detected again, as the detection drops what the question's No restores.
         /// </summary>
         public void AutoDetect()
         {
-            Operate(OperationType.AutoDetect, delegate (BaseRuntime caste) { caste.Detect(); });
+            Operate(OperationType.AutoDetect, delegate (BaseRuntime caste) { if (!caste.IsRestoreAvailable()) { caste.Detect(); } });
         }
 
         public void Revert()

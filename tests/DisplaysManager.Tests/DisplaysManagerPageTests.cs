@@ -305,6 +305,23 @@ namespace VELVIVEX.DisplaysManager.Tests
         }
 
         [Fact]
+        public void No_in_the_keep_dialog_puts_the_earlier_desktop_area_back_after_a_second_page_opened_meanwhile()
+        {
+            ComboBox areas = page.Find<ComboBox>("cbDeskArea");
+            areas.SelectedItem = areas.Items.Cast<string>().First(s => s.StartsWith("1280 x 1024"));
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(areas, new object[] { EventArgs.Empty });
+            // OK of the page's window, whose keep dialog (Reverting -displaysmanager) then opens
+            page.Runtime.Component.Apply(ApplyType.Restorable);
+            lock (Device.Sync) { Assert.Equal(1280, Device.FindDisplay(0).Current.Width); }
+
+            // the page opened again in a second window: the client asks for the Runtime's detection as it starts
+            page.Runtime.Component.AutoDetect();
+            // No
+            page.Runtime.Component.Revert(SGraphicsCaste.CasteName, SGraphicsCaste.DisplaysManager_Name, null);
+            Assert.True(Host.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(0).Current.Width == 1680; } }));
+        }
+
+        [Fact]
         public void Enable_unticked_on_the_second_desktop_switches_it_off_and_the_primary_one_stays()
         {
             SAdapter[] adapters = page.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapters();
