@@ -341,6 +341,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                     isCloned = true;
                     iGraphicsCaste.RequestDisplaysManagerMultipleAssign(dmInfoList);
                     iComponent.Apply();
+                    // a clone the card refuses (its displays share no mode) shows both desktops again, as the keep question's No does
+                    if (Mannerism.Clone != (iGraphicsCaste.GetSAdapter(keeperIndex) as SGraphicsAdapter).DisplaysManagerInfo.Mapping.Control.Current.Manner)
+                    {
+                        iComponent.Revert(SGraphicsCaste.CasteName, SGraphicsCaste.DisplaysManager_Name, null);
+                    }
                 }
             }
             catch (Exception e)

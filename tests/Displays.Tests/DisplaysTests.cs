@@ -380,6 +380,31 @@ namespace VELVIVEX.Displays.Tests
         }
 
         [Fact]
+        public void A_clone_hotkey_the_card_refuses_leaves_both_desktops_as_they_were()
+        {
+            // an adapter per desktop; the flat panel's 1680x1050, which the CRT lacks
+            Device.Cousins = true;
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
+                    bool applied = false;
+                    runtime.Component.ComponentChanges += state => applied |= OperationType.Apply == state.OperationType && OperationStage.Done == state.OperationStage;
+                    Type("DM_Hotkey_EnableClone", Keys.F4, () => applied && Shows(0, true, 0) && Shows(1, true, 1));
+                    lock (Device.Sync)
+                    {
+                        Assert.Equal(1680, Device.FindDisplay(0).Current.Width);
+                        Assert.Equal(1024, Device.FindDisplay(1).Current.Width);
+                    }
+                }
+            }
+            finally
+            {
+                FirstLayout();
+            }
+        }
+
+        [Fact]
         public void The_swap_hotkey_exchanges_the_two_desktops_displays()
         {
             // an adapter per desktop: the panel's and the CRT's
