@@ -10,6 +10,7 @@ using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.VideoPages.Tests;
 using Xunit;
+using Display = VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.Display;
 
 namespace VELVIVEX.DisplaysManager2.Tests
 {
@@ -96,7 +97,26 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 ((IDBPageForm)gui).Show(page);
             });
             Settle();
+            // (the Dashboard hears of a change after the card has it, e.g. of the last test's revert: the page shows it once
+            // the Dashboard's adapters, which it reads, have the Runtime's notices, as a user sees it a moment later)
+            Assert.True(WaitFor(() => ShowsTheCard(gui)));
             return gui;
+        }
+
+        /// <summary>Whether the canvas page shows each display on a desktop or free, and the primary desktop, as the card has them.</summary>
+        private bool ShowsTheCard(Control page)
+        {
+            Dictionary<int, bool> mapped;
+            int primary;
+            lock (Device.Sync)
+            {
+                mapped = Device.Displays.ToDictionary(display => display.Index, display => display.Mapped);
+                primary = Device.PrimaryController;
+            }
+            bool shows = false;
+            OnUI(() => shows = All(page).OfType<Display>().All(tile => tile.IsGhostDisplay || tile.Available != mapped[tile.DisplayInfo.DisplayIndex])
+                && All(page).OfType<Surface>().Any(surface => surface.Primary && primary == Device.ControllerOfAdapter(surface.Adapter.Index)));
+            return shows;
         }
     }
 
