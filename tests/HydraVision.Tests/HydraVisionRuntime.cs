@@ -138,7 +138,8 @@ namespace VELVIVEX.HydraVision.Tests
             }
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(thread.Join(30000));
-            Services.UnPublishObject("Component.Runtime");
+            // as CLI.EXE ends
+            Services.Destroy();
             Registry.CurrentUser.DeleteSubKeyTree(HKCUHydraVision, false);
         }
     }

@@ -110,7 +110,8 @@ namespace VELVIVEX.Performance.Tests
         {
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(thread.Join(30000));
-            Services.UnPublishObject("Component.Runtime");
+            // as CLI.EXE ends
+            Services.Destroy();
             Settings.WriteSetting(OverDrive3Settings, "UserAgreement", agreement);
         }
     }

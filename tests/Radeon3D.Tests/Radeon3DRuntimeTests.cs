@@ -93,7 +93,8 @@ namespace VELVIVEX.Radeon3D.Tests
         {
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(thread.Join(30000));
-            Services.UnPublishObject("Component.Runtime");
+            // as CLI.EXE ends
+            Services.Destroy();
         }
     }
 
