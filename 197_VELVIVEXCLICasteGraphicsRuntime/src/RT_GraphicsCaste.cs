@@ -849,26 +849,49 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
         /// <summary>
         /// Listeners are told on a pool thread (as BaseRuntime tells its own), so a client window that relays the
-        /// notice onto its own thread while that thread waits for this caste's call doesn't hang. A listener that
+        /// notice onto its own thread while that thread waits for this caste's call doesn't hang; one notice after the
+        /// other, as the notices were raised (a page keeps the desktops of the last notice it is told). A listener that
         /// throws, here or in a client process that has gone, is dropped.
         /// </summary>
         private void NotifyGraphics(NotifyGraphicsCaste listeners, bool changes)
         {
             if (listeners == null) { return; }
+            SCaste caste = SCaste;
             SAdapter[] adapters = GetSAdapters();
-            foreach (NotifyGraphicsCaste listener in listeners.GetInvocationList())
+            lock (GraphicsNotices_)
             {
-                listener.BeginInvoke(SCaste, adapters, delegate (IAsyncResult result)
+                GraphicsNotices_.Enqueue(delegate
                 {
-                    try { listener.EndInvoke(result); }
-                    catch (Exception e)
+                    foreach (NotifyGraphicsCaste listener in listeners.GetInvocationList())
                     {
-                        if (changes) { GraphicsCasteValueChanges_ -= listener; } else { GraphicsCasteValueUpdated_ -= listener; }
-                        LogMessages.Exception(e, "Graphics caste listener dropped");
+                        try { listener(caste, adapters); }
+                        catch (Exception e)
+                        {
+                            if (changes) { GraphicsCasteValueChanges_ -= listener; } else { GraphicsCasteValueUpdated_ -= listener; }
+                            LogMessages.Exception(e, "Graphics caste listener dropped");
+                        }
                     }
-                }, null);
+                });
+                if (TellingGraphics_) { return; }
+                TellingGraphics_ = true;
             }
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                while (true)
+                {
+                    WaitCallback next;
+                    lock (GraphicsNotices_)
+                    {
+                        if (0 == GraphicsNotices_.Count) { TellingGraphics_ = false; return; }
+                        next = GraphicsNotices_.Dequeue();
+                    }
+                    next(null);
+                }
+            });
         }
+
+        private readonly Queue<WaitCallback> GraphicsNotices_ = new Queue<WaitCallback>();
+        private bool TellingGraphics_;
 
         public event NotifyGraphicsCaste GraphicsCasteValueChanges
         {
