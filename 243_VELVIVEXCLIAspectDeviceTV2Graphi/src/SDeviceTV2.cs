@@ -370,6 +370,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared {
     }
 
     /// <summary>
+    /// The TV's own features keep the older value model, outside the base's list, so they are asked beside it.
+    /// </summary>
+    public override bool UnApplied() {
+      return base.UnApplied() || ImageQuality.UnApplied() || Format.UnApplied() || ScreenAdjustment.UnApplied();
+    }
+
+    /// <summary>
     /// Readonly, and assigned once in each constructor.
     /// </summary>
     public readonly SImageQuality ImageQuality;

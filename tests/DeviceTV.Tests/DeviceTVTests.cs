@@ -5,6 +5,7 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.DEM.OS;
+using VELVIVEX.LOG.Foundation;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -16,6 +17,11 @@ namespace VELVIVEX.DeviceTV.Tests
     /// </summary>
     public sealed class DeviceTVTests : IDisposable
     {
+        /// <summary>Stands for a TV page, which previews its changes on the TV.</summary>
+        private sealed class Page : MBRO
+        {
+        }
+
         private const int TvDisplay = 2;
         private readonly InProcessRuntime runtime;
 
@@ -106,6 +112,23 @@ namespace VELVIVEX.DeviceTV.Tests
             Assert.Equal(0, new ATIDEMOS().GetDeviceCommon2DisplayDataAndInfo(0, TvDisplay, ref colour));
             Assert.Equal(wanted, colour.Hue.CurrentValue);
             Assert.Equal(wanted, Tv().ColourCorrection.HueControl.Current);
+        }
+
+        [Fact]
+        public void A_change_on_a_previewing_TV_page_is_unapplied_and_Cancel_puts_the_TV_back()
+        {
+            SDeviceTV2 tv = Tv();
+            int before = tv.ImageQuality.FlickerRemoval.Current;
+            ((IGraphicsAspect)tv.IAspect).RegisterPreviewMode(new Page());
+            tv.ImageQuality.FlickerRemoval.Requested = before + 10;
+            tv.IAspect.Put(tv);
+
+            Assert.Equal(before + 10, Card().LumaFlickerRemoval.CurrentValue); // the page previews it on the TV
+            Assert.True(Tv().UnApplied(), "the page's Cancel is offered");
+            runtime.Component.Cancel();
+
+            Assert.Equal(before, Card().LumaFlickerRemoval.CurrentValue);
+            Assert.False(Tv().UnApplied());
         }
     }
 }
