@@ -148,7 +148,7 @@ namespace VELVIVEX.DEM.OS
 
         /// <summary>
         /// The output offers the modes of the formats in effect and its custom modes; where the mode it shows is no
-        /// longer among them, it shows the first.
+        /// longer among them, it shows the first, and so do the displays cloning its desktop.
         /// </summary>
         static void OfferCvFormats(Display display)
         {
@@ -166,6 +166,7 @@ namespace VELVIVEX.DEM.OS
             if (!display.Modes.Exists(m => m.SameAs(display.Current)))
             {
                 display.Current = display.Modes[0].Copy();
+                Device.Displays.FindAll(d => d != display && d.Mapped && display.Mapped && d.Target == display.Target).ForEach(d => d.Current = display.Current.Copy());
             }
         }
     }

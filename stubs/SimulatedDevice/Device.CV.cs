@@ -20,11 +20,15 @@ namespace SimulatedDevice
         /// <summary>
         /// The formats, one bit each, and the mode each gives (width, height, refresh rate). North American: 480i,
         /// 480p, 540p, 720p, 1080i, 16:9 (a picture shape, no mode of its own), 720p at 50 Hz, 1080i at 25 Hz, 576i,
-        /// 576p. Japanese: D1 (480i), D2 (480p), D3 (1080i), D4 (720p), D5 (1080p).
+        /// 576p. Japanese: D1 (480i), D2 (480p), D3 (1080i), D4 (720p), D5 (1080p). Then the optimized desktop the
+        /// driver offers beside 720p and 1080i (and D5): nine tenths of the picture each way, inside the TV's
+        /// overscan (1152x648, 1776x1000).
         /// </summary>
         public static readonly int[,] CvNorthAmericanModes = { { 1, 720, 480, 30 }, { 2, 720, 480, 60 }, { 4, 960, 540, 60 }, { 8, 1280, 720, 60 },
-            { 16, 1920, 1080, 30 }, { 128, 1280, 720, 50 }, { 256, 1920, 1080, 25 }, { 512, 720, 576, 25 }, { 1024, 720, 576, 50 } };
-        public static readonly int[,] CvJapaneseModes = { { 1, 720, 480, 30 }, { 2, 720, 480, 60 }, { 4, 1920, 1080, 30 }, { 8, 1280, 720, 60 }, { 16, 1920, 1080, 60 } };
+            { 16, 1920, 1080, 30 }, { 128, 1280, 720, 50 }, { 256, 1920, 1080, 25 }, { 512, 720, 576, 25 }, { 1024, 720, 576, 50 },
+            { 8, 1152, 648, 60 }, { 16, 1776, 1000, 30 }, { 128, 1152, 648, 50 }, { 256, 1776, 1000, 25 } };
+        public static readonly int[,] CvJapaneseModes = { { 1, 720, 480, 30 }, { 2, 720, 480, 60 }, { 4, 1920, 1080, 30 }, { 8, 1280, 720, 60 }, { 16, 1920, 1080, 60 },
+            { 4, 1776, 1000, 30 }, { 8, 1152, 648, 60 }, { 16, 1776, 1000, 60 } };
         public const uint CvNorthAmericanFormats = 0x7DF;
         public const uint CvJapaneseFormats = 0x1F;
         /// <summary>What a smart dongle learns from the TV: 480i, 480p, 720p, 1080i and 16:9, or D1 to D4.</summary>
@@ -55,8 +59,12 @@ namespace SimulatedDevice
             crt.Mapped = clone;
             if (clone)
             {
-                // the flat panel shows the dongle's modes up to its own size scaled (GPU scaling)
-                shown.Modes.AddRange(cv.Modes.FindAll(m => m.Width <= shown.Current.Width && m.Height <= shown.Current.Height));
+                // the flat panel shows the dongle's modes up to its own size scaled (GPU scaling), the clone the largest
+                System.Collections.Generic.List<Mode> both = cv.Modes.FindAll(m => m.Width <= shown.Current.Width && m.Height <= shown.Current.Height);
+                shown.Modes.AddRange(both);
+                both.Sort((x, y) => (x.Width * x.Height).CompareTo(y.Width * y.Height));
+                shown.Current = both[both.Count - 1].Copy();
+                cv.Current = shown.Current.Copy();
             }
         }
 
@@ -77,7 +85,7 @@ namespace SimulatedDevice
             return Get(display.Settings, "CV.DongleFormats", 0u);
         }
 
-        /// <summary>The modes the given formats give, smallest first as the table lists them.</summary>
+        /// <summary>The modes the given formats give, in the table's order.</summary>
         public static System.Collections.Generic.List<Mode> CvModes(uint formats, bool japan)
         {
             int[,] table = japan ? CvJapaneseModes : CvNorthAmericanModes;

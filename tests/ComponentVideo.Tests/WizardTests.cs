@@ -20,7 +20,7 @@ namespace VELVIVEX.ComponentVideo.Tests
     /// desktop: each step is shown on a panel as the wizard shows it, the user's choice made on its form, and the
     /// step left forward (Finish or Next), which applies through the wizard's runtime and asks to keep a new mode.
     /// </summary>
-    public class WizardTests : IClassFixture<CVRuntime>
+    public partial class WizardTests : IClassFixture<CVRuntime>
     {
         private static readonly Assembly Wizard = Assembly.LoadFrom("CLI.Aspect.DeviceCV2.Graphics.Wizard.dll");
         private readonly CVRuntime cv;
