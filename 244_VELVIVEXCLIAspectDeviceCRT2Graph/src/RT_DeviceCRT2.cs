@@ -1015,8 +1015,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
         }
 
         /// <summary>
-        /// Commits Requested to Current and writes to the driver. Under the null driver nothing is
-        /// committed.
+        /// Commits Requested to Current and writes to the driver, for an attached monitor, as RT_DeviceCRT does.
+        /// Under the null driver nothing is committed.
         /// </summary>
         protected override void DoApply()
         {
@@ -1024,7 +1024,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Runtime
             Boolean colourChanges = false;
             Int32 status = SUCCESS;
 
-            if (!NullDriver)
+            if (!NullDriver && DeviceProperty2State.Connected == this.s.DeviceInfo.DisplayState)
             {
                 try
                 {
