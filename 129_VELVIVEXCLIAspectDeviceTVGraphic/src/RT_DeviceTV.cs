@@ -1513,7 +1513,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                         changed = true;
                     }
                 }
-                if (changed)
+                // Not before the first Cancel: until then the requested values are not the TV's yet.
+                if (changed && !firstReset)
                 {
                     HasChanges.Dirty = true;
                     // Any correction here goes through DoApply at once, so the driver matches the
