@@ -271,9 +271,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Runtime
                 {
                     LogMessages.LogError("The TV data could not be set: " + status);
                 }
-                DoRefresh();
-                DoCancel();
             }
+            DoRefresh();
+            DoCancel();
         }
 
         private void Preview(ApplyMode mode)

@@ -1,6 +1,7 @@
 using System;
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Shared;
+using VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.DEM.Graphics;
@@ -112,6 +113,24 @@ namespace VELVIVEX.DeviceTV.Tests
 
             Assert.Equal(PalB, Card().VideoFormat.CurrentValue);
             Assert.Equal(PalB, Tv().Format.SignalFormat.Current);
+        }
+
+        [Fact]
+        public void Video_viewing_chosen_with_the_older_TV_aspect_is_what_the_newer_one_shows()
+        {
+            Assert.True(Host.WaitFor(() => Tv().VideoModeSupported.Supported), "video mode offered");
+            SDeviceTV tv = Tv();
+            bool wanted = !tv.ScreenAdjustment.VideoMode.Current;
+            // the wizard's older TV aspect previews the TV while its steps show, then applies
+            ((IGraphicsAspect)tv.IAspect).RegisterPreviewMode(new Previewer());
+            tv.ScreenAdjustment.VideoMode.Requested = wanted;
+            tv.IAspect.Put(tv);
+            runtime.Component.Apply(ApplyType.Restorable);
+
+            // the TV pages and the newer content viewing task read the TV through the second generation's aspect
+            SAspect tv2 = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0).IAdapter.GetSAspect(SDeviceTV2.AspectName + "." + TvDisplay);
+            Assert.Equal(wanted, ((SDeviceTV2)tv2).ScreenAdjustment.VideoMode.Current);
+            Assert.Equal(wanted, ((SDeviceTV2)tv2).ScreenAdjustment.VideoMode.Requested);
         }
     }
 }
