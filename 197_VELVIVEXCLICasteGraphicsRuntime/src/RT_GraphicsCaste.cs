@@ -858,40 +858,21 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             if (listeners == null) { return; }
             SCaste caste = SCaste;
             SAdapter[] adapters = GetSAdapters();
-            lock (GraphicsNotices_)
+            GraphicsNotices_.Tell(delegate
             {
-                GraphicsNotices_.Enqueue(delegate
+                foreach (NotifyGraphicsCaste listener in listeners.GetInvocationList())
                 {
-                    foreach (NotifyGraphicsCaste listener in listeners.GetInvocationList())
+                    try { listener(caste, adapters); }
+                    catch (Exception e)
                     {
-                        try { listener(caste, adapters); }
-                        catch (Exception e)
-                        {
-                            if (changes) { GraphicsCasteValueChanges_ -= listener; } else { GraphicsCasteValueUpdated_ -= listener; }
-                            LogMessages.Exception(e, "Graphics caste listener dropped");
-                        }
+                        if (changes) { GraphicsCasteValueChanges_ -= listener; } else { GraphicsCasteValueUpdated_ -= listener; }
+                        LogMessages.Exception(e, "Graphics caste listener dropped");
                     }
-                });
-                if (TellingGraphics_) { return; }
-                TellingGraphics_ = true;
-            }
-            ThreadPool.QueueUserWorkItem(delegate
-            {
-                while (true)
-                {
-                    WaitCallback next;
-                    lock (GraphicsNotices_)
-                    {
-                        if (0 == GraphicsNotices_.Count) { TellingGraphics_ = false; return; }
-                        next = GraphicsNotices_.Dequeue();
-                    }
-                    next(null);
                 }
             });
         }
 
-        private readonly Queue<WaitCallback> GraphicsNotices_ = new Queue<WaitCallback>();
-        private bool TellingGraphics_;
+        private readonly NoticeQueue GraphicsNotices_ = new NoticeQueue();
 
         public event NotifyGraphicsCaste GraphicsCasteValueChanges
         {

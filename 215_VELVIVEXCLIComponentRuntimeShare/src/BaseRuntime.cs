@@ -21,6 +21,38 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
     }
 
     /// <summary>
+    /// Tells notices on a pool thread, one after the other, in the order they were raised.
+    /// </summary>
+    public sealed class NoticeQueue
+    {
+        private readonly Queue<WaitCallback> Notices_ = new Queue<WaitCallback>();
+        private bool Telling_;
+
+        public void Tell(WaitCallback tell)
+        {
+            lock (Notices_)
+            {
+                Notices_.Enqueue(tell);
+                if (Telling_) { return; }
+                Telling_ = true;
+            }
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                while (true)
+                {
+                    WaitCallback next;
+                    lock (Notices_)
+                    {
+                        if (0 == Notices_.Count) { Telling_ = false; return; }
+                        next = Notices_.Dequeue();
+                    }
+                    next(null);
+                }
+            });
+        }
+    }
+
+    /// <summary>
     /// A runtime aspect as its adapter and clients reach it.
     /// </summary>
     public interface IRTAspect : IAspect
@@ -296,29 +328,10 @@ namespace VELVIVEX.CLI.Component.Runtime.Shared.Private
                 ThreadPool.QueueUserWorkItem(tell);
                 return;
             }
-            lock (ClientNotices_)
-            {
-                ClientNotices_.Enqueue(tell);
-                if (TellingClients_) { return; }
-                TellingClients_ = true;
-            }
-            ThreadPool.QueueUserWorkItem(delegate
-            {
-                while (true)
-                {
-                    WaitCallback next;
-                    lock (ClientNotices_)
-                    {
-                        if (0 == ClientNotices_.Count) { TellingClients_ = false; return; }
-                        next = ClientNotices_.Dequeue();
-                    }
-                    next(null);
-                }
-            });
+            ClientNotices_.Tell(tell);
         }
 
-        private static readonly Queue<WaitCallback> ClientNotices_ = new Queue<WaitCallback>();
-        private static bool TellingClients_;
+        private static readonly NoticeQueue ClientNotices_ = new NoticeQueue();
 
         /// <summary>
         /// A new listener is told the present state at once. The first listener and the going of the last
