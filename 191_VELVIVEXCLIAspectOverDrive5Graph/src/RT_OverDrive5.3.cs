@@ -375,19 +375,20 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             if (resumeStarted_ == false)
             {
                 // check the registry key
-                LKGSettings_ = GetLKGKey();
-                ResumeNeed_ = LKGSettings_.Exists;
+                // A refresh on another thread may set the field again while this one scans.
+                LKG lkgSettings = LKGSettings_ = GetLKGKey();
+                ResumeNeed_ = lkgSettings.Exists;
                 if (ResumeNeed_)
                 {
                     // The scan starts at the GPU saved as current, so GPUs before it are not
                     // checked. It stops at the first selected GPU whose MVPU type, master or slave
                     // count differs from the saved values.
-                    for (int GPUIndex = LKGSettings_.CurrentGPU; GPUIndex < NumberOfGPUs_ && ResumeNeed_; GPUIndex++)
+                    for (int GPUIndex = lkgSettings.CurrentGPU; GPUIndex < NumberOfGPUs_ && ResumeNeed_; GPUIndex++)
                     {
                         // first, check if it is in the list
-                        for (int index = 0; index < LKGSettings_.SelectedGPUList.Count; index++)
+                        for (int index = 0; index < lkgSettings.SelectedGPUList.Count; index++)
                         {
-                            if (GPUIndex == LKGSettings_.SelectedGPUList[index])
+                            if (GPUIndex == lkgSettings.SelectedGPUList[index])
                             {
                                 // A GPU with a negative master index is taken as having 0 slaves,
                                 // so it matches only a saved slave count of 0.
@@ -397,9 +398,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                                 {
                                     slaveNumber = S_.GetSlaveGPUs(masterGPU).Length;
                                 }
-                                if (GetGPUMVPUType(S_, GPUIndex) == LKGSettings_.SelectedGPUMVPUTypeList[index] &&
-                                    S_.GetMasterGPU(GPUIndex) == LKGSettings_.SelectedGPUMasterList[index] &&
-                                    slaveNumber == LKGSettings_.SelectedGPUMasterNumberSlaveList[index])
+                                if (GetGPUMVPUType(S_, GPUIndex) == lkgSettings.SelectedGPUMVPUTypeList[index] &&
+                                    S_.GetMasterGPU(GPUIndex) == lkgSettings.SelectedGPUMasterList[index] &&
+                                    slaveNumber == lkgSettings.SelectedGPUMasterNumberSlaveList[index])
                                 {
                                     // if it is supposed to resume ..
                                     S_.GetAutoTuneRequest(GPUIndex).Want.Requested = true;

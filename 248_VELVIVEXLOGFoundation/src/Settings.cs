@@ -27,30 +27,46 @@ namespace VELVIVEX.LOG.Foundation.Private
         /// </summary>
         public static readonly string PackagesKey = IntPtr.Size == 8 ? @"software\wow6432node\priretia\ace\packages" : ACEKey + @"\Packages";
 
+        /// <summary>
+        /// Held while a setting's key is open: with the same key open on two threads at once, Mono's registry may give a
+        /// read the value from before the last write (a refresh read the OverDrive5 auto-tune's last known good settings
+        /// half saved).
+        /// </summary>
+        private static readonly object KeyLock = new object();
+
         public static string ReadSetting(string[] location, string name)
         {
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyOf(location)))
+            lock (KeyLock)
             {
-                object value = key == null ? null : key.GetValue(name);
-                return value == null ? null : value.ToString();
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyOf(location)))
+                {
+                    object value = key == null ? null : key.GetValue(name);
+                    return value == null ? null : value.ToString();
+                }
             }
         }
 
         public static void WriteSetting(string[] location, string name, string value)
         {
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyOf(location)))
+            lock (KeyLock)
             {
-                key.SetValue(name, value);
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyOf(location)))
+                {
+                    key.SetValue(name, value);
+                }
             }
         }
 
         public static void DeleteSetting(string[] location, string name)
         {
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyOf(location), true))
+            lock (KeyLock)
             {
-                if (key != null)
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyOf(location), true))
                 {
-                    key.DeleteValue(name, false);
+                    if (key != null)
+                    {
+                        key.DeleteValue(name, false);
+                    }
                 }
             }
         }

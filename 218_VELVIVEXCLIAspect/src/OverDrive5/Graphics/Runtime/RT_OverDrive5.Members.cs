@@ -356,17 +356,23 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
             Apply();
         }
 
+        /// <summary>Held while the last known good settings are written, read or deleted: the auto-tune thread saves them while a refresh reads them.</summary>
+        private static readonly object LKGLock_ = new object();
+
         private void SaveLKG()
         {
-            WriteLKG("CurrentGPU", CurrentGPUIndex_.ToString());
-            WriteLKG("CurrentPhase", ((int)CurrentPhase_).ToString());
-            WriteLKG("CoreClock", RequestedCoreClock_.ToString());
-            WriteLKG("MemoryClock", RequestedMemoryClock_.ToString());
-            WriteLKG("CoreVoltage", RequestedCoreVoltage_.ToString());
-            WriteLKG("SelectedGPUList", string.Join(",", SelectedGPUList_));
-            WriteLKG("SelectedGPUMVPUTypeList", string.Join(",", SelectedGPUMVPUTypeList_));
-            WriteLKG("SelectedGPUMasterList", string.Join(",", SelectedGPUMasterList_));
-            WriteLKG("SelectedGPUMasterNumberSlaveList", string.Join(",", SelectedGPUMasterNumberSlaveList_));
+            lock (LKGLock_)
+            {
+                WriteLKG("CurrentGPU", CurrentGPUIndex_.ToString());
+                WriteLKG("CurrentPhase", ((int)CurrentPhase_).ToString());
+                WriteLKG("CoreClock", RequestedCoreClock_.ToString());
+                WriteLKG("MemoryClock", RequestedMemoryClock_.ToString());
+                WriteLKG("CoreVoltage", RequestedCoreVoltage_.ToString());
+                WriteLKG("SelectedGPUList", string.Join(",", SelectedGPUList_));
+                WriteLKG("SelectedGPUMVPUTypeList", string.Join(",", SelectedGPUMVPUTypeList_));
+                WriteLKG("SelectedGPUMasterList", string.Join(",", SelectedGPUMasterList_));
+                WriteLKG("SelectedGPUMasterNumberSlaveList", string.Join(",", SelectedGPUMasterNumberSlaveList_));
+            }
         }
 
         private static void WriteLKG(string name, string value)
@@ -378,22 +384,25 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         {
             LKG lkg = new LKG();
             int value;
-            lkg.Exists = int.TryParse(Settings.ReadSetting(LKGKey, "CurrentGPU"), out lkg.CurrentGPU);
-            if (lkg.Exists)
+            lock (LKGLock_)
             {
-                int.TryParse(Settings.ReadSetting(LKGKey, "CurrentPhase"), out lkg.CurrentPhase);
-                int.TryParse(Settings.ReadSetting(LKGKey, "CoreClock"), out lkg.CoreClock);
-                int.TryParse(Settings.ReadSetting(LKGKey, "MemoryClock"), out lkg.MemoryClock);
-                int.TryParse(Settings.ReadSetting(LKGKey, "CoreVoltage"), out lkg.CoreVoltage);
-                List<int>[] lists = { lkg.SelectedGPUList, lkg.SelectedGPUMVPUTypeList, lkg.SelectedGPUMasterList, lkg.SelectedGPUMasterNumberSlaveList };
-                string[] names = { "SelectedGPUList", "SelectedGPUMVPUTypeList", "SelectedGPUMasterList", "SelectedGPUMasterNumberSlaveList" };
-                for (int i = 0; i < lists.Length; i++)
+                lkg.Exists = int.TryParse(Settings.ReadSetting(LKGKey, "CurrentGPU"), out lkg.CurrentGPU);
+                if (lkg.Exists)
                 {
-                    foreach (string item in (Settings.ReadSetting(LKGKey, names[i]) ?? string.Empty).Split(','))
+                    int.TryParse(Settings.ReadSetting(LKGKey, "CurrentPhase"), out lkg.CurrentPhase);
+                    int.TryParse(Settings.ReadSetting(LKGKey, "CoreClock"), out lkg.CoreClock);
+                    int.TryParse(Settings.ReadSetting(LKGKey, "MemoryClock"), out lkg.MemoryClock);
+                    int.TryParse(Settings.ReadSetting(LKGKey, "CoreVoltage"), out lkg.CoreVoltage);
+                    List<int>[] lists = { lkg.SelectedGPUList, lkg.SelectedGPUMVPUTypeList, lkg.SelectedGPUMasterList, lkg.SelectedGPUMasterNumberSlaveList };
+                    string[] names = { "SelectedGPUList", "SelectedGPUMVPUTypeList", "SelectedGPUMasterList", "SelectedGPUMasterNumberSlaveList" };
+                    for (int i = 0; i < lists.Length; i++)
                     {
-                        if (int.TryParse(item, out value))
+                        foreach (string item in (Settings.ReadSetting(LKGKey, names[i]) ?? string.Empty).Split(','))
                         {
-                            lists[i].Add(value);
+                            if (int.TryParse(item, out value))
+                            {
+                                lists[i].Add(value);
+                            }
                         }
                     }
                 }
@@ -403,10 +412,13 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 
         private static void DeleteLKGKey()
         {
-            foreach (string name in new[] { "CurrentGPU", "CurrentPhase", "CoreClock", "MemoryClock", "CoreVoltage", "SelectedGPUList",
-                "SelectedGPUMVPUTypeList", "SelectedGPUMasterList", "SelectedGPUMasterNumberSlaveList" })
+            lock (LKGLock_)
             {
-                Settings.DeleteSetting(LKGKey, name);
+                foreach (string name in new[] { "CurrentGPU", "CurrentPhase", "CoreClock", "MemoryClock", "CoreVoltage", "SelectedGPUList",
+                    "SelectedGPUMVPUTypeList", "SelectedGPUMasterList", "SelectedGPUMasterNumberSlaveList" })
+                {
+                    Settings.DeleteSetting(LKGKey, name);
+                }
             }
         }
 
