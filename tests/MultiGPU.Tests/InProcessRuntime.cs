@@ -92,25 +92,6 @@ namespace VELVIVEX.MultiGPU.Tests
             Assert.True(thread.Join(30000));
             // as CLI.EXE ends
             Services.Destroy();
-            // (Mono saves a registry key written by the Runtime's end 3 s later, on a timer; a save falling due while xunit
-            // unloads the test domain hung the unload, the timer thread aborted while it sorted its timers: the fixture ends
-            // once the keys are saved)
-            for (int i = 0; i < 600 && RegistrySaveDue(); i++) { Thread.Sleep(100); }
-        }
-
-        private static bool RegistrySaveDue()
-        {
-            Type scheduler = typeof(Timer).GetNestedType("Scheduler", BindingFlags.NonPublic);
-            object timers = scheduler.GetProperty("Instance").GetValue(null);
-            FieldInfo callback = typeof(Timer).GetField("callback", BindingFlags.Instance | BindingFlags.NonPublic);
-            lock (timers)
-            {
-                foreach (Timer timer in (System.Collections.Generic.List<Timer>)scheduler.GetField("list", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(timers))
-                {
-                    if ("DirtyTimeout" == ((TimerCallback)callback.GetValue(timer)).Method.Name) { return true; }
-                }
-            }
-            return false;
         }
     }
 
