@@ -29,63 +29,26 @@ namespace VELVIVEX.UserJobs.Tests
         [Fact]
         public void The_single_task_wizard_waits_on_its_task_list_and_runs_the_task_the_user_chose_with_Go()
         {
-            using (InProcessRuntime runtime = new InProcessRuntime("RT_DemoAspect", "CLI.Aspect.DemoAspect.Demo.Runtime"))
+            WithTheWizard(form =>
             {
-                string file = Path.Combine(Host.DataHome, "SingleTaskWizard.xml");
-                File.WriteAllText(file, "<ace version=\"1\"><component name=\"SingleTaskWizard\" company=\"PRIRETIA\" multiInstance=\"false\">" +
-                    "<location file=\"CLI.Component.SingleTaskWizard\" ext=\"dll\"/><caste name=\"WZ_GraphicsCaste\" company=\"PRIRETIA\" filter=\"\">" +
-                    "<location file=\"CLI.Caste.Graphics.Wizard\" ext=\"dll\"/>" +
-                    "<aspect name=\"WZ_DemoAspect\" company=\"PRIRETIA\" filter=\"\"><location file=\"CLI.Aspect.DemoAspect.Demo.Wizard\" ext=\"dll\"/></aspect>" +
-                    "<aspect name=\"WZ_DemoAspect\" company=\"PRIRETIA\" filter=\"\"><location file=\"CLI.Aspect.DemoAspect.Graphics.Wizard\" ext=\"dll\"/></aspect>" +
-                    "</caste></component></ace>");
-                XManifestation manifest = new XManifestation();
-                Assert.True(manifest.Read(file));
-                XCastesBase castes = (manifest.Components.Find("SingleTaskWizard") as XComponent).Castes;
-                string log = Services.LocalAppDataPath + "ACE.log";
-                long logLength = new FileInfo(log).Length;
+                // the list waits for the user: no task runs, the Go button is there for the selected one
+                IStep selection = Field<IStep>(form, "SelStep");
+                Assert.Same(selection, Field<IStep>(form, "CurStep"));
+                TreeView tasks = (TreeView)Named(form, "tvEasyTask");
+                Assert.Equal(new[] { "Modify and test all ScreenSaver settings", "Easy ScreenSaver Setup Task (Graphics)" },
+                    tasks.Nodes.Cast<TreeNode>().Select(n => n.Text));
 
-                Thread ui = new Thread(() =>
-                {
-                    SingleTaskWizard wizard = new SingleTaskWizard(new string[0], new AutoResetEvent(false));
-                    Assert.True(wizard.Initialize(castes));
-                    wizard.Run();
-                });
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                Form form = null;
-                Assert.True(Host.WaitFor(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "WizardForm")) != null
-                    && Field<bool>(form, "FormLoaded")));
-
-                form.Invoke((MethodInvoker)delegate
-                {
-                    // the list waits for the user: no task runs, the Go button is there for the selected one
-                    IStep selection = Field<IStep>(form, "SelStep");
-                    Assert.Same(selection, Field<IStep>(form, "CurStep"));
-                    TreeView tasks = (TreeView)Named(form, "tvEasyTask");
-                    Assert.Equal(new[] { "Modify and test all ScreenSaver settings", "Easy ScreenSaver Setup Task (Graphics)" },
-                        tasks.Nodes.Cast<TreeNode>().Select(n => n.Text));
-
-                    tasks.SelectedNode = tasks.Nodes[1];
-                    Assert.Same(selection, Field<IStep>(form, "CurStep"));
-                    ((Button)Named(form, "btnForEasyTaskGo")).PerformClick();
-                    ITask task = Field<ITask>(form, "CurTask");
-                    Assert.Equal("Easy ScreenSaver Setup Task (Graphics)", task.Title);
-                    Assert.Same(task.FirstStep, Field<IStep>(form, "CurStep"));
-                    form.Close();
-                });
-                Assert.True(ui.Join(30000));
-                Services.UnPublishObject("Component.SingleTaskWizard");
-
-                using (FileStream stream = new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                {
-                    stream.Seek(logLength, SeekOrigin.Begin);
-                    Assert.DoesNotContain("NullReferenceException", new StreamReader(stream).ReadToEnd());
-                }
-            }
+                tasks.SelectedNode = tasks.Nodes[1];
+                Assert.Same(selection, Field<IStep>(form, "CurStep"));
+                ((Button)Named(form, "btnForEasyTaskGo")).PerformClick();
+                ITask task = Field<ITask>(form, "CurTask");
+                Assert.Equal("Easy ScreenSaver Setup Task (Graphics)", task.Title);
+                Assert.Same(task.FirstStep, Field<IStep>(form, "CurStep"));
+            });
         }
 
         /// <summary>
-        /// The single task wizard over the Demo aspect's wizard, as the existing test starts it: what the user does runs
+        /// The single task wizard over the Demo aspect's wizard, as the component starts it: what the user does runs
         /// on the window's thread; the window is closed then, and the log of the run holds no NullReferenceException.
         /// </summary>
         private static void WithTheWizard(Action<Form> user)
