@@ -161,7 +161,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
                 else
                 {
                     // When nothing has changed, the existing controls are kept and only their
-                    // properties are refreshed. Only ShowAllDisplays does this.
+                    // properties are refreshed.
                     foreach (Display lDisplayControl in flowLayoutDisplaysPalette.Controls)
                     {
                         lDisplayControl.UpdateProperties();
@@ -276,6 +276,15 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
 
                     flowLayoutDisplaysPalette.ResumeLayout();
 
+                }
+                else
+                {
+                    // The same displays: each reads again whether it shows a desktop (the list comes from the
+                    // runtime, a tile reads the desktops the page was last told of, which a notice may bring later)
+                    foreach (Display lDisplayControl in flowLayoutDisplaysPalette.Controls)
+                    {
+                        lDisplayControl.UpdateProperties();
+                    }
                 }
             }
             catch (Exception ex)
