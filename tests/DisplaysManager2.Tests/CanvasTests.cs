@@ -4,6 +4,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using SimulatedDevice;
 using VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Foundation;
 using VELVIVEX.VideoPages.Tests;
 using Xunit;
 using Display = VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.Display;
@@ -71,6 +73,34 @@ namespace VELVIVEX.DisplaysManager2.Tests
                 fixture.Runtime.Revert("Graphics", "DisplaysManager", null);
             }
             Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(1).Mapped && !Device.FindDisplay(2).Mapped; } }));
+        }
+
+        [Fact]
+        public void A_page_told_of_other_desktops_over_the_same_displays_shows_them_on_its_palette()
+        {
+            Control page = fixture.OpenCanvasPage();
+            ToolStripItem replace = MenuEntry(page, 2, "Replace Display");
+            fixture.OnUI(() => replace.PerformClick());
+            fixture.OnUI(() => Press(Tile(page, 1)));
+            SCaste caste;
+            SAdapter[] onTv;
+            try
+            {
+                Assert.True(PagesFixture.WaitFor(() => { lock (Device.Sync) { return Device.FindDisplay(2).Mapped; } }));
+                caste = fixture.Runtime.GetSCaste("Graphics");
+                onTv = caste.ICaste.GetSAdapters();
+            }
+            finally
+            {
+                fixture.Runtime.Revert("Graphics", "DisplaysManager", null);
+            }
+            // (a page opened while the Dashboard's adapters have not yet heard of a change is told of it later, over the
+            // same displays: here a page opened after the revert is told of the TV's desktop)
+            page = fixture.OpenCanvasPage();
+            NotifyGraphicsCaste tell = (NotifyGraphicsCaste)page.GetType().GetProperty("GraphicsCasteValueChangesHandler").GetValue(page, null);
+            bool shown = false;
+            fixture.OnUI(() => { tell(caste, onTv); shown = !Tile(page, 2).Available && Tile(page, 1).Available; });
+            Assert.True(shown);
         }
 
         [Fact]
