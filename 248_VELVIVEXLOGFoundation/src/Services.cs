@@ -263,7 +263,9 @@ namespace VELVIVEX.LOG.Foundation
                 published[objectName] = obj;
                 if (url == null)
                 {
-                    url = channel.GetUrlsForUri(RemotingServices.Marshal(obj, objectName).URI)[0];
+                    // (under a name of this process: a reference to another process's object of the same name, which
+                    // a client here may hold, is known to remoting by that object's name)
+                    url = channel.GetUrlsForUri(RemotingServices.Marshal(obj, objectName + "." + System.Diagnostics.Process.GetCurrentProcess().Id).URI)[0];
                 }
                 File.WriteAllText(ObjectFile(objectName), url);
             }

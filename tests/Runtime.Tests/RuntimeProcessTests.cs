@@ -129,5 +129,21 @@ namespace VELVIVEX.Runtime.Tests
                 }
             }
         }
+
+        [Fact]
+        public void A_runtime_starts_in_a_process_that_still_holds_the_castes_of_a_runtime_that_has_exited()
+        {
+            SCaste caste;
+            using (RuntimeProcess runtime = new RuntimeProcess())
+            {
+                caste = runtime.Runtime.GetSCaste("Platform");
+                Assert.True(runtime.Stop());
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
+            {
+                Assert.Equal(new[] { "Platform" }, runtime.Component.GetSCasteNames());
+            }
+            GC.KeepAlive(caste);
+        }
     }
 }
