@@ -107,7 +107,8 @@ namespace VELVIVEX.Dashboard.Component.Tests
     /// <summary>
     /// The Runtime with its Graphics caste and the Demo aspect in this process, run by the shell as CLI.EXE
     /// runs it, on a thread of its own; and one Dashboard over it whose user interface is made as its run
-    /// makes it, where no window can be made, on a thread of its own that runs its messages (OnUI). A
+    /// makes it, where no window can be made, on a thread of its own that runs its messages (OnUI) while the Runtime's loop
+    /// waits (VELVIVEX.Tests.RuntimeLoop). A
     /// process holds one dashboard (DBUI).
     /// </summary>
     public sealed class DashboardFixture : IDisposable
@@ -115,6 +116,7 @@ namespace VELVIVEX.Dashboard.Component.Tests
         private readonly Shell runtimeShell = new VELVIVEX.CLI.EXE.Client();
         private readonly Thread runtimeThread;
         private readonly Thread uiThread;
+        private readonly IDisposable runtimeLoop;
         private readonly ApplicationContext context = new ApplicationContext();
         internal readonly DashboardComponent Dashboard;
 
@@ -127,6 +129,7 @@ namespace VELVIVEX.Dashboard.Component.Tests
             runtimeThread = new Thread(() => Host.Call(runtimeShell, "Run", new string[0], "Runtime"));
             runtimeThread.Start();
             Assert.True(Host.WaitFor(() => Services.ConnectToObject("ProfileManager") != null));
+            runtimeLoop = VELVIVEX.Tests.RuntimeLoop.Hold();
 
             Dashboard = new DashboardComponent(new string[0], new AutoResetEvent(false));
             Assert.True(Dashboard.Initialize(Host.Component("Dashboard", "CLI.Component.Dashboard", "DB_GraphicsCaste", "CLI.Caste.Graphics.Dashboard",
@@ -192,10 +195,16 @@ namespace VELVIVEX.Dashboard.Component.Tests
             OnUI(() =>
             {
                 Host.Call(Dashboard, "Destroy_UI");
+                // (Mono posts the loop's quit to the window of the context's main form, without one to the thread that made
+                // the first window: a form of this thread takes it, so that the loop has ended before the Runtime's goes on)
+                context.MainForm = new Form();
+                context.MainForm.Handle.ToString();
                 context.ExitThread();
             });
             Dashboard.Destroy();
             Services.UnPublishObject("Component.Dashboard");
+            Assert.True(uiThread.Join(30000));
+            runtimeLoop.Dispose();
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(runtimeThread.Join(30000));
             Services.UnPublishObject("Component.Runtime");

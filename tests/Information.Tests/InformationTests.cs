@@ -45,6 +45,7 @@ namespace VELVIVEX.Information.Tests
         internal static readonly string[] LanviNex = { "Graphics", "LanviNex" };
         private readonly Shell shell = new Client();
         private readonly Thread thread;
+        private readonly IDisposable loop;
 
         public RuntimeFixture()
         {
@@ -73,6 +74,8 @@ namespace VELVIVEX.Information.Tests
             thread = new Thread(() => typeof(Shell).GetMethod("Run", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(shell, new object[] { new string[0], "Runtime" }));
             thread.Start();
             for (int i = 0; i < 600 && Services.ConnectToObject("ProfileManager") == null; i++) { Thread.Sleep(100); }
+            // the tests' windows have their own loops (VELVIVEX.Tests.RuntimeLoop)
+            loop = VELVIVEX.Tests.RuntimeLoop.Hold();
             Dashboard();
         }
 
@@ -122,6 +125,7 @@ namespace VELVIVEX.Information.Tests
 
         public void Dispose()
         {
+            loop.Dispose();
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(thread.Join(30000));
             Services.UnPublishObject("Component.Runtime");

@@ -52,6 +52,7 @@ namespace VELVIVEX.Performance.Tests
         private static readonly string[] OverDrive3Settings = { "Runtime", "Graphics", SOverDrive3.AspectName };
         private readonly Shell shell = new Client();
         private readonly Thread thread;
+        private readonly IDisposable loop;
         /// <summary>The user's OverDrive3 agreement (a setting of the user's, which the tests change) as it was.</summary>
         private readonly string agreement = Settings.ReadSetting(OverDrive3Settings, "UserAgreement") ?? DateTime.MinValue.ToString();
 
@@ -85,6 +86,8 @@ namespace VELVIVEX.Performance.Tests
             // Runtime holds it once it has applied it
             FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
             for (int i = 0; i < 600 && (Services.ConnectToObject("Runtime") == null || profileManager.GetValue(Services.ConnectToObject("Runtime")) == null); i++) { Thread.Sleep(100); }
+            // the tests' windows have their own loops (VELVIVEX.Tests.RuntimeLoop)
+            loop = VELVIVEX.Tests.RuntimeLoop.Hold();
         }
 
         public IComponent Component
@@ -108,6 +111,7 @@ namespace VELVIVEX.Performance.Tests
 
         public void Dispose()
         {
+            loop.Dispose();
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(thread.Join(30000));
             // as CLI.EXE ends

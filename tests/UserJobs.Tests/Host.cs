@@ -49,6 +49,7 @@ namespace VELVIVEX.UserJobs.Tests
     {
         private readonly Shell shell = new Client();
         private readonly Thread thread;
+        private readonly IDisposable loop;
 
         internal InProcessRuntime(params string[] aspects)
             : this(new List<string> { Caste("RT_GraphicsCaste_2", "CLI.Caste.Graphics.Runtime", aspects) })
@@ -73,6 +74,8 @@ namespace VELVIVEX.UserJobs.Tests
             // the profile manager is published before it has applied the logon profile; the Runtime holds it once it has
             FieldInfo profileManager = typeof(VELVIVEX.CLI.Component.Runtime.Runtime).GetField("ProfileManager_", BindingFlags.Instance | BindingFlags.NonPublic);
             Assert.True(Host.WaitFor(() => Services.ConnectToObject("Runtime") != null && profileManager.GetValue(Services.ConnectToObject("Runtime")) != null));
+            // the tests' windows have their own loops (VELVIVEX.Tests.RuntimeLoop)
+            loop = VELVIVEX.Tests.RuntimeLoop.Hold();
         }
 
         /// <summary>
@@ -97,6 +100,7 @@ namespace VELVIVEX.UserJobs.Tests
 
         public void Dispose()
         {
+            loop.Dispose();
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(thread.Join(30000));
             Services.UnPublishObject("Component.Runtime");

@@ -20,7 +20,8 @@ namespace VELVIVEX.VideoPages.Tests
     /// <summary>
     /// The Runtime with the video aspect (RT_MMVideo) over the simulated card, and a Dashboard over it with the
     /// video pages (DB_MMVideo), in this process as CLI.EXE runs them: the Runtime on a thread of its own, the
-    /// Dashboard's user interface made where no window can be made, on a thread that runs its messages. The
+    /// Dashboard's user interface made where no window can be made, on a thread that runs its messages while the Runtime's
+    /// loop waits (VELVIVEX.Tests.RuntimeLoop). The
     /// pages' controllers name a few WPF types, which Mono lacks; the tests get them from VELVIVEX.Tests.Wpf.
     /// </summary>
     public class PagesFixture : IDisposable
@@ -29,6 +30,7 @@ namespace VELVIVEX.VideoPages.Tests
         private readonly Shell runtimeShell = new Client();
         private readonly Thread runtimeThread;
         private readonly Thread uiThread;
+        private readonly IDisposable runtimeLoop;
         private readonly ApplicationContext context = new ApplicationContext();
         internal readonly DashboardComponent Dashboard;
 
@@ -68,6 +70,7 @@ namespace VELVIVEX.VideoPages.Tests
             runtimeThread = new Thread(() => Call(runtimeShell, "Run", new string[0], "Runtime"));
             runtimeThread.Start();
             Assert.True(WaitFor(() => Services.ConnectToObject("ProfileManager") != null));
+            runtimeLoop = VELVIVEX.Tests.RuntimeLoop.Hold();
 
             Dashboard = new DashboardComponent(new string[0], new AutoResetEvent(false));
             Assert.True(Dashboard.Initialize(Component("Dashboard", "CLI.Component.Dashboard", "DB_GraphicsCaste", "CLI.Caste.Graphics.Dashboard",
@@ -257,10 +260,11 @@ namespace VELVIVEX.VideoPages.Tests
             });
             Dashboard.Destroy();
             Services.UnPublishObject("Component.Dashboard");
+            Assert.True(uiThread.Join(30000));
+            runtimeLoop.Dispose();
             (Services.ConnectToObject("Component.Runtime") as HComponent).PleaseExit();
             Assert.True(runtimeThread.Join(30000));
             Services.UnPublishObject("Component.Runtime");
-            Assert.True(uiThread.Join(30000));
         }
     }
 
