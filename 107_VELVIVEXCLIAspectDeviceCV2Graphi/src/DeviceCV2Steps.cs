@@ -48,6 +48,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 // NotifyeeComponentUpdated starts fresh for each Apply.
                 firstCallDone = false;
                 secondCallDone = false;
+                // HideStep's preset, read before Apply: the Apply's third and later notifications clear revertNeeded.
+                bool askToKeep = this.revertNeeded;
                 // Subscribe before Apply so no notification raised by Apply is missed.
                 this.runtime.ComponentUpdated += nc;
                 this.runtime.Apply();
@@ -61,7 +63,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                 IGraphicsCaste cs = this.runtime.GetSCaste(SGraphicsCaste.CasteName).ICaste as IGraphicsCaste;
                 // revertNeeded is preset by HideStep: false for the formats step, so no keep
                 // prompt appears there, and true for the other steps.
-                if (this.revertNeeded)
+                if (askToKeep)
                 {
                     // When no restore point is available there is nothing to roll back to, so the
                     // changes are kept without asking.

@@ -23,10 +23,9 @@ namespace VELVIVEX.ComponentVideo.Tests
             Wizard.GetType("VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard.WZ_DeviceCV2").GetMethod("Cleanup_WZ").Invoke(null, null);
         }
 
-        [Fact]
-        public void The_content_viewing_task_shows_the_desktop_in_the_optimized_size_of_the_television_s_format()
+        /// <summary>The desktop in 720p (among the formats chosen), whose optimized size is 1152x648.</summary>
+        private void ShowIn720p()
         {
-            // the desktop in 720p (among the formats chosen), whose optimized size is 1152x648
             SDeviceCV2 state = cv.CV;
             FormatsInfo formats = new FormatsInfo(state.FormatSettings.CustomSettings.Current);
             formats.F_720p60 = true;
@@ -47,6 +46,12 @@ namespace VELVIVEX.ComponentVideo.Tests
                 cv.Runtime.Component.Apply();
                 return Shows(1280, 720, 60);
             }));
+        }
+
+        [Fact]
+        public void The_content_viewing_task_shows_the_desktop_in_the_optimized_size_of_the_television_s_format()
+        {
+            ShowIn720p();
             ITask task = Task("WZ_DeviceCV2TaskQ_ContentViewing");
             task.FirstStep.ShowStep(task);
             Find<RadioButton>("rbDesktop").Checked = true;
@@ -61,6 +66,26 @@ namespace VELVIVEX.ComponentVideo.Tests
             task.FirstStep.ShowStep(task);
             Assert.True(Find<RadioButton>("rbDesktop").Checked);
             Assert.True(Find<Label>("lblCurrentSetting").Visible);
+        }
+
+        [Fact]
+        public void The_content_viewing_task_asks_to_keep_the_mode_at_each_Finish_that_changes_it()
+        {
+            ShowIn720p();
+            ITask task = Task("WZ_DeviceCV2TaskQ_ContentViewing");
+            foreach (string choice in new[] { "rbDesktop", "rbVideo" })
+            {
+                task.FirstStep.ShowStep(task);
+                Find<RadioButton>(choice).Checked = true;
+                using (Timer yes = AnswerYes())
+                {
+                    task.FirstStep.HideStep(task, true);
+                    // the timer stops once it has answered the keep dialog
+                    Assert.False(yes.Enabled);
+                }
+            }
+
+            Assert.True(Shows(1280, 720, 60));
         }
     }
 }

@@ -7,6 +7,7 @@ using AEM.Plugin.HotKeys.Shared;
 using HotKeySource;
 using SimulatedDevice;
 using VELVIVEX.AEM.Actions.CCAA.Shared;
+using VELVIVEX.APM.Foundation;
 using VELVIVEX.CLI.Aspect.A4.A4.Shared;
 using VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared;
 using VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared;
@@ -176,6 +177,29 @@ namespace VELVIVEX.Fuel.Tests
             Assert.Equal(new[] { 25, 100 }, new[] { minAC, maxAC });
             Assert.Equal(25, Aspect<SFuelCPUPStates>(SFuelCaste.CasteName, SFuelCPUPStates.AspectName)
                 .CPUPStatesFusion[(int)CPUPStatesEnum.MIN_CPUPSTATES_AC].CPUPStatePercentage.Requested);
+        }
+
+        [Fact]
+        public void A_profile_gives_each_CPU_P_state_limit_its_own_value()
+        {
+            // the plugged-in limits are those the Runtime starts with, which the test above counts on
+            int[] limits = { 25, 50, 100, 75 };
+            SFuelCPUPStates pStates = Aspect<SFuelCPUPStates>(SFuelCaste.CasteName, SFuelCPUPStates.AspectName);
+            for (int i = 0; i < limits.Length; i++)
+                pStates.CPUPStatesFusion[i].CPUPStatePercentage.Requested = limits[i];
+            PutAndApply(pStates);
+            IPM profiles = Services.ConnectToObject("ProfileManager") as IPM;
+            profiles.SaveProfile(true, new Profile("PS4", EventType.ProfilesMenu, ""), null, (POption)(-1));
+            pStates = Aspect<SFuelCPUPStates>(SFuelCaste.CasteName, SFuelCPUPStates.AspectName);
+            foreach (CPUPStatesFusionFeature limit in pStates.CPUPStatesFusion)
+                limit.CPUPStatePercentage.Requested = 50;
+            PutAndApply(pStates);
+
+            // what Load.exe asks of the profile manager
+            profiles.ApplyProfile("PS4");
+            int minAC, minDC, maxAC, maxDC;
+            Engine<ICPUPStates1>().GetLimits(out minAC, out minDC, out maxAC, out maxDC);
+            Assert.Equal(limits, new[] { minAC, minDC, maxAC, maxDC });
         }
 
         [Fact]

@@ -1544,7 +1544,7 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
                     {
                         for (int i = 0; i < writeables.Length; i++)
                         {
-                            if (writeables[i].InstanceName.Equals(pp.Name))
+                            if (feature.InstanceName.Equals(pp.Feature.Name) && writeables[i].InstanceName.Equals(pp.Name))
                             {
                                 if (bFirstTime || !writeables[i].GetRequestedValue().Equals(pp.PropertyValue))
                                 {
