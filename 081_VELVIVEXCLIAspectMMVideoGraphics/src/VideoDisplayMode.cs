@@ -207,8 +207,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
             // The timer is reinitialized for the new aspect before UpdateUI runs, because UpdateUI
             // may trigger writes.
             wizardAspect.InitializeTimer();
-            this.sMMVideo = iWZAspect.SAspect as SMMVideo;
             curAdapter = iWZAspect.Adapter.SAdapter as SGraphicsAdapter;
+            // Fetched from the adapter on each show, as the adjustments step does: the aspect's
+            // SAspect holds the values read when the wizard started.
+            this.sMMVideo = curAdapter.IAdapter.GetSAspect("MMVideo") as SMMVideo;
 
             UpdateUI(true);
 

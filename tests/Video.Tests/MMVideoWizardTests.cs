@@ -107,5 +107,30 @@ namespace VELVIVEX.Video.Tests
                 Assert.Equal(chosen, displayMode);
             }
         }
+
+        [Fact]
+        public void The_video_display_mode_task_run_again_shows_the_scaling_the_runtime_holds_now()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
+            {
+                int before = MMVideoTests.Video(runtime).theaterFeature.theaterSettings.Current;
+                ITask task = Aspect(runtime).QuickTasks[1];
+                task.FirstStep.ShowStep(task);
+                RadioButton resize = (RadioButton)Panel.Controls.Find("rbResize", true)[0];
+                bool resizedBefore = resize.Checked;
+                ((RadioButton)Panel.Controls.Find(resizedBefore ? "rbSource" : "rbResize", true)[0]).Checked = true;
+                task.FirstStep.HideStep(task, true);
+
+                // (the scaling put back by another client of the Runtime, as the Dashboard's video page does)
+                SMMVideo other = MMVideoTests.Video(runtime);
+                other.theaterFeature.theaterSettings.Requested = before;
+                other.IAspect.Put(other, false, PutType.Client);
+                runtime.Component.Apply();
+                task.FirstStep.ShowStep(task);
+                bool shownResized = resize.Checked;
+                task.FirstStep.HideStep(task, false);
+                Assert.Equal(resizedBefore, shownResized);
+            }
+        }
     }
 }
