@@ -36,6 +36,21 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             return Layout_ != null;
         }
 
+        /// <summary>
+        /// Whether every adapter is as saved (an apply that the card refused changed nothing to restore).
+        /// </summary>
+        internal bool IsUnchanged()
+        {
+            return Layout_ != null && Caste_.DisplaysManagerMultipleRead(true).TrueForAll(now =>
+            {
+                DMInfo saved = Layout_.Find(s => s.DEMAdapterIndex == now.DEMAdapterIndex);
+                SLSMapInfo_Feature group = (Caste_.AdapterList[now.DEMAdapterIndex] as RT_GraphicsAdapter).S.DisplaysManagerInfo.SLSMapInfo;
+                return saved != null && saved.IsActive == now.IsActive && saved.IsPrimary == now.IsPrimary && saved.ModeInfo.Equals(now.ModeInfo, true)
+                    && saved.MapInfo.Equals(now.MapInfo, true) && Groups_[now.DEMAdapterIndex].Key == group.SLSMapActive.Current
+                    && Groups_[now.DEMAdapterIndex].Value.Equals(new SLSMapGridInfo(group.SLSMapGrid.Current));
+            });
+        }
+
         internal bool Restore()
         {
             if (Layout_ == null)

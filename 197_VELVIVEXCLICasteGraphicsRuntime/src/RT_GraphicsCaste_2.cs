@@ -1139,8 +1139,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
                     // For example, a user Apply with nothing pending when it started, plus a later
                     // request for no revert or no action on the displays, drops the snapshot. That
-                    // way no revert prompt covers only side effects.
-                    if (hmRevertMessageSet && !triggeredDisplaysManagerAction && (NoRevertApplyLater || !anyAdapterActionsTaken))
+                    // way no revert prompt covers only side effects. So does an apply that left the
+                    // displays as saved (the card refused it).
+                    if (hmRevertMessageSet && ((!triggeredDisplaysManagerAction && (NoRevertApplyLater || !anyAdapterActionsTaken)) || this.DMRevertMessage.IsUnchanged()))
                     {
                         this.DoKeep();
                     }

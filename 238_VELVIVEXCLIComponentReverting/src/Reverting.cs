@@ -10,7 +10,7 @@ namespace VELVIVEX.CLI.Component.Reverting
 #region Public CLASSES
 	/// <summary>
 	/// Command-line component that shows one revert dialog for the first graphics aspect named in
-	/// args. It tells Runtime to revert unless the user confirms.
+	/// args. It tells Runtime to revert unless the user confirms, and to keep the change on Yes.
 	/// </summary>
 	public sealed class Reverting :
 			BComponents,
@@ -243,6 +243,9 @@ namespace VELVIVEX.CLI.Component.Reverting
 						    iRuntime.Revert(GRAPHICS_NAME, DisplaysManager_AspectName, null);
 						    success = true;
 						}
+					} else if (icaste != null) {
+						// Yes keeps the change, so no later apply asks about it again.
+						icaste.Keep();
 					}
 				}
 			} catch (Exception e) {
@@ -267,6 +270,8 @@ namespace VELVIVEX.CLI.Component.Reverting
 						    iRuntime.Revert(GRAPHICS_NAME, Overdrive3_AspectName, args);
 						    success = true;
 						}
+					} else if (icaste != null) {
+						icaste.GetSAdapter(Int32.Parse(args[0])).IAdapter.GetSAspect(Overdrive3_AspectName).IAspect.Keep();
 					}
 				}
 			} catch (Exception e) {

@@ -97,6 +97,24 @@ namespace VELVIVEX.DisplaysManager.Tests
         {
             return (T)DrawArea.Controls.Find(name, true).Single();
         }
+
+        /// <summary>The keep dialog that OK starts (CLI.EXE Reverting -displaysmanager), answered Yes.</summary>
+        internal static void KeepWithYes()
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Revert_DisplaysManager" && f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    ((Button)dialog.Controls.Find("btnYes", true)[0]).PerformClick();
+                }
+            };
+            timer.Start();
+            new VELVIVEX.CLI.Component.Reverting.Reverting(new Fake<IShell>().Object, new[] { "Reverting", "-displaysmanager" }).Run();
+            timer.Dispose();
+        }
     }
 
     /// <summary>
@@ -154,6 +172,36 @@ namespace VELVIVEX.DisplaysManager.Tests
             runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.Keep();
             Assert.False(runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.IsRestoreAvailable());
             lock (Device.Sync) { Assert.Equal(1280, Panel.Current.Width); }
+        }
+
+        [Fact]
+        public void A_desktop_area_kept_with_Yes_stays_kept_and_a_later_OK_without_a_change_asks_nothing()
+        {
+            Choose("cbDeskArea", s => s.StartsWith("1024"));
+            OpenPage.KeepWithYes();
+
+            // the page opened again, OK: the page asks to keep while the Graphics caste can restore
+            page.Control.Show(page.Leaf);
+            runtime.Component.Apply(ApplyType.Restorable);
+            Assert.False(runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.IsRestoreAvailable());
+            lock (Device.Sync) { Assert.Equal(1024, Panel.Current.Width); }
+        }
+
+        [Fact]
+        public void A_desktop_area_the_card_refuses_leaves_nothing_to_keep()
+        {
+            ADL.ADL_Display_Modes_Set_Delegate set = ADL.ADL.ADL_Display_Modes_Set;
+            ADL.ADL.ADL_Display_Modes_Set = (adapter, display, count, modes) => ADL.ADL.ADL_ERR;
+            try
+            {
+                Choose("cbDeskArea", s => s.StartsWith("1024"));
+            }
+            finally
+            {
+                ADL.ADL.ADL_Display_Modes_Set = set;
+            }
+            lock (Device.Sync) { Assert.Equal(1680, Panel.Current.Width); }
+            Assert.False(runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.IsRestoreAvailable());
         }
 
         [Fact]

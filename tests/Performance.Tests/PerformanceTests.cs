@@ -258,6 +258,43 @@ namespace VELVIVEX.Performance.Tests
         }
 
         [Fact]
+        public void OverDrive3_clocks_kept_with_Yes_stay_kept_through_the_next_OK()
+        {
+            SOverDrive3 overDrive = runtime.Get<SOverDrive3>(SOverDrive3.AspectName);
+            int stock = overDrive.CoreClock.Control.Default;
+            IAspect_OverDrive3 aspect = (IAspect_OverDrive3)overDrive.IAspect;
+            aspect.Unlock(DateTime.Now);
+            overDrive = runtime.Get<SOverDrive3>(SOverDrive3.AspectName);
+            overDrive.CoreClock.Control.Requested = 88500;
+            runtime.Apply(overDrive);
+
+            // the page's keep dialog (Reverting -overdrive3 0), answered Yes
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Revert_Overdrive3" && f.Visible);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    ((Button)dialog.Controls.Find("btnYes", true)[0]).PerformClick();
+                }
+            };
+            timer.Start();
+            new VELVIVEX.CLI.Component.Reverting.Reverting(new Fake<IShell>().Object, new[] { "Reverting", "-overdrive3", "0" }).Run();
+            timer.Dispose();
+
+            // OK on another page: OverDrive 3's page asks to keep (DB_OverDrive3) while its clocks can be restored
+            runtime.Component.Apply();
+            overDrive = runtime.Get<SOverDrive3>(SOverDrive3.AspectName);
+            Assert.False(overDrive.IAspect.IsRestoreAvailable());
+            Assert.Equal(88500, overDrive.CoreClock.Control.Current);
+
+            overDrive.CoreClock.Control.Requested = stock;
+            overDrive.IAspect.Put(overDrive);
+            aspect.Apply(false, true);
+        }
+
+        [Fact]
         public void An_OverDrive3_test_under_load_passes_a_clock_the_card_holds_and_fails_one_past_it()
         {
             IAspect_OverDrive3 aspect = (IAspect_OverDrive3)runtime.Get<SOverDrive3>(SOverDrive3.AspectName).IAspect;
