@@ -26,9 +26,17 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             Pruning_ = new List<int>(driverPruning);
             foreach (DMInfo saved in Layout_)
             {
-                SLSMapInfo_Feature group = (Caste_.AdapterList[saved.DEMAdapterIndex] as RT_GraphicsAdapter).S.DisplaysManagerInfo.SLSMapInfo;
-                Groups_[saved.DEMAdapterIndex] = new KeyValuePair<bool, SLSMapGridInfo>(group.SLSMapActive.Current, new SLSMapGridInfo(group.SLSMapGrid.Current));
+                Groups_[saved.DEMAdapterIndex] = Group(saved.DEMAdapterIndex);
             }
+        }
+
+        /// <summary>
+        /// The adapter's display group as it is: on or off, and its cells.
+        /// </summary>
+        private KeyValuePair<bool, SLSMapGridInfo> Group(int adapterIndex)
+        {
+            SLSMapInfo_Feature group = (Caste_.AdapterList[adapterIndex] as RT_GraphicsAdapter).S.DisplaysManagerInfo.SLSMapInfo;
+            return new KeyValuePair<bool, SLSMapGridInfo>(group.SLSMapActive.Current, new SLSMapGridInfo(group.SLSMapGrid.Current));
         }
 
         internal bool IsRestoreAvailable()
@@ -44,10 +52,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             return Layout_ != null && Caste_.DisplaysManagerMultipleRead(true).TrueForAll(now =>
             {
                 DMInfo saved = Layout_.Find(s => s.DEMAdapterIndex == now.DEMAdapterIndex);
-                SLSMapInfo_Feature group = (Caste_.AdapterList[now.DEMAdapterIndex] as RT_GraphicsAdapter).S.DisplaysManagerInfo.SLSMapInfo;
+                KeyValuePair<bool, SLSMapGridInfo> group = Group(now.DEMAdapterIndex);
                 return saved != null && saved.IsActive == now.IsActive && saved.IsPrimary == now.IsPrimary && saved.ModeInfo.Equals(now.ModeInfo, true)
-                    && saved.MapInfo.Equals(now.MapInfo, true) && Groups_[now.DEMAdapterIndex].Key == group.SLSMapActive.Current
-                    && Groups_[now.DEMAdapterIndex].Value.Equals(new SLSMapGridInfo(group.SLSMapGrid.Current));
+                    && saved.MapInfo.Equals(now.MapInfo, true) && Groups_[now.DEMAdapterIndex].Key == group.Key
+                    && Groups_[now.DEMAdapterIndex].Value.Equals(group.Value);
             });
         }
 
