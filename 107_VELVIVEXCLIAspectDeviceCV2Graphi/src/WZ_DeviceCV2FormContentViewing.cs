@@ -165,7 +165,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
       //
       // See if the mode that we want to be in corresponds to one of the ones we support
       //
-      SGraphicsAdapter sGraphicsAdapter_ = iWZAspect.Adapter.SAdapter as SGraphicsAdapter;
+      // The Runtime's adapter, as the display settings step reads it: after No reverted the card,
+      // the wizard's own copy still holds the mode that the click requested.
+      SGraphicsAdapter sGraphicsAdapter_ = iWZAspect.Adapter.Caste.SCaste.ICaste.GetSAdapter(sDeviceCV2.DeviceInfo.ActualAdapterIndex) as SGraphicsAdapter;
       DisplaysManagerInfo displaysManagerInfo = sGraphicsAdapter_.DisplaysManagerInfo;
       ModeInfo requestedMode;
       requestedMode = new ModeInfo();

@@ -87,5 +87,31 @@ namespace VELVIVEX.ComponentVideo.Tests
 
             Assert.True(Shows(1280, 720, 60));
         }
+
+        [Fact]
+        public void After_No_the_content_viewing_step_marks_the_mode_the_card_runs_and_the_refused_one_applies_again()
+        {
+            ShowIn720p();
+            ITask task = Task("WZ_DeviceCV2TaskQ_ContentViewing");
+            task.FirstStep.ShowStep(task);
+            Find<RadioButton>("rbDesktop").Checked = true;
+            using (Answer("btnNo"))
+            {
+                task.FirstStep.HideStep(task, true);
+            }
+
+            Assert.True(Shows(1280, 720, 60));
+            // (the wizard shows the step again)
+            task.FirstStep.ShowStep(task);
+            Assert.True(Find<RadioButton>("rbVideo").Checked);
+            Find<RadioButton>("rbDesktop").Checked = true;
+            using (Timer yes = AnswerYes())
+            {
+                task.FirstStep.HideStep(task, true);
+                Assert.False(yes.Enabled);
+            }
+
+            Assert.True(Shows(1152, 648, 60));
+        }
     }
 }

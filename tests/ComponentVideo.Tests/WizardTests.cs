@@ -37,7 +37,9 @@ namespace VELVIVEX.ComponentVideo.Tests
             }
             ICaste caste = cv.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste;
             HCaste hCaste = new Fake<HCaste>().On("get_SCaste", a => cv.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName)).Object;
-            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => caste.GetSAdapter(0)).On("get_Caste", a => hCaste).Object;
+            // the wizard's adapter holds its own copy of the Runtime's, which a step's click changes and puts
+            SAdapter own = null;
+            HAdapter adapter = new Fake<HAdapter>().On("get_SAdapter", a => own ?? (own = caste.GetSAdapter(0))).On("get_Caste", a => hCaste).Object;
             aspect = new Fake<IWZAspect>().On("get_SAspect", a => cv.CV).On("get_PlugInPanel", a => panel).On("get_Adapter", a => adapter).Object;
         }
 
@@ -57,6 +59,12 @@ namespace VELVIVEX.ComponentVideo.Tests
         /// <summary>Yes in the keep-or-revert dialog, once it shows.</summary>
         private static Timer AnswerYes()
         {
+            return Answer("btnYes");
+        }
+
+        /// <summary>The named button of the keep-or-revert dialog, once it shows.</summary>
+        private static Timer Answer(string button)
+        {
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
@@ -64,7 +72,7 @@ namespace VELVIVEX.ComponentVideo.Tests
                 if (dialog != null)
                 {
                     timer.Stop();
-                    ((Button)dialog.Controls.Find("btnYes", true)[0]).PerformClick();
+                    ((Button)dialog.Controls.Find(button, true)[0]).PerformClick();
                 }
             };
             timer.Start();
