@@ -4,6 +4,7 @@ using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Foundation;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -92,6 +93,18 @@ namespace VELVIVEX.ComponentVideo.Tests
         public void After_No_the_content_viewing_step_marks_the_mode_the_card_runs_and_the_refused_one_applies_again()
         {
             ShowIn720p();
+            // the rollback's update of the adapter reaches the aspect on another thread, where it reads the card again and,
+            // while it holds its state, tells the Runtime's listeners: this one, then the step's, which counts the notices
+            // of its apply. A user chooses again after that: the notice, then the aspect's state (Get waits for it)
+            System.Threading.Thread test = System.Threading.Thread.CurrentThread;
+            int rollback = 0;
+            bool told = false;
+            NotifyComponent notice = state =>
+            {
+                if (System.Threading.Thread.CurrentThread == test) { if (0 == rollback && OperationType.Revert == state.OperationType) { rollback = state.OperationID; } }
+                else if (0 != rollback && state.OperationID >= rollback) { told = true; }
+            };
+            cv.Runtime.Component.ComponentUpdated += notice;
             ITask task = Task("WZ_DeviceCV2TaskQ_ContentViewing");
             task.FirstStep.ShowStep(task);
             Find<RadioButton>("rbDesktop").Checked = true;
@@ -101,6 +114,9 @@ namespace VELVIVEX.ComponentVideo.Tests
             }
 
             Assert.True(Shows(1280, 720, 60));
+            Assert.True(Host.WaitFor(() => told));
+            cv.CV.IAspect.Get();
+            cv.Runtime.Component.ComponentUpdated -= notice;
             // (the wizard shows the step again)
             task.FirstStep.ShowStep(task);
             Assert.True(Find<RadioButton>("rbVideo").Checked);
