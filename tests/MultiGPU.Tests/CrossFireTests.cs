@@ -93,8 +93,9 @@ namespace VELVIVEX.MultiGPU.Tests
             int logged = Log.Length;
             Runtime.Apply(s);
             Assert.Empty(Device.CrossFireSlaves);
-            // (the apply's reconstruct destroys the aspect before its post-apply pass is due)
-            Assert.DoesNotContain("NullReferenceException", Log.Substring(logged));
+            // (the apply's reconstruct destroys the aspect before its post-apply pass is due; other aspects destroyed
+            // by it may log their own refresh's exceptions)
+            Assert.DoesNotMatch(@"NullReferenceException.*\n  at .*RT_MultiVPU3\.", Log.Substring(logged));
         }
 
         private static string Log
