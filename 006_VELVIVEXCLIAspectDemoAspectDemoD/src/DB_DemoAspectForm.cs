@@ -463,12 +463,11 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
                 sDemoAspect.waitTimeFeature.Control.Requested = sDemoAspect.waitTimeFeature.Control.Default;
                 sDemoAspect.passwordFeature.Control.Requested = sDemoAspect.passwordFeature.Control.Default;
 
-                // Clearing the selection raises SelectedIndexChanged, which puts the aspect and
-                // greys out the other controls because -1 is not 0. The StartPreview call after it
-                // then returns early, because index -1 is out of range.
-                cbScreenSaverList.SelectedIndex = -1;
+                // Setting the selection raises SelectedIndexChanged when the index changes, which
+                // puts the aspect and enables or greys out the other controls.
+                cbScreenSaverList.SelectedIndex = sDemoAspect.screenSaverFeature.Control.Default;
                 SetWaitTimeUIValue(sDemoAspect.waitTimeFeature.Control.Default);
-                ckbPasswordProtected.Checked = false;
+                ckbPasswordProtected.Checked = sDemoAspect.passwordFeature.Control.Default;
 
                 StartPreview();
 
