@@ -1,6 +1,7 @@
 using System.Runtime.InteropServices; 
 
 using System.Collections.Generic;
+using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -18,12 +19,12 @@ public sealed class Kernel32
     internal static extern int GetUserGeoID(int iGeoClass);
 
     /// <summary>
-    /// lpLCData is an [In] string, so text the call writes into it is not marshalled back to the
+    /// lpLCData is an [Out] buffer, so text the call writes into it is marshalled back to the
     /// caller.
     /// </summary>
     [DllImport("kernel32.dll", EntryPoint = "GetLocaleInfo", CharSet = CharSet.Unicode)]
     internal static extern int GetLocaleInfo(int Locale, int LCType, 
-                        [MarshalAs(UnmanagedType.LPWStr), In] string lpLCData, int cchData);
+                        [MarshalAs(UnmanagedType.LPWStr), Out] StringBuilder lpLCData, int cchData);
 
     /// <summary>
     /// Returns the number of characters needed or written, including the terminating null; zero
@@ -31,7 +32,7 @@ public sealed class Kernel32
     /// </summary>
     [DllImport("kernel32.dll", EntryPoint = "GetGeoInfo", CharSet = CharSet.Unicode)]
     internal static extern int GetGeoInfo(int geoid, int GeoType,
-                       [MarshalAs(UnmanagedType.LPWStr), In] string lpGeoData, int cchData, int languageID);
+                       [MarshalAs(UnmanagedType.LPWStr), Out] StringBuilder lpGeoData, int cchData, int languageID);
 
     // List of Kernel32 constants used different methods
     internal const int GEOCLASS_NATION = 16;

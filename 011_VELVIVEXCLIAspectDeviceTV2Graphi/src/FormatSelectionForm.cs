@@ -1272,18 +1272,17 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 			// The first call, with a null buffer and size 0, returns the size needed; the second
 			// call fills a buffer of that size.
 			maxSize = Kernel32.GetGeoInfo(iLocaleCountryCode, GEO_ISO3, null, 0, 0);
-			string  strLocaleCountryCode_String = new string(' ', maxSize);
+			System.Text.StringBuilder strLocaleCountryCode_String = new System.Text.StringBuilder(maxSize);
 			Kernel32.GetGeoInfo(iLocaleCountryCode, GEO_ISO3, strLocaleCountryCode_String, maxSize, 0);
 			
 			foreach (System.Globalization.CultureInfo CultureInfo in System.Globalization.CultureInfo.GetCultures(CultureTypes.SpecificCultures)) 
 			{
 				maxSize     = Kernel32.GetLocaleInfo(CultureInfo.LCID, LOCALE_SABBREVCTRYNAME, null, 0);
-				string strGeoCountryCode_String = new string(' ', maxSize);
+				System.Text.StringBuilder strGeoCountryCode_String = new System.Text.StringBuilder(maxSize);
 				int  apiRetVal = Kernel32.GetLocaleInfo(CultureInfo.LCID, LOCALE_SABBREVCTRYNAME, strGeoCountryCode_String, maxSize);
-				// The code compares whole strings, so the padding and terminator left by the API
-				// are part of both values on each side. LCIDs whose bits under the mask 0xfff0 are
+				// The texts the API wrote are compared. LCIDs whose bits under the mask 0xfff0 are
 				// all zero are skipped.
-				if (0 != apiRetVal && 0 == string.Compare(strGeoCountryCode_String, strLocaleCountryCode_String) && 0 != (CultureInfo.LCID & 0xfff0))
+				if (0 != apiRetVal && 0 == string.Compare(strGeoCountryCode_String.ToString(), strLocaleCountryCode_String.ToString()) && 0 != (CultureInfo.LCID & 0xfff0))
 				{
 					iLCID = CultureInfo.LCID;
 					break;
