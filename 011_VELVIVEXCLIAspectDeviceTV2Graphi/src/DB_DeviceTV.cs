@@ -168,9 +168,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
         ///</summary>
         public static new void Cleanup()
         {
-            // Only the lock is cleared; the static view and string holder remain for the next
-            // instance.
-            sAspectLock = null;
+            // Only the lock is replaced with a fresh object; the static view and string holder
+            // remain for the next instance.
+            sAspectLock = new Object();
         }
 
         /*******************************************************************/
@@ -708,8 +708,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
             if (newSAspect.isNewerThan(this.sAspect))
 	        {
 		        // The lock is static, so updates from every TV instance are serialized on one
-		        // object. Cleanup sets it to null, and a lock on null throws, so no notifications
-		        // may arrive after Cleanup.
+		        // object. Cleanup replaces it with a fresh object, so notifications arriving after
+		        // Cleanup still have a lock to take.
 		        lock (DB_DeviceTV.sAspectLock)
 		        {
 			        if (Services.Debugging)
