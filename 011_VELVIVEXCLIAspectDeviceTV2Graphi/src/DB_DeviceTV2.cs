@@ -794,10 +794,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
         #region member fields
 
         /// <summary>
-        /// The form is static and shared by all TV instances. It is built from the args of the
-        /// control that shows it first.
+        /// The form is static and shared by all TV instances. It is built again whenever it is
+        /// shown with args other than the ones it was built from.
         /// </summary>
         private static FormatSelectionForm formatSelectionForm;
+        private static DB_DeviceTV2ControlArgs formatSelectionFormArgs;
 
         #endregion
 
@@ -817,9 +818,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
         /// <param name="nodeToShow">The node to show.</param>
         public override void Show(IDBTreeNodeLeaf nodeToShow)
         {
-            if (null == formatSelectionForm)
+            if (null == formatSelectionForm || formatSelectionFormArgs != db_DeviceTV2ControlArgs)
             {
+                if (null != formatSelectionForm)
+                {
+                    formatSelectionForm.Dispose();
+                }
                 formatSelectionForm = new FormatSelectionForm(db_DeviceTV2ControlArgs);
+                formatSelectionFormArgs = db_DeviceTV2ControlArgs;
                 db_DeviceTV2ControlArgs.drawArea.Controls.Add(formatSelectionForm);
             }
             formatSelectionForm.Show(nodeToShow);
