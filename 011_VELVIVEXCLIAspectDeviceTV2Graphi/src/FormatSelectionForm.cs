@@ -158,6 +158,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 			// The aspect is taken from the node on every show, because Reset sets it to null when
 			// the page is hidden.
 			iDBAspect = nodeToShow.Root.IDBAspect;
+			sDeviceTV2 = iDBAspect.SAspect as SDeviceTV2;
 			base.Show();
 			// The showing flag makes sure the ValueChanges handler is attached only once, however
 			// many times Show is called.
@@ -1391,9 +1392,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 				// unconditionally set Format radioButton to selected from DDEDI
 				sDeviceTV2.Format.TVSettingMode.Requested = USER_MODE;
 				sDeviceTV2.Format.Selection.Requested = (int)RadioButtonType.SignalFormat;
-				// Notifications stay on during this Put, so the change can come back through
+				// Notifications are off during this Put, so the change does not come back through
 				// AspectValueChanges and call PopulateUI again.
+				EnableAspectNotification(false, iDBAspect);
 				sDeviceTV2.IAspect.Put(sDeviceTV2);
+				EnableAspectNotification(true, iDBAspect);
 			}
 
 			// If the supported mask was 0 at construction, the country table is trimmed now that a
