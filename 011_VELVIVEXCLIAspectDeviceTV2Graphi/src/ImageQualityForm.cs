@@ -133,8 +133,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 		/// <param name="nodeToShow"></param>
 		internal void Show( IDBTreeNodeLeaf nodeToShow )
 		{
-			// Show replaces iDBAspect with the node's aspect but keeps sDeviceTV2, so the page
-			// shows the old structure until a notification brings a newer one.
+			// Show replaces iDBAspect with the node's aspect and reloads sDeviceTV2 from it, so the
+			// page shows the structure of the node being shown.
 			if( this.disposed)
 				throw new System.ObjectDisposedException( FORM_NAME );
 
@@ -143,6 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 			
 			// Get new pointer for DBAspect from the node
 			this.iDBAspect = nodeToShow.Root.IDBAspect;
+			this.sDeviceTV2 = this.iDBAspect.SAspect as SDeviceTV2;
 
 			Show();
 
@@ -154,8 +155,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 				EnableAspectNotification( showing, iDBAspect );
 			}
 
-			// Neither branch runs when sDeviceTV2 is null, as it is after Reset, so the page shows
-			// without the disconnect notice or fresh values.
+			// Neither branch runs when sDeviceTV2 is null, as when the aspect holds another type,
+			// so the page shows without the disconnect notice or fresh values.
 			if ( this.sDeviceTV2 != null && DeviceProperty2State.Connected != this.sDeviceTV2.DeviceInfo.DisplayState )
 			{
 				ShowDisconnectedGroupBox( true );
@@ -175,8 +176,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 		/// <param name="nodeToHide"></param>
 		internal void Hide( IDBTreeNodeLeaf nodeToHide )
 		{
-			// Reset clears both references, so a later Show depends on a notification to fill
-			// sDeviceTV2 again.
+			// Reset clears both references; a later Show takes them again from its node.
 			if(this.disposed)
 				throw new System.ObjectDisposedException( FORM_NAME );
 
