@@ -416,12 +416,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
         {
             if (disposed) throw new ObjectDisposedException(FORM_NAME);
             // Catches up on a scroll that was skipped while bNotified was clear, so the text and
-            // scrollbar show where the trackbar stopped. Only SetValues runs here, so the preview
-            // is not redrawn on this path.
+            // scrollbar show where the trackbar stopped, and the preview applies the final value.
             if (bHaveMissed)
             {
                 TrackBar TBar = sender as TrackBar;
                 SetValues(TBar.Name, TBar.Value);
+                UpdatePreview(DisplaySelection, true, true, true);
                 bHaveMissed = false;
             }
             bChangingValue = false;
@@ -478,6 +478,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Dashboard
                 {
                     TrackBar TBar = sender as TrackBar;
                     SetValues(TBar.Name, TBar.Value);
+                    UpdatePreview(DisplaySelection, true, true, true);
                     bHaveMissed = false;
                 }
                 bChangingValue = false;
