@@ -78,9 +78,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3DLegacy.Graphics.Dashboard
                             }
                             // Common for all above cases
                             _model.AnisotropicMode = 0;
-                            // IsAFChecked is set here rather than IsAFChanged, so IsNPChanged does
-                            // not report this edit through the AF flag.
+                            // IsAFChanged is set here so IsNPChanged reports this edit through the
+                            // AF flag.
                             _model.IsAFChecked = true;
+                            _model.IsAFChanged = true;
                             _model.ChangedFeature = "AF";
                             break;
 
