@@ -722,12 +722,14 @@ namespace VELVIVEX.CLI.Aspect.Radeon3DLegacy.Graphics.Dashboard
                 TL_Populate();
                 VS_Populate();
                 AD_Populate();
-
-                populating               = false;
             }
             catch(Exception e)
             {
                 Services.Exception(e);
+            }
+            finally
+            {
+                populating               = false;
             }
         }
 
