@@ -887,6 +887,10 @@ namespace VELVIVEX.CLI.Aspect.VideoOverlay.Graphics.Dashboard
         /// <param name="eventArgs">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         internal void OnGetFocus(object sender, EventArgs eventArgs)
         {
+            if (currTreeNodeLeaf == null)
+            {
+                return;
+            }
             IVideoOverlayAspect aspect = newSAspect.iAspect as IVideoOverlayAspect;
             isAdjustable = aspect.GetHardwareOverlayAdjustable();
             UpdateUI();
@@ -1009,6 +1013,7 @@ namespace VELVIVEX.CLI.Aspect.VideoOverlay.Graphics.Dashboard
             }
 
             sVideoOverlay = svideo;
+            this.newSAspect = newSAspect;
             IVideoOverlayAspect aspect = newSAspect.iAspect as IVideoOverlayAspect;
             isAdjustable = aspect.GetHardwareOverlayAdjustable();
             UpdateUI();
