@@ -407,8 +407,8 @@ namespace VELVIVEX.CLI.Aspect.VideoOverlay.Graphics.Runtime
         /// <summary>
         /// Restores each overlay item whose Requested differs from Current. The driver is reset as
         /// well, because SetTempOverlayItem may already have pushed the uncommitted value. Theater
-        /// values only reset Requested, with no driver call, so a temporary theater change made
-        /// through SetTempTheaterInfo stays on the hardware.
+        /// values are reset the same way, in one driver call, because SetTempTheaterInfo may
+        /// already have pushed them.
         /// </summary>
         protected override void DoCancel()
         {
@@ -441,6 +441,11 @@ namespace VELVIVEX.CLI.Aspect.VideoOverlay.Graphics.Runtime
                 s.overlayFeature.hue.DbHue.Requested = s.overlayFeature.hue.DbHue.Current;
                 if (!nullDriver)
                     iDEMVideoOverlaySettings.SetVideoOverlayAdjustData(adapter.sAdapter.index, (int)OVERLAYITEMS.HUE, s.overlayFeature.hue.ConvertToHardware(s.overlayFeature.hue.DbHue.Current));
+            }
+            if (s.theaterFeature.displayMode.Requested != s.theaterFeature.displayMode.Current || s.theaterFeature.theaterSettings.Requested != s.theaterFeature.theaterSettings.Current)
+            {
+                if (!nullDriver)
+                    iDEMVideoOverlaySettings.SetVideoOverlayTheaterModeInfo(adapter.sAdapter.index, s.theaterFeature.displayMode.Current, s.theaterFeature.theaterSettings.Current);
             }
             if (s.theaterFeature.displayMode.Requested != s.theaterFeature.displayMode.Current)
             {
