@@ -389,12 +389,13 @@ namespace VELVIVEX.CLI.Aspect.ECC.Graphics.Shared
             if(sECCCousin != null)
             {
                 List<Feature> features = new List<Feature>(Features);
+                Dictionary<int, IntegerListImmutableFeature> cousinSlaves = new Dictionary<int, IntegerListImmutableFeature>(sECCCousin.AdapterSlaveIndexList_);
                 AdapterSlaveIndexList_.Clear();
-                foreach (int key in sECCCousin.AdapterSlaveIndexList_.Keys)
+                foreach (int key in cousinSlaves.Keys)
                 {
                     // Each entry is built from the cousin's feature, so later changes to the
                     // cousin's dictionary do not add or remove entries here.
-                    IntegerListImmutableFeature adapterSlaveIndex = new IntegerListImmutableFeature(sECCCousin.AdapterSlaveIndexList_[key]);
+                    IntegerListImmutableFeature adapterSlaveIndex = new IntegerListImmutableFeature(cousinSlaves[key]);
                     AdapterSlaveIndexList_.Add(key, adapterSlaveIndex);
                     features.Add(adapterSlaveIndex);
                 }
