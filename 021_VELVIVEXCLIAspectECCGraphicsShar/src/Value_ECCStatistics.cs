@@ -38,8 +38,10 @@ namespace VELVIVEX.CLI.Aspect.ECC.Graphics.Shared
 
         public override bool Equals( object obj )
         {
-            // This compares against a plain ECCStatistics. Another Value_ECCStatistics never
-            // compares equal.
+            // This compares against a plain ECCStatistics or another Value_ECCStatistics by its
+            // held value.
+            if ( obj is Value_ECCStatistics )
+                return Value_.Equals( ( (Value_ECCStatistics)obj ).Value_ );
             return Value_.Equals( obj );
         }
 
