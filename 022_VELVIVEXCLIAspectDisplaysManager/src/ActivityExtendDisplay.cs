@@ -191,7 +191,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                         {
                             for (int cousinIndex = 0; cousinIndex < cousinIndexList.Count; cousinIndex++)
                             {
-                                if ((sGraphicsAdapter.Index == cousinIndexList[cousinIndex]) && (sGraphicsAdapter.Active) && (Mannerism.Clone != DmCCAAContext_.GetManner(activeSGraphicsAdapter)))
+                                if ((sGraphicsAdapter.Index == cousinIndexList[cousinIndex]) && (sGraphicsAdapter.Active) && (Mannerism.Clone != DmCCAAContext_.GetManner(sGraphicsAdapter)))
                                 {
                                     isAllExtended = false;
                                     break;
