@@ -126,6 +126,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 catch( Exception e )
                 {
                     LogMessages.Exception( e );
+                    if( leafActivity == ControllingActivity_ )
+                    {
+                        ControllingActivity__OnFinished( leafActivity, null );
+                    }
                 }
             }
             else
@@ -206,6 +210,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 // its abort does not call back into this activity.
                 ControllingActivity_.OnFinished -= new EventHandler< ActivityFinishedEventArgs >( ControllingActivity__OnFinished );
                 ControllingActivity_.Abort();
+                ControllingActivity__OnFinished( ControllingActivity_, null );
                 ControllingActivity_ = null;
             }
         }
