@@ -191,7 +191,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         /// </summary>
         public void StopGrowingSurfaceThred()
         {
-            while (SLSSurface_.ResizeThread.Join(100) || !SLSSurface_.SurfaceGrowing);
+            while (!SLSSurface_.ResizeThread.Join(100) && !SLSSurface_.SurfaceGrowing);
             SLSSurface_.ResizeThread.Abort();
         }
 
@@ -350,13 +350,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 SLSSurface_.MakeStaticDesktopImage();
                 SLSSurface_.Location = this.ZoomedSurfaceLocation;
                 System.Threading.Thread t = System.Threading.Thread.CurrentThread; 
-                LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is " + t.Name.ToString()  );
+                LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is " + t.Name  );
             }
             if (false == AutomaticTransition_)
             {
                 this.ShowBlackBackgroundForm();
             }
-            LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is " + System.Threading.Thread.CurrentThread.Name.ToString());
+            LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is " + System.Threading.Thread.CurrentThread.Name);
         }
 
         /// <summary>
