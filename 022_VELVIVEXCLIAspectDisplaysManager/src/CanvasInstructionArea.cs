@@ -65,8 +65,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Visible is read back rather than value. It reads false while this panel or a parent is
-        /// hidden, and then the label takes the full width even when value is true.
+        /// The label is sized from value rather than from Visible, which reads false while this
+        /// panel or a parent is hidden.
         /// </summary>
         public bool ShowAbortButton
         {
@@ -78,7 +78,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 // The label ends at this button's left edge, or at the panel's right edge when it
                 // is hidden. Example: panel Width 600, label Left 10, button Left 450 gives 440
                 // shown and 590 hidden.
-                if (btnCIAAbort.Visible)
+                if (value)
                 {
                     lblCIA.Width = btnCIAAbort.Left - lblCIA.Left;
                 }
@@ -100,7 +100,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 btnCIANext.Visible = value;
                 ShowNextButton_ = value;
 
-                if (btnCIANext.Visible)
+                if (value)
                 {
                     lblCIA.Width = btnCIANext.Left - lblCIA.Left;
                 }
@@ -134,7 +134,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 btnCIAFinishArrangeAction.Visible = value;
                 ShowFinishArrangeActionBtn_ = value;
 
-                if (btnCIAFinishArrangeAction.Visible)
+                if (value)
                 {
                     lblCIA.Width = btnCIAFinishArrangeAction.Left - lblCIA.Left;
                 }
@@ -165,7 +165,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 btnCIAArrangeAction.Visible = value;
                 ShowArrangeBtnAction_ = value;
 
-                if (btnCIAArrangeAction.Visible)
+                if (value)
                 {
                     lblCIA.Width = btnCIAArrangeAction.Left - lblCIA.Left;
                 }
