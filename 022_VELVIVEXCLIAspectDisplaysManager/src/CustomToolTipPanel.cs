@@ -28,6 +28,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 
 		readonly float BezierOffset_ = 10f; // Offset for corner rounding
         Point CornerPoint_ = new Point();
+        Rectangle RegionRect_ = Rectangle.Empty;
+        Point RegionCorner_ = new Point();
 
 		protected override void OnPaint(PaintEventArgs pe)
 		{
@@ -126,8 +128,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 			pe.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 			pe.Graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
 			pe.Graphics.PixelOffsetMode = PixelOffsetMode.Default;
-            // The region is set after drawing, so the next paint is clipped to the bubble.
-            this.Region = new Region(reg);
+            // The region is set after drawing when the size or pointer changes, so the next paint is clipped to the bubble.
+            if (this.Region == null || rect != RegionRect_ || CornerPoint_ != RegionCorner_)
+            {
+                RegionRect_ = rect;
+                RegionCorner_ = CornerPoint_;
+                this.Region = new Region(reg);
+            }
 		}
 	}
 }
