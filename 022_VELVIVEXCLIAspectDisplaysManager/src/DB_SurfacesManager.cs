@@ -262,6 +262,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 IDBGraphicsCaste_ = adapter.Caste as IDBGraphicsCaste;
 
                 ICaste iCaste = adapter.Caste.SCaste.ICaste;
+                IGraphicsCaste = iCaste as IGraphicsCaste;
                 if (iCaste == null)
                 {
                     LogMessages.ReportNullObjectAndThrowException("iCaste");
