@@ -683,9 +683,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 				LeftButton.Width = ChildControlWidth / 2;
 				RightButton.Width = LeftButton.Width;
 				LeftButton.Location = new Point(0, 0);
-				RightButton.Location = new Point(this.Right - RightButton.Width - 1, 0);
+				RightButton.Location = new Point(this.Width - RightButton.Width - 1, 0);
 			}
-			Int32 total = noOfChildControl_ * ChildControlHeight;
+			Int32 total = noOfChildControl_ * ChildControlWidth;
 			// The panel is exactly as wide as its tiles, e.g. 5 tiles at 66 = 330 px.
 			flowLayoutDisplaysPalette.Size = new Size(noOfChildControl_ * ChildControlWidth, this.Height);
 			if (total > this.Width)
@@ -827,12 +827,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 				// disabled button stops the shifting.
 				while (Scrolling)
 				{
-					if (RightButton.Enabled && ((controlAuras.Right + (flowLayoutDisplaysPalette.Left)) > RightButton.Left))
+					if (LeftButton.Enabled && ((controlAuras.Right + (flowLayoutDisplaysPalette.Left)) > RightButton.Left))
 					{
 						// The click handlers ignore their arguments, so null is passed.
 						LeftButton_MouseClick(null, null);
 					}
-					else if (LeftButton.Enabled && ((controlAuras.Left + (flowLayoutDisplaysPalette.Left)) < LeftButton.Right))
+					else if (RightButton.Enabled && ((controlAuras.Left + (flowLayoutDisplaysPalette.Left)) < LeftButton.Right))
 					{
 						RightButton_MouseClick(null, null);
 					}
