@@ -93,9 +93,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         private void pbNext_Click(object sender, EventArgs e)
         {
             // Pages_ is the zero-based index of the page shown. Next is hidden on the last index.
-            if (Pages_++ != HelpPages_.Length)
+            if (Pages_ + 1 < HelpPages_.Length)
             {
-                lblHelpPage.Text = HelpPages_.GetValue(Pages_) as string;
+                lblHelpPage.Text = HelpPages_.GetValue(++Pages_) as string;
 
                 if (Pages_ == HelpPages_.Length - 1)
                 {
