@@ -241,9 +241,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                                 DisplayItem di = DisplayItems_[row, col];
 
                                 // the check below: 'this.Bounds.Width' - is the form's outer one.
-                                // 'DisplayItems_[row, col].RequestedRectangle.Width - ' could be either width or height -
-                                // as these are the same because a display is a square.
-                                if (di.RequestedOffsetX + di.RequestedRectangle.Height > this.Bounds.Width)
+                                // 'di.RequestedRectangle.Width' - the display's width, as X is tested.
+                                if (di.RequestedOffsetX + di.RequestedRectangle.Width > this.Bounds.Width)
                                     LogMessages.ReportErrorAndThrowException("The grid has off-bounds displays; it cannot be set as non-Expandable");
                             } // row
                         } // col
