@@ -158,8 +158,8 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Shared
             HighBattery = new SPowerPlayBatteryFeature(old.HighBattery);
             LowBattery = new SPowerPlayBatteryFeature(old.LowBattery);
             Options = new SPowerPlayOptionsFeature[2];
-            Options[(int)FeatureOptions.AUTO_COLOR_DEPTH_REDUCTION] = old.Options[(int)FeatureOptions.AUTO_COLOR_DEPTH_REDUCTION];
-            Options[(int)FeatureOptions.REFRESH_RATE_REDUCTION] = old.Options[(int)FeatureOptions.REFRESH_RATE_REDUCTION];
+            Options[(int)FeatureOptions.AUTO_COLOR_DEPTH_REDUCTION] = new SPowerPlayOptionsFeature(old.Options[(int)FeatureOptions.AUTO_COLOR_DEPTH_REDUCTION]);
+            Options[(int)FeatureOptions.REFRESH_RATE_REDUCTION] = new SPowerPlayOptionsFeature(old.Options[(int)FeatureOptions.REFRESH_RATE_REDUCTION]);
             // Rebuilt from old, like the profiles above, before Features is assembled from the new
             // fields.
             VariBright = new SPowerPlayVariBrightFeature(old.VariBright);
