@@ -18,9 +18,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             PossibleMappingDataAddOne = new PossibleMappingData_Property("PossibleMappingDataAddOne_Property", hasUpdated, out currentValuePossibleMappingDataAddOne);
             PossibleMappingDataMinusOne = new PossibleMappingData_Property("PossibleMappingDataMinusOne_Property", hasUpdated, out currentValuePossibleMappingDataMinusOne);
             PossibleMappingDataReplaceOne = new PossibleMappingData_Property("PossibleMappingDataReplaceOne_Property", hasUpdated, out currentValuePossibleMappingDataReplaceOne);
-            // This property is registered under the name "PossibleMappingDataReMapping_Property",
-            // the same as the next one.
-            PossibleMappingDataMinusOneAddOne = new PossibleMappingData_Property("PossibleMappingDataReMapping_Property", hasUpdated, out currentValuePossibleMappingDataMinusOneAddOne);
+            // This property is registered under the name "PossibleMappingDataMinusOneAddOne_Property",
+            // distinct from the next one.
+            PossibleMappingDataMinusOneAddOne = new PossibleMappingData_Property("PossibleMappingDataMinusOneAddOne_Property", hasUpdated, out currentValuePossibleMappingDataMinusOneAddOne);
             PossibleMappingDataReMapping = new PossibleMappingData_Property("PossibleMappingDataReMapping_Property", hasUpdated, out currentValuePossibleMappingDataReMapping);
             
 
