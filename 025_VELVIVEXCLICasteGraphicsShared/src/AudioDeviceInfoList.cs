@@ -44,11 +44,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
                 return AudioDeviceInfoList_;
             }
-            // The setter does not set the initialized flag, so a null assigned here stays null
-            // until the next read.
+            // The setter sets the initialized flag, so a null assigned here stays null.
             set
             {
                 AudioDeviceInfoList_ = value;
+                Initialized_ = true;
             }
         }
 
