@@ -31,7 +31,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         }
 
         public bool Equals(ChannelDelayConfig other) => Value_.Equals(other);
-        public override bool Equals(object other) => Value_.Equals(other);
+        public override bool Equals(object other) => other is Value_ChannelDelayConfig wrapper ? Value_.Equals(wrapper.Value_) : Value_.Equals(other);
         public override int GetHashCode() => Value.GetHashCode();
 
         public static bool TryParse(string s, out ChannelDelayConfig result)
