@@ -149,8 +149,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         public override bool Equals(Object other)
         {
-            // Compares the BDF with the argument as given, so passing another Value_BDF wrapper
-            // does not match its BDF.
+            // Compares the BDF with the argument as given, or with the BDF held by another
+            // Value_BDF wrapper.
+            if (other is Value_BDF)
+            {
+                return this.Value_.Equals(((Value_BDF)other).Value_);
+            }
             return this.Value_.Equals(other);
         }
 
@@ -232,6 +236,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         public override bool Equals(Object other)
         {
+            if (other is Value_BDFAdapter)
+            {
+                return this.Value_.Equals(((Value_BDFAdapter)other).Value_);
+            }
             return this.Value_.Equals(other);
         }
 
