@@ -210,14 +210,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
                                 break;
 
                             case nameof(TotalAvailableBandwidthInMpbs):
-                                // Parsed as Int16 although the field is int: a value above 32767,
-                                // such as 40000, throws OverflowException and the whole parse
-                                // returns false.
-                                result.TotalAvailableBandwidthInMpbs_ = Convert.ToInt16(_ElementDetail[1]);
+                                // Parsed as Int32 to match the int field.
+                                result.TotalAvailableBandwidthInMpbs_ = Convert.ToInt32(_ElementDetail[1]);
                                 break;
 
                             case nameof(AllocatedBandwidthInMbps):
-                                result.AllocatedBandwidthInMbps_ = Convert.ToInt16(_ElementDetail[1]);
+                                result.AllocatedBandwidthInMbps_ = Convert.ToInt32(_ElementDetail[1]);
                                 break;
 
                             case nameof(GlobalUniqueIdentifier):
@@ -410,9 +408,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         #region TryParse
         /// <summary>
-        /// Splitting on '=' as well as ';' also breaks each entry at its own "Name = value"
-        /// separators, so every piece after the prefix reaches DisplayDPMSTInfo.TryParse without
-        /// its value. An empty string gives one piece and returns false.
+        /// Text up to the first '=' is the prefix; the rest is split on ';' with empty pieces
+        /// dropped, and each piece goes to DisplayDPMSTInfo.TryParse. Text without '=' returns false.
         /// </summary>
         public static bool TryParse(string s, out DisplayDPMSTInfoList result)
         {
@@ -421,12 +418,18 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
             const char appSeperator = '=';
             const char itemSeperator = ';';
-            char[] seperator = new char[2] { appSeperator, itemSeperator };
+            char[] seperator = new char[1] { itemSeperator };
             string[] strArr;
-            strArr = s.Split(seperator);
+            int prefixEnd = s.IndexOf(appSeperator);
+            if (prefixEnd < 0)
+            {
+                return false;
+            }
+            strArr = s.Substring(prefixEnd + 1).Split(seperator, StringSplitOptions.RemoveEmptyEntries);
+            Success = true;
 
-            // Use 1 to bypass DisplayDPMSTInfoList=
-            for (int i = 1; i < strArr.Length; i++)
+            // The prefix DisplayDPMSTInfoList= is already removed
+            for (int i = 0; i < strArr.Length; i++)
             {
                 DisplayDPMSTInfo DisplayDPMSTInfo;
                 // Stops at the first failing piece, keeping the entries added so far but returning
