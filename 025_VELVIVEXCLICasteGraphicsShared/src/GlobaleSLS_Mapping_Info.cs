@@ -74,14 +74,13 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             }
         }
         /// <summary>
-        /// The hash multiplies the grid sides by the list's reference hash. Any grid with a zero
+        /// The hash multiplies the grid sides. Any grid with a zero
         /// side hashes to 0, e.g. a 0x3 grid.
         /// </summary>
         public override int GetHashCode()
         {
-            // Reading DisplayIDList here can create and store a list, so even computing the hash
-            // can change a default instance.
-            return (this.Grid_.X * this.Grid_.Y * this.DisplayIDList.GetHashCode());
+            // The list is not read here, so computing the hash leaves the instance as it is.
+            return (this.Grid_.X * this.Grid_.Y);
         }
         public override bool Equals(object other)
         {
@@ -212,7 +211,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         #endregion
         public override int GetHashCode()
         {
-            return Value.GetHashCode();
+            return (Value_ == null ? 0 : Value_.Count);
         }
         public static bool TryValidate(List<PossibleSLSMapInfoComb> value)
         {
