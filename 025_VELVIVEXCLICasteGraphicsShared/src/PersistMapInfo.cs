@@ -115,12 +115,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
 
         /// <summary>
-        /// The hash is built from the list object's reference hash, not from its items. Two
-        /// instances with equal items can therefore hash differently.
+        /// The hash is built from the BDF and the list's item count, so instances that are
+        /// equal by Equals always hash the same.
         /// </summary>
         public override int GetHashCode()
         {
-            return(BDFInfo_.GetHashCode() * SLSMapList.GetHashCode());
+            return(BDFInfo_.GetHashCode() * 31 + (SLSMapList_ == null ? 0 : SLSMapList_.Count));
         }
 
         public override bool Equals(Object other)
