@@ -92,8 +92,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         #region Equals
         /// <summary>
-        /// The type check requires obj to be a Value_Platform, but obj is then cast to Platform.
-        /// Equals(object) never gets to compare values this way.
+        /// The type check requires obj to be a Value_Platform, and its stored Platform is then
+        /// compared with this one.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -101,7 +101,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
             if (obj != null && GetType() == obj.GetType())
             {
-                Platform types = (Platform)obj;
+                Platform types = ((Value_Platform)obj).Value_;
                 result = Equals(types);
             }
 
