@@ -129,9 +129,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         {
             this.Initialize();
 
-            // Elements are copied only when the source is initialized. An uninitialized source
+            // Elements are copied only when the source has a list. A source without one
             // leaves this list as it was instead of clearing it.
-            if (input.Initialized_)
+            if (input.SLSDisplayIDList_ != null)
             {
                 this.SLSDisplayIDList_.Clear();
 
@@ -252,8 +252,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// </summary>
         public override bool Equals(object other)
         {
-            // The boxed argument is passed to the inner struct's inherited ValueType.Equals, not
-            // to the typed overload above.
+            // A boxed wrapper is compared by its inner value through the typed overload. Any other
+            // argument is passed to the inner struct's inherited ValueType.Equals.
+            if (other is Value_SLSMapGridInfo)
+                return Value_.Equals(((Value_SLSMapGridInfo)other).Value_);
             return Value_.Equals(other);
         }
 
@@ -657,9 +659,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
                 InitializeIfNeeded();
                 return OverlapStandardModeOffsetList_;
             }
-            // The setter takes the caller's list by reference and does not change Initialized_. If
-            // null is assigned to an initialized value, the getter returns null.
-            set { OverlapStandardModeOffsetList_ = value; }
+            // The setter takes the caller's list by reference and marks the value initialized. If
+            // null is assigned, the getter returns null.
+            set { OverlapStandardModeOffsetList_ = value; Initialized_ = true; }
         }
 
         /// <summary>
@@ -719,6 +721,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
                 // has a null field, and the List constructor then throws, which is logged and
                 // gives false.
                 this.OverlapStandardModeOffsetList_ = new List<OverlapStandardModeOffset>(input.OverlapStandardModeOffsetList_);
+                this.Initialized_ = true;
                 isSuccess = true;
             }
             catch (Exception e)
@@ -932,6 +935,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// </summary>
         public override bool Equals(object obj)
         {
+            if (obj is Value_OverlapStandardModeOffsetList)
+                return Value_.Equals(((Value_OverlapStandardModeOffsetList)obj).Value_);
             return Value_.Equals(obj);
         }
 
@@ -1263,7 +1268,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             // never matches and this returns false.
             if (other != null && this.GetType() == other.GetType())
             {
-                var Other = (List<ModeInfo>)other;
+                var Other = ((Value_SLSModeList)other).Value;
                 Status = this.Equals(Other);
             }
 
