@@ -56,12 +56,16 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         {
             var result = false;
 
-            // Only an exact List<ChannelDelayConfig> can compare equal. A derived list type or
-            // another wrapper never does.
+            // Only an exact List<ChannelDelayConfig> or another wrapper can compare equal. A
+            // derived list type never does.
             if (other != null && typeof(List<ChannelDelayConfig>) == other.GetType())
             {
                 var cousin = (List<ChannelDelayConfig>)other;
                 result = Equals(cousin);
+            }
+            else if (other is Value_SupportedSampleRateChannelDelayConfig wrapper)
+            {
+                result = Equals(wrapper.Value);
             }
 
             return result;
