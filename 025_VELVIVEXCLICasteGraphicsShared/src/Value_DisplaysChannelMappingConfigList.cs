@@ -103,7 +103,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// </summary>
         /// <returns>Int32</returns>
         public override Int32 GetHashCode()
-        { return Value.GetHashCode(); }
+        { return Value.Count.GetHashCode(); }
 
         /// <summary>
         /// Tries the validate the specified value.
