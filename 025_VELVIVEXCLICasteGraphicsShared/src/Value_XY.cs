@@ -77,8 +77,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// </returns>
         public override bool Equals(Object other)
         {
-            // Compares the wrapped XY with other; a Value_XY passed as other is not equal because
-            // its type differs from XY.
+            // Compares the wrapped XY with other; a Value_XY passed as other is compared by its
+            // wrapped XY.
+            if (other is Value_XY)
+            {
+                return Value_.Equals(((Value_XY)other).Value_);
+            }
             return Value_.Equals(other);
         }
 
