@@ -168,9 +168,14 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash comes from the list reference while equality compares contents, so equal
-            // values may hash differently.
-            return this.Value.GetHashCode();
+            // The hash is built from the flags in order, so values that compare equal hash alike.
+            var h = 17;
+            foreach (var b in this.Value)
+            {
+                h = unchecked((h * 31) + (b ? 1 : 0));
+            }
+
+            return h;
         }
 
         /// <summary>
