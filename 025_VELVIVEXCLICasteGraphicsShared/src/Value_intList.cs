@@ -171,10 +171,15 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash comes from the list reference while equality compares contents. Two equal
-            // values with separate lists usually hash differently, so hashed collections may miss
-            // matches.
-            return this.Value.GetHashCode();
+            // The hash is computed from the elements in order, matching the content comparison
+            // used by Equals.
+            var h = 17;
+            foreach (var item in this.Value)
+            {
+                h = unchecked((h * 31) + item);
+            }
+
+            return h;
         }
 
         /// <summary>
