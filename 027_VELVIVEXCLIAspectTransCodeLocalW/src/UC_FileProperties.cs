@@ -248,8 +248,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Wizard
 					ref pixelHeight);
 
 				strProperty = stringHolder.lbl_FileSize.Text;
-				// Unlike the list views, the raw size is printed without scaling.
-				strContent = size.ToString()+" "+stringHolder.lbl_KB.Text;
+				// Unlike the list views, the size is always printed in KB.
+				strContent = (size / 1024L).ToString()+" "+stringHolder.lbl_KB.Text;
 				propertyContent.Add(strProperty, strContent);
 				maxPropertyLength = Math.Max(strProperty.Length, Math.Max(strContent.Length, maxPropertyLength));
 
