@@ -203,13 +203,13 @@ namespace VELVIVEX.CLI.Caste.A4.Shared
 
 
         /// <summary>
-        /// Split keeps empty entries, so "" parses to one empty string and "a;;b" to three items. A
+        /// Split keeps empty entries, so "a;;b" parses to three items, while "" parses to an empty list. A
         /// null input yields an empty list and returns false. Any non-null string returns true.
         /// </summary>
         public static bool TryParse(string str, out ServicesListStruct result)
         {
             List<string> list_string = null;
-            if (str != null)
+            if (!string.IsNullOrEmpty(str))
             {
                 var tmp = (from s in str.Split(DELIM_CHAR) select s).ToArray();
                 if (tmp != null)
