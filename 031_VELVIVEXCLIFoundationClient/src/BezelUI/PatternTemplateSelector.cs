@@ -23,14 +23,14 @@ namespace VELVIVEX.CLI.Foundation.Client.BezelUI
                     {
                         switch (bezelCalibrationPattern.PatternDirection)
                         {
-                            case Direction.North:
-                            case Direction.South:
-                                // North and South patterns share the horizontal triangle template,
-                                // and West and East share the vertical one.
+                            case Direction.Above:
+                            case Direction.Below:
+                                // Above and Below patterns share the horizontal triangle template,
+                                // and Left and Right share the vertical one.
                                 dataTemplate = rPatternItemsControl.FindResource("BezelTriangleHorizontalPatternTemplate") as DataTemplate;
                                 break;
-                            case Direction.West:
-                            case Direction.East:
+                            case Direction.Left:
+                            case Direction.Right:
                                 dataTemplate = rPatternItemsControl.FindResource("BezelTriangleVerticalPatternTemplate") as DataTemplate;
                                 break;
                         }
