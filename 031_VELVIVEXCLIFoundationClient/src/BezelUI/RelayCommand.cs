@@ -50,7 +50,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared.Private
             // reference types.
             if (parameter is T || parameter == null)
             {
-                return CanExecute_((T) parameter);
+                return CanExecute_(parameter == null ? default(T) : (T) parameter);
             }
             throw new InvalidOperationException(string.Format("CanExecute parameter must be of type {0}", typeof(T)));
         }
@@ -59,7 +59,7 @@ namespace VELVIVEX.CLI.Component.Client.Shared.Private
         {
             if (parameter is T || parameter == null)
             {
-                ExecuteAction_((T) parameter);
+                ExecuteAction_(parameter == null ? default(T) : (T) parameter);
             }
             else
             {
