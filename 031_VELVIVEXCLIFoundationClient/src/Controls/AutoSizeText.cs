@@ -125,8 +125,8 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
                 {
                     string partialWord = currentPhrase + (string.IsNullOrEmpty(currentPhrase) ? string.Empty : " ");
                     // Tries ever shorter prefixes until one fits, emits it as a line and steps
-                    // back to retry the rest; if no prefix of one or more characters fits, the
-                    // word is skipped.
+                    // back to retry the rest; if no prefix fits after a pending phrase, that phrase
+                    // is closed as a line and the word retried; if none fits alone, it is skipped.
                     for (int charIndex = nextWord.Length - 1; charIndex > 0; charIndex--)
                     {
                         var stringLength = g.MeasureString(partialWord + nextWord.Substring(0, charIndex), Font);
@@ -143,6 +143,12 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
                             wordIndex--;
                             break;
                         }
+                    }
+                    if (!string.IsNullOrEmpty(currentPhrase))
+                    {
+                        Lines_.Add(new Line(currentWordSize, currentLine));
+                        currentPhrase = currentLine = string.Empty;
+                        wordIndex--;
                     }
                 }
             }
