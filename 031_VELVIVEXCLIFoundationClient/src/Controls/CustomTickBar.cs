@@ -46,7 +46,7 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
                 int i = 0;
                 int skipSize = System.Convert.ToInt16(TickFrequency);
 
-                for (i = 0; i <= nTickCount; i++)
+                for (i = 0; i <= nTickCount && Minimum + TickFrequency * i <= Maximum; i++)
                 {
                     text = new FormattedText(System.Convert.ToInt32(Minimum + TickFrequency * i).ToString(), CultureInfo.GetCultureInfo("en-us"), FlowDirection.LeftToRight, new Typeface("Verdana"), 8, this.Fill);
                     // Position is x * i * TickFrequency, the pixel offset of value Minimum +
