@@ -757,6 +757,8 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
 					else
 					{
 						crossHair.Visibility = Visibility.Collapsed;
+						RowsCount = 0;
+						ColumnsCount = 0;
 						if (EngineClockStepValue > 0)
 						{
 							// Rows span the clock range in steps, e.g. (1200 - 800) / 10 = 40,
@@ -780,10 +782,10 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
 						// Columns count both ends of the power range inclusively, e.g. -20..20
 						// gives 41.
 						ColumnsCount = PowerLimitMax - PowerLimitMin + 1;
-						// This recursive call relies on the counts just set having filled the
-						// definitions; if both counts stay 0 it recurses without end and the stack
-						// overflows.
-						DrawHeatMapGrid();
+						// The recursive call runs only once the counts just set have filled the
+						// definitions.
+						if (HeatMapGrid.ColumnDefinitions.Count > 0 && HeatMapGrid.RowDefinitions.Count > 0)
+							DrawHeatMapGrid();
 
 					}
 
