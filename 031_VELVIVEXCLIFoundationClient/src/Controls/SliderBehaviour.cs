@@ -50,6 +50,8 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
 
         private static void OnMouseCommandChanged(DependencyObject d, ICommand command, bool isMouseUp)
         {
+            Slider previous = d as Slider;
+            if (isMouseUp && previous != null) previous.PreviewMouseUp -= OnSliderPreviewMouseUp;
             // A null command, including clearing the property, attaches nothing.
             if (command == null) return;
             Slider slider = (Slider)d;
@@ -60,13 +62,20 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
                 {
                     // The Preview event still arrives when the thumb handles the bubbling release.
                     // Value is read at release time, not when the handler is attached.
-                    slider.PreviewMouseUp += (obj, e) => command.Execute(slider.Value);
+                    slider.PreviewMouseUp += OnSliderPreviewMouseUp;
                 }
                 else
                 {
                     slider.PreviewMouseDown += (obj, e) => command.Execute(null);
                 }
             }
+        }
+
+        private static void OnSliderPreviewMouseUp(object sender, MouseButtonEventArgs e)
+        {
+            Slider slider = (Slider)sender;
+            ICommand command = GetMouseUpCommand(slider);
+            if (command != null) command.Execute(slider.Value);
         }
     }
 }
