@@ -32,8 +32,8 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
         public const int HDN_DIVIDERDBLCLICKW = HDN_FIRST - 25;
                
         /// <summary>
-        /// The field order and types follow the native NMHEADER layout, since the lParam is
-        /// marshalled straight into this struct.
+        /// The field order follows the native NMHEADER layout; the fields are read from lParam
+        /// at offsets that allow for the pointer-sized idFrom.
         /// </summary>
         [StructLayout(LayoutKind.Sequential)]
         public struct NMHEADER
@@ -52,7 +52,14 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
                 {
                     // This is only valid for WM_NOTIFY or its reflected form, where lParam points
                     // to the header structure.
-                    return (NMHEADER)m.GetLParam(typeof(NMHEADER));
+                    int size = IntPtr.Size;
+                    NMHEADER header = new NMHEADER();
+                    header.hwndFrom = Marshal.ReadIntPtr(m.LParam, 0);
+                    header.idFrom = Marshal.ReadInt32(m.LParam, size);
+                    header.code = Marshal.ReadInt32(m.LParam, 2 * size);
+                    header.iItem = Marshal.ReadInt32(m.LParam, 2 * size + 4);
+                    header.iButton = Marshal.ReadInt32(m.LParam, 2 * size + 8);
+                    return header;
                 }
                 // For any other message an all-zero header is returned; code 0 matches neither
                 // divider double-click code.
