@@ -204,8 +204,8 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
         {
             try
             {
-                Elapsed_ += (int)MyTimer_.Interval.Ticks;
-                // Each tick adds the timer interval's Ticks value to Elapsed_. Once the sum
+                Elapsed_ += (int)MyTimer_.Interval.TotalSeconds;
+                // Each tick adds the timer interval in seconds to Elapsed_. Once the sum
                 // reaches TimeOutToShow_, the timer stops, the counter resets and the dialog
                 // closes, so the countdown also ends when the timeout is passed exactly.
                 if (Elapsed_ >= TimeOutToShow_)
