@@ -57,6 +57,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
         private bool ShowSignalStrengthColumn_;
         private bool EnableChangeDeviceName_;
         private bool ShowScanStartStopButton_;
+        private Action RestoreSignalStrengthColumnWidth_;
         #endregion Attributes
 
         /// <summary>
@@ -72,6 +73,8 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             IGraphicsCaste_ = ((HAspect)IDBAspect_).Adapter.Caste.SCaste.ICaste as IGraphicsCaste;
 
             DB_WirelessDisplayPageViewModel_ = ViewModel as DB_WirelessDisplayPageViewModel;
+            var defaultSignalStrengthColumnWidth = DB_WirelessDisplayPageViewModel_.SignalStrengthColumn_Width;
+            RestoreSignalStrengthColumnWidth_ = () => DB_WirelessDisplayPageViewModel_.SignalStrengthColumn_Width = defaultSignalStrengthColumnWidth;
             DB_WirelessDisplayPageViewModel_.WarningMessage_Visibility = Visibility.Collapsed;
             DB_WirelessDisplayPageViewModel_.WDAvailableDisplaysCheckBox_Visibility = Visibility.Visible;
 
@@ -700,12 +703,12 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                     {
                         LogMessages.Exception(e);
                     }
+
+                    // Runs only in the call that set the flag, so a skipped nested call leaves it
+                    // set. This keeps the flag from staying set, which would block every later refresh.
+                    Populating_ = false;
                 }
             }
-
-            // Runs on every path, including an aspect that is not an SWirelessDisplay. This keeps
-            // the flag from staying set, which would block every later refresh.
-            Populating_ = false;
         }
 
         /// <summary>
@@ -963,6 +966,10 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                     if(hideSignalStrengthColumn)
                     {
                         DB_WirelessDisplayPageViewModel_.SignalStrengthColumn_Width = 0;
+                    }
+                    else
+                    {
+                        RestoreSignalStrengthColumnWidth_();
                     }
                 }
             }
