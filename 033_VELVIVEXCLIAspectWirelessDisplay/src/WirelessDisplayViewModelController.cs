@@ -749,7 +749,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                 {
                     return vmToCompare.Index.Equals(Index_) 
                         && vmToCompare.WDModel.Equals(WDModel) 
-                        && vmToCompare.WDName.Equals(WDName_) 
+                        && vmToCompare.WDName.Equals(WDName) 
                         && vmToCompare.WDSignalStrength.Equals(WDSignalStrength);
                 }
                 return false;
