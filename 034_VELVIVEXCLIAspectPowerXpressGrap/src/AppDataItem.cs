@@ -14,6 +14,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
     using System.Windows.Interop;
     using System.Drawing;
     using System.IO;
+    using System.Runtime.InteropServices;
     #endregion
 
     #region ASDK Namespaces
@@ -203,9 +204,12 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
             AppNameTooltip_ = GetAppTooltip(fullPath, appVersion);
             SeAppGPUConfig(gpuConfig);
             //Extract the icon of the application from the executable
-            Icon appIcon = System.Drawing.Icon.ExtractAssociatedIcon(fullPath);
-            // The icon is converted to a WPF image source so it can be bound in the grid.
-            AppIcon_ = GetBitmapSource(appIcon.ToBitmap());
+            using (Icon appIcon = System.Drawing.Icon.ExtractAssociatedIcon(fullPath))
+            using (System.Drawing.Bitmap appBitmap = appIcon.ToBitmap())
+            {
+                // The icon is converted to a WPF image source so it can be bound in the grid.
+                AppIcon_ = GetBitmapSource(appBitmap);
+            }
             // Clicking the configuration cell runs this command, which passes the row item back to
             // the toggle.
             GPUConfigCommand_ = new RelayCommand(GPUConfig_Clicked);
@@ -214,6 +218,10 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
         public override sealed void Destroy()
         {
         }
+
+        [DllImport("gdi32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Returns the image source for the bitmap image passed.
@@ -228,11 +236,19 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
                 System.Drawing.Bitmap bmpImg = _image;
                 // The GDI bitmap handle from the System.Drawing image is wrapped as a WPF
                 // BitmapSource at its full size.
-                bmpSrc = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                 bmpImg.GetHbitmap(),
-                 IntPtr.Zero,
-                 Int32Rect.Empty,
-                 BitmapSizeOptions.FromEmptyOptions());
+                IntPtr hBitmap = bmpImg.GetHbitmap();
+                try
+                {
+                    bmpSrc = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
+                     hBitmap,
+                     IntPtr.Zero,
+                     Int32Rect.Empty,
+                     BitmapSizeOptions.FromEmptyOptions());
+                }
+                finally
+                {
+                    DeleteObject(hBitmap);
+                }
             }
             catch (Exception e)
             {
