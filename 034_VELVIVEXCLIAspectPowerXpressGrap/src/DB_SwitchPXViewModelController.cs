@@ -23,8 +23,8 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
 
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // The two pages are passed to the base call in swapped order.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // The two pages are passed to the base call in the same order.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         /// <summary>
