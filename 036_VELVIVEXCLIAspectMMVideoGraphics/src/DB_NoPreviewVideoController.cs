@@ -17,10 +17,15 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         DBPageWinformHostViewModel DBPageWinformHostViewModel_;
 
         /// <summary>
-        /// Shared by every instance of this controller. It is built once, with the aspect and view
-        /// model of whichever controller shows first, and only Cleanup_Client disposes it.
+        /// Shared by every instance of this controller. It is built with the aspect and view model
+        /// of the controller that shows, and rebuilt when another controller shows.
         /// </summary>
         static NoPreviewForm npForm;
+
+        /// <summary>
+        /// The view model that npForm was built with.
+        /// </summary>
+        static DBPageWinformHostViewModel npFormViewModel;
 
         IDBAspect iDBAspect;
 
@@ -58,10 +63,15 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             if (this.iMMVideo != null)
                 iMMVideo.RequestLoadMMDrvApp(true);
 
-            if (npForm == null)
+            if (npForm == null || npFormViewModel != DBPageWinformHostViewModel_)
+            {
+                if (npForm != null)
+                    npForm.Dispose();
                 npForm = new NoPreviewForm(iDBAspect, DBPageWinformHostViewModel_);
+                npFormViewModel = DBPageWinformHostViewModel_;
+            }
 
-            // Set on every show, since the shared form may have been built with another
+            // Set on every show, since the shared form may have been rebuilt for another
             // controller's view model.
             DBPageWinformHostViewModel_.IDBPageForm = npForm;
             DBPageWinformHostViewModel_.Show(pageToShow);
@@ -101,6 +111,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
             // After this, the next DoShow builds a fresh form.
             npForm = null;
+            npFormViewModel = null;
         }
         #endregion
 
