@@ -40,9 +40,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // The arguments are passed to the base in reversed order compared with the show
-            // invoker.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // The arguments are passed to the base in the same order as in the show invoker.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         #region DoShow/Hide
