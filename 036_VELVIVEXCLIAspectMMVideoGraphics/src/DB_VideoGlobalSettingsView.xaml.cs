@@ -102,6 +102,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             for (int nodeIndex = 0; nodeIndex < VideoFeatures.Items.Count; nodeIndex++)
             {
                 NodeParent = VideoFeatures.ItemContainerGenerator.ContainerFromItem(VideoFeatures.Items[nodeIndex]);
+                if (NodeParent == null)
+                {
+                    continue;
+                }
                 AnchorControl = FindVisualChild<ContentControl>(NodeParent);
 
                 if ((AnchorControl != null) &&
