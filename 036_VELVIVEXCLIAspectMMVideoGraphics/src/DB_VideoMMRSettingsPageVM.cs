@@ -356,9 +356,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // The arguments are passed to the base in swapped order compared with this method's
-            // own parameters.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // The arguments are passed to the base in the same order as this method's own
+            // parameters.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         protected override void DoShow(IDBTreePage pageToShow)
