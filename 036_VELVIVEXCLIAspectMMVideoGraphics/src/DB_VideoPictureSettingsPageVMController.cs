@@ -525,6 +525,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 return;
             }
+            if (PopulatingUI)
+            {
+                return;
+            }
             // dynamicRange encoding: 0 = off, 1 = limited, 2 = full. Enabling keeps the radio
             // choice currently shown, and an enable with no Limited choice falls to full.
             SMMVideo.dynamicRangeFeature.enableDynamicRangeCtrl.Requested = DB_VideoPictureSettingsPageViewModel_.DynamicRange_IsChecked;
