@@ -254,12 +254,17 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         }
         
         /// <summary>
-        /// This has no PopulatingUI guard, unlike the other commands, so setting DemoMode_IsChecked
-        /// during population also requests and puts the state.
+        /// Like the other commands, this returns while PopulatingUI is set, so setting
+        /// DemoMode_IsChecked during population neither requests nor puts the state.
         /// </summary>
         public void DemoMode_IsChecked_Command_Execute(object param)
         {
             if (null == this.SMMVideo)
+            {
+                return;
+            }
+
+            if (PopulatingUI)
             {
                 return;
             }
