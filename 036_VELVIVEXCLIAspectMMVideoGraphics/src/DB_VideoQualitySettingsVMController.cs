@@ -65,7 +65,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// <param name="pageToHide"></param>
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         #endregion Protected Methods: NavigationInvokers
