@@ -871,9 +871,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             get
             {
                 var gbAdvancedColor_Status = false;
-                // The group is enabled if any child is enabled. For blue stretch the checked state
-                // is used, because it has no separate slider control.
-                if (FleshTone_IsEnabled || ColorVibrance_IsEnabled || StaticGamma_IsEnabled || BlueStretch_IsChecked || DynamicRange_IsEnabled)
+                // The group is enabled if any child is enabled.
+                if (FleshTone_IsEnabled || ColorVibrance_IsEnabled || StaticGamma_IsEnabled || BlueStretch_IsEnabled || DynamicRange_IsEnabled)
                 {
                     gbAdvancedColor_Status = true;
                 }
