@@ -105,7 +105,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         {
             bool returnValue = true;
 
-            if (dbAspect != null && SMMVideo.videoFeatureList != null)
+            if (dbAspect != null && SMMVideo != null && SMMVideo.videoFeatureList != null)
             {
                 for (int i = 0; i < SMMVideo.videoFeatureList.Count; i++)
                 {
@@ -155,7 +155,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 for (int i = 0; i < SMMVideo.videoFeatureList.Count; i++)
                 {
-                    if (SMMVideo.videoFeatureList[i].VisibleToAnyone)
+                    if (SMMVideo.videoFeatureList[i].VisibleToPRIRETIA)
                     {
                         if ((UserType.Internal_ == DBUI.IDBForm.UserType &&
                             (SMMVideo.videoFeatureList[i].CapsControl.Current.FeatureProperties_ & 4) == 4) ||
