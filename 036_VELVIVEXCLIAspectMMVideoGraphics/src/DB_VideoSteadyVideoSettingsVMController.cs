@@ -111,6 +111,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         /// 
         public override VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBPageViewModel Create()
         {
+            // If needed, create ViewModelController for this page
+            if (null == DB_VideoSteadyVideoSettingsPageVMController_)
+            {
+                DB_VideoSteadyVideoSettingsPageVMController_ =
+                    new DB_VideoSteadyVideoSettingsPageVMController(InstanceName,
+                                                                    IDBAspect_);
+            }
+
             // Return the DBPageViewModel from our ViewModelController 
             VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBPageViewModel pageViewModel =
                 DB_VideoSteadyVideoSettingsPageVMController_.Create();
