@@ -63,14 +63,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard /// <aspect date='Fri O
 
                         if (videoFeature.CapsControl != null && videoFeature.ValuesControl != null)
                         {
-                            // Strings are loaded only on the first call that finds
-                            // requiredStringsBase null. Every later call hands back that first
-                            // dictionary, so labels for features on other pages are never loaded
-                            // after that first call.
-                            if (requiredStringsBase == null)
-                            {
-                                LoadLocalizationStrings(videoFeature.CapsControl.Current.FeatureName, ref requiredStrings);
-                            }
+                            // Strings for every feature on this page are loaded on each call and
+                            // merged into the cached dictionary below.
+                            LoadLocalizationStrings(videoFeature.CapsControl.Current.FeatureName, ref requiredStrings);
 
                             int visualId = videoFeature.CapsControl.Current.VisualID_;
 
@@ -96,6 +91,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard /// <aspect date='Fri O
                     }
                     else
                     {
+                        foreach (KeyValuePair<string, string> entry in requiredStrings)
+                        {
+                            requiredStringsBase[entry.Key] = entry.Value;
+                        }
                         requiredStrings = requiredStringsBase;
                     }
                 }
