@@ -276,19 +276,19 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 {
                     diComboBoxItems[itemIdx++] = DEINTERLACINGMETHOD.BOB;    // always available  	
                 }
-                if (availableDI >= 2)
+                if (((uint)this.deinterlaceCaps & (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_WEAVE) == (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_WEAVE)
                 {
                     diComboBoxItems[itemIdx++] = (DEINTERLACINGMETHOD)DEINTERLACINGMETHOD.WEAVE;
                 }
-                if (availableDI >= 3)
+                if (((uint)this.deinterlaceCaps & (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_MOTION_ADAPTIVE) == (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_MOTION_ADAPTIVE)
                 {
                     diComboBoxItems[itemIdx++] = DEINTERLACINGMETHOD.MOTION_ADAPTIVE;
                 }
-                if (availableDI >= 4)
+                if (((uint)this.deinterlaceCaps & (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_VECTOR_ADAPTIVE) == (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_VECTOR_ADAPTIVE)
                 {
                     diComboBoxItems[itemIdx++] = (DEINTERLACINGMETHOD)DEINTERLACINGMETHOD.VECTOR_ADAPTIVE;
                 }
-                if (availableDI >= 5)
+                if (((uint)this.deinterlaceCaps & (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_ADAPTIVE) == (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_ADAPTIVE)
                 {
                     diComboBoxItems[itemIdx++] = (DEINTERLACINGMETHOD)DEINTERLACINGMETHOD.ADAPTIVE;
                 }
