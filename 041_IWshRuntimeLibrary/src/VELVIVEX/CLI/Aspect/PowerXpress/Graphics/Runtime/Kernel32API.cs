@@ -54,10 +54,11 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Runtime
                             string strptr = Marshal.PtrToStringAnsi(ptr);
                             // Only the lower-cased device name is searched for, so deviceName must
                             // already be lower case to match.
-                            if (deviceName.Contains(strptr.ToLower()))
+                            string dev = strptr.ToLower();
+                            if (deviceName.Contains(dev + "\\") || deviceName.EndsWith(dev))
                             {
-                                deviceName = deviceName.Replace(strptr.ToLower(), driverLetter);
-                                // Stops at the first drive whose device name occurs in the path.
+                                deviceName = deviceName.Replace(dev, driverLetter);
+                                // Stops at the first drive whose device name occurs in the path as a whole component.
                                 // Replace still swaps every occurrence of it.
                                 break;
                             }
