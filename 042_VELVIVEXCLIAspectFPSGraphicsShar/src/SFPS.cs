@@ -161,7 +161,7 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
                 return true;
             // The step is measured from Min, not from zero. For example, with Min 30, Max 144 and
             // Step 2, the value 60 passes because (60 - 30) % 2 is 0, and 61 fails.
-            return ((value >= this._Min.Current - 1) && (value <= this._Max.Current) && (0 < this._Step.Current) && (((value - this.Min) % this._Step.Current) == 0));
+            return ((value >= this._Min.Current) && (value <= this._Max.Current) && (0 < this._Step.Current) && (((value - this.Min) % this._Step.Current) == 0));
         }
 
         /// <summary>
