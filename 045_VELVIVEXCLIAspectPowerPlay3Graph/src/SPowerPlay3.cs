@@ -384,14 +384,13 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Shared
 			
 			Options = new SPowerPlayOptionsFeature[ 3 ];
 
-			// Options entries are shared with old_, not copied, unlike the four main features
-			// above, which are rebuilt through their copy constructors. A change to an option
-			// through either instance is visible through both.
-			Options[ (int)FeatureOptions.AUTO_COLOR_DEPTH_REDUCTION ] = old_.Options[ (int)FeatureOptions.AUTO_COLOR_DEPTH_REDUCTION ];
+			// Options entries are rebuilt from the entries of old_ through their clone constructor,
+			// like the four main features above, so each instance holds its own options.
+			Options[ (int)FeatureOptions.AUTO_COLOR_DEPTH_REDUCTION ] = new SPowerPlayOptionsFeature( old_.Options[ (int)FeatureOptions.AUTO_COLOR_DEPTH_REDUCTION ] );
 
-			Options[ (int)FeatureOptions.REFRESH_RATE_REDUCTION ] = old_.Options[ (int)FeatureOptions.REFRESH_RATE_REDUCTION ];
+			Options[ (int)FeatureOptions.REFRESH_RATE_REDUCTION ] = new SPowerPlayOptionsFeature( old_.Options[ (int)FeatureOptions.REFRESH_RATE_REDUCTION ] );
 
-			Options[ (int)FeatureOptions.VARI_BRIGHT ] = old_.Options[ (int)FeatureOptions.VARI_BRIGHT ];
+			Options[ (int)FeatureOptions.VARI_BRIGHT ] = new SPowerPlayOptionsFeature( old_.Options[ (int)FeatureOptions.VARI_BRIGHT ] );
 
 
 			// Features is rebuilt from this instance's fields so that it refers to the new copies
