@@ -126,7 +126,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Shared
                     result.Contrast_Green = writeProfileDataProperty(7, featureList);
                     result.Contrast_Blue = writeProfileDataProperty(8, featureList);
                 }
-                return true;
+                return FeaturesCount == featureList.Count;
             }
             catch { }
             return false;
