@@ -137,7 +137,7 @@ namespace VELVIVEX.CLI.Caste.Platform.Dashboard{
 						}
 					}
 			}
-			catch(Exception ex){LogMessages.Exception(ex);}
+			catch(Exception ex){ret_bool = false; LogMessages.Exception(ex);}
 
 			return ret_bool;
 		}
