@@ -25,7 +25,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared
             out Secured<Usability,Value_Usability> usabilityTriggerUpdateCheck
 
             )
-            : base(AspectName, iAspect, ref usabilityAspect, ref hasChanges, ref hasUpdated, profileOptions, nulldriver)
+            : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, nulldriver)
         {
             // Only the two editable features get hasChanges. The four read-only ones further down
             // take only hasUpdated, since the user cannot change them.
@@ -69,7 +69,7 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Shared
             out Secured<Usability,Value_Usability> usabilityAutoUpdateNotification,
             out Secured<Usability,Value_Usability> usabilityTriggerUpdateCheck,
             SUpdateNotification cousin)
-            : base(AspectName, iAspect, ref usabilityAspect, ref hasChanges, ref hasUpdated, profileOptions, cousin)
+            : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, cousin)
         {
 
             AutoUpdateNotification = new AutoUpdateNotification_Feature(cousin.AutoUpdateNotification, out usabilityAutoUpdateNotification, out autoUpdateFeature_Current, out autoUpdateFeature_Default);
