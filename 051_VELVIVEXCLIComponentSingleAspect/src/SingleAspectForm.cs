@@ -24,7 +24,7 @@ namespace VELVIVEX.CLI.Component.SingleAspectPage
         #region --- Interop ---
 
         const int GWL_STYLE = -16;
-        const int WS_POPUP = -0x80000000;
+        const int WS_POPUP = unchecked((int)0x80000000);
 
         [DllImport("user32.dll")]
         private static extern int GetWindowLong(IntPtr hWnd, int nIndex);
