@@ -165,14 +165,24 @@ namespace VELVIVEX.CLI.Foundation
 
             for (int i = 0; i < tempNode2.ChildNodes.Count; i++)
             {
+                int count = tempNode2.ChildNodes.Count;
                 MergeNodes(tempNode2.ChildNodes[i]);
+                if (tempNode2.ChildNodes.Count < count)
+                {
+                    i--;
+                }
             }
 
             for (int i = 0; i < tempNode2.ChildNodes.Count; i++)
             {
                 for (int j = 0; j < tempNode2.ChildNodes[i].ChildNodes.Count; j++)
                 {
+                    int count = tempNode2.ChildNodes[i].ChildNodes.Count;
                     MergeNodes(tempNode2.ChildNodes[i].ChildNodes[j]);
+                    if (tempNode2.ChildNodes[i].ChildNodes.Count < count)
+                    {
+                        j--;
+                    }
                 }
             }
 
