@@ -203,7 +203,8 @@ namespace VELVIVEX.CLI.Foundation
                     }
                 }
 
-                if (!SerializeManifest(Components, GetPersistManifestFileName()))
+                b = b && state;
+                if (b && !SerializeManifest(Components, GetPersistManifestFileName()))
                 {
                     LogMessages.LogError("Calling SerializeManifest failed!");
                 }
@@ -212,6 +213,7 @@ namespace VELVIVEX.CLI.Foundation
             catch (Exception ex)
             {
                 LogMessages.LogError("Read (l:" + lastDepth.ToString() + ",c:" + depth.ToString() + "): " + ex.Message);
+                b = false;
             }
             finally
             {
