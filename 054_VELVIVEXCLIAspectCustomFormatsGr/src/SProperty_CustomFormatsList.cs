@@ -45,6 +45,7 @@ namespace VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared
         /// <param name="atl">Reference to the another object</param>
         public SCustomFormatsList(SCustomFormatsList atl)
         {
+            modeList = new ArrayList();
             CloneInfo(atl);
         }
 
