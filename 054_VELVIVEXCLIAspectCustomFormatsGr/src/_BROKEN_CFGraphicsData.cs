@@ -91,9 +91,10 @@ namespace VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared
 
         public CustomFormatsList(CustomFormatsList customFormatsList_)
         {
-            // The new list shares the same ArrayList as the source, not a copy of it. Adding,
-            // removing or clearing on either list shows up in both.
-            modeList = customFormatsList_.modeList;
+            // The new list gets its own ArrayList with copied entries. Adding, removing or
+            // clearing on either list does not show up in the other.
+            modeList = new ArrayList();
+            Copy(customFormatsList_);
         }
 
         //  this might be inefficient
@@ -245,8 +246,8 @@ namespace VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared
         public _CustomFormatsList_(_CustomFormatsList_ old_)
             : base( old_ )
 		{
-            // This relies on the sharing CustomFormatsList constructor, so the copy wraps the same
-            // underlying ArrayList as old_.
+            // This relies on the copying CustomFormatsList constructor, so the copy wraps its own
+            // underlying ArrayList.
             _W = new CustomFormatsList( old_.W );
 		}
 
@@ -320,8 +321,8 @@ namespace VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared
         protected SPropertySetting_CustomFormatsList( SPropertySetting_CustomFormatsList old_ )
 			: base( old_, false )
 		{
-            // The copy constructor gives each wrapper its own new object. Those wrappers still
-            // reach the old lists through the sharing CustomFormatsList constructor.
+            // The copy constructor gives each wrapper its own new object. Those wrappers hold
+            // their own lists through the copying CustomFormatsList constructor.
             _Current = new _CustomFormatsList_( old_._Current );
 
             _Default = new _CustomFormatsList_( old_._Default );
