@@ -88,9 +88,13 @@ namespace  VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared {
         }
 
         public override int GetHashCode() {
-            // The hash is the list object's identity while Equals compares contents, so two equal
-            // lists can hash differently.
-            return Value.GetHashCode();
+            // The hash is built from the items in order, matching how Equals compares contents.
+            int hash = 17;
+            foreach (double d in Value)
+            {
+                hash = unchecked(hash * 31 + (d == 0 ? 0 : d.GetHashCode()));
+            }
+            return hash;
         }
 
         public static bool TryValidate(List<double> value) {
