@@ -311,7 +311,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard {
             // The loop runs until no token is left. A token is checked before the shorter
             // "default" token that it contains, so "defaultcrt" is not turned into the generic
             // device name first. If the localized string for a token is empty, that token is never
-            // replaced, and the loop would find it again on every pass.
+            // replaced, and the loop stops at that point.
             while(true) {
                 if (-1 != localizedAapterName.IndexOf("defaultcrt")) {
                     toBeReplaced = "defaultcrt";
@@ -344,6 +344,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard {
                 // An empty or null localized string leaves the raw token in place.
                 if (null != toBeUsed && !toBeUsed.Equals(String.Empty)) {
                     localizedAapterName = localizedAapterName.Replace(toBeReplaced, toBeUsed);
+                }
+                else {
+                    break;
                 }
             }
         }
