@@ -508,7 +508,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Replaces placeholder tokens with localized names and repeats until no token remains. The
+        /// Replaces placeholder tokens with localized names and repeats until no token remains, or
+        /// until a token's localized name is empty. The
         /// specific "default..." tokens are tested before plain "default" so the shorter token does
         /// not split them. A null or empty localized string leaves the name unchanged.
         /// </summary>
@@ -555,6 +556,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
                 if (null != localizedString)
                     if (!localizedString.Equals(string.Empty))
                         localizedAapterName = localizedAapterName.Replace(unlocalizedString, localizedString);
+                if (string.IsNullOrEmpty(localizedString))
+                    break;
             }
         }
 
