@@ -531,7 +531,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
                         }
                     }
 
-                    foreach (var kvp in NavigationTreeNodes)
+                    foreach (var kvp in NavigationTreeNodes.ToList())
                     {
                         if (kvp.Key != null)
                         {
