@@ -567,12 +567,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                     SDeviceTV typedSDeviceTV = this.SAspect as SDeviceTV;
 
-                    bool leafVisible = false;
+                    bool leafVisible = typedSDeviceTV.NullDriver;
 
                     SGraphicsAdapter sGraphicsAdapter = (SGraphicsAdapter)this.Adapter.SAdapter;
                     MapInfo currentMappedInfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current;
-                    // leafVisible is true only when this TV's display index appears in the
-                    // adapter's current display mapping.
+                    // leafVisible is true for a null driver, or when this TV's display index
+                    // appears in the adapter's current display mapping.
                     foreach (DisplayIDInfo sDisplayID in currentMappedInfo.DisplayIDList)
                     {
                         if (sDisplayID.DisplayIndex.Equals(typedSDeviceTV.DeviceInfo.DisplayIndex))
