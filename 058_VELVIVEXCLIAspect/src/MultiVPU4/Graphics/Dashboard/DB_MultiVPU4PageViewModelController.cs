@@ -215,6 +215,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
             { 
                 Populating_ = true;
                 S_ = s;
+                Boolean anyNameable = true;
                 try
                 {
                     ICaste_ = SGraphicsCaste_.ICaste;
@@ -234,6 +235,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                     else
                     {
                         CreateGPUSelectionList();
+                        anyNameable = (SelectedAdapterIndexList != null);
                         DB_MultiVPU4PageViewModel_.InstructionTextLabelVisibility = Visibility.Visible;
                         // A single combination is shown only in the instruction text. The combo
                         // box and its label are collapsed because there is nothing to choose.
@@ -262,12 +264,12 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                         DB_MultiVPU4PageViewModel_.LabelGPUCombinationsVisibility = Visibility.Hidden;
                     }
 
-                    DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsEnabled = S_.MultiVPU4.Active;
-                    DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked = S_.MultiVPU4.MVPUState.Requested;
+                    DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsEnabled = anyNameable && S_.MultiVPU4.Active;
+                    DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked = anyNameable && S_.MultiVPU4.MVPUState.Requested;
                     DB_MultiVPU4PageViewModel_.RadioButtonEnableCFVisibility = Visibility.Visible;
 
-                    DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsEnabled = S_.MultiVPU4.Active;
-                    DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsChecked = !S_.MultiVPU4.MVPUState.Requested;
+                    DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsEnabled = anyNameable && S_.MultiVPU4.Active;
+                    DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsChecked = !anyNameable || !S_.MultiVPU4.MVPUState.Requested;
                     DB_MultiVPU4PageViewModel_.RadioButtonDisableCFVisibility = Visibility.Visible;
                    
                     // The flag test needs every bit of the flag to be set in the status code. This
@@ -360,9 +362,9 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                         }
                         DB_MultiVPU4PageViewModel_.GPUCombinationsComboBoxSelectedItem = slaveCombinationsObservableCollection[index];
                     }
-                    // This takes the requested list itself, not a copy, so later changes to either
-                    // one show up in the other.
-                    SelectedAdapterIndexList = S_.MultiVPU4.SelectedSlaveList.Requested.AdapterIndexList;
+                    // This takes the list of the selected entry, so it matches the shown
+                    // combination.
+                    SelectedAdapterIndexList = comboList[index].PossibleSlaveCombination;
                 }
                 else
                 {
