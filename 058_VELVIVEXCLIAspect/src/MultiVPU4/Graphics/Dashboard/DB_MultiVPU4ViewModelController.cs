@@ -67,9 +67,9 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
 
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // The arguments are passed to the base in the opposite order to the parameters, as
-            // pageToHide then pageToShow.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // The arguments are passed to the base in the same order as the parameters, as
+            // pageToShow then pageToHide.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         #endregion HideSelector
