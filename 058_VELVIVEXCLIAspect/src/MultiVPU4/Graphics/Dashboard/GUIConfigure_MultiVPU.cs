@@ -483,7 +483,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
             ICaste GraphicsCasteIFace = iRunTime.GetSCaste(GRAPHICS_NAME).ICaste;
 
             int NullCharIndex = -1;
-            if (0 != SelectedAdapterIndexList.Count)
+            if (null != SelectedAdapterIndexList && 0 != SelectedAdapterIndexList.Count)
             {                
 
                 for (int i = 0; i < SelectedAdapterIndexList.Count; ++i)
@@ -723,13 +723,17 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                 if (!Populating_ && !CheckBoxHandlerOn_)
                 {
                     CheckBoxHandlerOn_ = true;
-
-                    Boolean NewStateRequest = S_.MultiVPU4.MVPUState.Requested;
-                    NewStateRequest = checkBoxMultiVPUFeature.Checked;
-                    S_.MultiVPU4.MVPUState.Requested = NewStateRequest;                                              
-                    S_.IAspect.Put(S_);    
-
-                    CheckBoxHandlerOn_ = false;
+                    try
+                    {
+                        Boolean NewStateRequest = S_.MultiVPU4.MVPUState.Requested;
+                        NewStateRequest = checkBoxMultiVPUFeature.Checked;
+                        S_.MultiVPU4.MVPUState.Requested = NewStateRequest;                                              
+                        S_.IAspect.Put(S_);    
+                    }
+                    finally
+                    {
+                        CheckBoxHandlerOn_ = false;
+                    }
                 }
             }
             catch (Exception Ex)
@@ -756,19 +760,23 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                 if (!Populating_ && !ListBoxHandlerOn_)
                 {
                     ListBoxHandlerOn_ = true;
-
-                    SlaveCombination GPUSlave = (SlaveCombination)comboBoxGPUSelection.SelectedValue;
-                    SelectedAdapterIndexList = GPUSlave.PossibleSlaveCombination;
-                    MVPUAdapterListStruct AdapterListRequest = S_.MultiVPU4.SelectedSlaveList.Requested;
-                    AdapterListRequest.AdapterIndexList = SelectedAdapterIndexList;
-                    UpdateToolTip();
-                    S_.MultiVPU4.SelectedSlaveList.Requested = AdapterListRequest;
-                    if (checkBoxMultiVPUFeature.Checked)
+                    try
                     {
-                        S_.IAspect.Put(S_);
-                    }                    
-
-                    ListBoxHandlerOn_ = false;
+                        SlaveCombination GPUSlave = (SlaveCombination)comboBoxGPUSelection.SelectedValue;
+                        SelectedAdapterIndexList = GPUSlave.PossibleSlaveCombination;
+                        MVPUAdapterListStruct AdapterListRequest = S_.MultiVPU4.SelectedSlaveList.Requested;
+                        AdapterListRequest.AdapterIndexList = SelectedAdapterIndexList;
+                        UpdateToolTip();
+                        S_.MultiVPU4.SelectedSlaveList.Requested = AdapterListRequest;
+                        if (checkBoxMultiVPUFeature.Checked)
+                        {
+                            S_.IAspect.Put(S_);
+                        }                    
+                    }
+                    finally
+                    {
+                        ListBoxHandlerOn_ = false;
+                    }
                 }
             }
             catch (Exception Ex)
