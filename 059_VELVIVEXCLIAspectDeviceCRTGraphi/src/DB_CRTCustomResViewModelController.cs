@@ -58,10 +58,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // Arguments are passed to the base in reversed order (pageToHide, pageToShow), unlike
-            // DoShowSelectorInvoker, so the base receives the page being hidden as its first
-            // argument.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // Arguments are passed to the base in the same order (pageToShow, pageToHide) as
+            // DoShowSelectorInvoker.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         #endregion
