@@ -124,9 +124,9 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Runtime
         /// </summary>
         protected override void DoFactory()
         {
-            // Without full access, reset to factory restores the default request only when the
+            // With full access, reset to factory restores the default request only when the
             // current state differs from the default.
-            if (s.DragAndDrop.Usability.Accessible != Privilege.Full && !s.DragAndDrop.AtDefault())
+            if (s.DragAndDrop.Usability.Accessible == Privilege.Full && !s.DragAndDrop.AtDefault())
             {
                 s.DragAndDrop.DragAndDropAccelaration.Requested = s.DragAndDrop.DragAndDropAccelaration.Default;
             }
