@@ -33,8 +33,8 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Dashboard
 
       protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
       {
-         // Passes the pages to the base in swapped order.
-         base.DoHideSelectorInvoker(pageToHide, pageToShow);
+         // Passes the pages to the base in the order received.
+         base.DoHideSelectorInvoker(pageToShow, pageToHide);
       }
 
       protected override void DoShow(IDBTreePage pageToShow)
@@ -78,8 +78,13 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Dashboard
       
       public override DBPageViewModel Create()
       {
-         // Calls Create on the shared page controller, which is null before the first DoShow or
-         // after Cleanup.
+         // Calls Create on the shared page controller, creating it first if no DoShow has done so
+         // yet or Cleanup has reset it.
+         if (DB_LanviNexPageViewModelController == null)
+         {
+            DB_LanviNexPageViewModelController = new DB_LanviNexPageViewModelController(InstanceName);
+         }
+
          return DB_LanviNexPageViewModelController.Create();
       }
    }
