@@ -88,8 +88,8 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Dashboard
             //disable drag and drop control for web browser control
             this.WebBrowser1.AllowWebBrowserDrop = false;
 
-            //Clean up the resources for WebBrowser on UI unload
-            this.Unloaded += new RoutedEventHandler(DB_LanviNexPageView_Unloaded);
+            //Clean up the resources for WebBrowser when the dispatcher shuts down
+            this.Dispatcher.ShutdownStarted += (s, args) => DB_LanviNexPageView_Unloaded(this, new RoutedEventArgs());
         }
 
         /// <summary>
@@ -132,7 +132,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Dashboard
             //clean up the web browser control.
             this.WebBrowser1.Dispose();
             // Nulling the field makes any later handler that touches WebBrowser1 throw, so the
-            // view cannot be shown again after it unloads.
+            // view cannot be shown again after shutdown starts.
             this.WebBrowser1 = null;
         }
     }
