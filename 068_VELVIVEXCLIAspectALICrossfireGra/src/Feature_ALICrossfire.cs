@@ -192,7 +192,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared
         }
 
         /// <summary>
-        /// Reads only the adapter list back; State, ErrorCode and Support keep their defaults. It
+        /// Reads the adapter list, State, ErrorCode and Support back. It
         /// returns false only when the first token is not "SlaveAdapterList", and even then the
         /// list is still filled. A null str throws.
         /// </summary>
@@ -211,15 +211,31 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared
                 retVal = false;
             }
 
-            // Every token after the first that parses as an integer is added to the list, whatever
-            // key it came from. For example, "SlaveAdapterList=1;2;" splits into
-            // "SlaveAdapterList", "1", "2" and "" and gives the list {1, 2}. Tokens that are not
-            // integers, such as "True", are skipped.
+            // The token after a "State", "ErrorCode" or "Support" key sets that field; every other
+            // token that parses as an integer is added to the list. For example,
+            // "SlaveAdapterList=1;2;" splits into "SlaveAdapterList", "1", "2" and "" and gives
+            // the list {1, 2}. Other tokens that are not integers are skipped.
             for (int i = 1; i < strList.Length; i++ )
             {
                 int val;
+                bool flag;
                 
-                if( Int32.TryParse( strList[i], out val ) )
+                if( strList[i].Equals("State") && i + 1 < strList.Length && Boolean.TryParse( strList[i + 1], out flag ) )
+                {
+                    result.State = flag;
+                    i++;
+                }
+                else if( strList[i].Equals("ErrorCode") && i + 1 < strList.Length && Int32.TryParse( strList[i + 1], out val ) )
+                {
+                    result.ErrorCode = val;
+                    i++;
+                }
+                else if( strList[i].Equals("Support") && i + 1 < strList.Length && Boolean.TryParse( strList[i + 1], out flag ) )
+                {
+                    result.Support = flag;
+                    i++;
+                }
+                else if( Int32.TryParse( strList[i], out val ) )
                 {
                     result.SlaveAdapterList.Add( val );
                 }
@@ -365,8 +381,8 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared
         }
 
         /// <summary>
-        /// List.Equals compares list references, not contents. Two lists built separately with the
-        /// same entries therefore compare unequal.
+        /// The lists are compared entry by entry and in order, so two lists built separately with
+        /// the same entries compare equal.
         /// </summary>
         public bool Equals(PossibleSlaveInfoListStruct PossibleSlaveInfoListStructInput)
         {
@@ -376,7 +392,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared
 
             try
             {
-                result =PossibleSlaveInfoListStructInput.PossibleSlaveInfo.Equals(PossibleSlaveInfo_);
+                result =PossibleSlaveInfoListStructInput.PossibleSlaveInfo.SequenceEqual(PossibleSlaveInfo_);
             }
             catch( Exception e )
             {
@@ -415,9 +431,9 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared
         }
 
         /// <summary>
-        /// Each token is handed to SlaveInfoStruct.TryParse on its own. A token counts as a
-        /// candidate only when it is exactly "SlaveAdapterList", and that candidate's list stays
-        /// empty. The method always returns true, and a null str throws.
+        /// Each run of tokens starting at a "SlaveAdapterList" key, up to the next such key, is
+        /// handed to SlaveInfoStruct.TryParse as one candidate. The method always returns true,
+        /// and a null str throws.
         /// </summary>
         public static bool TryParse(string str, out PossibleSlaveInfoListStruct result)
         {
@@ -428,10 +444,19 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared
 
             for (int i = 1; i < strList.Length; i++)
             {
-                SlaveInfoStruct slaveInfoStructResult = new SlaveInfoStruct();
-                if (SlaveInfoStruct.TryParse(strList[i], out slaveInfoStructResult))
+                if (strList[i].Equals("SlaveAdapterList"))
                 {
-                    result.PossibleSlaveInfo.Add(slaveInfoStructResult);
+                    int end = i + 1;
+                    while (end < strList.Length && !strList[end].Equals("SlaveAdapterList"))
+                    {
+                        end++;
+                    }
+                    SlaveInfoStruct slaveInfoStructResult = new SlaveInfoStruct();
+                    if (SlaveInfoStruct.TryParse(string.Join(";", strList, i, end - i), out slaveInfoStructResult))
+                    {
+                        result.PossibleSlaveInfo.Add(slaveInfoStructResult);
+                    }
+                    i = end - 1;
                 }
             }
 
