@@ -232,6 +232,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
 				try
 				{
 					readKey	=	Registry.CurrentUser.OpenSubKey(HKCUMultiDeskCurrent);
+					LastUsed	= -1;
 					if (readKey	!=	null)
 					{
 						// A missing LastUsed value reads as -1, which the increment below turns
@@ -239,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
 						LastUsed	= (int)readKey.GetValue("LastUsed",	-1);
 					}
 					// The increment makes the stored value exclusive. For example, a stored 3
-					// gives choices 4 to 9, and the default 2 with no key gives choices 3 to 9.
+					// gives choices 4 to 9, and no key gives choices 2 to 9, as a missing value does.
 					if ((++LastUsed) == 0)
 					{
 						LastUsed	= 2;
