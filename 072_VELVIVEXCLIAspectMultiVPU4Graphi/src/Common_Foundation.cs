@@ -546,7 +546,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared
 
             try
             {
-                functionReturn = SlaveAdapterComboListStructInput.SlaveAdapterCombo.Equals(SlaveAdapterCombo_);
+                functionReturn = SlaveAdapterComboListStructInput.SlaveAdapterCombo.SequenceEqual(SlaveAdapterCombo_);
             }
             catch (System.Exception exception)
             {
@@ -595,16 +595,16 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared
 
             result = new SlaveAdapterComboListStruct();
             char[] tokens = new char[2] { ';', '=' };
-            String[] substrings = str.Split(tokens);
+            String[] substrings = str.Split(new string[] { "SlaveAdapterList=", ";;" }, StringSplitOptions.None);
 
             SlaveAdapterComboStruct SlaveAdapterComboStructTemp;
 
-            // Starts at 1 to skip the "SlaveAdapterList" key token.
+            // Starts at 1 to skip the text before the "SlaveAdapterList=" key.
             for (int i = 1; i < substrings.Length; i++)
             {
                 if (SlaveAdapterComboStruct.TryParse(substrings[i], out SlaveAdapterComboStructTemp))
                 {
-                    result.SlaveAdapterCombo_.Add(SlaveAdapterComboStructTemp);
+                    result.SlaveAdapterCombo.Add(SlaveAdapterComboStructTemp);
                 }
             }
 
