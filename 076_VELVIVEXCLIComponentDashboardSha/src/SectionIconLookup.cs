@@ -90,7 +90,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared.Private
         /// </summary>
         public string GetIconTemplateName(string key)
         {
-            if (iconHash.ContainsKey(key))
+            if (key != null && iconHash.ContainsKey(key))
             {
                 return (string)iconHash[key];
             }
