@@ -338,9 +338,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     // This is written unconditionally, even when the resolve filter entry was
                     // missing, in which case it stores "0".
                     this.profileSettings[sRadeon3D.AAF.InstanceName] = selectedRadioButton;
-                    if (this.profileSettings.ContainsKey(sRadeon3D.EQAA.Control.InstanceName))
+                    if (overrideAA && this.profileSettings.ContainsKey(sRadeon3D.EQAA.Control.InstanceName))
                     {
-                        // This overwrites the EQAA value written by the mode block with the
+                        // In override mode this overwrites the EQAA value written by the mode block with the
                         // level-derived flag. In override mode with no EQAA suffix, EQAA therefore
                         // ends up as 0.
                         this.profileSettings[sRadeon3D.EQAA.Control.InstanceName] = eqaaLevel.ToString();
