@@ -30,6 +30,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             bool isEQAAChecked = false;
             string filterValue = "";
             string updatedFilterValue = "0";
+            string selectedFilterName = "";
             Radeon3DFeatureSettingViewModel AAViewModel = null;
             OAO requestedAA_AAD;
             EQAA_CoverageSamples requestedEQAA_AAD;
@@ -100,9 +101,11 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 // set; a name with no match leaves the written filter at "0".
                 foreach (var item in sRadeon3D.AAF.ValueSet.Current.ValueSet)
                 {
-                    if (item.filterName == filterValue)
+                    string displayName = item.filterValue == 0 ? Radeon3D.Standard : item.filterValue == 3 ? Radeon3D.FilterNameEdgedetect : item.filterName;
+                    if (displayName == filterValue)
                     {
                         updatedFilterValue = item.filterValue.ToString();
+                        selectedFilterName = item.filterName;
                         break;
                     }
                 }
@@ -196,7 +199,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                                 // back to 0, which the panel shows as None.
                                 if (s.AALevel == requestedAA)
                                 {
-                                    if (s.FilterName == filterValue)
+                                    if (s.FilterName == selectedFilterName)
                                     {
                                         isAssignableFilterName = true;
                                         break;
