@@ -205,6 +205,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                DBAspectDisconnect();
+            }
             isDisposed = true;
             base.Dispose(disposing);
         }
