@@ -70,7 +70,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     // the trailing backslash, so "C:\Apps\*" becomes "C:\Apps\".
                     AppDisplayPath_ = AppDisplayPath_.Replace("?", "").Replace("*", "");
 
-                    if (AppDisplayPath_[AppDisplayPath_.Length - 1] != '\\')
+                    if (AppDisplayPath_.Length > 0 && AppDisplayPath_[AppDisplayPath_.Length - 1] != '\\')
                     {
                         AppDisplayPath_ += "\\";
                     }
