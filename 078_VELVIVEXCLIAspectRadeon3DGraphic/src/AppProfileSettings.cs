@@ -208,13 +208,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
             // The names go back to their short stored form before writing, the reverse of the
             // constructor's translation.
-            SortedDictionary<string, string> profileSettingsWithShortNames = LongToShortPropNameTranslation(profileSettings);
+            SortedDictionary<string, string> profileSettingsWithShortNames = profileSettings == null ? null : LongToShortPropNameTranslation(profileSettings);
 
             string strBDFNumber = GetBDFstr();
             dictOfAppProfileSettingsIndexedBy4GPUBDF[strBDFNumber] = profileSettingsWithShortNames;
 
             // The CrossFire entry is always written, including when crossFireSettings is null.
-            dictOfAppProfileSettingsIndexedBy4GPUBDF["0xFFFF"] = crossFireSettings;
+            dictOfAppProfileSettingsIndexedBy4GPUBDF["0xFFFF"] = crossFireSettings == null ? null : LongToShortPropNameTranslation(crossFireSettings);
 
             // The write call expects the table pivoted to property name first, then BDF.
             Dictionary<string, Dictionary<string, string>> profileSettingsIndexedFirstByPropertyName = GPUToPropNameTranslation(dictOfAppProfileSettingsIndexedBy4GPUBDF);
@@ -238,6 +238,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
             foreach (KeyValuePair<string, SortedDictionary<string, string>> pair in source)
             {
+                if (pair.Value == null)
+                {
+                    continue;
+                }
                 foreach (KeyValuePair<string, string> settingPair in pair.Value)
                 {
                     if (!target.ContainsKey(settingPair.Key))
