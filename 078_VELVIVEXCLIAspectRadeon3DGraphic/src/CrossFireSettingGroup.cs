@@ -110,7 +110,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     //Update the User Selection
                     if (profileSettings.ContainsKey(sRadeon3D.AntiStuttering.InstanceName) || (sRadeon3D.AntiStuttering).VisibleToPRIRETIA)
                     {
-                        if (profileSettings[sRadeon3D.AntiStuttering.Control.InstanceName] != vm.SelectedIndex.ToString())
+                        if (!profileSettings.ContainsKey(sRadeon3D.AntiStuttering.Control.InstanceName) || profileSettings[sRadeon3D.AntiStuttering.Control.InstanceName] != vm.SelectedIndex.ToString())
                         {
                             Changed_ = true;
                             profileSettings[sRadeon3D.AntiStuttering.Control.InstanceName] = vm.SelectedIndex.ToString();
@@ -213,10 +213,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
                     string pathIn = "";
                     string nameIn = "";
-                    // The split uses the first ':', so a path that itself contains ':' splits in
-                    // the wrong place. Example: "C:\Games:a.exe" gives path "C" and name
-                    // "\Games:a.exe", which matches nothing and falls back to the first entry.
-                    int path_indx = fileNameIn.IndexOf(':');
+                    // The split uses the last ':', so a path that itself contains ':' stays whole.
+                    // Example: "C:\Games:a.exe" gives path "C:\Games" and name "a.exe".
+                    int path_indx = fileNameIn.LastIndexOf(':');
                     if (path_indx >= 0)
                     {
                         pathIn = fileNameIn.Substring(0, path_indx);
