@@ -1043,8 +1043,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 sampleSet = AASet;
             }
             // The sample value is looked up in the same set that produced the slider. A value
-            // missing from that set gives -1 here.
+            // missing from that set falls back to its last, highest, entry, as the slider does.
             eAAIndex = sampleSet.IndexOf(sampleValue);
+            if (eAAIndex < 0)
+            {
+                eAAIndex = sampleSet.Count - 1;
+            }
 
             bool foundAA = false;
             // This collects every filter that has a mapping entry for the current AA level and
