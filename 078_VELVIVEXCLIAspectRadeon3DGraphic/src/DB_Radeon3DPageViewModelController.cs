@@ -115,13 +115,16 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     if (SRadeon3DFeature.VisibleToPRIRETIA && !SRadeon3DFeature.AtDefault())
                     {
                         isDefault = false;
+                        if (DB_Radeon3DPageViewModel_ != null)
+                        {
+                            DB_Radeon3DPageViewModel_.Default_Button_IsEnabled = true;
+                        }
                         break;
                     }
 
                     // The Default button state is written inside the loop only for counted
-                    // features, and the loop breaks as soon as a non-default feature is found. As
-                    // a result, the button is not updated when the first counted feature found is
-                    // not at default.
+                    // features. It is enabled just before the loop breaks on the first counted
+                    // feature found that is not at default.
                     if (DB_Radeon3DPageViewModel_ != null)
                     {
                         DB_Radeon3DPageViewModel_.Default_Button_IsEnabled = !isDefault;
