@@ -29,7 +29,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard {
         }
 
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide) {
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
          protected override void DoShow(IDBTreePage pageToShow)
