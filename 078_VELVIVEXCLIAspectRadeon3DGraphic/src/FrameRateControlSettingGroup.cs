@@ -49,6 +49,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         public void Update(Dictionary<string, Radeon3DFeatureSettingViewModel> viewModelDictionary)
         {
             Radeon3DFeatureSettingViewModel viewModel = null;
+            if (profileSettings == null)
+            {
+                return;
+            }
             // The view models are looked up by their localized display names, so SettingName must
             // match these keys exactly.
             if (viewModelDictionary.TryGetValue(Localization.Foundation.Private.Radeon3D.VSync, out viewModel))
