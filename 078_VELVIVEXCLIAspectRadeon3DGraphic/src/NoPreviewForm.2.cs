@@ -192,9 +192,15 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                         AFApplication = false;
                         AFEnabled = true;
                         Int32[] AFSamples = sRadeon3D.AF.Samples.Set;
-                        // The saved afSamples is used as an index into the sample set without a
-                        // range check, unlike the AA paths.
-                        sRadeon3D.AF.Samples.Requested = AFSamples[dbNoPreviewController.dbRadeon3DContoller.userSettings.afSamples];
+                        // The saved afSamples is used as an index into the sample set, clamped to
+                        // the last entry as in the AA paths.
+                        Int32 afIndex = dbNoPreviewController.dbRadeon3DContoller.userSettings.afSamples;
+                        if (afIndex > AFSamples.Length - 1)
+                        {
+                            afIndex = AFSamples.Length - 1;
+                        }
+
+                        sRadeon3D.AF.Samples.Requested = AFSamples[afIndex];
                     }
 
                     // Both branches keep AF under application control. Only the sample count and
