@@ -231,10 +231,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             {
                 // The first value, or a null on either side, is stored by reference. After that
                 // the incoming group is copied into the existing one, so the UI keeps the same
-                // object. Neither path raises a change notice.
+                // object. Only the by-reference path raises a change notice.
                 if ((null == this.CrossFireFeatureSetting_) || (null == value))
                 {
                     this.CrossFireFeatureSetting_ = value;
+                    OnPropertyChanged("CrossFireFeatureSetting");
+                    OnPropertyChanged("CrossFireVisibility");
                     return;
                 }
                 this.CrossFireFeatureSetting_.Copy(value);
@@ -277,7 +279,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             this.OpenGLVisibility = model.OpenGLVisibility;
             this.CrossFireFeatureSetting = model.CrossFireFeatureSetting; //It calls copy internally.
             // Raised by hand because CrossFireVisibility is computed and the
-            // CrossFireFeatureSetting setter raises no notice of its own.
+            // copy path of the CrossFireFeatureSetting setter raises no notice of its own.
             this.OnPropertyChanged("CrossFireVisibility");
         }
 
