@@ -137,7 +137,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Shared
 
     public override bool AtDefault()
     {
-      return Default != Requested;
+      return Default == Requested;
     }
 
     public override string CurrentValue
