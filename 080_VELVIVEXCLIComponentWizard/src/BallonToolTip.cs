@@ -302,7 +302,7 @@ namespace VELVIVEX.CLI.Component.Wizard
 			if (Window_.IsHandleCreated)
 			{
 				// 0x0400 + 18 is TTM_TRACKPOSITION; it sets the point where a tracking tip is
-				// shown. Position_ is not re-sent when the window is created later.
+				// shown. Position_ is sent again when the window is created later.
 				User32API.SendMessage(Window_.Handle, 0x0400 + 18, 0, Position_);
 			}
 		}
@@ -360,7 +360,9 @@ namespace VELVIVEX.CLI.Component.Wizard
 		{
             if (Disposed_)
             {
-                throw new ObjectDisposedException("BallonToolTip");
+                ((Control) sender).HandleCreated -= new System.EventHandler(HandleCreated);
+                ((Control) sender).HandleDestroyed -= new System.EventHandler(HandleDestroyed);
+                return;
             }
 			// Runs while the control's handle is being destroyed; the stored text is dropped too,
 			// so SetToolTip must be called again after the control is recreated.
@@ -482,6 +484,8 @@ namespace VELVIVEX.CLI.Component.Wizard
 				Window_.CreateHandle(control.TopLevelControl);
 				// activate or deactivate the tooltip
 				User32API.SendMessage(Window_.Handle, 0x0400 + 1, Active_ ? 1 : 0, 0);
+				// apply the stored tracking position
+				User32API.SendMessage(Window_.Handle, 0x0400 + 18, 0, Position_);
 				// show always?
 				if (ShowAlways_) 
 				{
