@@ -248,6 +248,7 @@ namespace VELVIVEX.CLI.Component.Wizard
                 if (BlockMsg_.InvokeRequired)
                 {
                     Void meToBeInvoked = HideClient;
+                    BlockMsg_.Invoke(meToBeInvoked);
                 }
                 else
                 {
@@ -275,14 +276,14 @@ namespace VELVIVEX.CLI.Component.Wizard
         {
             BrandingType brandingType = BrandingType.NoBranding;
             SGraphicsCaste Runtime_GraphicsCaste = IRuntime.GetSCaste(SGraphicsCaste.CasteName) as SGraphicsCaste;
-            int numberOfAdapters = Runtime_GraphicsCaste.ICaste.GetNumberOfAdapters();
+            int numberOfAdapters = (null != Runtime_GraphicsCaste) ? Runtime_GraphicsCaste.ICaste.GetNumberOfAdapters() : 0;
             // Only active, PRIRETIA-specific adapters count, and the first workstation or FireMV
             // adapter decides. Workstation is tested before FireMV, so an adapter that is both
             // gives FireGL. Other adapters leave NoBranding and the loop goes on.
             for (int adapters = 0; adapters < numberOfAdapters; ++adapters)
             {
                 SGraphicsAdapter Runtime_GraphicsAdapter = Runtime_GraphicsCaste.ICaste.GetSAdapter(adapters) as SGraphicsAdapter;
-                if (Runtime_GraphicsAdapter.Active && Runtime_GraphicsAdapter.PRIRETIASpecific)
+                if (null != Runtime_GraphicsAdapter && Runtime_GraphicsAdapter.Active && Runtime_GraphicsAdapter.PRIRETIASpecific)
                 {
                     if (Runtime_GraphicsAdapter.IsWorkstation)
                     {
