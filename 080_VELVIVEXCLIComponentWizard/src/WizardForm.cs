@@ -205,7 +205,7 @@ namespace VELVIVEX.CLI.Component.Wizard
                 this.InvokeRequired == true
             )
             {
-                this.Invoke(ForceShow_func, args);
+                this.Invoke(ForceShow_func, new object[] { args });
             }
             else
             {
@@ -1462,6 +1462,7 @@ namespace VELVIVEX.CLI.Component.Wizard
                                 WZForm.Close();
                                 Thread blockThread = new Thread(new ParameterizedThreadStart(OpenBlockMessage));
                                 blockThread.Start(skin);
+                                return;
                             }
 
                             this.Built_ = false;
