@@ -228,14 +228,25 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
                         this.PopulateInternal(iWZAspect);
                     }
 
-                    //reload settings.
-                    if (this.ctl_Settings != null)
+                    MethodInvoker reload = delegate
                     {
-                        this.ctl_Settings.InvalidateMainTabs();
-                        this.ctl_Settings.Refresh();
+                        //reload settings.
+                        if (this.ctl_Settings != null)
+                        {
+                            this.ctl_Settings.InvalidateMainTabs();
+                            this.ctl_Settings.Refresh();
+                        }
+                        
+                        this.settingsTabCtl = this.ctl_MMVideoAdujst.SetTabStyle(iWZAspect, this.settingsTabCtl, isInjectedProperties);
+                    };
+                    if (this.InvokeRequired)
+                    {
+                        this.Invoke(reload);
                     }
-                    
-                    this.settingsTabCtl = this.ctl_MMVideoAdujst.SetTabStyle(iWZAspect, this.settingsTabCtl, isInjectedProperties);
+                    else
+                    {
+                        reload();
+                    }
 
                     ExceptionHandling.BlockThreadException -= new ExceptionHandling.ThreadExceptionHandler(this.BlockThreadExceptionHandler);
                 }
