@@ -238,7 +238,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
             VideoML_StackOrder stackOrderFeature = sAspect.stackOrderFeature;
 
 			// Veto this tab if not both features are visible...
-			if (theaterFeature.VisibleToPRIRETIA == false || stackOrderFeature.VisibleToPRIRETIA == false)
+			if (stackOrderFeature == null || theaterFeature.VisibleToPRIRETIA == false || stackOrderFeature.VisibleToPRIRETIA == false)
 			{
 				return;
 			}
