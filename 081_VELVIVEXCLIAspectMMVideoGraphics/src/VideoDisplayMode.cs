@@ -463,9 +463,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
                     // 0 maps to 1 (Theater) and 1 to 0 (Standard).
                     cloneMode = (DisplayMode)(1 - (cbCloneMode.SelectedIndex));
                 }
-				// Whatever index was chosen above, cloneMode ends up Standard here, so the clone
-				// preview only ever shows the Standard image after a clone selection.
-				cloneMode =  DisplayMode.Standard;
+				// cloneMode keeps the mode for the index chosen above, so the clone preview
+				// follows the clone selection.
             }
             else
             {
@@ -742,7 +741,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
                     }
                     else
                     {
-                        displayMode = sMMVideo.sameOnAllAsStandard ? 1 : 4;
+                        displayMode = (hideSameOnAllVideo || sMMVideo.sameOnAllAsStandard) ? 1 : 4;
                     }
                     break;
                 case 1: //Full screen
@@ -774,7 +773,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
                     }
                     else
                     {
-                       displayMode = sMMVideo.sameOnAllAsStandard ? 0 : 1;
+                       displayMode = (hideSameOnAllVideo || sMMVideo.sameOnAllAsStandard) ? 0 : 1;
                     }
                     break;
                 case 2://StandardDefinition
@@ -1020,7 +1019,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
             }
             else
             {
-                cbCloneMode.SelectedIndex = (1 - (int)cloneMode);
+                if (cloneMode != DisplayMode.Invalid)
+                {
+                    cbCloneMode.SelectedIndex = (1 - (int)cloneMode);
+                }
             }
 
             UpdateBitmaps();
