@@ -154,8 +154,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
         private void ApplyCrossFireMode(SRadeon3D clientSAspect)
         {
-            // The reporter is expected to throw; the argument itself is not used further, since
-            // the values are read from this instance's own sRadeon3D.
+            // The reporter is expected to throw; the values below are read from the caller's
+            // clientSAspect.
             if (null == clientSAspect)
             {
                 LogMessages.ReportNullArgumentAndThrowException("clientSAspect as SRadeon3D");
@@ -163,13 +163,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 
             // Only values not yet applied are copied, so repeating a call with unchanged requests
             // leaves the current values untouched.
-            if (sRadeon3D.CrossFireMode.CrossFireMode_Control.UnApplied())
+            if (clientSAspect.CrossFireMode.CrossFireMode_Control.UnApplied())
             {
-                CrossFireModeControl_Current.SetValue(sRadeon3D.CrossFireMode.CrossFireMode_Control.Requested);
+                CrossFireModeControl_Current.SetValue(clientSAspect.CrossFireMode.CrossFireMode_Control.Requested);
             }
-            if (sRadeon3D.CrossFireMode.CrossFireMode_AsOtherAppControl.UnApplied())
+            if (clientSAspect.CrossFireMode.CrossFireMode_AsOtherAppControl.UnApplied())
             {
-                CrossFireModeOtherApp_Current.SetValue(sRadeon3D.CrossFireMode.CrossFireMode_AsOtherAppControl.Requested);
+                CrossFireModeOtherApp_Current.SetValue(clientSAspect.CrossFireMode.CrossFireMode_AsOtherAppControl.Requested);
             }
         }
 
