@@ -301,7 +301,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                         // when there were none before.
                         bool unApplied = UnApplied();
                         DoRefresh();
-                        if(unApplied)
+                        if(!unApplied)
                         {
                             DoCancel();
                         }
