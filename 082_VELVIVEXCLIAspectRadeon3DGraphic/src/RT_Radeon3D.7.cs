@@ -213,12 +213,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                 {
                     PropertySetting[] p = f.PropertyList;
 
-                    // The result is discarded, and this usability object keeps its constructor
-                    // value for Available.
-                    this.GetAvailability(s.Main.InstanceName); // Get Availability
+                    // The result is stored in this usability object's Available value.
+                    bool available = this.GetAvailability(s.Main.InstanceName); // Get Availability
 
                     // Set Usability
                     Usability use = new Usability(true);
+                    use.Available = available;
                     use.Supported = this.GetSupported(s.Main.InstanceName);
                     use.Accessible = this.IGraphicsAdapter.Accessible(this.AspectName_, s.Main.InstanceName);
                     this.UsabilityMain3D.SetValue(use);
