@@ -100,9 +100,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Shared
 		CoreClock   = new SOverDrive_Control(CoreClock_C,MinCoreClock,MaxCoreClock,"Core Clock");
 		MemoryClock = new SOverDrive_Control(MemoryClock_C,MinMemoryClock,MaxMemoryClock,"Memory Clock");
 		
-		// Only Enabled is listed in _SProperties; Temperature, CoreClock and MemoryClock are built
-		// but not added to this array.
-		_SProperties    = new SProperty[]{Enabled};
+		// Enabled, Temperature, CoreClock and MemoryClock are all listed in _SProperties.
+		_SProperties    = new SProperty[]{Enabled, Temperature, CoreClock, MemoryClock};
 		}
 		#endregion
 	}
