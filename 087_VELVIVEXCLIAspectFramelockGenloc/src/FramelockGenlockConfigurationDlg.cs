@@ -531,8 +531,10 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Dashboard
 
                                     SFramelockGenlock_.GetSyncToField1(gpuInd, connectorIndex).Want.Requested = checkBoxSyncToField1.Checked;
                                     SFramelockGenlock_.GetSampleRate(gpuInd, connectorIndex).Want.Requested = (Int32)numericSamplingInterval.Value;
-                                    SFramelockGenlock_.GetTriggerEdge(gpuInd, connectorIndex).Want.Requested = GUI_FramelockGenlock.DictionaryTriggerEdge.LookupKey(this.comboBoxTriggeringEdge.SelectedItem.ToString());
-                                    SFramelockGenlock_.GetScanRateCoef(gpuInd, connectorIndex).Want.Requested = GUI_FramelockGenlock.DictionaryScanRateCoef.LookupKey(this.comboBoxScanRateCoefficient.SelectedItem.ToString());
+                                    if (null != this.comboBoxTriggeringEdge.SelectedItem)
+                                        SFramelockGenlock_.GetTriggerEdge(gpuInd, connectorIndex).Want.Requested = GUI_FramelockGenlock.DictionaryTriggerEdge.LookupKey(this.comboBoxTriggeringEdge.SelectedItem.ToString());
+                                    if (null != this.comboBoxScanRateCoefficient.SelectedItem)
+                                        SFramelockGenlock_.GetScanRateCoef(gpuInd, connectorIndex).Want.Requested = GUI_FramelockGenlock.DictionaryScanRateCoef.LookupKey(this.comboBoxScanRateCoefficient.SelectedItem.ToString());
                                     SFramelockGenlock_.GetSyncDelay(gpuInd, connectorIndex).Want.Requested = (Int32)numericSyncDeplay.Value;
 
                                     #endregion
@@ -583,8 +585,10 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Dashboard
                         {
                             SFramelockGenlock_.GetSyncToField1(GPUIndex, GLSConnectorIndex).Want.Requested = checkBoxSyncToField1.Checked;
                             SFramelockGenlock_.GetSampleRate(GPUIndex, GLSConnectorIndex).Want.Requested = (Int32)numericSamplingInterval.Value;
-                            SFramelockGenlock_.GetTriggerEdge(GPUIndex, GLSConnectorIndex).Want.Requested = GUI_FramelockGenlock.DictionaryTriggerEdge.LookupKey(this.comboBoxTriggeringEdge.SelectedItem.ToString());
-                            SFramelockGenlock_.GetScanRateCoef(GPUIndex, GLSConnectorIndex).Want.Requested = GUI_FramelockGenlock.DictionaryScanRateCoef.LookupKey(this.comboBoxScanRateCoefficient.SelectedItem.ToString());
+                            if (null != this.comboBoxTriggeringEdge.SelectedItem)
+                                SFramelockGenlock_.GetTriggerEdge(GPUIndex, GLSConnectorIndex).Want.Requested = GUI_FramelockGenlock.DictionaryTriggerEdge.LookupKey(this.comboBoxTriggeringEdge.SelectedItem.ToString());
+                            if (null != this.comboBoxScanRateCoefficient.SelectedItem)
+                                SFramelockGenlock_.GetScanRateCoef(GPUIndex, GLSConnectorIndex).Want.Requested = GUI_FramelockGenlock.DictionaryScanRateCoef.LookupKey(this.comboBoxScanRateCoefficient.SelectedItem.ToString());
                             SFramelockGenlock_.GetSyncDelay(GPUIndex, GLSConnectorIndex).Want.Requested = (Int32)numericSyncDeplay.Value;
                         }
                     }
