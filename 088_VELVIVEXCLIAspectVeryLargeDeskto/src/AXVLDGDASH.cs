@@ -281,8 +281,8 @@ public sealed partial class Gdi32API
 
   internal enum HatchStyle : int
   {
-    Cross = 0,
-    DiagCross = 0
+    Cross = 4,
+    DiagCross = 5
   }
 
   // These tell GDI what an LPSTR or LPTSR is.
