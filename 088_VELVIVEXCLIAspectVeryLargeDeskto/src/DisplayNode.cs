@@ -29,6 +29,8 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard {
 
         Bitmap memoryBmp_;
         System.Drawing.Graphics memoryDc_;
+        IntPtr hdcMemory_ = IntPtr.Zero;
+        IntPtr bmpHandle_ = IntPtr.Zero;
 
         int imageX_;
         int imageY_;
@@ -140,9 +142,9 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard {
 
                 System.Drawing.Graphics gControl = CreateGraphics();
                 IntPtr hdcControl = gControl.GetHdc();
-                IntPtr hdcMemory = Gdi32API.CreateCompatibleDC(hdcControl);
+                IntPtr hdcMemory = hdcMemory_ = Gdi32API.CreateCompatibleDC(hdcControl);
 
-                IntPtr bmpHandle = memoryBmp_.GetHbitmap();
+                IntPtr bmpHandle = bmpHandle_ = memoryBmp_.GetHbitmap();
                 // The memory DC draws into the selected bitmap, so the BitBlt below fills what
                 // OnPaint later copies to the screen.
                 Gdi32API.SelectObject(hdcMemory, bmpHandle);
@@ -158,6 +160,14 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard {
                 memoryBmp_.Dispose();
             if (memoryDc_ != null)
                 memoryDc_.Dispose();
+            if (hdcMemory_ != IntPtr.Zero) {
+                Gdi32API.DeleteDC(hdcMemory_);
+                hdcMemory_ = IntPtr.Zero;
+            }
+            if (bmpHandle_ != IntPtr.Zero) {
+                Gdi32API.DeleteObject(bmpHandle_);
+                bmpHandle_ = IntPtr.Zero;
+            }
             if (pictureBox_ != null)
                 pictureBox_.Dispose();
         }
