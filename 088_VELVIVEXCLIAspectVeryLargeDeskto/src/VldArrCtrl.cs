@@ -496,10 +496,10 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                 {
                     for ( int col = 0; col < numColumns; col++ )
                     {
-                        // This is the cell's origin inside the captured bitmap, including the
-                        // desktop offset when the desktop DC was used.
-                        int x = deskX + col * searchWidth;
-                        int y = deskY + row * searchHeight;
+                        // This is the cell's origin inside the captured bitmap, which already
+                        // starts at the desktop offset.
+                        int x = col * searchWidth;
+                        int y = row * searchHeight;
 
                         // Tiles are numbered row by row. Index 0 is the fixed tile and cannot be
                         // dragged or swapped.
@@ -673,8 +673,8 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                                     Gdi32API.StretchBlt( hdcMem2, 0, 0, DisplayNode.ImageWidth(newNodeWidth), DisplayNode.ImageHeight(newNodeHeight),
                                         hdcMem, 0, 0, width, height, Gdi32API.RasterOps.SRCCOPY );
 
-                                    Gdi32API.DeleteObject( hbmMem );
                                     Gdi32API.DeleteDC( hdcMem );
+                                    Gdi32API.DeleteObject( hbmMem );
 
                                     hdcMem = hdcMem2;
                                     hbmMem = hbmMem2;
@@ -687,8 +687,8 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                         AddDisplayNode( displayItems[index].DisplayIndex, displayItems[index].FriendlyName,
                                         beginX + col * newNodeWidth, beginY + row * newNodeHeight,
                                         newNodeWidth, newNodeHeight, enableGraphicsSnapshot, bitmapFails, image, hdcMem );
-                        Gdi32API.DeleteObject( hbmMem );
                         Gdi32API.DeleteDC( hdcMem );
+                        Gdi32API.DeleteObject( hbmMem );
                     }
                 }
 
@@ -696,8 +696,8 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                 // Without a snapshot, hdcArrange is hdcSearch and is freed once below.
                 if ( enableGraphicsSnapshot )
                 {
-                    Gdi32API.DeleteObject( hbmArrange );
                     Gdi32API.DeleteDC( hdcArrange );
+                    Gdi32API.DeleteObject( hbmArrange );
                 }
 
                 // A DC from CreateDC is freed with DeleteDC, and one from GetDC is returned with
