@@ -88,9 +88,9 @@ public sealed class Kernel32
 
 		internal uint dwAllocationGranularity;
 
-		internal uint dwProcessorLevel;
+		internal ushort dwProcessorLevel;
 
-		internal uint dwProcessorRevision;
+		internal ushort dwProcessorRevision;
 	}
 
 	/// <summary>
