@@ -65,6 +65,7 @@ namespace VELVIVEX.CLI.Aspect.AForce.Graphics.Dashboard
     /// <param name="formattedString">The text holding the link placeholder</param>
     private void LoadLink(TextBlock tb, string formattedString)
     {
+      tb.Inlines.Clear();
       // Each "%s" is replaced by the link text; the last occurrence becomes the clickable part and
       // everything else stays plain text.
       string formattedLink = formattedString.Replace("%s", (AForce.LANLETRA_Link));
