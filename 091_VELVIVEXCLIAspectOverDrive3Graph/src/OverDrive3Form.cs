@@ -193,8 +193,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
         {
             // This is a re-entrancy guard. Setting slider values and checkbox states here raises
             // control events, and every handler checks this flag and returns early. The flag is
-            // cleared only on the normal path. The catch path rethrows with it still set, which
-            // leaves later updates ignored.
+            // cleared on the normal path, and also at the start of the catch path before it
+            // rethrows, so later updates are still handled.
             if (bArrangeUI) return;
             try
             {
@@ -351,6 +351,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
             }
             catch (Exception e)
             {
+                bArrangeUI = false;
                 // Inform the user that this ASPECT is not available on this video card.
                 this.lbNotAvailable.Visible = sOverDrive3.OverDrive.VisibleToPRIRETIA;
 
