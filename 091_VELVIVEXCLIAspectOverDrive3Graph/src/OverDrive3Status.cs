@@ -80,6 +80,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
 				this.cbEnable.Location = new Point(cbEnable.Left, cbEnable.Top-5);
 			}
 
+			odToolTip = new System.Windows.Forms.ToolTip(this.components);
+
 			// LoadResources must run before ArrangeUI, which indexes the picture box arrays it
 			// fills.
 			LoadResources();
@@ -1059,8 +1061,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
 			gbMemoryStatus.ResumeLayout( false );
 			this.ResumeLayout( false );
 
-			// This overload leaves odToolTip unset, so LoadResources expects the tooltip from the
-			// other constructor.
+			// Each constructor sets odToolTip before calling LoadResources.
 			odToolTip.SetToolTip( this.cbEnable, (string)resources.GetObject("lblstrTTEnableOverDrive.Text") );
 			odToolTip.SetToolTip( this.lbNumTemp, (string)resources.GetObject("lblstrTTCurrentTemp.Text") );
 			odToolTip.SetToolTip( this.lbNumCoreClock, (string)resources.GetObject("lblstrTTCurrentCoreClock.Text") );
