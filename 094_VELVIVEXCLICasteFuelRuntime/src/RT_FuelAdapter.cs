@@ -192,14 +192,12 @@ namespace VELVIVEX.CLI.Caste.Fuel.Runtime
 
         private void InternalFactory()
         {
-            // The factory path only sets Requested back to Current. Apply runs only when
-            // MadeChanges is set, so an unchanged adapter sends no service requests.
-            InternalCancel();
+            // The factory path sets Requested to the default lists and then applies them.
+            // Apply sends requests only for lists that differ from the current state.
+            S.Services_.StopServices.Requested = DefaultStopServices_.Value.Value;
+            S.Services_.StartServices.Requested = DefaultStartServices_.Value.Value;
 
-            if (MadeChanges)
-            {
-                InternalApply();
-            }
+            InternalApply();
         }
 
         /// <summary>
