@@ -161,6 +161,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Wizard
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(292, 266);
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Controls.Add(this.lbWarningMessage);
+            this.Controls.Add(this.pbIcon);
+            this.Controls.Add(this.btnOK);
             this.Name = "GeneralWarningDlg_OK_STOP";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.GeneralWarningDlg_OK_STOP_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.pbIcon)).EndInit();
