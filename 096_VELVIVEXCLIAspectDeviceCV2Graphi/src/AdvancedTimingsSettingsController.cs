@@ -622,6 +622,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
                 customDmode.ModeHeight = modesStruct[indexInDALList].ModeHeight;
                 customDmode.ModeWidth = modesStruct[indexInDALList].ModeWidth;
                 customDmode.ModeFlag = modesStruct[indexInDALList].ModeFlag;
+                customDmode.RefreshRate = modesStruct[indexInDALList].RefreshRate;
 
                 uint filter = 6u;
 
@@ -634,6 +635,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
                             && customDmode.BaseModeWidth == modesStruct[mode].BaseModeWidth
                             && customDmode.ModeHeight == modesStruct[mode].ModeHeight
                             && customDmode.ModeWidth == modesStruct[mode].ModeWidth
+                            && customDmode.RefreshRate == modesStruct[mode].RefreshRate
                             && customDmode.ModeFlag == modesStruct[mode].ModeFlag)
                         {
                             retIndex = customIndex;
