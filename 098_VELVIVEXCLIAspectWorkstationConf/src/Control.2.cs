@@ -276,8 +276,9 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
         }
 
         /// <summary>
-        /// Reads no instance state. The first line gives the index from the text after '='. Each
-        /// later line has "Profile = " removed and is added to the list as its own entry.
+        /// Reads no instance state. The first line gives the index from the text after '='. A
+        /// later line starting with "Profile = " begins a new entry; other lines fill the latest
+        /// one, and are skipped while there is none.
         /// </summary>
         public bool TryParse(string s, out WorkStationProfile result)
         {
@@ -307,13 +308,20 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
                             result.CurrentSelectedIndex = Int32.Parse(lineparts[1]);
                         }
                     }
-                    else
+                    else if (work.StartsWith("Profile = ", StringComparison.Ordinal))
                     {
                         // this is 0 or more PROFILEENTRY
                         string entryText = work.Replace("Profile = ", "");
                         PROFILEENTRY entry = new PROFILEENTRY();
                         entry.TryParse(entryText);
                         result.ProfileList.Add(entry);
+                    }
+                    else if (result.ProfileList.Count > 0)
+                    {
+                        int last = result.ProfileList.Count - 1;
+                        PROFILEENTRY entry = result.ProfileList[last];
+                        entry.TryParse(work);
+                        result.ProfileList[last] = entry;
                     }
 
                     nSorted++;
