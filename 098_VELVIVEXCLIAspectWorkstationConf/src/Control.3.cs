@@ -71,13 +71,16 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
                                 // Resetting here drops any state built before the index line.
                                 result = new WorkStationActiveProfile();
                                 result.CurrentSelectedIndex = Int32.Parse(lineparts[1]);
+                                nSorted++;
                             }
                             break;
 
                         case 1:
                             PROFILEENTRY activeProfile = new PROFILEENTRY();
-                            activeProfile.TryParse(work);
+                            string profileText = String.Join("\n", lines.Skip(Array.IndexOf(lines, work)));
+                            activeProfile.TryParse(profileText.Substring(profileText.IndexOf('=') + 1).TrimStart());
                             result.ActiveProfile = activeProfile;
+                            nSorted++;
                             break;
                     }
 
