@@ -76,10 +76,10 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared
         /// <returns>true if validated</returns>
         public static bool TryValidate(WorkStationProfile value)
         {
-            // Rejects a value only when the index is negative and the list is also empty. Index -1
-            // with one entry passes, and so does index 2 with no entries. The list is only read
-            // when the index is negative; a null list at that point throws NullReferenceException.
-            if (value.CurrentSelectedIndex < 0 && value.ProfileList.Count == 0)
+            // Rejects an index past the end of the list, and a negative index with an empty list.
+            // Index -1 with entries means nothing is selected. A null list counts as empty.
+            int count = value.ProfileList == null ? 0 : value.ProfileList.Count;
+            if ((value.CurrentSelectedIndex < 0 && count == 0) || value.CurrentSelectedIndex >= count)
             {
                 return false;
             }
