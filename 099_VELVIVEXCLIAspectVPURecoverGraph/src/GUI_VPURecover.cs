@@ -134,6 +134,11 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
                 throw new ObjectDisposedException(FORM_NAME);
             }
 
+            if (sVPURecover == null)
+            {
+                return;
+            }
+
             // Dispatch relies on the Name values assigned in InitializeComponent; renaming a
             // checkbox silently skips its case. Checked already holds the toggled state when Click
             // is raised.
@@ -148,8 +153,8 @@ namespace VELVIVEX.CLI.Aspect.VPURecover.Graphics.Dashboard
                     sVPURecover.EnableSubmission.Control.Requested = (checkBoxVPUEnableSubmissionBox.Checked) ? DE.Enable : DE.Disable;
                     break;
             }
-            // The whole snapshot is written back even when the sender matched neither case. It
-            // throws if no snapshot has arrived yet, since sVPURecover is still null then.
+            // The whole snapshot is written back even when the sender matched neither case. A
+            // click before the first snapshot arrives is ignored above.
             sVPURecover.IAspect.Put(sVPURecover);
         }
 
