@@ -50,6 +50,10 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Dashboard {
             if (nodeToShow == null) {
                 LogMessages.ReportNullArgumentAndThrowException("nodeToShow");
             }
+            if (DBPageWinformHostViewModel_ == null) {
+                // After Destroy_Client the page's own view model, which Create hands out, is taken up again.
+                DBPageWinformHostViewModel_ = ViewModel as DBPageWinformHostViewModel;
+            }
             if (MainForm == null) {
                 MainForm = new GUI_DeskMan(DBPageWinformHostViewModel_);
             }
@@ -66,6 +70,10 @@ namespace VELVIVEX.CLI.Aspect.DeskMan.HydraVision.Dashboard {
             }
             if (nodeToHide == null) {
                 LogMessages.ReportNullArgumentAndThrowException("nodeToHide");
+            }
+            if (DBPageWinformHostViewModel_ == null) {
+                // After Destroy_Client the page's own view model, which Create hands out, is taken up again.
+                DBPageWinformHostViewModel_ = ViewModel as DBPageWinformHostViewModel;
             }
             if (MainForm == null) {
                 MainForm = new GUI_DeskMan(DBPageWinformHostViewModel_);
