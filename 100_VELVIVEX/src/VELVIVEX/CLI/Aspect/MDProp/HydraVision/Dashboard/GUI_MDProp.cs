@@ -158,6 +158,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
                         try
                         {
                             regkey = Registry.CurrentUser.OpenSubKey(HKCUMultiDeskCurrent);
+                            LastUsed = -1;
                             if (regkey != null)
                             {
                                 // When the key exists but has no "LastUsed" value, the -1 default
