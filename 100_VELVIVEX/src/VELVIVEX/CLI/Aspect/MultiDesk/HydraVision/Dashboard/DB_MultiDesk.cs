@@ -141,9 +141,8 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
         {
             try
             {
-                // Localised is static, so labels are registered and the MDProp subscription is
-                // made only by the first instance to initialize. This holds until Cleanup_Client
-                // clears the flag.
+                // Localised is static, so labels are registered only by the first instance to
+                // initialize. This holds until Cleanup_Client clears the flag.
                 if (!Localised)
                 {
                     IDBForm MyIDBForm = DBUI.IDBForm;
@@ -152,12 +151,15 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                     MyIDBForm.AddLocalisation(HK_SwitchToDesktop1Key, Hydravision.MultiDesk.lblstrHKSwitchToDesktop1);
                     MyIDBForm.AddLocalisation(HK_MoveAllToDesktop1Key, Hydravision.MultiDesk.lblstrHKMoveAllToDesktop1);
 
+                    Localised = true;
+                }
+
+                if (MDPropAspect == null)
+                {
                     // Takes the MDProp aspect from the same adapter; its ValueUpdated events drive
                     // MDPropValueUpdated.
                     MDPropAspect = Adapter.SAdapter.IAdapter.GetSAspect(SMDProp.AspectName).IAspect;
                     MDPropAspect.ValueUpdated += NotifyMDPropValueUpdated;
-
-                    Localised = true;
                 }
 
                 // Finally assemble all the data in the model
@@ -241,14 +243,17 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
             }
             // Removes the handler with the same delegate instance that was added in
             // Initialize_Client.
-            MDPropAspect.ValueUpdated -= NotifyMDPropValueUpdated;
+            if (MDPropAspect != null)
+            {
+                MDPropAspect.ValueUpdated -= NotifyMDPropValueUpdated;
+                MDPropAspect = null;
+            }
             DB_MultiDeskControl.Cleanup_Client();
         }
 
         public static void Cleanup_Client()
         {
-            // Clearing the flag makes the next Initialize_Client register the labels and subscribe
-            // to MDProp again.
+            // Clearing the flag makes the next Initialize_Client register the labels again.
             if (Localised)
             {
                 Localised = false;
