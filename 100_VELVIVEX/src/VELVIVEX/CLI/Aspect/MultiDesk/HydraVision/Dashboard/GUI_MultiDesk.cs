@@ -856,6 +856,10 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
             if (DisposedAlready)
                 throw new ObjectDisposedException(FORM_NAME);
 
+            // Picking a list entry puts its numbered label in Text; that is not a name.
+            if (comboBoxName.Items.Contains(comboBoxName.Text))
+                return;
+
             SMultiDesk.NameFeature.Control.Requested = comboBoxName.Text;
             SMultiDesk.IAspect.Put(SMultiDesk);
         }
