@@ -566,6 +566,11 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
             StringHolder myStringHolder = DB_Settings.StringHolder;
             if (myStringHolder == null)
                 return index;
+            // A key that other features use carries the "used" text once for each of them; the
+            // key itself is the text without it.
+            string used = myStringHolder.lblstrUsed.Text;
+            while (!string.IsNullOrEmpty(used) && Str != null && Str.EndsWith(used))
+                Str = Str.Substring(0, Str.Length - used.Length);
             for (int i = 0; i < myStringHolder.listBoxKeys.Items.Count; i++)
             {
                 if (Str == (string)myStringHolder.listBoxKeys.Items[i])
