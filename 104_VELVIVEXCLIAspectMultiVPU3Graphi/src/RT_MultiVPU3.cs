@@ -2239,11 +2239,11 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
                 {
                     for (int i = 1; i < sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList.Count; i++)
                     {
-                        if (theValidDeviceIndexOneDriver == sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[0].DisplayIndex)
+                        if (theValidDeviceIndexOneDriver == sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[i].DisplayIndex)
                         {
                             setToNewSelectedAdapterDedicated = true;
                             this.SetDisplayIDListForRT_N(0, theValidDeviceIndexOneDriver, ref dmInfo);
-                            this.SetDisplayIDListForRT_N(theValidDeviceIndexOneDriver, sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[0].DisplayIndex, ref dmInfo);
+                            this.SetDisplayIDListForRT_N(i, sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[0].DisplayIndex, ref dmInfo);
                             break;
                         }
                     }
