@@ -562,7 +562,7 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Runtime
                     // Processor overclocking is only re-enabled when the processor already holds
                     // at least one overdriven setting; with a count of zero it keeps its current
                     // enabled state.
-                    if (SCPUOverdrive_.OverdriveSettings.CountOfOverdrivedSettings.Current > 0)
+                    if ((null != SCPUOverdrive_) && (SCPUOverdrive_.OverdriveSettings.CountOfOverdrivedSettings.Current > 0))
                     {
                         // Writes into the client copy, not S, so the IsEnabled comparison further
                         // down picks up this change and forwards it to the processor aspect in the
@@ -570,14 +570,16 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Runtime
                         clientS.BrateVanEnableCOD.IsEnabled.Requested = true;
                     }
 
-                    SCPUOverdrive_.DisableOD.Want.Requested = false;
+                    if (null != SCPUOverdrive_)
+                        SCPUOverdrive_.DisableOD.Want.Requested = false;
                 }
                 else
                 {
                     // Switching platform overclocking off always forces processor overclocking off
                     // through the same client-copy path.
                     clientS.BrateVanEnableCOD.IsEnabled.Requested = false;
-                    SCPUOverdrive_.DisableOD.Want.Requested = true;
+                    if (null != SCPUOverdrive_)
+                        SCPUOverdrive_.DisableOD.Want.Requested = true;
                 }
 
                 // Sync up control to all device overdrive5s
@@ -595,14 +597,16 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Runtime
             if (S.BrateVanEnableCOD.Control.Requested != clientS.BrateVanEnableCOD.Control.Requested )
             {
                 S.BrateVanEnableCOD.Control.Requested = clientS.BrateVanEnableCOD.Control.Requested;
-                SCPUOverdrive_.EnableCOD.Control.Requested = clientS.BrateVanEnableCOD.Control.Requested;
+                if (null != SCPUOverdrive_)
+                    SCPUOverdrive_.EnableCOD.Control.Requested = clientS.BrateVanEnableCOD.Control.Requested;
                 bNeedSyncCOD = true;
             }
 
             if ( S.BrateVanEnableCOD.IsEnabled.Requested != clientS.BrateVanEnableCOD.IsEnabled.Requested )
             {
                 S.BrateVanEnableCOD.IsEnabled.Requested = clientS.BrateVanEnableCOD.IsEnabled.Requested;
-                SCPUOverdrive_.EnableCOD.IsEnabled.Requested = clientS.BrateVanEnableCOD.IsEnabled.Requested;
+                if (null != SCPUOverdrive_)
+                    SCPUOverdrive_.EnableCOD.IsEnabled.Requested = clientS.BrateVanEnableCOD.IsEnabled.Requested;
                 bNeedSyncCOD = true;
             }
 
