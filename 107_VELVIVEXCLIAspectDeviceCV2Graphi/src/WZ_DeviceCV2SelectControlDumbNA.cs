@@ -249,14 +249,18 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
 
                 switch (sName)
                 {
-                    // 480i30 cannot be switched off. An uncheck is turned back to Checked, and no
-                    // save is made for this item.
+                    // 480i30 cannot be switched off. An uncheck is turned back to Checked and is
+                    // not saved, while a check is saved.
                     case "480i30":
                         if (bChecked == false)
                         {
                             // Overwriting NewValue before the event returns is what keeps the box
                             // checked.
                             e.NewValue = System.Windows.Forms.CheckState.Checked;
+                        }
+                        else
+                        {
+                            this.chb480i30Custom_CheckedChanged(bChecked);
                         }
                         break;
                     case "480p60":
