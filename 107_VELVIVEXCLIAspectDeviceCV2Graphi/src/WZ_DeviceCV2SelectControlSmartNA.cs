@@ -382,6 +382,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         {
                             e.NewValue = CheckState.Checked;
                         }
+                        else
+                        {
+                            chb480i30Custom_CheckedChanged(bValue);
+                        }
                         break;
 
                     case "480p60":
