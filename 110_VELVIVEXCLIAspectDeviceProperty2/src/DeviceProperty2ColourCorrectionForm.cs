@@ -758,9 +758,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Dashboard.Shared
         private void SetScrollValue(ColourCorrectionType type, TrackBar trackBar, VScrollBar sb, int Step, int NewValue)
         {
             // This undoes the inversion and scales by step. With Min -100, Maximum 104 and
-            // NewValue -30, the result is 30 × step. For hue and saturation, step is applied even
-            // though their sliders are not scaled.
-            int val = (sb.Minimum + sb.Maximum - 4 - NewValue) * Step;
+            // NewValue -30, the result is 30. Only temperature is multiplied by step, since the
+            // hue and saturation sliders are not scaled.
+            int val = sb.Minimum + sb.Maximum - 4 - NewValue;
+            if (ColourCorrectionType.Temperature == type) { val *= Step; }
             SetColourCorrectionValue(type, val);
         }
 
