@@ -574,13 +574,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     SAspect = newSAspect;
                     var sDeviceTV = SAspect as SDeviceTV;
 
-                    bool leafVisible = false;
+                    bool leafVisible = sDeviceTV != null && sDeviceTV.NullDriver;
                     var sGraphicsAdapter = (SGraphicsAdapter)Adapter.SAdapter;
                     var currentMapInfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current;
 
-                    // Same mapping test as in BuildNavigationTree, but with no NullDriver bypass,
-                    // so it always reads the adapter's current mapping. The NullDriver case is
-                    // covered by displayUsability rather than by leafVisible.
+                    // Same mapping test as in BuildNavigationTree, including its NullDriver bypass,
+                    // so a NullDriver display counts as mapped whatever the adapter's current
+                    // mapping holds.
                     foreach (var displayIDInfoItem in currentMapInfo.DisplayIDList)
                     {
                         if (displayIDInfoItem.DisplayIndex.Equals(sDeviceTV.DeviceInfo.DisplayIndex))
