@@ -116,8 +116,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard /// <aspect date='Fri O
                     for (int k = 0; k < sMMVideo.videoFeatureList.Count; k++)
                     {
                         // Here the feature must be VisibleToPRIRETIA and Active. SetDefaults uses
-                        // VisibleToAnyone instead, so the two methods may cover different sets of
-                        // features.
+                        // the same visibility test, so a reset covers only features shown here.
                         if (sMMVideo.videoFeatureList[k].CapsControl.Current.PageID_ == pageId
                           && sMMVideo.videoFeatureList[k].VisibleToPRIRETIA
                           && sMMVideo.videoFeatureList[k].Active)
@@ -164,7 +163,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard /// <aspect date='Fri O
                     for (int k = 0; k < sMMVideo.videoFeatureList.Count; k++)
                     {
                         if (sMMVideo.videoFeatureList[k].CapsControl.Current.PageID_ == pageId
-                            && sMMVideo.videoFeatureList[k].VisibleToAnyone)
+                            && sMMVideo.videoFeatureList[k].VisibleToPRIRETIA)
                         {
                             // This uses the same user-type and property-bit rule as AtDefault, so
                             // a page reset leaves hidden features alone.
