@@ -90,7 +90,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
 						  						else
 						  						  break;
 						  
-						  	 // A null or empty label leaves the name unchanged for that pattern.
+						  	 // A null or empty label leaves the name unchanged for that pattern and stops the loop.
+						  	 if (string.IsNullOrEmpty(uiDisplayName))
+						  	 	break;
 						  	 if (uiDisplayName != null)
 						  	 {						  		
 						  	 	if (!uiDisplayName.Equals(string.Empty))
