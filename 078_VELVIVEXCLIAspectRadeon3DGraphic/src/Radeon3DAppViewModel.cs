@@ -85,7 +85,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     // for example "D:\*\game?" becomes "D:\\game\".
                     AppDisplayPath_ = AppDisplayPath_.Replace("?", "").Replace("*", "");
 
-                    if (AppDisplayPath_[AppDisplayPath_.Length - 1] != '\\')
+                    if (AppDisplayPath_.Length > 0 && AppDisplayPath_[AppDisplayPath_.Length - 1] != '\\')
                     {
                         AppDisplayPath_ += "\\";
                     }
