@@ -817,6 +817,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             }
             
             AAIndex = tempSet.IndexOf(sampleValue);
+            if (AAIndex < 0)
+            {
+                AAIndex = tempSet.Count - 1;
+            }
 
             bool isRelatedFilterAAFound = false;
             for (int i = 0; i < sRadeon3D.AAF.MappingSet.Current.MappingSet.Count; ++i)
