@@ -178,9 +178,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                 try
                 {
                     PropertySetting[] _PSettings = f.PropertyList;
-                    GetAvailability(s.Main.InstanceName);
-
                     Usability _Usability = new Usability(true);                    
+                    _Usability.Available = GetAvailability(s.Main.InstanceName);
                     _Usability.Supported = GetSupported(s.Main.InstanceName);                    
                     _Usability.Accessible = IGraphicsAdapter.Accessible(AspectName_, s.Main.InstanceName);
                     UsabilityMain3D.SetValue(_Usability);
