@@ -794,10 +794,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
                 LeftButton.Location = new Point(0, 0);
                 // The right button sits 1 pixel inside the right edge. RefreshScrollButtons relies
                 // on this offset.
-                RightButton.Location = new Point(this.Right - RightButton.Width - 1, 0);
+                RightButton.Location = new Point(this.Width - RightButton.Width - 1, 0);
             }
 
-            int lFullLength = lTotalControls * ChildControlHeight;
+            int lFullLength = lTotalControls * ChildControlWidth;
             // The panel is sized to hold every child side by side. With 5 children and a slot of
             // 86 it is 430 wide.
             flowLayoutDisplaysPalette.Size = new System.Drawing.Size(lTotalControls * ChildControlWidth, this.Height);
@@ -975,12 +975,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
                         // panel left, and one past the left button by shifting it right. The loop
                         // ends once the display lies between the buttons or the needed button is
                         // disabled.
-                        if (RightButton.Enabled && lDisplay.Right + flowLayoutDisplaysPalette.Left > (RightButton.Left))
+                        if (LeftButton.Enabled && lDisplay.Right + flowLayoutDisplaysPalette.Left > (RightButton.Left))
                         {
                             // Call the scroll handler to move the control in the displayed area in panel
                             LeftButton_MouseClick(null, null);
                         }
-                        else if (LeftButton.Enabled && lDisplay.Left + flowLayoutDisplaysPalette.Left < (LeftButton.Right))
+                        else if (RightButton.Enabled && lDisplay.Left + flowLayoutDisplaysPalette.Left < (LeftButton.Right))
                         {
                             // Call the scroll handler to move the control in the displayed area in panel
                             RightButton_MouseClick(null, null);
