@@ -153,9 +153,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
                     out aspectRatioH, out aspectRatioV, out resolutionH, out resolutionV);
 
                 a = stringHolder.lbl_FileSize.Text;
-                // Here the raw file size is shown with the KB label as it stands, without going
-                // through UnitConvertion.
-                b = fileSize.ToString() + " " + stringHolder.lbl_KB.Text;
+                // Here the file size is always shown in KB, without going through UnitConvertion.
+                b = (fileSize / 1024).ToString() + " " + stringHolder.lbl_KB.Text;
                 // Hashtable.Add throws ArgumentException when a key is already present, so every
                 // label text used within one branch must differ, including after the labels are
                 // localized.
