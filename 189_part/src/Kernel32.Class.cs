@@ -45,8 +45,8 @@ public sealed class Kernel32 {
     internal UInt32  dwNumberOfProcessors;
     internal UInt32  dwProcessorType;
     internal UInt32  dwAllocationGranularity;
-    internal UInt32  dwProcessorLevel;
-    internal UInt32  dwProcessorRevision;
+    internal UInt16  dwProcessorLevel;
+    internal UInt16  dwProcessorRevision;
   }
 
   /// <summary>
