@@ -364,7 +364,9 @@ namespace VELVIVEX.CLI.Component.Dashboard
 		{
 			if( Disposed_ )
 			{
-				throw new ObjectDisposedException( "BallonToolTip" );
+				((Control)sender).HandleCreated -= new EventHandler(HandleCreated);
+				((Control)sender).HandleDestroyed -= new EventHandler(HandleDestroyed);
+				return;
 			}
 
 			RemoveControl((Control)sender);
@@ -494,6 +496,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
 				// Active and ShowAlways may have been set before the window existed, so their
 				// stored values are applied now.
 				User32API.SendMessage(m_window.Handle, User32API.TTM_ACTIVATE, Active_ ? 1 : 0, 0); 
+				User32API.SendMessage(m_window.Handle, TTM_TRACKPOSITION, 0, Position_);
 
 				if( ShowAlways_ )
 				{

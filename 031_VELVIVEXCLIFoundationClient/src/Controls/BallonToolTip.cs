@@ -338,7 +338,9 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
         private void HandleDestroyed (object sender, EventArgs e) {
             if (Disposed_)
             {
-                throw new ObjectDisposedException("BallonToolTip");
+                ((Control) sender).HandleCreated -= HandleCreated;
+                ((Control) sender).HandleDestroyed -= HandleDestroyed;
+                return;
             }
             RemoveControl ((Control) sender);
         }
@@ -430,6 +432,7 @@ namespace VELVIVEX.CLI.Foundation.Client.Controls
                 // Applies the stored Active and ShowAlways state, because their setters skip
                 // messages while no window exists.
                 SendMessage (m_window.Handle, TTM_ACTIVATE, Active_ ? 1 : 0, 0);
+                SendMessage (m_window.Handle, TTM_TRACKPOSITION, 0, Position_);
                 if (ShowAlways_) {
                     SetTrackActive ();
                 }

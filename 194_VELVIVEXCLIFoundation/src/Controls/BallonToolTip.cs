@@ -481,7 +481,9 @@ namespace VELVIVEX.CLI.Foundation.Controls
         {
             if (this.Disposed_)
             {
-                throw new ObjectDisposedException("BallonToolTip");
+                ((Control)sender).HandleCreated -= new EventHandler(this.HandleCreated);
+                ((Control)sender).HandleDestroyed -= new EventHandler(this.HandleDestroyed);
+                return;
             }
             // Removal also drops the stored text and unhooks both events. A control whose handle
             // is recreated shows no tip until SetToolTip is called again.
@@ -628,6 +630,8 @@ namespace VELVIVEX.CLI.Foundation.Controls
                 // Applies the Active value chosen before the window existed.
                 SendMessage(m_window.Handle, TTM_ACTIVATE,
                     Active_ ? 1 : 0, 0);
+                // Applies the position set before the window existed.
+                SendMessage(m_window.Handle, TTM_TRACKPOSITION, 0, Position_);
 
                 if (ShowAlways_)
                 {
