@@ -190,6 +190,13 @@ namespace VELVIVEX.CLI.Foundation.Controls
                             break;
                         }
                     }
+                    // No prefix fits after the running line: close it and retry the word alone.
+                    if (!String.IsNullOrEmpty(tempStr))
+                    {
+                        Lines_.Add(new Line(lastLineSize, lastLine));
+                        tempStr = lastLine = string.Empty;
+                        i--;
+                    }
                 }
             }
 
