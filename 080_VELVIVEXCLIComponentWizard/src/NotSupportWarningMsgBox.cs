@@ -53,7 +53,7 @@ namespace VELVIVEX.CLI.Component.Wizard
         {
             if (InvokeRequired)
             {
-                Invoke(ForceShow_func, args);
+                Invoke(ForceShow_func, new object[] { args });
             }
             else
             {

@@ -1205,7 +1205,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         public void ForceShow(object[] args)
         {
             if (InvokeRequired)
-                this.Invoke(ForceShow_func, args);
+                this.Invoke(ForceShow_func, new object[] { args });
             else
                 this.SetFormToFront();
         }
