@@ -170,7 +170,7 @@ namespace VELVIVEX.CLI.Foundation
 
 								readFurther = root_(reader);
 								// Only a readable root marks the read as good. Later handler
-								// failures stop the loop but leave isGood as it is.
+								// failures stop the loop and clear isGood after it.
 								isGood = readFurther;
 								level = 0;
 								
@@ -220,10 +220,12 @@ namespace VELVIVEX.CLI.Foundation
 						level--;
 				}
 
+				isGood = isGood && readFurther;
 			}
 			catch (Exception exc)
 			{
 				LOG.Foundation.Services.LogError("Read (l:" + level + ",c:" + depth + "): " + exc.Message);
+				isGood = false;
 			}
 			finally
 			{
