@@ -217,7 +217,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             do
             {
             }
-            while (SLSSurface_.ResizeThread.Join(100) || !SLSSurface_.SurfaceGrowing);
+            while (!SLSSurface_.ResizeThread.Join(100) && !SLSSurface_.SurfaceGrowing);
 
             SLSSurface_.ResizeThread.Abort();
         }
@@ -333,7 +333,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                 {
                     SLSSurface_.MakeStaticDesktopImage();
                     SLSSurface_.Location = ZoomedSurfaceLocation;
-                    LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is " + Thread.CurrentThread.Name.ToString());
+                    LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is " + Thread.CurrentThread.Name);
                 }
             }
 
@@ -342,7 +342,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                 ShowBlackBackgroundForm();
             }
 
-            LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is " + Thread.CurrentThread.Name.ToString());
+            LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is " + Thread.CurrentThread.Name);
 
         }
 

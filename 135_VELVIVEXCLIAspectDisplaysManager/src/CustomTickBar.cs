@@ -64,7 +64,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
 
 
-          for (i = 0; i <= tickCount; i++)
+          for (i = 0; i <= tickCount && Minimum + TickFrequency*i <= Maximum; i++)
           {
 
             string sInfo;

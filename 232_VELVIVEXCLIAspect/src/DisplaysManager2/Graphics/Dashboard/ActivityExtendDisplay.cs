@@ -197,7 +197,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                                 {
                                     if (true == adapter.Active)
                                     {
-                                        if (Mannerism.EXTENDED != DmCCAAContext_.GetManner(firstAdapterOfTheTwoWeWant2Match))
+                                        if (Mannerism.EXTENDED != DmCCAAContext_.GetManner(adapter))
                                         {
                                             b1stAdapterActive = false;
                                             break;

@@ -73,6 +73,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                         catch (Exception e)
                         {
                             LogMessages.Exception(e);
+                            if (newActivity == ControllingActivity_)
+                            {
+                                ControllingActivity__OnFinished(newActivity, null);
+                            }
                         }
                     }
                 }
@@ -146,6 +150,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 // being torn down.
                 ControllingActivity_.OnFinished -= ControllingActivity__OnFinished;
                 ControllingActivity_.Abort();
+                ControllingActivity__OnFinished(ControllingActivity_, null);
                 ControllingActivity_ = null;
             }
         }

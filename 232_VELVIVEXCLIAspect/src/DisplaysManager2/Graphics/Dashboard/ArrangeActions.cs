@@ -195,17 +195,15 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Waits until the resize thread is still running after a 100 ms join and SurfaceGrowing is
-        /// true, then aborts it. If the thread has already ended, Join returns true at once and the
-        /// loop keeps spinning until SurfaceGrowing becomes true.
+        /// Waits until the resize thread has ended or SurfaceGrowing is true, then aborts it.
         /// </summary>
         public void StopGrowingSurfaceThred()
         {
             do
             {
             }
-            while ((SLSSurface_.ResizeThread.Join(100))
-                || (!SLSSurface_.SurfaceGrowing));
+            while ((!SLSSurface_.ResizeThread.Join(100))
+                && (!SLSSurface_.SurfaceGrowing));
 
             SLSSurface_.ResizeThread.Abort(); 
         }
@@ -373,9 +371,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 {
                     SLSSurface_.MakeStaticDesktopImage();
                     SLSSurface_.Location = ZoomedSurfaceLocation;
-                    // Thread.Name is null for unnamed threads, and then this call throws.
                     LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is "
-                        + Thread.CurrentThread.Name.ToString());
+                        + Thread.CurrentThread.Name);
                 }
             }
 
@@ -386,7 +383,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             }
 
             LogMessages.LogError("OnSurfaceGrowingFinished received; Current thread is "
-                + Thread.CurrentThread.Name.ToString());
+                + Thread.CurrentThread.Name);
         }
 
         // Grids Picking Over event Handler

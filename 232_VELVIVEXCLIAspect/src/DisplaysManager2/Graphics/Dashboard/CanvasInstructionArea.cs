@@ -98,9 +98,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 			{
                 this.btnCIAAbort.Visible = value;
                 ShowAbortButton_ = value;
-                // Visible reads back false while this control or one of its parents is hidden. In
-                // that state the label takes the full width even when value is true.
-                if (this.btnCIAAbort.Visible)
+                // value is read rather than Visible, which reads back false while this control or
+                // one of its parents is hidden.
+                if (value)
                 {
                     // Example: with the label left at 10 and abort left at 420, the width is 410.
                     // If abort is hidden in a control 600 wide, the width is 590.
@@ -121,7 +121,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 this.btnCIANext.Visible = value;
                 ShowNextButton_ = value;
                 // Same layout rule as ShowAbortButton.
-                if (this.btnCIANext.Visible)
+                if (value)
                 {
                     lblCIA.Width = this.btnCIANext.Left - this.lblCIA.Left;
                 }
@@ -154,7 +154,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             {
                 this.btnCIAFinishArrangeAction.Visible = value;
                 ShowFinishArrangeActionBtn_ = value;
-                if (this.btnCIAFinishArrangeAction.Visible)
+                if (value)
                 {
                     lblCIA.Width = this.btnCIAFinishArrangeAction.Left - this.lblCIA.Left;
                 }
@@ -186,7 +186,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             {
                 this.btnCIAArrangeAction.Visible = value;
                 ShowArrangeBtnAction_ = value;
-                if (this.btnCIAArrangeAction.Visible)
+                if (value)
                 {
                     lblCIA.Width = this.btnCIAArrangeAction.Left - this.lblCIA.Left;
                 }
