@@ -553,17 +553,22 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                 {
                     if (!Populating_  &&  !EnableCFRadioButtonHandlerOn_)
                     {
-                        // Set before Put so that a population triggered during Put is skipped. If
-                        // Put throws, the flag stays set and later clicks on this button are
-                        // ignored.
+                        // Set before Put so that a population triggered during Put is skipped. It
+                        // is cleared in the finally, so a Put that throws does not leave it set.
                         EnableCFRadioButtonHandlerOn_ = true;
-                        // update the state of the data to what is in the GUI
-                        S_.MultiVPU4.MVPUState.Requested = true;
-                        DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked = true;
-                        DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsChecked = false;
-                        
-                        S_.IAspect.Put((SCCAA)S_);
-                        EnableCFRadioButtonHandlerOn_ = false;
+                        try
+                        {
+                            // update the state of the data to what is in the GUI
+                            S_.MultiVPU4.MVPUState.Requested = true;
+                            DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked = true;
+                            DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsChecked = false;
+
+                            S_.IAspect.Put((SCCAA)S_);
+                        }
+                        finally
+                        {
+                            EnableCFRadioButtonHandlerOn_ = false;
+                        }
                     }
                 }
                 catch (Exception E)
@@ -575,7 +580,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
 
         /// <summary>
         /// Mirror of the enable handler with the requested state set to false. The same rule
-        /// applies: if Put throws, the flag stays set.
+        /// applies: the flag is cleared even if Put throws.
         /// </summary>
         private void RadioButtonDisableCFCommand_Execute(Object param)
         {
@@ -588,12 +593,18 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                     {
                         // update the state of the data to what is in the GUI
                         DisableCFRadioButtonHandlerOn_ = true;
-                        S_.MultiVPU4.MVPUState.Requested = false;
-                        DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsChecked = true;
-                        DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked = false;
-                        
-                        S_.IAspect.Put((SCCAA)S_);
-                        DisableCFRadioButtonHandlerOn_ = false;
+                        try
+                        {
+                            S_.MultiVPU4.MVPUState.Requested = false;
+                            DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsChecked = true;
+                            DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked = false;
+
+                            S_.IAspect.Put((SCCAA)S_);
+                        }
+                        finally
+                        {
+                            DisableCFRadioButtonHandlerOn_ = false;
+                        }
                     }
                 }
                 catch (Exception E)
@@ -643,24 +654,30 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                 if (!Populating_ && !ComboBoxHandlerOn_)
                 {
                     ComboBoxHandlerOn_ = true;
-                    SlaveCombination selectedComboItem = DB_MultiVPU4PageViewModel_.GPUCombinationsComboBoxSelectedItem;
-                    if (null != selectedComboItem)
+                    try
                     {
-                        SelectedAdapterIndexList = selectedComboItem.PossibleSlaveCombination;
-                        MVPUAdapterListStruct mVPUAdapterListStruct = S_.MultiVPU4.SelectedSlaveList.Requested;
-                        // The new list is written into the requested struct before it is assigned
-                        // back to S_. The struct is assigned again after the diagnostics, so
-                        // Requested holds the new list before any Put.
-                        mVPUAdapterListStruct.AdapterIndexList = SelectedAdapterIndexList;
-                        ShowErrorMessagesIfAny();
-
-                        S_.MultiVPU4.SelectedSlaveList.Requested = mVPUAdapterListStruct;
-                        if (DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked)
+                        SlaveCombination selectedComboItem = DB_MultiVPU4PageViewModel_.GPUCombinationsComboBoxSelectedItem;
+                        if (null != selectedComboItem)
                         {
-                            S_.IAspect.Put((SCCAA)S_);
+                            SelectedAdapterIndexList = selectedComboItem.PossibleSlaveCombination;
+                            MVPUAdapterListStruct mVPUAdapterListStruct = S_.MultiVPU4.SelectedSlaveList.Requested;
+                            // The new list is written into the requested struct before it is assigned
+                            // back to S_. The struct is assigned again after the diagnostics, so
+                            // Requested holds the new list before any Put.
+                            mVPUAdapterListStruct.AdapterIndexList = SelectedAdapterIndexList;
+                            ShowErrorMessagesIfAny();
+
+                            S_.MultiVPU4.SelectedSlaveList.Requested = mVPUAdapterListStruct;
+                            if (DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked)
+                            {
+                                S_.IAspect.Put((SCCAA)S_);
+                            }
                         }
                     }
-                    ComboBoxHandlerOn_ = false;
+                    finally
+                    {
+                        ComboBoxHandlerOn_ = false;
+                    }
                 }
                 
             }
