@@ -195,6 +195,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 VELVIVEX.LOG.Foundation.LogMessages.ReportNullArgumentAndThrowException("nodeToShow");
 
             iDBAspect = nodeToShow.IDBAspect;
+            sDeviceTV = iDBAspect.SAspect as SDeviceTV;
             // A new view model is taken from the controller on every Show. The one from the
             // constructor is replaced.
             myViewModel_ = (DBPageWinformHostViewModel)(nodeToShow.IDBAspectViewModelController as DB_GraphicsAspectVMController).Create();

@@ -134,6 +134,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             }
 
             this.iDBAspect = nodeToShow.IDBAspect;
+            this.sDeviceTV = this.iDBAspect.SAspect as SDeviceTV;
             // The view model is replaced by one from the node's controller. The casts require that
             // controller type and view model type, or an InvalidCastException is thrown.
             this.myViewModel_ = (DBPageWinformHostViewModel)((DB_GraphicsAspectVMController)nodeToShow.IDBAspectViewModelController).Create();
