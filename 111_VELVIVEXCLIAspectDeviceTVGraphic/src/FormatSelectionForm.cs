@@ -1703,7 +1703,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             // The first call with a null buffer returns the required length. The buffer is then
             // sized to that length before the second call fills it.
             iCch = Kernel32.GetGeoInfo(iGeoID, 5, null, 0, 0);
-            string strCountryLocation = new string(' ', iCch);
+            System.Text.StringBuilder strCountryLocation = new System.Text.StringBuilder(iCch);
 
             Kernel32.GetGeoInfo(iGeoID, 5, strCountryLocation, iCch, 0);
 
@@ -1714,7 +1714,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                 if (iCch != 0)
                 {
-                    string strTempCountryLocation = new string(' ', iCch);
+                    System.Text.StringBuilder strTempCountryLocation = new System.Text.StringBuilder(iCch);
 
                     int iRet = Kernel32.GetLocaleInfo(culture.LCID, 7, strTempCountryLocation, iCch);
 
@@ -1723,7 +1723,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                         // The culture's country text must equal the user's location text. Cultures
                         // whose LCID has none of bits 4–15 set are skipped. The first match ends
                         // the search.
-                        if ((0 == string.Compare(strTempCountryLocation, strCountryLocation)) && ((culture.LCID & 0xfff0) != 0))
+                        if ((0 == string.Compare(strTempCountryLocation.ToString(), strCountryLocation.ToString())) && ((culture.LCID & 0xfff0) != 0))
                         {
                             iLCID = culture.LCID;
                             break;

@@ -911,21 +911,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             int iGeo = Kernel32.GetUserGeoID(GEOCLASS_NATION);
             int iBufferSize = -1;
             iBufferSize = Kernel32.GetGeoInfo(iGeo, GEO_ISO3, null, 0, 0);
-            string strRegionIsoName = new string(' ', iBufferSize);
+            System.Text.StringBuilder strRegionIsoName = new System.Text.StringBuilder(iBufferSize);
             Kernel32.GetGeoInfo(iGeo, GEO_ISO3, strRegionIsoName, iBufferSize, 0);
 
-            string strCultureIsoName;
+            System.Text.StringBuilder strCultureIsoName;
             int iNumChars;
             foreach (CultureInfo culture in CultureInfo.GetCultures(CultureTypes.SpecificCultures))
             {
                 iBufferSize = Kernel32.GetLocaleInfo(culture.LCID, LOCALE_SABBREVCTRYNAME, null, 0);
-                strCultureIsoName = new string(' ', iBufferSize);
+                strCultureIsoName = new System.Text.StringBuilder(iBufferSize);
                 iNumChars = Kernel32.GetLocaleInfo(culture.LCID, LOCALE_SABBREVCTRYNAME, strCultureIsoName, iBufferSize);
 
                 // A culture is taken only if its country name was read, equals the location's
                 // name, and its LCID has a bit inside LCID_COUNTRY_MASK.
                 if ((iNumChars != 0)
-                    && (0 == string.Compare(strCultureIsoName, strRegionIsoName))
+                    && (0 == string.Compare(strCultureIsoName.ToString(), strRegionIsoName.ToString()))
                     && (0 != (culture.LCID & LCID_COUNTRY_MASK)))
                 {
                     iLCID = culture.LCID;

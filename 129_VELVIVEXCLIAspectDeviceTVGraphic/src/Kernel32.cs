@@ -9,9 +9,9 @@ public sealed class Kernel32
     [DllImport("kernel32.dll", EntryPoint="GetUserGeoID", CharSet=CharSet.Unicode)]
     internal static extern int GetUserGeoID(int iGeoClass);
     [DllImport("kernel32.dll", EntryPoint="GetLocaleInfo", CharSet=CharSet.Unicode)]
-    internal static extern int GetLocaleInfo(int Locale, int LCType, [In, MarshalAs(UnmanagedType.LPWStr)] string lpLCData, int cchData);
+    internal static extern int GetLocaleInfo(int Locale, int LCType, [Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder lpLCData, int cchData);
     [DllImport("kernel32.dll", EntryPoint="GetGeoInfo", CharSet=CharSet.Unicode)]
-    internal static extern int GetGeoInfo(int geoid, int GeoType, [In, MarshalAs(UnmanagedType.LPWStr)] string lpGeoData, int cchData, int languageID);
+    internal static extern int GetGeoInfo(int geoid, int GeoType, [Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder lpGeoData, int cchData, int languageID);
 
     // Fields
     internal const int GEOCLASS_NATION = 0x10;

@@ -1340,7 +1340,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
             // The first call with a null buffer and zero size returns the length the second call
             // needs.
             len = Kernel32.GetGeoInfo(locid, 5, null, 0, 0);
-            String countryAbbrev = new String(' ', len);
+            System.Text.StringBuilder countryAbbrev = new System.Text.StringBuilder(len);
             Kernel32.GetGeoInfo(locid, 5, countryAbbrev, len, 0);
 
             // GetGeoInfo returns country/region abbreviation that MS uses and it differs in some cases from what we get with GetLocaleInfo().
@@ -1348,14 +1348,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
             {
                 // GetLocaleInfo returns SNAME for the given Locale ID. For example, 0x407 returns "de-DE".
                 len = Kernel32.GetLocaleInfo(cul.LCID, 0x00000007, null, 0);
-                String locale = new String(' ', len);
+                System.Text.StringBuilder locale = new System.Text.StringBuilder(len);
                 int ret = Kernel32.GetLocaleInfo(cul.LCID, 7, locale, len);
 
                 // A zero return means the call failed, and that culture is skipped.
                 if (0 != ret)
                 {
                     // compare returned name and abbreviation - should be the same for neutral cultures.
-                    if (string.Compare(locale, countryAbbrev) == 0 && ((cul.LCID&0xfff0) != 0))
+                    if (string.Compare(locale.ToString(), countryAbbrev.ToString()) == 0 && ((cul.LCID&0xfff0) != 0))
                     {
                         // The first matching culture in GetCultures order wins.
                         iLanguageID = cul.LCID;

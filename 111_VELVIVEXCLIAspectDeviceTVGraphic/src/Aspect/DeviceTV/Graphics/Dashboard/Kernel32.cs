@@ -30,7 +30,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
         [DllImport("kernel32.dll", CharSet=CharSet.Unicode)]
         internal static extern int GetLocaleInfo(int Locale,
                                                  int LCType,
-                                                 [In, MarshalAs(UnmanagedType.LPWStr)] string lpLCData,
+                                                 [Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder lpLCData,
                                                  int cchData);
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
         [DllImport("kernel32.dll", CharSet=CharSet.Unicode)]
         internal static extern int GetGeoInfo(int geoid, 
                                               int GeoType,
-                                              [In, MarshalAs(UnmanagedType.LPWStr)] string lpGeoData,
+                                              [Out, MarshalAs(UnmanagedType.LPWStr)] System.Text.StringBuilder lpGeoData,
                                               int cchData,
                                               int languageID);
     }
