@@ -109,6 +109,35 @@ namespace VELVIVEX.Video.Tests
         }
 
         [Fact]
+        public void The_clone_mode_chosen_in_the_display_mode_step_stays_chosen_when_its_box_is_entered_again()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
+            {
+                SMMVideo before = MMVideoTests.Video(runtime);
+                ITask task = Aspect(runtime).QuickTasks[1];
+                task.FirstStep.ShowStep(task);
+
+                ComboBox clone = (ComboBox)Panel.Controls.Find("cbCloneMode", true)[0];
+                // (Fullscreen is the entry before Standard, the last)
+                int fullscreen = clone.Items.Count - 2;
+                clone.SelectedIndex = fullscreen;
+                int chosen = MMVideoTests.Video(runtime).theaterFeature.displayMode.Requested;
+                typeof(Control).GetMethod("OnEnter", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(clone, new object[] { EventArgs.Empty });
+                int shown = clone.SelectedIndex;
+                task.FirstStep.HideStep(task, true);
+                SMMVideo applied = MMVideoTests.Video(runtime);
+                int displayMode = applied.theaterFeature.displayMode.Current;
+
+                // (the video settings the other tests start from)
+                applied.theaterFeature.displayMode.Requested = before.theaterFeature.displayMode.Current;
+                applied.IAspect.Put(applied, false, PutType.Client);
+                runtime.Component.Apply();
+                Assert.Equal(fullscreen, shown);
+                Assert.Equal(chosen, displayMode);
+            }
+        }
+
+        [Fact]
         public void The_video_display_mode_task_run_again_shows_the_scaling_the_runtime_holds_now()
         {
             using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))

@@ -47,6 +47,30 @@ namespace VELVIVEX.Video.Tests
         }
 
         [Fact]
+        public void Restore_factory_defaults_turns_drag_and_drop_acceleration_back_to_the_decoder_default()
+        {
+            using (RegistryKey machine = Registry.LocalMachine.CreateSubKey(Decoder))
+            {
+                machine.SetValue("TranscodeThreshold", 65);
+            }
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_TransCode", "CLI.Aspect.TransCode.Graphics.Runtime"))
+            {
+                SAdapter adapter = runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0);
+                STransCode transCode = adapter.IAdapter.GetSAspect(STransCode.AspectName) as STransCode;
+                transCode.DragAndDrop.DragAndDropAccelaration.Requested = false;
+                transCode.IAspect.Put(transCode, false, PutType.Client);
+                runtime.Component.Apply();
+                Assert.Equal(0, UserSetting());
+
+                runtime.Component.Factory();
+
+                Assert.Equal(65, UserSetting());
+                STransCode after = adapter.IAdapter.GetSAspect(STransCode.AspectName) as STransCode;
+                Assert.True(after.DragAndDrop.DragAndDropAccelaration.Current);
+            }
+        }
+
+        [Fact]
         public void A_conversion_writes_the_destination_in_the_chosen_format_and_reports_its_end()
         {
             string source = Path.Combine(Host.DataHome, "clip.mpg");
