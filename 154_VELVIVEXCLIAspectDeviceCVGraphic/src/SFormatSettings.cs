@@ -235,14 +235,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Shared
         }
 
         /// <summary>
-        /// Determine whether the last requested <see cref="JapaneseFormats"/> differs from the default one in the target
+        /// Determine whether the last requested <see cref="JapaneseFormats"/> is the default one in the target
         /// control.
         /// </summary>
         public override bool AtDefault()
         {
-            // Returns true when Requested differs from Default, that is when the setting is not at
-            // its default.
-            return Default != Requested;
+            return Default == Requested;
         }
 
         public override string Value
@@ -497,13 +495,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Shared
         }
 
         /// <summary>
-        /// Determine whether the last requested <see cref="FormatsInfo"/> differs from the default one in the target
+        /// Determine whether the last requested <see cref="FormatsInfo"/> is the default one in the target
         /// control.
         /// </summary>
         public override bool AtDefault()
         {
-            // Returns true when Requested differs from Default under the != comparison.
-            return Default != Requested;
+            return Default == Requested;
         }
 
         public override string CurrentValue

@@ -173,11 +173,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
         }
 
         /// <summary>
-        /// Returns true when Requested differs from Default, the reverse of what the name reads as.
+        /// Returns true when Requested equals Default.
         /// </summary>
         public override bool AtDefault()
         {
-            return (Default != Requested);
+            return (Default == Requested);
         }
 
         public override String CurrentValue

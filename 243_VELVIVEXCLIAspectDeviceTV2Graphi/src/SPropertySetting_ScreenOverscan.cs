@@ -165,14 +165,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         }
 
         /// <summary>
-        /// Does the current requested differ from the local default?
+        /// Is the current requested the same as the local default?
         /// </summary>
         /// <returns>
-        /// Is there a difference.
+        /// Is there no difference.
         /// </returns>
         public override bool AtDefault()
         {
-            return this.Default != this.Requested;
+            return this.Default == this.Requested;
         }
 
         /// <summary>

@@ -304,8 +304,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         }
         public override bool AtDefault()
         {
-            // True when Requested differs from Default, despite the method name.
-            return Default != Requested;
+            // True when Requested equals Default.
+            return Default == Requested;
         }
 
         public override string CurrentValue{ get{return Current.ToString(); }}

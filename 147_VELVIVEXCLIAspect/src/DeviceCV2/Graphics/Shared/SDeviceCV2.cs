@@ -149,7 +149,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
 
         public override bool AtDefault()
         {
-            return Default != Requested;
+            return Default == Requested;
         }
 
         public override string Value

@@ -576,7 +576,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Shared
 
     public override bool AtDefault()
     {
-      return Default != Requested;
+      return Default == Requested;
     }
 
     public override string CurrentValue
