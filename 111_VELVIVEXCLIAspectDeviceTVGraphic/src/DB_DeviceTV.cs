@@ -591,8 +591,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                     // Every root that BuildNavigationTree has seen is a key here, including roots
                     // where building stopped early. Those keys hold a null sub node, so the
-                    // transaction below rebuilds them.
-                    foreach (var kvp in NavigationTreeNodes)
+                    // transaction below rebuilds them; a rebuild sets values of NavigationTreeNodes,
+                    // so a copy is enumerated.
+                    foreach (var kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(NavigationTreeNodes))
                     {
                         IDBTreeNodeSub leafTV_ = kvp.Value;
 

@@ -252,7 +252,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 				sGraphicsAdapter = newSCCAA as SGraphicsAdapter;
 				if (sGraphicsAdapter != null)
 				{
-					foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in NavigationTreeNodes)
+					// A copy is enumerated, as BuildTreeForAdvancedView sets values of NavigationTreeNodes.
+					foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(NavigationTreeNodes))
 					{
 						if (kvp.Key != null)
 						{
@@ -265,10 +266,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 									// If this tree node does not exist, then rebuild the tree
 									if (kvp.Value == null)
 									{
-										// Calling BuildTreeForAdvancedView from inside the foreach can
-										// write to NavigationTreeNodes while it is being
-										// enumerated, which throws if the transaction runs the
-										// delegate at once; the catch below only logs it.
 										BuildTreeForAdvancedView(kvp.Key);
 									}
 									else

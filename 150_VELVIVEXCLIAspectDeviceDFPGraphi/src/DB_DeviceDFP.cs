@@ -1142,10 +1142,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 						advTreeTextRootSubKey,
 						advTreeTextRootLeaf);
 
-				// NavigationTreeNodes is enumerated while BuildNavigationTree sets values for
-				// existing keys, and that write does not add keys, so no new root is added during
-				// the loop.
-				foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in NavigationTreeNodes)
+				// A copy is enumerated, as BuildNavigationTree sets values of NavigationTreeNodes.
+				foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(NavigationTreeNodes))
 				{
 					BuildNavigationTree(kvp.Key);
 				}

@@ -755,7 +755,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                             isDisplayAvailable = true;
                     }
 
-                    foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in this.NavigationTreeNodes)
+                    // A copy is enumerated, as BuildNavigationTree sets values of NavigationTreeNodes.
+                    foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(this.NavigationTreeNodes))
                     {
                         if (null != kvp.Key)
                         {

@@ -582,7 +582,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     }
 
 
-                    foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in this.NavigationTreeNodes)
+                    // A copy is enumerated, as BuildNavigationTree sets values of NavigationTreeNodes.
+                    foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(this.NavigationTreeNodes))
                     {
                         if (kvp.Key != null)
                         {

@@ -729,8 +729,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                         }
                     }
                     // Each root is updated through its own transaction. A root whose recorded node
-                    // is null gets a full rebuild in UpdateTreeDelegate.
-                    foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in NavigationTreeNodes)
+                    // is null gets a full rebuild in UpdateTreeDelegate, which sets values of
+                    // NavigationTreeNodes, so a copy is enumerated.
+                    foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(NavigationTreeNodes))
                     {
                         if (null != kvp.Key)
                         {

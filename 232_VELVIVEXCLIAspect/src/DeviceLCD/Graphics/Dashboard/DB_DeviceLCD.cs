@@ -718,7 +718,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 						}
 					}
 
-					foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in NavigationTreeNodes)
+					// A copy is enumerated, as BuildTreeForAdvancedView sets values of NavigationTreeNodes.
+					foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(NavigationTreeNodes))
                     {
                         if ((null != kvp.Key))
                         {

@@ -185,7 +185,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 if (newSCaste.IsNewerThan(SGraphicsCaste_))
                 {
                     SGraphicsCaste_ = newSCaste as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste;
-                    foreach (System.Collections.Generic.KeyValuePair<VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeRoot,VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeSub> kvp in NavigationTreeNodes)
+                    // A copy is enumerated, as BuildNavigationTree sets values of NavigationTreeNodes.
+                    foreach (System.Collections.Generic.KeyValuePair<VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeRoot,VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeSub> kvp in new System.Collections.Generic.Dictionary<VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeRoot, VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeSub>(NavigationTreeNodes))
                     {
                         if (kvp.Key != null)
                         {
@@ -701,7 +702,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                             // Availability is recomputed across all adapters of the caste, not
                             // only this one.
                             UpdateLANLETRADisplaysAvailability(((VELVIVEX.CLI.Foundation.HCaste)IDBGraphicsCaste_).SCaste.ICaste.GetSAdapters());
-                            foreach (System.Collections.Generic.KeyValuePair<VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeRoot, VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeSub> kvp in NavigationTreeNodes)
+                            // A copy is enumerated, as BuildNavigationTree sets values of NavigationTreeNodes.
+                            foreach (System.Collections.Generic.KeyValuePair<VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeRoot, VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeSub> kvp in new System.Collections.Generic.Dictionary<VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeRoot, VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeSub>(NavigationTreeNodes))
                             {
                                 if (kvp.Key != null)
                                 {
