@@ -55,6 +55,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                this.DBAspectDisconnect();
+            }
             // Set before base disposal so any late Populate call fails fast with
             // ObjectDisposedException.
             this.isDisposed = true;
