@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.DemoAspect.Demo.Shared;
 using VELVIVEX.CLI.Component.Dashboard;
 using VELVIVEX.CLI.Component.Dashboard.Shared;
@@ -179,6 +181,37 @@ namespace VELVIVEX.Dashboard.Component.Tests
             }
             finally
             {
+                fixture.OnUI(() => area.Destroy());
+            }
+        }
+
+        [Fact]
+        public void Defaults_of_the_shown_screen_saver_page_request_the_default_screen_saver()
+        {
+            IDBTreeNodeLeaf leaf = Tree.FindLeaf(Leaf, true);
+            // The area shows the clicked page (the Dashboard's window holds one); its model is WPF's, so none is made.
+            DBAspectAreaVMController area = new DBAspectAreaVMController(Controller, null);
+            fixture.OnUI(() => Click(leaf));
+            // (the page fills from the aspect's first notice, which comes on another thread: the user sees its list before Defaults)
+            Control page = (Control)leaf.IDBControl.GetType().GetField("mainForm", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            ComboBox list = (ComboBox)page.Controls.Find("cbScreenSaverList", true)[0];
+            Assert.True(Host.WaitFor(() => list.Items.Count > 0));
+            SDemoAspect demo = (SDemoAspect)leaf.IDBTreePages[0].IDBAspect.SAspect.IAspect.Get();
+            try
+            {
+                fixture.OnUI(() => leaf.IDBControl.SetDefaults(leaf));
+
+                demo = (SDemoAspect)demo.IAspect.Get();
+                Assert.Equal(demo.screenSaverFeature.Control.Default, demo.screenSaverFeature.Control.Requested);
+            }
+            finally
+            {
+                demo = (SDemoAspect)demo.IAspect.Get();
+                demo.screenSaverFeature.Control.Requested = demo.screenSaverFeature.Control.Current;
+                demo.waitTimeFeature.Control.Requested = demo.waitTimeFeature.Control.Current;
+                demo.passwordFeature.Control.Requested = demo.passwordFeature.Control.Current;
+                demo.IAspect.Put(demo);
+                fixture.OnUI(() => Click(Tree));
                 fixture.OnUI(() => area.Destroy());
             }
         }
