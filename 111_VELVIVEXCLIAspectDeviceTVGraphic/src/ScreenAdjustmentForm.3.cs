@@ -111,8 +111,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 {
                     ScreenSize screenSizeRequested = sDeviceTV_T.ScreenAdjustment.ScreenSizeCtrl.Requested;
                     // If there is no room on the right but the position is at least 2, the width
-                    // still grows by 2 (capped at HorMax). The position is not changed in this
-                    // branch.
+                    // still grows by 2 (capped at HorMax). The position moves two steps left, so
+                    // the right edge stays put.
                     if ((screenSizeRequested.HorCurrent + 2) > screenSizeRqst.HorMax)
                     {
                         ScreenSize screenSizeClient1 = sDeviceTV_T.ScreenAdjustment.ScreenSizeCtrl.Client;
@@ -125,6 +125,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     }
                     ScreenSize screenSizeRequested2 = sDeviceTV_T.ScreenAdjustment.ScreenSizeCtrl.Requested;
                     screenSizeRqst.VerCurrent = screenSizeRequested2.VerCurrent;
+
+                    ScreenPosition1 screenPosition1Requested = sDeviceTV_T.ScreenAdjustment.ScreenPosition1Ctrl.Requested;
+                    screenPos1Client.HorCurrent = screenPosition1Requested.HorCurrent - 2;
+                    screenPos1Client.VerCurrent = screenPosition1Requested.VerCurrent;
                 }
                 else if (0 <= (sDeviceTV_T.ScreenAdjustment.ScreenPosition1Ctrl.Client.HorCurrent - 1))
                 {
