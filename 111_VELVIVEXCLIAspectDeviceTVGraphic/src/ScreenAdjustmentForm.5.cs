@@ -97,6 +97,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     // Vertical Stretch = 2
                     ScreenSize screenSize11 = sDeviceTV.ScreenAdjustment.ScreenSizeCtrl.Requested;
                     screenSize.VerCurrent = screenSize11.VerCurrent + 2;
+                    screenPosition1.VerCurrent = sDeviceTV.ScreenAdjustment.ScreenPosition1Ctrl.Requested.VerCurrent - 2;
                 }
             }
             else if (0 <= (sDeviceTV.ScreenAdjustment.ScreenPosition1Ctrl.Client.VerCurrent - 1)) 
