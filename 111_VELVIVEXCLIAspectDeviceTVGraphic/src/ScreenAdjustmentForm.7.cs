@@ -252,10 +252,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     }
                 }
 
-                // Value is set from OverscanCurrent without subtracting OverscanMin. TrackBar
+                // Value is set from OverscanCurrent minus OverscanMin, matching the range. TrackBar
                 // throws ArgumentOutOfRangeException when the value lies outside the range, and
                 // that exception is logged here instead of propagating.
-                trackBarOverscan.Value = sDevice.ScreenAdjustment.Overscan.Requested.OverscanCurrent;
+                trackBarOverscan.Value = sDevice.ScreenAdjustment.Overscan.Requested.OverscanCurrent -
+                                         sDevice.ScreenAdjustment.Overscan.Requested.OverscanMin;
             }
             catch (System.Exception exception)
             {
