@@ -142,9 +142,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 LogMessages.ReportNullArgumentAndThrowException("nodeToShow");
             }
 
-            // Each Show rebinds to the node's aspect and view model. sDeviceTV is still the
-            // snapshot from construction or the last notification.
+            // Each Show rebinds to the node's aspect and view model, and takes the device
+            // snapshot from that aspect.
             this.iDBAspect = nodeToShow.IDBAspect;
+            this.sDeviceTV = this.iDBAspect.SAspect as SDeviceTV;
             myViewModel_ = (DBPageWinformHostViewModel)(nodeToShow.IDBAspectViewModelController as DB_GraphicsAspectVMController).Create();
             this.InitAutomaticSettingsLabels();
             this.InitToolTips();
