@@ -86,7 +86,10 @@ namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Dashboard
 		/// </summary>
 		public override void SetDefaults(IDBTreeNodeLeaf n_)
 		{
-			MainForm.SetDefaults();
+			if (MainForm != null)
+			{
+				MainForm.SetDefaults();
+			}
 		}
 	}
 }
