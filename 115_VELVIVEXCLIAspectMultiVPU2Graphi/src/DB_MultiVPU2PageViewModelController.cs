@@ -364,15 +364,18 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Dashboard
                 // This call also rebuilds the combo box as a side effect. The index it returns
                 // selects which GPU's local display range is shown.
                 var sli = GetSlaveListIndexFromUserSelection();
-                var slave = S_.SlavesList[sli];
+                var slave = S_.SlavesList.Length > 0 ? S_.SlavesList[sli] : new SlaveAdapterStruct();
 
                 // Embdded display setting
                 DB_MultiVPU2PageViewModel_.LocalDisplaySettings_Visiblity = S_.LocalDisplaySupport.Usability.VisibleToPRIRETIA ? Visibility.Visible : Visibility.Collapsed;
                 DB_MultiVPU2PageViewModel_.LocalDisplaySettings_IsEnabled = S_.MultiVPU2.Control.Requested.Status;
                 // The allowed range comes from the selected GPU. The value shown is the one
                 // currently requested.
-                DB_MultiVPU2PageViewModel_.LocalDisplaySetting_ValueMin = slave.LocalDisplaySupport_Min;
-                DB_MultiVPU2PageViewModel_.LocalDisplaySetting_ValueMax = slave.LocalDisplaySupport_Max;
+                if (S_.SlavesList.Length > 0)
+                {
+                    DB_MultiVPU2PageViewModel_.LocalDisplaySetting_ValueMin = slave.LocalDisplaySupport_Min;
+                    DB_MultiVPU2PageViewModel_.LocalDisplaySetting_ValueMax = slave.LocalDisplaySupport_Max;
+                }
                 DB_MultiVPU2PageViewModel_.LocalDisplaySetting_Value = S_.LocalDisplaySupport.Want.Requested;
 
                 UpdateUI();
@@ -384,6 +387,10 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Dashboard
             catch (Exception exc)
             {
                 LOG.LogMessages.Exception(exc);
+            }
+            finally
+            {
+                Populating_ = false;
             }
         }
 
