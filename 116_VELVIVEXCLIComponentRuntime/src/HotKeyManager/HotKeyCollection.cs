@@ -121,7 +121,7 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
 		public HotKey this[int index]
 		{
 			get { return (HotKey)InnerList[index]; }
-			set { InnerList[index] = value; }
+			set { List[index] = value; }
 		}
 
 		private void RemoveHotKey(HotKey hotKey)
