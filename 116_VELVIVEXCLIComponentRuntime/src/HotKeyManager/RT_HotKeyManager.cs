@@ -252,6 +252,7 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
 
           aem.HotKeyActionHandler hkah = Action.Action;
           int index = -1;
+          bool wasEnabled = false;
           aem.HotKey hkitem = null;
 
           HotKeyCollection hkc = EventCaptureForm.HotKeys;
@@ -285,6 +286,7 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
               // released.
               if (hkc[index].Enabled)
               {
+                wasEnabled = true;
                 EventCaptureForm.HotKeys.DeactivateHotKey(hkc[index]);
               }
             }
@@ -302,9 +304,10 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
               hkitem = hkc[index];
               hkitem.KeyCode = Action.HotKey;
               hkitem.Modifiers = Action.Modifiers;
+              hkitem.ActionDef.Action = hkah;
 
-              // Register again only if enabled; a disabled entry just takes the new keys.
-              if (hkitem.Enabled)
+              // Register again only if it was enabled; a disabled entry just takes the new keys.
+              if (wasEnabled)
               {
                 EventCaptureForm.HotKeys.ActivateHotKey(hkitem);
               }
