@@ -189,6 +189,17 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared
 			Step = cousin.Step; 
 		}
 		/// <summary>
+		/// Like the cousin constructor, but validates against the given bounds, which the owning
+		/// feature exposes.
+		/// </summary>
+		internal IntegerStepsProperty(IntegerStepsProperty cousin, out Secured<int, Value_int> currentValue, out Secured<int, Value_int> defaultValue, IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step)
+			: base(cousin, out currentValue, out defaultValue)
+		{
+			Min = min;
+			Max = max;
+			Step = step;
+		}
+		/// <summary>
 		/// As with the cousin constructor, the bounds are shared with the old property, not
 		/// duplicated.
 		/// </summary>
@@ -631,9 +642,9 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared
 			Min = new IntegerImmutableProperty(cousin.Min, out minValue);
 			Max = new IntegerImmutableProperty(cousin.Max, out maxValue);
 
-			// Want is built from cousin.Want, so it keeps the bound instances that cousin.Want
-			// holds. These are not the Min, Max and Step created just above.
-			Want = new IntegerStepsProperty(cousin.Want, out currentValue, out defaultValue);
+			// Want is built from cousin.Want but validates against the Min, Max and Step created
+			// just above.
+			Want = new IntegerStepsProperty(cousin.Want, out currentValue, out defaultValue, Min, Max, Step);
 			#endregion
 
 			#region Properties
@@ -654,7 +665,7 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared
 			Min = new IntegerImmutableProperty(old.Min);
 			Max = new IntegerImmutableProperty(old.Max);
 
-			// Here too Want keeps the bound instances of old.Want rather than the ones built
+			// Here Want keeps the bound instances of old.Want rather than the ones built
 			// above.
 			Want = new IntegerStepsProperty(old.Want);
 
