@@ -40,7 +40,7 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared
         public override string ToString()
         {
             //ANALYSE (FRAMEWORK) <CAPS[InFlag]>
-                return Value_.ToString();			//ANALYSE (FRAMEWORK) </CAPS[InFlag]>
+                return ((int)Value_).ToString();			//ANALYSE (FRAMEWORK) </CAPS[InFlag]>
         }
         /// <summary>
         /// The text must be a decimal integer, such as "3". Member names such as "None" give 0, and
