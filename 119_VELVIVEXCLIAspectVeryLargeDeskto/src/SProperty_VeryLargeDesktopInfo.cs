@@ -59,7 +59,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Shared
         public object DoSet(object Value)
         {
             // Set is performed in one step, so we must copy the value into _V.
-            this._V.CloneInfo(((VeryLargeDesktopInfo)Value));
+            this._V = new VeryLargeDesktopInfo((VeryLargeDesktopInfo)Value);
             return Value;
         }
     }
