@@ -215,7 +215,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared
                 // The feature name carries the display index as a suffix. For example, display 2
                 // becomes "WirelessDisplayInfo_2", which keeps names unique across slots. The same
                 // scheme is used for the other three per-display features.
-                WirelessDisplaysInfoDic[i] = new WirelessDisplayInfoFeature(hasChanges, hasChanges,
+                WirelessDisplaysInfoDic[i] = new WirelessDisplayInfoFeature(hasChanges, hasUpdated,
                     out  usabilityWDInfo, out tempBDF1, out tempBDF2, out tempFriendlyName1, out tempFriendlyName2,
                     out tempWDInfo, out tempWDStatus, FName_WirelessDisplayInfo + "_" + i.ToString());
                 features.Add(WirelessDisplaysInfoDic[i]);
@@ -566,6 +566,8 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared
                 WDPairingControlDic[i] = new PairingControlFeature(old.WDPairingControlDic[i]);
                 features.Add(WDPairingControlDic[i]);
             }
+
+            Features = features.ToArray();
         }
 
         /// <summary>
