@@ -25,11 +25,11 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared
 
         public String WD_Model
         { get { InitializeIfNeeded(); return WD_Model_; } 
-          set { if (!WD_Model_.Equals(value)) WD_Model_ = value; } }
+          set { InitializeIfNeeded(); if (!String.Equals(WD_Model_, value)) WD_Model_ = value; } }
 
         public String WD_Manufacturer
         { get { InitializeIfNeeded(); return WD_Manufacturer_; } 
-          set { if (!WD_Manufacturer_.Equals(value)) WD_Manufacturer_ = value; } }
+          set { InitializeIfNeeded(); if (!String.Equals(WD_Manufacturer_, value)) WD_Manufacturer_ = value; } }
 
         public Int32 WD_ID
         { get { return WD_ID_; } 
@@ -37,7 +37,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared
 
         public String WD_MACAddress
         { get { InitializeIfNeeded(); return WD_MACAddress_; } 
-          set { if (!WD_MACAddress_.Equals(value)) WD_MACAddress_ = value; } }
+          set { InitializeIfNeeded(); if (!String.Equals(WD_MACAddress_, value)) WD_MACAddress_ = value; } }
 
         public bool WD_PreviouslyPaired
         { get { return WD_PreviouslyPaired_; } 
@@ -45,7 +45,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared
 
         /// <summary>
         /// Only the two constructors set Initialized_. For an instance made with new WDInfoStruct()
-        /// or default, the first read of a string property sets all three strings to String.Empty.
+        /// or default, the first read or write of a string property sets all three strings to String.Empty.
         /// </summary>
         private void InitializeIfNeeded()
         {
@@ -118,23 +118,26 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared
         public static Boolean TryParse(String s, out WDInfoStruct result)
         {
             result = new WDInfoStruct();
+            result.InitializeIfNeeded();
             string[] assignments;
             string[] parts;
             try
             {
-                // Every space is removed, inside values too, so "WDModel = Big Screen" is read as
-                // "BigScreen".
-                assignments = s.Replace(" ", string.Empty).Split('\n');
+                // Spaces around keys and values are trimmed; spaces inside values are kept, so
+                // "WDModel = Big Screen" is read as "Big Screen".
+                assignments = s.Split('\n');
                 foreach (var assignment in assignments)
                 {
-                    parts = assignment.Replace(" ", String.Empty).Split('=');
+                    parts = assignment.Split('=');
                     // Lines without exactly one '=' and unknown keys are skipped. A key that
                     // appears twice keeps its last value.
                     if (parts.Length != 2) continue;
+                    parts[0] = parts[0].Trim(' ');
+                    parts[1] = parts[1].Trim(' ');
                     switch (parts[0])
                     {
-                        case "WD_DisplayIDInfo":
-                            DisplayIDInfo.TryParse(parts[1], out result.WD_DisplayIDInfo_);
+                        case "WDDisplayIDInfo":
+                            DisplayIDInfo.TryParse(parts[1].Replace(" ", String.Empty), out result.WD_DisplayIDInfo_);
                             break;
                         case "WDModel":
                             result.WD_Model_ = parts[1];
