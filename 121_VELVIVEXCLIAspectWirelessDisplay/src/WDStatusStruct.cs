@@ -96,10 +96,12 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Shared
                             result.WD_IPAddress_ = System.Convert.ToInt32(parts[1]);
                             break;
                         case "WD_DeviceStatus": 
-                            // Expects a number, which is cast to the enum with no range check.
+                            // Accepts an enum name, or a number which is cast to the enum with no range check.
                             // Outside -32768..32767 it throws OverflowException and the method
                             // returns false.
-                            result.WD_DeviceStatus_ = (WDDeviceStatus) System.Convert.ToInt16(parts[1]);
+                            result.WD_DeviceStatus_ = Enum.IsDefined(typeof(WDDeviceStatus), parts[1])
+                                ? (WDDeviceStatus) Enum.Parse(typeof(WDDeviceStatus), parts[1])
+                                : (WDDeviceStatus) System.Convert.ToInt16(parts[1]);
                             break;
                     }
                 }
