@@ -31,9 +31,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
         /// </summary>
         private int ShadowSurfaceIndex = -1;
         /// <summary>
-        /// The setter ignores the passed value for the split settings: UpdateSplitDisplaySettings
-        /// reads this.Adapter before UpdateProperties stores the new one, so it sees the previous
-        /// adapter.
+        /// UpdateProperties stores the new adapter before UpdateSplitDisplaySettings reads
+        /// this.Adapter, so the split settings follow the passed value.
         /// </summary>
         override public SGraphicsAdapter Adapter
         {
@@ -43,8 +42,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
             }
             set
             {
-                UpdateSplitDisplaySettings();
                 UpdateProperties(value);
+                UpdateSplitDisplaySettings();
                 UpdateVisualState();
                 Invalidate();
             }
@@ -169,6 +168,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
                     }
                 case SplitDisplayMode.SDM_CLONE:
                     {
+                        var width = Size.Width / 2;
+                        MainSurface = new Rectangle(0, 0, width, Size.Height);
+                        ShadowSurface = new Rectangle(width, 0, Size.Width - width, Size.Height);
                         break;
                     }
             }
