@@ -51,9 +51,9 @@ namespace VELVIVEX.CLI.Aspect.EDID.Graphics.Dashboard
         }
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // The arguments are passed to the base in swapped order, so the base receives
-            // pageToHide as its first argument.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // The arguments are passed to the base in the order they are received, so the base
+            // receives pageToShow as its first argument.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
         protected override void DoShow(IDBTreePage pageToShow)
         {
