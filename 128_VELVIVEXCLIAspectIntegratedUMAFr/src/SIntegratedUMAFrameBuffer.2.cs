@@ -32,7 +32,7 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared
 		/// Constructs from calling code with Aspect's initial values.
 		/// </summary>
         public SIntegratedUMAFrameBuffer(VELVIVEX.CLI.Foundation.IAspect iAspect, out Foundation.Secured<VELVIVEX.CLI.Foundation.Usability, VELVIVEX.CLI.Foundation.Value_Usability> aspectUsability, out Foundation.Secured<int, VELVIVEX.CLI.Foundation.Value_int> umaCurrentValue, out Foundation.Secured<int, VELVIVEX.CLI.Foundation.Value_int> umaDefaultValue, out Foundation.Secured<VELVIVEX.CLI.Foundation.Usability, VELVIVEX.CLI.Foundation.Value_Usability> umaUsability, out Foundation.Tracking hasChanges, out Foundation.Tracking hasUpdated, out Foundation.Secured<bool, VELVIVEX.CLI.Foundation.Value_bool> supportProfile, out List<int> UMAList)
-			: base(AspectName, iAspect, ref aspectUsability, ref hasChanges, ref hasUpdated, ref supportProfile)
+			: base(AspectName, iAspect, out aspectUsability, out hasChanges, out hasUpdated, out supportProfile)
 		{
             // The feature is built from the same tracking objects as the aspect, so changes to the
             // feature are recorded in the aspect's tracking.
@@ -48,7 +48,7 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared
 		/// Construct from another SIntegratedUMAFrameBuffer. Used for serialization only.
 		/// </summary>
         public SIntegratedUMAFrameBuffer(VELVIVEX.CLI.Foundation.IAspect iAspect, out Foundation.Secured<VELVIVEX.CLI.Foundation.Usability, VELVIVEX.CLI.Foundation.Value_Usability> aspectUsability, out Foundation.Secured<int, VELVIVEX.CLI.Foundation.Value_int> umaCurrentValue, out Foundation.Secured<int, VELVIVEX.CLI.Foundation.Value_int> umaDefaultValue, out Foundation.Secured<VELVIVEX.CLI.Foundation.Usability, VELVIVEX.CLI.Foundation.Value_Usability> umaUsability, out Foundation.Tracking hasChanges, out Foundation.Tracking hasUpdated, out Foundation.Secured<bool, VELVIVEX.CLI.Foundation.Value_bool> supportProfile, out List<int> UMAList, VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared.SIntegratedUMAFrameBuffer cousin)
-            : base(AspectName, iAspect, ref aspectUsability, ref hasChanges, ref hasUpdated, ref supportProfile, cousin)
+            : base(AspectName, iAspect, out aspectUsability, out hasChanges, out hasUpdated, out supportProfile, cousin)
 		{
 			this.UMAFeature = new VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared.UMA_Feature(cousin.UMAFeature, out umaUsability, out umaCurrentValue, out umaDefaultValue);
             // The list is shared with the cousin and not copied, so later changes through either
