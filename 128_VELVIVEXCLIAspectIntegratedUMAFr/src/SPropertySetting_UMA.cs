@@ -5,7 +5,7 @@ using System.Security.AccessControl;
 namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Shared
 {
     [Serializable]
-    public class SPropertySetting_UMA : SPropertySetting_Int
+    public partial class SPropertySetting_UMA : SPropertySetting_Int
     {
         SProperty_Int UMAProperty;
 
