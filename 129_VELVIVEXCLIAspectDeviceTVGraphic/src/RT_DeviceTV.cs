@@ -907,6 +907,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             if (!NullDriver)
             {
+                Make();
                 // The driver fills aL for this adapter before parsing. On failure the parse is
                 // skipped and the previous values stay.
                 int status = (int)iDEMDriverSettings.Get(Adapter.SAdapter.Index, this.aL);
