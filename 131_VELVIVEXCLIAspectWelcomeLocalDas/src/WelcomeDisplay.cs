@@ -167,9 +167,9 @@ namespace VELVIVEX.CLI.Aspect.Welcome.Local.Dashboard {
                 {
                     for( int i = 0; i < files.Length; ++i)
                     {
-                            // The culture folder is used only if it holds welcome_generic.html,
-                            // whichever file name is finally loaded.
-                            if(files[i].EndsWith("welcome_generic.html"))
+                            // The culture folder is used only if it holds the file name that is
+                            // finally loaded.
+                            if(files[i].EndsWith(SWelcomeFileName))
                             {
                                 foundFiles = true;
                                 break;
