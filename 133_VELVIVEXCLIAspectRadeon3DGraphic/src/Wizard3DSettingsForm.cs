@@ -48,7 +48,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Wizard
         #endregion
         #region Default values for Preview
         private string previewEnabled = "PreviewEnabled";
-        private string previewAppDefault = "cccprev.jpg";
+        private string previewAppDefault = "CCCPrev.exe";
         private string bitmapPreviewDefault = "cccprev.jpg";
         #endregion
         #region Preview related settings
