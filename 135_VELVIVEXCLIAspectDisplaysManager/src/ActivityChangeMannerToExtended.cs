@@ -227,7 +227,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
       /// <summary>
       /// Requires exactly two displays in total, both enabled. It picks the first display whose
-      /// adapter manner is not Cloned, which the context permits to change, and which is not the
+      /// adapter manner is Cloned, which the context permits to change, and which is not the
       /// preferred one. Any exception counts as unavailable.
       /// </summary>
       private bool IsChangeFromClonedToExtendedActivityAvailable()
@@ -269,7 +269,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                      {
                         sgaToExtended = this.IDisplayManagerCCAAContext_.GetAdapterForEnabledDisplay(disp);
 
-                        if (sgaToExtended != null && (Mannerism.Cloned != this.IDisplayManagerCCAAContext_.GetManner(sgaToExtended)) &&
+                        if (sgaToExtended != null && (Mannerism.Cloned == this.IDisplayManagerCCAAContext_.GetManner(sgaToExtended)) &&
                             this.IDisplayManagerCCAAContext_.CanChangeMannerFromClonedToExtended(disp) &&
                             !this.IDisplayManagerCCAAContext_.IsPrefered(disp))
                         {
