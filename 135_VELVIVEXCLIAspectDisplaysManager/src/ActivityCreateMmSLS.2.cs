@@ -574,12 +574,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                         // Only single-row or single-column grids get an offset here. In any other
                         // grid, mapped displays keep their current offsets.
                         if (1 == this.SGraphicsAdapter_.DisplaysManagerInfo.SLSBuilderInfo.SLSBuilderGrid.Requested.Grid.Y &&
-                            (-1 == minJ || minJ < info.ImageOffset.Y))
+                            (-1 == minJ || minJ > info.ImageOffset.Y))
                         {
                             minJ = info.ImageOffset.Y;
                         }
                         else if (1 == this.SGraphicsAdapter_.DisplaysManagerInfo.SLSBuilderInfo.SLSBuilderGrid.Requested.Grid.X &&
-                            (-1 == minJ || minJ < info.ImageOffset.X))
+                            (-1 == minJ || minJ > info.ImageOffset.X))
                         {
                             minJ = info.ImageOffset.X;
                         }
