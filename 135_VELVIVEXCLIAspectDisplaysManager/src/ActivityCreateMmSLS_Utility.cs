@@ -147,13 +147,16 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                 // On the result page with a valid new map index (0 or more), the adapter owning
                 // that map wins over any other choice.
                 bool ConfigurePageNewMap = ActivityState.Equals(CreateMMSlsSMStates.OnResultPage) && 0 <= newSLSMapIndex_;
+                SGraphicsAdapter NewMapAdapter = ConfigurePageNewMap
+                    ? Adapters.FirstOrDefault(a => a.DisplaysManagerInfo.SLSMapInfo.SLSMapIndex.Current.Equals(newSLSMapIndex_))
+                    : null;
                 foreach (SGraphicsAdapter adapter in Adapters)
                 {
                     if (ConfigurePageNewMap)
                     {   // The user has selected a new map specifically and has been sent to the configure page
-                        if (adapter.DisplaysManagerInfo.SLSMapInfo.SLSMapIndex.Current.Equals(newSLSMapIndex_))
+                        if (null != NewMapAdapter)
                         {
-                            SGraphicsAdapter_ = adapter;
+                            SGraphicsAdapter_ = NewMapAdapter;
                             AdapterSelected = true;
                             break;
                         }
