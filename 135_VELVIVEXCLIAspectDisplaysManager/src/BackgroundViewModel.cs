@@ -44,9 +44,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                 // Every setter here notifies even when the new value equals the old one, so
                 // repeated assignments still trigger bound views.
                 this.BGViewLeft_ = value;
-                // The change is announced under the name "BGViewLeft", not "BGWLeft". Bindings
-                // must listen for this name, and renaming either one changes which views update.
+                // The change is announced under both "BGViewLeft" and "BGWLeft". Bindings may
+                // listen for either name, and renaming either one changes which views update.
                 this.OnPropertyChanged("BGViewLeft");
+                this.OnPropertyChanged("BGWLeft");
             }
         }
 
@@ -66,9 +67,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             set
             {
                 this.BGViewTop_ = value;
-                // The change is announced under the name "BGViewTop", not "BGWTop", so views bound
-                // to BGWTop update only if they watch "BGViewTop".
+                // The change is announced under both "BGViewTop" and "BGWTop", so views bound
+                // to BGWTop update, as do those that watch "BGViewTop".
                 this.OnPropertyChanged("BGViewTop");
+                this.OnPropertyChanged("BGWTop");
             }
         }
 
