@@ -58,8 +58,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             {
 
                 int i = 0;
-                // Rounds to the nearest whole number. Positions use this rounded step, while label
-                // values use the exact frequency.
+                // Rounds to the nearest whole number. Positions and label values use the exact
+                // frequency.
                 int t = Convert.ToInt16(TickFrequency);
 
 
@@ -80,7 +80,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
 
             dc.DrawText(text,
-              new Point(hWidth*i*t - text.Width/2, 10));
+              new Point(hWidth*i*TickFrequency - text.Width/2, 10));
 
           }
 
