@@ -266,7 +266,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                         {
                             // This follows only the first visual child at each level and stops
                             // when it reaches a RadioButton or runs out of children.
-                            dependencyObject = VisualTreeHelper.GetChild(dependencyObject, 0);
+                            dependencyObject = VisualTreeHelper.GetChildrenCount(dependencyObject) > 0 ? VisualTreeHelper.GetChild(dependencyObject, 0) : null;
                         }
 
                         // clear the groupname which is set in the item template
