@@ -327,6 +327,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
+            SubscribeEvents();
             RefreshArranger();
             SelectedSurface = null;
             // DataContext is cast directly. When multi-selection is on, it must be a
@@ -359,8 +360,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
         private void UserControl_Unloaded(object sender, RoutedEventArgs e)
         {
-            // Only events are detached on unload. Loaded does not resubscribe, so a reloaded
-            // control stays detached until DmContext changes.
+            // Only events are detached on unload. Loaded attaches them again.
             UnsubscribeEvents();
         }
 
