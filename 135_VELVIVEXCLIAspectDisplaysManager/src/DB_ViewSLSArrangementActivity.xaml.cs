@@ -109,7 +109,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         private void CreateWinformsControls()
         {
             IRuntimeConnector runtimeConnector;
-            IDisplayManagerCCAAContext_ = new DisplayManagerCCAANContext(out runtimeConnector);
+            if (Arranger_ == null)
+            {
+                IDisplayManagerCCAAContext_ = new DisplayManagerCCAANContext(out runtimeConnector);
+            }
 
             // The arranger, panel and host are built only once. Later calls, including those made
             // when DmContext changes, leave the existing controls in place.
