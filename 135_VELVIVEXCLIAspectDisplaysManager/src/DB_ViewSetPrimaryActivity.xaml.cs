@@ -228,6 +228,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
 		private void UserControl_Loaded(object sender, RoutedEventArgs e)
 		{
+			this.SubscribeEvents();
 			RefreshArranger();
 			// Each load starts with a fresh arranger view and no selection.
 			SelectedSurface = null;
@@ -235,8 +236,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
 		private void UserControl_Unloaded(object sender, RoutedEventArgs e)
 		{
-			// Handlers come off on unload but nothing here puts them back on a later load; only a
-			// new DmContext value subscribes again.
+			// Handlers come off on unload and are put back on the next load.
 			this.UnsubscribeEvents();
 		}
 
