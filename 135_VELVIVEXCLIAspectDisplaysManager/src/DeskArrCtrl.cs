@@ -295,9 +295,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                         dispNodes.Clear();
                         this.Controls.Clear();
                         _selDisplay = iDMForm.currentSelectiveIndex;
-                        // The primary id is inserted only if some present display is flagged
-                        // primary. If none is, element 0 is the first display's id, and primaryID
-                        // then receives that value.
+                        // The primary id is the first present display flagged primary. If none
+                        // is, element 0 is the first display's id, and primaryID then receives
+                        // that value.
                         ArrayList arrangement = BuildArrangementList(iDMForm.dminfos);
                         UIDisplayNode.primaryID = (int)arrangement[0];
                         UIDisplayNode firstNode = null;
@@ -612,6 +612,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                     arrangement.Add(info.ModeInfo);
                     arrangement.Add(info.IsPresent);
                     arrangement.Add(info.OSAdapterIndex);
+                }
+                if (!primaryFound && arrangement.Count > 0)
+                {
+                    arrangement.Insert(0, arrangement[0]);
                 }
             }
             catch (Exception ex)
