@@ -237,6 +237,9 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Runtime
                     {
                         gpuIndex = tRT_G_.GetGPUIndexOfTheAdapter(sAdapter.Index);
 
+                        if (gpuIndex == -1)
+                            continue;
+
                         if (gpuIndex != oldGpuIndex)
                         {
                             oldGpuIndex = gpuIndex;
@@ -267,10 +270,10 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Runtime
                         }
                         if (newDisplaysperGPU > 0)
                         {
-                            // Add throws if the GPU already has a key, for example when two active
-                            // cousins of one GPU both contribute displays; the catch then ends the
-                            // search early.
-                            newDisplays.Add(gpuIndex, newDisplaysperGPU);
+                            // The GPU may already have a key, for example when two active
+                            // cousins of one GPU both contribute displays; the counts are then
+                            // summed.
+                            newDisplays[gpuIndex] = (newDisplays.ContainsKey(gpuIndex) ? newDisplays[gpuIndex] : 0) + newDisplaysperGPU;
                             newDisplaysperGPU = 0;
                         }
                     }
