@@ -35,7 +35,7 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Runtime {
         /// and 1080 groups each have a separate optimised size smaller than the base size, for
         /// example 1776x1000 against 1920x1080.
         /// </summary>
-        private const int VALID_BASE_MODE_WIDTH_576 = 710;
+        private const int VALID_BASE_MODE_WIDTH_576 = 720;
         private const int VALID_BASE_MODE_HEIGHT_576 = 576;
         private const int VALID_BASE_MODE_WIDTH_720 = 1280;
         private const int VALID_BASE_MODE_HEIGHT_720 = 720;
