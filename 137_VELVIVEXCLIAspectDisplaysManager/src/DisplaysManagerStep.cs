@@ -137,6 +137,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
             //for forced shutdown & application.exit while blocked in do-while
             secondCallDone = true;
             firstCallDone = true;
+            revertNeeded = false;
         }
         //Called TWICE (atleast?) per caste change notification, ONLY one caste change happens per AxHCP call
 
