@@ -378,6 +378,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
             sAdapters = iCaste_.GetSAdapters();
 
             UpdateRuntimeConnector();
+
+            foreach (SAdapter iSA_ in sAdapters)
+            {
+                SGraphicsAdapter iSGA_ = iSA_ as SGraphicsAdapter;
+                if (iSGA_ != null && iSGA_.BDF.BusNo == CurrentSelectedAdapter.BusNo)
+                {
+                    _SplitDisplayEnabled = iSGA_.DisplaysManagerInfo.SplitDisplay.SplitDisplayType.Current != SplitDisplayType.NotSupported;
+                    break;
+                }
+            }
+            _GreaterThan2EnabledDisplay = GetNumberOfEnabledDisplay() > 2;
+            _SLSEnabled = isSLSEnabled();
         }
 
         /// <summary>
