@@ -73,8 +73,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                 ReadOnlyCollection<DisplayInfo> enabledDisplays = task.IDisplayManagerCCAAContext_.GetEnabledDisplays();
 
                 // Without a second display in use, the current second display becomes the
-                // requested one.
-                if (task.UseSecondSelectedDisplay == false)
+                // requested one, when one has been requested.
+                if (task.UseSecondSelectedDisplay == false &&
+                    !task.RequestedSecondDisplayInfo.Equals(task.UnInitializedDisplayInfo))
                 {
                     task.CurrentSecondDisplayInfo = task.RequestedSecondDisplayInfo;
                 }
