@@ -313,6 +313,8 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Runtime
             }
 
             var u = new Usability(true);
+            u.Supported = IGraphicsAdapter.Supported(UMA_Feature.MyName);
+            u.Accessible = IGraphicsAdapter.Accessible(SIntegratedUMAFrameBuffer.AspectName, UMA_Feature.MyName);
             umaUsability.SetValue(u);
             umaList.Clear();
             // The list is rebuilt on every refresh, so DoApply and DoPut always check against the
