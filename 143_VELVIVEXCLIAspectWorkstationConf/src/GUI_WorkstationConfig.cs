@@ -608,14 +608,18 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Dashboard
 
                 #endregion --- Additional Settings ---
 
-                // When an exception is caught, this reset is skipped and populating stays true, so
-                // the change handlers keep returning early.
+                // When an exception is caught, this reset is skipped, and the finally block below
+                // clears populating instead.
                 this.populating = false;
             }
             catch (Exception e)
             {
                 string errMsg = "PopulateUI failed to well ... populate";
                 ILOG.Exception(e, errMsg);
+            }
+            finally
+            {
+                this.populating = false;
             }
         }
 
