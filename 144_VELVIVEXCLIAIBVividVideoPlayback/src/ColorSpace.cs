@@ -18,6 +18,7 @@ namespace VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard
             int src_height = source.Height;
 
             Rectangle region = new Rectangle(0, 0, src_width, src_height);
+            Bitmap original = source;
             if (source.PixelFormat != PixelFormat.Format24bppRgb)
             {
                 // Other formats are converted first so the three-bytes-per-pixel pointer walk
@@ -62,6 +63,7 @@ namespace VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard
                 // Both bitmaps must be unlocked before the output is used; an exception in the
                 // loop leaves them locked.
                 source.UnlockBits(src_Data);
+                if (!ReferenceEquals(source, original)) source.Dispose();
                 output.UnlockBits(out_Data);
 
                 return output;
@@ -74,6 +76,7 @@ namespace VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard
         /// </summary>
         public static Bitmap Hue(Bitmap source, float factor)
         {
+            Bitmap original = source;
             int src_width = source.Width;
             int src_height = source.Height;
 
@@ -116,6 +119,7 @@ namespace VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard
                 }
 
                 source.UnlockBits(src_Data);
+                if (!ReferenceEquals(source, original)) source.Dispose();
                 output.UnlockBits(out_Data);
 
                 return output;
@@ -129,6 +133,7 @@ namespace VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard
         /// </summary>
         public static Bitmap Saturation(Bitmap source, float factor)
         {
+            Bitmap original = source;
             int src_width = source.Width;
             int src_height = source.Height;
 
@@ -169,6 +174,7 @@ namespace VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard
                 }
 
                 source.UnlockBits(src_Data);
+                if (!ReferenceEquals(source, original)) source.Dispose();
                 output.UnlockBits(out_Data);
 
                 return output;
