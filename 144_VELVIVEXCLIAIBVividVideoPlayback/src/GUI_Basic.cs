@@ -170,7 +170,7 @@ namespace VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard
             strRegSelectedOverlayItem = "SelectedOverlayItem";
 
             // Get Local Machine
-            rkVELVIVEX = rkHKLM.OpenSubKey(strRegPath, true);
+            rkVELVIVEX = rkHKLM.CreateSubKey(strRegPath);
 
             for (int k = 0; k < videoOverlayAttribute.GetLength(0); k++)
             {
@@ -1053,6 +1053,7 @@ namespace VELVIVEX.CLI.AIB.VividVideoPlayback.Dashboard
             // Populate reads the driver's values, so the preset chosen by the radio button must
             // already be applied to the driver.
             Populate();
+            if (sMMVideo == null) { return; }
             // Brightness already divides the requested value by 100, so this multiply restores it.
             // A requested 21 gives Brightness 0.21, and 21 is passed on.
             procAmpControl.BCSHSet(100 * Brightness, Contrast, Saturation, Hue);
