@@ -152,6 +152,10 @@ namespace VELVIVEX.CLI.Aspect.Fets.Fuel.Dashboard
             {
                 // The incoming value is ignored and the stored state flips, so each set toggles
                 // once. For example, false becomes true, whatever value the binding sent.
+                if (SFuelFets == null)
+                {
+                    return;
+                }
                 FetState_ = !FetState_;
                 // AC and DC requests are always set together to the same value.
                 SFuelFets.GetFets(SerialNumber_).ACWant.Requested = FetState_;
