@@ -36,9 +36,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // The two page arguments are passed to the base in swapped order: pageToHide comes
-            // first and pageToShow second.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // The two page arguments are passed to the base in their original order: pageToShow
+            // comes first and pageToHide second.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         /// <summary>
