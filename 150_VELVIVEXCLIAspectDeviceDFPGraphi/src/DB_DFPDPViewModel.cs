@@ -193,12 +193,22 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                         PortItemsList_.Add(DFPStrings.lblPort + cnt.ToString());
                     }
 
+                    if (PortSelectedIndex_ >= Portlist.Count)
+                    {
+                        PortSelectedIndex_ = 0;
+                    }
                     if (Portlist.Count > 0)
                     {
                         // PortSelectedIndex_ is kept across updates. If the new list has fewer
-                        // ports, the index is out of range and the exception is caught and logged
-                        // below.
+                        // ports, the selection goes back to the first port.
                         GetDPMSTDataForPort(Portlist[PortSelectedIndex_]);
+                    }
+                    else
+                    {
+                        TotalBandwidth_ = string.Empty;
+                        BandwidthUtilization_ = 0;
+                        _rootDPMST = null;
+                        _root = null;
                     }
                 }
             }
