@@ -30,7 +30,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         {
             AllowsColumnReorderProperty =
                 DependencyProperty.Register("AllowsColumnReorder", typeof(bool), typeof(TreeListView),
-                    new UIPropertyMetadata(null));
+                    new UIPropertyMetadata(false));
 
             ColumnsProperty =
                 DependencyProperty.Register("Columns", typeof(GridViewColumnCollection), typeof(TreeListView),
