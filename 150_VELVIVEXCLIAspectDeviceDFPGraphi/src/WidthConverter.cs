@@ -35,8 +35,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 string para = parameter.ToString();
 
                 // Any other parameter loses its last character and becomes a factor. For example,
-                // "0.5*" with a width of 200 gives 100. The parse uses the current culture.
-                double myPara = double.Parse(para.Substring(0, para.Length - 1));
+                // "0.5*" with a width of 200 gives 100. The parse uses the invariant culture.
+                double myPara = double.Parse(para.Substring(0, para.Length - 1), CultureInfo.InvariantCulture);
 
                 return myValue * myPara;
             }
