@@ -121,6 +121,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Wizard
         {
             firstCallDone = true;
             secondCallDone = true;
+            revertNeeded = false;
         }
 
         /// <summary>
