@@ -137,15 +137,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Wizard
             // Populate optimizedMode576i25;
             optimizedMode576i25.XRes = 720;
             optimizedMode576i25.YRes = 576;
-            // This optimized mode keeps the 720x576 size of its standard pair, but its refresh
-            // rate is 30 where the pair uses 25.
-            optimizedMode576i25.RefreshRate = 30;
+            // This optimized mode keeps the 720x576 size and the refresh rate of 25 of its
+            // standard pair.
+            optimizedMode576i25.RefreshRate = 25;
 
             // Populate optimizedMode576p50;
             optimizedMode576p50.XRes = 720;
             optimizedMode576p50.YRes = 576;
-            // Here the refresh rate is 60 where the standard pair uses 50.
-            optimizedMode576p50.RefreshRate = 60;
+            // Here the refresh rate is 50, the same as the standard pair.
+            optimizedMode576p50.RefreshRate = 50;
 
             // Populate optimizedMode720p60;
             optimizedMode720p60.XRes = 1152;
