@@ -414,9 +414,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Wizard
                     for (int i = 0; i < lsCustomModes.Count; i++)
                     {
                         DisplayCustomizedMode curMode = lsCustomModes[i];
-                        if (false == TimingsListBoxContainsMode(curMode))
+                        try
                         {
-                            cbCVModes.Items.Add(DisplayCustModeToListString(curMode));
+                            if (false == TimingsListBoxContainsMode(curMode))
+                            {
+                                cbCVModes.Items.Add(DisplayCustModeToListString(curMode));
+                            }
+                        }
+                        catch (Exception exMode)
+                        {
+                            LogMessages.Exception(exMode);
                         }
                     }
                 }
@@ -468,7 +475,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Wizard
                     cbCVModes.SelectedIndex = foundIndex;
 
                 // Must set requested timings
-                applyMode = StringToMode(cbCVModes.Text, currentMode);
+                applyMode = (0 > cbCVModes.SelectedIndex) ? currentMode : StringToMode(cbCVModes.Text, currentMode);
 
                 // Apply is enabled only if width, height or refresh rate differ from the current
                 // mode. Colour depth and flags are not compared.
