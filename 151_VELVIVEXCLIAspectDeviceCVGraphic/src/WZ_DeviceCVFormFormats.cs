@@ -139,6 +139,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Wizard
       this.smartJPSelectControl.Visible = false;
       this.dumbJPSelectControl.Visible = false;
 
+      this.pbCV.Location = new System.Drawing.Point( this.baseLeft, this.pbCV.Location.Y );
+
       switch (this.sDeviceCV.Connection_Type.DongleType)
       {
         case ConnectType.DP2HDMI_Smart_NA:
