@@ -140,6 +140,7 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
             }
             catch (Exception e)
             {
+                populating = false;
                 LogMessages.Exception(e);
             }
         }
