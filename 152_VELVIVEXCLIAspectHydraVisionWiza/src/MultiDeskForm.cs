@@ -98,18 +98,21 @@ namespace VELVIVEX.CLI.Aspect.HydraVision.Wizard
                 populating = true;
                 if (sMD != null)
                 {
-                    // Example: a requested count of 5 selects index 3. A count outside 2 to 9
-                    // throws, and the exception is logged below.
-                    cmbUsedDeskNumber.SelectedIndex = (int)sMD.DeskCountFeature.Control.Requested - 2;
                     chkMouseWheel.Checked = sMD.MousewheelFeature.Control.Requested;
                     chkPreserveSettings.Checked = sMD.PreserveSettingsFeature.Control.Requested;
                     chkShowTrayIcon.Checked = sMD.ShowIconFeature.Control.Requested;
+                    // Example: a requested count of 5 selects index 3. A count outside 2 to 9
+                    // throws, and the exception is logged below.
+                    cmbUsedDeskNumber.SelectedIndex = (int)sMD.DeskCountFeature.Control.Requested - 2;
                 }
-                populating = false;
             }
             catch (Exception e)
             {
                 LogMessages.Exception(e);
+            }
+            finally
+            {
+                populating = false;
             }
         }
 
