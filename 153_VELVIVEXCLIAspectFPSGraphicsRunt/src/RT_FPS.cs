@@ -715,14 +715,15 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Runtime
 
                             // When the defaults differ from the current values read before the
                             // reset, the earlier caps are written back so that the probe does not
-                            // change the user's settings. The enabled flags are not sent back
-                            // explicitly.
-                            if (this.GACFPS_Default.Value.Value != this.GACFPS_Current.Value.Value || this.GDCFPS_Default.Value.Value != this.GDCFPS_Current.Value.Value)
+                            // change the user's settings. A disabled limit is sent back as a cap
+                            // of 0.
+                            if (this.GACFPS_Default.Value.Value != this.GACFPS_Current.Value.Value || this.GDCFPS_Default.Value.Value != this.GDCFPS_Current.Value.Value
+                                || this.GACFPSEnabled_Default.Value.Value != this.GACFPSEnabled_Current.Value.Value || this.GDCFPSEnabled_Default.Value.Value != this.GDCFPSEnabled_Current.Value.Value)
                             {
                                 ADLFPSSettingsInput = new ADLFPSSettingsInput();
 
-                                ADLFPSSettingsInput.iACFPSCurrent = this.GACFPS_Current.Value.Value;
-                                ADLFPSSettingsInput.iDCFPSCurrent = this.GDCFPS_Current.Value.Value;
+                                ADLFPSSettingsInput.iACFPSCurrent = this.GACFPSEnabled_Current.Value.Value ? this.GACFPS_Current.Value.Value : 0;
+                                ADLFPSSettingsInput.iDCFPSCurrent = this.GDCFPSEnabled_Current.Value.Value ? this.GDCFPS_Current.Value.Value : 0;
                                 ADLFPSSettingsInput.iGlobalSettings = 1;
                                 if (ADL.ADL.ADL2_FPS_Settings_Set == null || ADL.ADL.ADL2_FPS_Settings_Set(this.Adapter.SAdapter.Index, ADLFPSSettingsInput) != ADL.ADLReturn.ADL_OK)
                                 {
