@@ -965,7 +965,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             try
             {
                 // RefreshRate = (Pixel Clock * 1000) / ((Height + Front Porch + Vertical Sync Width + Vertical Blank) * (Width + Horizontal Line Blanking(Total Width - Display Width)));
-                retVal = (obj.PixelClock_ * 1000) / (obj.VTotal_ * obj.HTotal_);
+                if (0 != obj.VTotal_ * obj.HTotal_)
+                {
+                    retVal = (obj.PixelClock_ * 1000) / (obj.VTotal_ * obj.HTotal_);
+                }
             }
             catch
             {
@@ -1021,7 +1024,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                         || customMode.VTotal != VTotal_
                         || customMode.VFrontPorch != VFrontPorch_
                         || customMode.VPolarity != VPolarity_
-                        || customMode.PixelClock != PixelClock_
+                        || customMode.PixelClock != (int)PixelClock_
                        )
                     {
                         customResFeature.ActionType.Requested =
@@ -1050,9 +1053,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                     customMode.VFrontPorch = VFrontPorch_;
                     customMode.VPolarity = VPolarity_;
 
-                    // The stored pixel clock is an int, so any fraction is truncated. A fractional
-                    // PixelClock_ therefore keeps counting as a timing change in the comparison
-                    // above.
+                    // The stored pixel clock is an int, so any fraction is truncated. The
+                    // comparison above uses the same truncated value.
                     customMode.PixelClock = (int)PixelClock_;
 
                     // The copy is compared with the list element. If DisplayCustomMode is a
