@@ -579,8 +579,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             catch (Exception ex)
             {
                 LOG.Foundation.LogMessages.Exception(ex);
+                this.ChangingValues = false;
             }
-            this.ChangingValues = false;
         }
 
         private void trackBarUnderscanScaling_KeyPress(object sender_, KeyPressEventArgs args_)
@@ -631,6 +631,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
                 {
                     // Key release always sends the final position, mirroring MouseUp.
                     this.SetUnderscanScalingValue(this.trackBarUnderscanScaling.Value);
+                    this.ChangingValues = false;
                 }
             }
             catch (Exception ex)
@@ -661,8 +662,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
             catch (Exception ex)
             {
                 LOG.Foundation.LogMessages.Exception(ex);
+                this.ChangingValues = false;
             }
-            this.ChangingValues = false;
         }
 
         private void checkBoxUseScalingValues_Click(object sender_, EventArgs args_)
