@@ -347,6 +347,13 @@ namespace VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Dashboard
 
       this.Show();
 
+      // Fill the combo box from the current aspect value, as hidden forms get no driver events.
+      s = Args.iDBAspect.SAspect as SIntegratedUMAFrameBuffer;
+      if (null != s)
+      {
+        PopulateUI();
+      }
+
       // The handler is attached only while the form is visible.
       Showing = true;
 
