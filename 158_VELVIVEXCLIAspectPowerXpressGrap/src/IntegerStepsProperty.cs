@@ -67,6 +67,16 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
             Step = cousin.Step;
         }
 
+        internal IntegerStepsProperty(IntegerStepsProperty cousin, out Secured<Int32, Value_int> currentValue, out Secured<Int32, Value_int> defaultValue,
+                                      IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step)
+            : base(cousin, out currentValue, out defaultValue)
+        {
+            // Validates against the given bound objects rather than the cousin's.
+            Min = min;
+            Max = max;
+            Step = step;
+        }
+
         internal IntegerStepsProperty(IntegerStepsProperty old)
             : base(old)
         {
@@ -162,7 +172,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
             Step = new IntegerImmutableProperty(cousin.Step, out stepValue);
             Min = new IntegerImmutableProperty(cousin.Min, out minValue);
             Max = new IntegerImmutableProperty(cousin.Max, out maxValue);
-            Want = new IntegerStepsProperty(cousin.Want, out currentValue, out defaultValue);
+            Want = new IntegerStepsProperty(cousin.Want, out currentValue, out defaultValue, Min, Max, Step);
 
             this.Immutables = new IImmutable[] { Min, Max, Step };
             this.Writeables = new IWriteable[] { Want };
