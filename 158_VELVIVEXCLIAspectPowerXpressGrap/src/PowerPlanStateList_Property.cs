@@ -65,6 +65,10 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
         /// <returns><e>true</e> if the values are equal; otherwise <e>false</e>.</returns>
         public override bool Equals(object obj)
         {
+            if (obj is Value_PowerPlanState)
+            {
+                return this.Value_.Equals(((Value_PowerPlanState)obj).Value_);
+            }
             return this.Value_.Equals(obj);
         }
 
@@ -105,7 +109,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
 
         public override string ToString()
         {
-            return base.ToString();
+            return this.Value_.ToString();
         }
 
         public bool TryParsing(string s, out PowerPlanStates result)
@@ -336,6 +340,10 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
         /// <returns><e>true</e> if the values are equal; otherwise <e>false</e>.</returns>
         public override bool Equals(object obj)
         {
+            if (obj is Value_PowerPlanScheme)
+            {
+                return this.Value_.Equals(((Value_PowerPlanScheme)obj).Value_);
+            }
             return this.Value_.Equals(obj);
         }
 
