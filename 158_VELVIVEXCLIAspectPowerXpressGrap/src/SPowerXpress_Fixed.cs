@@ -91,7 +91,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
 
         /// <summary>
         /// Used with an existing instance: both features are built from the cousin's features, and
-        /// the scheme feature in Features is the cousin's own object rather than a new one. Unlike
+        /// the scheme feature in Features is this instance's own one from the base class. Unlike
         /// the first constructor, no nulldriver flag is passed to the base, and PowerChangedGPU is
         /// not taken from the cousin, so it keeps its default value.
         /// </summary>
@@ -110,18 +110,18 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
             AutoSwitchingFeature = new AutoSwitching_Feature(cousin.AutoSwitchingFeature, out usabilityAutoSwitchingFeature, out autoSwitchingDCCurrent, out autoSwitchingDCDefault, out autoSwitchingACCurrent, out autoSwitchingACDefault);
             GPUAssignmentFeature = new GPUAssignment_Feature(cousin.GPUAssignmentFeature, out usabilityGPUAssignmentFeature, out gpuAssignmentDCCurrent, out gpuAssignmentDCDefault, out gpuAssignmentACCurrent, out gpuAssignmentACDefault, out gpuStatusCurrent);
 
-            // PXSchemeFeature is listed from the cousin here, so this instance and the cousin keep
-            // the same scheme feature object in their Features arrays.
+            // PXSchemeFeature is listed from this instance here, so this instance and the cousin
+            // keep separate scheme feature objects in their Features arrays.
             Features = new Feature[] {
                 AutoSwitchingFeature,
                 GPUAssignmentFeature,
-                cousin.PXSchemeFeature
+                PXSchemeFeature
             };
         }
 
         /// <summary>
         /// Builds a copy of an existing instance. The two features are newly built from the old
-        /// ones, but the scheme feature in Features is old.PXSchemeFeature itself.
+        /// ones, and the scheme feature in Features is this copy's own PXSchemeFeature.
         /// </summary>
         public SPowerXpress_Fixed(SPowerXpress_Fixed old)
             : base(old)
@@ -132,7 +132,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
             Features = new Feature[] {
                 AutoSwitchingFeature,
                 GPUAssignmentFeature,
-                old.PXSchemeFeature
+                PXSchemeFeature
             };
 
             // This is the only constructor that brings PowerChangedGPU over. The other two leave
