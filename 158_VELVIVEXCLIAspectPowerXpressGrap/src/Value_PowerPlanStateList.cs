@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
                 InitializeIfNeeded();
                 return SupportedList_; 
             }
-            set { SupportedList_ = value; } 
+            set { SupportedList_ = value; Initialized_ = true; } 
         }
 
         /// <summary>
@@ -84,6 +84,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
             try
             {
                 SupportedList_ = new List<PowerPlanStates>(input.SupportedList_);
+                Initialized_ = true;
                 CloneResult = true;
             }
             catch (Exception ex)
@@ -224,8 +225,12 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
 
         public override bool Equals(object obj)
         {
-            // obj goes to PowerPlanStateList.Equals(object), so it matches only a boxed
-            // PowerPlanStateList, not another Value_PowerPlanStateList.
+            // Another Value_PowerPlanStateList is compared by its stored list. Any other obj goes
+            // to PowerPlanStateList.Equals(object), so it matches a boxed PowerPlanStateList.
+            if (obj is Value_PowerPlanStateList)
+            {
+                return this.Value_ == ((Value_PowerPlanStateList)obj).Value_;
+            }
             return this.Value_.Equals(obj);
         }
         public bool Equals(PowerPlanStateList obj)
