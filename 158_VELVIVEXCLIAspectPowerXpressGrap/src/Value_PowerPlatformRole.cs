@@ -39,6 +39,10 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
         {
             // obj is compared with the stored enum directly, so it matches a boxed
             // PowerPlatformRoles of the same value.
+            if (obj is Value_PowerPlatformRole)
+            {
+                return this.Value_.Equals(((Value_PowerPlatformRole)obj).Value_);
+            }
             return this.Value_.Equals(obj);
         }
 
@@ -81,7 +85,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
 
         public override string ToString()
         {
-            return base.ToString();
+            return this.Value_.ToString();
         }
 
         public bool TryParsing(string s, out PowerPlatformRoles result)
