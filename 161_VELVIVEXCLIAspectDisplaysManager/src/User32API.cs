@@ -282,8 +282,13 @@ public abstract class User32API
     /// Overload for passing a null DEVMODE pointer, which returns to the mode stored in the
     /// registry.
     /// </summary>
-    [DllImport("user32.dll")]
-    internal static extern Int32 ChangeDisplaySettings(ref IntPtr devMode, Int32 flags);
+    internal static Int32 ChangeDisplaySettings(ref IntPtr devMode, Int32 flags)
+    {
+        return ChangeDisplaySettingsPtr(devMode, flags);
+    }
+
+    [DllImport("user32.dll", EntryPoint = "ChangeDisplaySettings")]
+    private static extern Int32 ChangeDisplaySettingsPtr(IntPtr devMode, Int32 flags);
 
     [DllImport("user32.dll")]
     internal static extern Int32 ChangeDisplaySettingsEx(String deviceName, ref DEVMODE devMode, IntPtr hWnd, Int32 flags, IntPtr lParam);
