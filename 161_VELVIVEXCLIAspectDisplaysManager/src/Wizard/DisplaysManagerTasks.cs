@@ -383,7 +383,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
             {
                 sGraphicsCaste = newSCaste_ as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste;
                 // This handler rebuilds the adapter data inline instead of calling RefreshData, so
-                // the current mode and the selected displays stay as they were.
+                // the selected displays stay as they were. The current mode is read again below.
                 sAdapters = newSAdapters_;
                 // One DMInfo per adapter, in the same order as sAdapters.
                 DMinfos = new VELVIVEX.CLI.Caste.Graphics.Shared.DMInfo[sAdapters.Length];
@@ -392,6 +392,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                     VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter s = sAdapters[i] as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
                     DMinfos[i] = new VELVIVEX.CLI.Caste.Graphics.Shared.DMInfo(s.Index, s.OSAdapterIndex, s.Present, s.DisplaysManagerInfo.Active.Control.Requested, s.DisplaysManagerInfo.Primary.Control.Requested, s.DisplaysManagerInfo.Mode.Control.Requested, s.DisplaysManagerInfo.Mapping.Control.Requested, s.DisplaysManagerInfo.Primary.Control.Requested);
                 }
+                currMode = (sAdapters[this.currentSelectiveIndex] as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter).DisplaysManagerInfo.Mapping.Control.Requested.Manner;
                 IsTaskAvailable();
                 if (null != this.FirstStep)
                 { 
@@ -610,6 +611,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                 VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste newSCaste = ((VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste)VELVIVEX.CLI.Component.Wizard.Shared.Private.WZUI.Runtime.GetSCaste(VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste.CasteName));
                 if (newSCaste.IsNewerThan(this.sGraphicsCaste))
                 {
+                    this.sGraphicsCaste = newSCaste;
                     this.RefreshData(this.sGraphicsCaste);
                     
                     this.IsTaskAvailable();
