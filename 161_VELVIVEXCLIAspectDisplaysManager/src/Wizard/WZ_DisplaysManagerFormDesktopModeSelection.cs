@@ -83,7 +83,6 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                     // The easy setup restores the earlier video choice and disables it while
                     // Stretch is the selected mode.
                     cbVideoMode.Checked = (iTask as WZ_DisplaysManagerTaskE_EasySetup).bMMVideoSettingRequested;
-                    cbVideoMode.Enabled = (Mannerism.Stretch != iTask.SelectedMode);
 
                     SGraphicsAdapter sGraphicsAdapter = iTask.sAdapters[iTask.currentSelectiveIndex] as SGraphicsAdapter;
                     isExtendedDesktopVisible = sGraphicsAdapter.UsabilityDisplaysManagerExtended.VisibleToPRIRETIA;
@@ -165,6 +164,15 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                             iTask.SelectedMode = Mannerism.Stretch;
                         }
                         break;
+                }
+                if (isEasyTask_)
+                {
+                    cbVideoMode.Enabled = (Mannerism.Stretch != iTask.SelectedMode);
+                    if (!cbVideoMode.Enabled)
+                    {
+                        cbVideoMode.Checked = false;
+                        (iTask as WZ_DisplaysManagerTaskE_EasySetup).bMMVideoSettingRequested = false;
+                    }
                 }
                 BringToFront();
                 Show();
