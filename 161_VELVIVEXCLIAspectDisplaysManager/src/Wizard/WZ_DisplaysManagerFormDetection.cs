@@ -160,7 +160,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
             BringToFront();
             Show();
 
-            iTask.bPopulating = false;
+            if (iTask != null)
+            {
+                iTask.bPopulating = false;
+            }
         }
 
         internal void Destroy()
