@@ -421,15 +421,28 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                 }
 
                 InitDisplays(0, firstDisplay, currMode);
-                InitDisplays(1, secondDisplay, currMode);
+                if (ACE.Graphics.DisplaysManager.Shared.Mannerism.Null != currMode)
+                {
+                    InitDisplays(1, secondDisplay, currMode);
+                }
+                else
+                {
+                    lblDisplay2.Visible = false;
+                    pbDisplay2.Visible = false;
+                    panel2.Visible = false;
+                }
 
                 BringToFront();
                 Show();
-                iTask.bPopulating = false;
             }
             catch (System.Exception exception)
             {
                 VELVIVEX.LOG.Foundation.Services.Exception(exception);
+            }
+            finally
+            {
+                if (null != iTask)
+                    iTask.bPopulating = false;
             }
         }
 
