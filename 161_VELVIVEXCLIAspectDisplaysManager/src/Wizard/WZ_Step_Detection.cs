@@ -191,10 +191,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                     dmInfo = null;
                     sAdapter = null;
                     
-                    // The change runs when the user picked single-display mode, or when the
-                    // lowest-ordered active display is not the display the user picked first,
-                    // which needs remapping even in Max mode.
-                    if (easyTask.SelectedMode ==  Mannerism.SingleDisplay ||
+                    // The change runs when the user picked single-display mode and a second
+                    // display was tracked, or when the lowest-ordered active display is not the
+                    // display the user picked first, which needs remapping even in Max mode.
+                    if ((easyTask.SelectedMode ==  Mannerism.SingleDisplay && foundSecondDisplay) ||
                         firstDisplay.DisplayIndex != easyTask.FirstSelectedDisplay.DisplayIndex)
                     {
                         // Run is queued only when SetSingle reports that a request was made; a
