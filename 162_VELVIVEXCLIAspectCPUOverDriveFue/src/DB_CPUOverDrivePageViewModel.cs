@@ -70,6 +70,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
                 // only run after PopulateAspect has supplied an aspect.
                 SCPUOverDrive.EnableODWarning.Control.Requested = value;
                 Put(SCPUOverDrive);
+                OnPropertyChanged("AutoTune_IsEnabled");
             }
         }
 
@@ -321,6 +322,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             "EnableCOD_IsChecked",
 
             "EnableODWarning_IsEnabled",
+            "EnableODWarning_Visibility",
             "EnableODWarning_IsChecked",
             "AutoTune_IsEnabled",
             "CountOfOverdrivedSettings",
