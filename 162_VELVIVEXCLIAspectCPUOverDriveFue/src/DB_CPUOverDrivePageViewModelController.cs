@@ -139,17 +139,17 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
                 if(CCCMessageBox.IDCANCEL == warningDlg.ShowDialog(null))
                     return;
 
-                // A dialog kept from an earlier abandoned run is shown again instead of being
-                // rebuilt.
-                if (null == autoclockDlg)
+                // The view model kept from an earlier abandoned run is reused; the window is
+                // always rebuilt, since a closed window cannot be shown again.
+                bool bKeptRun = (null != autoclockDlg);
+                autoclockDlg = new DB_AutoClockDlg();
+                autoclockDlg.Owner = DBUI.WPFWindow;
+                if (!bKeptRun)
                 {
-                    autoclockDlg = new DB_AutoClockDlg();
-                    autoclockDlg.Owner = DBUI.WPFWindow;
-
                     autoclockDlgVM = new DB_AutoClockDlgViewModel("DB_AutoClockDlgViewModel", SCPUOverDrive);
-                    autoclockDlg.DataContext = autoclockDlgVM;
-                    DB_CPUOverDrivePageViewModel.AutoClockDlgVM = autoclockDlgVM;
                 }
+                autoclockDlg.DataContext = autoclockDlgVM;
+                DB_CPUOverDrivePageViewModel.AutoClockDlgVM = autoclockDlgVM;
                 autoclockDlg.ShowDialog();
                 // This covers a dialog closed with Cancel while tuning was started. An abort is
                 // sent and the dialog references are kept. In every other case they are dropped,
