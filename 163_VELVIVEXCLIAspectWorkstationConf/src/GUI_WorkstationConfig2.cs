@@ -511,6 +511,7 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig2.Graphics.Dashboard
             {
                 string Message = "PopulateUI failed!";
                 LogMessages.Exception(ex, Message);
+                Populating_ = false;
             }
 
             // Runs even when populating failed, so the Default button reflects the current aspect.
