@@ -489,9 +489,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
         {
             try
             {
-                // Driver modes are added or deleted only when the current list has entries.
-                // Otherwise only the refresh below runs.
-                if (s.CustomFormatsControls.Control.Current.GetModeList().Count > 0)
+                // Driver modes are added or deleted whenever a current list exists, even an empty
+                // one. Otherwise only the refresh below runs.
+                if (s.CustomFormatsControls.Control.Current.GetModeList() != null)
                 {
                     IDEMDeviceCommonSettings_0601 IDEMDeviceCommonSettingsObj = _IDEMDeviceCommonSettings;
 
