@@ -12,6 +12,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
     using System.Collections.Generic;
     using System;
     using System.Drawing;
+    using System.Globalization;
     using System.Threading;
 #region RT_DisplaysColour2
 
@@ -835,7 +836,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
 
                 if (this.s.BlackAndWhite.Control.UnApplied())
                 {
-                    int ret = this.iDEM_cs.SetBlackAndWhiteLevel(base.Adapter.SAdapter.Index, this.s.BlackAndWhite.Control.Requested);
+                    int ret = NullDriver ? 0 : this.iDEM_cs.SetBlackAndWhiteLevel(base.Adapter.SAdapter.Index, this.s.BlackAndWhite.Control.Requested);
                     if (ret == 0)
                     {
                         this.BlackAndWhite_C.SetValue(this.s.BlackAndWhite.Control.Requested);
@@ -992,14 +993,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Runtime
                 try
                 {
                     PropertySetting[] pL = featureSetting_.PropertyList;
-                    // float.Parse uses the current culture. In a locale whose decimal separator is
-                    // a comma, the values would also be split on commas and misread.
+                    // float.Parse uses the invariant culture, so a dot is always read as the
+                    // decimal separator.
                     String[] temp1 = this.Split(pL[1].ReadOnly.PropertyValue, ",");
                     if (null != temp1 && 3 <= temp1.Length)
                     {
-                        temp.Gamma_Red = float.Parse(temp1[0]);
-                        temp.Gamma_Green = float.Parse(temp1[1]);
-                        temp.Gamma_Blue = float.Parse(temp1[2]);
+                        temp.Gamma_Red = float.Parse(temp1[0], CultureInfo.InvariantCulture);
+                        temp.Gamma_Green = float.Parse(temp1[1], CultureInfo.InvariantCulture);
+                        temp.Gamma_Blue = float.Parse(temp1[2], CultureInfo.InvariantCulture);
                     }
                 }
                 catch (Exception ex)
