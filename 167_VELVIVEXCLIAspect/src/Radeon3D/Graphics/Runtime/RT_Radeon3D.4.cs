@@ -9,7 +9,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
   /// <summary>
   /// Provides RT_AspectRadeon3D Aspect.
   /// </summary>
-  public sealed class RT_Radeon3D : RT_GraphicsAspect
+  public sealed partial class RT_Radeon3D : RT_GraphicsAspect
   {
     #region LOCAL DATA
 
