@@ -53,10 +53,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                         }
 
                         // This branch is reached with isMVPUSupported already true. An entry with
-                        // MVPU >= 1 is therefore accepted even when MVPU is disabled. As a result,
-                        // if such an entry comes before the MVPU 0 entry for the same DisplayAA,
-                        // that entry is returned.
-                        if ((isMVPUSupported == true) && (EQAA_Mapping_Set.Value.Value.MappingSet[i].MVPU >= 1))
+                        // MVPU >= 1 is accepted here only when MVPU is enabled, so with MVPU
+                        // disabled only an MVPU 0 entry for the same DisplayAA is returned.
+                        if ((isMVPUEnabled == true) && (EQAA_Mapping_Set.Value.Value.MappingSet[i].MVPU >= 1))
                         {
                             driverValue = EQAA_Mapping_Set.Value.Value.MappingSet[i].DriverAA;
                             mvpuValue = EQAA_Mapping_Set.Value.Value.MappingSet[i].MVPU;
