@@ -99,7 +99,7 @@
               Int32 AdvancedVerticalFilter = 8;
               Int32 AdvancedMotionFilter = 16;
   
-              if ((Weave == (temp & Weave)) ||
+              if ((Weave == temp) ||
                   (Bob == (temp & Bob)) ||
                   (VerticalFilter == (temp & VerticalFilter)) ||
                   (AdvancedVerticalFilter == (temp & AdvancedVerticalFilter)) ||
