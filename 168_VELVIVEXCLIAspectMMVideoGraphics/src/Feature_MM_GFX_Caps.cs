@@ -330,9 +330,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
                 // Every space is removed before splitting, including spaces inside the feature
                 // name.
                 string getFeatureCaps = s.Replace(" ", string.Empty);
-                // Splitting only on '\n' leaves a trailing '\r' from ToString on each value. The
-                // numeric and bool parsers accept that as trailing white space.
-                string[] getCaps = getFeatureCaps.Split(new char[] { '\n' });
+                // Splitting on both '\r' and '\n' handles the line ends that ToString writes. The
+                // empty pieces between them have no '=' and are skipped.
+                string[] getCaps = getFeatureCaps.Split(new char[] { '\r', '\n' });
                 // The result reflects only the last recognised key. Unknown keys do not change it,
                 // so empty or unrecognised text returns false.
                 foreach (string item in getCaps)
@@ -518,7 +518,11 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
         public override bool Equals(object obj)
         {
             // Compares the inner FeatureCaps against obj. This is true for a boxed FeatureCaps
-            // with equal fields and false for another Value_FeatureCaps.
+            // or another Value_FeatureCaps with equal fields.
+            if (obj is Value_FeatureCaps)
+            {
+                return Value_.Equals(((Value_FeatureCaps)obj).Value_);
+            }
             return Value_.Equals(obj);
         }
 
