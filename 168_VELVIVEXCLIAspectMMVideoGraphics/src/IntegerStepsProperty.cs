@@ -77,7 +77,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             }
             // With a positive step the value must lie within the range and be a whole number of
             // steps above Min. Example: Min 0, Max 10, Step 2 accepts 4 and rejects 5.
-            return (value >= _Min.Current-1) && 
+            return (value >= _Min.Current) && 
                    (value <= _Max.Current)  && 
                    (0 < _Step.Current)  && 
                    ((value - Min) % _Step.Current == 0);
