@@ -29,6 +29,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 		private SDeviceLCD2 sDeviceLCD2;
 		private bool BPopulating;
 		private bool BHideCenterTiming;
+		private bool BAspectRatioAvailable = true;
 		string[] DeviceLCDLocation = new string[] { "Graphics" };
 
 		private Bitmap BMPImageFullScreenTransparent;
@@ -118,7 +119,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 				// whatever they showed before.
 				if (this.sDeviceLCD2.DeviceInfo.DisplayState == DeviceProperty2State.Connected)
 				{
-					this.rbAspectRatio.Visible = this.sDeviceLCD2.LCDImageScaleControls.Control.Requested.MaintainAspectRatioEnabled;
+					this.BAspectRatioAvailable = this.sDeviceLCD2.LCDImageScaleControls.Control.Requested.MaintainAspectRatioEnabled;
+					this.rbAspectRatio.Visible = this.BAspectRatioAvailable;
 					// reset all radio buttons
 					this.rbNotResize.Checked = false;
 					this.rbFullPanelSize.Checked = false;
@@ -180,7 +182,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
 				if (this.BHideCenterTiming)
 				{
 					this.rbNotResize.Visible = false;
-					if (!this.rbAspectRatio.Visible)
+					if (!this.BAspectRatioAvailable)
 					{
 						this.lblDescription3.Visible = false;
 						this.lblDescription2.Visible = false;
