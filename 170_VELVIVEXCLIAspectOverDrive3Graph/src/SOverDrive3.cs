@@ -9,7 +9,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Shared
   /// to round-trip.
   /// </summary>
   [Serializable]
-  public sealed class SOverDrive3 : SAspect
+  public sealed partial class SOverDrive3 : SAspect
   {
     /// <summary>
     /// Passed to every base constructor as the aspect's name, so all three construction paths
