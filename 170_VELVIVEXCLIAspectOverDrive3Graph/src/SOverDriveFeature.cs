@@ -4,7 +4,7 @@ using VELVIVEX.CLI.Foundation;
 namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Shared
 {
 	[Serializable]
-	public sealed class SOverDriveFeature : SFeature
+	public sealed partial class SOverDriveFeature : SFeature
 	{
 		public SEnabled_Control Enable3D;
 		public SEnabled_Control EnableLogon;
