@@ -136,7 +136,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
 			// Subscribe before reading the state, so changes that arrive after this point are
 			// delivered.
 			this.EnableAspectNotification(this.showing);
-            this.nullDriver = this.sDeviceCV.NullDriver;
+            this.nullDriver = this.sDeviceCV != null && this.sDeviceCV.NullDriver;
             // With a null driver the disconnected notice is never shown, and the sliders are
             // filled regardless of display state.
             if (!this.nullDriver)
@@ -149,6 +149,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
                 if (this.sDeviceCV != null && this.sDeviceCV.DeviceInfo.DisplayState == DevicePropertyState.Connected)
                 {
                     this.ShowDisconnectedGroupBox(false);
+                    this.SetMinMaxValues(this.sDeviceCV.Adjustments.BrightnessControl.CV_MIN_VALUE, this.sDeviceCV.Adjustments.BrightnessControl.CV_MAX_VALUE,
+                        this.sDeviceCV.Adjustments.BrightnessControl.Step, lblBrightMin, lblBrightnessMax, this.trbBrightness);
+                    this.SetMinMaxValues(this.sDeviceCV.Adjustments.ContrastControl.CV_MIN_VALUE, this.sDeviceCV.Adjustments.ContrastControl.CV_MAX_VALUE,
+                        this.sDeviceCV.Adjustments.ContrastControl.Step, lblConstrastMin, lblConstrastMax, this.trbContrast);
+                    this.SetMinMaxValues(this.sDeviceCV.Adjustments.SaturationControl.CV_MIN_VALUE, this.sDeviceCV.Adjustments.SaturationControl.CV_MAX_VALUE,
+                        this.sDeviceCV.Adjustments.SaturationControl.Step, lblSaturationMin, lblSasturationMax, this.trbSaturation);
                     this.PopulateUI(this.sDeviceCV);
                 }
             }
@@ -452,7 +458,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
 			// While dragging, only the first scroll value after each device notification is sent.
 			// Later steps wait until AspectValueChanges sets notified again. The release handlers
 			// always send the final value through AdjustmentSet.
-			if (this.notified)
+			// Steps with no hold (mouse wheel, page keys) have no release, so each one is sent.
+			if (this.notified || !this.changingValues)
 			{
 				this.SetAdjustmentValue(adjType, val);
                 this.notified = false;
