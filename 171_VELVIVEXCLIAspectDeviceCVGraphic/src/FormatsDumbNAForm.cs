@@ -49,7 +49,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard {
             ResourceManagement.Foundation.Private.ResourceManager.ApplyResources( this );
 
             args = _args;
-            eventsSetup = false;
+            // The designer code has already attached the ItemCheck handler.
+            eventsSetup = true;
             
             // The args may come without an aspect. In that case Show sets the snapshot later from
             // the page node.
