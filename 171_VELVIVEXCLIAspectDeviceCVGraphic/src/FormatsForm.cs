@@ -138,6 +138,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
                     this.japaneseFormatsSelectControl.Visible = false;  
                     this.formatsSelectControl.Visible = true;
                     this.formatsSelectControl.PopulateUI(populateUIArgs);
+                    this.Enabled = true;
                     this.formatsSelectControl.BringToFront();        
                 }  
                 else if( ConnectType.Japanese == populateUIArgs.sDeviceCV.Formats.Connection_Type.DongleType ||
@@ -146,6 +147,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
                     this.formatsSelectControl.Visible = false;  
                     this.japaneseFormatsSelectControl.Visible = true;              
                     this.japaneseFormatsSelectControl.PopulateUI(populateUIArgs);
+                    this.Enabled = true;
                     this.japaneseFormatsSelectControl.BringToFront();
                 }
                 else
