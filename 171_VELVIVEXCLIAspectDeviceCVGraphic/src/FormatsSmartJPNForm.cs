@@ -178,7 +178,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
 
             Show();
 
-            nullDriver = sDeviceCV.NullDriver;
+            nullDriver = null != sDeviceCV && sDeviceCV.NullDriver;
 
             // With a null driver the disconnected notice is never shown, and the settings are
             // populated whatever the display state is.
