@@ -55,7 +55,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
             ResourceManager.ApplyResources(this);
 
             args = _args;
-            eventsSetup = false;
+            eventsSetup = true;
             showing = false;
             disposed = false;
 
