@@ -104,7 +104,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 				return _DefOutputFolder;
 			try 
 			{
-				StringBuilder path = new StringBuilder(256);  
+				StringBuilder path = new StringBuilder(260);  
 				// The folder flag asks the shell to create the folder if it is missing, and flag 1
 				// requests the default rather than the current path.
 				Shell32.SHGetFolderPath(System.IntPtr.Zero,  
@@ -244,9 +244,10 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 
 		/// <summary>
 		/// Unlike the Read* methods, a missing key throws here instead of defaulting. Each value is
-		/// optional: an absent one leaves the matching field of _property unchanged. The casts are
-		/// unboxing casts, so a stored value of another kind throws; there is no catch, so the
-		/// exception reaches the caller after the key is closed.
+		/// optional: an absent one leaves the matching field of _property unchanged. Bool, long and enum
+		/// values are parsed from the text Update stores; the other casts are unboxing casts, so a
+		/// stored value of another kind throws; there is no catch, so the exception reaches the
+		/// caller after the key is closed.
 		/// </summary>
 		public static void Initialize()
 		{
@@ -272,11 +273,11 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 
 				o = root.GetValue("SizeRestriction");
 				if(o != null)					
-					_property.SizeRestriction = (int)o;
+					_property.SizeRestriction = Int64.Parse(o.ToString());
 		
 				o = root.GetValue("VideoBitrate");
 				if(o != null)					
-					_property.VideoBitrate = (int)o;
+					_property.VideoBitrate = Int64.Parse(o.ToString());
 
 				o = root.GetValue("BalanceSQ");
 				if(o != null)					
@@ -284,11 +285,11 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 
 				o = root.GetValue("KeepAspectRatio");
 				if(o != null)					
-					_property.KeepAspectRatio = (bool)o;
+					_property.KeepAspectRatio = Boolean.Parse(o.ToString());
 
 				o = root.GetValue("ClosedGOP");
 				if(o != null)					
-					_property.ClosedGOP = (bool)o;
+					_property.ClosedGOP = Boolean.Parse(o.ToString());
               
 				o = root.GetValue("GOPSequence");
 				if(o != null)					
@@ -300,23 +301,23 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 
 				o = root.GetValue("AspectRatioMode");
 				if(o != null)					
-					_property.AspectRatioMode = (TC_AspectRatio)o;
+					_property.AspectRatioMode = (TC_AspectRatio)Enum.Parse(typeof(TC_AspectRatio), o.ToString());
 
 				o = root.GetValue("FlipRotationMode");
 				if(o != null)					
-					_property.FlipRotationMode = (TC_FlipRotation)o;
+					_property.FlipRotationMode = (TC_FlipRotation)Enum.Parse(typeof(TC_FlipRotation), o.ToString());
 
 				o = root.GetValue("DeinterlacingOff");
 				if(o != null)					
-					_property.DeinterlacingOff = (bool)o;
+					_property.DeinterlacingOff = Boolean.Parse(o.ToString());
 
 				o = root.GetValue("Inverse3x2Pulldown");
 				if(o != null)					
-					_property.Inverse3x2Pulldown = (bool)o;
+					_property.Inverse3x2Pulldown = Boolean.Parse(o.ToString());
 
 				o = root.GetValue("VideoSoapMode");
 				if(o != null)					
-					_property.VideoSoapMode = (TC_VideoSoap)o;
+					_property.VideoSoapMode = (TC_VideoSoap)Enum.Parse(typeof(TC_VideoSoap), o.ToString());
 
 				o = root.GetValue("VideoSoapStrength");
 				if(o != null)					
@@ -326,11 +327,11 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 
 				o = root.GetValue("AudioChannelMode");
 				if(o != null)					
-					_property.AudioProperty.AudioChannelMode = (TC_AudioChannel)o;
+					_property.AudioProperty.AudioChannelMode = (TC_AudioChannel)Enum.Parse(typeof(TC_AudioChannel), o.ToString());
 
 				o = root.GetValue("AudioEncodingStandard");
 				if(o != null)					
-					_property.AudioProperty.AudioEncodingStandard = (TC_AudioEncoding)o;
+					_property.AudioProperty.AudioEncodingStandard = (TC_AudioEncoding)Enum.Parse(typeof(TC_AudioEncoding), o.ToString());
 
 				o = root.GetValue("AudioBitrate");
 				if(o != null)					
