@@ -662,22 +662,22 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 					audioSampleRate = 48000;
 					break;
 
-				case 2: //48, mono
+				case 2: //48, stereo, LPCM
+					audioChannelMode = TC_FileType.AUDIO_CHANNEL_MODE_STEREO;
+					audioEncodingStd = 0;
+					audioSampleRate = 48000;
+					break;
+
+				case 3: //48, mono, MPEG
 					audioChannelMode = TC_FileType.AUDIO_CHANNEL_MODE_MONO;
 					audioEncodingStd = 0;
 					audioSampleRate = 48000;
 					break;
 
-				case 3: //44.1, stereo
-					audioChannelMode = TC_FileType.AUDIO_CHANNEL_MODE_STEREO;
-					audioEncodingStd = 0;
-					audioSampleRate = 44100;
-					break;
-
-				case 4: //44.1, mono
+				case 4: //48, mono, LPCM
 					audioChannelMode = TC_FileType.AUDIO_CHANNEL_MODE_MONO;
 					audioEncodingStd = 0;
-					audioSampleRate = 44100;
+					audioSampleRate = 48000;
 					break;
 
 				case 5: //32.kHz, stereo
@@ -716,8 +716,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 										"24.000KHz, 16 Bit, Stereo LPCM",
 									  }; 
 		/// <summary>
-		/// Same selection rule as TC_DVD. Encoding standard 3 picks the LPCM position, and auto
-		/// mode yields 3.
+		/// Only stereo entries are offered, so every channel mode maps to them. Encoding standard 3
+		/// picks the LPCM position, and auto mode yields 1.
 		/// </summary>
 		public override int SelectFormat(
 			int audioChannelMode, 
@@ -731,10 +731,10 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 			}
 			else if(audioChannelMode == TC_FileType.AUDIO_CHANNEL_MODE_MONO)
 			{
-				curSel = (audioEncodingStd == 3) ? 4 : 3;
+				curSel = (audioEncodingStd == 3) ? 2 : 1;
 			}
 			else
-				curSel = 3;
+				curSel = 1;
 			return curSel;
 		}
 
