@@ -208,6 +208,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 
 	#region TC_AudioProperty
 	
+	[Serializable]
 	public sealed class TC_AudioProperty
 	{
 		#region Properties
@@ -259,8 +260,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 		public TC_VideoSoap			VideoSoapMode;
 		public int					VideoSoapStrength;
 		/// <summary>
-		/// Left null by default, and TC_AudioProperty is not marked Serializable, so serializing
-		/// with a value set here throws.
+		/// Left null by default; when set, it is serialized along with the other settings.
 		/// </summary>
 		public TC_AudioProperty		AudioProperty;
 
