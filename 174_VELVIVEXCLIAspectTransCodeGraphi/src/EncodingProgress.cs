@@ -38,7 +38,12 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            new Thread(() => component.Encode(null, OnGoing, null, OnEnded)) { IsBackground = true }.Start();
+            new Thread(() =>
+            {
+                // A failed conversion ends the dialog as Cancel, so the user stays on the step.
+                try { component.Encode(null, OnGoing, null, OnEnded); }
+                catch (ApplicationException) { OnEnded(true); }
+            }) { IsBackground = true }.Start();
         }
 
         private void OnGoing(int percent, long totalTimeEstimated)

@@ -504,7 +504,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
         public void Encode(EncodeStarted es_, EncodeGoing eg_, EncodeCancelled ec_, EncodeEnded ee_)
         {
             // Throws before any COM work when no source is set; every later failure is logged and
-            // swallowed, so it never reaches the caller.
+            // passed to the caller as an ApplicationException.
             if (_EncodingSource == null || _EncodingSource.Length <= 0)
             {
                 throw new ApplicationException("There is no file specified to transfer");
@@ -589,6 +589,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
             catch (Exception exc)
             {
                 LogMessages.Exception(exc);
+                throw new ApplicationException("Transcoding failed", exc);
             }
             finally
             {
