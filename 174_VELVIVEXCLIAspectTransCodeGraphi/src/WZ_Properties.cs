@@ -159,6 +159,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
                 tbQuality.SetRange(_TcCom.MinBitrate, _TcCom.MaxBitrate);
 
                 tbQuality.Value = (_TcCom.MinBitrate > _TcCom.TargetBitrate) || (_TcCom.MaxBitrate < _TcCom.TargetBitrate) ? _TcCom.MaxBitrate : _TcCom.TargetBitrate;
+                tbQuality_Scroll(null, null);
             }
             catch(Exception GException)
             {
@@ -216,7 +217,12 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
                 outputDirectory = outputDirectory + (outputDirectory.EndsWith(@"\") ? @"" : @"\");
 
                 string[] files = Directory.GetFiles(outputDirectory, inputName_ + "*");
-                outputName = (files.Length + 1).ToString();
+                int number = files.Length + 1;
+                while (Directory.GetFiles(outputDirectory, inputName_ + number.ToString().PadLeft(5, '0') + ".*").Length > 0)
+                {
+                    number++;
+                }
+                outputName = number.ToString();
                 outputName = inputName_ + outputName.PadLeft(5, '0');
                 _TcCom.EncodingDestination = outputDirectory + outputName;
             }
