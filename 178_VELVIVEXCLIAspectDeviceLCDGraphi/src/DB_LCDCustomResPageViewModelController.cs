@@ -29,10 +29,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 		private SGraphicsAdapter SGA_;
 		private IDBAspect IDBAspect_;
 		/// <summary>
-		/// Static and overwritten by each new instance, so Apply always goes to the component of
-		/// the most recently built controller.
+		/// Held per instance, so Apply goes to the component of this controller's adapter.
 		/// </summary>
-		private static IComponent IComponent_;
+		private IComponent IComponent_;
 		private string[] RegRuntimeLocation ={ "Runtime", "Graphics", "CustomResolutions" };
 		private string[] RegDashboardLocation ={ "Dashboard", "Graphics", "CustomResolutions" };
 		private static readonly string RegUserKey = "UserDisclaimer_Accepted";
@@ -45,6 +44,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 		/// twice and showing the prompt twice.
 		/// </summary>
 		private static RequestRevertDialog RequestRevertDialog = null;
+		private static readonly List<DB_LCDCustomResPageViewModelController> LiveControllers = new List<DB_LCDCustomResPageViewModelController>();
 		private const int REVERT_TIMER_SECONDS = 15;
 
 		public DB_LCDCustomResPageViewModelController(string name, IDBAspect idbAspect, bool isNullDriver)
@@ -54,18 +54,24 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 			SGA_ = idbAspect.Adapter.SAdapter as SGraphicsAdapter;
 			IDBAspect_ = idbAspect;
 			IComponent_ = (idbAspect.Adapter.Caste.SCaste as SGraphicsCaste).IComponent;
+			LiveControllers.Add(this);
 			DM_RevertInitialize();
 		}
 
 		protected sealed override void DoDestroy()
 		{
 			DB_CustomResPageViewModel_.Destroy();
-			if (null != RequestRevertDialog)
+			LiveControllers.Remove(this);
+			if (null != RequestRevertDialog && RequestRevertDialog.Target == this)
 			{
-				// Unsubscribe and clear the shared field so the next controller built can
+				// Unsubscribe and clear the shared field so a remaining controller can
 				// subscribe again in DM_RevertInitialize.
 				DBUI.IDBForm.RevertAfterComponentUpdated -= RequestRevertDialog;
 				RequestRevertDialog = null;
+				if (LiveControllers.Count > 0)
+				{
+					LiveControllers[LiveControllers.Count - 1].DM_RevertInitialize();
+				}
 			}
 			base.DoDestroy();
 		}
