@@ -186,8 +186,13 @@ namespace VELVIVEX.CLI.Aspect.CrossDisplay.Graphics.Dashboard
         private void rbMDXD_CheckedChanged(object sender, EventArgs e)
         {
 
-            // Assumes the adapter list has arrived and the index is in range; a radio change
-            // before the first value notification throws.
+            // Assumes the index is in range; a radio change before the first value notification
+            // is ignored.
+            if (null == SAdapters_)
+            {
+                return;
+            }
+
             SGraphicsAdapter sGraphicsAdapter = SAdapters_[CurSelectiveAdapterIndex_] as SGraphicsAdapter;
 
             if (null != sGraphicsAdapter)
