@@ -219,12 +219,12 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         {
             bool ret = false;
 
-            // All four fields of this instance must be non-null, or Equals throws
-            // NullReferenceException. The comparison is ordinal and case-sensitive.
-            if (FileName_.Equals(other.FileName_)
-                 && Path_.Equals(other.Path_)
-                 && ProfileName_.Equals(other.ProfileName_)
-                 && ProfileData_.Equals(other.ProfileData_))
+            // All four fields are compared, and two null fields count as equal. The comparison is
+            // ordinal and case-sensitive.
+            if (string.Equals(FileName_, other.FileName_)
+                 && string.Equals(Path_, other.Path_)
+                 && string.Equals(ProfileName_, other.ProfileName_)
+                 && string.Equals(ProfileData_, other.ProfileData_))
             {
                 ret = true;
             }
@@ -252,8 +252,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 
         public override string ToString()
         {
-            // TryParse reads this form back, but only after removing every space. For example,
-            // "Path = C:\My Games" comes back as "C:\MyGames".
+            // TryParse reads this form back, trimming white space around keys and values. For
+            // example, "Path = C:\My Games" comes back as "C:\My Games".
             return "FileName = " + FileName_ +
                  "\nPath = " + Path_ +
                  "\nProfileName = " + ProfileName_ +
@@ -274,18 +274,18 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 
             try
             {
-                // Spaces are removed from keys and values alike. A null s throws here and ends as
-                // false.
-                string compact = s.Replace(" ", string.Empty);
+                // Keys and values are trimmed of surrounding white space. A null s throws here and
+                // ends as false.
+                string compact = s;
                 char[] newLineSep = { '\n' };
                 string[] strArray = compact.Split(newLineSep);
                 foreach (string str in strArray)
                 {
                     char[] equalSep = { '=' };
-                    string[] strItem = (str.Replace(" ", string.Empty)).Split(equalSep);
-                    // Lines without exactly one '=' are skipped, as are unknown or differently
-                    // cased keys. Missing keys stay null, and success is returned even when
-                    // nothing matched.
+                    string[] strItem = Array.ConvertAll(str.Split(equalSep, 2), item => item.Trim());
+                    // Lines without '=' are skipped, as are unknown or differently cased keys. The
+                    // key ends at the first '='. Missing keys stay null, and success is returned
+                    // even when nothing matched.
                     if (strItem.Length == 2)
                     {
                         switch (strItem[0])
@@ -487,7 +487,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 
         public List<Application3D> Application3DProfiles {
             get { InitializeIfNeeded();return Application3DList_; }
-            set { Application3DList_ = value; }
+            set { Application3DList_ = value; Initialized_ = true; }
         }
 
         #region Constructor
@@ -608,7 +608,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         #endregion
         
         /// <summary>
-        /// Splits on both '=' and ';' and skips the first piece, which holds the property name.
+        /// Skips the property name before the first '=' and splits the rest into items at each ';'
+        /// that precedes FileName.
         /// Parsing stops with false at the first failing piece but keeps the items added before it.
         /// Empty input gives false, and a null s throws here without being caught.
         /// </summary>
@@ -616,12 +617,16 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         {
             bool retValue = false;
             result = new Application3DList();
-            char[] spe = { appSeperator, itemSeperator };
-            string[] ss = s.Split(spe);
+            char[] spe = { appSeperator };
+            string[] head = s.Split(spe, 2);
+            string body = (head.Length == 2) ? head[1] : string.Empty;
+            if (body.EndsWith(itemSeperator.ToString())) { body = body.Substring(0, body.Length - 1); }
+            string[] ss = (head[0] + itemSeperator + body).Split(new string[] { itemSeperator + "FileName" }, StringSplitOptions.None);
+            retValue = (head.Length == 2);
             Application3D tempApp;
             for (int i = 1; i < ss.Length; i++)
             {
-                if (Application3D.TryParse(ss[i], out tempApp))
+                if (Application3D.TryParse("FileName" + ss[i], out tempApp))
                 {
                     // result is a variable rather than a copy, so the getter initializes it in
                     // place and the added item stays.
