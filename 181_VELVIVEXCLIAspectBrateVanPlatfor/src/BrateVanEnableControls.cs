@@ -218,8 +218,8 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 			// flags.
 			IsEnabled = new BooleanWriteableProperty(hasChanges, hasUpdated, out Enabled_C, out Enabled_D, PropertyName_IsEnabled);
 
-			// Only the Control instance is placed in Writeables by this constructor.
-			Writeables = new IWriteable[] { Control };
+			// This constructor places both Control and IsEnabled in Writeables.
+			Writeables = new IWriteable[] { Control, IsEnabled };
 		}
 
 		internal BrateVanEnableCOD_Feature(BrateVanEnableCOD_Feature cousin, out Secured<Usability, Value_Usability> usability, out Secured<Boolean, Value_bool> Control_C, out Secured<Boolean, Value_bool> Control_D, out Secured<Boolean, Value_bool> Enabled_C, out Secured<Boolean, Value_bool> Enabled_D)
@@ -240,8 +240,8 @@ namespace VELVIVEX.CLI.Aspect.BrateVan.Platform.Shared
 			Control = new BrateVanEnableCOD_Control(old.Control);
 			IsEnabled = new BooleanWriteableProperty(old.IsEnabled);
 
-			// Only the Control instance is placed in Writeables by this constructor.
-			Writeables = new IWriteable[] { Control };
+			// This constructor places both Control and IsEnabled in Writeables.
+			Writeables = new IWriteable[] { Control, IsEnabled };
 		}
 		#endregion Construction
 
