@@ -293,6 +293,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
             // Without it the caste and the adapter would keep calling into a destroyed aspect.
             RTCaste_.PreApplyValueChanges -= this.requestPreApplyValueChanges;
             IGraphicsAdapter.ValueUpdated -= ALICrossfireNotifyAdapterValueUpdated;
+            UnRegisterGraphicsDriverEvent();
 
             IGraphicsAdapter_ = null;
             IGraphicsCaste_ = null;
