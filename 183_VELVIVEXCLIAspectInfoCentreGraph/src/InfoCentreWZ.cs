@@ -203,7 +203,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard
         /// </summary>
         void GraphicsCasteValueUpdated(SCaste newSCaste, SAdapter[] newSAdapters)
         {
-            if (WZ_Step_ChooseInformation.IsDestroyed == false)
+            if (WZ_Step_ChooseInformation.IsDestroyed == false && null != WZ_Step_ChooseInformation.form)
             {
                 WZ_Step_ChooseInformation.form.Populate(IWZAspect_, true, newSCaste, newSAdapters);
             }
