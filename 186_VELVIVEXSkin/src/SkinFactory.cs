@@ -529,6 +529,7 @@ namespace VELVIVEX.Skin
             catch (Exception Ex)
             {
                 LogMessages.Exception(Ex);
+                throw;
             }
             return true;
         }
