@@ -56,6 +56,11 @@ namespace VELVIVEX.Skin
     /// the callback the next posted message triggers.
     /// </summary>
     private static object[] Args_ = null;
+    /// <summary>
+    /// Guards Args_, OperationSeq_ and the done event between posting callers and the main thread.
+    /// </summary>
+    private static object OperationSyncObj_ = new object();
+    private static uint OperationSeq_ = 0;
 
     [DllImport("user32.dll", EntryPoint = "GetSysColor")]
     private static extern uint GetSysColor(int nIndex);
@@ -542,22 +547,28 @@ namespace VELVIVEX.Skin
 
     private static void InvokeOnMainThread(uint operationId, params object[] args)
     {
-      // Args are copied so the caller's array may change once the call returns.
-      if ((args != null) && (args.Length > 0))
+      uint seq;
+      lock (OperationSyncObj_)
       {
-        Args_ = new object[args.Length];
-        args.CopyTo(Args_, 0);
-      }
-      else
-      {
-        Args_ = new object[0];
-      }
+        seq = ++OperationSeq_;
 
-      // Execute operation in 'main thread' and wait for it to finish; otherwise skinning wont work!!!
-      OperationDoneEvent_.Reset();
+        // Args are copied so the caller's array may change once the call returns.
+        if ((args != null) && (args.Length > 0))
+        {
+          Args_ = new object[args.Length];
+          args.CopyTo(Args_, 0);
+        }
+        else
+        {
+          Args_ = new object[0];
+        }
+
+        // Execute operation in 'main thread' and wait for it to finish; otherwise skinning wont work!!!
+        OperationDoneEvent_.Reset();
+      }
 
       // execute operation on the MainThread
-      PostThreadMessage(MainThreadId_, operationId, UIntPtr.Zero, IntPtr.Zero);
+      PostThreadMessage(MainThreadId_, operationId, new UIntPtr(seq), IntPtr.Zero);
 
       // wait for 'operation done' notification
       if (!OperationDoneEvent_.WaitOne(OPERATION_WAIT_MLSC, false))
@@ -647,10 +658,25 @@ namespace VELVIVEX.Skin
         if (CallBacks_.ContainsKey(m.Msg))
         {
           handled = true;
+          uint seq = (uint)m.WParam.ToInt64();
+          object[] args = null;
+          lock (OperationSyncObj_)
+          {
+            if (seq == OperationSeq_)
+            {
+              args = Args_;
+            }
+          }
+
+          if (args == null)
+          {
+            return handled;
+          }
+
           try
           {
             MainThreadOperation operation = CallBacks_[m.Msg];
-            operation(Args_);
+            operation(args);
           }
           catch (Exception ex)
           {
@@ -659,7 +685,13 @@ namespace VELVIVEX.Skin
           finally
           {
             // signal operation done
-            OperationDoneEvent_.Set();
+            lock (OperationSyncObj_)
+            {
+              if (seq == OperationSeq_)
+              {
+                OperationDoneEvent_.Set();
+              }
+            }
           }
         }
 
