@@ -286,8 +286,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                             if (ADL.ADL_Overdrive5_PowerControlInfo_Get != null)
                                 adlRC = ADL.ADL_Overdrive5_PowerControlInfo_Get(index, ref PCinfo);
 
-                            if (ADL.ADL_Overdrive5_PowerControl_Get != null)
-                                adlRC &= ADL.ADL_Overdrive5_PowerControl_Get(index, ref iCurrentValue, ref iDefaultValue);
+                            if (ADL.ADL_Overdrive5_PowerControl_Get != null && adlRC == ADL.ADL_OK)
+                                adlRC = ADL.ADL_Overdrive5_PowerControl_Get(index, ref iCurrentValue, ref iDefaultValue);
                         }
                     }
                 }
@@ -305,8 +305,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                     if (support)
                     {
                         adlRC = this.NullDriver_ADL_PowerControlInfo_Get(GPUIDInput, ref PCinfo);
-                        // Same &= combination as the driver path, so two simulated results of 0
-                        // give 0.
+                        // The &= combination gives 0 when both simulated results are 0.
                         adlRC &= this.NullDriver_ADL_PowerControl_Get(GPUIDInput, ref iCurrentValue, ref iDefaultValue);
                     }
                 }
