@@ -612,9 +612,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Runtime
                     TV2InfoStruct TVInfo = new TV2InfoStruct();
                     foreach (IDeviceTVSettingsController controller in controllers)
                     {
-                        // Only the last controller's result decides whether to apply; results from
-                        // the first two are overwritten.
-                        status = controller.Factory(sDeviceTV, adapter, ref TVInfo);
+                        // Any controller reporting a change decides to apply; every controller
+                        // still runs so each adds its part to TVInfo.
+                        if (controller.Factory(sDeviceTV, adapter, ref TVInfo))
+                        {
+                            status = true;
+                        }
                     }
 
                     if (status)
