@@ -83,7 +83,7 @@ namespace VELVIVEX.CLI.Foundation
 
         public override int GetHashCode()
         {
-            return SkinName.GetHashCode();
+            return FileName.GetHashCode();
         }
 
         #endregion Public Methods
