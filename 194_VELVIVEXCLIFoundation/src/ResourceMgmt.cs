@@ -414,7 +414,8 @@ namespace VELVIVEX.CLI.Foundation
 
             // Load language specific and default specific
             isOkay = LoadAssemblyResource(name + ".resources.dll", defaultCulture.ToString(), toFill);
-            isOkay |= LoadAssemblyResource(name + "." + currentCulture.ToString() + ".resources.dll", currentCulture.ToString(), toFill);
+            if (currentCulture.ToString() != defaultCulture.ToString())
+                isOkay |= LoadAssemblyResource(name + "." + currentCulture.ToString() + ".resources.dll", currentCulture.ToString(), toFill);
             
             return isOkay;
         }
