@@ -51,7 +51,7 @@ namespace VELVIVEX.CLI.Foundation
     /// <summary>
     /// Value in the trace class sense.
     /// </summary>
-    IValue Value_;
+    IValue Value_ = new IValue();
 
     /// <summary>
     /// All secured objects must know when a change has been made.
