@@ -181,15 +181,15 @@ namespace VELVIVEX.CLI.Foundation
         /// </summary>
         public override string ToString()
         {
-            // Uses '.' as the separator, while TryParse splits on ','. This output does not parse
-            // back through TryParse.
+            // Uses '.' as the separator. TryParse splits on both ',' and '.', so this output
+            // parses back through TryParse.
             return Supported.ToString() + "." + Available.ToString() + "." + Accessible.ToString();
         }
 
         // Delimiter for Split()
-        static char[] commae_ = { ',' };
+        static char[] commae_ = { ',', '.' };
         /// <summary>
-        /// Parse a comma separated string of two booleans and a privilege.
+        /// Parse a comma or period separated string of two booleans and a privilege.
         /// "result" is returned as defined by the TryParse() results.
         /// </summary>
         public static bool TryParse(string s, out Usability result)
