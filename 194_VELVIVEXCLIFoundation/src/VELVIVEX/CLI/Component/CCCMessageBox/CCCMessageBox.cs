@@ -432,18 +432,18 @@ namespace VELVIVEX.CLI.Component.CCCMessageBox
                     IsCancel = false,
                     ButtonCommand = new DlgButtonCommand((obj) =>
                         {
-                            // A button press records its ID, then closes unless it is Help and the
+                            // A button press records its ID and closes, unless it is Help and the
                             // help handler returns false.
                             bool closeOK = true;
                             DlgButtonViewModel btn = (DlgButtonViewModel)obj;
 
-                            this.ReturnButton_ = btn.ButtonID;
-                            if ((CCCMessageBox.IDHELP == this.ReturnButton_) && (null != this.HelpHandler_))
+                            if ((CCCMessageBox.IDHELP == btn.ButtonID) && (null != this.HelpHandler_))
                             {
                                 closeOK = this.HelpHandler_.Invoke();
                             }
                             if (closeOK)
                             {
+                                this.ReturnButton_ = btn.ButtonID;
                                 this.mainWindowView_.AllowClose = true;
                                 this.mainWindowView_.Close();
                             }
