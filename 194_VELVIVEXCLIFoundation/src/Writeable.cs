@@ -36,11 +36,10 @@ namespace VELVIVEX.CLI.Foundation
 
       HasChanges = hasChanges;
 
-      // Default is tracked by HasUpdated and Requested by HasChanges. Client has no tracker, so an
-      // accepted client write never marks anything dirty.
+      // Default is tracked by HasUpdated, and Requested and Client by HasChanges.
       this.Default_ = new Secured<Range, IValue>(HasUpdated);
       this.Requested_ = new Secured<Range, IValue>(HasChanges);
-      this.Client_ = new Secured<Range, IValue>();
+      this.Client_ = new Secured<Range, IValue>(HasChanges);
 
       // The derived class receives this same Default_ instance, not a copy.
       defaultValue = this.Default_;
@@ -124,8 +123,8 @@ namespace VELVIVEX.CLI.Foundation
       get { return Client_.Value.Value; }
       set
       {
-        // A rejected value marks HasChanges dirty, yet an accepted change does not, because
-        // Client_ has no tracker.
+        // A rejected value still marks HasChanges dirty. An accepted one marks it dirty only when
+        // it differs from the held value.
         if (this.Validate(value))
           Client_.SetValue(value);
         else
