@@ -273,7 +273,9 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
 
                             // The baseline now holds the new state, and ValidateCurTask restarts
                             // or repopulates the wizard to match it.
-                            WZForm.ValidateCurTask(newSAdapter);
+                            WizardForm form = WZForm;
+                            if (form != null)
+                                form.ValidateCurTask(newSAdapter);
 
                         }
                         else
