@@ -631,7 +631,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime.DisplayArrangement
                 {
                     offSetY = 0;
                     if (offSetX == 0)
-                        offSetX = ((xR == 0) ? intersect.Width : -intersect.Width);
+                        offSetX = ((xR == 0) ? -intersect.Width : intersect.Width);
                     else
                         offSetX = ((offSetX < 0) ? (offSetX - intersect.Width) : (offSetX + intersect.Width));
                 }
