@@ -167,10 +167,10 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                             Usability usability = this.Platform_Usability_.Value.Value;
                             if ((ADL.ADL_Graphics_Platform_Get != null) && (ADL.ADL_Graphics_Platform_Get(ref platform) == ADLStatus.ADL_OK))
                             {
-                                // Platform_Current is set only when no active PRIRETIA driver is
-                                // found and the no-driver warning has not been dismissed. In every
-                                // other case the platform is marked unsupported.
-                                if (!activePRIRETIA && !Settings.ReadDismissable(RuntimeGraphicsRegistryPrefixes, HideNoPRIRETIADriverWarning))
+                                // Platform_Current is set when an active PRIRETIA driver is found,
+                                // or, without one, while the no-driver warning has not been
+                                // dismissed. In every other case the platform is marked unsupported.
+                                if (activePRIRETIA || !Settings.ReadDismissable(RuntimeGraphicsRegistryPrefixes, HideNoPRIRETIADriverWarning))
                                 {
                                     // ADL reports 1 for a normal platform. Any other value is
                                     // treated as switchable.
