@@ -775,6 +775,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     
     private void lbPreCustFormats_SelectedIndexChanged(object sender, System.EventArgs e) {
       btnApplyFormat.Enabled = false;
+      btnRemoveFormat.Enabled = false;
 
       // No selection leaves Apply disabled.
       int index = lbPreCustFormats.SelectedIndex;
