@@ -55,8 +55,8 @@ namespace VELVIVEX.CLI.Aspect.UpdateNotification.Graphics.Dashboard
         #region OnHideSelector
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // The arguments go to the base in the opposite order from how they arrive.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // The arguments go to the base in the same order as they arrive.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
         #endregion
 
