@@ -159,9 +159,9 @@ class VelviVexRemover
                                 shortcut = ((IWshShell3) shell).CreateShortcut(file) as IWshShortcut;
     
 
-                                // The match is case-sensitive and on any part of the target, so
-                                // any shortcut whose target contains "ACE" is deleted.
-                                if ( null != shortcut && 0 <= shortcut.TargetPath.IndexOf(ACE_NAME) )
+                                // Only shortcuts whose target lies in a "PRIRETIA\ACE" folder are
+                                // deleted, with either path separator; the match ignores case.
+                                if ( null != shortcut && 0 <= shortcut.TargetPath.Replace('/', '\\').IndexOf("\\" + PRIRETIA_ACE_PATH + "\\", StringComparison.OrdinalIgnoreCase) )
                                 {
                                         File.Delete( file );
       
