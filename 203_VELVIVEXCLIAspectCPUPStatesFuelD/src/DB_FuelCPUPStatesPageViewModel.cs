@@ -918,6 +918,7 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Dashboard
                 // Reset any immutable features.
                 AvailableCPUPStates_Percentages = null;
                 AvailableCPUPStates_Frequencies = null;
+                AvailableCPUPStatesOS_Frequencies = null;
 
                 // The lists are built before any notification is raised, so the getters the UI
                 // calls in response find them already filled.
@@ -1014,6 +1015,7 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Dashboard
                 else if (false == SFuelCPUPStates.AvailableCPUPStates.VisibleToPRIRETIA && true == SFuelCPUPStates.CPUPStatesOS.VisibleToPRIRETIA)
                 {
                     AvailableCPUPStates_Percentages = new List<int>();
+                    AvailableCPUPStatesOS_Percentages = new List<int>();
 
                     // Use the OS values as there is no info on the supported CPU Frequencies
                     int Step = SFuelCPUPStates.CPUPStatesOS.Step.Current;
@@ -1034,6 +1036,7 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Dashboard
                         for (int i = Min; i <= Max; i += Step)
                         {
                             AvailableCPUPStates_Percentages.Add(i);
+                            AvailableCPUPStatesOS_Percentages.Add(i);
                         }
                     }
                     else
