@@ -19,10 +19,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared
             out Secured<ColorDepth, Value_ColorDepth> currentValue,
             out Secured<ColorDepth, Value_ColorDepth> defaultValue,
             out List<ColorDepth>                      supportedColoDepths)
-            : base(PixelFormat_Feature.MyName, hasChanges, hasUpdated, out usability)
+            : base(MyName, hasChanges, hasUpdated, out usability)
         {
-            // The control is named with this class's MyName, which is separate from the name
-            // passed to the base feature.
+            // The control is named with this class's MyName, the same name passed to the base
+            // feature.
             Control = new ColorDepth_Control(MyName, hasChanges, hasUpdated, out currentValue, out defaultValue, out supportedColoDepths);
 
             Writeables = new IWriteable[] { Control };
