@@ -160,8 +160,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
 				bool b2 = sDeviceTV.ScreenAdjustment.Overscan.Requested.OverscanSupported
 					&& sDeviceTV.ScreenAdjustment.Overscan.Requested.OverscanCurrent == sDeviceTV.ScreenAdjustment.Overscan.Requested.OverscanMax;
 
-				// Check underscanning
-				if (sDeviceTV.UnderscanScaling.UnderscanScaling.Requested.UnderscanAdjustable)
+				// Check underscanning (only used when overscan is not supported, as in SetDisplayMode)
+				if (!sDeviceTV.ScreenAdjustment.Overscan.Requested.OverscanSupported
+					&& sDeviceTV.UnderscanScaling.UnderscanScaling.Requested.UnderscanAdjustable)
 				{
 					// With automatic settings off, full screen means underscan at its maximum;
 					// with them on, any underscan below the default value counts as full screen.
