@@ -362,9 +362,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                     // just swap in the new aspect below.
                     if (oldDeviceTV != null && newDeimeDeviceTV != null && newDeimeDeviceTV.DeviceInfo.DisplayState != oldDeviceTV.DeviceInfo.DisplayState)
                     {
-                        // This runs while this.SAspect still holds the old aspect, so the rebuild
-                        // reads the device info of the old value; only the display list is freshly
-                        // queried.
+                        // The newer aspect is stored first, so the rebuild reads the device info of
+                        // the new value together with the freshly queried display list.
+                        this.SAspect = newDeviceTV;
                         Initialize_Client();        // Do as much of the client initialization work we can.
                         WZUI.IWZForm.UpdateTask();  // Reload the form to display the current state of the CCC.
                     }
