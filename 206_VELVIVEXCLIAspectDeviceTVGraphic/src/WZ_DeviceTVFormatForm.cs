@@ -433,6 +433,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Wizard
                 case "radioButtonCountryRegion":
                     // The country's format list is rebuilt before the combo is enabled.
                     RefreshSelectedCountrySignalFormatList();
+                    int iShownCountryLID = GetCountryLanguageID();
+                    if (null != SDeviceTV_ && -1 != iShownCountryLID)
+                    {
+                        SDeviceTV_.Format.Country.Requested = iShownCountryLID;
+                    }
                     comboBoxCountryRegion.Enabled = true;
                     iRadioButtonType = 1;
                     break;
