@@ -138,15 +138,14 @@ namespace VELVIVEX.CLI.Component.StartNow
             if ((sMMVideo = sGA.IAdapter.GetSAspect("MMVideo") as SMMVideo) != null && sMMVideo.VisibleToPRIRETIA)
             {
                 Video_Feature mmrFeature;
-                // The result of GetVideoFeatureID is used directly as a list index; the feature
-                // must therefore be present in videoFeatureList for this to succeed.
-                mmrFeature = sMMVideo.videoFeatureList[sMMVideo.GetVideoFeatureID(SV_FEAT_NAME)];
+                // A feature missing from videoFeatureList is treated as absent (null).
+                mmrFeature = FindVideoFeature(sMMVideo, SV_FEAT_NAME);
                 if (mmrFeature != null && mmrFeature.VisibleToPRIRETIA && IsBooleanMMRFeature(mmrFeature))
                 {
                     return true;
                 }
 
-                mmrFeature = sMMVideo.videoFeatureList[sMMVideo.GetVideoFeatureID(Feature_BSAllFeatures)];
+                mmrFeature = FindVideoFeature(sMMVideo, Feature_BSAllFeatures);
                 if (mmrFeature != null && mmrFeature.VisibleToPRIRETIA && IsBooleanMMRFeature(mmrFeature))
                 {
                     return true;
@@ -503,7 +502,7 @@ namespace VELVIVEX.CLI.Component.StartNow
             SMMVideo sMMVideo;
             if ((sMMVideo = sGA.IAdapter.GetSAspect("MMVideo") as SMMVideo) != null && sMMVideo.VisibleToPRIRETIA)
             {
-                Video_Feature mmrFeature = sMMVideo.videoFeatureList[sMMVideo.GetVideoFeatureID(SV_FEAT_NAME)];
+                Video_Feature mmrFeature = FindVideoFeature(sMMVideo, SV_FEAT_NAME);
                 if (mmrFeature != null && mmrFeature.VisibleToPRIRETIA)
                 {
                     //video settings supported
@@ -545,7 +544,7 @@ namespace VELVIVEX.CLI.Component.StartNow
                     }
                 }
 
-                mmrFeature = sMMVideo.videoFeatureList[sMMVideo.GetVideoFeatureID(Feature_BSAllFeatures)];
+                mmrFeature = FindVideoFeature(sMMVideo, Feature_BSAllFeatures);
                 if (mmrFeature != null && mmrFeature.VisibleToPRIRETIA)
                 {
                     //video settings supported
@@ -605,6 +604,12 @@ namespace VELVIVEX.CLI.Component.StartNow
                     }
                 }
             }
+        }
+
+        private static Video_Feature FindVideoFeature(SMMVideo sMMVideo, string featureName)
+        {
+            int featureID = sMMVideo.GetVideoFeatureID(featureName);
+            return featureID < 0 ? null : sMMVideo.videoFeatureList[featureID];
         }
 
         private static bool IsBooleanMMRFeature(Video_Feature mmrFeature)
@@ -906,9 +911,9 @@ namespace VELVIVEX.CLI.Component.StartNow
                         sMMVideo.overlayFeature.appDecide.Requested = !ViewModel.Video_ColorPresets_IsChecked;
                         if (sMMVideo.overlayFeature.appDecide.Requested)
                         {
-                            // This writes the selected index minus 1, while the value-changed
-                            // handler writes index plus 1.
-                            sMMVideo.mainSetFeature.mainSet.Requested = ViewModel.SelectedPresetIndex - 1; //eg. lblPreset1 value is 1.
+                            // This writes the selected index plus 1, as the value-changed
+                            // handler does.
+                            sMMVideo.mainSetFeature.mainSet.Requested = ViewModel.SelectedPresetIndex + 1; //eg. lblPreset1 value is 1.
                         }
                         sMMVideo.isFromAFM = true;
                         sMMVideo.IAspect.Put(sMMVideo);

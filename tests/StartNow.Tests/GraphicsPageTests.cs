@@ -69,8 +69,8 @@ namespace VELVIVEX.StartNow.Tests
 
             SMMVideo put = graphics.Put<SMMVideo>(SMMVideo.AspectName);
             Assert.True(put.overlayFeature.appDecide.Requested);
-            // this handler writes the list index less one (the value-changed handler writes it plus one)
-            Assert.Equal(1, put.mainSetFeature.mainSet.Requested);
+            // this handler writes the list index plus one, as the value-changed handler does
+            Assert.Equal(3, put.mainSetFeature.mainSet.Requested);
             Assert.Equal(1, devices.Applies);
         }
 
