@@ -126,8 +126,7 @@ class GraphicsViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Derived from the four video visibilities, so it raises no change notification of its own. A
-    /// view bound to it only refreshes when something raises "VideoSettingsVisibility" explicitly.
+    /// Derived from the four video visibilities. Each of its four input setters raises its change.
     /// </summary>
     public Visibility VideoSettingsVisibility
     {
@@ -148,8 +147,7 @@ class GraphicsViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Derived like VideoSettingsVisibility. Of its three inputs, only the
-    /// Display_Scaling_Visibility setter raises its change.
+    /// Derived like VideoSettingsVisibility. Each of its three input setters raises its change.
     /// </summary>
     public Visibility DisplaySettingsVisibility
     {
@@ -259,7 +257,7 @@ class GraphicsViewModel : BaseViewModel
     public Visibility Video_SteadyVideo_Visibility
     {
         get { return Video_SteadyVideo_Visibility_; }
-        set { Video_SteadyVideo_Visibility_ = value; OnPropertyChanged("Video_SteadyVideo_Visibility"); }
+        set { Video_SteadyVideo_Visibility_ = value; OnPropertyChanged("Video_SteadyVideo_Visibility"); OnPropertyChanged("VideoSettingsVisibility"); OnPropertyChanged("LANLETRAVideoSettings_InfoText"); }
     }
 
     public bool Video_SteadyVideo_IsChecked
@@ -295,7 +293,7 @@ class GraphicsViewModel : BaseViewModel
     public Visibility Video_BatteryMode_Visibility
     {
         get { return Video_BatteryMode_Visibility_; }
-        set { Video_BatteryMode_Visibility_ = value; OnPropertyChanged("Video_BatteryMode_Visibility"); }
+        set { Video_BatteryMode_Visibility_ = value; OnPropertyChanged("Video_BatteryMode_Visibility"); OnPropertyChanged("VideoSettingsVisibility"); OnPropertyChanged("LANLETRAVideoSettings_InfoText"); }
     }
 
     public bool Video_BatteryMode_IsChecked
@@ -313,7 +311,7 @@ class GraphicsViewModel : BaseViewModel
     public Visibility Video_ColorPresets_Visibility
     {
         get { return Video_ColorPresets_Visibility_; }
-        set { Video_ColorPresets_Visibility_ = value; OnPropertyChanged("Video_ColorPresets_Visibility"); }
+        set { Video_ColorPresets_Visibility_ = value; OnPropertyChanged("Video_ColorPresets_Visibility"); OnPropertyChanged("VideoSettingsVisibility"); OnPropertyChanged("LANLETRAVideoSettings_InfoText"); }
     }
 
     public bool Video_ColorPresets_IsChecked
@@ -349,7 +347,7 @@ class GraphicsViewModel : BaseViewModel
     public Visibility Video_DemoMode_Visibility
     {
         get { return Video_DemoMode_Visibility_; }
-        set { Video_DemoMode_Visibility_ = value; OnPropertyChanged("Video_DemoMode_Visibility"); }
+        set { Video_DemoMode_Visibility_ = value; OnPropertyChanged("Video_DemoMode_Visibility"); OnPropertyChanged("VideoSettingsVisibility"); OnPropertyChanged("LANLETRAVideoSettings_InfoText"); }
     }
 
     public bool Video_DemoMode_IsChecked
@@ -385,7 +383,7 @@ class GraphicsViewModel : BaseViewModel
     public Visibility Display_VariBright_Visibility
     {
         get { return Display_VariBright_Visibility_; }
-        set { Display_VariBright_Visibility_ = value; OnPropertyChanged("Display_VariBright_Visibility"); }
+        set { Display_VariBright_Visibility_ = value; OnPropertyChanged("Display_VariBright_Visibility"); OnPropertyChanged("DisplaySettingsVisibility"); OnPropertyChanged("LANLETRADisplaySettings_InfoText"); }
     }
 
     public bool Display_VariBright_IsChecked
@@ -461,6 +459,7 @@ class GraphicsViewModel : BaseViewModel
 
             OnPropertyChanged("Display_Scaling_Visibility");
             OnPropertyChanged("DisplaySettingsVisibility");
+            OnPropertyChanged("LANLETRADisplaySettings_InfoText");
         }
     }
 
@@ -541,7 +540,7 @@ class GraphicsViewModel : BaseViewModel
     public Visibility WD_ConfigLink_Visibility
     {
         get { return WD_ConfigLink_Visibility_; }
-        set { WD_ConfigLink_Visibility_ = value; OnPropertyChanged("WD_ConfigLink_Visibility"); }
+        set { WD_ConfigLink_Visibility_ = value; OnPropertyChanged("WD_ConfigLink_Visibility"); OnPropertyChanged("DisplaySettingsVisibility"); OnPropertyChanged("LANLETRADisplaySettings_InfoText"); }
     }
 
     public ICommand WD_Configure_Command
