@@ -2093,7 +2093,7 @@ namespace VELVIVEX.CLI.AIB.VividDesktop.Dashboard
                 {
                     nIndex = cbBoxEFX.SelectedIndex + 4;
                     picBoxBefore.Image = (cbBoxEFX.SelectedIndex == 0 ? stringHolder.picBoxGameLightBefore.Image : stringHolder.picBoxGameDarkBefore.Image);
-                    mBitmapSource = (cbBoxEFX.SelectedIndex == 0 ? (System.Drawing.Bitmap)stringHolder.picBoxGameLightAfter.Image.Clone() : (System.Drawing.Bitmap)stringHolder.picBoxGameDarkAfter.Image.Clone());
+                    mBitmapSource = (cbBoxEFX.SelectedIndex == 0 ? (System.Drawing.Bitmap)stringHolder.picBoxGameLightBefore.Image.Clone() : (System.Drawing.Bitmap)stringHolder.picBoxGameDarkBefore.Image.Clone());
                     this.rkVELVIVEX.SetValue(strRegName, (cbBoxEFX.SelectedIndex == 0 ? 4 : 5));
                 }
                 else if (rdButtonDefault.Checked)
