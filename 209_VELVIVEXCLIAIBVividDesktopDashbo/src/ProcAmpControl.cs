@@ -33,7 +33,7 @@ namespace VELVIVEX.CLI.AIB.VividDesktop.Dashboard
 			overlayRGB = new rgbTriple[256];
 		}
 
-		public ProcAmpControl(byte y, byte u, byte v)
+		public ProcAmpControl(byte y, byte u, byte v) : this()
 		{
 			this.y = y;
 			this.u = u;
