@@ -240,14 +240,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Shared
 
         public static bool operator ==(MonitorAttr lhs, MonitorAttr rhs)
         {
-            // == uses the strict comparison, but != uses the relaxed one. For DDC-capable,
-            // non-EDID values, a == b and a != b can therefore both be false.
+            // == and != both use the strict comparison, so a != b is always the negation of a == b.
             return lhs.Equals(rhs, false);
         }
 
         public static bool operator !=(MonitorAttr lhs, MonitorAttr rhs)
         {
-            return !lhs.Equals(rhs, true);
+            return !lhs.Equals(rhs, false);
         }
     }
 }
