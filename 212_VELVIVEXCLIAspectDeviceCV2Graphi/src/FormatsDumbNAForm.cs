@@ -47,15 +47,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             stringHolder = _args.stringHolder;
             ((Bitmap)pbCVImage.Image).MakeTransparent(Color.Yellow);
 
-            // Starts false so that SetupEvents below hooks the ItemCheck handler through the
-            // tracked path.
-            this.eventsSetup = false;
+            // Starts true because InitializeComponent already hooks the ItemCheck handler, so
+            // SetupEvents below does not hook it a second time.
+            this.eventsSetup = true;
 
             // Get the DeviceCV2 aspect
             if (_args.iDBAspect != null)
             {
                 // Stays null if the aspect is not an SDeviceCV2. The supported-format checks below
-                // read it directly.
+                // are then skipped.
                 this.sDeviceCV2 = ((HAspect)_args.iDBAspect).SAspect as SDeviceCV2;
             }
 
@@ -66,6 +66,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             checkedListBox_HDTVModes.Items.Clear();
 
             // show the HDTV formats that are supported
+            if (this.sDeviceCV2 != null)
+            {
             if (this.sDeviceCV2.FormatSettings.CustomSettings.Requested.F_480i30_supported)
             {
                 checkedListBox_HDTVModes.Items.Add( S_480I30);
@@ -97,6 +99,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             if (this.sDeviceCV2.FormatSettings.CustomSettings.Requested.F_1080i25_supported)
             {
                 checkedListBox_HDTVModes.Items.Add(S_1080I25);
+            }
             }
 
             // Setup who's going to listen when this gets changed
