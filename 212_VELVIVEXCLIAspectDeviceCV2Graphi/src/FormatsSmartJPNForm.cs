@@ -436,6 +436,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 throw new ObjectDisposedException(FORM_NAME);
             }
 
+            if (null == sDeviceCV2)
+            {
+                Services.LogError("SDeviceCV2 is null in checkbox handler!");
+                return;
+            }
+
             // The whole snapshot is sent with Put, not just this flag.
             sDeviceCV2.UseCustomSettings.Control.Requested = chbUseCustomSettings.Checked;
             (sDeviceCV2.IAspect as ICCAA).Put(sDeviceCV2);
