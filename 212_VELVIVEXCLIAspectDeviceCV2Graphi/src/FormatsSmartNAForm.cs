@@ -66,7 +66,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 			 
 			(pbCVImage.Image as Bitmap).MakeTransparent(Color.Yellow);
 
-			eventsSetup = false;
+			// InitializeComponent has already attached the checkbox and custom list handlers.
+			eventsSetup = true;
             showing = false;
             disposed = false;
 
@@ -181,6 +182,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             }
 
             DBAspectConnect(this.args.iDBAspect);
+
+			this.sDeviceCV2 = this.args.iDBAspect.SAspect as DeviceCV2.Graphics.Shared.SDeviceCV2;
 
 			// The disconnected notice and the format lists are mutually exclusive. The lists are
 			// refreshed only when a display is connected.
@@ -499,8 +502,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
 			// Every toggle of the checkbox is sent to the device immediately. There is no separate
 			// apply step.
-			this.sDeviceCV2.UseCustomSettings.Control.Requested = this.chbUseCustomSettings.Checked;
-			this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
+			if (null != this.sDeviceCV2)
+			{
+				this.sDeviceCV2.UseCustomSettings.Control.Requested = this.chbUseCustomSettings.Checked;
+				this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
+			}
 		}
 
 		private void checkedListBoxHDTVCustomModes_ItemCheck(object sender, ItemCheckEventArgs e)
