@@ -1186,7 +1186,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     if (ZoomedSurfaceSize.Width > Convert.ToInt32(0.9 * dsSize.Width))
                     {
                         ZoomedSurfaceSize.Width = Convert.ToInt32(0.9 * dsSize.Width);
-                        ZoomedSurfaceSize.Height = Convert.ToInt32(ZoomedSurfaceSize.Width * aspectRatio);
+                        ZoomedSurfaceSize.Height = Convert.ToInt32(ZoomedSurfaceSize.Width / aspectRatio);
 
                         if (ZoomedSurfaceSize.Height > Convert.ToInt32(0.8 * dsSize.Height))
                         {
