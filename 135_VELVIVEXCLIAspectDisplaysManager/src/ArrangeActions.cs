@@ -479,7 +479,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                 {
                     try
                     {
-                        SurfacesArranger_.Invoke(new ExecuteSLSArrangeDelegate(CreateNewCanvasAndArrange), new object[] { (object)sendOnFinish});    
+                        object[] invokeArgs = new object[] { (object)sendOnFinish };
+                        SurfacesArranger_.Invoke(new ExecuteSLSArrangeDelegate(CreateNewCanvasAndArrange), invokeArgs);
+                        sendOnFinish = (bool)invokeArgs[0];
                     }
                     catch (Exception ex)
                     {
@@ -1046,7 +1048,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                 if (ZoomedSurfaceSize.Width > Convert.ToInt32(0.9 * canvasToRestoreSize.Width))
                 {
                     ZoomedSurfaceSize.Width = Convert.ToInt32(0.9 * canvasToRestoreSize.Width);
-                    ZoomedSurfaceSize.Height = Convert.ToInt32(ZoomedSurfaceSize.Width * distantion);
+                    ZoomedSurfaceSize.Height = Convert.ToInt32(ZoomedSurfaceSize.Width / distantion);
 
                     if (ZoomedSurfaceSize.Height > Convert.ToInt32(0.8 * canvasToRestoreSize.Height))
                     {
