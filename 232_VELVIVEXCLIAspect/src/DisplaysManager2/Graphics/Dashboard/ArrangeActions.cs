@@ -662,10 +662,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 ExecuteSLSArrangeDelegate _dlg = CreateNewCanvasAndArrange;
                 try
                 {
-                    // Invoke boxes sendOnFinish, so the value set by the marshalled call does not
-                    // reach the caller's ref. The caller keeps its own value unless the catch path
-                    // sets it.
-                    SurfacesArranger_.Invoke(_dlg, new object[] { sendOnFinish });
+                    // Invoke boxes sendOnFinish, so the value set by the marshalled call comes
+                    // back in invokeArgs[0] and is copied to the caller's ref.
+                    object[] invokeArgs = new object[] { sendOnFinish };
+                    SurfacesArranger_.Invoke(_dlg, invokeArgs);
+                    sendOnFinish = (bool)invokeArgs[0];
                 }
                 catch (Exception _exc)
                 {
@@ -1246,7 +1247,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     if (ZoomedSurfaceSize.Width > Convert.ToInt32(0.9 * standardResolution.Width))
                     {
                         ZoomedSurfaceSize.Width = Convert.ToInt32(0.9 * standardResolution.Width);
-                        ZoomedSurfaceSize.Height = Convert.ToInt32(ZoomedSurfaceSize.Width * ratioWtoH);
+                        ZoomedSurfaceSize.Height = Convert.ToInt32(ZoomedSurfaceSize.Width / ratioWtoH);
                         if (ZoomedSurfaceSize.Height > Convert.ToInt32(0.8 * standardResolution.Height))
                         {
                             ZoomedSurfaceSize.Height = Convert.ToInt32(0.8 * standardResolution.Height);
