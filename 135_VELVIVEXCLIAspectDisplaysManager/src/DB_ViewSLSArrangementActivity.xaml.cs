@@ -230,6 +230,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
 
         private void SLSArrangementView_Loaded(object sender, RoutedEventArgs e)
         {
+            SubscribeEvents();
             try
             {
                 // The arranger takes its context from the DmContext property each time the view
