@@ -479,7 +479,7 @@ namespace VELVIVEX.Skin
             catch (Exception ex)
             {
                 LogMessages.Exception(ex);
-                return false;
+                throw;
             }
             return true;
         }
