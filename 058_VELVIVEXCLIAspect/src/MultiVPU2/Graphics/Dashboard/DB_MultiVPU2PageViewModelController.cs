@@ -304,13 +304,15 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Dashboard
 
                 // Show the warning info
                 ShowWarningInfo();
-                // This reset is skipped if anything above throws, so Populating_ would stay true
-                // and block later user commands until Reset runs on hide.
                 Populating_ = false;
             }
             catch (Exception e)
             {
                 LogMessages.Exception(e);
+            }
+            finally
+            {
+                Populating_ = false;
             }
       }
 
