@@ -325,7 +325,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
                         if (BHideCenterTiming)
                         {
                             rbUseCenterTiming.Visible = false;
-                            if (!rbAspectRatio.Visible)
+                            if (!s.LCDImageScaleControls.Control.Requested.MaintainAspectRatioEnabled)
                             {
                                 groupBoxImageScaling.Visible = false;
                             }
