@@ -284,10 +284,10 @@ using VELVIVEX.DEM.Graphics.I0912;
                         // First get the TargetTemperature ranges
                         res = ADL.ADL.ADL_Overdrive6_TargetTemperatureRangeInfo_Get(AdapterIndex, ref parameterRange);
                     }
-                    if (ADL.ADL.ADL_Overdrive6_TargetTemperatureData_Get != null)
+                    if (ADL.ADL.ADL_Overdrive6_TargetTemperatureData_Get != null && res == ADL.ADL.ADL_OK)
                     {
                         // Now get the TargetTemperature current and default values
-                        res &= ADL.ADL.ADL_Overdrive6_TargetTemperatureData_Get(AdapterIndex, ref current, ref definitionDefault);
+                        res = ADL.ADL.ADL_Overdrive6_TargetTemperatureData_Get(AdapterIndex, ref current, ref definitionDefault);
                     }
                 }
                 else
@@ -402,10 +402,10 @@ using VELVIVEX.DEM.Graphics.I0912;
                         // First get the FanSpeed ranges
                         res = ADL.ADL.ADL_Overdrive6_FanPWMLimitRangeInfo_Get(AdapterIndex, ref parameterRange);
                     }
-                    if (ADL.ADL.ADL_Overdrive6_FanPWMLimitData_Get != null)
+                    if (ADL.ADL.ADL_Overdrive6_FanPWMLimitData_Get != null && res == ADL.ADL.ADL_OK)
                     {
                         // Now get the FanSpeed current and default values
-                        res &= ADL.ADL.ADL_Overdrive6_FanPWMLimitData_Get(AdapterIndex, ref current, ref definitionDefault);
+                        res = ADL.ADL.ADL_Overdrive6_FanPWMLimitData_Get(AdapterIndex, ref current, ref definitionDefault);
                     }
                 }
                 else
