@@ -699,10 +699,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                                 returnResult = ADL.ADL_Overdrive5_PowerControlInfo_Get(AdapterIndex, out powerControlInfo);
                             }
 
-                            if (ADL.ADL_Overdrive5_PowerControl_Get != null)
+                            if (ADL.ADL_Overdrive5_PowerControl_Get != null && returnResult == 0)
                             {
-                                // The two result codes are combined with bitwise AND.
-                                returnResult &= ADL.ADL_Overdrive5_PowerControl_Get(AdapterIndex, out iCurrentValue, out iDefaultValue);
+                                returnResult = ADL.ADL_Overdrive5_PowerControl_Get(AdapterIndex, out iCurrentValue, out iDefaultValue);
                             }
                         }
                     }
@@ -811,9 +810,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                                 returnResult = ADL.ADL_Overdrive6_PowerControlInfo_Get(AdapterIndex, out powerControlInfo);
                             }
 
-                            if (ADL.ADL_Overdrive6_PowerControl_Get != null)
+                            if (ADL.ADL_Overdrive6_PowerControl_Get != null && returnResult == 0)
                             {
-                                returnResult &= ADL.ADL_Overdrive6_PowerControl_Get(AdapterIndex, out iCurrentValue, out iDefaultValue);
+                                returnResult = ADL.ADL_Overdrive6_PowerControl_Get(AdapterIndex, out iCurrentValue, out iDefaultValue);
                             }
                         }
                     }
