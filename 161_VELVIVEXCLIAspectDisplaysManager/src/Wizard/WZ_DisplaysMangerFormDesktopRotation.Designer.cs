@@ -392,7 +392,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                             else
                             {
                                 if ((myDisplayInfo.AdapterIndex < firstDisplay.AdapterIndex)
-                                    || (myDisplayInfo.ControllerIndex < firstDisplay.ControllerIndex))
+                                    || ((myDisplayInfo.AdapterIndex == firstDisplay.AdapterIndex)
+                                        && (myDisplayInfo.ControllerIndex < firstDisplay.ControllerIndex)))
                                 {
                                     firstDisplay = myDisplayInfo;
                                     boolean1 = true;
@@ -409,7 +410,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                                 else
                                 {
                                     if ((myDisplayInfo.AdapterIndex > secondDisplay.AdapterIndex)
-                                        || (myDisplayInfo.ControllerIndex > secondDisplay.ControllerIndex))
+                                        || ((myDisplayInfo.AdapterIndex == secondDisplay.AdapterIndex)
+                                            && (myDisplayInfo.ControllerIndex > secondDisplay.ControllerIndex)))
                                     {
                                         secondDisplay = myDisplayInfo;
                                         boolean2 = true;
