@@ -230,7 +230,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                                 isFound = true;
                             }
                             else if (display.AdapterIndex < firstDisplay.AdapterIndex ||
-                                display.ControllerIndex < firstDisplay.ControllerIndex)
+                                (display.AdapterIndex == firstDisplay.AdapterIndex &&
+                                display.ControllerIndex < firstDisplay.ControllerIndex))
                             {
                                 firstDisplay = display;
                                 isFound = true;
@@ -243,7 +244,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                                     isSecondDisplaySetted = true;
                                 }
                                 else if (display.AdapterIndex > secondDisplay.AdapterIndex ||
-                                display.ControllerIndex > secondDisplay.ControllerIndex)
+                                (display.AdapterIndex == secondDisplay.AdapterIndex &&
+                                display.ControllerIndex > secondDisplay.ControllerIndex))
                                 {
                                     secondDisplay = display;
                                     isSecondDisplaySetted = true;
