@@ -150,11 +150,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                             }
                             else
                             {
-                                // The two tests are joined by OR, not compared as a pair, so a
-                                // later display with a lower controller index replaces the first
-                                // one even when its adapter index is higher.
+                                // Compared as an [adapter, controller] pair: the controller
+                                // index decides only between displays of the same adapter.
                                 if (((tempDisplayInfo.AdapterIndex <  firstDisplay.AdapterIndex) ||
-                                    (tempDisplayInfo.ControllerIndex <  firstDisplay.ControllerIndex)))
+                                    (tempDisplayInfo.AdapterIndex == firstDisplay.AdapterIndex &&
+                                    tempDisplayInfo.ControllerIndex <  firstDisplay.ControllerIndex)))
                                 {
                                     firstDisplay = tempDisplayInfo;
                                     foundFirstDisplay = true;
@@ -175,10 +175,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                                 else
                                 {
                                     // Mirror of the first-display test with greater-than, so the
-                                    // second display drifts toward the higher adapter or
-                                    // controller index seen.
+                                    // second display is the highest [adapter, controller] pair.
                                     if (((tempDisplayInfo.AdapterIndex >  secondDisplay.AdapterIndex) ||
-                                        (tempDisplayInfo.ControllerIndex >  secondDisplay.ControllerIndex)))
+                                        (tempDisplayInfo.AdapterIndex == secondDisplay.AdapterIndex &&
+                                        tempDisplayInfo.ControllerIndex >  secondDisplay.ControllerIndex)))
                                     {
                                         secondDisplay = tempDisplayInfo;
                                         foundSecondDisplay = true;
