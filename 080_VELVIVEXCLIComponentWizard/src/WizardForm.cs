@@ -607,8 +607,9 @@ namespace VELVIVEX.CLI.Component.Wizard
                 string tempStr = string.Empty;
                 // Replacements repeat until no default token remains. Longer tokens are checked
                 // before "default" because "default" is a prefix of all the others; matching it
-                // first would damage them. An empty localized text stops the loop, so the loop
-                // cannot spin forever on a token that never disappears.
+                // first would damage them. An empty localized text, or one that holds a token
+                // itself, stops the loop, so the loop cannot spin forever on a token that never
+                // disappears.
                 while (true)
                 {
                     if (-1 != localizedAapterName.IndexOf(DEFAULT_CRT_NAME))
@@ -650,6 +651,10 @@ namespace VELVIVEX.CLI.Component.Wizard
                         break;
                     }
                     localizedAapterName = localizedAapterName.Replace(defaultAapterName, tempStr);
+                    if (-1 != tempStr.IndexOf(DEFAULT_DEVICE_NAME))
+                    {
+                        break;
+                    }
                 }
             }
             catch (Exception e)
