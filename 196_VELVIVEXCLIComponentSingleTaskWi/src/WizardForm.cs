@@ -512,6 +512,10 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                             localizedAapterName = localizedAapterName.Replace(defaultName, localizedString);
                         }
                     }
+
+                    // Stop when the token stays in place or the localized text brings a token back.
+                    if (String.IsNullOrEmpty(localizedString) || -1 != localizedString.IndexOf(DEFAULT_DEVICE_NAME))
+                        break;
                 }
             }
             catch (System.Exception e)
