@@ -164,6 +164,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
         {
             // This handler can run for both radio buttons on one click, since one is unchecked and
             // the other checked. Both runs read rbXD, so they compute and write the same mode.
+            // A radio change before the first value notification is ignored.
+            if (this.SAdapters_ == null)
+            {
+                return;
+            }
             SGraphicsAdapter sGraphicsAdapter =
                 this.SAdapters_[this.CurSelectiveAdapterIndex_] as SGraphicsAdapter;
             if (sGraphicsAdapter != null)
