@@ -109,11 +109,6 @@ namespace VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared
             IDisplayManagerCCAAContext_ = iDisplayManagerContext;
             IUIContext_ = iUIContext;
 
-            InitializeComponent();
-
-            // Initialize Resources
-            InitializeResources();
-
             // Initialize Events
             InitializeEvents();
         }
