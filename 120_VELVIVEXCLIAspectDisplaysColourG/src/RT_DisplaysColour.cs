@@ -932,9 +932,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 					b = Split( t[ 1 ].ReadOnly.PropertyValue, "," );
 					if( ( b != null ) && ( b.Length >= 3 ) )
 					{
-						this.s.FullScreen3D.GammaRedControl.D = s.FullScreen3D.GammaRedControl.L = float.Parse( b[ 0 ] );
-						this.s.FullScreen3D.GammaGreenControl.D = s.FullScreen3D.GammaGreenControl.T = float.Parse( b[ 1 ] );
-						this.s.FullScreen3D.GammaBlueControl.D = s.FullScreen3D.GammaBlueControl.L = float.Parse( b[ 2 ] );
+						this.s.FullScreen3D.GammaRedControl.D = s.FullScreen3D.GammaRedControl.L = float.Parse( b[ 0 ], System.Globalization.CultureInfo.InvariantCulture );
+						this.s.FullScreen3D.GammaGreenControl.D = s.FullScreen3D.GammaGreenControl.T = float.Parse( b[ 1 ], System.Globalization.CultureInfo.InvariantCulture );
+						this.s.FullScreen3D.GammaBlueControl.D = s.FullScreen3D.GammaBlueControl.L = float.Parse( b[ 2 ], System.Globalization.CultureInfo.InvariantCulture );
 					}
 				}
 				catch( Exception e )
@@ -972,9 +972,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour.Graphics.Runtime
 					b = Split( t[ 1 ].ReadOnly.PropertyValue, "," );
 					if( ( b != null ) && ( b.Length >= 3 ) )
 					{
-						this.s.Desktop.GammaRedControl.D = s.Desktop.GammaRedControl.L = float.Parse( b[ 0 ] );
-						this.s.Desktop.GammaGreenControl.D = s.Desktop.GammaGreenControl.L = float.Parse( b[ 1 ] );
-						this.s.Desktop.GammaBlueControl.D = s.Desktop.GammaBlueControl.L = float.Parse( b[ 2 ] );
+						this.s.Desktop.GammaRedControl.D = s.Desktop.GammaRedControl.L = float.Parse( b[ 0 ], System.Globalization.CultureInfo.InvariantCulture );
+						this.s.Desktop.GammaGreenControl.D = s.Desktop.GammaGreenControl.L = float.Parse( b[ 1 ], System.Globalization.CultureInfo.InvariantCulture );
+						this.s.Desktop.GammaBlueControl.D = s.Desktop.GammaBlueControl.L = float.Parse( b[ 2 ], System.Globalization.CultureInfo.InvariantCulture );
 					}
 				}
 				catch( Exception e )
