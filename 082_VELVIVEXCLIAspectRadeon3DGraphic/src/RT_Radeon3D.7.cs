@@ -523,8 +523,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                 if (sampleValue == this.AA_Mapping_Set.Value.Value.MappingSet[i].DisplayAA)
                 {
                     // With MVPU supported and enabled, only multi-GPU rows qualify. With MVPU
-                    // disabled, the first row that is either single-GPU or multi-GPU wins,
-                    // whichever comes first in the list.
+                    // disabled, only single-GPU rows qualify.
                     if (isMVPUSupported == true)
                     {
                         if (isMVPUEnabled == true)
@@ -538,13 +537,6 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                             }
                         }
                         else if (isMVPUEnabled == false && (this.AA_Mapping_Set.Value.Value.MappingSet[i].MVPU == 0))
-                        {
-                            driverValue = this.AA_Mapping_Set.Value.Value.MappingSet[i].DriverAA;
-                            mvpuValue = this.AA_Mapping_Set.Value.Value.MappingSet[i].MVPU;
-                            original = true;
-                            break;
-                        }
-                        else if (this.AA_Mapping_Set.Value.Value.MappingSet[i].MVPU >= 1)
                         {
                             driverValue = this.AA_Mapping_Set.Value.Value.MappingSet[i].DriverAA;
                             mvpuValue = this.AA_Mapping_Set.Value.Value.MappingSet[i].MVPU;
@@ -774,13 +766,6 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                             }
                         }
                         else if (isMVPUEnabled == false && (this.EQAA_Mapping_Set.Value.Value.MappingSet[i].MVPU == 0))
-                        {
-                            driverValue = this.EQAA_Mapping_Set.Value.Value.MappingSet[i].DriverAA;
-                            mvpuValue = this.EQAA_Mapping_Set.Value.Value.MappingSet[i].MVPU;
-                            original = true;
-                            break;
-                        }
-                        else if (this.EQAA_Mapping_Set.Value.Value.MappingSet[i].MVPU >= 1)
                         {
                             driverValue = this.EQAA_Mapping_Set.Value.Value.MappingSet[i].DriverAA;
                             mvpuValue = this.EQAA_Mapping_Set.Value.Value.MappingSet[i].MVPU;
