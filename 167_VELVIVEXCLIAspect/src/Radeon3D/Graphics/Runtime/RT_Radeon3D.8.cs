@@ -498,7 +498,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                             succeeded = true;
                             break;
                         }
-                        else if (this.isMVPUSupported == true &&
+                        else if (this.isMVPUEnabled == true &&
                                  AA_Mapping_Set.Value.Value.MappingSet[i].MVPU >= 1)
                         {
                             driverValue = AA_Mapping_Set.Value.Value.MappingSet[i].DriverAA;
