@@ -458,6 +458,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
 					break;
 				case "radioButtonCountryRegion":
 					RefreshSelectedCountrySignalFormatList();
+					int iShownCountryLID = GetCountryLanguageID();
+					if (null != sDeviceTV2 && -1 != iShownCountryLID)
+					{
+						sDeviceTV2.Format.Country.Requested = iShownCountryLID;
+					}
 					comboBoxCountryRegion.Enabled = true;
 					iRadioBttnType = 1;
 					break;
