@@ -781,7 +781,7 @@ namespace VELVIVEX.CLI.Component.StartNow
             {
                 if (sMMVideo != null && sMMVideo.VisibleToPRIRETIA)
                 {
-                    Video_Feature mmrFeature = sMMVideo.videoFeatureList[sMMVideo.GetVideoFeatureID(featureName)];
+                    Video_Feature mmrFeature = FindVideoFeature(sMMVideo, featureName);
                     if (mmrFeature != null && mmrFeature.VisibleToPRIRETIA && IsBooleanMMRFeature(mmrFeature))
                     {
                         FeatureValues enableFeatVal = mmrFeature.ValuesControl.Requested;
@@ -1200,7 +1200,7 @@ namespace VELVIVEX.CLI.Component.StartNow
                 if ((sMMVideo = sGA.IAdapter.GetSAspect("MMVideo") as SMMVideo) != null)
                 {
                     //Set Steady Video Feature to default
-                    Video_Feature mmrFeature = sMMVideo.videoFeatureList[sMMVideo.GetVideoFeatureID(SV_FEAT_NAME)];
+                    Video_Feature mmrFeature = FindVideoFeature(sMMVideo, SV_FEAT_NAME);
                     if (mmrFeature != null && mmrFeature.VisibleToPRIRETIA && !mmrFeature.ValuesControl.AtDefault())
                     {
                         bChangesMade = true;
@@ -1208,7 +1208,7 @@ namespace VELVIVEX.CLI.Component.StartNow
                     }
 
                     //Set Battery mode Feature to default
-                    mmrFeature = sMMVideo.videoFeatureList[sMMVideo.GetVideoFeatureID(Feature_BSAllFeatures)];
+                    mmrFeature = FindVideoFeature(sMMVideo, Feature_BSAllFeatures);
                     if (mmrFeature != null && mmrFeature.VisibleToPRIRETIA && !mmrFeature.ValuesControl.AtDefault())
                     {
                         bChangesMade = true;
