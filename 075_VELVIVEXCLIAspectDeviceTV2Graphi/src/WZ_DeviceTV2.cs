@@ -351,9 +351,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
                     if (oldSDeviceTV2 != null && newSDeviceTV2 != null &&
                         newSDeviceTV2.DeviceInfo.DisplayState != oldSDeviceTV2.DeviceInfo.DisplayState)
                     {
-                        // This runs before SAspect is replaced, so Initialize_Client still sees
-                        // the old SDeviceTV2. It takes the display status from the displays
-                        // manager, not from the aspect.
+                        // The newer aspect is stored first, so Initialize_Client reads the new
+                        // SDeviceTV2. It takes the display status from the displays manager, not
+                        // from the aspect.
+                        SAspect = newSAspect;
                         Initialize_Client();
 
                         WZUI.IWZForm.UpdateTask();

@@ -299,6 +299,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
                         // differs; other value changes just replace the stored aspect.
                         if (newSDeviceCV2.DeviceInfo.DisplayState != oldSDeviceCV2.DeviceInfo.DisplayState)
                         {
+                            this.SAspect = newSAspect;
                             Initialize_Client();
                             WZUI.IWZForm.UpdateTask();
                         }

@@ -347,6 +347,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Wizard
 					{
 						// Re-evaluates whether the quick task applies, because the same display
 						// may now be enabled, disabled or moved to another adapter.
+						SAspect = newSAspect;
 						this.Initialize_Client();
 						// Re-evaluation only rebuilds QuickTasks_, so the form has to be told to
 						// redraw its task list.

@@ -387,10 +387,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
                             // the form; any other newer value is just stored below.
                             if (sNewDeviceLCD2.DeviceInfo.DisplayState != sThisDeviceLCD2.DeviceInfo.DisplayState)
                             {
-                                // Re-run before saving the new aspect: Initialize_Client still
-                                // reads the old SAspect, so it uses the previously recorded
+                                // The new aspect is stored first, so Initialize_Client reads its
                                 // display index and writes the adapter and controller indices onto
-                                // the old aspect's DeviceInfo.
+                                // the new aspect's DeviceInfo.
+                                SAspect = newSAspect;
                                 Initialize_Client();
                                 WZUI.IWZForm.UpdateTask();
                             }
