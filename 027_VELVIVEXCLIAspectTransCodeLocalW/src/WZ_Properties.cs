@@ -485,6 +485,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Wizard
 			tbQuality.Value = ((_tcCom.MinBitrate > _tcCom.TargetBitrate) || 
 							   (_tcCom.MaxBitrate < _tcCom.TargetBitrate) ? 
 							   _tcCom.MaxBitrate : _tcCom.TargetBitrate);
+			tbQuality_Scroll(null, null);
 		}
 
 		/// <summary>
@@ -541,7 +542,12 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Wizard
 				dir += ((dir.EndsWith("\\") ? "" : "\\"));
 
 				string[] aFiles = Directory.GetFiles(dir, inputName + "*");
-				result = (aFiles.Length + 1).ToString();
+				int number = aFiles.Length + 1;
+				while (Directory.GetFiles(dir, inputName + number.ToString().PadLeft(5, '0') + ".*").Length > 0)
+				{
+					number++;
+				}
+				result = number.ToString();
 				result = inputName + result.PadLeft(5, '0');
 				_tcCom.EncodingDestination = dir + result;
 			}
