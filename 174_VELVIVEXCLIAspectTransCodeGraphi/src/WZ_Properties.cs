@@ -191,7 +191,12 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
                 if(_TcCom != null && _TcCom.GenerateAutoNumberedFile)
                 {
                     string [] files = Directory.GetFiles(outputDirectory, outputSourceName + "*");
-                    outputName += files.Length.ToString();
+                    int number = files.Length;
+                    while (Directory.GetFiles(outputDirectory, outputSourceName + number.ToString() + ".*").Length > 0)
+                    {
+                        number++;
+                    }
+                    outputName += number.ToString();
                 }
                 _TcCom.EncodingDestination = outputName;
             }
