@@ -150,9 +150,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Dashboard
             {
                 Services.ReportNullArgumentAndThrowException("nodeToShow");
             }
-            // The aspect is taken from the shown node each time, replacing the one passed to the
-            // constructor. Later enable and disable calls use it.
+            // The aspect and its device snapshot are taken from the shown node each time,
+            // replacing the ones from the constructor. Later enable and disable calls use them.
             this.iDBAspect = nodeToShow.Root.IDBAspect;
+            this.sDeviceTV2 = this.iDBAspect.SAspect as SDeviceTV2;
 
             base.Show();
 
