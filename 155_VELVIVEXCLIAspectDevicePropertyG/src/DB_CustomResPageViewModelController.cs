@@ -47,7 +47,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
     private string[] RegRuntimeLocation = { "Runtime", "Graphics", "CustomResolutions" };
     private string[] RegDashboardLocation = { "Dashboard", "Graphics", "CustomResolutions" };
     private static IDBAspect IDBAspect_ = null;
-    private static IComponent IComponent_;
+    private IComponent IComponent_;
 
 
     /// <summary>
@@ -64,10 +64,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
       DB_CustomResPageViewModel_ = ViewModel as DB_CustomResPageViewModel;
       IDBAspect_ = idbAspect;
 
-      // Throws when the adapter's caste is not an SGraphicsCaste. The component is stored
-      // statically and shared by all instances.
+      // Throws when the adapter's caste is not an SGraphicsCaste. The component is held per
+      // instance, so Apply goes to the component of this controller's adapter.
       IComponent_ = (IDBAspect_.Adapter.Caste.SCaste as SGraphicsCaste).IComponent;
 
+      LiveControllers.Add(this);
       DM_RevertInitialize();
     }
 
@@ -75,10 +76,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
     {
       DB_CustomResPageViewModel_.Destroy();
 
-      if (RequestRevertDialog != null)
+      LiveControllers.Remove(this);
+      if (RequestRevertDialog != null && RequestRevertDialog.Target == this)
       {
         VELVIVEX.CLI.Component.Dashboard.Shared.DBUI.IDBForm.RevertAfterComponentUpdated -= RequestRevertDialog;
         RequestRevertDialog = null;
+        if (LiveControllers.Count > 0)
+        {
+          LiveControllers[LiveControllers.Count - 1].DM_RevertInitialize();
+        }
       }
 
       base.DoDestroy();
@@ -434,6 +440,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
              Revert Logic
     ************************************ */
     private static RequestRevertDialog RequestRevertDialog = null;
+    private static readonly List<DB_CustomResPageViewModelController> LiveControllers = new List<DB_CustomResPageViewModelController>();
     private void DM_RevertInitialize()
     {
       try
@@ -442,8 +449,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared
           return;
 
         // The handler is static and shared by every instance, so only the first controller
-        // subscribes and later ones return above. DoDestroy unsubscribes and clears it so the next
-        // controller can subscribe again.
+        // subscribes and later ones return above. DoDestroy of that controller unsubscribes and
+        // clears it, and a remaining controller subscribes in its place.
         RequestRevertDialog = new RequestRevertDialog(DmContext__OnAfterComponentUpdated);
         DBUI.IDBForm.RevertAfterComponentUpdated += RequestRevertDialog;
       }
