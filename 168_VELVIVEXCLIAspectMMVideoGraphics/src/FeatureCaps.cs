@@ -322,8 +322,11 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
 
         public override Boolean Equals(Object obj)
         {
-            // Matches only a FeatureValues, because the inner Equals rejects any other type,
-            // including another wrapper.
+            // Matches a FeatureValues or another Value_FeatureValues with equal fields.
+            if (obj is Value_FeatureValues)
+            {
+                return Value_.Equals(((Value_FeatureValues)obj).Value_);
+            }
             return Value_.Equals(obj);
         }
 
