@@ -31,17 +31,17 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
         }
 
         /// <summary>
-        /// The min, max, step and adjustable arguments are not used; the limits are always taken
-        /// from cousin.
+        /// The limits are taken from the min, max, step and adjustable arguments
+        /// rather than from cousin.
         /// </summary>
         internal IntegerStepsProperty(IntegerStepsProperty cousin, out Secured<Int32, Value_int> currentValue, out Secured<Int32, Value_int> defaultValue
             , IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step, BooleanImmutableProperty adjustable)
             : base(cousin, out currentValue, out defaultValue)
         {
-            _Min = cousin._Min;
-            _Max = cousin._Max;
-            _Step = cousin._Step;
-            _Adjustable = cousin._Adjustable;
+            _Min = min;
+            _Max = max;
+            _Step = step;
+            _Adjustable = adjustable;
         }
         internal IntegerStepsProperty(IntegerStepsProperty cousin, out Secured<Int32, Value_int> currentValue, out Secured<Int32, Value_int> defaultValue)
             : base(cousin, out currentValue, out defaultValue)
