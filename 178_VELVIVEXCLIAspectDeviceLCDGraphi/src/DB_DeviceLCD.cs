@@ -746,13 +746,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 
                     SDeviceLCD sDeviceLCD = this.SAspect as SDeviceLCD;
 
-                    // Unlike BuildNavigationTree, this check runs for a null driver as well.
-                    bool isDisplayAvailable = false;
+                    // As in BuildNavigationTree, a null driver skips this check.
+                    bool isDisplayAvailable = sDeviceLCD.NullDriver;
 
-                    foreach (var item in ((SGraphicsAdapter)Adapter.SAdapter).DisplaysManagerInfo.Mapping.Control.Current.DisplayIDList)
+                    if (!sDeviceLCD.NullDriver)
                     {
-                        if (item.DisplayIndex.Equals(sDeviceLCD.DeviceInfo.DisplayIndex))
-                            isDisplayAvailable = true;
+                        foreach (var item in ((SGraphicsAdapter)Adapter.SAdapter).DisplaysManagerInfo.Mapping.Control.Current.DisplayIDList)
+                        {
+                            if (item.DisplayIndex.Equals(sDeviceLCD.DeviceInfo.DisplayIndex))
+                                isDisplayAvailable = true;
+                        }
                     }
 
                     // A copy is enumerated, as BuildNavigationTree sets values of NavigationTreeNodes.
