@@ -2085,7 +2085,7 @@ namespace VELVIVEX.CLI.AIB.VividDesktop.Dashboard
                 {
                     nIndex = cbBoxEFX.SelectedIndex + 3;
                     picBoxBefore.Image = stringHolder.picBoxOfficeBefore.Image;
-                    mBitmapSource = (System.Drawing.Bitmap)stringHolder.picBoxOfficeAfter.Image.Clone() ;
+                    mBitmapSource = (System.Drawing.Bitmap)stringHolder.picBoxOfficeBefore.Image.Clone() ;
                     // Office has a single entry, so both choices store 3.
                     this.rkVELVIVEX.SetValue(strRegName, (cbBoxEFX.SelectedIndex == 0 ? 3 : 3));
                 }
