@@ -1004,18 +1004,22 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                     /* the next line determines whether or not the banner is new/changed */
                     if (sDeviceDFP != null && !RefreshBanner(sDeviceDFP))
                     {
-                        bool leafVisible = false;
+                        // As in BuildTreeForAdvancedView, a null driver skips the mapping check.
+                        bool leafVisible = sDeviceDFP.NullDriver;
 
                         /* Case where banner is not refreshed */
                         /* make sure this DFP is the visible DFP -- if it is not, only update the tree */
-                        SGraphicsAdapter sGraphicsAdapter = (SGraphicsAdapter)base.Adapter.SAdapter;
-                        VELVIVEX.CLI.Caste.Graphics.Shared.MapInfo mapinfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current;
-                        foreach (DisplayIDInfo di in mapinfo.DisplayIDList)
+                        if (!sDeviceDFP.NullDriver)
                         {
-                            int tdi = di.DisplayIndex;
-                            if (tdi.Equals(sDeviceDFP.DeviceInfo.DisplayIndex))
+                            SGraphicsAdapter sGraphicsAdapter = (SGraphicsAdapter)base.Adapter.SAdapter;
+                            VELVIVEX.CLI.Caste.Graphics.Shared.MapInfo mapinfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current;
+                            foreach (DisplayIDInfo di in mapinfo.DisplayIDList)
                             {
-                                leafVisible = true;
+                                int tdi = di.DisplayIndex;
+                                if (tdi.Equals(sDeviceDFP.DeviceInfo.DisplayIndex))
+                                {
+                                    leafVisible = true;
+                                }
                             }
                         }
 
