@@ -704,17 +704,21 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                     SDeviceLCD sDeviceLCD = SAspect as SDeviceLCD;
 
 					bool displayConnected = false;
-					bool leafVisible = false;
-					SGraphicsAdapter gAdapter = (SGraphicsAdapter)Adapter.SAdapter;
-					MapInfo cMap = gAdapter.DisplaysManagerInfo.Mapping.Control.Current;
-					// The leaf is visible only when this LCD's display index appears in the
-					// adapter's current display mapping.
-					foreach (DisplayIDInfo di in cMap.DisplayIDList)
+					// As in BuildTreeForAdvancedView, a null driver skips the mapping check.
+					bool leafVisible = sDeviceLCD.NullDriver;
+					// Otherwise the leaf is visible only when this LCD's display index appears in
+					// the adapter's current display mapping.
+					if (!sDeviceLCD.NullDriver)
 					{
-						int displayIndex = di.DisplayIndex;
-						if (displayIndex.Equals(sDeviceLCD.DeviceInfo.DisplayIndex))
+						SGraphicsAdapter gAdapter = (SGraphicsAdapter)Adapter.SAdapter;
+						MapInfo cMap = gAdapter.DisplaysManagerInfo.Mapping.Control.Current;
+						foreach (DisplayIDInfo di in cMap.DisplayIDList)
 						{
-							leafVisible = true;
+							int displayIndex = di.DisplayIndex;
+							if (displayIndex.Equals(sDeviceLCD.DeviceInfo.DisplayIndex))
+							{
+								leafVisible = true;
+							}
 						}
 					}
 
