@@ -54,9 +54,8 @@ namespace VELVIVEX.CLI.Aspect.A4.A4.Shared
             Step = new IntegerImmutableProperty(cousin.Step, out stepValue);
             Min = new IntegerImmutableProperty(cousin.Min, out minValue);
             Max = new IntegerImmutableProperty(cousin.Max, out maxValue);
-            // The new Want takes Min, Max and Step from cousin.Want, not from the properties just
-            // built here, so it checks against cousin's limits.
-            Want = new IntegerStepsProperty(cousin.Want, out currentValue, out defaultValue);
+            // The new Want checks against the Min, Max and Step just built here.
+            Want = new IntegerStepsProperty(cousin.Want, out currentValue, out defaultValue, Min, Max, Step);
             Immutables = new IImmutable[] { Min, Max, Step };
             Writeables = new IWriteable[] { Want };
         }

@@ -31,6 +31,12 @@ namespace VELVIVEX.CLI.Aspect.A4.A4.Shared
 			: base(cousin, out currentValue, out defaultValue) { Min = cousin.Min; Max = cousin.Max; Step = cousin.Step; }
 
 
+		internal IntegerStepsProperty(IntegerStepsProperty cousin,
+			out Secured<int, Value_int> currentValue, out Secured<int, Value_int> defaultValue,
+			IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step)
+			: base(cousin, out currentValue, out defaultValue) { Min = min; Max = max; Step = step; }
+
+
 		internal IntegerStepsProperty(IntegerStepsProperty old) : base(old) { Min = old.Min; Max = old.Max; Step = old.Step; }
 		#endregion /////////////////////Construction
 
