@@ -117,12 +117,11 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
             BooleanWriteableProperty checkedStatus)
             : base(cousin, out currentValue, out defaultValue)
         {
-            // The min, max, step and checkedStatus arguments are not read here. The limit
-            // references come from the cousin, just as in the shorter overload below.
-            this._Min = cousin._Min;
-            this._Max = cousin._Max;
-            this._Step = cousin._Step;
-            this._CheckedStatus = cousin._CheckedStatus;
+            // The limits are the given properties of the linked feature, not the cousin's.
+            this._Min = min;
+            this._Max = max;
+            this._Step = step;
+            this._CheckedStatus = checkedStatus;
         }
 
         internal IntegerStepsProperty (
@@ -274,11 +273,12 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
 
             this.CheckedStatus = new BooleanWriteableProperty(cousin.CheckedStatus, out enabledCurrent, out enabledDefault);
 
-            // Want is linked through cousin.Want, so its limits are the cousin's property objects
-            // rather than the linked Step, Min and Max made above.
+            // Want is linked through cousin.Want, and its limits are the linked Step, Min, Max
+            // and CheckedStatus made above.
             this.Want = new IntegerStepsProperty(cousin.Want,
                 out currentValue,
-                out defaultValue);
+                out defaultValue,
+                this.Min, this.Max, this.Step, this.CheckedStatus);
 
             this.Immutables = new IImmutable[] { this.Min, this.Max, this.Step, };
             this.Writeables = new IWriteable[] { this.CheckedStatus, this.Want, };
