@@ -57,14 +57,13 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared
                                                      out Secured<int, Value_int> stepValue)
             : base(cousin, out usability)
         {
-            // The cousin's bounds are rebuilt first, but Want copies its bound references from
-            // cousin.Want. It therefore validates against the cousin's Min, Max and Step, not
-            // these new ones.
+            // The cousin's bounds are rebuilt first, and Want validates against these new Min,
+            // Max and Step.
             this.Step = new IntegerImmutableProperty(cousin.Step, out stepValue);
             this.Min = new IntegerImmutableProperty(cousin.Min, out minValue);
             this.Max = new IntegerImmutableProperty(cousin.Max, out maxValue);
 
-            this.Want = new IntegerStepsProperty(cousin.Want, out currentValue, out defaultValue);
+            this.Want = new IntegerStepsProperty(cousin.Want, out currentValue, out defaultValue, this.Min, this.Max, this.Step);
 
             base.Immutables = new IImmutable[] { Min, Max, Step };
             base.Writeables = new IWriteable[] { Want };
@@ -73,8 +72,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared
         internal IntegerStepsFeature(IntegerStepsFeature old)
             : base(old)
         {
-            // As in the cousin constructor, Want is copied from old.Want and keeps old's bound
-            // instances.
+            // Want is copied from old.Want and keeps old's bound instances.
             this.Step = new IntegerImmutableProperty(old.Step);
             this.Min = new IntegerImmutableProperty(old.Min);
             this.Max = new IntegerImmutableProperty(old.Max);

@@ -39,6 +39,19 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared
             this.Step = cousin.Step;
         }
 
+        internal IntegerStepsProperty(IntegerStepsProperty cousin,
+                            out Secured<int, Value_int> currentValue,
+                            out Secured<int, Value_int> defaultValue,
+                            IntegerImmutableProperty min,
+                            IntegerImmutableProperty max,
+                            IntegerImmutableProperty step)
+            : base(cousin, out currentValue, out defaultValue)
+        {
+            this.Min = min;
+            this.Max = max;
+            this.Step = step;
+        }
+
         internal IntegerStepsProperty(IntegerStepsProperty old)
             : base(old)
         {
