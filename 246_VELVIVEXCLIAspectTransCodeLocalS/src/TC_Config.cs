@@ -214,8 +214,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Shared
 				if(value!=null)	_property.DstFolder = (string)value; 
 
 				value = ackey.GetValue("SizeRestriction");
-				// SetValue stores bools and enums as strings, so these casts back to bool or enum
-				// can fail on values written by Update.
+				// SetValue stores bools and enums as strings, so those are parsed back from text.
 				if(value!=null)	_property.SizeRestriction = (int)value; 
 
 				value = ackey.GetValue("VideoBitrate");
@@ -225,10 +224,10 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Shared
 				if(value!=null)	_property.BalanceSQ = (int)value; 
 
 				value = ackey.GetValue("KeepAspectRatio");
-				if(value!=null)	_property.KeepAspectRatio =  (bool)value; 
+				if(value!=null)	_property.KeepAspectRatio = bool.Parse(value.ToString()); 
 				
 				value = ackey.GetValue("ClosedGOP");
-				if(value!=null)	_property.ClosedGOP = (bool)value; 
+				if(value!=null)	_property.ClosedGOP = bool.Parse(value.ToString()); 
 
 				value = ackey.GetValue("GOPSequence");
 				if(value!=null)	_property.GOPSequence = TC_GOPSequence.GetInstance((string)value); 
@@ -237,28 +236,28 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Shared
 				if(value!=null)	_property.FramesPerGOP = (int)value; 
 
 				value = ackey.GetValue("AspectRatioMode");
-				if(value!=null)	_property.AspectRatioMode = (TC_AspectRatio)value; 
+				if(value!=null)	_property.AspectRatioMode = (TC_AspectRatio)Enum.Parse(typeof(TC_AspectRatio), value.ToString()); 
 
 				value = ackey.GetValue("FlipRotationMode");
-				if(value!=null)	_property.FlipRotationMode = (TC_FlipRotation)value; 
+				if(value!=null)	_property.FlipRotationMode = (TC_FlipRotation)Enum.Parse(typeof(TC_FlipRotation), value.ToString()); 
 
 				value = ackey.GetValue("DeinterlacingOff");
-				if(value!=null)	_property.DeinterlacingOff =  (bool)value; 
+				if(value!=null)	_property.DeinterlacingOff = bool.Parse(value.ToString()); 
 
                 value = ackey.GetValue("Inverse3x2Pulldown");
-                if (value != null) _property.Inverse3x2Pulldown = (bool)value;
+                if (value != null) _property.Inverse3x2Pulldown = bool.Parse(value.ToString());
 
 				value = ackey.GetValue("VideoSoapMode");
-				if(value!=null)	_property.VideoSoapMode = (TC_VideoSoap)value; 
+				if(value!=null)	_property.VideoSoapMode = (TC_VideoSoap)Enum.Parse(typeof(TC_VideoSoap), value.ToString()); 
 
 				value = ackey.GetValue("VideoSoapStrength");
 				if(value!=null)	_property.VideoSoapStrength = (int)value; 
 	
 				value = ackey.GetValue("AudioChannelMode");
-				if(value!=null)	_property.AudioProperty.AudioChannelMode = (TC_AudioChannel)value; 
+				if(value!=null)	_property.AudioProperty.AudioChannelMode = (TC_AudioChannel)Enum.Parse(typeof(TC_AudioChannel), value.ToString()); 
 
 				value = ackey.GetValue("AudioEncodingStandard");
-				if(value!=null)	_property.AudioProperty.AudioEncodingStandard = (TC_AudioEncoding)value; 
+				if(value!=null)	_property.AudioProperty.AudioEncodingStandard = (TC_AudioEncoding)Enum.Parse(typeof(TC_AudioEncoding), value.ToString()); 
 				
 				value = ackey.GetValue("AudioBitrate");
 				if(value!=null)	_property.AudioProperty.AudioBitrate = (int)value;
