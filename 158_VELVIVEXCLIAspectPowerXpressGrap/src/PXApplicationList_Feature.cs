@@ -405,6 +405,10 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
         /// </summary>
         public override bool Equals(object obj)
         {
+            if (obj is Value_PXApplicationList)
+            {
+                return (Value_.Equals(((Value_PXApplicationList)obj).Value_));
+            }
             return (Value_.Equals(obj));
         }
 
