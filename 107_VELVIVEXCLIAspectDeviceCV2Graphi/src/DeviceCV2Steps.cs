@@ -128,13 +128,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
         }
 
         /// <summary>
-        /// Releases the Apply wait loop in Run. It does not end the rollback wait, which depends
-        /// only on revertNeeded.
+        /// Releases the Apply wait loop and the rollback wait in Run.
         /// </summary>
         internal void RunCleanUp()
         {
             this.secondCallDone = true;
             firstCallDone = true;
+            this.revertNeeded = false;
         }
 
         /// <summary>
