@@ -183,14 +183,15 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
         }
 
         /// <summary>
-        /// Both flags are set so that any waiting loop ends and the next callback is not swallowed
-        /// as one of the first two.
+        /// Both call flags are set and revertNeeded is cleared, so that any waiting loop ends and
+        /// the next callback is not swallowed as one of the first two.
         /// </summary>
         internal void RunCleanUp()
         {
             // To genuinely reset, don't ignore callback
             secondCallDone = true;
             firstCallDone = true;
+            revertNeeded = false;
         }
 
         // Notifyee defines how we are notified
