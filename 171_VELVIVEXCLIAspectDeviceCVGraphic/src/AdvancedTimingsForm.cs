@@ -128,7 +128,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
                 sDeviceCV = (args.iDBAspect).SAspect as SDeviceCV;
             }
 
-            nullDriver = sDeviceCV.NullDriver;
+            nullDriver = null != sDeviceCV && sDeviceCV.NullDriver;
             if (!nullDriver && null != this.sDeviceCV)
             {
                 nodeToShow.Visible = this.sDeviceCV.CustomFormats.VisibleToPRIRETIA;
