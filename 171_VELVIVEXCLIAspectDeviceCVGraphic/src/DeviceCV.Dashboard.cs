@@ -124,9 +124,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
                 this.sDeviceCV = this.args.iDBAspect.SAspect as SDeviceCV;
             }
 
-            // This dereferences sDeviceCV, so Show needs the aspect's SAspect to be an SDeviceCV.
-            // The null checks further down cannot save a null here.
-            this.nullDriver = this.sDeviceCV.NullDriver;
+            this.nullDriver = this.sDeviceCV != null && this.sDeviceCV.NullDriver;
             if (!this.nullDriver)
             {
                 if ((null != sDeviceCV) && (VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared.DevicePropertyState.DriverON != sDeviceCV.DeviceInfo.DisplayState))
