@@ -976,6 +976,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         private void lbPreCustFormats_SelectedIndexChanged(object sender, EventArgs e)
         {
             btnApplyFormat.Enabled = false;
+            btnRemoveFormat.Enabled = false;
             int index = lbPreCustFormats.SelectedIndex;
             string resolution = null;
             List<DisplayCustomizedMode> requestedModeList = sDeviceDFP.CustomFormatsControls.Control.Requested.GetModeList();
@@ -1022,8 +1023,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                             ++count;
                         }
                     }
-                    // For interlaced entries the Remove button keeps whatever state it already
-                    // had.
+                    // Interlaced entries leave the Remove button disabled.
                     if (((int)EnumeratedMode.Interlace != (selMode.ModeFlag & (int)EnumeratedMode.Interlace)))
                     {
                         // The mode the display is currently using cannot be removed.
