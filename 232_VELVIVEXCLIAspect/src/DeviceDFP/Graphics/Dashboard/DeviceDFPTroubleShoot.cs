@@ -1040,6 +1040,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         private void lbPreCustFormats_SelectedIndexChanged(object sender, EventArgs e)
         {
             btnApplyFormat.Enabled = false;
+            btnRemoveFormat.Enabled = false;
 
             int index = lbPreCustFormats.SelectedIndex;
 
