@@ -76,11 +76,11 @@ public sealed class Kernel32
 
 		internal uint dwPageSize;
 
-		internal uint lpMinimumApplicationAddress;
+		internal System.IntPtr lpMinimumApplicationAddress;
 
-		internal uint lpMaximumApplicationAddress;
+		internal System.IntPtr lpMaximumApplicationAddress;
 
-		internal uint dwActiveProcessorMask;
+		internal System.UIntPtr dwActiveProcessorMask;
 
 		internal uint dwNumberOfProcessors;
 
