@@ -47,8 +47,8 @@ public sealed class Kernel32
    
     #region SYSTEM_INFO
     /// <summary>
-    /// Every field, including the address and mask fields, is mapped as 32 bits, so this layout
-    /// only matches the native structure in a 32-bit process.
+    /// The address and mask fields are pointer-sized, so this layout matches the native
+    /// structure in a 32-bit and a 64-bit process.
     /// </summary>
     [StructLayout(LayoutKind.Sequential, Pack=1)]
     internal struct SYSTEM_INFO
@@ -59,9 +59,9 @@ public sealed class Kernel32
         /// </summary>
         internal UInt32 dwOemId;
         internal UInt32 dwPageSize;
-        internal UInt32 lpMinimumApplicationAddress;
-        internal UInt32 lpMaximumApplicationAddress;
-        internal UInt32 dwActiveProcessorMask;
+        internal IntPtr lpMinimumApplicationAddress;
+        internal IntPtr lpMaximumApplicationAddress;
+        internal UIntPtr dwActiveProcessorMask;
         internal UInt32 dwNumberOfProcessors;
         internal UInt32 dwProcessorType;
         internal UInt32 dwAllocationGranularity;
