@@ -39,9 +39,9 @@ public sealed class Kernel32 {
   internal struct SYSTEM_INFO {
     internal UInt32  dwOemId;
     internal UInt32  dwPageSize;
-    internal UInt32  lpMinimumApplicationAddress;
-    internal UInt32  lpMaximumApplicationAddress;
-    internal UInt32  dwActiveProcessorMask;
+    internal IntPtr  lpMinimumApplicationAddress;
+    internal IntPtr  lpMaximumApplicationAddress;
+    internal UIntPtr dwActiveProcessorMask;
     internal UInt32  dwNumberOfProcessors;
     internal UInt32  dwProcessorType;
     internal UInt32  dwAllocationGranularity;
