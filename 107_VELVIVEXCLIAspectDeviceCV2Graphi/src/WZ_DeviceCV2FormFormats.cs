@@ -149,6 +149,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Wizard
             this.smartJPSelectControl.Visible           = false;
             this.dumbJPSelectControl.Visible            = false;
 
+            this.pbCV.Location = new Point(this.baseLeft, this.pbCV.Location.Y);
+
             switch (this.sDeviceCV2.Connection_Type.DongleType)
             {
                 case ConnectType.ct_HDMI_WITH_NA:
