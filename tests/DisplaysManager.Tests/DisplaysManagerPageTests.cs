@@ -379,5 +379,23 @@ namespace VELVIVEX.DisplaysManager.Tests
             lock (Device.Sync) { Assert.True(Device.FindDisplay(0).Mapped); }
             Assert.False(page.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(second).Active);
         }
+
+        [Fact]
+        public void The_arrangement_shows_every_desktop_when_no_display_is_flagged_primary()
+        {
+            // the page's display list as it stands while no present display is flagged primary
+            Control gui = page.DrawArea.Controls.Find("DMGui", true).Single();
+            foreach (DMInfo info in (DMInfo[])gui.GetType().GetProperty("dminfos").GetValue(gui, null))
+            {
+                info.IsPrimary = false;
+            }
+            gui.GetType().GetMethod("Populate").Invoke(gui, null);
+
+            foreach (SGraphicsAdapter adapter in page.Runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapters()
+                .Cast<SGraphicsAdapter>().Where(a => a.DisplaysManagerInfo.Active.Control.Current))
+            {
+                Assert.NotNull(Tile(adapter.Index));
+            }
+        }
     }
 }
