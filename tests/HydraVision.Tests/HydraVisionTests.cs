@@ -267,6 +267,39 @@ namespace VELVIVEX.HydraVision.Tests
             }
         }
 
+        [Fact]
+        public void A_dialog_monitor_stored_past_the_last_display_leaves_the_wizard_page_saving_the_users_choice()
+        {
+            Wizard();
+            SDeskMan deskMan = runtime.Get<SDeskMan>(SDeskMan.AspectName);
+            bool enabled = deskMan.DialogPositionEnabledFeature.Control.Requested;
+            deskMan.DialogPositionEnabledFeature.Control.Requested = false;
+            deskMan.IAspect.Put(deskMan);
+            // the page's copy, stored while another display was attached: the monitor number is past the last display now
+            SDeskMan shown = new SDeskMan(runtime.Get<SDeskMan>(SDeskMan.AspectName));
+            shown.DialogMonitorNumberFeature.Control.Requested = Screen.AllScreens.Length;
+            using (DialogControlForm page = new DialogControlForm(null, new StringHolder()))
+            {
+                try
+                {
+                    typeof(DialogControlForm).GetMethod("Populate", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(SDeskMan), typeof(bool) }, null)
+                        .Invoke(page, new object[] { shown, true });
+
+                    // the user turns repositioning on: the page puts it
+                    CheckBox reposition = page.Controls.Find("chkEnableReposition", true).OfType<CheckBox>().Single();
+                    reposition.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reposition, new object[] { EventArgs.Empty });
+                    Assert.True(reposition.Checked);
+                    Assert.True(WaitFor(() => runtime.Get<SDeskMan>(SDeskMan.AspectName).DialogPositionEnabledFeature.Control.Requested));
+                }
+                finally
+                {
+                    SDeskMan back = runtime.Get<SDeskMan>(SDeskMan.AspectName);
+                    back.DialogPositionEnabledFeature.Control.Requested = enabled;
+                    back.IAspect.Put(back);
+                }
+            }
+        }
+
         /// <summary>The wizard's UI, which the step pages reach (a process has one).</summary>
         private void Wizard()
         {
