@@ -247,6 +247,62 @@ namespace VELVIVEX.Displays.Tests
         }
 
         [Fact]
+        public void A_wireless_displays_record_reads_back_from_its_own_text()
+        {
+            WDInfoStruct info = new WDInfoStruct
+            {
+                WD_DisplayIDInfo = new DisplayIDInfo { DisplayIndex = 2, EDID = "SIM", BDFInfo = new BDF(1, 0, 0) },
+                WD_Model = "Big Screen",
+                WD_Manufacturer = "SIM Co",
+                WD_ID = 1,
+                WD_MACAddress = "00:1B:2C:3D:4E:01",
+                WD_PreviouslyPaired = true,
+            };
+            WDInfoStruct read;
+            Assert.True(WDInfoStruct.TryParse(info.ToString(), out read));
+            Assert.Equal("Big Screen", read.WD_Model);
+            Assert.Equal("SIM Co", read.WD_Manufacturer);
+            Assert.Equal("00:1B:2C:3D:4E:01", read.WD_MACAddress);
+            Assert.Equal(info.WD_DisplayIDInfo, read.WD_DisplayIDInfo);
+            Assert.Equal(info, read);
+        }
+
+        [Fact]
+        public void A_wireless_displays_status_reads_back_from_its_own_text()
+        {
+            WDStatusStruct status = new WDStatusStruct { WD_SignalStrength = 1f, WD_IPAddress = 5, WD_DeviceStatus = WDDeviceStatus.ConnectedByYourPC };
+            WDStatusStruct read;
+            Assert.True(WDStatusStruct.TryParse(status.ToString(), out read));
+            Assert.Equal(WDDeviceStatus.ConnectedByYourPC, read.WD_DeviceStatus);
+            Assert.Equal(status, read);
+        }
+
+        [Fact]
+        public void Desktop_colour_v2_reads_the_drivers_gamma_default_in_a_locale_with_a_decimal_comma()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Globalization.CultureInfo german = new System.Globalization.CultureInfo("de-DE");
+            lock (Device.Sync)
+            {
+                Device.Settings["DriverSettings\\ColourDesktopGamma_DEF"] = "1.5,1.5,1.5";
+            }
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = german;
+            System.Threading.Thread.CurrentThread.CurrentCulture = german;
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime(Aspects))
+                {
+                    Assert.Equal(1.5f, Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName).Desktop.Control.Default.Gamma_Red);
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void The_rotation_hotkeys_turn_the_desktop_on_the_card()
         {
             // One desktop on the card (the flat panel): with the CRT as a second desktop the caste looks for a cousin
