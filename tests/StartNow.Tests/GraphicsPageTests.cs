@@ -296,5 +296,24 @@ namespace VELVIVEX.StartNow.Tests
             page.ViewModel.Video_DemoMode_Visibility = Visibility.Collapsed;
             Assert.Equal("LANLETRAVideoSettings_InfoText_BatteryMode\n\nLANLETRAVideoSettings_InfoText_Presets", page.ViewModel.LANLETRAVideoSettings_InfoText);
         }
+
+        [Fact]
+        public void A_video_option_shown_after_binding_shows_the_video_group_and_its_help()
+        {
+            graphics.MMVideo();
+            GraphicsViewModelController page = Page();
+            page.ViewModel.Video_SteadyVideo_Visibility = Visibility.Collapsed;
+            page.ViewModel.Video_BatteryMode_Visibility = Visibility.Collapsed;
+            page.ViewModel.Video_ColorPresets_Visibility = Visibility.Collapsed;
+            page.ViewModel.Video_DemoMode_Visibility = Visibility.Collapsed;
+            var raised = new System.Collections.Generic.List<string>();
+            page.ViewModel.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+
+            page.ViewModel.Video_BatteryMode_Visibility = Visibility.Visible;
+
+            Assert.Contains("VideoSettingsVisibility", raised);
+            Assert.Contains("LANLETRAVideoSettings_InfoText", raised);
+            Assert.Equal(Visibility.Visible, page.ViewModel.VideoSettingsVisibility);
+        }
     }
 }
