@@ -118,6 +118,14 @@ namespace VELVIVEX.Video.Tests
             }
         }
 
+        [Fact]
+        public void A_deinterlace_capability_with_no_defined_bit_is_not_valid()
+        {
+            Assert.True(Value_DeinterlaceCaps.TryValidate(VIDEOCAPS_DEINTERLACE.MMCAPS_DEINT_WEAVE));
+            Assert.True(Value_DeinterlaceCaps.TryValidate(VIDEOCAPS_DEINTERLACE.MMCAPS_DEINT_BOB));
+            Assert.False(Value_DeinterlaceCaps.TryValidate((VIDEOCAPS_DEINTERLACE)0x0002));
+        }
+
         private static HotKeyEventDescriptor Bind(IEventManager events, string actionName, Keys key)
         {
             AspectActionDescriptor action = events.GetSinkActions(AspectActionDescriptor.AspectSinkName).OfType<AspectActionDescriptor>()
