@@ -110,6 +110,19 @@ namespace OtherPrograms.Tests
         }
 
         [Fact]
+        public void RemoverKeepsShortcutsOfOtherSoftwareWhoseTargetMerelyContainsAce()
+        {
+            Run("csharp", "manifest/register.csx", Top);
+            WriteShortcut(Path.Combine(bob, "Desktop", "Space Race.lnk"), "/opt/SPACE Race/RACE.exe");
+            WriteShortcut(Path.Combine(alice, "Desktop", "Control Centre.lnk"), "/opt/PRIRETIA/ACE/CLI.EXE.exe");
+
+            Run("mono", "VelviVexRemover.exe", Bin);
+
+            Assert.Equal(new[] { Path.Combine(bob, "Desktop", "Space Race.lnk") }, Directory.GetFiles(Path.Combine(bob, "Desktop")));
+            Assert.Empty(Directory.GetFiles(Path.Combine(alice, "Desktop")));
+        }
+
+        [Fact]
         public void SoundMaxToolRenamesThePresentDevicesAndPrefersThemForTheFirstUser()
         {
             const string device = @"SYSTEM\CurrentControlSet\Control\DeviceClasses\{d6c5066e-72c1-11d2-9755-0000f8004788}\##?#SW#{a7c7a5b0-5af3-11d1-9ced-00a024bf0407}#{9B365890-165F-11D0-A195-0020AFD156E4}#{d6c5066e-72c1-11d2-9755-0000f8004788}\#SAD2\Device Parameters";
