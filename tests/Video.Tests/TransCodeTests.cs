@@ -88,5 +88,28 @@ namespace VELVIVEX.Video.Tests
             Assert.Equal(5, component.EncodingStandard);
             Assert.Equal(File.ReadAllBytes(source), File.ReadAllBytes(destination));
         }
+
+        [Fact]
+        public void Converter_settings_saved_with_their_choices_load_back_from_the_registry()
+        {
+            TC_Property property = new TC_Property();
+            property.AudioProperty = new TC_AudioProperty();
+            property.SizeRestriction = 700;
+            property.KeepAspectRatio = true;
+            property.AspectRatioMode = TC_AspectRatio.ASPECT_RATIO_4_BY_3_LETTERBOX;
+            property.AudioProperty.AudioChannelMode = TC_AudioChannel.AUDIO_CHANNEL_MODE_MONO;
+            TC_Config.Update(property);
+            property.SizeRestriction = -1;
+            property.KeepAspectRatio = false;
+            property.AspectRatioMode = TC_AspectRatio.ASPECT_RATIO_AUTO;
+            property.AudioProperty.AudioChannelMode = TC_AudioChannel.AUDIO_CHANNEL_MODE_AUTO;
+
+            TC_Config.Initialize();
+
+            Assert.Equal(700, TC_Config.Property.SizeRestriction);
+            Assert.True(TC_Config.Property.KeepAspectRatio);
+            Assert.Equal(TC_AspectRatio.ASPECT_RATIO_4_BY_3_LETTERBOX, TC_Config.Property.AspectRatioMode);
+            Assert.Equal(TC_AudioChannel.AUDIO_CHANNEL_MODE_MONO, TC_Config.Property.AudioProperty.AudioChannelMode);
+        }
     }
 }
