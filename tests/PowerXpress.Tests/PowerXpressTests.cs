@@ -138,5 +138,17 @@ namespace VELVIVEX.PowerXpress.Tests
                 Assert.Equal(PXScheme.Fixed, runtime.PowerXpress.PXSchemeFeature.PXScheme.Requested);
             }
         }
+
+        [Fact]
+        public void A_scheme_change_on_a_copy_of_the_aspect_counts_as_unapplied_on_that_copy()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SPowerXpress_Fixed copy = new SPowerXpress_Fixed(runtime.PowerXpress);
+                Assert.False(copy.UnApplied());
+                copy.PXSchemeFeature.PXScheme.Requested = PXScheme.Dynamic;
+                Assert.True(copy.UnApplied());
+            }
+        }
     }
 }
