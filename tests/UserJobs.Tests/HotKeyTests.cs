@@ -6,11 +6,13 @@ using System.Windows.Forms;
 using AEM.Plugin.HotKeys.Shared;
 using HotKeySource;
 using VELVIVEX.AEM.Actions.CCAA.Shared;
+using VELVIVEX.CLI.Component.Runtime.HotKeyManager;
 using VELVIVEX.CLI.Component.Runtime.Shared.Private;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.NEWAEM.Foundation;
 using Xunit;
+using aem = VELVIVEX.AEM.Foundation;
 
 namespace VELVIVEX.UserJobs.Tests
 {
@@ -73,6 +75,26 @@ namespace VELVIVEX.UserJobs.Tests
                 RT_HotKeyProbe.Applies = true;
                 Assert.True(KeySource.Press(Keys.F7 | Keys.Control | Keys.Alt));
                 Assert.True(RT_HotKeyProbe.Ran.WaitOne(5000));
+            }
+        }
+
+        [Fact]
+        public void An_enabled_hotkey_rebound_to_another_key_is_taken_on_the_new_key_only()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                RT_HotKeyManager hotKeys = Services.ConnectToObject("HotKeyManager") as RT_HotKeyManager;
+                aem.HotKeyActionHandler handler = delegate { };
+                Assert.True(hotKeys.CreateHotKey(new aem.HotKeyActionCaste("Graphics", "Rebound", Keys.F11,
+                    aem.HotKeyConstants.HotKeyModifiers.Ctrl | aem.HotKeyConstants.HotKeyModifiers.Shift, handler), false));
+                hotKeys.SetHotKeyState("Rebound", true);
+                Assert.True(KeySource.Press(Keys.F11 | Keys.Control | Keys.Shift));
+
+                Assert.True(hotKeys.CreateHotKey(new aem.HotKeyActionCaste("Graphics", "Rebound", Keys.F12,
+                    aem.HotKeyConstants.HotKeyModifiers.Ctrl | aem.HotKeyConstants.HotKeyModifiers.Shift, handler), true));
+                Assert.False(KeySource.Press(Keys.F11 | Keys.Control | Keys.Shift));
+                Assert.True(KeySource.Press(Keys.F12 | Keys.Control | Keys.Shift));
+                hotKeys.SetHotKeyState("Rebound", false);
             }
         }
     }
