@@ -208,6 +208,46 @@ namespace VELVIVEX.DevicePanels.Tests
             finally { Device.PlugMstBranch(0); }
         }
 
+        [Fact]
+        public void The_DisplayPort_page_shown_again_after_the_MST_branch_is_unplugged_shows_no_port_and_no_bandwidth()
+        {
+            VELVIVEX.Tests.Wpf.Install();
+            Type model = typeof(DisplayDPMST).Assembly.GetType("VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DB_DPPageViewModel");
+            object view = Activator.CreateInstance(model, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { "DP" }, null);
+            MethodInfo populate = model.GetMethod("PopulateAspect", BindingFlags.Instance | BindingFlags.NonPublic);
+            Device.PlugMstBranch(1);
+            try
+            {
+                using (InProcessRuntime runtime = Start(false))
+                {
+                    populate.Invoke(view, new object[] { runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) });
+                    Assert.Equal(15, model.GetProperty("BandwidthUtilization").GetValue(view));
+                }
+            }
+            finally { Device.PlugMstBranch(0); }
+
+            using (InProcessRuntime runtime = Start(false))
+            {
+                populate.Invoke(view, new object[] { runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.GetSAdapter(0) });
+                Assert.Empty((IEnumerable<string>)model.GetProperty("PortItemsList").GetValue(view));
+                Assert.Equal(0, model.GetProperty("BandwidthUtilization").GetValue(view));
+                Assert.Null(model.GetProperty("Root").GetValue(view));
+            }
+        }
+
+        [Fact]
+        public void A_pixel_clock_typed_for_a_new_custom_resolution_without_totals_is_kept()
+        {
+            VELVIVEX.Tests.Wpf.Install();
+            Type model = Type.GetType("VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared.DBCustomResPageViewModel, CLI.Aspect.DeviceProperty.Graphics.Dashboard.Shared", true);
+            object mode = Activator.CreateInstance(model, new object[] { 1440, 900, 640, 2560, 60, 24, 120,
+                (short)0, (short)1440, (short)0, POLARITY.POSITIVE, (short)0, (short)0, (short)900, (short)0, POLARITY.POSITIVE, (short)0,
+                0, 25000, 400000, MODESCANTYPE.PROGRESSIVE, TIMINGSTANDARD.CUSTOM, MODESTATE.NEW, false });
+            model.GetProperty("PixelClock").SetValue(mode, 106500.0);
+            Assert.Equal(106500.0, model.GetProperty("PixelClock").GetValue(mode));
+            Assert.Equal(0.0, model.GetProperty("GlobalRefreshRate").GetValue(mode));
+        }
+
         private static CustomResolutionsFeature Act(InProcessRuntime runtime, string name, ACTIONTYPE action, bool apply, Action<CustomResolutionsFeature> change = null)
         {
             SAspect state = Aspect<SAspect>(runtime, name);
