@@ -191,6 +191,40 @@ namespace VELVIVEX.Performance.Tests
         }
 
         [Fact]
+        public void The_UMA_frame_buffer_page_lists_the_sizes_and_selects_the_current_one_when_first_shown()
+        {
+            const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            // (a dashboard's process has one client UI, and the OverDrive5 page's case makes its own: each is the first)
+            FieldInfo clientUI = typeof(DBUI).BaseType.GetField("Initialized", BindingFlags.Static | BindingFlags.NonPublic);
+            clientUI.SetValue(null, false);
+            DBUI ui = new DBUI(runtime.Component, "DBUI");
+            Form window = new Form();
+            window.Show();
+            ui.SetIDBForm(new Fake<IDBForm>().On("get_UserType", a => UserType.Standard).On("get_Form", a => window).Object);
+            SAdapter adapter = runtime.Component.GetSCaste("Graphics").ICaste.GetSAdapter(0);
+            HCaste caste = new Fake<HCaste>().On("get_InstanceName", a => "Graphics").Object;
+            HAdapter hAdapter = new Fake<HAdapter>().On("get_SAdapter", a => adapter).On("get_Caste", a => caste).Object;
+            SIntegratedUMAFrameBuffer uma = runtime.Get<SIntegratedUMAFrameBuffer>(SIntegratedUMAFrameBuffer.AspectName);
+            Type aspectType = Assembly.Load("CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Dashboard")
+                .GetType("VELVIVEX.CLI.Aspect.IntegratedUMAFrameBuffer.Graphics.Dashboard.DB_IntegratedUMAFrameBuffer");
+            IDBAspect aspect = (IDBAspect)Activator.CreateInstance(aspectType, SIntegratedUMAFrameBuffer.AspectName, hAdapter, uma);
+            Panel panel = new Panel();
+            window.Controls.Add(panel);
+            aspect.Initialize_Client(panel);
+
+            // The page's first Show, before any driver change reaches it.
+            object control = aspectType.GetField("umaFrameBufferControl", Inner).GetValue(aspect);
+            control.GetType().GetMethod("Show", new[] { typeof(IDBTreeNodeLeaf) }).Invoke(control, new object[] { new Fake<IDBTreeNodeLeaf>().Object });
+            object form = control.GetType().GetField("umaFrameBufferForm", Inner).GetValue(control);
+            ComboBox sizes = (ComboBox)form.GetType().GetField("cmbbxUMA", Inner).GetValue(form);
+            Assert.Equal(uma.UMAList.Select(size => size + " MB").ToArray(), sizes.Items.Cast<string>().ToArray());
+            Assert.Equal(uma.UMAFeature.Control.Requested + " MB", sizes.SelectedItem);
+            aspect.Destroy_Client();
+            window.Dispose();
+            clientUI.SetValue(null, false);
+        }
+
+        [Fact]
         public void SmartGart_keeps_fast_write_for_the_next_start_within_the_AGP_speeds_of_the_bus()
         {
             SSmartGart smartGart = runtime.Get<SSmartGart>(SSmartGart.AspectName);
