@@ -29,10 +29,16 @@ namespace VELVIVEX.Tests
             }
             ManualResetEvent held = new ManualResetEvent(false);
             Released release = new Released();
-            window.BeginInvoke((MethodInvoker)delegate { held.Set(); release.Event.WaitOne(); });
+            Thread loop = null;
+            window.BeginInvoke((MethodInvoker)delegate { loop = Thread.CurrentThread; held.Set(); release.Event.WaitOne(); });
             if (!held.WaitOne(30000))
             {
                 throw new TimeoutException("the Runtime's loop did not answer");
+            }
+            // (held only once the loop waits: the hotkey manager calls on the caller's thread while its loop waits, else it invokes)
+            while (0 == (loop.ThreadState & ThreadState.WaitSleepJoin))
+            {
+                Thread.Sleep(10);
             }
             return release;
         }
