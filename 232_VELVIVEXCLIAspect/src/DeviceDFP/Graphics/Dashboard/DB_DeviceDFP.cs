@@ -307,6 +307,27 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
 
 
         /// <summary>
+        /// True with the null driver, else when the display is in the adapter's current display mapping.
+        /// </summary>
+        private bool DisplayMapped(SDeviceDFP sDeviceDFP)
+        {
+            if (sDeviceDFP.NullDriver)
+            {
+                return true;
+            }
+            SGraphicsAdapter sGraphicsAdapter = (SGraphicsAdapter)base.Adapter.SAdapter;
+            VELVIVEX.CLI.Caste.Graphics.Shared.MapInfo mapinfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current;
+            foreach (DisplayIDInfo di in mapinfo.DisplayIDList)
+            {
+                if (di.DisplayIndex.Equals(sDeviceDFP.DeviceInfo.DisplayIndex))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// This is the method which actually builds the tree. 
         /// </summary>
         public sealed override void BuildTreeForAdvancedView(IDBTreeNodeRoot treeRoot)
@@ -382,25 +403,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 }
 
 
-                bool displayExists = false;
                 //verify if this connector display exists
-                if (!sDeviceDFP.NullDriver)
-                {
-                    SGraphicsAdapter sGraphicsAdapter = (SGraphicsAdapter)base.Adapter.SAdapter;
-                    VELVIVEX.CLI.Caste.Graphics.Shared.MapInfo mapinfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current;
-
-                    foreach (DisplayIDInfo di in mapinfo.DisplayIDList)
-                    {
-                        if (di.DisplayIndex.Equals(sDeviceDFP.DeviceInfo.DisplayIndex))
-                        {
-                            displayExists = true;
-                        }
-                    }
-                }
-                else
-                {
-                    displayExists = true;
-                }
+                bool displayExists = DisplayMapped(sDeviceDFP);
 
                 // A display that is missing from the adapter's display mapping gets no node. The
                 // null node stored earlier remains, so a later value update will try again.
@@ -1004,24 +1008,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                     /* the next line determines whether or not the banner is new/changed */
                     if (sDeviceDFP != null && !RefreshBanner(sDeviceDFP))
                     {
-                        // As in BuildTreeForAdvancedView, a null driver skips the mapping check.
-                        bool leafVisible = sDeviceDFP.NullDriver;
-
                         /* Case where banner is not refreshed */
                         /* make sure this DFP is the visible DFP -- if it is not, only update the tree */
-                        if (!sDeviceDFP.NullDriver)
-                        {
-                            SGraphicsAdapter sGraphicsAdapter = (SGraphicsAdapter)base.Adapter.SAdapter;
-                            VELVIVEX.CLI.Caste.Graphics.Shared.MapInfo mapinfo = sGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Current;
-                            foreach (DisplayIDInfo di in mapinfo.DisplayIDList)
-                            {
-                                int tdi = di.DisplayIndex;
-                                if (tdi.Equals(sDeviceDFP.DeviceInfo.DisplayIndex))
-                                {
-                                    leafVisible = true;
-                                }
-                            }
-                        }
+                        /* (as in BuildTreeForAdvancedView, a null driver skips the mapping check) */
+                        bool leafVisible = DisplayMapped(sDeviceDFP);
 
                         {
                             // The tree dictionary is copied before the loop because

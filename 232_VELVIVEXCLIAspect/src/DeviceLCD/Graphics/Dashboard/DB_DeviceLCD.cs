@@ -341,6 +341,26 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
         }
 
         /// <summary>
+        /// True with the null driver, else when the display is in the adapter's current display mapping.
+        /// </summary>
+        private bool DisplayMapped(SDeviceLCD sDeviceLCD)
+        {
+            if (sDeviceLCD.NullDriver)
+            {
+                return true;
+            }
+            MapInfo cMap = ((SGraphicsAdapter)Adapter.SAdapter).DisplaysManagerInfo.Mapping.Control.Current;
+            foreach (DisplayIDInfo di in cMap.DisplayIDList)
+            {
+                if (di.DisplayIndex.Equals(sDeviceLCD.DeviceInfo.DisplayIndex))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        /// <summary>
         /// Adds the LCD node and its usable pages under the given root, then records them per root
         /// for later visibility updates and rebuilds. A null root throws; other failures are only
         /// logged.
@@ -386,26 +406,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                     return;
                 }
 
-                bool displayConnected = false;
                 // With a real driver the display must be in the adapter's current display mapping
                 // to get pages.
-                if (!sDeviceLCD.NullDriver)
-                {
-                    SGraphicsAdapter gAdapter = (SGraphicsAdapter)Adapter.SAdapter;
-                    MapInfo cMap = gAdapter.DisplaysManagerInfo.Mapping.Control.Current;
-                    foreach (DisplayIDInfo di in cMap.DisplayIDList)
-                    {
-                        int displayIndex = di.DisplayIndex;
-                        if (displayIndex.Equals(sDeviceLCD.DeviceInfo.DisplayIndex))
-                        {
-                            displayConnected = true;
-                        }
-                    }
-                }
-                else
-                {
-                    displayConnected = true;
-                }
+                bool displayConnected = DisplayMapped(sDeviceLCD);
 
                 if (!displayConnected)
                 {
@@ -704,23 +707,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                     SDeviceLCD sDeviceLCD = SAspect as SDeviceLCD;
 
 					bool displayConnected = false;
-					// As in BuildTreeForAdvancedView, a null driver skips the mapping check.
-					bool leafVisible = sDeviceLCD.NullDriver;
-					// Otherwise the leaf is visible only when this LCD's display index appears in
-					// the adapter's current display mapping.
-					if (!sDeviceLCD.NullDriver)
-					{
-						SGraphicsAdapter gAdapter = (SGraphicsAdapter)Adapter.SAdapter;
-						MapInfo cMap = gAdapter.DisplaysManagerInfo.Mapping.Control.Current;
-						foreach (DisplayIDInfo di in cMap.DisplayIDList)
-						{
-							int displayIndex = di.DisplayIndex;
-							if (displayIndex.Equals(sDeviceLCD.DeviceInfo.DisplayIndex))
-							{
-								leafVisible = true;
-							}
-						}
-					}
+					// As in BuildTreeForAdvancedView, the leaf is visible only when this LCD's display
+					// is in the adapter's current display mapping, or the driver is the null driver.
+					bool leafVisible = DisplayMapped(sDeviceLCD);
 
 					// A copy is enumerated, as BuildTreeForAdvancedView sets values of NavigationTreeNodes.
 					foreach (KeyValuePair<IDBTreeNodeRoot, IDBTreeNodeSub> kvp in new Dictionary<IDBTreeNodeRoot, IDBTreeNodeSub>(NavigationTreeNodes))
