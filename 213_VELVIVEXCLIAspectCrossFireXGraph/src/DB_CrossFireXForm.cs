@@ -400,8 +400,11 @@ namespace VELVIVEX.CLI.Aspect.CrossFireX.Graphics.Dashboard
             {
                 throw new ObjectDisposedException(FORM_NAME);
             }
-            // No null check here: the handler expects SCrossFireX_ to have been set by an earlier
-            // aspect update.
+            // Ignore clicks made before any aspect update has set SCrossFireX_.
+            if (SCrossFireX_ == null)
+            {
+                return;
+            }
             SCrossFireX_.AutoSwitchingFeature.AutoSwitchingToDCModeGPUOnDCControl.Requested = cbAutoDisableCFX.Checked;
             SCrossFireX_.IAspect.Put(SCrossFireX_);
         }
