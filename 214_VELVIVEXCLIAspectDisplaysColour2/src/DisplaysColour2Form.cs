@@ -406,7 +406,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 {
                     if (refresh_)
                     {
-                        this.CurvePointsDesktop = this.iRTAspect.GetCurvePoints(this.DisplaySelection, TypeSettings.Control, this.ColourModeDesktop, this.pbCurveDesktop.ClientRectangle);
+                        this.CurvePointsDesktop = this.iRTAspect.GetCurvePoints(displaySelection_, TypeSettings.Control, this.ColourModeDesktop, this.pbCurveDesktop.ClientRectangle);
                     }
                     if (rePaint_)
                     {
@@ -2434,6 +2434,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             this.tbContrast.MouseDown += new MouseEventHandler(this.trackBar_MouseDown);
             this.tbContrast.Scroll += new EventHandler(this.trackBar_Scroll);
             this.tbContrast.KeyPress += new KeyPressEventHandler(this.trackbar_KeyPress);
+            this.tbContrast.KeyDown += new KeyEventHandler(this.trackBar_KeyDown);
+            this.tbContrast.KeyUp += new KeyEventHandler(this.trackBar_KeyUp);
             this.tbContrast.MouseUp += new MouseEventHandler(this.trackBar_MouseUp);
             manager.ApplyResources(this.tbBrightness, "tbBrightness");
             this.tbBrightness.Maximum = 100;
@@ -2443,6 +2445,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             this.tbBrightness.MouseDown += new MouseEventHandler(this.trackBar_MouseDown);
             this.tbBrightness.Scroll += new EventHandler(this.trackBar_Scroll);
             this.tbBrightness.KeyPress += new KeyPressEventHandler(this.trackbar_KeyPress);
+            this.tbBrightness.KeyDown += new KeyEventHandler(this.trackBar_KeyDown);
+            this.tbBrightness.KeyUp += new KeyEventHandler(this.trackBar_KeyUp);
             this.tbBrightness.MouseUp += new MouseEventHandler(this.trackBar_MouseUp);
             manager.ApplyResources(this.tbGamma, "tbGamma");
             this.tbGamma.Maximum = 60;
@@ -2452,6 +2456,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             this.tbGamma.MouseDown += new MouseEventHandler(this.trackBar_MouseDown);
             this.tbGamma.Scroll += new EventHandler(this.trackBar_Scroll);
             this.tbGamma.KeyPress += new KeyPressEventHandler(this.trackbar_KeyPress);
+            this.tbGamma.KeyDown += new KeyEventHandler(this.trackBar_KeyDown);
+            this.tbGamma.KeyUp += new KeyEventHandler(this.trackBar_KeyUp);
             this.tbGamma.MouseUp += new MouseEventHandler(this.trackBar_MouseUp);
             this.lbMinContrast.FlatStyle = FlatStyle.System;
             manager.ApplyResources(this.lbMinContrast, "lbMinContrast");
