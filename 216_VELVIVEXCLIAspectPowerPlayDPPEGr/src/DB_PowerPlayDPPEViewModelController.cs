@@ -65,7 +65,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlayDPPE.Graphics.Dashboard {
         }
 
         public override DBPageViewModel Create() {            
-            return DB_PowerPlayDPPEPageViewModelController.Create();
+            return null == DB_PowerPlayDPPEPageViewModelController ? null : DB_PowerPlayDPPEPageViewModelController.Create();
         }
     }
 }
