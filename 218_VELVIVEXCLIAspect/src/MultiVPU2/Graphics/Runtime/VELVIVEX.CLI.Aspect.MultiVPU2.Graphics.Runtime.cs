@@ -1355,12 +1355,13 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
                 {
                     this.UsabilityLocalDisplaySupport_.SetValue(new Usability(true));
                     // SlavesList_ is not empty here, because capability was only set while adding
-                    // a slave. The slave adapter index is used as a list position.
-                    int index = this.MultiVPU2InfoCurrent_.Value.Value.CurrentSlaveIndex;
+                    // a slave. The entry whose slave adapter index matches the current slave is read.
+                    int currentSlave = this.MultiVPU2InfoCurrent_.Value.Value.CurrentSlaveIndex;
+                    int index = this.SlavesList_.FindIndex(s => s.SlaveAdapterIndex == currentSlave);
 
                     // Example: with two list entries and a current slave index of 4, entry 0 is
                     // read.
-                    if(this.MultiVPU2InfoCurrent_.Value.Value.CurrentSlaveIndex >= this.SlavesList_.Count)
+                    if(index < 0)
                     {
                         index = 0;
                     }
