@@ -514,6 +514,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Runtime
 		{
 			RTCaste_.PreApplyValueChanges -= requestPreApplyValueChanges;
 			IGraphicsAdapter.ValueUpdated -= MVPU3NotifyAdapterValueUpdated;
+			this.UnRegisterGraphicsDriverEvent();
 			
             IGraphicsAdapter_ = null;
 			IGraphicsCaste_ = null;
@@ -2528,27 +2529,32 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Runtime
                 {
                     for (int idx = 1; idx < tempMapinfo1.DisplayIDList.Count; idx++)
                     {
-                        // This repeats the slot-0 test that already failed above, so inside the
-                        // else it is never true; dmInfo is still queued with all slots at -1.
-                        if (selectedAdapterIndex == tempMapinfo1.DisplayIDList[0].DisplayIndex)
+                        // When the selected display sits in another slot, it is swapped with
+                        // slot 0 and the remaining slots keep their original displays.
+                        if (selectedAdapterIndex == tempMapinfo1.DisplayIDList[idx].DisplayIndex)
                         {
                             hasAdaptedToPrimaryAdapter = true;
+                            for (int k = 1; k < tempMapinfo1.DisplayIDList.Count; k++)
+                            {
+                                SetDisplayIDListForRT_N(k, tempMapinfo1.DisplayIDList[k].DisplayIndex, ref dmInfo);
+                            }
                             SetDisplayIDListForRT_N(0, selectedAdapterIndex, ref dmInfo);
-                            // The selected display index is used here as a list position; the RT_N
-                            // setter ignores it when it is out of range.
-                            SetDisplayIDListForRT_N(selectedAdapterIndex, tempMapinfo1.DisplayIDList[0].DisplayIndex, ref dmInfo);
+                            SetDisplayIDListForRT_N(idx, tempMapinfo1.DisplayIDList[0].DisplayIndex, ref dmInfo);
                             break;
                         }
                     }
 
-                    tempDMInfos.Add(dmInfo);
+                    if (hasAdaptedToPrimaryAdapter)
+                    {
+                        tempDMInfos.Add(dmInfo);
+                    }
                 }
             }
 
             
 
-            // When dmInfo was already queued in the else branch, it is filled in place and added a
-            // second time, so the same object appears twice in the list.
+            // When no swap was made, the selected display is put in slot 0 and the request is
+            // queued here.
             if (!hasAdaptedToPrimaryAdapter)
             {
                 if (selectedAdapterIndex != -1)
