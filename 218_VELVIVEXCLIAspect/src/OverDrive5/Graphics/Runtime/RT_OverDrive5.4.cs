@@ -229,10 +229,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                                     GPUCurrentMHzValue = defaultLevel.CoreClock;
                                     GPUDefaultMHzValue = currentLevel.CoreClock;
 
-                                    // Likewise, the C (current) list receives the optimal level
-                                    // and the D (default) list receives the gaming level.
-                                    MCTListListC_[GPUIDInput][i].SetValue(defaultLevel.MemoryClock);
-                                    MCTListListD_[GPUIDInput][i].SetValue(currentLevel.MemoryClock);
+                                    // The C (current) list receives the gaming level
+                                    // and the D (default) list receives the optimal level.
+                                    MCTListListC_[GPUIDInput][i].SetValue(currentLevel.MemoryClock);
+                                    MCTListListD_[GPUIDInput][i].SetValue(defaultLevel.MemoryClock);
                                     MCTListListMin_[GPUIDInput][i].SetValue(odGamingCapabilitiesEx.MemoryClockRange.Min);
                                     MCTListListMax_[GPUIDInput][i].SetValue(odGamingCapabilitiesEx.MemoryClockRange.Max);
 
