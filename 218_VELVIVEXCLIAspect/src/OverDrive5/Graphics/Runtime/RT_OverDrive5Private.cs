@@ -670,7 +670,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         }
 
         /// <summary>
-        /// Returns 1 for a master GPU, 0 for a GPU listed among its own slaves, and -1 for a GPU
+        /// Returns 1 for a master GPU, 0 for a GPU listed among its master's slaves, and -1 for a GPU
         /// with no master or not found in the slave list.
         /// </summary>
         private int GetGPUMVPUType(SOverDrive5 s, int GPUIndexInput)
@@ -793,7 +793,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 
             if (LKGSettings_.Exists)
             {
-                SetOverdriverTestFlag(CurrentGPUIndex_, true);
+                int resumedGPU_ = LKGSettings_.CurrentGPU;
+                SetOverdriverTestFlag(resumedGPU_, true);
                 ComponentApplySemaphore_ = new Semaphore(initialCount: 0, maximumCount: int.MaxValue);
                 bool mustRedo_ = false;
                 isAutoTuneTesting_ = true;
@@ -873,20 +874,23 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 //Check the remaining GPUs
                 if (LKGSettings_.CurrentGPU < (NumberOfGPUs_ - 1))
                 {
-                    // Resume continues with every higher GPU index without checking whether it was
-                    // requested, unlike the normal test loop.
+                    // Resume continues with every higher GPU index that was requested, like the
+                    // normal test loop.
                     for (int i = LKGSettings_.CurrentGPU + 1; ((i < NumberOfGPUs_) && (AbortFlag_ == false)); i++)
                     {
                         CurrentGPUIndex_ = i;
-                        AutoTuneTestOneGPU();
-                        CurrentSelectedToBeTestedIndex_++;
+                        if (caste_.GetAutoTuneRequest(i).Want.Requested)
+                        {
+                            AutoTuneTestOneGPU();
+                            CurrentSelectedToBeTestedIndex_++;
+                        }
                     }
                 }
                 isAutoTuneTesting_ = false;
                 ForceToKillTestEngineer();
-                // CurrentGPUIndex_ now holds the last GPU tested, which may differ from the one
-                // flagged at the start.
-                SetOverdriverTestFlag(CurrentGPUIndex_, false);
+                // Clears the flag of the resumed GPU flagged at the start; later GPUs clear their
+                // own flag.
+                SetOverdriverTestFlag(resumedGPU_, false);
             }
             else
                 LKGSettings_.Exists = false;
