@@ -29,10 +29,10 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Shared
         }
 
         /// <summary>
-        /// The out parameters go to the base constructor by ref, so whatever values it assigns
+        /// The out parameters go to the base constructor as out, so whatever values it assigns
         /// there are what the caller receives.
         /// </summary>
-        public SHotkeysHandling(IAspect iAspect, out Secured<Usability, Value_Usability> usabilityAspect, out Tracking hasChanges, out Tracking hasUpdated, ProfileControllingOptions profileOptions, bool nulldriver) : base(AspectName, iAspect, ref usabilityAspect, ref hasChanges, ref hasUpdated, profileOptions, nulldriver)
+        public SHotkeysHandling(IAspect iAspect, out Secured<Usability, Value_Usability> usabilityAspect, out Tracking hasChanges, out Tracking hasUpdated, ProfileControllingOptions profileOptions, bool nulldriver) : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, nulldriver)
         {
             // Empty but never null, so code that walks Features finds nothing rather than failing.
             base.Features = new Feature[0];
