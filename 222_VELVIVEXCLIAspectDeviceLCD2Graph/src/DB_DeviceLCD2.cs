@@ -98,13 +98,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
     private String advTreeTextRootSubAttributesLeaf;
     private String advTreeTextRootSubColourClarityLeaf;
     /// <summary>
-    /// These keys are static and built by the first instance only, from that instance's name. Later
-    /// displays reuse the same keys, so each AddLocalisation call on a key replaces the text set by
-    /// the previous display.
+    /// These keys are built per instance, from that instance's name, so each display keeps its own
+    /// localisation entries.
     /// </summary>
-    private static ILocalisationKey advTreeTextRootLeafKey;
-    private static ILocalisationKey advTreeTextRootSubAttributesLeafKey;
-    private static ILocalisationKey advTreeTextRootSubColourCorrectionLeafKey;
+    private ILocalisationKey advTreeTextRootLeafKey;
+    private ILocalisationKey advTreeTextRootSubAttributesLeafKey;
+    private ILocalisationKey advTreeTextRootSubColourCorrectionLeafKey;
     #endregion
 
     //==================================================
@@ -252,9 +251,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Dashboard
         this.advTreeTextRootSubColourClarityLeaf = DB_DeviceLCD2.stringHolder.lblColorClarity.Text;
 
         // add localization keys
-        iDBForm.AddLocalisation(DB_DeviceLCD2.advTreeTextRootLeafKey, this.advTreeTextRootLeaf);
-        iDBForm.AddLocalisation(DB_DeviceLCD2.advTreeTextRootSubAttributesLeafKey, this.advTreeTextRootSubAttributesLeaf);
-        iDBForm.AddLocalisation(DB_DeviceLCD2.advTreeTextRootSubColourCorrectionLeafKey, this.advTreeTextRootSubColourClarityLeaf);
+        iDBForm.AddLocalisation(this.advTreeTextRootLeafKey, this.advTreeTextRootLeaf);
+        iDBForm.AddLocalisation(this.advTreeTextRootSubAttributesLeafKey, this.advTreeTextRootSubAttributesLeaf);
+        iDBForm.AddLocalisation(this.advTreeTextRootSubColourCorrectionLeafKey, this.advTreeTextRootSubColourClarityLeaf);
 
         DB_DeviceLCD2ControlArgs deviceLCDControlArgs = new DB_DeviceLCD2ControlArgs();
         deviceLCDControlArgs.stringHolder = DB_DeviceLCD2.stringHolder;
