@@ -956,13 +956,13 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
             {
                 bThroughDOTEnable = true;
                 bInitialized = false;
-                // OpenSubKey returns null when the key does not exist. Opening it for writing
-                // under LocalMachine needs write access to that hive.
-                rkVELVIVEX = rkHKLM.OpenSubKey(@"Software\PRIRETIA\ACE\Settings", true);
+                // OpenSubKey returns null when the key does not exist. Opening it for reading
+                // under LocalMachine needs only read access to that hive.
+                rkVELVIVEX = rkHKLM.OpenSubKey(@"Software\PRIRETIA\ACE\Settings", false);
                 // The registry value must be a DWORD, because the cast to int fails on any other
                 // stored type. A missing value reads as 0, which means off.
-                DOTLevel = (int)rkVELVIVEX.GetValue("DOT Level", 0);
-                rkVELVIVEX.Close();
+                DOTLevel = (rkVELVIVEX == null) ? 0 : (int)rkVELVIVEX.GetValue("DOT Level", 0);
+                if (rkVELVIVEX != null) rkVELVIVEX.Close();
                 rkHKLM.Close();
                 this.Show();
                 bLoadOnce = true;
