@@ -79,7 +79,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
             if (node_ == null)
                 LogMessages.ReportNullArgumentAndThrowException("node");
 
-            mainForm.SetDefaults();
+            if (mainForm != null)
+            {
+                mainForm.SetDefaults();
+            }
         }
     }
 }
