@@ -33,6 +33,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
 
         private readonly StringHolder stringHolder;
         private Boolean bArrangeUI = false;
+        private Boolean bStrobeLayoutApplied = false;
 
         private CheckBox cbEnable;
         private GroupBox gbProcessStatus;
@@ -231,8 +232,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
                 this.Enabled = this.sOverDrive2.Active;
                 //For this ASIC type the memory clock status is hidden
                 //and the processor status group is moved to the right.
-                if (ASICTYPE.Strobe == this.sOverDrive2.AsicInfo.AsicType.Current)
+                if (ASICTYPE.Strobe == this.sOverDrive2.AsicInfo.AsicType.Current && !this.bStrobeLayoutApplied)
                 {
+                    this.bStrobeLayoutApplied = true;
                     this.gbMemoryStatus.Visible = false;
                     this.gbProcessStatus.Location = new Point(this.gbProcessStatus.Left + 100, this.gbProcessStatus.Top);
                     this.cbEnable.Location = new Point(this.cbEnable.Left, this.cbEnable.Top - 5);
@@ -339,7 +341,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
                     // readout keep their earlier values between updates at the same gear.
                     if (this.curCoreClockLevel != newCCL)
                     {
-                        this.pbOverdriveCore.Image = LoadImages(newCCL);
+                        this.pbOverdriveCore.Image = LoadImages(newCCL - 1);
                         this.strGear = "strGear" + newCCL;
                         this.lbNumCoreClock.Text = this.alStatus[newCCL - 1];
                         this.curCoreClockLevel = newCCL;
