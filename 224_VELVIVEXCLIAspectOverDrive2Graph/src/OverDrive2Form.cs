@@ -288,7 +288,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive2.Graphics.Dashboard
                     iLevel = ((SOverDrive2)(sOverDrive2)).CoreClock;
                     if (curCoreClockLevel != iLevel)
                     {
-                        pbOverdriveCore.Image = LoadImages(iLevel);
+                        pbOverdriveCore.Image = LoadImages(iLevel - 1);
                         strGear = "strGear" + iLevel.ToString();
                         lbNumCoreClock.Text = alStatus[iLevel - 1];
                         curCoreClockLevel = iLevel;
