@@ -390,11 +390,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
                         case MaxResolution_Name:
                             bSuccess = Int32.TryParse(items[1], out result.MaxResolution);
                             break;
-                        // Enum fields are read as integers and cast without checking that the
-                        // value is a defined member.
+                        // Enum fields are read by member name or as integers and cast without
+                        // checking that the value is a defined member.
                         case ModeType_Name:
                             int modeType = -1;
-                            bSuccess = Int32.TryParse(items[1], out modeType);
+                            bSuccess = TryParseEnumValue<MODESCANTYPE>(items[1], out modeType);
                             result.ScanType = (MODESCANTYPE) modeType;
                             break;
                         case RefreshRate_Name:
@@ -407,7 +407,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
                             bSuccess = Int32.TryParse(items[1], out result.MaxRefreshRate);
                             break;
                         case TimingStandard_Name:
-                            bSuccess = Int32.TryParse(items[1], out iValue);
+                            bSuccess = TryParseEnumValue<TIMINGSTANDARD>(items[1], out iValue);
                             result.TimingStandard = (TIMINGSTANDARD)iValue;
                             break;
                         case TimingFlags_Name:
@@ -428,7 +428,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
                             bSuccess = Int16.TryParse(items[1], out result.HSyncWidth);
                             break;
                         case HPolarity_Name:
-                            bSuccess = Int32.TryParse(items[1], out iValue);
+                            bSuccess = TryParseEnumValue<POLARITY>(items[1], out iValue);
                             result.HPolarity = (POLARITY)iValue;
                             break;
                         case VTotal_Name:
@@ -444,7 +444,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
                             bSuccess = Int16.TryParse(items[1], out result.VSyncWidth);
                             break;
                         case VPolarity_Name:
-                            bSuccess = Int32.TryParse(items[1], out iValue);
+                            bSuccess = TryParseEnumValue<POLARITY>(items[1], out iValue);
                             result.VPolarity = (POLARITY)iValue;
                             break;
                         case PixelClock_Name:
@@ -457,7 +457,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
                             bSuccess = Int32.TryParse(items[1], out result.MaxPixelClock);
                             break;
                         case ModeState_Name:
-                            bSuccess = Int32.TryParse(items[1], out iValue);
+                            bSuccess = TryParseEnumValue<MODESTATE>(items[1], out iValue);
                             result.ModeState = (MODESTATE) iValue;
 
                             break;
@@ -499,6 +499,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
         public bool TryParsing(string s, out DisplayCustomMode result)
         {
             return TryParse(s, out result);
+        }
+
+        private static bool TryParseEnumValue<T>(string text, out int value) where T : struct
+        {
+            T parsed;
+            bool ok = Enum.TryParse(text, out parsed);
+            value = ok ? Convert.ToInt32(parsed) : 0;
+            return ok;
         }
 
         /// <summary>
@@ -617,8 +625,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
 
                 foreach (string modeString in modesPassed)
                 {
+                    if (string.IsNullOrWhiteSpace(modeString))
+                    {
+                        continue;
+                    }
                     var parsedMode = new DisplayCustomMode();
-                    DisplayCustomMode.TryParse(modeString, out parsedMode);
+                    if (!DisplayCustomMode.TryParse(modeString, out parsedMode))
+                    {
+                        result = new CustomResolutionList();
+                        return false;
+                    }
                     // result is a local variable, so the list created on first access through the
                     // property stays in it.
                     result.DisplayCustomModes.Add(parsedMode);
