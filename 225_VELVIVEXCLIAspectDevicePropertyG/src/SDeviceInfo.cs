@@ -46,7 +46,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
       #pragma warning disable 809
       public override int GetHashCode()
       {
-         return base.GetHashCode();
+         unchecked
+         {
+            int hash = 17;
+            hash = (hash * 31) + ActualAdapterIndex;
+            hash = (hash * 31) + ControllerIndex;
+            hash = (hash * 31) + DisplayIndex;
+            hash = (hash * 31) + DisplayState.GetHashCode();
+            return hash;
+         }
       }
       #pragma warning restore 809
 
