@@ -39,9 +39,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
                 return SplitDisplayModeList_;
             }
 
-            // Does not touch Initialized_. A null assigned before the first read is replaced on
+            // A non-null value marks the list as initialized. A null assigned before the first read is replaced on
             // that read; after it, a null stays null.
-            set { SplitDisplayModeList_ = value; }
+            set { SplitDisplayModeList_ = value; Initialized_ = Initialized_ || value != null; }
         }
 
         /// <summary>
@@ -89,6 +89,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             try
             {
                 SplitDisplayModeList_ = new List<SplitDisplayMode>(input.SplitDisplayModeList);
+                Initialized_ = true;
                 success = true;
             }
             catch (Exception E)
@@ -169,7 +170,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
 
         /// <summary>
         /// Splits on both '=' and ';' and skips column 0, the label. Returns true only if at least
-        /// one column follows and every column parses; a string with neither separator gives false.
+        /// one column follows and every column but an empty last one parses; a string with neither separator gives false.
         /// Stops at the first failing column, leaving result with the modes read so far.
         /// </summary>
         public static Boolean TryParse(
@@ -183,6 +184,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             String[] columns = str.Split(seps);
             for (Int32 i = 1; i < columns.Length; ++i)
             {
+                if (i == columns.Length - 1 && columns[i].Length == 0)
+                {
+                    break;
+                }
+
                 SplitDisplayMode temp;
                 if ((Value_SplitDisplayMode.TryParse(columns[i], out temp)))
                 {
