@@ -37,9 +37,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
                 InitializeIfNeeded();
                 return SplitDisplaySiblingList_;
             }
-            // Does not touch Initialized_. A null assigned before the first read is replaced on
-            // that read; after it, a null stays null.
-            set { SplitDisplaySiblingList_ = value; }
+            // A non-null list marks the struct initialized. A null assigned before the first read is
+            // replaced on that read; after it, a null stays null.
+            set { SplitDisplaySiblingList_ = value; Initialized_ = Initialized_ || value != null; }
         }
 
         /// <summary>
@@ -90,6 +90,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             try
             {
                 SplitDisplaySiblingList_ = new List<SplitDisplaySiblingStruct>(input.SplitDisplaySiblingList_);
+                Initialized_ = true;
                 success = true;
             }
             catch (Exception E)
@@ -149,7 +150,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
 
         public override int GetHashCode()
         {
-            return SplitDisplaySiblingList.GetHashCode();
+            return SplitDisplaySiblingList.Count;
         }
 
         /// <summary>
