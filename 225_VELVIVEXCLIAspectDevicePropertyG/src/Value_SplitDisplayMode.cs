@@ -84,7 +84,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
 			bool r = false;
             if ((obj != null) && (GetType() == obj.GetType()))
 			{
-                SplitDisplayMode value = (SplitDisplayMode)obj;
+                SplitDisplayMode value = ((Value_SplitDisplayMode)obj).Value_;
 				r = Equals(value);
 			}
 			return r;
