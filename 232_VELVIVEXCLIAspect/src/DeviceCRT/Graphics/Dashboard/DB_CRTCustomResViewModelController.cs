@@ -36,14 +36,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Is Overridden to pass the selector hide request on to the base controller with the pages swapped
+        /// Is Overridden to pass the selector hide request on to the base controller
         /// </summary>
         /// <param name="pageToShow">Page to Show</param>
         /// <param name="pageToHide">Page to Hide</param>
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            // The pages are passed to the base class in swapped order.
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            // The pages are passed to the base class in the order received.
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         /// <summary>
