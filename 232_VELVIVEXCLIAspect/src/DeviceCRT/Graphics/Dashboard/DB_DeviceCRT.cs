@@ -714,11 +714,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                     // CheckPageUsability and the later tree update read the updated settings.
                     SAspect = sAspect;
                     SDeviceCRT d = this.SAspect as SDeviceCRT;
-                     bool hasPath = false;
+                     bool hasPath = d.NullDriver;
 
-                    // The path is recomputed from the current display mapping on every value
-                    // change, so pages can be hidden or shown when the display is unmapped or
-                    // mapped again.
+                    // With a driver, the path is recomputed from the current display mapping on
+                    // every value change, so pages can be hidden or shown when the display is
+                    // unmapped or mapped again. Without a driver a path is assumed.
+                    if (!d.NullDriver)
+                    {
                     SGraphicsAdapter sg = (SGraphicsAdapter)Adapter.SAdapter;
                     MapInfo newDisplayMapping = sg.DisplaysManagerInfo.Mapping.Control.Current;
                     foreach (DisplayIDInfo displayIDInfo in newDisplayMapping.DisplayIDList)
@@ -727,6 +729,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                         {
                             hasPath = true;
                         }
+                    }
                     }
                     // Each root is updated through its own transaction. A root whose recorded node
                     // is null gets a full rebuild in UpdateTreeDelegate, which sets values of
