@@ -114,8 +114,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
         /// </summary>
         internal static void Cleanup_Client()
         {
-            // Throws a null reference exception if no control was ever constructed, because the
+            // Nothing to clean up if no control was ever constructed, because the
             // list is created on first registration.
+            if (types == null)
+            {
+                return;
+            }
+
             foreach (Type dbType in types)
             {
                 try
