@@ -148,9 +148,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                     nIndexH = tIndexH;
                     // Linear map from size index to pixels. Example: width 100..200 over index
                     // 0..10 gives 10 pixels per step; index 4 gives width 140. If min and max
-                    // index are equal, the divisor is zero.
-                    double nStepW = (double)(nMaxObjWidth - nMinObjWidth) / (double)(nIndexMaxW - nIndexMinW);
-                    double nStepH = (double)(nMaxObjHeight - nMinObjHeight) / (double)(nIndexMaxH - nIndexMinH);
+                    // index are equal, the step is zero and the minimum size is used.
+                    double nStepW = (nIndexMaxW == nIndexMinW) ? 0.0 : (double)(nMaxObjWidth - nMinObjWidth) / (double)(nIndexMaxW - nIndexMinW);
+                    double nStepH = (nIndexMaxH == nIndexMinH) ? 0.0 : (double)(nMaxObjHeight - nMinObjHeight) / (double)(nIndexMaxH - nIndexMinH);
                     // The pixel size changes only together with an accepted index; a rejected
                     // index keeps the previous width and height.
                     int nObjWTmp = nMinObjWidth + (int)(nStepW * (nIndexW- nIndexMinW));
