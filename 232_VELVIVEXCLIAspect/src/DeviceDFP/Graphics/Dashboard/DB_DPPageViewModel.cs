@@ -62,6 +62,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                     }
                     PortSelectedIndex_ = value;
                     OnPropertyChanged("PortSelectedIndex");
+                    OnPropertyChanged("Root");
+                    OnPropertyChanged("TotalBandwidth");
+                    OnPropertyChanged("BandwidthUtilization");
                 }
             }
         }
@@ -163,8 +166,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Portlist is never cleared, so connectors seen in earlier calls are kept and new ones are
-        /// appended; port labels are numbered from 1 on each call.
+        /// Portlist is rebuilt from the adapter's current list on each call; port labels are
+        /// numbered from 1 on each call.
         /// </summary>
         private void GetDPMSTData()
         {
@@ -173,6 +176,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 if( sGraphicsAdapter_ != null )
                 {
                     DisplayDPMSTInfoList dpmstInfoList = sGraphicsAdapter_.DisplayDPMSTInfoList.DPMSTInfoList.Current;
+                    Portlist.Clear();
                     foreach (DisplayDPMSTInfo dpmstInfo in dpmstInfoList.DisplayDPMSTInfosList)
                     {
                         if ((dpmstInfo.PhysicalConnectorID > 0) && (!Portlist.Contains(dpmstInfo.PhysicalConnectorID)))
@@ -184,6 +188,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                     for (int i = 1; i <= Portlist.Count; i++)
                     {
                         PortItemsList_.Add(DeviceDFP.lblPort + i);
+                    }
+                    if (PortSelectedIndex_ >= Portlist.Count)
+                    {
+                        PortSelectedIndex_ = 0;
                     }
                     if (Portlist.Count > 0)
                     {
