@@ -147,7 +147,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 sGraphicsAdapter = (args.iDBAspect.Adapter).SAdapter as SGraphicsAdapter;
             }
 
-            nullDriver = sDeviceDFP.NullDriver;
+            nullDriver = (sDeviceDFP != null) && sDeviceDFP.NullDriver;
 
             if (sDeviceDFP != null)
             {   
@@ -585,10 +585,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             {
                 string report = "PopulateUI failed to well ... populate";
                 LogMessages.Exception(ex, report);
-            }
 
-			lblDaisyChainSupport.Visible = false;
-			lblDaisyChainSupportValue.Visible = false;
+				lblDaisyChainSupport.Visible = false;
+				lblDaisyChainSupportValue.Visible = false;
+            }
 
 			isPopulating = false;
         }
