@@ -154,7 +154,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                                                 }
                                             }
 
-                                            var thisAspect = new DB_DeviceLCD(SDeviceLCD.AspectName + '.' + displayIndex, adapter_, sDeviceLCD, displayIndex, sGraphicsAdapter.DispDeviceName);
+                                            var thisAspect = new DB_DeviceLCD(SDeviceLCD.AspectName + '.' + displayIndex, adapter_, sDeviceLCD, displayIndex, adapter.DispDeviceName);
                                             if (thisAspect != null)
                                             {
                                                 adapter_.AspectList.Add(thisAspect);
