@@ -27,7 +27,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
 
         protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            base.DoHideSelectorInvoker(pageToHide, pageToShow);
+            base.DoHideSelectorInvoker(pageToShow, pageToHide);
         }
 
         protected override void DoShow(IDBTreePage pageToShow)
