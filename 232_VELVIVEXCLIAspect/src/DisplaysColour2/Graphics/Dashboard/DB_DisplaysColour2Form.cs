@@ -318,6 +318,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
         private void LoadResources()
         {
             StringHolder strHolder = null;
+            IDBForm iDBForm = DBUI.IDBForm;
             try
             {
                 // The string holder is created once and shared through a static field.
@@ -328,7 +329,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
                 strHolder = DB_DisplaysColour2.stringHolder;
 
                 // Loading the string resources for each Adapter...
-                if (DBUI.IDBForm != null && strHolder != null)
+                if (iDBForm != null && strHolder != null)
                 {
                     // TTs
                     iDBForm.AddToolTip(pbPreviewDesktop, strHolder.lblstrTTDesktopPreview.Text);
@@ -865,8 +866,17 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
         /// </summary>
         private void BlockEventTimer_Elapsed(Object sender, ElapsedEventArgs e)
         {
-            lock (BlockEventTimerLock)
+            object timerLock = BlockEventTimerLock;
+            if (timerLock == null)
             {
+                return;
+            }
+            lock (timerLock)
+            {
+                if (BlockEventTimer.Enabled == false)
+                {
+                    return;
+                }
                 BlockEventTimer.Stop();
                 iRTAspect.UnRegisterBlockGammaSetEvent(iDBAspect as IMBRO);
             }
@@ -1738,6 +1748,19 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             Hide();
             // Runs both when the page is hidden and on dispose. Show fetches everything again.
             MyViewModel_ = null;
+
+            // End any running block window while the aspect is still held.
+            if (BlockEventTimerLock != null)
+            {
+                lock (BlockEventTimerLock)
+                {
+                    if (BlockEventTimer.Enabled == true)
+                    {
+                        BlockEventTimer.Stop();
+                        iRTAspect.UnRegisterBlockGammaSetEvent(iDBAspect as IMBRO);
+                    }
+                }
+            }
 
             // Reset interface/type state
             sDisplaysColour2 = null;
