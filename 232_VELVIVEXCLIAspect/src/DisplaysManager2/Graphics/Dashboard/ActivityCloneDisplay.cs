@@ -104,10 +104,14 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     }
                     else
                     {
-                        // In this branch the dialog is shown but the activity is not finished, so
-                        // it stays active.
+                        // In this branch the dialog is shown and then the activity ends.
                         ShowOperationNotSupportedDialog(StringHolder_.lblNotSupportedDuplicateMultiGPU.Text);
+                        Abort();
                     }
+                }
+                else
+                {
+                    Abort();
                 }
             }
         }
