@@ -58,7 +58,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 finished = BezelCompensateActions_.ExecuteBezelCompensation();
                 if (finished == false)
                 {                    
-                    // If Start finishes at once, the change handler stays attached.
+                    // If Start finishes at once, the change handler is detached when it finishes.
                     BezelCompensateActions_.Finished += new EventHandler(BezelCompensate_Finished);
                 }
             }
@@ -72,6 +72,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 if (finished)
                 {
                     SendOnFinished();
+                    DmCCAAContext_.OnGraphicsCasteValueChanges -= DmContext__OnGraphicsCasteValueChanges;
                 }
             }
         }
@@ -106,9 +107,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             {
                 SGraphicsAdapter_ = SGraphicsAdapter_.IAdapter.Get() as SGraphicsAdapter;
 
-                // Validity is checked on SelectedSurface_.Adapter, not on the re-read
-                // SGraphicsAdapter_.
-                if (BezelCompensateActions_ != null && !IsValidSLSforBezel(SelectedSurface_.Adapter))
+                // Validity is checked on the re-read SGraphicsAdapter_.
+                if (BezelCompensateActions_ != null && !IsValidSLSforBezel(SGraphicsAdapter_))
                 {
                     BezelCompensateActions_.EndBezelCompensation();
                     BezelCompensateActions_.Finished -= new EventHandler(BezelCompensate_Finished);
