@@ -992,7 +992,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 
                             DmCCAAContext_.OnGraphicsCasteValueChanges -= new EventHandler(DmContext__OnGraphicsCasteValueChanges);
                             
-                            if (OneSLSCreatedFinished)
+                            if (!OneSLSCreatedFinished)
                             {
                                 SendOnFinished();
                             }
@@ -1002,6 +1002,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 else if (DmCCAAContext_.GetNewSLSMapIndex(SGraphicsAdapter_.BDF) == -2)
                 {
                     // Request failed:
+                    NextPressed_ = false;
+                    DmCCAAContext_.OnGraphicsCasteValueChanges -= new EventHandler(DmContext__OnGraphicsCasteValueChanges);
+                    if (SLSSurface_ != null)
+                    {
+                        SLSSurface_.SurfaceCreatingUpdateVisual(false);
+                    }
+
                     SendOnFinished();
                     return;
                 }
@@ -1278,6 +1285,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             catch (Exception e)
             {
                 LogMessages.Exception(e);
+                if (SLSSurface_ != null)
+                {
+                    SLSSurface_.SurfaceCreatingUpdateVisual(false);
+                }
+
+                SendOnFinished();
             }
             finally
             {
@@ -1407,6 +1420,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         private ToolStripDropDownItem ShowRemoveDisplayMenuItem(Display display)
         {
             ToolStripMenuItem menuItem = new ToolStripMenuItem(StringHolder_.lblMenuRemove.Text);
+            menuItem.Tag = display;
             menuItem.Click += new EventHandler(OnMenuItemClick);
             return menuItem;
         }
@@ -1424,9 +1438,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         /// </param>
         private void OnMenuItemClick(object obj, EventArgs ea)
         {
-            // The display to remove is the palette selection, not the display the menu was built
-            // for.
-            Display display = DisplaysPalette_.SelectedItem as Display;
+            // The display to remove is the display the menu was built for.
+            Display display = ((ToolStripMenuItem)obj).Tag as Display;
             DmCCAAContext_.Unclone(display.DisplayInfo, SGraphicsAdapter_);
             DmCCAAContext_.AutoApply();
         }
