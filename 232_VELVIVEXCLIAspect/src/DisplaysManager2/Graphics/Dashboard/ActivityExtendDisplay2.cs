@@ -157,9 +157,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     }
                     else
                     {
-                        // Abort already calls SendOnFinished, so ContinueEvent stays true and
-                        // SendOnFinished is called a second time below.
+                        // Abort already calls SendOnFinished, so ContinueEvent is cleared and
+                        // SendOnFinished is not called a second time below.
                         Abort();
+                        ContinueEvent = false;
                     }
                 }
                 else
