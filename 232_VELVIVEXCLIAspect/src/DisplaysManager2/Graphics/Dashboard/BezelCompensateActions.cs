@@ -512,6 +512,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 
         public void EndBezelCompensation()
         {
+            SubscribeForGCValueChanges(false);
+            if (CanvasInstructionArea_ != null)
+                SubscribeForCIAEvents(false);
             if (Calibration_ != null)
             {
                 // When the adapter or context is missing, the calibration window is still torn
