@@ -662,9 +662,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 
                     // The caste update handler is subscribed only on OnlyXGP platforms.
                     // Destroy_Client removes it under the same condition. Each call of this method
-                    // with dmInfo present adds the handler once.
+                    // with dmInfo present leaves the handler subscribed once.
                     if (VELVIVEX.CLI.Caste.Graphics.Shared.XGPPlatform.OnlyXGP == ((this.Adapter.SAdapter as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter).XGPPlatform))
                     {
+                        IDBGraphicsCaste_.GraphicsCasteValueUpdated -= dmNotifyGraphicsCasteValueUpdated;
                         IDBGraphicsCaste_.GraphicsCasteValueUpdated += dmNotifyGraphicsCasteValueUpdated;
                     }
                 }
