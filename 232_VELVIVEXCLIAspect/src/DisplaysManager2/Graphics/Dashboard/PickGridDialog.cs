@@ -290,10 +290,6 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             {
                 LogMessages.Exception(ex);
             }
-            finally
-            {
-                e.Graphics.Dispose();
-            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
