@@ -1310,7 +1310,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
                     if (value == 1)
                     {
-                        row.ItemValue = Radeon3D.Disabled;
+                        row.ItemValue = Radeon3D.Enabled;
                         // The method key is read without ContainsKey. If it is missing,
                         // KeyNotFoundException drops the whole adaptive AA row through the catch.
                         string aaaMethodStr = properties[sRadeon3D.AAA.AAAMethod.InstanceName];
