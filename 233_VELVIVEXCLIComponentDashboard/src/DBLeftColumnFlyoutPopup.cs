@@ -95,7 +95,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 {
                     // Target in the lower half: flip upward and cap the menu at the space above
                     // the target.
-                    double bottomHeight = ((IWPFWindow)DBUI.IDBForm).PixelsToPoints((int)targetPoint.Y);
+                    double bottomHeight = ((IWPFWindow)DBUI.IDBForm).PixelsToPoints((int)targetPoint.Y - targetScreen.Bounds.Y);
                     SetGridRow(1, 0, bottomHeight);
                     bFlip = true;
                 }
