@@ -82,7 +82,9 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void MenuItemClick(DBMenuItem menuItem)
         {
-            MyMenuItemClicked(this, new MenuEventArgs { MenuItemClicked = menuItem });
+            EventHandler<MenuEventArgs> handler = Volatile.Read(ref MyMenuItemClicked);
+            if (handler != null)
+                handler(this, new MenuEventArgs { MenuItemClicked = menuItem });
         }
         #endregion  // Methods 
     }
