@@ -135,6 +135,13 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 }
             }
 
+            // the table holds only the group chosen for this code, which already includes the default
+            if (!success && SearchRules_.Count > 0)
+            {
+                CompareRule_ = (CompareRule)SearchRules_.Values.Cast<object>().First();
+                success = true;
+            }
+
             if (!success)
                 LogMessages.LogError(languageCode + " is not valid");
 
