@@ -133,7 +133,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void ChangeUserType(Shared.UserType type)
         {
-            MyUserTypeChanged(this, new UserTypeChangedEventArgs { UserType = type });
+            MyUserTypeChanged?.Invoke(this, new UserTypeChangedEventArgs { UserType = type });
         }
         #endregion  // Methods
         #endregion  // User Type Selected
@@ -181,7 +181,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void LaunchHotkeys( DBMenuItem menuItem )
         {
-            MyHotkeysLaunched( this, new MenuEventArgs() { MenuItemClicked = menuItem } );
+            MyHotkeysLaunched?.Invoke( this, new MenuEventArgs() { MenuItemClicked = menuItem } );
         }
         #endregion
         #endregion  // Hotkeys Menu Clicked
@@ -245,7 +245,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void SetTopmost( DBMenuItem menuItem )
         {
-            MyTopmostSet( this, new MenuEventArgs() { MenuItemClicked = menuItem } );
+            MyTopmostSet?.Invoke( this, new MenuEventArgs() { MenuItemClicked = menuItem } );
         }
         #endregion
         #endregion  // Topmost Window Menu Clicked
@@ -296,7 +296,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void EnableSystemtray(DBMenuItem menuItem)
         {
-            MySystemtrayEnabled(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+            MySystemtrayEnabled?.Invoke(this, new MenuEventArgs() { MenuItemClicked = menuItem });
         }
         #endregion  // Methods
         #endregion  // Systemtray Menu Clicked
@@ -344,7 +344,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void ChangeLanguage( DBMenuItem menuItem)
         {
-            MyLanguageChanged( this, new MenuEventArgs() { MenuItemClicked = menuItem } );
+            MyLanguageChanged?.Invoke( this, new MenuEventArgs() { MenuItemClicked = menuItem } );
         }
         #endregion
         #endregion  // Language Clicked
@@ -396,7 +396,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void RestoreFactory(DBMenuItem menuItem)
         {
-            MyFactoryRestored(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+            MyFactoryRestored?.Invoke(this, new MenuEventArgs() { MenuItemClicked = menuItem });
         }
         #endregion
         #endregion  // Restore Factory Menu Clicked
@@ -496,7 +496,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void ToggleColorThemes(DBMenuItem menuItem)
         {
-            MyColorThemesToggled(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+            MyColorThemesToggled?.Invoke(this, new MenuEventArgs() { MenuItemClicked = menuItem });
         }
         #endregion
         #endregion  // Color Themes Clicked
@@ -547,7 +547,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void FollowWindowsScheme(DBMenuItem menuItem)
         {
-            MyWindowsSchemeFollowed(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+            MyWindowsSchemeFollowed?.Invoke(this, new MenuEventArgs() { MenuItemClicked = menuItem });
         }
         #endregion
         #endregion  // Windows Scheme Clicked
@@ -599,7 +599,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void LaunchCCCAbout(DBMenuItem menuItem)
         {
-            MyCCCAboutLaunched(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+            MyCCCAboutLaunched?.Invoke(this, new MenuEventArgs() { MenuItemClicked = menuItem });
         }
         #endregion
         #endregion  // CCC About Clicked
@@ -650,7 +650,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void OpenProductURL(DBMenuItem menuItem)
         {
-            MyProductURLOpened(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+            MyProductURLOpened?.Invoke(this, new MenuEventArgs() { MenuItemClicked = menuItem });
         }
         #endregion
         #endregion  // Product URL Opened
