@@ -600,7 +600,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 DBFormI_.PrivLeafName = currentLeaf_.InstanceName;
                 // The aspect entry is looked up again in the form's list, and PrivAspectName is
                 // only updated when a match is found.
-                DBFormI_.AspectItem = FindAspect(currentLeaf_.Root.IDBAspect.InstanceName);
+                DBFormI_.AspectItem = FindAspect(currentLeaf_.Root.IDBAspect.PersistentID);
                 if (DBFormI_.AspectItem != null)
                     DBFormI_.PrivAspectName = DBFormI_.AspectItem.PersistentID;
                 DBFormI_.SetHomeButtonState(currentLeaf_);
