@@ -328,6 +328,12 @@ namespace VELVIVEX.CLI.Component.Dashboard
                                             SelectNewIDBTreeNodeLeaf_ = GetFirstVisibleLeafNode(subNode);
                                         }
 
+                                        if (SelectNewIDBTreeNodeLeaf_ == null)
+                                        {
+                                            found = true;
+                                            break;
+                                        }
+
                                         ShowNewLeafNode(SelectNewIDBTreeNodeLeaf_);
 
                                         // Also assigned here because ShowNewLeafNode returns
@@ -359,14 +365,16 @@ namespace VELVIVEX.CLI.Component.Dashboard
                         } // End of foreach (IDBTreeNode node in root.AllNodes)
                     } // End of foreach (IDBTreeNodeRoot root in Roots) 
 
-                    // Reattached only inside this branch, because the handler was only detached
-                    // here.
+                    // Reattached inside this branch, and in the catch below on failure, because
+                    // the handler was only detached here.
                     TreeView.AfterSelect += TreeViewEH_;
                 }
             }
             catch (Exception exception)
             {
                 LogMessages.Exception(exception);
+                TreeView.AfterSelect -= TreeViewEH_;
+                TreeView.AfterSelect += TreeViewEH_;
             }            
         }
 
