@@ -512,6 +512,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
 							g.MeasureString(item.menuName,retFont,
 								layoutSize, drawFormat, out charactersFitted,
 								out numLines);
+							g.Dispose();
 
 							// A name fails if it is cut short or wraps onto a second line; one
 							// failure is enough to shrink the font for all items.
@@ -669,6 +670,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
 				{
 					LoggingMF.Services.LogError("HDC was not released yet!");
 				}
+				hDC = IntPtr.Zero;
 			
 			} 
 			catch (Exception ex) 
@@ -679,7 +681,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
 			{
 				if (!hDC.Equals(IntPtr.Zero))
 				{
-					Gdi32API.DeleteDC(hDC);
+					User32API.ReleaseDC(parentPanel.Handle, hDC);
 				}
 			}
 		}
@@ -695,20 +697,20 @@ namespace VELVIVEX.CLI.Component.Dashboard
 			{
 				for (int itr = 0 ; itr < itemCount ; itr ++) 
 				{
-					// Item itr spans itr*itemHeight to (itr+1)*itemHeight. It is hidden when it
+					// Item itr spans itr*nodeHeight to (itr+1)*nodeHeight. It is hidden when it
 					// lies wholly above the scroll offset or starts below the visible bottom.
-					// Otherwise it is shifted up by the offset. With itemHeight 30 and NewValue
+					// Otherwise it is shifted up by the offset. With nodeHeight 30 and NewValue
 					// 45, item 0 (ending at 30) is hidden, and item 1 is shown with Top 30-45 =
 					// -15.
-					if ((itr+1) * itemHeight < e.NewValue)
+					if ((itr+1) * nodeHeight < e.NewValue)
 						((MenuNode)menuItems[itr]).menuPanel.Hide();
-					else if (itr * itemHeight > (e.NewValue + Height))
+					else if (itr * nodeHeight > (e.NewValue + Height))
 						((MenuNode)menuItems[itr]).menuPanel.Hide();
 					else 
 					{
 						Panel curPanel=((MenuNode)menuItems[itr]).menuPanel;
 						curPanel.Show();
-						curPanel.Top = itr*itemHeight - e.NewValue;
+						curPanel.Top = itr*nodeHeight - e.NewValue;
 					}
 				}
 			} 
