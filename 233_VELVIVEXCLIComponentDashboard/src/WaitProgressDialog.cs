@@ -135,6 +135,11 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 {
                     // or just center it by default on the one and only screen that is being displayed.
                     WaitProgressDialogView_.WindowStartupLocation = WindowStartupLocation.CenterScreen;
+                    if (WaitProgressDialogView_.IsVisible)
+                    {
+                        WaitProgressDialogView_.Left = SystemParameters.WorkArea.Left + (SystemParameters.WorkArea.Width - WaitProgressDialogView_.ActualWidth) / 2;
+                        WaitProgressDialogView_.Top = SystemParameters.WorkArea.Top + (SystemParameters.WorkArea.Height - WaitProgressDialogView_.ActualHeight) / 2;
+                    }
                 }
             }
             else
@@ -237,7 +242,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                     MyTimer_.Stop();
 
                     // accumulate the time, assume that the timer interval will 
-                    Elapsed_ += TimerInterval;
+                    Elapsed_ += (int)MyTimer_.Interval.TotalMilliseconds;
 
                     // if we are using a one-time pause before the wait/progress dialog gets displayed, and we are currently before that amount of time ... then there's more 
                     // work to do here as far as waiting goes ..
