@@ -289,8 +289,8 @@ namespace VELVIVEX.CLI.Component.Reverting
 				if (!Services.ReadDismissable(location, HideMultiVPUReverting)) {
 					Revert_MultiVPU revert_mvpu		= new Revert_MultiVPU(currentSkinName, TIMER_SECONDS);
 					revert_mvpu.ShowDialog();
-                    if (iRuntime != null) {
-                        iRuntime.Revert(GRAPHICS_NAME, DisplaysManager_AspectName, null);
+                    if ((revert_mvpu.DialogResult != DialogResult.Yes) && (iRuntime != null)) {
+                        iRuntime.Revert(GRAPHICS_NAME, MultiVPU_AspectName, null);
     					success = true;
 					}
 				}
