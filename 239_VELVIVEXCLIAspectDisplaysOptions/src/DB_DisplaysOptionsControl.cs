@@ -73,9 +73,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
       void
       SetDefaults( IDBTreeNodeLeaf n_ )
       {
-		  // Called before any Show, this dereferences a null page, so defaults assume the page was
-		  // already viewed.
-		  displaysOptionsForm.SetToDefault();
+		  // Before the first Show there is no page, and nothing to reset.
+		  if( displaysOptionsForm != null )
+		  {
+		     displaysOptionsForm.SetToDefault();
+		  }
       }
 
       internal
