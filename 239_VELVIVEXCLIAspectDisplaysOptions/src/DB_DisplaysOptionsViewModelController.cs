@@ -22,8 +22,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
 
 		protected override void DoHideSelectorInvoker(IDBTreePage pageToShow, IDBTreePage pageToHide)
 		{
-			// The page arguments are passed to the base in swapped order, unlike the show invoker.
-			base.DoHideSelectorInvoker(pageToHide, pageToShow);
+			// The page arguments are passed to the base in the same order as the show invoker.
+			base.DoHideSelectorInvoker(pageToShow, pageToHide);
 		}
 
 		protected override void DoShow(IDBTreePage pageToShow)
