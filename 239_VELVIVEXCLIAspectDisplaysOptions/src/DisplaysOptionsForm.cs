@@ -591,6 +591,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Dashboard
                 string reason = "PopulateUIAspect failed!!";
                 LogMessages.Exception( e, reason );
             }
+            finally
+            {
+                PopulatingAspect = false;
+            }
         } //PopulateUI()
 
         private void UpdateVisibilityDetectTVControll( bool showFeature, bool showFeatureActive )
