@@ -307,13 +307,13 @@ namespace VELVIVEX.CLI.Foundation
 						string shellstring = reader_.GetAttribute(XCOMPONENT_SHELL).ToLower();
 						ShellType shell = 0;
 
-						if (shellstring.Equals(ShellType.Console.ToString()))
+						if (shellstring.Equals(ShellType.Console.ToString().ToLower()))
 						{
 							shell = ShellType.Console;
 						}
 						else
 						{
-							if (shellstring.Equals(ShellType.Manual.ToString()))
+							if (shellstring.Equals(ShellType.Manual.ToString().ToLower()))
 								shell = ShellType.Manual;
 						}
 						
