@@ -5,7 +5,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared
 {
 	/// <summary>Whether this is usable on this system or not</summary>
 	[Serializable]
-	public sealed class AllowWebContent_Feature : Feature
+	public sealed partial class AllowWebContent_Feature : Feature
 	{
 		#region Properties
 
