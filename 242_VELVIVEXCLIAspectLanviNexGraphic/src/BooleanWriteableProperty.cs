@@ -5,7 +5,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared
 {
 	/// <summary>Since we can't have variables or functions with the same name as a type BooleanWriteableProperty is also a type.</summary>
 	[Serializable]
-	public sealed class BooleanWriteableProperty : Writeable<bool, Value_bool>
+	public sealed partial class BooleanWriteableProperty : Writeable<bool, Value_bool>
 	{
 		#region Variables
 		/// <summary>This is the name of this property</summary>
