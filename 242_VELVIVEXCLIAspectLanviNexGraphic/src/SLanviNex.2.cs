@@ -5,7 +5,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Shared
 {
 	/// <summary>Snapshot of the Home page Aspect.</summary>
 	[Serializable]
-	public sealed class SLanviNex : SAspect
+	public sealed partial class SLanviNex : SAspect
 	{
 		#region Properties
 		/// <summary>Allow Web Content values</summary>
