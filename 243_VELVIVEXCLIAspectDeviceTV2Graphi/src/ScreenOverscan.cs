@@ -92,7 +92,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         /// </summary>
         public override bool Equals(object obj_)
         {
-            if (obj_.GetType() != typeof(ScreenOverscan))
+            if (obj_ == null || obj_.GetType() != typeof(ScreenOverscan))
             {
                 return (false);
             }
@@ -135,12 +135,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
                     string[] ssA = ss.Split('=');
                     if (ssA.Length == 2)
                     {
-                        switch (ssA[0])
+                        switch (ssA[0].Trim())
                         {
                             case "OverscanSupported":
                                 // Only an exact match with bool.TrueString gives true; any other
                                 // text gives false.
-                                result_.OverscanSupported = ((ssA[1] == bool.TrueString) ? true : false);
+                                result_.OverscanSupported = ((ssA[1].Trim() == bool.TrueString) ? true : false);
                                 break;
 
                             case "OverscanMax":
@@ -171,12 +171,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
 
         public static bool operator ==(ScreenOverscan so1_, ScreenOverscan so2_)
         {
-            return so1_.Equals(so2_);
+            return object.ReferenceEquals(so1_, null) ? object.ReferenceEquals(so2_, null) : so1_.Equals(so2_);
         }
 
         public static bool operator !=(ScreenOverscan so1_, ScreenOverscan so2_)
         {
-            return so1_.Equals(so2_) == false;
+            return (so1_ == so2_) == false;
         }
 
     }
