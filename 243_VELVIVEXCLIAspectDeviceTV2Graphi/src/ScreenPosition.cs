@@ -106,7 +106,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         /// </summary>
         public override bool Equals(object obj_)
         {
-            if (obj_.GetType() != typeof(ScreenPosition))
+            if (obj_ == null || obj_.GetType() != typeof(ScreenPosition))
             {
                 return (false);
             }
@@ -147,16 +147,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
                     string[] ssA = ss.Split('=');
                     if (ssA.Length == 2)
                     {
-                        switch (ssA[0])
+                        switch (ssA[0].Trim())
                         {
                             case "HorSupported":
                                 // Only an exact match with bool.TrueString gives true; any other
                                 // text gives false.
-                                result_.HorSupported = ((ssA[1] == bool.TrueString) ? true : false);
+                                result_.HorSupported = ((ssA[1].Trim() == bool.TrueString) ? true : false);
                                 break;
 
                             case "VerSupported":
-                                result_.VerSupported = ((ssA[1] == bool.TrueString) ? true : false);
+                                result_.VerSupported = ((ssA[1].Trim() == bool.TrueString) ? true : false);
                                 break;
 
                             case "HorCurrent":
@@ -184,12 +184,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
 
         public static bool operator ==(ScreenPosition sp1_, ScreenPosition sp2_)
         {
-            return sp1_.Equals(sp2_);
+            return object.ReferenceEquals(sp1_, null) ? object.ReferenceEquals(sp2_, null) : sp1_.Equals(sp2_);
         }
 
         public static bool operator !=(ScreenPosition sp1_, ScreenPosition sp2_)
         {
-            return sp1_.Equals(sp2_) == false;
+            return (sp1_ == sp2_) == false;
         }
 
     }
