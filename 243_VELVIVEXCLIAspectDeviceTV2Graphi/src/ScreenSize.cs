@@ -131,7 +131,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         /// </summary>
         public override bool Equals(object obj_)
         {
-            if (obj_.GetType() != typeof(ScreenSize))
+            if (obj_ == null || obj_.GetType() != typeof(ScreenSize))
             {
                 return (false);
             }
@@ -143,7 +143,19 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + _HorSupported.GetHashCode();
+                hash = hash * 31 + _VerSupported.GetHashCode();
+                hash = hash * 31 + _HorMax;
+                hash = hash * 31 + _HorMin;
+                hash = hash * 31 + _HorCurrent;
+                hash = hash * 31 + _VerMax;
+                hash = hash * 31 + _VerMin;
+                hash = hash * 31 + _VerCurrent;
+                return hash;
+            }
         }
 
         /// <summary>
@@ -177,16 +189,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
                     string[] ssA = ss.Split('=');
                     if (ssA.Length == 2)
                     {
-                        switch (ssA[0])
+                        switch (ssA[0].Trim())
                         {
                             case "HorSupported":
                                 // Only an exact match with bool.TrueString gives true; any other
                                 // text gives false.
-                                result_.HorSupported = ((ssA[1] == bool.TrueString) ? true : false);
+                                result_.HorSupported = ((ssA[1].Trim() == bool.TrueString) ? true : false);
                                 break;
 
                             case "VerSupported":
-                                result_.VerSupported = ((ssA[1] == bool.TrueString) ? true : false);
+                                result_.VerSupported = ((ssA[1].Trim() == bool.TrueString) ? true : false);
                                 break;
 
                             case "HorMax":
@@ -231,12 +243,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
 
         public static bool operator ==(ScreenSize ss1_, ScreenSize ss2_)
         {
-            return ss1_.Equals(ss2_);
+            return object.ReferenceEquals(ss1_, null) ? object.ReferenceEquals(ss2_, null) : ss1_.Equals(ss2_);
         }
 
         public static bool operator !=(ScreenSize ss1_, ScreenSize ss2_)
         {
-            return ss1_.Equals(ss2_) == false;
+            return (ss1_ == ss2_) == false;
         }
 
     }
