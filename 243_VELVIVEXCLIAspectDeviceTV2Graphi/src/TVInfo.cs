@@ -78,7 +78,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         /// </summary>
         public override bool Equals(object obj_)
         {
-            if (obj_.GetType() != typeof(TVInfo))
+            if (obj_ == null || obj_.GetType() != typeof(TVInfo))
             {
                 return (false);
             }
@@ -87,7 +87,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
 
         public bool Equals(TVInfo other_)
         {
-            return ((_MaxReportedRes == other_._MaxReportedRes) && (_MaxReportedRR == other_._MaxReportedRR));
+            return !ReferenceEquals(other_, null) && (_MaxReportedRes == other_._MaxReportedRes) && (_MaxReportedRR == other_._MaxReportedRR);
         }
 
         public override int GetHashCode()
@@ -148,12 +148,20 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         /// </summary>
         public static bool operator ==(TVInfo ti1_, TVInfo ti2_)
         {
+            if (ReferenceEquals(ti1_, ti2_))
+            {
+                return (true);
+            }
+            if (ReferenceEquals(ti1_, null) || ReferenceEquals(ti2_, null))
+            {
+                return (false);
+            }
             return ti1_.Equals(ti2_);
         }
 
         public static bool operator !=(TVInfo ti1_, TVInfo ti2_)
         {
-            return ti1_.Equals(ti2_) == false;
+            return (ti1_ == ti2_) == false;
         }
 
     }
