@@ -794,9 +794,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysOptions.Graphics.Shared
             : base(AspectName, iAspect, out usabilityAspect, out hasChanges, out hasUpdated, profileOptions, cousin)
         {
             this.RefreshRateOverride = new RefreshRateOverrideInfo_Feature(cousin.RefreshRateOverride, out usabilityRefreshRateOverride, out RefreshRateOverrideCurrent, out RefreshRateOverrideDefault, out RefreshRateList);
-            // This feature is built with the new trackers rather than from
-            // cousin.MouseTracksOrientation.
-            this.MouseTracksOrientation = new MouseTracksOrientation_Feature(hasChanges, hasUpdated, out usabilityMouseTracksOrientation, out mouseTracksOrientationCurrent, out mouseTracksOrientationDefault);
+            // This feature is built from cousin.MouseTracksOrientation.
+            this.MouseTracksOrientation = new MouseTracksOrientation_Feature(cousin.MouseTracksOrientation, out usabilityMouseTracksOrientation, out mouseTracksOrientationCurrent, out mouseTracksOrientationDefault);
             this.ForceTVDetection = new ForceTVDetection_Feature(cousin.ForceTVDetection, out usabilityForceTVDetection, out forceTVDetectionCurrent, out forceTVDetectionDefault);
             this.ForceCVDetection = new ForceCVDetection_Feature(cousin.ForceCVDetection, out usabilityForceCVDetection, out forceCVDetectionCurrent, out forceCVDetectionDefault);
 
