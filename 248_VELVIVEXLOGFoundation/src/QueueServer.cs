@@ -113,10 +113,16 @@ namespace VELVIVEX.LOG.Foundation
 
                         if (queueServerRoutine != null)
                         {
-                            // EndInvoke rethrows any exception from the routine, which skips the
-                            // dequeue below and leaves the failed job at the head, so nothing
-                            // after it starts.
-                            queueServerRoutine.EndInvoke(target);
+                            // EndInvoke rethrows any exception from the routine; it is reported
+                            // here so the dequeue below still runs and the next job starts.
+                            try
+                            {
+                                queueServerRoutine.EndInvoke(target);
+                            }
+                            catch (Exception routineException)
+                            {
+                                Services.Exception(routineException);
+                            }
 
                             if (this.queueList != null)
                             {
@@ -130,7 +136,7 @@ namespace VELVIVEX.LOG.Foundation
 
                                     if (Services.Debugging)
                                     {
-                                        Services.LogDebug("QueueSever get the top list adds delegate : " + queueServerObject.routine.Target.ToString() + " to queue list");                                    
+                                        Services.LogDebug("QueueSever get the top list adds delegate : " + Convert.ToString(queueServerObject.routine.Target) + " to queue list");                                    
                                     }
                                     // Starts the next job only after the previous one has ended,
                                     // keeping execution strictly one after another.
