@@ -635,16 +635,17 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         private ToolStripDropDownItem ShowRemoveDisplayMenuItem(VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.Display display)
         {
             ToolStripMenuItem removeDisplayMenuItem = new ToolStripMenuItem(StringHolder_.lblMenuRemove.Text);
+            removeDisplayMenuItem.Tag = display;
             removeDisplayMenuItem.Click += new EventHandler(OnMenuItemClick);
             return removeDisplayMenuItem;
         }
 
         /// <summary>
-        /// This acts on the palette's selected item, not on the display the menu was built for.
+        /// This acts on the display the menu was built for.
         /// </summary>
         private void OnMenuItemClick(Object obj, EventArgs ea)
         {
-            VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.Display display = DisplaysPalette_.SelectedItem;
+            VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.Display display = ((ToolStripMenuItem)obj).Tag as VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.Display;
             DmCCAAContext_.Unclone(display.DisplayInfo, SGraphicsAdapter_);
             DmCCAAContext_.AutoApply();
         }
@@ -768,6 +769,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             catch (Exception ex)
             {
                 LogMessages.Exception(ex);
+                if (SLSSurface_ != null)
+                {
+                    SLSSurface_.SurfaceCreatingUpdateVisual(false);
+                }
+                SendOnFinished();
             }
             finally
             {
@@ -974,7 +980,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                             SLSSurface_.SurfaceCreatingUpdateVisual(false);
                         }
                         DmCCAAContext_.OnGraphicsCasteValueChanges -= new EventHandler(DmContext__OnGraphicsCasteValueChanges);
-                        if (OneSLSCreatedFinished)
+                        if (!OneSLSCreatedFinished)
                         {
                             SendOnFinished();
                         }
@@ -984,6 +990,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 {
                     if (DmCCAAContext_.GetNewSLSMapIndex(SGraphicsAdapter_.BDF) == -2)
                     {
+                        NextPressed_ = false;
+                        DmCCAAContext_.OnGraphicsCasteValueChanges -= new EventHandler(DmContext__OnGraphicsCasteValueChanges);
+                        if (SLSSurface_ != null)
+                        {
+                            SLSSurface_.SurfaceCreatingUpdateVisual(false);
+                        }
                         SendOnFinished();
                         return;
                     }
