@@ -155,9 +155,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     }
                     else
                     {
-                        // Declining the warning runs the full Abort path, so SendOnFinished is
-                        // called here and again at the end of Start.
+                        // Declining the warning runs the full Abort path, which calls
+                        // SendOnFinished, so it is not called again at the end of Start.
                         Abort();
+                        finishActivity = false;
                     }
                 }
                 else
