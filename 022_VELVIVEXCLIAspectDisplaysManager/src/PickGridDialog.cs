@@ -307,10 +307,6 @@ using VELVIVEX.ResourceManagement.Foundation.Private;
             {
                 LogMessages.Exception(ex);
             }
-            finally 
-            {
-                e.Graphics.Dispose();
-            }
         }
 
         protected override void OnPaint(PaintEventArgs e) 
