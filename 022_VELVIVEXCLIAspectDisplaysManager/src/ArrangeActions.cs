@@ -217,12 +217,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         private void DmContext__OnGraphicsCasteValueChanges(object sender, EventArgs e)
         {
             this.SGraphicsAdapter_ = ((SAdapter)SGraphicsAdapter_).IAdapter.Get() as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
-            // Acts only while bezel compensation is running. When the selected surface's adapter
-            // fails IsValidSLSforBezel, bezel compensation is ended and the arrange reported
-            // finished before the adapter data is written back and applied.
+            // Acts only while bezel compensation is running. When the re-read adapter fails
+            // IsValidSLSforBezel, bezel compensation is ended and the arrange reported finished
+            // before the adapter data is written back and applied.
             if (BezelCompensateActions_ != null)
             {
-                if (!IsValidSLSforBezel(SelectedSurface_.Adapter))
+                if (!IsValidSLSforBezel(SGraphicsAdapter_))
                 {
                     BezelCompensateActions_.EndBezelCompensation();
                     BezelCompensateActions_.Finished -= new EventHandler(BezelCompensate_Finished);

@@ -235,7 +235,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // back.
             SGraphicsAdapter_ = SGraphicsAdapter_.IAdapter.Get() as Caste.Graphics.Shared.SGraphicsAdapter;
 
-            if (BezelCompensateActions_ != null && !IsValidSLSforBezel(SelectedSurface_.Adapter))
+            if (BezelCompensateActions_ != null && !IsValidSLSforBezel(SGraphicsAdapter_))
             {
                 BezelCompensateActions_.EndBezelCompensation();
                 BezelCompensateActions_.Finished -= BezelCompensate_Finished;
