@@ -1133,9 +1133,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 }
             }
 
-            // With no candidate this is the last SLS entry scanned, or a default ModeInfo when the
-            // SLS list is empty, not the mode passed in.
-            highestMode = bestModeFound ? bestMode : currentMode;
+            // With no candidate this is the mode passed in.
+            highestMode = bestModeFound ? bestMode : mode;
 
             bool usableMode = false;
             // The result is replaced by the matching entry of the full mode list, which brings

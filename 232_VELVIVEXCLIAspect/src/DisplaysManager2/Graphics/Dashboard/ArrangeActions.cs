@@ -1196,7 +1196,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             }
 
             //assigned matching match is highest resolution mode
-            highestMode = higherModeFound ? highestFoundMode : tempMode; 
+            highestMode = higherModeFound ? highestFoundMode : mode; 
 
             // Now find exact match in the mode list for mode-set, break as this is the best possible match
             bool matchFound = false;
