@@ -762,6 +762,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         /// </summary>
         private void SendOnArrangingFinished()
         {
+            // The arrange is over: stop watching the bezel compensation that ExecuteBezelCompensation started.
+            DmCCAAContext_.OnGraphicsCasteValueChanges -= DmContext__OnGraphicsCasteValueChanges;
             if (OnArrangingFinished_ != null)
             {
                 EventHandler<ArrangingFinishedEventArgs> evtHandler;
