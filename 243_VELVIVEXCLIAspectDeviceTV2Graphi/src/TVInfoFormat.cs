@@ -80,9 +80,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // Two equal instances can give different hash codes, so equal values may not match as
-            // keys in hashed collections.
-            return base.GetHashCode();
+            return _SupportedSignalFormatRange;
         }
         /// <summary>
         /// Overridden. Returns a string that represents the current object.
@@ -116,9 +114,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
                     // rejected.
                     if ( settings.Length == 2 )
                     {
-                        // The key must match exactly, with no spaces around '='. Unknown keys are
+                        // Spaces around the key are ignored. Unknown keys are
                         // ignored, so the empty string parses as success with a zero range.
-                        switch ( settings[0] )
+                        switch ( settings[0].Trim() )
                         {
                             case "SupportedSignalFormatRange":
                                 result_.SupportedSignalFormatRange = int.Parse( settings[1] );
@@ -136,13 +134,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         }
         public static bool operator ==(TVInfoFormat ti1_, TVInfoFormat ti2_)
         {
-            // Throws NullReferenceException when the left operand is null; a null right operand
-            // yields false.
-            return ti1_.Equals(ti2_);
+            // Two null operands are equal; a single null operand yields false.
+            return ReferenceEquals(ti1_, null) ? ReferenceEquals(ti2_, null) : ti1_.Equals(ti2_);
         }
         public static bool operator !=(TVInfoFormat ti1_, TVInfoFormat ti2_)
         {
-            return !ti1_.Equals(ti2_);
+            return !(ti1_ == ti2_);
         }
     }
 
@@ -313,8 +310,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
         public override string ClientValue{ get{return Client.ToString(); }}
         public sealed override string RequestedValue
         {
-            // Formats as "SupportedSignalFormatRange = n", with spaces, which TryParse does not
-            // match.
+            // Formats as "SupportedSignalFormatRange = n", with spaces, which TryParse
+            // accepts.
             get { return _Requested.ToString(); }
             set
             {
