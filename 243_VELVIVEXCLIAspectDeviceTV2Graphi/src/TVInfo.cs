@@ -92,7 +92,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (_MaxReportedRes ?? String.Empty).GetHashCode();
         }
 
         /// <summary>
@@ -120,14 +120,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
                     string[] ssA = ss.Split('=');
                     if (ssA.Length == 2)
                     {
-                        // The key must match exactly; unknown keys are ignored.
-                        switch (ssA[0])
+                        // Spaces around the key and value are ignored; unknown keys are ignored.
+                        switch (ssA[0].Trim())
                         {
                             case "MaxReportedRes":
-                                result_.MaxReportedRes = ssA[1];
+                                result_.MaxReportedRes = ssA[1].Trim();
                                 break;
                             case "MaxReportedRR":
-                                result_.MaxReportedRR = ssA[1];
+                                result_.MaxReportedRR = ssA[1].Trim();
                                 break;
                         }
                     }
