@@ -105,7 +105,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _OverscanCurrent;
         }
 
         /// <summary>

@@ -117,7 +117,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Shared
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return _HorCurrent ^ (_VerCurrent << 16);
         }
 
         /// <summary>
