@@ -591,7 +591,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             {
                 Initialize();
             }
-            return DisplayCustomModes_.GetHashCode();
+            return DisplayCustomModes_.Count;
         }
 
         public override string ToString()

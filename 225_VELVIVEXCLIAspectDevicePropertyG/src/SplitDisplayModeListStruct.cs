@@ -149,7 +149,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
 
         public override int GetHashCode()
         {
-            return SplitDisplayModeList.GetHashCode();
+            return SplitDisplayModeList.Count;
         }
 
         /// <summary>
