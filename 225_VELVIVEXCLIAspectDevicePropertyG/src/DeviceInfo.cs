@@ -66,7 +66,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
         /// <returns></returns>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return DisplayIndex;
         }
 
         /// <summary>
