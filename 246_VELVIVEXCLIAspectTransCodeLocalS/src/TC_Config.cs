@@ -194,7 +194,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Shared
 			}	
 
 		/// <summary>
-		/// Throws when the key is missing. Values are unboxed directly, so a value stored with a
+		/// Throws when the key is missing. Numbers are unboxed directly, so a number stored with a
 		/// different registry type throws InvalidCastException. Missing values leave earlier fields
 		/// as they are.
 		/// </summary>
