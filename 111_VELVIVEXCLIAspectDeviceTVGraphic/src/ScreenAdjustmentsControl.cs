@@ -520,8 +520,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     this.nIndexH = tIndexH;
 
                     //  StepSize
-                    double nStepSizeW = (double)(nMaxObjWidth - nMinObjWidth) / (nIndexMaxW - nIndexMinW);
-                    double nStepSizeH = (double)(nMaxObjHeight - nMinObjHeight) / (nIndexMaxH - nIndexMinH);
+                    double nStepSizeW = (nIndexMaxW == nIndexMinW) ? 0.0 : (double)(nMaxObjWidth - nMinObjWidth) / (nIndexMaxW - nIndexMinW);
+                    double nStepSizeH = (nIndexMaxH == nIndexMinH) ? 0.0 : (double)(nMaxObjHeight - nMinObjHeight) / (nIndexMaxH - nIndexMinH);
 
                     //  set obj size
                     int tSetObjW = this.nMinObjWidth + (int)(nStepSizeW * (this.nIndexW - this.nIndexMinW));
