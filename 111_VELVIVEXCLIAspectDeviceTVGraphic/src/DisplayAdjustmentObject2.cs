@@ -104,8 +104,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     this.nIndexH = tIndexH;
                     // Pixels per index step. For a width of 100..500 over indices 0..40, each step
                     // adds 10 pixels.
-                    double num = ((double)(this.nMaxObjWidth - this.nMinObjWidth)) / ((double)(this.nIndexMaxW - this.nIndexMinW));
-                    double num2 = ((double)(this.nMaxObjHeight - this.nMinObjHeight)) / ((double)(this.nIndexMaxH - this.nIndexMinH));
+                    double num = (this.nIndexMaxW == this.nIndexMinW) ? 0.0 : ((double)(this.nMaxObjWidth - this.nMinObjWidth)) / ((double)(this.nIndexMaxW - this.nIndexMinW));
+                    double num2 = (this.nIndexMaxH == this.nIndexMinH) ? 0.0 : ((double)(this.nMaxObjHeight - this.nMinObjHeight)) / ((double)(this.nIndexMaxH - this.nIndexMinH));
                     // For index 15 in that example, the width is 100 + 150 = 250. The cast drops
                     // any fraction, so results round down toward the minimum.
                     int tObjSizeW = this.nMinObjWidth + ((int)(num * (this.nIndexW - this.nIndexMinW)));
