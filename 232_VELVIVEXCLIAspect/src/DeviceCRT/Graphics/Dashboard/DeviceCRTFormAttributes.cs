@@ -147,7 +147,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             }
 
             // Read before PopulateUI, which relies on this flag to pick which group boxes show.
-            this.nullDriver = sDeviceCRT.NullDriver;
+            this.nullDriver = (sDeviceCRT != null) && sDeviceCRT.NullDriver;
 
             ///
             /// SAspect is cached, update w/ what we have.
