@@ -100,7 +100,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
             sDeviceCRT = args.iDBAspect.SAspect as SDeviceCRT;
          }
-         nullDriver = sDeviceCRT.NullDriver;
+         nullDriver = (sDeviceCRT != null) && sDeviceCRT.NullDriver;
          if (sDeviceCRT != null)
          {
             PopulateUI(sDeviceCRT);
