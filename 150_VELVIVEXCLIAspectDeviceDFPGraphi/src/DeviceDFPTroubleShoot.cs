@@ -121,7 +121,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             {
                 sDeviceDFP = args.iDBAspect.SAspect as SDeviceDFP;
             }
-            nullDriver = sDeviceDFP.NullDriver;
+            nullDriver = (sDeviceDFP != null) && sDeviceDFP.NullDriver;
 
             if (null != sDeviceDFP)
             {
