@@ -209,6 +209,22 @@ namespace VELVIVEX.DevicePanels.Tests
         }
 
         [Fact]
+        public void The_attributes_page_of_a_flat_panel_on_DisplayPort_shows_its_daisy_chain_support()
+        {
+            Device.PlugMstBranch(1);
+            try
+            {
+                using (InProcessRuntime runtime = Start(false))
+                {
+                    Control page = ShowPage(runtime, "CLI.Aspect.DeviceDFP.Graphics.Dashboard", "VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DeviceDFPAttributes",
+                        "VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DB_DeviceDFPControlArgs", Aspect<SDeviceDFP>(runtime, "DeviceDFP.0"));
+                    Assert.True(page.Controls.Find("lblDaisyChainSupportValue", true).Single().Visible);
+                }
+            }
+            finally { Device.PlugMstBranch(0); }
+        }
+
+        [Fact]
         public void The_DisplayPort_page_shown_again_after_the_MST_branch_is_unplugged_shows_no_port_and_no_bandwidth()
         {
             VELVIVEX.Tests.Wpf.Install();
