@@ -2191,6 +2191,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             tbContrast.Value = 100;
             tbContrast.Scroll += new EventHandler(trackBar_Scroll);
             tbContrast.KeyPress += new KeyPressEventHandler(trackbar_KeyPress);
+            tbContrast.KeyDown += new KeyEventHandler(trackBar_KeyDown);
+            tbContrast.KeyUp += new KeyEventHandler(trackBar_KeyUp);
             tbContrast.MouseDown += new MouseEventHandler(trackBar_MouseDown);
             tbContrast.MouseUp += new MouseEventHandler(trackBar_MouseUp);
             // 
@@ -2203,6 +2205,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             tbBrightness.TickStyle = TickStyle.None;
             tbBrightness.Scroll += new EventHandler(trackBar_Scroll);
             tbBrightness.KeyPress += new KeyPressEventHandler(trackbar_KeyPress);
+            tbBrightness.KeyDown += new KeyEventHandler(trackBar_KeyDown);
+            tbBrightness.KeyUp += new KeyEventHandler(trackBar_KeyUp);
             tbBrightness.MouseDown += new MouseEventHandler(trackBar_MouseDown);
             tbBrightness.MouseUp += new MouseEventHandler(trackBar_MouseUp);
             // 
@@ -2215,6 +2219,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
             tbGamma.Value = 20;
             tbGamma.Scroll += new EventHandler(trackBar_Scroll);
             tbGamma.KeyPress += new KeyPressEventHandler(trackbar_KeyPress);
+            tbGamma.KeyDown += new KeyEventHandler(trackBar_KeyDown);
+            tbGamma.KeyUp += new KeyEventHandler(trackBar_KeyUp);
             tbGamma.MouseDown += new MouseEventHandler(trackBar_MouseDown);
             tbGamma.MouseUp += new MouseEventHandler(trackBar_MouseUp);
             // 
