@@ -70,7 +70,10 @@ namespace VELVIVEX.CLI.Aspect.OverDrive3.Graphics.Dashboard
             if (node_ == null)
                 LogMessages.ReportNullArgumentAndThrowException("node");
 
-            mainForm.SetDefaults();
+            if (mainForm != null)
+            {
+                mainForm.SetDefaults();
+            }
         }
     }
 }
