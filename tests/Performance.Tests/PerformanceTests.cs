@@ -556,5 +556,21 @@ namespace VELVIVEX.Performance.Tests
             window.Dispose();
             if (accepted == null) { Settings.DeleteSetting(terms, "EULA_Accepted"); } else { Settings.WriteSetting(terms, "EULA_Accepted", accepted); }
         }
+
+        [Fact]
+        public void The_OverDrive3_tutorial_page_loads_with_the_level_off_where_no_settings_key_was_written()
+        {
+            const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            Assembly tutorial = Assembly.Load("CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard");
+            object strings = Activator.CreateInstance(tutorial.GetType("VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard.StringHolder"), true);
+            Type pageType = tutorial.GetType("VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard.GUI_Adv");
+            UserControl page = (UserControl)Activator.CreateInstance(pageType, Inner, null, new[] { strings }, null);
+            // A machine hive that holds no Software\PRIRETIA\ACE\Settings key.
+            pageType.GetField("rkHKLM").SetValue(page, Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\PRIRETIA\Tests\EmptyMachine"));
+            pageType.GetMethod("GUI_Adv_Load", Inner).Invoke(page, new object[] { page, EventArgs.Empty });
+            Assert.Equal(0, pageType.GetField("DOTLevel").GetValue(page));
+            Assert.True((bool)pageType.GetField("bInitialized").GetValue(page));
+            page.Dispose();
+        }
     }
 }
