@@ -563,6 +563,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
         {
             // This removes the handler added in the constructor.
             this.RTCaste_.PreApplyValueChanges -= requestPreApplyValueChanges;
+            this.UnRegisterGraphicsDriverEvent();
             this.IDEMDriverSettings_ = null;
             this.IDEMMultiVPUSettings_ = null;
         }
@@ -2957,15 +2958,22 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Runtime
                 {
                     for (Int32 j = 1; j < tempSGA.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList.Count; j++)
                     {
-                        if (displayIndex == tempSGA.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[0].DisplayIndex)
+                        if (displayIndex == tempSGA.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[j].DisplayIndex)
                         {                            
                             isPrimaryDisplay = true;
+                            for (Int32 cnt = 1; cnt < tempSGA.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList.Count; cnt++)
+                            {
+                                SetDisplayIDListForRT_N(cnt, tempSGA.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[cnt].DisplayIndex, ref newMasterDMInfo);
+                            }
                             SetDisplayIDListForRT_N(0, displayIndex, ref newMasterDMInfo);
-                            SetDisplayIDListForRT_N(displayIndex, tempSGA.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[0].DisplayIndex, ref newMasterDMInfo);
+                            SetDisplayIDListForRT_N(j, tempSGA.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[0].DisplayIndex, ref newMasterDMInfo);
                             break;
                         }
                     }
-                    dmInfoList.Add(newMasterDMInfo);
+                    if (isPrimaryDisplay)
+                    {
+                        dmInfoList.Add(newMasterDMInfo);
+                    }
                 }
             }
 
