@@ -315,6 +315,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
             // A reconstruct within the caste's apply (RT_MultiVPU2's post-apply pass starts one) can destroy the
             // aspect while its own post-apply pass is still due: that pass is not run on the destroyed aspect.
             RTCaste_.PostApplyValueChanges -= requestPostApplyValueChanges;
+            UnRegisterGraphicsDriverEvent();
             IDEMDriverSettings_ = null;
             IDEMMultiVPUSettings_ = null;
         }
@@ -2242,12 +2243,19 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
                         if (theValidDeviceIndexOneDriver == sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[i].DisplayIndex)
                         {
                             setToNewSelectedAdapterDedicated = true;
+                            for (int k = 1; k < sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList.Count; k++)
+                            {
+                                this.SetDisplayIDListForRT_N(k, sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[k].DisplayIndex, ref dmInfo);
+                            }
                             this.SetDisplayIDListForRT_N(0, theValidDeviceIndexOneDriver, ref dmInfo);
                             this.SetDisplayIDListForRT_N(i, sga.DisplaysManagerInfo.Mapping.Control.Requested.DisplayIDList[0].DisplayIndex, ref dmInfo);
                             break;
                         }
                     }
-                    dmInfoList.Add(dmInfo);
+                    if (setToNewSelectedAdapterDedicated)
+                    {
+                        dmInfoList.Add(dmInfo);
+                    }
                 }
             }
             
