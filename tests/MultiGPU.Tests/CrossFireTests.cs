@@ -98,6 +98,22 @@ namespace VELVIVEX.MultiGPU.Tests
             Assert.DoesNotMatch(@"NullReferenceException.*\n  at .*RT_MultiVPU3\.", Log.Substring(logged));
         }
 
+        [Fact]
+        public void Switching_CrossFire_leaves_one_driver_event_action_bound_per_aspect()
+        {
+            IEventManager events = Services.ConnectToObject("AEM") as IEventManager;
+            EventDescriptor mvpu = new EventDescriptor("GD Source", "MVPU");
+            int bound = events.GetBoundActions(mvpu).Length;
+            SMultiVPU2 s = MultiVPU2;
+            s.MultiVPU2.Control.Requested = new MultiVPU2Info(true, 1);
+            Runtime.Apply(s);
+            s = MultiVPU2;
+            s.MultiVPU2.Control.Requested = new MultiVPU2Info(false, 1);
+            Runtime.Apply(s);
+            // the applies destroy the CrossFire aspects and make new ones, which bind their own actions
+            Assert.Equal(bound, events.GetBoundActions(mvpu).Length);
+        }
+
         private static string Log
         {
             get { return File.ReadAllText(Path.Combine(InProcessRuntime.DataHome, "PRIRETIA", "ACE", "ACE.log")); }
