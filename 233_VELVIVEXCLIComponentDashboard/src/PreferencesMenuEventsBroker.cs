@@ -194,7 +194,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void LaunchProfiles(DBMenuItem menuItem)
         {
-            ProfilesLaunched(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+            ProfilesLaunched?.Invoke(this, new MenuEventArgs() { MenuItemClicked = menuItem });
         }
         #endregion  // Profiles Menu Clicked
 
@@ -445,7 +445,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public void LaunchPRW(DBMenuItem menuItem)
         {
-            MyPRWLaunched(this, new MenuEventArgs() { MenuItemClicked = menuItem });
+            MyPRWLaunched?.Invoke(this, new MenuEventArgs() { MenuItemClicked = menuItem });
         }
         #endregion
         #endregion  // Problem Report Wizard Clicked
