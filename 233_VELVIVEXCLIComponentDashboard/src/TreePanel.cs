@@ -341,7 +341,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                                         // is already current.
                                         this.Current_IDBTreeNodeLeaf = SelectNewIDBTreeNodeLeaf_;
                                         this.DBFormI_.LeafItem = this.Current_IDBTreeNodeLeaf;
-                                        this.DBFormI_.AspectItem = FindAspect(((IDBTreeNode)this.Current_IDBTreeNodeLeaf).Root.IDBAspect.InstanceName);
+                                        this.DBFormI_.AspectItem = FindAspect(((IDBTreeNode)this.Current_IDBTreeNodeLeaf).Root.IDBAspect.PersistentID);
                                         if (this.DBFormI_.AspectItem != null)
                                         {
                                             this.DBFormI_.PrivAspectName = this.DBFormI_.AspectItem.PersistentID;
@@ -503,7 +503,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
 
                 TreeView.SetSelection(this.Current_IDBTreeNodeLeaf);
 
-                this.DBFormI_.AspectItem = FindAspect(((IDBTreeNode)this.Current_IDBTreeNodeLeaf).Root.IDBAspect.InstanceName);
+                this.DBFormI_.AspectItem = FindAspect(((IDBTreeNode)this.Current_IDBTreeNodeLeaf).Root.IDBAspect.PersistentID);
                 if (this.DBFormI_.AspectItem != null)
                 {
                     this.DBFormI_.PrivAspectName = this.DBFormI_.AspectItem.PersistentID;
