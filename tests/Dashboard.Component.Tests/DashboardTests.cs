@@ -119,6 +119,35 @@ namespace VELVIVEX.Dashboard.Component.Tests
         }
 
         [Fact]
+        public void The_search_finds_pages_in_a_language_with_a_region_the_rules_do_not_list()
+        {
+            string[] runtime = { "Runtime" };
+            string language = VELVIVEX.LOG.Foundation.Private.Settings.ReadSetting(runtime, "Language");
+            VELVIVEX.LOG.Foundation.Private.Settings.WriteSetting(runtime, "Language", "en-GB");
+            try
+            {
+                string word = Tree.FindLeaf(Leaf, true).Title.Split(' ')[0];
+                fixture.OnUI(() => Controller.Search.SearchString = word);
+
+                Assert.Same(DemoPage, Assert.Single(Controller.Search.ViewModel.Results).TreeLocation);
+            }
+            finally
+            {
+                if (language == null) { VELVIVEX.LOG.Foundation.Private.Settings.DeleteSetting(runtime, "Language"); }
+                else { VELVIVEX.LOG.Foundation.Private.Settings.WriteSetting(runtime, "Language", language); }
+                fixture.OnUI(() => Controller.Search.SearchString = string.Empty);
+            }
+        }
+
+        [Fact]
+        public void Restore_Factory_Defaults_of_the_Preferences_menu_with_no_page_that_restores_is_no_error()
+        {
+            IPreferencesMenuEvents preferences = ServiceLocator.Instance.GetService<IPreferencesMenuEvents>();
+
+            fixture.OnUI(() => preferences.RestoreFactory(new DBMenuItem()));
+        }
+
+        [Fact]
         public void Always_On_Top_of_the_Preferences_menu_turns_on_at_one_click_and_off_at_the_next()
         {
             IPreferencesMenuEvents preferences = ServiceLocator.Instance.GetService<IPreferencesMenuEvents>();
