@@ -99,12 +99,12 @@ namespace VELVIVEX.DisplaysManager.Tests
         }
 
         /// <summary>The keep dialog that OK starts (CLI.EXE Reverting -displaysmanager), answered Yes.</summary>
-        internal static void KeepWithYes()
+        internal static void KeepWithYes(string dialogType = "Revert_DisplaysManager", string aspect = "-displaysmanager")
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Revert_DisplaysManager" && f.Visible);
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == dialogType && f.Visible);
                 if (dialog != null)
                 {
                     timer.Stop();
@@ -112,7 +112,7 @@ namespace VELVIVEX.DisplaysManager.Tests
                 }
             };
             timer.Start();
-            new VELVIVEX.CLI.Component.Reverting.Reverting(new Fake<IShell>().Object, new[] { "Reverting", "-displaysmanager" }).Run();
+            new VELVIVEX.CLI.Component.Reverting.Reverting(new Fake<IShell>().Object, new[] { "Reverting", aspect }).Run();
             timer.Dispose();
         }
     }
@@ -184,6 +184,14 @@ namespace VELVIVEX.DisplaysManager.Tests
             page.Control.Show(page.Leaf);
             runtime.Component.Apply(ApplyType.Restorable);
             Assert.False(runtime.Component.GetSCaste(SGraphicsCaste.CasteName).ICaste.IsRestoreAvailable());
+            lock (Device.Sync) { Assert.Equal(1024, Panel.Current.Width); }
+        }
+
+        [Fact]
+        public void Yes_to_the_MultiVPU_keep_dialog_puts_nothing_back()
+        {
+            Choose("cbDeskArea", s => s.StartsWith("1024"));
+            OpenPage.KeepWithYes("Revert_MultiVPU", "-multivpu");
             lock (Device.Sync) { Assert.Equal(1024, Panel.Current.Width); }
         }
 
