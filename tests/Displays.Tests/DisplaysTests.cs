@@ -124,6 +124,10 @@ namespace VELVIVEX.Displays.Tests
                 Assert.Equal(0, driver.SetGamma(0, foreign));
                 (runtime.Component as VELVIVEX.CLI.Component.Runtime.Runtime).Refresh(new object[] { "aspect=" + SDisplaysColour2.AspectName });
                 Assert.True(Host.WaitFor(() => !Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName).PRIRETIAModeDesktop.Control.Current));
+                // The refresh thread still sends its notice and clears the aspect's change flags; a client acts once it
+                // has the notice, so the reactivation waits for that thread (a put in between would lose its own notice).
+                object refreshing = Aspect<SDisplaysColour2>(runtime, SDisplaysColour2.AspectName).IAspect;
+                ((System.Threading.Thread)refreshing.GetType().GetField("RefreshThread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(refreshing)).Join();
                 Assert.Equal(128 * 128, Ramp().TriGamma16[128].RgbtRed);
 
                 // Reactivate (the button of the page, which previews while it is shown): the card gets the ramp of the colour settings again
