@@ -217,11 +217,16 @@ namespace VELVIVEX.Information.Tests
         [Fact]
         public void Check_now_asks_the_update_server_and_remind_me_later_sets_the_reminder()
         {
-            Process server = Process.Start(new ProcessStartInfo("mono", "UpdateServer.exe http://localhost:8097/") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+            // A free port of this machine, so that a run beside this one doesn't take the same.
+            System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://localhost:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            Process server = Process.Start(new ProcessStartInfo("mono", "UpdateServer.exe " + url) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
             try
             {
                 Assert.StartsWith("UpdateServer listening", server.StandardOutput.ReadLine());
-                Settings.WriteSetting(RuntimeFixture.UpdateNotification, "Server", "http://localhost:8097/");
+                Settings.WriteSetting(RuntimeFixture.UpdateNotification, "Server", url);
                 Settings.WriteSetting(RuntimeFixture.UpdateNotification, "ReminderSet", string.Empty);
                 SUpdateNotification update = runtime.Get<SUpdateNotification>(SUpdateNotification.AspectName);
                 update.TriggerUpdateCheck.Control.Requested = true;
