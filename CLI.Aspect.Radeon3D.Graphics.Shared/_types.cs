@@ -1,6 +1,6 @@
 using System;
 using VELVIVEX.CLI.Foundation;
-using _ = VELVIVEX.LOG.Foundation.Services;
+using VELVIVEX.LOG.Foundation;
 
 namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 {
@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 		public RenderProfileSetting (_boolean_ dirty_) : base (dirty_)
 		{
 			if (dirty == null)
-				_.ReportNullArgumentAndThrowException ("dirty");
+				Services.ReportNullArgumentAndThrowException ("dirty");
 		}
         /// <summary>
         /// Builds an instance with no change marker. Setting Value still stores the value but flags
@@ -159,7 +159,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 		public ToggleStateSetting (_boolean_ dirty) : base (dirty)
 		{
 			if (dirty == null)
-				_.ReportNullArgumentAndThrowException ("dirty");
+				Services.ReportNullArgumentAndThrowException ("dirty");
 		}
         public ToggleStateSetting () : base ((_boolean_)null)
 		{
@@ -251,7 +251,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 		public QualityPreferenceSetting (_boolean_ dirty) : base (dirty)
 		{
 			if (dirty == null)
-				_.ReportNullArgumentAndThrowException ("dirty");
+				Services.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
         public QualityPreferenceSetting () : base ((_boolean_)null)
@@ -334,7 +334,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 		public AppPreferenceSetting (_boolean_ dirty) : base (dirty)
 		{
 			if (dirty == null)
-				_.ReportNullArgumentAndThrowException ("dirty");
+				Services.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
         public AppPreferenceSetting () : base ((_boolean_)null)
@@ -428,7 +428,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 		public PrecisionPreferenceSetting (_boolean_ dirty) : base (dirty)
 		{
 			if (dirty == null)
-				_.ReportNullArgumentAndThrowException ("dirty");
+				Services.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
         public PrecisionPreferenceSetting () : base ((_boolean_)null)
@@ -523,7 +523,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 		public OptimizationToggleSetting (_boolean_ dirty) : base (dirty)
 		{
 			if (dirty == null)
-				_.ReportNullArgumentAndThrowException ("dirty");
+				Services.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
         public OptimizationToggleSetting () : base ((_boolean_)null)
@@ -621,7 +621,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 		public AppToggleSetting (_boolean_ dirty) : base (dirty)
 		{
 			if (dirty == null)
-				_.ReportNullArgumentAndThrowException ("dirty");
+				Services.ReportNullArgumentAndThrowException ("dirty");
 			
 		}
         public AppToggleSetting () : base ((_boolean_)null)
