@@ -79,18 +79,18 @@ namespace VELVIVEX.CLI.Foundation
 								string sName = caste.Name;
 								if (sName != null)
 								{
-									CastesI cideas = shellReference.LoadCaste(caste.Name) as CastesI;
-									if (cideas != null)
+									CastesI iCaste = shellReference.LoadCaste(caste.Name) as CastesI;
+									if (iCaste != null)
 									{
 										// The caste is recorded in refCaste before Create runs, so
 										// Destroy can still find it and tear it down even if
 										// Create throws part way.
-										if (cideas.Initialize())
+										if (iCaste.Initialize())
 										{
 											lastTime = System.DateTime.Now;
 
 											bRetVal = true;
-											caste.refCaste = cideas; // Adding to registry of Castes
+											caste.refCaste = iCaste; // Adding to registry of Castes
 
 											caste.refCaste.Create(caste.aspects);
 											lastTime = System.DateTime.Now;
@@ -99,7 +99,7 @@ namespace VELVIVEX.CLI.Foundation
 										{
 											// A caste whose Initialize fails is unloaded at once
 											// and never gets a refCaste.
-											shellReference.UnloadCaste(cideas as HCaste);
+											shellReference.UnloadCaste(iCaste as HCaste);
 										}
 									}
 									else
@@ -152,16 +152,16 @@ namespace VELVIVEX.CLI.Foundation
 						XCaste caste = casteList.Get(j) as XCaste;
 						if (caste != null)
 						{
-							CastesI cideas = caste.refCaste;
-							if (cideas != null)
+							CastesI iCaste = caste.refCaste;
+							if (iCaste != null)
 							{
 								caste.refCaste = null;
 								sStep = "Destroy";
-								cideas.Destroy();
+								iCaste.Destroy();
 								sStep = "Cleanup";
-								cideas.Cleanup();
+								iCaste.Cleanup();
 								sStep = "Unload";
-								shellReference.UnloadCaste(cideas as HCaste);
+								shellReference.UnloadCaste(iCaste as HCaste);
 							}
 						}
 						else
@@ -207,10 +207,10 @@ namespace VELVIVEX.CLI.Foundation
 					XCaste caste = casteList.Get(i) as XCaste;
 					if (caste != null)
 					{
-						CastesI cideas = caste.refCaste;
-						if (cideas != null)
+						CastesI iCaste = caste.refCaste;
+						if (iCaste != null)
 						{
-							sStates[i] = cideas.name;
+							sStates[i] = iCaste.name;
 						}
 					}
 				}
