@@ -14,7 +14,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
 {
     /// <summary>
     /// Screen saver step. On a forward move with adapter index 0, it applies the settings, waits
-    /// for two component updates, and asks via the dialog f. A No answer repeats this step.
+    /// for two component updates, and asks via the dialog acceptDialog. A No answer repeats this step.
     /// </summary>
     internal sealed class WZ_Step_ChooseSS : Step, IObserveComponentUpdated
     {
@@ -27,7 +27,7 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
         private IStep originalNextStep;
         private bool firstCallDone;
         private bool secondCallDone;
-        private DoesPeltatoLikeIt f;
+        private DoesPeltatoLikeIt acceptDialog;
 
         internal WZ_Step_ChooseSS(StringHolder stringHolder) :
             base("ChooseSS")
@@ -113,8 +113,8 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
             NotifyComponent notifyComponent = null;
             try
             {
-                f = new DoesPeltatoLikeIt();
-                notifyComponent = new NotifyComponent(new ComponentUpdated(this, f).NotifyComponentUpdated);
+                acceptDialog = new DoesPeltatoLikeIt();
+                notifyComponent = new NotifyComponent(new ComponentUpdated(this, acceptDialog).NotifyComponentUpdated);
                 bool false_equals_close = false;
 
                 // Reset before subscribing so that flags left by an earlier run cannot end the
@@ -130,13 +130,13 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Wizard
                     Application.DoEvents();
                 }
 
-                f.Initialize();
-                DialogResult d = f.ShowDialog(form);
+                acceptDialog.Initialize();
+                DialogResult d = acceptDialog.ShowDialog(form);
                 // Only an explicit No keeps the wizard on this step. Any other result, Cancel
                 // included, moves on to originalNextStep.
                 false_equals_close = d == DialogResult.No;
-                f.Destroy();
-                f = null;
+                acceptDialog.Destroy();
+                acceptDialog = null;
 
                 if (false_equals_close)
                 {
