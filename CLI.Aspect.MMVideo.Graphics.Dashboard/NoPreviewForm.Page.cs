@@ -7,7 +7,7 @@ using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 {
     /// <summary>
-    /// The page's part that the other NoPreviewForm files call and that no file of the first commit holds:
+    /// The page's part that the other NoPreviewForm files call and that no other file holds:
     /// following the aspect's changes while shown, the theater mode's choices, the slider ranges, positions
     /// and texts the controllers set, the enabled state of the colour and quality sliders, and the handlers
     /// the designer wires (scroll bars, the colour track bars, pulldown, dynamic contrast, acceleration).
