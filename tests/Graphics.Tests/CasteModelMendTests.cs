@@ -7,7 +7,7 @@ namespace Graphics.Tests
     /// Values of the Graphics caste model that must keep what they were given: a display group's grid
     /// requested on the adapter, and the text of the DisplayPort multi-stream topology list.
     /// </summary>
-    public class CasteModelMendTests
+    public class CasteModelTests
     {
         [Fact]
         public void DisplayGroupGridRequestedOnTheAdapterKeepsItsDisplays()

@@ -16,9 +16,9 @@ namespace VELVIVEX.Power.Tests
     /// A copy of the PowerPlay aspect that a page gets holds options of its own: an option it changes and never
     /// puts leaves the Runtime's aspect as it was.
     /// </summary>
-    public class PowerPlayCopyMendTests : IDisposable
+    public class PowerPlayCopyTests : IDisposable
     {
-        public PowerPlayCopyMendTests()
+        public PowerPlayCopyTests()
         {
             string supplies = Path.Combine(Host.DataHome, "power_supply");
             Environment.SetEnvironmentVariable("ACE_POWER_SUPPLY", supplies);

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace VELVIVEX.Trunk.Tests
 {
-    public class ManifestMendTests
+    public class PartialManifestTests
     {
         [Fact]
         public void A_manifest_whose_read_stops_partway_is_not_read()
