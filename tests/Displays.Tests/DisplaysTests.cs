@@ -310,7 +310,7 @@ namespace VELVIVEX.Displays.Tests
         public void The_rotation_hotkeys_turn_the_desktop_on_the_card()
         {
             // One desktop on the card (the flat panel): with the CRT as a second desktop the caste looks for a cousin
-            // adapter that the simulated card does not have, and lists no rotated modes (the Displays Manager group's).
+            // adapter that the simulated card does not have, and lists no rotated modes.
             lock (Device.Sync) { Device.FindDisplay(1).Mapped = false; }
             try
             {

@@ -28,7 +28,7 @@ using Xunit;
 namespace VELVIVEX.Fuel.Tests
 {
     /// <summary>
-    /// The Runtime as the manifest loads it for this group: the Fuel caste with its aspects, the A4 caste with A4 and
+    /// The Runtime with these castes as the manifest loads them: the Fuel caste with its aspects, the A4 caste with A4 and
     /// the Platform caste with BrateVan, over the platform power engine stand-in, with the system's power supplies in
     /// a folder of the tests' own (ACE_POWER_SUPPLY) that a test plugs in or unplugs.
     /// </summary>

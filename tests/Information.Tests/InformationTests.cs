@@ -30,7 +30,7 @@ using Xunit;
 namespace VELVIVEX.Information.Tests
 {
     /// <summary>
-    /// The Runtime with the Graphics caste and the information group's runtime aspects (as manifest/Core.xml names
+    /// The Runtime with the Graphics caste and the information runtime aspects (as manifest/Core.xml names
     /// them), in this process, run by the shell as CLI.EXE runs it, over the simulated adapter of this process.
     /// </summary>
     public sealed class RuntimeFixture : IDisposable

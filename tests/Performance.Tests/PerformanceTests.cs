@@ -36,7 +36,7 @@ using Xunit;
 namespace VELVIVEX.Performance.Tests
 {
     /// <summary>
-    /// The Runtime with the Graphics caste and the performance group's runtime aspects (as manifest/Core.xml names
+    /// The Runtime with the Graphics caste and the performance runtime aspects (as manifest/Core.xml names
     /// them), in this process, run by the shell as CLI.EXE runs it, over the simulated adapter of this process.
     /// </summary>
     public sealed class RuntimeFixture : IDisposable
