@@ -55,7 +55,7 @@ namespace VELVIVEX.CLI.Foundation
             {
                 LogMessages.ReportNullArgumentAndThrowException("old");
             }
-            HasUpdated = (Tracking)null;
+            HasUpdated = null;
             Current_ = new Secured<Range, IValue>(old.Current_);
         }
 

@@ -42,7 +42,7 @@ namespace VELVIVEX.CLI.Foundation
         public XAspect Get(int i)
         {
             if (Aspects_.Count > i) { return (Aspects_[i]); }
-            return ((XAspect)null);
+            return null;
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace VELVIVEX.CLI.Foundation
                     return (xAspect);
                 }
             }
-            return ((XAspect)null);
+            return null;
         }
 
         protected readonly List<XAspect> Aspects_ = new List<XAspect>();

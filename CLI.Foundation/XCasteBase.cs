@@ -26,7 +26,7 @@ namespace VELVIVEX.CLI.Foundation
 
 			Location = new XLocation();
             LoadFail = false;
-            RefCaste = (HCaste)null;
+            RefCaste = null;
 		}
 	}
 }

@@ -81,7 +81,7 @@ namespace VELVIVEX.CLI.Foundation
         public XCasteBase Get(int i)
         {
             if (Castes_.Count > i) { return (Castes_[i]); }
-            return ((XCasteBase)null);
+            return null;
         }
 
         /// <summary>
@@ -103,7 +103,7 @@ namespace VELVIVEX.CLI.Foundation
                     return (xCaste);
                 }
             }
-            return ((XCasteBase)null);
+            return null;
         }
     }
 }

@@ -44,7 +44,7 @@ namespace VELVIVEX.CLI.Foundation
         public XComponentBase Get(int i)
         {
             if (Components_.Count > i) { return (Components_[i]); }
-            return ((XComponentBase)null);
+            return null;
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace VELVIVEX.CLI.Foundation
                     return (xComponent);
                 }
             }
-            return ((XComponentBase)null);
+            return null;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace VELVIVEX.CLI.Foundation
         public XLocation Get(int i)
         {
             if (Locations.Count > i) { return (Locations[i]); }
-            return ((XLocation)null);
+            return null;
         }
 
         protected readonly List<XLocation> Locations = new List<XLocation>();

@@ -20,7 +20,7 @@ namespace VELVIVEX.CLI.Foundation
         /// <summary>
         /// One shared instance per process; once loaded, later calls reuse it.
         /// </summary>
-        private static XManifest Manifestation = (XManifest)null;
+        private static XManifest Manifestation = null;
 
         protected int MajorVersion_;
         public int MajorVersion
