@@ -61,7 +61,7 @@ namespace VELVIVEX.CLI.Foundation
 
         public Range Current
         {
-            get { return ((Range)Current_.Value.Value); }
+            get { return Current_.Value.Value; }
         }
 
         public String GetCurrentValue()
