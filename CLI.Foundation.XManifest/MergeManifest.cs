@@ -157,7 +157,7 @@ namespace VELVIVEX.CLI.Foundation
 
             foreach (XmlNode node in rootNode.ChildNodes)
             {
-                XmlNode tempNode1 = (XmlNode)node.CloneNode(true);
+                XmlNode tempNode1 = node.CloneNode(true);
                 doc2.DocumentElement.AppendChild(doc2.ImportNode(tempNode1, true));
             }
 
