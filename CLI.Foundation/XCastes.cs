@@ -12,7 +12,7 @@ namespace VELVIVEX.CLI.Foundation
         //Add new implementation
         public new int Add(XCaste xCaste)
         {
-            return base.Add(xCaste as XCasteBase);
+            return base.Add(xCaste);
         }
 
         //Delete new implementation
