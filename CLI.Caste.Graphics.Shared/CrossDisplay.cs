@@ -119,7 +119,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         {
             var equal = false;
 
-            if (((object)obj != null) && (this.GetType() == obj.GetType()))
+            if ((obj != null) && (this.GetType() == obj.GetType()))
             {
                 // Reading Value forces a null list in the other struct to become empty, so a
                 // default struct equals one holding an empty list.
@@ -317,7 +317,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         {
             var equal = false;
 
-            if (((object)obj != null) && (this.GetType() == obj.GetType()))
+            if ((obj != null) && (this.GetType() == obj.GetType()))
             {
                 var otherObject = ((Value_AdapterRule)obj).Value;
 
@@ -491,7 +491,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         {
             var equal = false;
 
-            if (((object)obj != null) && (this.GetType() == obj.GetType()))
+            if ((obj != null) && (this.GetType() == obj.GetType()))
             {
                 var otherObject = ((Value_XDMode)obj).Value;
 
@@ -678,7 +678,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         {
             var equal = false;
 
-            if (((object)obj != null) && (this.GetType() == obj.GetType()))
+            if ((obj != null) && (this.GetType() == obj.GetType()))
             {
                 var otherObject = ((Value_XGPPlatform)obj).Value;
 
@@ -977,7 +977,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         {
             var equal = false;
 
-            if (((object)obj != null) && (this.GetType() == obj.GetType()))
+            if ((obj != null) && (this.GetType() == obj.GetType()))
             {
                 var otherObject = ((Value_DisplayDetection)obj).Value;
 

@@ -97,7 +97,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             bool result = false;
             // Only another Value_DefinedSLSMap can be equal, and then only through its list
             // contents.
-            if (null != (object)other && GetType() == other.GetType()) {result = Equals(((Value_DefinedSLSMap)other).Value);}
+            if (null != other && GetType() == other.GetType()) {result = Equals(((Value_DefinedSLSMap)other).Value);}
             return result;
         }
         /// <summary>
