@@ -40,11 +40,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             {
                 // Only 8, 16 or 32 bits per pixel are accepted; anything else is dropped silently
                 // with no dirty mark.
-                if ((Bpp)8 == value.ColourDepth || (Bpp)16 == value.ColourDepth || (Bpp)32 == value.ColourDepth)
+                if (Bpp.Low == value.ColourDepth || Bpp.Medium == value.ColourDepth || Bpp.High == value.ColourDepth)
                 {
                     // Orientation must be one of the four right angles, 0, 90, 180 or 270; for
                     // example 45 is rejected.
-                    if ((Angle)0 == value.Orientation || (Angle)90 == value.Orientation || (Angle)180 == value.Orientation || (Angle)270 == value.Orientation)
+                    if (Angle.Landscape == value.Orientation || Angle.RotateRight == value.Orientation || Angle.Rotate180 == value.Orientation || Angle.RotateLeft == value.Orientation)
                     {
                         // The dirty flag is raised only when the value actually changes.
                         if (!this._W.Equals(value)) { this._W = value; if (this.dirty != null) { this.dirty.W = true; } }
@@ -112,9 +112,9 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         protected virtual bool Validate(ModeInfo source_)
         {
             bool result = false;
-            if ((Bpp)8 == source_.ColourDepth || (Bpp)16 == source_.ColourDepth || (Bpp)32 == source_.ColourDepth)
+            if (Bpp.Low == source_.ColourDepth || Bpp.Medium == source_.ColourDepth || Bpp.High == source_.ColourDepth)
             {
-                if ((Angle)0 == source_.Orientation || (Angle)90 == source_.Orientation || (Angle)180 == source_.Orientation || (Angle)270 == source_.Orientation)
+                if (Angle.Landscape == source_.Orientation || Angle.RotateRight == source_.Orientation || Angle.Rotate180 == source_.Orientation || Angle.RotateLeft == source_.Orientation)
                 {
                     result = true;
                 }
