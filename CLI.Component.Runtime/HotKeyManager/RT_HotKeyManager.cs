@@ -591,7 +591,7 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
         try
         {
           // Message id is the table key.
-          int key = (int)Action.MsgId;
+          int key = Action.MsgId;
           string sKey = Action.MsgId.ToString();
 
           lock (EventCaptureForm.htWinMsg)
@@ -629,7 +629,7 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
       {
         try
         {
-          int key = (int)Action.MsgId;
+          int key = Action.MsgId;
           string sKey = Action.MsgId.ToString();
 
           lock (EventCaptureForm.htWinMsg)
@@ -893,7 +893,7 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
         // No subscribers left, so the table entry is dropped.
         lock (EventCaptureForm.htWinMsg)
         {
-          EventCaptureForm.htWinMsg.Remove((int)action.MsgId);
+          EventCaptureForm.htWinMsg.Remove(action.MsgId);
         }
       }
     }
@@ -1003,7 +1003,7 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
       {
         // Needs a positive message id and an instance delegate; a null Action.Action throws and
         // gives false.
-        if ((null != Action) && ((int)Action.MsgId > 0) &&
+        if ((null != Action) && (Action.MsgId > 0) &&
             (null != Action.Action.Target) && (null != Action.Action.Method.Name))
         {
           fvalid = true;
