@@ -906,7 +906,7 @@ namespace VELVIVEX.CLI.Component.Runtime.HotKeyManager
 
       if (null != HotKeyEvent)
       {
-        Delegate[] cblist = (Delegate[])HotKeyEvent.GetInvocationList();
+        Delegate[] cblist = HotKeyEvent.GetInvocationList();
 
         foreach (Delegate dgt in cblist)
         {
