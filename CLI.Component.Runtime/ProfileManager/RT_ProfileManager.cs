@@ -528,7 +528,7 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
             VELVIVEX.APM.Foundation.PAspect[] checkedAspects, VELVIVEX.APM.Foundation.POption option)
         {
             // first update the profile option
-            if (option != (POption)(-1))
+            if (option != POption.Unknown)
             {
                 this.userProfile.ProfileOption = option;
                 // When an option is given, profile must be non-null because its name becomes the
@@ -1611,7 +1611,7 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
                 
                 // The -1 option leaves the selected option unchanged; only the logon snapshot is
                 // refreshed.
-                this.SaveProfile(true, null, null, (POption)(-1));
+                this.SaveProfile(true, null, null, POption.Unknown);
             }
         }
 
