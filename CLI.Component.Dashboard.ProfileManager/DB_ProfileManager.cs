@@ -80,7 +80,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 			{
 				profile.HotKey = new PHotkey(HotKeyHelper.ModifiersToString(modifiers), key.ToString());
 			}
-			refProfileManager.SaveProfile(false, profile, aspects, (POption)(-1));
+			refProfileManager.SaveProfile(false, profile, aspects, POption.Unknown);
 			UpdateList();
 			return true;
 		}
