@@ -374,7 +374,7 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
                         }
                     }
 
-                    ((ICCAA)scaste.ICaste).Put(scaste);
+                    scaste.ICaste.Put(scaste);
                 }
             }
         }
@@ -518,7 +518,7 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
                     }
                 }
             }
-            return (PAspect[])pp.ToArray();
+            return pp.ToArray();
         }
 
         /// <summary>
