@@ -25,7 +25,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
                 IDBTreeNodeSub source = treeNode as IDBTreeNodeSub;
                 // Children are copied into a local list before the loop, so the entries come out
                 // in the node's own child order.
-                dbTreeNodeList.AddRange((IEnumerable<IDBTreeNode>)source.ChildNodes);
+                dbTreeNodeList.AddRange(source.ChildNodes);
                 foreach (IDBTreeNode dbTreeNode in dbTreeNodeList)
                 {
                     // Only nodes whose runtime type is exactly DBTreeNodeLeaf become entries;
