@@ -29,11 +29,11 @@ namespace VELVIVEX.CLI.Component.Dashboard {
 			set {
 				bool wasChanged = false;
 				if (value && (_bookmarks & BoolProperties.Favourite) == 0) {
-					_bookmarks = (BoolProperties)(_bookmarks | BoolProperties.Favourite);
+					_bookmarks = _bookmarks | BoolProperties.Favourite;
 					wasChanged = true;
 				}
 				if (!value && 1 == ((int)_bookmarks & 1)) {
-					_bookmarks = (BoolProperties)(_bookmarks & ~BoolProperties.Favourite);
+					_bookmarks = _bookmarks & ~BoolProperties.Favourite;
 					wasChanged = true;
 				}
 				// Only a real transition fires, so setting the current value again raises no event
