@@ -34,7 +34,7 @@ namespace VELVIVEX.CLI.Component.Dashboard
         /// </summary>
         public KeywordDataObject(IDBTreePage treePage, string keyword)
         {
-            treeLocation = (IDBTreeLocation)treePage;
+            treeLocation = treePage;
             DisplayTitle_ = treePage.LeafNode.Title;
             keyword_ = keyword;
         }
