@@ -50,7 +50,7 @@ namespace VELVIVEX.CLI.Component.Dashboard.Shared
                         }
                         catch (Exception e)
                         {
-                            Services.LogError("The Aspect -->" + ((XCommon)aspect).Name + "<-- needs to implement method Cleanup_DB()");
+                            Services.LogError("The Aspect -->" + aspect.Name + "<-- needs to implement method Cleanup_DB()");
                             Services.Exception(e, i.ToString());
                         }
                     }
