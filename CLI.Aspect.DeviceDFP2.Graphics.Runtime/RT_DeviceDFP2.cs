@@ -86,7 +86,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Runtime
             CheckType result = CheckType.CheckType_Unknown;
             foreach (DisplayInfo display in sAdapter.DisplaysManagerInfo.GetAvailableDisplays())
             {
-                if (DFPDisplayType == (int)display.DisplayType)
+                if (DFPDisplayType == display.DisplayType)
                 {
                     SDeviceInfo info = new SDeviceInfo { DisplayIndex = display.DisplayIndex, ControllerIndex = -1, ActualAdapterIndex = -1, DisplayState = DeviceProperty2State.Disconnected };
                     result = Place(adapter, new RT_DeviceDFP2(adapter, iGraphicsAdapter, iGraphicsCaste, nullDriver,
