@@ -24,7 +24,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Runtime
     /// </summary>
     public sealed class RT_DeviceDFP2 : RT_GraphicsAspect, IDeviceDFP2
     {
-        private const int DFPDisplayType = 3;
+        private const int DFPDisplayType = DisplayType.DFP;
         private const int Success = 0;
         private static readonly object Locker = new object();
         /// <summary>The forced HDTV modes in TroubleShoot's order, as the driver names them (less "HDTV ").</summary>
