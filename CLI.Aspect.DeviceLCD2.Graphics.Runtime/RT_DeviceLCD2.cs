@@ -263,7 +263,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
 
 		                        // Only displays whose type equals LCDDisplayType get an aspect.
 		                        // Every other display is skipped.
-		                        if (LCDDisplayType != (int)displayInfo.DisplayType)
+		                        if (LCDDisplayType != displayInfo.DisplayType)
 		                        {
                                     continue;
                                 }
@@ -272,7 +272,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
                         		// starts as NO_LONGER_AVAILABLE. UpdateDeviceState fills them in
                         		// during the first Parse.
                         		SDeviceInfo deviceInfo = new SDeviceInfo();
-						        deviceInfo.DisplayIndex = (int)displayInfo.DisplayIndex;
+						        deviceInfo.DisplayIndex = displayInfo.DisplayIndex;
 						        deviceInfo.ControllerIndex = -1;    // not yet know
 						        deviceInfo.DisplayState = DeviceProperty2State.Disconnected;
                                 deviceInfo.ActualAdapterIndex = -1; // not yet know
