@@ -25,7 +25,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Runtime
 
         const int NFeatures = 3;
 
-        const int LCDDisplayType = 2;
+        const int LCDDisplayType = DisplayType.LCD;
 
         /// <summary>
         /// Class-scope invalid options string
