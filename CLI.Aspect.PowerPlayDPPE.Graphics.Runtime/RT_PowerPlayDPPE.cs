@@ -275,7 +275,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlayDPPE.Graphics.Runtime
                 {
                     foreach (SourceValues source in new[] { PluggedIn, Battery })
                     {
-                        SPowerPlayFeature feature = source == PluggedIn ? (SPowerPlayFeature)S.PluggedIn : S.Battery;
+                        SPowerPlayFeature feature = source == PluggedIn ? S.PluggedIn : S.Battery;
                         source.Enabled.SetValue(feature.Enabled.Requested);
                         source.Preferred.SetValue(feature.PreferredSetting.Requested);
                     }
