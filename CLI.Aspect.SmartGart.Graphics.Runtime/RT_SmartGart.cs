@@ -108,13 +108,13 @@ namespace VELVIVEX.CLI.Aspect.SmartGart.Graphics.Runtime
             {
                 LogMessages.LogError("SmartGart: the adapter's bus could not be read");
             }
-            int support = (int)info.SupportedAGPSpeed;
+            int support = info.SupportedAGPSpeed;
             AGPSupport.SetValue(support);
             AGPRange.SetValue(0 != (support & 8) ? 4 : 0 != (support & 4) ? 3 : 2);
             SmartService.SetValue(ServiceRunning);
             S.smartGartSupported = new SmartGartSupported(0 != support);
-            AGPSpeed_Default.SetValue((int)info.CurrentAGPSpeed);
-            AGPSpeed_Current.SetValue(Read(AGPSpeed_Feature.MyName, (int)info.CurrentAGPSpeed));
+            AGPSpeed_Default.SetValue(info.CurrentAGPSpeed);
+            AGPSpeed_Current.SetValue(Read(AGPSpeed_Feature.MyName, info.CurrentAGPSpeed));
             int index = 0;
             foreach (KeyValuePair<string, Writeable<OffOn, Value_OffOn>> item in Switches(S))
             {
