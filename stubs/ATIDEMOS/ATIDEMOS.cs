@@ -24,7 +24,7 @@ namespace VELVIVEX.DEM.OS
             {
                 if (type.FullName == interfaceName && typeof(IDEMI).IsAssignableFrom(type))
                 {
-                    return (IDEMI)this;
+                    return this;
                 }
             }
             return null;
