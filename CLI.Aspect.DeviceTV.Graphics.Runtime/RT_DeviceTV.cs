@@ -1396,7 +1396,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
             int oldVideoFormat = shareWithCousins.TVInfo.VideoFormat.CurrentValue;
             try
             {
-                applyMode = (ApplyMode)ApplyMode.ApplyCurrent;
+                applyMode = ApplyMode.ApplyCurrent;
 
                 // Every controller is put into the apply mode before any controller applies,
                 // because Apply may read state the other controllers set.
@@ -1450,7 +1450,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
         {
             try
             {
-                applyMode = (ApplyMode)ApplyMode.ApplyTemporary;
+                applyMode = ApplyMode.ApplyTemporary;
 
                 foreach (IDeviceTVSettingsController controller in controllers)
                 {
