@@ -910,8 +910,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Runtime
                 Make();
                 // The driver fills aL for this adapter before parsing. On failure the parse is
                 // skipped and the previous values stay.
-                int status = (int)iDEMDriverSettings.Get(Adapter.SAdapter.Index, this.aL);
-                if ((int)SUCCESS != status)
+                int status = iDEMDriverSettings.Get(Adapter.SAdapter.Index, this.aL);
+                if (SUCCESS != status)
                 {
                     LogMessages.LogError("iDEMDriversSettings.Get failed with status " + status);
                     return;
