@@ -315,7 +315,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 					if (i != S.Index)
 					{
 						var adpater = RT_GraphicsCaste.AdapterList[i] as RT_GraphicsAdapter;
-						var gAdpater = adpater.S as SGraphicsAdapter;
+						var gAdpater = adpater.S;
 						if (gAdpater.DisplaysManagerInfo.Primary.Control.Requested == true)
 						{
 							// The recursive call passes false, so it takes the else branch and
@@ -334,7 +334,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 				for (int i = 0; i < RT_GraphicsCaste.GetNumberOfAdapters(); ++i)
 				{
 					var adpater = RT_GraphicsCaste.AdapterList[i] as RT_GraphicsAdapter;
-					var gAdpater = adpater.S as SGraphicsAdapter;
+					var gAdpater = adpater.S;
 					if (gAdpater.DisplaysManagerInfo.Primary.Control.Requested == true)
 					{
 						hasPrimaryAdpater = true;

@@ -634,7 +634,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                         item = this.AdapterList[i];
                         if (item != null)
                         {
-                            SGraphicsAdapter sgx = ((item as RT_GraphicsAdapter).S as SGraphicsAdapter);
+                            SGraphicsAdapter sgx = (item as RT_GraphicsAdapter).S;
                             if (sgx != null)
                             {
                                 try
