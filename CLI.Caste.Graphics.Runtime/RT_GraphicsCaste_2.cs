@@ -1537,12 +1537,12 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                                 }
                             }
 
-                            if (adapterStatusChange && ((SAdapter)(rt_ga.S)).Present)
+                            if (adapterStatusChange && rt_ga.S.Present)
                             {
                                 adapterStatusChange = false;
                             }
 
-                            if (anyAdatperStatusChange && ((SAdapter)(rt_ga.S)).Active)
+                            if (anyAdatperStatusChange && rt_ga.S.Active)
                             {
                                 anyAdatperStatusChange = false;
                             }
@@ -2773,8 +2773,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                             {
                                 if (PanningMode.LANLETRAEyefinity != this.S.DisplaysOptionsInfo.PanningMode.Control.Requested)
                                 {
-                                    if (Angle.Angle270 == ((SGraphicsAdapter)sgx).DisplaysManagerInfo.Mode.Control.Requested.Orientation ||
-                                            Angle.Angle90 == ((SGraphicsAdapter)sgx).DisplaysManagerInfo.Mode.Control.Requested.Orientation)
+                                    if (Angle.Angle270 == sgx.DisplaysManagerInfo.Mode.Control.Requested.Orientation ||
+                                            Angle.Angle90 == sgx.DisplaysManagerInfo.Mode.Control.Requested.Orientation)
                                     {
                                         ignoreList.Add(sgx.Index);
                                     }
