@@ -2370,7 +2370,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                 {
                     int retval = IDEMATIAdapterInfo_0601.IsSamePhysicalAdapter(adapterIndex, searchIndex, ref rtnVal);
 
-                    if (retval != (int)ADLStatus.ADL_OK)
+                    if (retval != ADLStatus.ADL_OK)
                     {
                         string adapter1 = (this.AdapterList[adapterIndex] as RT_GraphicsAdapter).S.InstanceName.Trim();
                         adapter1 = adapter1.ToLower(CultureInfo.InvariantCulture);
