@@ -1289,7 +1289,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
             {
                 // Detection runs automatically only when the DisplayDetection option is at its
                 // zero value.
-                if ((DisplayDetection)0 == this.S.DisplaysOptionsInfo.DisplayDetection.Control.Current)
+                if (DisplayDetection.Automatic == this.S.DisplaysOptionsInfo.DisplayDetection.Control.Current)
                 {
                     this.DoDetect();
                 }
