@@ -350,7 +350,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
                                 this.LoadDisplaysManagerHotkey();
                                 this.CheckDisplaysManagerHotkeys();
 
-                                this.NotifyComponentUpdated = new NotifyComponent(new ComponentUpdated((IObserveComponentUpdated)this).NotifyComponentUpdated);
+                                this.NotifyComponentUpdated = new NotifyComponent(new ComponentUpdated(this).NotifyComponentUpdated);
                                 this.S.IComponent.ComponentUpdated += this.NotifyComponentUpdated;
 
                                 if (null != this.EventManager_)
