@@ -73,7 +73,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                         status = _IDEMDeviceDFP2Settings.IsDFP2DisplaySupportUnderScan(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, ref LocalIsDisabled);
                     }
 
-                    if (status == (int)ADLStatus.ADL_OK)
+                    if (status == ADLStatus.ADL_OK)
                     {
                         // The out flag reports underscan support, not a disabled state. False
                         // means underscan is not supported, and the method returns true without
@@ -123,8 +123,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                                     // isDisabled is assigned only on this path, after an attempted
                                     // write. On every other path the caller's value is left as it
                                     // was.
-                                    isDisabled = status == (int)ADLStatus.ADL_OK ? true : false;
-                                    if (status != (int)ADLStatus.ADL_OK)
+                                    isDisabled = status == ADLStatus.ADL_OK ? true : false;
+                                    if (status != ADLStatus.ADL_OK)
                                     {
                                         LogMessages.LogError("iDEMDeviceDFP2Settings.SetDFP2DisplaySizeAndPosition returned = " + status.ToString());
                                     }
@@ -145,7 +145,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     // status holds the last driver call made. If no set was needed, a successful
                     // query still returns true. With a null driver status stays -1, so the method
                     // returns false.
-                    if (status == (int)ADLStatus.ADL_OK)
+                    if (status == ADLStatus.ADL_OK)
                     {
                         toRet = true;
                     }
@@ -181,7 +181,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                         status = _IDEMDeviceDFP2Settings.SetDFP2DisplaySizeAndPosition(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, _ShareWithCousins.DFP2InfoSave);
                     }
 
-                    if (status == (int)ADLStatus.ADL_OK)
+                    if (status == ADLStatus.ADL_OK)
                     {
                         toRet = true;
                     }
@@ -266,7 +266,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     {
                         bool supportHiDPI = false;
                         status = _IDEMDeviceDFP2Settings.GetDFP2DisplayPortSupport(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, ref supportHiDPI);
-                        if (status != (int)ADLStatus.ADL_OK)
+                        if (status != ADLStatus.ADL_OK)
                         {
                             LogMessages.LogError("iDEMDeviceDFP2Settings.GetDFP2DisplayPortSupport failed with status " + status);
                         }
@@ -277,7 +277,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 
                         bool isBaseAudioSupported = false;
                         status = _IDEMDeviceDFP2Settings.GetDFP2BaseAudioDeviceSupport(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, ref isBaseAudioSupported);
-                        if (status != (int)ADLStatus.ADL_OK)
+                        if (status != ADLStatus.ADL_OK)
                         {
                             LogMessages.LogError("iDEMDeviceDFP2Settings.GetDFP2BaseAudioDeviceSupport failed with status " + status);
                         }
@@ -291,7 +291,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                         {
                             var hasHdmiAudio = false;
                             status = _IDEMDeviceDFP2Settings.GetDFP2HDMIConnectType(deviceDfp.DeviceInfo.ActualAdapterIndex, deviceDfp.DeviceInfo.DisplayIndex, ref hasHdmiAudio);
-                            if (status != (int)ADLStatus.ADL_OK)
+                            if (status != ADLStatus.ADL_OK)
                             {
                                 LogMessages.LogError("iDEMDeviceDFP2Settings.GetDFP2HDMIConnectType failed with status " + status);
                             }
