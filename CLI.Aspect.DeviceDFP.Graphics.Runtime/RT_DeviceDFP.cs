@@ -138,52 +138,52 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                         tempUsability.Supported = IGraphicsAdapter.Supported(SDeviceDFP.AspectName);
                         // The aspect itself is checked with the single-name Accessible overload.
                         // Each feature below uses the aspect-plus-feature pair.
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName);
                         _UsabilityAspect.SetValue(tempUsability);
 
                         // DFPInfo
                         tempUsability.Supported = IGraphicsAdapter.Supported(DFPInfo_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, DFPInfo_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, DFPInfo_Feature.MyName);
                         _UsabilityDfpInfo.SetValue(tempUsability);
 
                         // DFPImageScale
                         tempUsability.Supported = IGraphicsAdapter.Supported(DFPImageScale_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, DFPImageScale_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, DFPImageScale_Feature.MyName);
                         _UsabilityDfpImageScale.SetValue(tempUsability);
 
                         // AlternateDVISetting
                         tempUsability.Supported = IGraphicsAdapter.Supported(AlternateDVISetting_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, AlternateDVISetting_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, AlternateDVISetting_Feature.MyName);
                         _UsabilityAlternateDVISetting.SetValue(tempUsability);
 
                         // ReduceDVISetting
                         tempUsability.Supported = IGraphicsAdapter.Supported(ReduceDVISetting_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, ReduceDVISetting_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, ReduceDVISetting_Feature.MyName);
                         _UsabliityReduceDVISetting.SetValue(tempUsability);
 
                         // TroubleShoot
                         tempUsability.Supported = IGraphicsAdapter.Supported(TroubleShoot_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, TroubleShoot_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, TroubleShoot_Feature.MyName);
                         _UsabilityTroubleShoot.SetValue(tempUsability);
 
                         // CustomFormatsList
                         tempUsability.Supported = IGraphicsAdapter.Supported(CustomFormats_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, CustomFormats_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, CustomFormats_Feature.MyName);
                         _UsabilityCustomFormatsList.SetValue(tempUsability);
 
                         // PixelFormat
                         tempUsability.Supported = IGraphicsAdapter.Supported(PixelFormat_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, PixelFormat_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, PixelFormat_Feature.MyName);
                         _UsabilityPixelFormat.SetValue(tempUsability);
 
                         // ITCFlag
                         tempUsability.Supported = IGraphicsAdapter.Supported(ITCFlag_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, ITCFlag_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, ITCFlag_Feature.MyName);
                         _UsabilityITCFlag.SetValue(tempUsability);
 
                         // _AllowOnlyCEModes
                         tempUsability.Supported = IGraphicsAdapter.Supported(AllowOnlyCEModes_Feature.MyName);
-                        tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, AllowOnlyCEModes_Feature.MyName);
+                        tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, AllowOnlyCEModes_Feature.MyName);
                         _UsabilityAllowOnlyCEModes.SetValue(tempUsability);
 
                         // The DVI mode-switch flag starts false and is created only for the first
@@ -240,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 
                     // ColourCorrection
                     tempUsability.Supported = IGraphicsAdapter.Supported(ColourCorrection_Feature.MyName);
-                    tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, ColourCorrection_Feature.MyName);
+                    tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, ColourCorrection_Feature.MyName);
                     _UsabilityColorCorrection.SetValue(tempUsability);
 
                     Usability adjustmentsUsability = new Usability(true);
@@ -260,7 +260,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                         else
                         {
                             // set combined usabilities for ColourCorrectionAdjustments
-                            adjustmentsUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(ColourCorrection_Feature.ColorName, ColourCorrection_Feature.AdjustmentsName);
+                            adjustmentsUsability.Accessible = IGraphicsAdapter.Accessible(ColourCorrection_Feature.ColorName, ColourCorrection_Feature.AdjustmentsName);
                         }
                     }
                     _UsabilityColorAdjustments.SetValue(adjustmentsUsability);
@@ -268,19 +268,19 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     // LcdOverdrive
                     tempUsability = new Usability(true);
                     tempUsability.Supported = IGraphicsAdapter.Supported(LcdOverdrive_Feature.MyName);
-                    tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, LcdOverdrive_Feature.MyName);
+                    tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, LcdOverdrive_Feature.MyName);
                     _UsabilityLcdOverdrive.SetValue(tempUsability);
 
                     // UnderscanScaling
                     tempUsability = new Usability(true);
                     tempUsability.Supported = IGraphicsAdapter.Supported(UnderscanScaling_Feature.MyName);
-                    tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, UnderscanScaling_Feature.MyName);
+                    tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, UnderscanScaling_Feature.MyName);
                     _UsabilityUnderscanScaling.SetValue(tempUsability);
 
                     // CustomizedSettings
                     tempUsability = new Usability(true);
                     tempUsability.Supported = IGraphicsAdapter.Supported(CustomizedSettings_Feature.MyName);
-                    tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, CustomizedSettings_Feature.MyName);
+                    tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, CustomizedSettings_Feature.MyName);
                     _UsabilityCustomizedSettings.SetValue(tempUsability);
 
                     // SplitDisplay
@@ -294,7 +294,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     // CustomResolutions
                     tempUsability = new Usability(true);
                     tempUsability.Supported = IGraphicsAdapter.Supported(CustomResolutionsFeature.MyName);
-                    tempUsability.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SDeviceDFP.AspectName, CustomResolutionsFeature.MyName);
+                    tempUsability.Accessible = IGraphicsAdapter.Accessible(SDeviceDFP.AspectName, CustomResolutionsFeature.MyName);
                     CustomResolutions_Usability.SetValue(tempUsability);
                 }
             }
