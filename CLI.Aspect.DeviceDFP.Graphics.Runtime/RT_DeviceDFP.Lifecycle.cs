@@ -143,7 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 									// features; on a mismatch Check logs and returns at once, so
 									// displays later in the list get no aspect and aspects already
 									// added stay in the list.
-									int ThisNumberOfFeatures = ((SCCAA)rT_DeviceDFP.deviceDfp).Features.Length;
+									int ThisNumberOfFeatures = rT_DeviceDFP.deviceDfp.Features.Length;
 									if (RT_DeviceDFP._NumberOfFeatures != ThisNumberOfFeatures)
 									{
 										LogMessages.LogError("Expecting " + _NumberOfFeatures + " features, but got " +
@@ -203,7 +203,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 						iDEMDeviceLCDRtcSettings,
 						nullDriver, CurrentDeviceInfo, out NoPrivateRefreshNeeded);
 
-						int ThisNumberOfFeatures = ((SCCAA)rT_DeviceDFP.deviceDfp).Features.Length;
+						int ThisNumberOfFeatures = rT_DeviceDFP.deviceDfp.Features.Length;
 						if (RT_DeviceDFP._NumberOfFeatures != ThisNumberOfFeatures)
 						{
 							LogMessages.LogError("Expecting " + _NumberOfFeatures + " features, but got " +
@@ -450,7 +450,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 		/// <summary></summary>
 		protected override void DoPreNotify()
 		{
-			((SCCAA) this.deviceDfp).NoteChange();
+			this.deviceDfp.NoteChange();
 			this.SAspect = new SDeviceDFP(this.deviceDfp);
 		}
 
