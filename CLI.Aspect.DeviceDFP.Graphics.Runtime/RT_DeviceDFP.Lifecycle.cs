@@ -104,7 +104,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
 							{
 								// Only displays of type 3 become DFP aspects; every other display
 								// in the list is skipped.
-								if (displayInfo.DisplayType == 3)
+								if (displayInfo.DisplayType == DisplayType.DFP)
 								{
 									DeviceInfo CurrentDeviceInfo = new DeviceInfo();
 									CurrentDeviceInfo.DisplayIndex = displayInfo.DisplayIndex;
