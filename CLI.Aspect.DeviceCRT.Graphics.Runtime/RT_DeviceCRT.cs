@@ -438,7 +438,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Runtime
                                 {
                                     // Only displays of type 0 get an aspect. Each one gets its own
                                     // instance, named after its display index.
-                                    if (item.DisplayType == 0)
+                                    if (item.DisplayType == DisplayType.CRT)
                                     {
                                         DeviceInfo info = new DeviceInfo();
                                         info.DisplayIndex = item.DisplayIndex;
