@@ -46,7 +46,7 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Runtime
                     rtHotkeysHandling.HasChanges.Dirty = false;
                     rtHotkeysHandling.HasUpdated.Dirty = false;
                     rtHotkeysHandling.PreNotify();
-                    adapter.AspectList.Add((HAspect) rtHotkeysHandling);
+                    adapter.AspectList.Add(rtHotkeysHandling);
                     checkType = CheckType.CheckType_Success;
                 }
             }
@@ -72,7 +72,7 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Runtime
             if (((IRTAdapter) this.Adapter).Destroying)
                 return;
             RTAdapter adapter = this.Adapter as RTAdapter;
-            SAspect saspect = (SAspect) null;
+            SAspect saspect = null;
             if (adapter != null)
             {
                 SGraphicsAdapter sgraphicsAdapter;
@@ -167,13 +167,13 @@ namespace VELVIVEX.CLI.Aspect.HotkeysHandling.Graphics.Runtime
         {
             // Returns a new SHotkeysHandling built from the current one, so callers do not receive
             // the live instance.
-            return (SCCAA) new SHotkeysHandling(this.SAspect as SHotkeysHandling);
+            return new SHotkeysHandling(this.SAspect as SHotkeysHandling);
         }
 
         protected sealed override SCCAA DoRealGet()
         {
             // This aspect has no hardware-backed state to read, so the real get yields null.
-            return (SCCAA) null;
+            return null;
         }
     }
 }
