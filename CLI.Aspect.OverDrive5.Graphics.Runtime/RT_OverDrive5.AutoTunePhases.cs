@@ -60,7 +60,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 if (vddc.Usability.Available)
                 {
                     IntegerStepsProperty want = vddc.GetWant(HighestPerformanceLevel_);
-                    want.Requested = (int)want.Default;
+                    want.Requested = want.Default;
                     RequestedCoreVoltage_ = want.Requested;
                 }
             }
@@ -71,7 +71,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 if (sclk.Usability.Available)
                 {
                     IntegerStepsProperty want = sclk.GetWant(HighestPerformanceLevel_);
-                    want.Requested = (int)want.Default;
+                    want.Requested = want.Default;
                     RequestedCoreClock_ = want.Requested;
                 }
             }
@@ -82,7 +82,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 if (mclk.Usability.Available)
                 {
                     IntegerStepsProperty want = mclk.GetWant(HighestPerformanceLevel_);
-                    want.Requested = (int)want.Default;
+                    want.Requested = want.Default;
                     RequestedMemoryClock_ = want.Requested;
                 }
             }
@@ -124,7 +124,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                     // lowering loop is skipped; a maximum below the default is also logged.
                     if (want.Requested <= want.Default)
                     {
-                        want.Requested = (int)want.Default;
+                        want.Requested = want.Default;
                         defaultChecked = true;
                         if (want.Requested < want.Default)
                         {
@@ -150,7 +150,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                         // tested at most once.
                         if (want.Requested <= want.Default)
                         {
-                            want.Requested = (int)want.Default;
+                            want.Requested = want.Default;
                             defaultChecked = true;
                         }
 
@@ -205,7 +205,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 
                     if (want.Requested <= want.Default)
                     {
-                        want.Requested = (int)want.Default;
+                        want.Requested = want.Default;
                         defaultChecked = true;
                     }
 
