@@ -151,7 +151,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			bool result = false;
 			// Only an active display can be checked; an inactive display, or a null s, always
 			// returns false without calling the driver.
-			if (s != null && DeviceProperty2State.Connected == ((SDeviceProperty2)s).DeviceInfo.DisplayState)
+			if (s != null && DeviceProperty2State.Connected == s.DeviceInfo.DisplayState)
 			{
 				IDEMDeviceCommonSettings_0601 commonSettings = iDEMDeviceCommonSettings;
 				DisplayCustomizedModeStruct customizedMode2 = new DisplayCustomizedModeStruct
@@ -162,7 +162,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 					ModeHeight = (uint)customizedMode.modeHeight,
 					RefreshRate = (uint)customizedMode.RefreshRate
 				};
-				int num = commonSettings.ValidDisplayCustomizedMode(((SDeviceProperty2)s).DeviceInfo.ActualAdapterIndex, ((SDeviceProperty2)s).DeviceInfo.DisplayIndex, customizedMode2);
+				int num = commonSettings.ValidDisplayCustomizedMode(s.DeviceInfo.ActualAdapterIndex, s.DeviceInfo.DisplayIndex, customizedMode2);
 				// The driver reports a valid mode only with status 0; any other status means
 				// invalid.
 				result = (0 == num);
@@ -176,13 +176,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 			bool flag = false;
 			try
 			{
-				int num = iDEMDeviceComponentVideoSettings.IsCV2DisplaySupportUnderScan(((SDeviceProperty2)s).DeviceInfo.ActualAdapterIndex, ((SDeviceProperty2)s).DeviceInfo.DisplayIndex, ref result);
+				int num = iDEMDeviceComponentVideoSettings.IsCV2DisplaySupportUnderScan(s.DeviceInfo.ActualAdapterIndex, s.DeviceInfo.DisplayIndex, ref result);
 				if (num == 0)
 				{
 					if (result)
 					{
 						CV2InfoSizeAndPosStruct sizeAndInfo = default(CV2InfoSizeAndPosStruct);
-						num = iDEMDeviceComponentVideoSettings.GetCV2DisplaySizeAndPosition(((SDeviceProperty2)s).DeviceInfo.ActualAdapterIndex, ((SDeviceProperty2)s).DeviceInfo.DisplayIndex, ref sizeAndInfo);
+						num = iDEMDeviceComponentVideoSettings.GetCV2DisplaySizeAndPosition(s.DeviceInfo.ActualAdapterIndex, s.DeviceInfo.DisplayIndex, ref sizeAndInfo);
 						// Underscan counts as active when either size is below its maximum or
 						// either position is off zero; a display already at full size and zero
 						// offset is left untouched and isDisabled stays unchanged.
@@ -199,7 +199,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 								sizeAndInfo.ScreenSizeVertical.CurrentValue = sizeAndInfo.ScreenSizeVertical.MaxValue;
 								sizeAndInfo.ScreenPosHorizontal.CurrentValue = 0;
 								sizeAndInfo.ScreenPosVertical.CurrentValue = 0;
-								num = iDEMDeviceComponentVideoSettings.SetCV2DisplaySizeAndPosition(((SDeviceProperty2)s).DeviceInfo.ActualAdapterIndex, ((SDeviceProperty2)s).DeviceInfo.DisplayIndex, sizeAndInfo);
+								num = iDEMDeviceComponentVideoSettings.SetCV2DisplaySizeAndPosition(s.DeviceInfo.ActualAdapterIndex, s.DeviceInfo.DisplayIndex, sizeAndInfo);
 								isDisabled = (0 == num);
 								if (num != 0)
 								{
@@ -239,7 +239,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Runtime
 				// Writes back whatever DisableUnderscanIfNeeded last saved. If it never saved
 				// anything, this is the default-valued struct, which gives all-zero sizes and
 				// positions.
-				int num = iDEMDeviceComponentVideoSettings.SetCV2DisplaySizeAndPosition(((SDeviceProperty2)s).DeviceInfo.ActualAdapterIndex, ((SDeviceProperty2)s).DeviceInfo.DisplayIndex, shareWithCousins.CV2InfoSave);
+				int num = iDEMDeviceComponentVideoSettings.SetCV2DisplaySizeAndPosition(s.DeviceInfo.ActualAdapterIndex, s.DeviceInfo.DisplayIndex, shareWithCousins.CV2InfoSave);
 				if (num == 0)
 				{
 					result = true;
