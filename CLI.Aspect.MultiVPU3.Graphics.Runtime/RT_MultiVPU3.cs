@@ -46,7 +46,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
                 adapter:                                    adapter,
                 aspectLock:                                 MyAspectLock_,
                 casteName:                                  SGraphicsCaste.CasteName,
-                iCaste:                                     (IGraphicsCaste)iGraphicsCaste,
+                iCaste:                                     iGraphicsCaste,
                 iGraphicsAdapter:                           iGraphicsAdapter,
                 aspectIsStartingWithUsabilityAvailableSet:  true,
                 aspectIsStartingWithUsabilityAvailableTo:   false
@@ -58,7 +58,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Runtime
             NullDriver = nd;
 
             RTCaste_ = rtCastes;
-            IGraphicsCaste_ = (IGraphicsCaste)iGraphicsCaste;
+            IGraphicsCaste_ = iGraphicsCaste;
 
             // The delegate is kept in a field so exactly the same instance can be removed from
             // PostApplyValueChanges.
