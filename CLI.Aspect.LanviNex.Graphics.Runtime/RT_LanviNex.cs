@@ -382,7 +382,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Runtime
         {
             var u = new Usability(true);
 
-            u.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SLanviNex.AspectName);
+            u.Accessible = IGraphicsAdapter.Accessible(SLanviNex.AspectName);
             UsabilityAspect_.SetValue(sMyAdapter.UsabilityLanviNex);
         }
 
@@ -392,7 +392,7 @@ namespace VELVIVEX.CLI.Aspect.LanviNex.Graphics.Runtime
             {
                 Usability u = new Usability(true);
                 u.Supported = IGraphicsAdapter.Supported(FeatureName_[i]);
-                u.Accessible = ((IAdapter)IGraphicsAdapter).Accessible(SLanviNex.AspectName, FeatureName_[i]);
+                u.Accessible = IGraphicsAdapter.Accessible(SLanviNex.AspectName, FeatureName_[i]);
                 u.Available = u.Supported;
                 UpdateOneUsability(FeatureUsabilityObject_[i], u);
             }
