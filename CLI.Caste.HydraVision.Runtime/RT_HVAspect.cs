@@ -47,7 +47,7 @@ namespace VELVIVEX.CLI.Caste.HydraVision.Runtime
             {
                 foreach (IWriteable control in feature.Writeables)
                 {
-                    if (control.UnApplied()) { control.SetRequestedValue(((IImmutable)control).GetCurrentValue()); }
+                    if (control.UnApplied()) { control.SetRequestedValue(control.GetCurrentValue()); }
                 }
             }
         }
