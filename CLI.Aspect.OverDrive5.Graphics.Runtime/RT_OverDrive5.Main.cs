@@ -223,7 +223,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
         /// </summary>
         protected override void DoPreNotify()
         {
-            ((SCCAA)S_).NoteChange();
+            S_.NoteChange();
 
             // The snapshot is a copy made through DoGet, so listeners do not hold the live setting
             // object.
@@ -292,7 +292,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                     foreach (int adpIdx in cousins)
                     {
                         GPUWasEnumerid[adpIdx] = false;
-                        SGraphicsAdapter ca = ((ICaste)IGraphicsCaste).GetSAdapter(adpIdx) as SGraphicsAdapter;
+                        SGraphicsAdapter ca = IGraphicsCaste.GetSAdapter(adpIdx) as SGraphicsAdapter;
                         if (ca != null && ca.Active)
                             adpIdxToRetainUpdate = ca.Index;
                     }
