@@ -35,7 +35,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
         /// <returns>Dictionary&lt;System.String, Dictionary&lt;System.String, System.String&gt;&gt;.</returns>
         private Dictionary<string, Dictionary<string, string>> Collect3DAppProfileSettings()
         {
-            SAdapter[] sAdapters = ((ICaste)IGraphicsCaste).GetSAdapters();
+            SAdapter[] sAdapters = IGraphicsCaste.GetSAdapters();
 
             // Outer key is the setting name and inner key is the card location string. If there
             // are no aspects, an empty map is returned.
