@@ -130,8 +130,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
 
         public static bool TryValidate(TFQ_HQP value)
         {
-            // Only the zero value, Quality and Performance are accepted.
-            return value == (TFQ_HQP)0 ||
+            // Only HiQuality, Quality and Performance are accepted.
+            return value == TFQ_HQP.HiQuality ||
                    value == TFQ_HQP.Quality ||
                    value == TFQ_HQP.Performance;
         }
