@@ -103,7 +103,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared
         public static bool TryValidate(PredefinedCrossFireMode value)
         {
             return value == PredefinedCrossFireMode.Default ||
-                   value == (PredefinedCrossFireMode)0 ||
+                   value == PredefinedCrossFireMode.Disabled ||
                    value == PredefinedCrossFireMode.AFRFriendly ||
                    value == PredefinedCrossFireMode.RenderAll_1by1 ||
                    value == PredefinedCrossFireMode.NotSet ||
