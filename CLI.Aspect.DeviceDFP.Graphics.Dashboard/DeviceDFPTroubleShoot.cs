@@ -816,7 +816,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                         // At 90 or 270 degrees the current mode reports swapped width and height.
                         // The forced mode's size is swapped the same way before comparing, for
                         // example 1280x720 becomes 720x1280.
-                        if (modeBeforeApplying.Orientation.Equals((Angle)270) || modeBeforeApplying.Orientation.Equals((Angle)(90)))
+                        if (modeBeforeApplying.Orientation.Equals(Angle.RotateLeft) || modeBeforeApplying.Orientation.Equals(Angle.RotateRight))
                         {
                             int tmp = modeAfterApplying.XRes;
                             modeAfterApplying.XRes = modeAfterApplying.YRes;
