@@ -271,7 +271,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 // as -1.
                 diComboBoxItems = new DEINTERLACINGMETHOD[availableDI + 1];
                 int itemIdx = 0;
-                diComboBoxItems[itemIdx++] = (DEINTERLACINGMETHOD)(-1);    // AutoDetect (Always available)
+                diComboBoxItems[itemIdx++] = DEINTERLACINGMETHOD.AUTODETECT;    // AutoDetect (Always available)
                 if (availableDI >= 1)
                 {
                     diComboBoxItems[itemIdx++] = DEINTERLACINGMETHOD.BOB;    // always available  	
