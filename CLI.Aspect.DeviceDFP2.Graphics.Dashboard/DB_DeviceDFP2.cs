@@ -149,7 +149,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard
                             // An entry is added only for displays of type 3 that also have a
                             // registered DeviceDFP2.<index> aspect. The aspect name carries the
                             // display index so several panels can coexist.
-                            if (display.DisplayType == 3 && adapter.SAdapter.IAdapter.GetSAspect("DeviceDFP2." + displayIndex) != null)
+                            if (display.DisplayType == DisplayType.DFP && adapter.SAdapter.IAdapter.GetSAspect("DeviceDFP2." + displayIndex) != null)
                             {
                                 SDeviceDFP2 sAspect = adapter.SAdapter.IAdapter.GetSAspect("DeviceDFP2." + displayIndex) as SDeviceDFP2;
                                 if (sAspect != null)
