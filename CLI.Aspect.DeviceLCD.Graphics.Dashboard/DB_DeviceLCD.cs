@@ -130,7 +130,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                             {
                                 DisplayInfo display = avDisplays[avIndex];
                                 // Only displays of type 2 get an LCD aspect.
-                                if (display.DisplayType == 2)
+                                if (display.DisplayType == DisplayType.LCD)
                                 {
                                     int displayIndex = display.DisplayIndex;
                                     // Aspects are looked up per display by name with the display
