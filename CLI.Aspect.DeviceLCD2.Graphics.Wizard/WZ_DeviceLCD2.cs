@@ -104,7 +104,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD2.Graphics.Wizard
                                 // Only displays with type 2 get a wizard aspect; each one is
                                 // looked up under the aspect name plus "." plus its display index,
                                 // e.g. index 3 gives AspectName + ".3".
-                                if (2 == item.DisplayType)
+                                if (DisplayType.LCD == item.DisplayType)
                                 {
                                     displayIndex = item.DisplayIndex;
 
