@@ -67,9 +67,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
             if (this.args.iDBAspect != null)
             {
-                if ((this.args.iDBAspect as HAspect).SAspect is SDeviceCV2)
+                if (this.args.iDBAspect.SAspect is SDeviceCV2)
                 {
-                    this.sDeviceCV2 = (this.args.iDBAspect as HAspect).SAspect as SDeviceCV2;
+                    this.sDeviceCV2 = this.args.iDBAspect.SAspect as SDeviceCV2;
                 }
             }
 
@@ -121,9 +121,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 // First activation
                 if (this.sDeviceCV2 == null)
                 {
-                    if ((this.args.iDBAspect as HAspect).SAspect is SDeviceCV2)
+                    if (this.args.iDBAspect.SAspect is SDeviceCV2)
                     {
-                        this.sDeviceCV2 = (this.args.iDBAspect as HAspect).SAspect as SDeviceCV2;
+                        this.sDeviceCV2 = this.args.iDBAspect.SAspect as SDeviceCV2;
                     }
                 }
 
@@ -197,7 +197,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 this.dcms.modeHeight = (int)mode.ModeHeight;
                 this.dcms.RefreshRate = (int)mode.RefreshRate;
 
-                bResult = ((this.args.iDBAspect as HAspect).SAspect.IAspect as IDeviceCV2).IsComponentVideoCustomizedModeValid(this.dcms);
+                bResult = (this.args.iDBAspect.SAspect.IAspect as IDeviceCV2).IsComponentVideoCustomizedModeValid(this.dcms);
             }
             catch (System.Exception e)
             {
@@ -264,7 +264,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
 						// Update the Aspect
                         this.sDeviceCV2 = sDeviceCV2Tmp;
-						(this.args.iDBAspect as HAspect).SAspect = this.sDeviceCV2;
+						this.args.iDBAspect.SAspect = this.sDeviceCV2;
                     }
                 }
                 catch (System.Exception e)
@@ -285,14 +285,14 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         {
             this.showing = true;
             myIDBAspect.ValueChanges += this.cvNotifyAspectValueChanges;
-            (myIDBAspect as HAspect).Adapter.SAdapter.IAdapter.ValueUpdated += this.cvNotifyAdapterValueUpdated;
+            myIDBAspect.Adapter.SAdapter.IAdapter.ValueUpdated += this.cvNotifyAdapterValueUpdated;
         }
 
         private void DBAspectDisconnect(IDBAspect myIDBAspect)
         {
             this.showing = false;
             myIDBAspect.ValueChanges -= this.cvNotifyAspectValueChanges;
-            (myIDBAspect as HAspect).Adapter.SAdapter.IAdapter.ValueUpdated -= this.cvNotifyAdapterValueUpdated;
+            myIDBAspect.Adapter.SAdapter.IAdapter.ValueUpdated -= this.cvNotifyAdapterValueUpdated;
         }
 
 		public void AdapterValueUpdated(INamed sender, SCCAA newSCCAA)
@@ -382,7 +382,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
                         ICustomFormatSelectionDialog selectionDialog = CustomFormatSelectionDialogFactory.NewICustomFormatSelectionDialog(dialogArgs);
 
-                        ((this.args.iDBAspect as HAspect).SAspect.IAspect as IDeviceCV2).DisableUnderscanIfNeeded(ref underscanDisabled);
+                        (this.args.iDBAspect.SAspect.IAspect as IDeviceCV2).DisableUnderscanIfNeeded(ref underscanDisabled);
 
                         if (DialogResult.OK == selectionDialog.ShowFormatSelectionDialog())
                         {
@@ -401,7 +401,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                             // dialogs and Put the aspect.
                             if (underscanDisabled)
                             {
-                                ((this.args.iDBAspect as HAspect).SAspect.IAspect as IDeviceCV2).RestoreUnderscan();
+                                (this.args.iDBAspect.SAspect.IAspect as IDeviceCV2).RestoreUnderscan();
                             }
 
                             // If not already in list, add it
@@ -412,7 +412,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                         }
                         else if (underscanDisabled)
                         {
-                            ((this.args.iDBAspect as HAspect).SAspect.IAspect as IDeviceCV2).RestoreUnderscan();
+                            (this.args.iDBAspect.SAspect.IAspect as IDeviceCV2).RestoreUnderscan();
                         }
                     }
                 }

@@ -85,9 +85,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
         /// </summary>
         protected internal SDeviceCV2 CheckDeviceCV2(string mName) // mName names the caller in the error log.
         {
-            if (deviceCVControlArgs.iDBAspect != null && ((HAspect)deviceCVControlArgs.iDBAspect).SAspect != null)
+            if (deviceCVControlArgs.iDBAspect != null && deviceCVControlArgs.iDBAspect.SAspect != null)
             {
-                SDeviceCV2 sCVAspect = ((HAspect)deviceCVControlArgs.iDBAspect).SAspect as SDeviceCV2;
+                SDeviceCV2 sCVAspect = deviceCVControlArgs.iDBAspect.SAspect as SDeviceCV2;
                 if (sCVAspect != null) // then store it...
                 {
                     return sCVAspect;

@@ -56,7 +56,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             {
                 // Stays null if the aspect is not an SDeviceCV2. The supported-format checks below
                 // are then skipped.
-                this.sDeviceCV2 = ((HAspect)_args.iDBAspect).SAspect as SDeviceCV2;
+                this.sDeviceCV2 = _args.iDBAspect.SAspect as SDeviceCV2;
             }
 
             // A single click toggles an item. Without this, the first click only selects the row.
@@ -149,7 +149,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             // Get the DeviceCV2 aspect
             if (this.sDeviceCV2 == null)
             {
-                this.sDeviceCV2 = ((HAspect)args.iDBAspect).SAspect as SDeviceCV2;
+                this.sDeviceCV2 = args.iDBAspect.SAspect as SDeviceCV2;
             }
 
             this.Show();
@@ -348,7 +348,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                     else if (rxSDeviceCV2.IsNewerThan(sDeviceCV2))
                     {
                         this.sDeviceCV2 = rxSDeviceCV2;
-                        ((HAspect)args.iDBAspect).SAspect = this.sDeviceCV2;
+                        args.iDBAspect.SAspect = this.sDeviceCV2;
 
                         if (DeviceProperty2State.Connected != this.sDeviceCV2.DeviceInfo.DisplayState)
                         {

@@ -45,7 +45,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             {
                 // The device snapshot may stay null here; Show resolves it from the node's root
                 // aspect if so.
-                this.sDeviceCV2 = (_args.iDBAspect as HAspect).SAspect as SDeviceCV2;
+                this.sDeviceCV2 = _args.iDBAspect.SAspect as SDeviceCV2;
             }
 
             // Notifier must be defined
@@ -306,7 +306,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                         // that reads the handle gets it.
                         this.sDeviceCV2 = newsDeviceCV2;
                         // update Aspect
-                        (args.iDBAspect as HAspect).SAspect = this.sDeviceCV2;
+                        args.iDBAspect.SAspect = this.sDeviceCV2;
 
                         if (DeviceProperty2State.Connected != this.sDeviceCV2.DeviceInfo.DisplayState)
                         {
