@@ -860,7 +860,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 					currentSDeviceCV2.CustomFormats.Control.Requested.Copy(currentSDeviceCV2.CustomFormats.Control.Client);
 
                     // Tell the Aspect that there is a new desired value, to make it apply the settings
-                    ((SAspect)this.sDeviceCV2).IAspect.Put(this.sDeviceCV2);
+                    this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
 
                     // Reaching the limit with this addition tells the user no more formats can be
                     // added.

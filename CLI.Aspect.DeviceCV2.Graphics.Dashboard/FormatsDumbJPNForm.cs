@@ -513,7 +513,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 // with Put. The device's reply comes back through AspectValueChanges or
                 // AspectValueUpdated.
                 sDeviceCV2.JapaneseFormatSettings.CustomSettings.Requested = selectedFormat;
-                ((SAspect)sDeviceCV2).IAspect.Put(sDeviceCV2);
+                sDeviceCV2.IAspect.Put(sDeviceCV2);
             }
             else
             {

@@ -537,7 +537,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 FormatsInfo formats = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
                 formats.F_480i30 = bChecked;
                 this.sDeviceCV2.FormatSettings.CustomSettings.Requested = formats;
-                ((VELVIVEX.CLI.Foundation.ICCAA)this.sDeviceCV2.IAspect).Put(this.sDeviceCV2);
+                this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
                 // Client is mirrored from Requested only after Put. It therefore reflects what was
                 // sent, not what was merely edited.
                 this.sDeviceCV2.FormatSettings.CustomSettings.Client = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
@@ -551,7 +551,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 FormatsInfo formats = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
                 formats.F_480p60 = bChecked;
                 this.sDeviceCV2.FormatSettings.CustomSettings.Requested = formats;
-                ((VELVIVEX.CLI.Foundation.ICCAA)this.sDeviceCV2.IAspect).Put(this.sDeviceCV2);
+                this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
                 this.sDeviceCV2.FormatSettings.CustomSettings.Client = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
             }
         }
@@ -563,7 +563,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 FormatsInfo formats = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
                 formats.F_576i25 = bChecked;
                 this.sDeviceCV2.FormatSettings.CustomSettings.Requested = formats;
-                ((VELVIVEX.CLI.Foundation.ICCAA)this.sDeviceCV2.IAspect).Put(this.sDeviceCV2);
+                this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
                 this.sDeviceCV2.FormatSettings.CustomSettings.Client = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
             }
         }
@@ -575,7 +575,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 FormatsInfo formats = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
                 formats.F_576p50 = bChecked;
                 this.sDeviceCV2.FormatSettings.CustomSettings.Requested = formats;
-                ((VELVIVEX.CLI.Foundation.ICCAA)this.sDeviceCV2.IAspect).Put(this.sDeviceCV2);
+                this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
                 this.sDeviceCV2.FormatSettings.CustomSettings.Client = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
             }
         }
@@ -587,7 +587,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 FormatsInfo formats = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
                 formats.F_720p60 = bChecked;
                 this.sDeviceCV2.FormatSettings.CustomSettings.Requested = formats;
-                ((VELVIVEX.CLI.Foundation.ICCAA)this.sDeviceCV2.IAspect).Put(this.sDeviceCV2);
+                this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
                 this.sDeviceCV2.FormatSettings.CustomSettings.Client = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
             }
         }
@@ -599,7 +599,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 FormatsInfo formats = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
                 formats.F_720p50 = bChecked;
                 this.sDeviceCV2.FormatSettings.CustomSettings.Requested = formats;
-                ((VELVIVEX.CLI.Foundation.ICCAA)this.sDeviceCV2.IAspect).Put(this.sDeviceCV2);
+                this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
                 this.sDeviceCV2.FormatSettings.CustomSettings.Client = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
             }
         }
@@ -617,7 +617,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 FormatsInfo formats = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
                 formats.F_1080i30 = bChecked;
                 this.sDeviceCV2.FormatSettings.CustomSettings.Requested = formats;
-                ((VELVIVEX.CLI.Foundation.ICCAA)this.sDeviceCV2.IAspect).Put(this.sDeviceCV2);
+                this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
                 this.sDeviceCV2.FormatSettings.CustomSettings.Client = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
             }
         }
@@ -635,7 +635,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 FormatsInfo formats = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
                 formats.F_1080i25 = bChecked;
                 this.sDeviceCV2.FormatSettings.CustomSettings.Requested = formats;
-                ((VELVIVEX.CLI.Foundation.ICCAA)this.sDeviceCV2.IAspect).Put(this.sDeviceCV2);
+                this.sDeviceCV2.IAspect.Put(this.sDeviceCV2);
                 this.sDeviceCV2.FormatSettings.CustomSettings.Client = this.sDeviceCV2.FormatSettings.CustomSettings.Requested;
             }
         }

@@ -444,7 +444,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
 
             // The whole snapshot is sent with Put, not just this flag.
             sDeviceCV2.UseCustomSettings.Control.Requested = chbUseCustomSettings.Checked;
-            (sDeviceCV2.IAspect as ICCAA).Put(sDeviceCV2);
+            sDeviceCV2.IAspect.Put(sDeviceCV2);
 
             // Turning custom settings on also sends the currently selected custom format, so the
             // device gets both values.
@@ -499,7 +499,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 }
 
                 sDeviceCV2.JapaneseFormatSettings.CustomSettings.Requested = req;
-                (sDeviceCV2.IAspect as ICCAA).Put(sDeviceCV2);
+                sDeviceCV2.IAspect.Put(sDeviceCV2);
             }
             else
             {
