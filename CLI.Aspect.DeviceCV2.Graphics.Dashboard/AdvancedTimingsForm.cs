@@ -565,9 +565,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                             if (sDeviceCV2Tmp.CustomFormats.Control.Current.ContainsFormat(sDeviceCV2Tmp.CustomFormats.Control.Requested.GetFormatAt(customIndex), ref currentIndex))
                             {
                                 DisplayCustomizedMode currentFormat = sDeviceCV2Tmp.CustomFormats.Control.Current.GetFormatAt(currentIndex);
-                                modeToApply.XRes = (int)currentFormat.modeWidth;
-                                modeToApply.YRes = (int)currentFormat.modeHeight;
-                                modeToApply.RefreshRate = (int)currentFormat.RefreshRate;
+                                modeToApply.XRes = currentFormat.modeWidth;
+                                modeToApply.YRes = currentFormat.modeHeight;
+                                modeToApply.RefreshRate = currentFormat.RefreshRate;
                                 bApply = true;
                             }
                         }
@@ -968,7 +968,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 for (int count = 0; count < s.CustomFormats.SupportedCustomBaseFormats.Count; ++count)
                 {
                     DisplayCustomizedMode displayCustomizedMode = s.CustomFormats.SupportedCustomBaseFormats[count];
-                    ModeType mt = GetModeType(s, (int)displayCustomizedMode.baseModeWidth, (int)displayCustomizedMode.baseModeHeight, (int)displayCustomizedMode.RefreshRate);
+                    ModeType mt = GetModeType(s, displayCustomizedMode.baseModeWidth, displayCustomizedMode.baseModeHeight, displayCustomizedMode.RefreshRate);
 
                     // Take care of the BaseMode to load
                     this.lbTimings.Items.Add(this.ModeToListString(displayCustomizedMode));
@@ -978,7 +978,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                     for (int count2 = 0; count2 < s.CustomFormats.SupportedOptimizedCustomBaseFormats.Count; ++count2)
                     {
                         DisplayCustomizedMode displayCVMode = s.CustomFormats.SupportedOptimizedCustomBaseFormats[count2];
-                        ModeType mt2 = GetModeType(s, (int)displayCVMode.baseModeWidth, (int)displayCVMode.baseModeHeight, (int)displayCVMode.RefreshRate);
+                        ModeType mt2 = GetModeType(s, displayCVMode.baseModeWidth, displayCVMode.baseModeHeight, displayCVMode.RefreshRate);
 
                         // An optimized mode is listed right after the base mode whose ModeType it
                         // shares.
@@ -1009,8 +1009,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             // For example, a 720p60 base with a custom size of 1200 by 680 renders as "720p60
             // <custom label> ( 1200 x 680 @ 60Hz )". Callers match rows by this text.
             SDeviceCV2 sDeviceCV2Tmp = this.sDeviceCV2;
-            ModeType modeType  = this.GetModeType(sDeviceCV2Tmp, (int)modeInfo.baseModeWidth, (int)modeInfo.baseModeHeight, (int)modeInfo.RefreshRate);
-            ModeType newModeType = this.GetModeType(sDeviceCV2Tmp, (int)modeInfo.modeWidth, (int)modeInfo.modeHeight, (int)modeInfo.RefreshRate);
+            ModeType modeType  = this.GetModeType(sDeviceCV2Tmp, modeInfo.baseModeWidth, modeInfo.baseModeHeight, modeInfo.RefreshRate);
+            ModeType newModeType = this.GetModeType(sDeviceCV2Tmp, modeInfo.modeWidth, modeInfo.modeHeight, modeInfo.RefreshRate);
             string baseModeFormat = "";
             string newModeFormat = "";
 
