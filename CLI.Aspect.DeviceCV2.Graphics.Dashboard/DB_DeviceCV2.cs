@@ -333,7 +333,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 this.cvroot = aspectRoot;
                 // The branch is shown only while the display is attached.
                 // DB_DeviceCV2_AspectValueUpdated keeps this in step afterwards.
-                this.cvroot.Visible = DeviceProperty2State.Connected == ((SDeviceProperty2)sCVAspect).DeviceInfo.DisplayState;
+                this.cvroot.Visible = DeviceProperty2State.Connected == sCVAspect.DeviceInfo.DisplayState;
 
                 IDBTreeNodeLeaf formatLeaf = cvroot.Add(ADV_NAME_ROOT_SUB_FMT_LEAF, false, HideFromUI.No, advTreeTextRootSubFormatsLeaf, null, advTreeTextRootSubFormatsLeaf, false, formatsControl, stringHolder.AspectTitle, stringHolder.BannerImage, null, FORMATS_HELP, false);
                 formatLeaf.Visible = true;
@@ -426,7 +426,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                     {
                         // A direct cast, so an aspect that is not an SDeviceProperty2 throws here
                         // and the catch below reports it.
-                        bool visibleState = DeviceProperty2State.Connected == ((SDeviceProperty2)cvAspect).DeviceInfo.DisplayState;
+                        bool visibleState = DeviceProperty2State.Connected == cvAspect.DeviceInfo.DisplayState;
                         if (visibleState != this.cvroot.Visible)
                         {
                             this.cvroot.Visible = visibleState;
