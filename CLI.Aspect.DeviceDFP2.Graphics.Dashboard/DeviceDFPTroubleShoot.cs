@@ -58,7 +58,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
       if (null != _args.iDBAspect) {
         // Uses the aspect given at construction. If it is null, sDeviceDFP2 stays null and the
         // next line throws a NullReferenceException.
-        sDeviceDFP2 = ((VELVIVEX.CLI.Foundation.HAspect)args.iDBAspect).SAspect as Shared.SDeviceDFP2;
+        sDeviceDFP2 = args.iDBAspect.SAspect as Shared.SDeviceDFP2;
       }
 
       checkedListBox_HDTVModes.CheckOnClick = true;
@@ -116,7 +116,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
       base.Show();
 
       if (null == sDeviceDFP2) {
-        sDeviceDFP2 = ((VELVIVEX.CLI.Foundation.HAspect)args.iDBAspect).SAspect as VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.SDeviceDFP2;
+        sDeviceDFP2 = args.iDBAspect.SAspect as VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.SDeviceDFP2;
       }
         
       if (null != sDeviceDFP2) {
@@ -184,7 +184,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
         dcms.modeWidth = (int)mode.ModeWidth;
         dcms.modeHeight = (int)mode.ModeHeight;
         dcms.RefreshRate = (int)mode.RefreshRate;
-        validCustomFormat = (((HAspect)args.iDBAspect).SAspect.IAspect as IDeviceDFP2).IsDFPCustomizedModeValid(dcms);
+        validCustomFormat = (args.iDBAspect.SAspect.IAspect as IDeviceDFP2).IsDFPCustomizedModeValid(dcms);
       }
       catch (Exception ex) {
         VELVIVEX.LOG.Foundation.Services.Exception(ex);
@@ -219,7 +219,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
             }
 
             sDeviceDFP2 = s;
-            ((HAspect)args.iDBAspect).SAspect = sDeviceDFP2;
+            args.iDBAspect.SAspect = sDeviceDFP2;
           }
         }
         catch (Exception ex) {
@@ -487,7 +487,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     GetSGraphicsAdapter(VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Shared.SDeviceDFP2 s) {
       VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter sAdapter = null;
       try {
-        VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste iCaste = ((VELVIVEX.CLI.Foundation.HAspect)args.iDBAspect).Adapter.Caste.SCaste.ICaste 
+        VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste iCaste = args.iDBAspect.Adapter.Caste.SCaste.ICaste 
           as VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste;
         sAdapter = iCaste.GetSAdapter(s.DeviceInfo.ActualAdapterIndex) 
           as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
@@ -527,7 +527,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
         // If switching to on then show dialog
         if (CheckState.Checked == e.NewValue) {
           string[] regPath = new string[1];
-          regPath[0] = ((HAspect)args.iDBAspect).SAspect.CoreName;
+          regPath[0] = args.iDBAspect.SAspect.CoreName;
 
           if (false == Services.ReadDismissable(regPath, DISMISSABLE_KEY)) {
             DeviceDFPHDTVWarningDialog warningDialog = new DeviceDFPHDTVWarningDialog();
@@ -640,7 +640,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
           VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.ICustomFormatSelectionDialog dlg = 
             VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.CustomFormatSelectionDialogFactory.NewICustomFormatSelectionDialog(CFD_args);
 
-          (((HAspect)args.iDBAspect).SAspect.IAspect as IDeviceDFP2).DisableUnderscanIfNeeded(ref doRestoreUnderscan);
+          (args.iDBAspect.SAspect.IAspect as IDeviceDFP2).DisableUnderscanIfNeeded(ref doRestoreUnderscan);
 
           if (DialogResult.OK == dlg.ShowFormatSelectionDialog()) {
             VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.CustomModeInfo cmi = dlg.GetAcceptedCustomFormat();
@@ -657,7 +657,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
             modeToAdd.RefreshRate = (int)currDFPMode.RefreshRate;
 
             if (doRestoreUnderscan) {
-              (((HAspect)args.iDBAspect).SAspect.IAspect as IDeviceDFP2).RestoreUnderscan();
+              (args.iDBAspect.SAspect.IAspect as IDeviceDFP2).RestoreUnderscan();
             }
 
             // Duplicates are found by comparing display strings, so two formats that produce the
@@ -668,7 +668,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
           }
           else {
             if (doRestoreUnderscan) {
-              (((HAspect)args.iDBAspect).SAspect.IAspect as IDeviceDFP2).RestoreUnderscan();
+              (args.iDBAspect.SAspect.IAspect as IDeviceDFP2).RestoreUnderscan();
             }
           }
         }
@@ -821,7 +821,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     // Adds the mode to the requested custom formats
     private void EventProcessAddCustomFormat(VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared.DisplayCustomizedMode modeToAdd) {
       if (null != sDeviceDFP2) {
-        string[] regPath = { ((HAspect)args.iDBAspect).SAspect.CoreName };
+        string[] regPath = { args.iDBAspect.SAspect.CoreName };
         // The warning is informational. Whatever the user chooses, the format is still added, and
         // the dismiss choice is saved only on OK.
         if (false == Services.ReadDismissable(regPath, FORMAT_DISMISSABLE)) {
@@ -868,9 +868,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
     private void EventProcessApplyFormat(VELVIVEX.CLI.Caste.Graphics.Shared.ModeInfo modeToApply) {
       try {
         VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter sadapter = GetSGraphicsAdapter(sDeviceDFP2);
-        VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste scaste = ((VELVIVEX.CLI.Foundation.HAspect)args.iDBAspect).Adapter.Caste.SCaste as 
+        VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste scaste = args.iDBAspect.Adapter.Caste.SCaste as 
           VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsCaste;
-        VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste icaste = ((VELVIVEX.CLI.Foundation.HAspect)args.iDBAspect).Adapter.Caste.SCaste.ICaste as 
+        VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste icaste = args.iDBAspect.Adapter.Caste.SCaste.ICaste as 
           VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste;
 
         // Set DFP modeInfo ...
@@ -885,7 +885,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
         }
 
         // Request to refresh other adapters to force mode change if necessary ...
-        foreach (VELVIVEX.CLI.Foundation.HAdapter ha in ((HAspect)args.iDBAspect).Adapter.Caste.AdapterList) {
+        foreach (VELVIVEX.CLI.Foundation.HAdapter ha in args.iDBAspect.Adapter.Caste.AdapterList) {
           icaste.RequestRefreshAdapterLater(ha.SAdapter.Index);
         }
 
