@@ -471,7 +471,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
             s.CustomFormats.SupportedCustomBaseFormats[i];
 
           VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.ModeType modeType = 
-            GetModeType(s, (int)mode.baseModeWidth, (int)mode.baseModeHeight, (int)mode.RefreshRate);
+            GetModeType(s, mode.baseModeWidth, mode.baseModeHeight, mode.RefreshRate);
 
           lbPreCustFormats.Items.Add(ModeToListString(mode));
           numStdModes += 1;
@@ -650,11 +650,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
 
             // The base size and rate come from the current mode and only the size is taken from
             // the dialog, so a new format always belongs to the mode active when it was added.
-            modeToAdd.baseModeHeight = (int)currDFPMode.YRes;
-            modeToAdd.baseModeWidth = (int)currDFPMode.XRes;
+            modeToAdd.baseModeHeight = currDFPMode.YRes;
+            modeToAdd.baseModeWidth = currDFPMode.XRes;
             modeToAdd.modeHeight = (int)cmi.ModeHeight;
             modeToAdd.modeWidth = (int)cmi.ModeWidth;
-            modeToAdd.RefreshRate = (int)currDFPMode.RefreshRate;
+            modeToAdd.RefreshRate = currDFPMode.RefreshRate;
 
             if (doRestoreUnderscan) {
               (args.iDBAspect.SAspect.IAspect as IDeviceDFP2).RestoreUnderscan();
@@ -754,9 +754,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
               if (s.CustomFormats.Control.Current.ContainsFormat(s.CustomFormats.Control.Requested.GetFormatAt(formatListIndex), ref currentIndex)) {
                 VELVIVEX.CLI.Aspect.CustomFormats.Graphics.Shared.DisplayCustomizedMode mode =
                   s.CustomFormats.Control.Current.GetFormatAt(currentIndex);
-                modeInfo.XRes = (int)mode.modeWidth;
-                modeInfo.YRes = (int)mode.modeHeight;
-                modeInfo.RefreshRate = (int)mode.RefreshRate;
+                modeInfo.XRes = mode.modeWidth;
+                modeInfo.YRes = mode.modeHeight;
+                modeInfo.RefreshRate = mode.RefreshRate;
                 applyModeInfo = true;
               }
             }
@@ -916,9 +916,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP2.Graphics.Dashboard {
 
       // Get Current format type (720p60, or 720p50, or 1080i30, or 1080i25, or 1080p60) - Not Supported, otherwise.
       VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.ModeType modeType = 
-        GetModeType(s, (int)modeInfo.baseModeWidth, (int)modeInfo.baseModeHeight, (int)modeInfo.RefreshRate);
+        GetModeType(s, modeInfo.baseModeWidth, modeInfo.baseModeHeight, modeInfo.RefreshRate);
       VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard.Shared.ModeType modeType2 = 
-        GetModeType(s, (int)modeInfo.modeWidth, (int)modeInfo.modeHeight, (int)modeInfo.RefreshRate);
+        GetModeType(s, modeInfo.modeWidth, modeInfo.modeHeight, modeInfo.RefreshRate);
 
       string baseMode = "";
       string mode = "";
