@@ -67,8 +67,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
             {
                 // The aspect is cached at construction when the arguments carry one. Show
                 // refreshes it later either way.
-                sDeviceLCD = ((HAspect)args.iDBAspect).SAspect as SDeviceLCD;
-                iGraphicsCaste = ((HAspect)args.iDBAspect).Adapter.Caste.SCaste.ICaste as IGraphicsCaste;
+                sDeviceLCD = args.iDBAspect.SAspect as SDeviceLCD;
+                iGraphicsCaste = args.iDBAspect.Adapter.Caste.SCaste.ICaste as IGraphicsCaste;
             }
 
             // The page stays hidden until the host calls Show with a page.
@@ -104,7 +104,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
             // again on Hide.
             myViewModel_ = (DBPageWinformHostViewModel)(pageToShow.IDBAspectViewModelController as DB_GraphicsAspectVMController).Create();
 
-            iGraphicsCaste = ((HAspect)pageToShow.IDBAspect).Adapter.Caste.SCaste.ICaste as IGraphicsCaste;
+            iGraphicsCaste = pageToShow.IDBAspect.Adapter.Caste.SCaste.ICaste as IGraphicsCaste;
 
             // Runs before PopulateUI because PopulateUI uses the bitmaps and the not-supported
             // text it loads.
@@ -116,7 +116,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
             // here from the page's aspect.
             if (sDeviceLCD == null)
             {
-                sDeviceLCD = ((HAspect)args.iDBAspect).SAspect as SDeviceLCD;
+                sDeviceLCD = args.iDBAspect.SAspect as SDeviceLCD;
             }
 
             // Must be set before PopulateUI, which reads it to choose between the attached and the
@@ -369,7 +369,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Dashboard
                         {
                             // update current value
                             sDeviceLCD = receiveLcdSettings;
-                            ((HAspect)args.iDBAspect).SAspect = sDeviceLCD;
+                            args.iDBAspect.SAspect = sDeviceLCD;
 
                             // populate the UI with the new values
                             PopulateUI(sDeviceLCD);
