@@ -95,13 +95,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             // check, so a null aspect ends in an exception.
             if (args.iDBAspect != null)
             {
-                sDeviceCRT = ((HAspect)args.iDBAspect).SAspect as SDeviceCRT;
+                sDeviceCRT = args.iDBAspect.SAspect as SDeviceCRT;
             }
 
             showing = false;
             disposed = false;
 
-            IGraphicsAdapter ga = ((HAspect)args.iDBAspect).Adapter.SAdapter.IAdapter as IGraphicsAdapter;
+            IGraphicsAdapter ga = args.iDBAspect.Adapter.SAdapter.IAdapter as IGraphicsAdapter;
             // Read once at construction; it decides whether the check box can ever be enabled on
             // this adapter. The driver reports the feature (Supported); Available answers for the
             // aspects the manifest offers, which names no features.
@@ -143,7 +143,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             // shown.
             if(sDeviceCRT == null)
             {
-                sDeviceCRT = ((HAspect)args.iDBAspect).SAspect as SDeviceCRT;
+                sDeviceCRT = args.iDBAspect.SAspect as SDeviceCRT;
             }
 
             // Read before PopulateUI, which relies on this flag to pick which group boxes show.
@@ -266,7 +266,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
                     {
                         sDeviceCRT = newSDeviceCRT;
 
-                        ((HAspect)args.iDBAspect).SAspect = sDeviceCRT;
+                        args.iDBAspect.SAspect = sDeviceCRT;
                         PopulateUI(sDeviceCRT);
                     }
                 }
