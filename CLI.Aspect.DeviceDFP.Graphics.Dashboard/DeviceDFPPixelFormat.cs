@@ -79,7 +79,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             this.DfpNotifyAspectValueChanges_ = new NotifyCCAA(AspectValueChanges);
             // The aspect may be absent at construction, so SDeviceDFP_ is filled in again on Show.
             if (args.iDBAspect != null)
-                this.SDeviceDFP_ = ((HAspect)args.iDBAspect).SAspect as SDeviceDFP;
+                this.SDeviceDFP_ = args.iDBAspect.SAspect as SDeviceDFP;
            
             //--------------------------------
             this.Hide();
@@ -107,7 +107,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             // After Reset clears SDeviceDFP_ on hide, the state is fetched again from the newly
             // attached aspect.
             if (this.SDeviceDFP_ == null)
-                this.SDeviceDFP_ = ((HAspect)Args_.iDBAspect).SAspect as SDeviceDFP;
+                this.SDeviceDFP_ = Args_.iDBAspect.SAspect as SDeviceDFP;
             NullDriver_ = SDeviceDFP_.NullDriver;
             if (this.SDeviceDFP_ != null)
             {
@@ -159,7 +159,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                     this.SDeviceDFP_.PixelFormat.Control.Requested = this.SDeviceDFP_.PixelFormat.Control.Default;
                 }
                 
-                ((ICCAA)((SAspect)SDeviceDFP_).IAspect).Put(this.SDeviceDFP_);
+                SDeviceDFP_.IAspect.Put(this.SDeviceDFP_);
             }
             catch (Exception err)
             {
@@ -210,10 +210,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                         return;
                     }
                     // Populate the UI only when the ValueChanged Event is the newest
-                    if (((SCCAA)tempSDeviceDFP).IsNewerThan(SDeviceDFP_))
+                    if (tempSDeviceDFP.IsNewerThan(SDeviceDFP_))
                     {
                         this.SDeviceDFP_ = tempSDeviceDFP;
-                        ((HAspect)this.Args_.iDBAspect).SAspect = (SAspect)this.SDeviceDFP_;
+                        this.Args_.iDBAspect.SAspect = this.SDeviceDFP_;
                         PopulateUI(SDeviceDFP_);
                     }
                 }
@@ -462,7 +462,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                             break;
                         }
                 }
-                ((ICCAA)((SAspect)SDeviceDFP_).IAspect).Put(this.SDeviceDFP_);
+                SDeviceDFP_.IAspect.Put(this.SDeviceDFP_);
             }
         }
 
