@@ -317,7 +317,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                         s.Format.TVSettingMode.Requested = s.Format.TVSettingMode.Default;
                     }
 
-                    ((ICCAA)s.IAspect).Put(s);
+                    s.IAspect.Put(s);
 
                     //Enable aspect notification
                     EnableAspectNotification(true, iDBAspect);
@@ -685,7 +685,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                             localSDeviceTV.Format.SignalFormat.Requested = iSignalFormat;
                         }
 
-                        ((ICCAA)localSDeviceTV.IAspect).Put(localSDeviceTV);
+                        localSDeviceTV.IAspect.Put(localSDeviceTV);
                     }//if ((iRadioButtonType == 0) || (iRadioButtonType == 1) || (iRadioButtonType == 2))
                 }//if(localSDeviceTV != null )
             }
@@ -723,7 +723,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                                 throw new System.Exception("Unknown ComboBox type!");
                             }
                     }
-                    ((ICCAA)localSDeviceTV.IAspect).Put(localSDeviceTV);
+                    localSDeviceTV.IAspect.Put(localSDeviceTV);
                 }//if(localSDeviceTV != null )
             }
             catch (System.Exception e)
@@ -1808,7 +1808,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                                 sDeviceTV.Format.Country.Requested = iDefaultCountry;
                                 sDeviceTV.Format.SignalFormat.Requested = iDefaultSignal;
 
-                                ((ICCAA)sDeviceTV.IAspect).Put(sDeviceTV);
+                                sDeviceTV.IAspect.Put(sDeviceTV);
                                 //Enable listener
                                 EnableAspectNotification(true, iDBAspect);
                             }
@@ -1847,7 +1847,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 comboBoxCountryRegion.Enabled = false;
                 sDeviceTV.Format.TVSettingMode.Requested = USER_MODE;
                 sDeviceTV.Format.Selection.Requested = 2;
-                ((ICCAA)sDeviceTV.IAspect).Put(sDeviceTV);
+                sDeviceTV.IAspect.Put(sDeviceTV);
             }
 
             // A value of 0 means the first filtering pass was skipped, for example with the null

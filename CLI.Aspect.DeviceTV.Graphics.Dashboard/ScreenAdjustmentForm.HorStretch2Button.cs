@@ -78,7 +78,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard {
             sDeviceTV.ScreenAdjustment.ScreenPosition2Ctrl.Requested = posToPut;
 
             // Put it
-            ((ICCAA)sDeviceTV.IAspect).Put((SCCAA)sDeviceTV);
+            sDeviceTV.IAspect.Put(sDeviceTV);
 
             // Updating original value is neccesary, because value may not be put properly
             sDeviceTV.ScreenAdjustment.ScreenPosition2Ctrl.Client = sDeviceTV.ScreenAdjustment.ScreenPosition2Ctrl.Requested;

@@ -59,7 +59,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
             sDevice.ScreenAdjustment.ScreenPosition2Ctrl.Requested = screenPosition;
             sDevice.ScreenAdjustment.ScreenPosition2Ctrl.Client = sDevice.ScreenAdjustment.ScreenPosition2Ctrl.Requested;
 
-            ((ICCAA)sDevice.IAspect).Put((SCCAA)sDevice);
+            sDevice.IAspect.Put(sDevice);
             // This runs after the Put, so the boundary check sees the size and position just sent.
             CheckAndUpdateScreenBoundary();
         }
@@ -89,7 +89,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                         break;
                 }
 
-                ((ICCAA)sDevice.IAspect).Put((SCCAA)sDevice);
+                sDevice.IAspect.Put(sDevice);
             }
             catch (System.Exception exception)
             {
@@ -114,7 +114,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 sDevice.UnderscanScaling.UnderscanScaling.Requested = us;
                 sDevice.UnderscanScaling.UnderscanScaling.Client = us;
 
-                ((ICCAA)sDevice.IAspect).Put((SCCAA)sDevice);
+                sDevice.IAspect.Put(sDevice);
             }
             catch (System.Exception exception)
             {

@@ -174,7 +174,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
             if (null != this.sDeviceTV)
             {
-                this.nullDriver = ((SCCAA)(this.sDeviceTV)).NullDriver;
+                this.nullDriver = this.sDeviceTV.NullDriver;
             }
             // With a null driver the UI is populated without waiting for DisplayState to reach
             // Complete, because no driver will report completion.
