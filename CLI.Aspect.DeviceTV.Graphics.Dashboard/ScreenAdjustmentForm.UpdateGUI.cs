@@ -141,7 +141,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
         private void UpdateFormGUI()
         {
-            SDeviceTV sDevice = (SDeviceTV)sDeviceTV;
+            SDeviceTV sDevice = sDeviceTV;
             // Screen position and size controls are checked only while the display is running.
             if (sDevice.DeviceInfo.DisplayState == DevicePropertyState.Enabled)
             {

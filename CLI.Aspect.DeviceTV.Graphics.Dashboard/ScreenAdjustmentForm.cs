@@ -85,7 +85,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
             // The aspect from the arguments is used until Show replaces it with the shown node's
             // aspect.
-            this.iDBAspect = (IDBAspect)args.iDBAspect;
+            this.iDBAspect = args.iDBAspect;
             this.sDeviceTV = this.iDBAspect.SAspect as SDeviceTV;
             this.myViewModel_ = _viewModel;
 
