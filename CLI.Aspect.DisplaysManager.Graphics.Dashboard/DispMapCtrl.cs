@@ -1116,7 +1116,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                         // The request is set before Put, so Put carries the new orientation.
                         dmInfo.Mode.Control.Requested = modeInfo;
 
-                        ((ICCAA)sga.IAdapter).Put(sga);
+                        sga.IAdapter.Put(sga);
 
                         iDMGenericForm.AutoApply();
                     }
@@ -1312,7 +1312,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                             // Put sends the adapter object that carries this request, so the
                             // assignment must come before Put, and AutoApply after both.
                             dmInfo.Mapping.Control.Requested = mapInfo;
-                            ((ICCAA)sga.IAdapter).Put(sga);
+                            sga.IAdapter.Put(sga);
 
                             iDMGenericForm.AutoApply();
                         }
@@ -1372,7 +1372,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                                 mapInfo.Manner = Mannerism.HStretch;
                             }
                             dmInfo.Mapping.Control.Requested = mapInfo;
-                            ((ICCAA)sga.IAdapter).Put(sga);
+                            sga.IAdapter.Put(sga);
 
                             iDMGenericForm.AutoApply();
                         }
@@ -1429,7 +1429,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                                 mapInfo.Manner = Mannerism.VStretch;
                             }
                             dmInfo.Mapping.Control.Requested = mapInfo;
-                            ((ICCAA)sga.IAdapter).Put(sga);
+                            sga.IAdapter.Put(sga);
 
                             iDMGenericForm.AutoApply();
                         }
@@ -1593,7 +1593,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                         if (okToRequest)
                         {
                             dmInfo.Mapping.Control.Requested = mapInfo;
-                            ((ICCAA)sga.IAdapter).Put(sga);
+                            sga.IAdapter.Put(sga);
 
                             iDMGenericForm.AutoApply();
                         }
@@ -1645,7 +1645,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                             mapInfo.Manner = Mannerism.Clone;
 
                             dmInfo.Mapping.Control.Requested = mapInfo;
-                            ((ICCAA)sga.IAdapter).Put(sga);
+                            sga.IAdapter.Put(sga);
 
                             iDMGenericForm.AutoApply();
                         }
@@ -1703,7 +1703,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                                 mapInfo.Manner = Mannerism.HStretch;
                             }
                             dmInfo.Mapping.Control.Requested = mapInfo;
-                            ((ICCAA)sga.IAdapter).Put(sga);
+                            sga.IAdapter.Put(sga);
 
                             iDMGenericForm.AutoApply();
                         }
@@ -1761,7 +1761,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                                 mapInfo.Manner = Mannerism.VStretch;
                             }
                             dmInfo.Mapping.Control.Requested = mapInfo;
-                            ((ICCAA)sga.IAdapter).Put(sga);
+                            sga.IAdapter.Put(sga);
 
                             iDMGenericForm.AutoApply();
                         }
