@@ -166,11 +166,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             // The image stream must keep this order: entries 0-4 are the manner pictures, 5-9
             // connected, 10-14 mapped but not connected, and 15-19 spare. Each set of five follows
             // the order CRT, TV, LCD, DFP, CV.
-            displayMode[(int)DispMapCtrl.MANNER_SINGLE_PICTURE_ID] = imageList.Images[0];
-            displayMode[(int)DispMapCtrl.MANNER_CLONE_PICTURE_ID] = imageList.Images[1];
-            displayMode[(int)DispMapCtrl.MANNER_HSTRETCH_PICTURE_ID] = imageList.Images[2];
-            displayMode[(int)DispMapCtrl.MANNER_VSTRETCH_PICTURE_ID] = imageList.Images[3];
-            displayMode[(int)DispMapCtrl.MANNER_EXTENDED_PICTURE_ID] = imageList.Images[4];
+            displayMode[DispMapCtrl.MANNER_SINGLE_PICTURE_ID] = imageList.Images[0];
+            displayMode[DispMapCtrl.MANNER_CLONE_PICTURE_ID] = imageList.Images[1];
+            displayMode[DispMapCtrl.MANNER_HSTRETCH_PICTURE_ID] = imageList.Images[2];
+            displayMode[DispMapCtrl.MANNER_VSTRETCH_PICTURE_ID] = imageList.Images[3];
+            displayMode[DispMapCtrl.MANNER_EXTENDED_PICTURE_ID] = imageList.Images[4];
 
             displayType[DisplayType.CRT] = imageList.Images[5];
             displayType[DisplayType.TV] = imageList.Images[6];
