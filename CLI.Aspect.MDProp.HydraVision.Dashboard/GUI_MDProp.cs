@@ -312,7 +312,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
             SMDProp.MousewheelFeature.Control.Requested = SMDProp.MousewheelFeature.Control.Default;
             SMDProp.PreserveSettingsFeature.Control.Requested = SMDProp.PreserveSettingsFeature.Control.Default;
             SMDProp.ShowIconFeature.Control.Requested = SMDProp.ShowIconFeature.Control.Default;
-            ((SAspect)SMDProp).IAspect.Put(SMDProp);
+            SMDProp.IAspect.Put(SMDProp);
         }
 
         /// <summary>
@@ -496,7 +496,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
             SMDProp.EnableMDFeature.Control.Requested = checkBoxEnableMD.Checked;
 
             // update
-            ((SAspect)SMDProp).IAspect.Put(SMDProp);
+            SMDProp.IAspect.Put(SMDProp);
         }
 
         /// <summary>
@@ -520,7 +520,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
                 SMDProp.DeskCountFeature.Control.Requested = Selection;
 
                 // update
-                ((SAspect)SMDProp).IAspect.Put(SMDProp);
+                SMDProp.IAspect.Put(SMDProp);
             }
         }
 
@@ -536,7 +536,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
             SMDProp.MousewheelFeature.Control.Requested = checkBoxMousewheel.Checked;
 
             // update
-            ((SAspect)SMDProp).IAspect.Put(SMDProp);
+            SMDProp.IAspect.Put(SMDProp);
         }
 
         private void checkBoxPreserveDisplaySettings_Click(object sender, EventArgs e)
@@ -551,7 +551,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
             SMDProp.PreserveSettingsFeature.Control.Requested = checkBoxPreserveDisplaySettings.Checked;
 
             // update
-            ((SAspect)SMDProp).IAspect.Put(SMDProp);
+            SMDProp.IAspect.Put(SMDProp);
         }
 
         private void checkBoxShowIcon_Click(object sender, EventArgs e)
@@ -566,7 +566,7 @@ namespace VELVIVEX.CLI.Aspect.MDProp.HydraVision.Dashboard
             SMDProp.ShowIconFeature.Control.Requested = checkBoxShowIcon.Checked;
 
             // update
-            ((SAspect)SMDProp).IAspect.Put(SMDProp);
+            SMDProp.IAspect.Put(SMDProp);
         }
 
         #endregion
