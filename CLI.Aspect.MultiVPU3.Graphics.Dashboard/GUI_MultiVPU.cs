@@ -635,7 +635,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Dashboard
                                 S_.MultiVPU3.Control.Requested = requestInfo;
 
                                 // get data into object
-                                ((ICCAA)S_.IAspect).Put(S_);
+                                S_.IAspect.Put(S_);
 
                                 // Update
                                 SGraphicsCaste_.IComponent.Apply();
@@ -674,7 +674,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Dashboard
                                     requestInfo = S_.MultiVPU3.Control.Requested;
                                     requestInfo.Status = false;
                                     S_.MultiVPU3.Control.Requested = requestInfo;
-                                    ((ICCAA)S_.IAspect).Put(S_);
+                                    S_.IAspect.Put(S_);
 
                                     // register for end-of-cycle reboot to let user know this warning later if the reboot
                                     // is not carried out immediately at this point.
@@ -689,7 +689,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Dashboard
                                     requestInfo = S_.MultiVPU3.Control.Requested;
                                     requestInfo.Status = false;
                                     S_.MultiVPU3.Control.Requested = requestInfo;
-                                    ((ICCAA)S_.IAspect).Put(S_);
+                                    S_.IAspect.Put(S_);
 
                                     SGraphicsCaste_.IComponent.Apply();
                                     return;
@@ -730,7 +730,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU3.Graphics.Dashboard
                             S_.MultiVPU3.Control.Requested = requestInfo;
 
                             // get data into object
-                            ((ICCAA)S_.IAspect).Put(S_);
+                            S_.IAspect.Put(S_);
 
                             SGraphicsCaste_.IComponent.Apply();
                         }
