@@ -563,7 +563,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                             DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked = true;
                             DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsChecked = false;
 
-                            S_.IAspect.Put((SCCAA)S_);
+                            S_.IAspect.Put(S_);
                         }
                         finally
                         {
@@ -599,7 +599,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                             DB_MultiVPU4PageViewModel_.RadioButtonDisableCFIsChecked = true;
                             DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked = false;
 
-                            S_.IAspect.Put((SCCAA)S_);
+                            S_.IAspect.Put(S_);
                         }
                         finally
                         {
@@ -670,7 +670,7 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Dashboard
                             S_.MultiVPU4.SelectedSlaveList.Requested = mVPUAdapterListStruct;
                             if (DB_MultiVPU4PageViewModel_.RadioButtonEnableCFIsChecked)
                             {
-                                S_.IAspect.Put((SCCAA)S_);
+                                S_.IAspect.Put(S_);
                             }
                         }
                     }
