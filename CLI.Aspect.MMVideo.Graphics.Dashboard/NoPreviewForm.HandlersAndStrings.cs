@@ -77,7 +77,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 // Every handler on this page registers this before the Put. Keep that order when
                 // adding a handler.
                 dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-                (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+                sMMVideo.IAspect.Put(sMMVideo);
                 // The status refresh runs after the Put, so it sees the values just sent.
                 if (ctrltype == 0)
                 {
@@ -100,7 +100,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 buttonController.handleEvent(sender, e, ref sMMVideo);
 
             dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-            (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+            sMMVideo.IAspect.Put(sMMVideo);
 
             UpdateAdvanceColorStatus();
         }
@@ -141,7 +141,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 }
             }
 
-            (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+            sMMVideo.IAspect.Put(sMMVideo);
         }
 
         /// <summary>
@@ -233,7 +233,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
 
                 dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-                (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+                sMMVideo.IAspect.Put(sMMVideo);
 
 
             }
@@ -355,7 +355,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 sMMVideo.videoPlaybackFeature.videoPlayback.Requested = ((CheckBox)sender).Checked;
                 dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-                (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+                sMMVideo.IAspect.Put(sMMVideo);
             }
         }
 
@@ -365,7 +365,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 UpdateDemoModeRequestedValue();
                 dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-                (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+                sMMVideo.IAspect.Put(sMMVideo);
             }
         }
 
@@ -375,7 +375,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 sMMVideo.internetVideoFeature.internetVideo.Requested = cbInternetVideo.Checked;
                 dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-                (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+                sMMVideo.IAspect.Put(sMMVideo);
 
             }
         }

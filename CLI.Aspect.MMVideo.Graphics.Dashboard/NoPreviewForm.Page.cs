@@ -410,7 +410,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             dbAspect.RegisterBlockGDQueryVideoValuesEvent();
             scrollbarController.CurrentModel.Source = TrackbarController.srcNoPreview;
             scrollbarController.handleEvent(sender, e, ref sMMVideo);
-            (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+            sMMVideo.IAspect.Put(sMMVideo);
             UpdateUI();
         }
 
@@ -458,7 +458,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 return;
             }
             dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-            (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+            sMMVideo.IAspect.Put(sMMVideo);
         }
 
         private void checkBoxPulldown_NP_CheckedChanged(object sender, EventArgs e)
@@ -467,7 +467,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 sMMVideo.pulldownFeature.pullDown.Requested = checkBoxPulldown_NP.Checked;
                 dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-                (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+                sMMVideo.IAspect.Put(sMMVideo);
             }
         }
 
@@ -477,7 +477,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 sMMVideo.accelerationFeature.videoAcceleration.Requested = cbWMVideoAcceleration.Checked;
                 dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-                (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+                sMMVideo.IAspect.Put(sMMVideo);
             }
         }
 
@@ -487,7 +487,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             {
                 sMMVideo.dynamicContrastFeature.dynamicContrast.Requested = checkBoxDynamicContrast_NP.Checked;
                 dbAspect.RegisterBlockGDQueryVideoValuesEvent();
-                (sMMVideo.IAspect as ICCAA).Put(sMMVideo as SCCAA);
+                sMMVideo.IAspect.Put(sMMVideo);
             }
         }
 
