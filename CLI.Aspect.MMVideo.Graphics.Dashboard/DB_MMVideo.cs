@@ -1083,7 +1083,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
             // iRTAspect must be set before the registration below. If it is still null at that
             // point, the timer starts but the block event is never registered.
-            iRTAspect = ((SAspect)sMMVideo).IAspect as IMMVideo;
+            iRTAspect = sMMVideo.IAspect as IMMVideo;
 
             // The timer and its lock must exist before RegisterBlockGDQueryVideoValuesEvent, which
             // locks on BlockEventTimerLock and uses BlockEventTimer.
@@ -1091,7 +1091,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             RegisterBlockGDQueryVideoValuesEvent();
          
 
-            IGraphicsAspect iGraphicsAspect = ((SAspect)sMMVideo).IAspect as IGraphicsAspect;
+            IGraphicsAspect iGraphicsAspect = sMMVideo.IAspect as IGraphicsAspect;
             try
             {
                 iGraphicsAspect.RegisterPreviewMode(this);
@@ -1113,7 +1113,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         public override void Destroy_Client()
         {
             // The preview registration is removed before the controllers are torn down.
-            IGraphicsAspect iGraphicsAspect = ((SAspect)sMMVideo).IAspect as IGraphicsAspect;
+            IGraphicsAspect iGraphicsAspect = sMMVideo.IAspect as IGraphicsAspect;
             iGraphicsAspect.UnregisterPreviewMode(this);
 
             DestroyInfoCentreController();
@@ -1378,7 +1378,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
         private void GetAspectInfoForCurrentAdapter()
         {
             // Only the SMMVideo form of SAspect is read. Any other aspect type skips the refresh.
-            SMMVideo s = ((DB_MMVideo)this).SAspect as SMMVideo;
+            SMMVideo s = this.SAspect as SMMVideo;
             if ((s != null) && s.VisibleToPRIRETIA)
             {
                 // Menu and hotkey names are rebuilt only when this adapter's nameModifier differs

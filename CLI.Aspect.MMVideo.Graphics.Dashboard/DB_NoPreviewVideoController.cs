@@ -44,7 +44,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
             // The cast throws if the aspect is not an HAspect. iMMVideo stays null when the inner
             // aspect is not IMMVideo, hence the checks in DoShow and DoHide.
-            iMMVideo = ((HAspect)iDBAspect).SAspect.IAspect as IMMVideo;
+            iMMVideo = iDBAspect.SAspect.IAspect as IMMVideo;
             DBPageWinformHostViewModel_ = ViewModel as DBPageWinformHostViewModel;
         }
         #endregion

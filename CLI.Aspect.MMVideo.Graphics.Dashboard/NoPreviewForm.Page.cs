@@ -90,7 +90,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 return;
             }
             sMMVideo = s;
-            featureActive = ((SAspect)sMMVideo).Active;
+            featureActive = sMMVideo.Active;
             if (_model != null)
             {
                 _model.SharedAspect = sMMVideo;

@@ -287,13 +287,13 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
                 // These are direct casts, so an aspect that is not an HAspect throws
                 // InvalidCastException, which the catch below logs.
-                currSAspect = ((HAspect)iDBAspect).SAspect;
+                currSAspect = iDBAspect.SAspect;
                 iDBForm = DBUI.IDBForm;
-                curAdapter = ((HAspect)iDBAspect).Adapter.SAdapter as SGraphicsAdapter;
+                curAdapter = iDBAspect.Adapter.SAdapter as SGraphicsAdapter;
                 sMMVideo = currSAspect as SMMVideo;
 
                 // Set the feature status
-                featureActive = ((VELVIVEX.CLI.Foundation.SAspect)sMMVideo).Active;
+                featureActive = sMMVideo.Active;
 
                 showing = false;
                 isDisposed = false;
@@ -524,7 +524,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
             // constructor.
             dbAspect.InitializeTimer();
 
-            sMMVideo = ((HAspect)iDBAspect).SAspect as SMMVideo;
+            sMMVideo = iDBAspect.SAspect as SMMVideo;
 
             DBAspectConnect(iDBAspect);
         }
