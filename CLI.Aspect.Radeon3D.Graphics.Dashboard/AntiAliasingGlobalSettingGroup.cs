@@ -51,7 +51,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 {
                     requestedAA_AAD = (OAO)(int)OAO.App;
                     isEQAAChecked = false;
-                    requestedEQAA_AAD = (EQAA_CoverageSamples)(int)EQAA_CoverageSamples.None;
+                    requestedEQAA_AAD = EQAA_CoverageSamples.None;
                     if (AAViewModel.SettingValues[AAViewModel.SelectedIndex] == Radeon3D.lblstrAASettingEnhanceApp)
                         requestedEQAA_AAD = (EQAA_CoverageSamples)(int)EQAA_CoverageSamples.Enhance;
 
@@ -67,18 +67,18 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             {
                 if (AAViewModel.SettingValues[AAViewModel.SelectedIndex] == Radeon3D.Multisampling)
                 {
-                    sRadeon3D.AAMode.ASTTValue.Requested = (DE)(int)DE.Disable;
+                    sRadeon3D.AAMode.ASTTValue.Requested = DE.Disable;
                     sRadeon3D.AAMode.ASDValue.Requested = (SSAAA)(int)SSAAA.Disabled;
-                    sRadeon3D.AAMode.ASEValue.Requested = (AAMode)(int)AAMode.MS;
+                    sRadeon3D.AAMode.ASEValue.Requested = AAMode.MS;
 
-                    sRadeon3D.AAA.AAAControl.Requested = (DE)(int)DE.Disable;
+                    sRadeon3D.AAA.AAAControl.Requested = DE.Disable;
                     sRadeon3D.AAA.SSAAALevel.Requested = (SSAAA)(int)SSAAA.Disabled;
                 }
                 else if (AAViewModel.SettingValues[AAViewModel.SelectedIndex] == Radeon3D.AdaptiveMultisampling)
                 {
                     sRadeon3D.AAMode.ASTTValue.Requested = (DE)(int)DE.Enable;
                     sRadeon3D.AAMode.ASDValue.Requested = (SSAAA)(int)SSAAA.Quality;
-                    sRadeon3D.AAMode.ASEValue.Requested = (AAMode)(int)AAMode.MS;
+                    sRadeon3D.AAMode.ASEValue.Requested = AAMode.MS;
 
                     sRadeon3D.AAA.AAAControl.Requested = (DE)(int)DE.Enable;
                     sRadeon3D.AAA.SSAAALevel.Requested = (SSAAA)(int)SSAAA.Quality;
@@ -225,7 +225,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             {
                 // The selected index is cast straight to DE, which relies on Off being index 0 and
                 // on being index 1, matching the order in ParseMLF.
-                sRadeon3D.MorphologicalFiltering.Control.Requested = (DE)(int)AAViewModel.SelectedIndex;
+                sRadeon3D.MorphologicalFiltering.Control.Requested = (DE)AAViewModel.SelectedIndex;
             }
         }
 
@@ -284,7 +284,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                     }
                     // PlatformDefault, or 1x without extra coverage samples, maps to using the
                     // application's settings. 1x with 4x coverage samples maps to enhancing them.
-                    if (requestedAA == (OAO)(int)OAO.Off || ((requestedAA == (OAO)(int)OAO.App) && EQAAMASK == EQAA_CoverageSamples.None))
+                    if (requestedAA == OAO.Off || ((requestedAA == OAO.App) && EQAAMASK == EQAA_CoverageSamples.None))
                     {
                         EQAAChecked = false;
                         settingViewModel.SelectedIndex = 0;
@@ -337,9 +337,9 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 settingViewModel.SettingValues.Add(Radeon3D.Supersampling);
 
                 // If none of the three combinations match, SelectedIndex keeps its default value.
-                if (aaModeASTT == (DE)(int)DE.Disable && aaModeASD == (SSAAA)(int)SSAAA.Disabled && aaModeASE == (AAMode)(int)AAMode.MS)
+                if (aaModeASTT == DE.Disable && aaModeASD == SSAAA.Disabled && aaModeASE == AAMode.MS)
                     settingViewModel.SelectedIndex = 0;
-                else if (aaModeASTT == (DE)(int)DE.Enable && aaModeASD == (SSAAA)(int)SSAAA.Quality && aaModeASE == (AAMode)(int)AAMode.MS)
+                else if (aaModeASTT == DE.Enable && aaModeASD == SSAAA.Quality && aaModeASE == AAMode.MS)
                     settingViewModel.SelectedIndex = 1;
                 else if (aaModeASTT == (DE)(int)DE.Enable && aaModeASD == (SSAAA)(int)SSAAA.Quality && aaModeASE == (AAMode)(int)AAMode.SS)
                     settingViewModel.SelectedIndex = 2;
