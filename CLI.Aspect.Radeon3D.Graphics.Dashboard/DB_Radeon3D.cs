@@ -869,7 +869,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         {
             RebootAction rebootAction = RebootAction.No;
 
-            if (((ICCAA)SAspect.IAspect).IsRebootRequire())
+            if (SAspect.IAspect.IsRebootRequire())
             {
                 rebootAction = RebootAction.Yes;
             }

@@ -124,7 +124,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             }
                     
 
-            ((ICCAA)this.sRadeon3D.IAspect).Put(this.sRadeon3D);
+            this.sRadeon3D.IAspect.Put(this.sRadeon3D);
         }
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
         public void UpdateCrossFire(Radeon3DCrossFireViewModel crossFireViewModel)
         {
             CrossFireGroup.Update(crossFireViewModel);
-            ((ICCAA)this.sRadeon3D.IAspect).Put(this.sRadeon3D);
+            this.sRadeon3D.IAspect.Put(this.sRadeon3D);
         }
 
         public void Save()

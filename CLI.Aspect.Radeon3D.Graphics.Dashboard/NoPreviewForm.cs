@@ -166,7 +166,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             this.PreviewNotifyAspectValueChanges = new NotifyCCAA(AspectValueChanges);
             // This assumes the controller's aspect is an SRadeon3D. Any other type leaves
             // sRadeon3D null, and the lines that follow would throw.
-            this.sRadeon3D = ((HAspect)this.iDBAspect).SAspect as VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared.SRadeon3D;
+            this.sRadeon3D = this.iDBAspect.SAspect as VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Shared.SRadeon3D;
             this.isAASupported = this.sRadeon3D.AA.VisibleToPRIRETIA;
             this.isEQAASupported = this.sRadeon3D.EQAA.VisibleToPRIRETIA;
             this.isMLFSupported = this.sRadeon3D.MorphologicalFiltering.VisibleToPRIRETIA;
@@ -181,7 +181,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             this.isAAModeSupported = this.sRadeon3D.AAMode.VisibleToPRIRETIA;
             this.isTAASupported = this.sRadeon3D.TAA_D3D.VisibleToPRIRETIA;
             this.isGISupported = this.sRadeon3D.GI_D3D.VisibleToPRIRETIA;
-            this.isOGLSpecificSupported = (this.sRadeon3D as SRadeon3D).isOGLSpecificSupported;
+            this.isOGLSpecificSupported = this.sRadeon3D.isOGLSpecificSupported;
             this.isTBSupported = this.sRadeon3D.TB_OGL.VisibleToPRIRETIA;
             this.isTessellationSupported = this.sRadeon3D.TessellationPerformance.VisibleToPRIRETIA;
             // smoothName is always empty at this point because of its initialiser, so it always
@@ -240,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
             myViewModel_ = (VELVIVEX.CLI.Component.Dashboard.Shared.Private.DBPageWinformHostViewModel)(nodeToShow.IDBAspectViewModelController as DB_GraphicsAspectVMController).Create();
 
             //get adapter of node to show and get the correct aspect
-            VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter iAdapter = ((VELVIVEX.CLI.Foundation.HAspect)nodeToShow.IDBAspect).Adapter.SAdapter as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
+            VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter iAdapter = nodeToShow.IDBAspect.Adapter.SAdapter as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
             // The aspect is looked up again through the adapter of the node being shown, by the
             // controller's aspect name. It is not taken from the constructor, so each show works
             // on that node's adapter.
@@ -775,7 +775,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                 }
             }
 
-            ((VELVIVEX.CLI.Foundation.ICCAA)((VELVIVEX.CLI.Foundation.SAspect)this.sRadeon3D).IAspect).Put(this.sRadeon3D);
+            this.sRadeon3D.IAspect.Put(this.sRadeon3D);
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 
             // Null if the aspect state is not an SRadeon3D, and ArrangeUI would then throw when
             // reading Active.
-            this.sRadeon3D = ((HAspect)iDBAspect).SAspect as SRadeon3D;
+            this.sRadeon3D = iDBAspect.SAspect as SRadeon3D;
 
             // The delegate is created once and kept, so the same instance can be removed from
             // ValueChanges on hide.
@@ -104,7 +104,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 			base.Show();
 
 		    // Throws InvalidCastException if the node's aspect is not an HAspect.
-		    SAspect a = ((HAspect)nodeToShow.IDBAspect).SAspect;
+		    SAspect a = nodeToShow.IDBAspect.SAspect;
 
             // Subscribe before the forced populate so that changes arriving after the initial read
             // are still delivered.
