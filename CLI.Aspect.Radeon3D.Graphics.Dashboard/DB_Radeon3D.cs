@@ -338,7 +338,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 				//Graphics Performance Sub Tree for advanced users
 				IDBTreeNodeSub uSub;
 				
-				uSub = (treeRoot as IDBTreeNodeParent).Add(DBTreeNodes.SUB_FIREPRO);
+				uSub = treeRoot.Add(DBTreeNodes.SUB_FIREPRO);
 			
 
 				if (uSub != null)
@@ -346,7 +346,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 					uSub.Visible = true;
 					if (userType == UserType.Advanced)
 					{
-						uSub = (uSub as IDBTreeNodeParent).Add(DBTreeNodes.SUB_GRAPHICSPERFORMANCE);
+						uSub = uSub.Add(DBTreeNodes.SUB_GRAPHICSPERFORMANCE);
 				    }                          
                 
 					if (uSub != null)
@@ -360,7 +360,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
 								switch (featuresList[i].whichController)
 								{
 									case ControllerType.NoPreview:										  
-									NoPreviewLeafWS = (uSub as IDBTreeNodeParent).Add( featuresList[i].leafID,this,dbNoPreviewController, npHelp);
+									NoPreviewLeafWS = uSub.Add( featuresList[i].leafID,this,dbNoPreviewController, npHelp);
  
 									if (NoPreviewLeafWS != null)
 									{
@@ -462,7 +462,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                                                 {
                                                     DBTreeNodeSubImageQuality.Visible = true;
                                                     PreviewLeafList[supportCountEX] =
-                                                        (DBTreeNodeSubImageQuality as IDBTreeNodeParent).Add(featuresList[i].leafID, this, dbPreviewController, featuresList[i].helpPath);
+                                                        DBTreeNodeSubImageQuality.Add(featuresList[i].leafID, this, dbPreviewController, featuresList[i].helpPath);
                                                 }
                                             }
                                             if (DBTreeNodeSubGraphicsPerformance != null)
@@ -472,7 +472,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Dashboard
                                                 {
                                                     DBTreeNodeSubGraphicsPerformance.Visible = true;
                                                     PreviewLeafList[supportCountEX] =
-                                                        (DBTreeNodeSubGraphicsPerformance as IDBTreeNodeParent).Add(featuresList[i].leafID, this, dbPreviewController, featuresList[i].helpPath);
+                                                        DBTreeNodeSubGraphicsPerformance.Add(featuresList[i].leafID, this, dbPreviewController, featuresList[i].helpPath);
                                                 }
                                             }
 
