@@ -329,11 +329,11 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 // it and can rebuild it later, once the display is online and mapped.
                 if (!NavigationTreeNodes.ContainsKey(aspectRoot))
                 {
-                    NavigationTreeNodes.Add((IDBTreeNodeRoot)aspectRoot, null);
+                    NavigationTreeNodes.Add(aspectRoot, null);
                 }
                 if (!NavigationTreePages.ContainsKey(aspectRoot))
                 {
-                    NavigationTreePages.Add((IDBTreeNodeRoot)aspectRoot, new Dictionary<string, IDBTreePage>());
+                    NavigationTreePages.Add(aspectRoot, new Dictionary<string, IDBTreePage>());
                 }
 
                 // Stops while the display is not online. The root stays registered with a null sub
@@ -376,7 +376,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 // directly under the root.
                 if (UserType.Advanced == aspectRootLocation_)
                 {
-                    var gpuNode = ((IDBTreeNodeParent)aspectRoot).Add(DBTreeNodes.SUB_DISPLAY);
+                    var gpuNode = aspectRoot.Add(DBTreeNodes.SUB_DISPLAY);
 
                     if (gpuNode != null)
                     {
@@ -386,7 +386,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 }
                 else
                 {
-                    subDisplayTVNode = ((IDBTreeNodeParent)aspectRoot).Add(DBTreeNodes.SUB_DISPLAY_TV);
+                    subDisplayTVNode = aspectRoot.Add(DBTreeNodes.SUB_DISPLAY_TV);
                 }
 
                 if (subDisplayTVNode != null)
@@ -401,7 +401,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                     // stored as null and is never shown by later updates.
                     if (CheckPageUsability(LEAF_TV_IQUAL))
                     {
-                        leafTVImageQualityNode = ((IDBTreeNodeParent)subDisplayTVNode).Add(LEAF_TV_IQUAL, this, imageQualityControl, IMAGEQUALITY_HELP);
+                        leafTVImageQualityNode = subDisplayTVNode.Add(LEAF_TV_IQUAL, this, imageQualityControl, IMAGEQUALITY_HELP);
                         if (leafTVImageQualityNode != null)
                         {
                             leafTVImageQualityNode.Visible = true;
@@ -412,7 +412,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                     if (CheckPageUsability(LEAF_TV_CC))
                     {
-                        leafTVColourCorrectionNode = ((IDBTreeNodeParent)subDisplayTVNode).Add(LEAF_TV_CC, this, colourCorrectionControl, COLOURCORRECTION_HELP);
+                        leafTVColourCorrectionNode = subDisplayTVNode.Add(LEAF_TV_CC, this, colourCorrectionControl, COLOURCORRECTION_HELP);
                         if (leafTVColourCorrectionNode != null)
                         {
                             leafTVColourCorrectionNode.Visible = true;
@@ -424,7 +424,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                     if (CheckPageUsability(LEAF_TV_SCRADJ))
                     {
-                        leafTVScreenAdjustmentNode = ((IDBTreeNodeParent)subDisplayTVNode).Add(LEAF_TV_SCRADJ, this, screenAdjustmentControl, SCREENADJUSTMENT_HELP);
+                        leafTVScreenAdjustmentNode = subDisplayTVNode.Add(LEAF_TV_SCRADJ, this, screenAdjustmentControl, SCREENADJUSTMENT_HELP);
                         if (leafTVScreenAdjustmentNode != null)
                         {
                             leafTVScreenAdjustmentNode.Visible = true;
@@ -435,7 +435,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                     if (CheckPageUsability(LEAF_TV_FMT))
                     {
-                        leafTVFormatsNode = ((IDBTreeNodeParent)subDisplayTVNode).Add(LEAF_TV_FMT, this, formatsControl, FORMATS_HELP);
+                        leafTVFormatsNode = subDisplayTVNode.Add(LEAF_TV_FMT, this, formatsControl, FORMATS_HELP);
                         if (leafTVFormatsNode != null)
                         {
                             leafTVFormatsNode.Visible = true;
