@@ -103,7 +103,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Dashboard
 
                 // The cast assumes the aspect is an HAspect; if it is not, the exception is logged
                 // and the page is not connected for updates.
-                IDBGraphicsCaste = (((HAspect)(pageToShow.IDBAspect)).Adapter.Caste) as IDBGraphicsCaste;
+                IDBGraphicsCaste = (pageToShow.IDBAspect.Adapter.Caste) as IDBGraphicsCaste;
                 // StringHolder is created on the first Show after each Reset, so the tooltip is
                 // attached again every time the page is reopened.
                 if (this.StringHolder == null)
@@ -326,7 +326,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Dashboard
             {
                 // Indexes the update array with the page's adapter index; this assumes the array
                 // keeps the same layout as when the page was shown.
-                SGraphicsAdapter sga = sAdapters[((HAspect)IDBAspect).Adapter.SAdapter.Index] as SGraphicsAdapter;
+                SGraphicsAdapter sga = sAdapters[IDBAspect.Adapter.SAdapter.Index] as SGraphicsAdapter;
                 InfoCentreInformation infoCentre = InformationFactory.NewInfoCentreInformation(InfoType_);
                 infoCentre.Initialize(sgc, sga, StringHolder, InformationFormatType.ListOneInstance, InfoCentreAdapterType.NotPresent);
                 InformationList.Add(infoCentre);
