@@ -192,7 +192,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard
 
             // Resolved once at construction, so the aspect must already belong to an adapter whose
             // caste implements IWZGraphicsCaste.
-            IWZGraphicsCaste = ((IWZAspect_ as HAspect).Adapter.Caste) as IWZGraphicsCaste;
+            IWZGraphicsCaste = (IWZAspect_.Adapter.Caste) as IWZGraphicsCaste;
 
             NotifyGraphicsCasteValueUpdated = new NotifyGraphicsCaste(GraphicsCasteValueUpdated);
         }

@@ -88,7 +88,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard
         internal void Populate(IWZAspect _iWZAspect, bool showControls)
         {
             iWZAspect = _iWZAspect;
-            SGraphicsCaste sgc = (iWZAspect as HAspect).Adapter.Caste.SCaste as SGraphicsCaste;
+            SGraphicsCaste sgc = iWZAspect.Adapter.Caste.SCaste as SGraphicsCaste;
             IGraphicsCaste igc = sgc.ICaste as IGraphicsCaste;
             if (null == igc)
             {
@@ -194,7 +194,7 @@ namespace VELVIVEX.CLI.Aspect.InfoCentre.Graphics.Wizard
             // must be indexed by adapter index.
             if (false == showAllAdapters || InformationType.GraphicsHardware != infoType)
             {
-                SGraphicsAdapter sga = sAdapters[(iWZAspect as HAspect).Adapter.SAdapter.Index] as SGraphicsAdapter;
+                SGraphicsAdapter sga = sAdapters[iWZAspect.Adapter.SAdapter.Index] as SGraphicsAdapter;
                 InfoCentreInformation info = InformationFactory.NewInfoCentreInformation(infoType);
                 info.Initialize(sgc, sga, stringHolder, InformationFormatType.ListOneInstance, InfoCentreAdapterType.NotPresent);
                 informationList.Add(info);
