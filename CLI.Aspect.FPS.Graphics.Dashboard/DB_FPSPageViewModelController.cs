@@ -42,9 +42,9 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Dashboard
             
             // The platform is set only for a graphics caste. Otherwise it keeps its default value,
             // and the checkbox texts that depend on it stay empty.
-            if (((HAspect)iDBAspect).Adapter.Caste.SCaste is SGraphicsCaste)
+            if (iDBAspect.Adapter.Caste.SCaste is SGraphicsCaste)
             {
-                DB_FPSPageViewModel.CurrentPlatform = (((HAspect)iDBAspect).Adapter.Caste.SCaste as SGraphicsCaste).Platform.Platform.Current;
+                DB_FPSPageViewModel.CurrentPlatform = (iDBAspect.Adapter.Caste.SCaste as SGraphicsCaste).Platform.Platform.Current;
             }
         }
 
