@@ -432,7 +432,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                 // Uses Registry value Desktop to show in case there is an PRIRETIA tray change   
                 User32API.PostMessage((IntPtr)h_bralatia, SMultiDesk.WM_BRALATIA_MULTIVIEW, 11, (int)DesktopToShow - 1);
 
-                iMultiDesk = ((HAspect)IDBAspect).SAspect.IAspect as IMultiDesk;
+                iMultiDesk = IDBAspect.SAspect.IAspect as IMultiDesk;
 
                 // Keeps the aspect's notion of the shown desktop in step with the one just posted
                 // to MultiDesk.
@@ -841,7 +841,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                 User32API.PostMessage((IntPtr)h_bralatia, SMultiDesk.WM_BRALATIA_MULTIVIEW, 11, (int)DesktopToShow - 1);
             }
 
-            iMultiDesk = ((HAspect)IDBAspect).SAspect.IAspect as IMultiDesk;
+            iMultiDesk = IDBAspect.SAspect.IAspect as IMultiDesk;
 
             iMultiDesk.SetActiveDesktop((int)DesktopToShow);
         }
