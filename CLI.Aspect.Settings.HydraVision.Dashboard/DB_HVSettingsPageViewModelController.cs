@@ -75,7 +75,7 @@ namespace VELVIVEX.CLI.Aspect.Settings.HydraVision.Dashboard
 
             // The constructor assumes the aspect is an HAspect whose IAspect implements ISettings;
             // otherwise the cast or the CheckForSLS call throws.
-            iSettings = ((HAspect)this.IDBAspect_).SAspect.IAspect as ISettings;
+            iSettings = this.IDBAspect_.SAspect.IAspect as ISettings;
             iSettings.CheckForSLS();
         }
 
