@@ -92,7 +92,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Dashboard
             {
                 // Assumes the node's root aspect is an HAspect. If its aspect does not implement
                 // IPowerPlay3Aspect, no refresh is requested and the flag stays unset.
-                var powerplay = ((HAspect)nodeToShow.Root.IDBAspect).SAspect.IAspect as IPowerPlay3Aspect;
+                var powerplay = nodeToShow.Root.IDBAspect.SAspect.IAspect as IPowerPlay3Aspect;
 
                 if (powerplay != null)
                 {
