@@ -427,11 +427,11 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
                 // a new one starts unrefreshed.
                 if (MainForm_.Refreshed == false)
                 {
-                    // The cast to HAspect is not null-checked, so a root whose aspect is not an
-                    // HAspect throws here. Only a wrong IAspect type is tolerated, and then
+                    // The root's IDBAspect and its SAspect are not null-checked, so a missing one
+                    // throws here. Only a wrong IAspect type is tolerated, and then
                     // Refreshed stays false and the request is retried on the next Show.
                     IPowerPlay4Aspect aspect =
-                        ((nodeToShow.Root.IDBAspect as HAspect)).SAspect.IAspect
+                        nodeToShow.Root.IDBAspect.SAspect.IAspect
                         as IPowerPlay4Aspect;
                     if (null != aspect)
                     {
