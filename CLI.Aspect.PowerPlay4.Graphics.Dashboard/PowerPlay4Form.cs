@@ -435,7 +435,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
                     break;
             }
             // update the whole SPowerPlay4Aspect
-            (this.SPowerPlay4_.IAspect as ICCAA).Put(this.SPowerPlay4_);
+            this.SPowerPlay4_.IAspect.Put(this.SPowerPlay4_);
         }
 
         /// <summary>
@@ -499,7 +499,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
                     break;
             }
             // update the whole SPowerPlay4Aspect
-            (this.SPowerPlay4_.IAspect as ICCAA).Put(this.SPowerPlay4_);
+            this.SPowerPlay4_.IAspect.Put(this.SPowerPlay4_);
         }
 
         /// <summary>
@@ -542,7 +542,7 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Dashboard
                     {
                         this.SPowerPlay4_.VariBright.OptionLevel.Requested = val_;
                         // update the whole SPowerPlay4Aspect
-                        (this.SPowerPlay4_.IAspect as ICCAA).Put(this.SPowerPlay4_);
+                        this.SPowerPlay4_.IAspect.Put(this.SPowerPlay4_);
                     }
                 }
             }
