@@ -115,7 +115,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
                 // The aspect is created only when the system information service lists it and it
                 // is marked VisibleToPRIRETIA. Otherwise the adapter gets no OverDrive5 aspect and
                 // nothing is recorded.
-                if (sOverDrive5 != null && ((SCCAA)sOverDrive5).VisibleToPRIRETIA) //Yes it is
+                if (sOverDrive5 != null && sOverDrive5.VisibleToPRIRETIA) //Yes it is
                 {
                     //Create an instance of the OverDrive5 Aspect
                     db_OverDrive5 = new DB_OverDrive5(adapter, sOverDrive5);

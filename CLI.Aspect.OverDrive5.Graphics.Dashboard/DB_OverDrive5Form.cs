@@ -885,7 +885,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Dashboard
         private bool FindPowerPlayAspects()
         {
             bool bHasPowerPlay = false;
-            SAdapter sAdp = ((HAspect)this.iDBAspect).Adapter.SAdapter;
+            SAdapter sAdp = this.iDBAspect.Adapter.SAdapter;
             if (null != sAdp)
             {
                 SAspect sPP4 = sAdp.IAdapter.GetSAspect(PowerPlay4_AspectName);
