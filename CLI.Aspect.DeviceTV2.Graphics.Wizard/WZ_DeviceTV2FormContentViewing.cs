@@ -79,7 +79,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
 
             // The form edits the SDeviceTV2 held by the aspect in place; rb_CheckedChanged changes
             // it and puts it back.
-            this.sDeviceTV2 = ((HAspect)IWZAspect).SAspect as SDeviceTV2;
+            this.sDeviceTV2 = IWZAspect.SAspect as SDeviceTV2;
             if (sDeviceTV2 == null)
             {
                 Services.ReportNullArgumentAndThrowException("newSAspect");

@@ -77,7 +77,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV2.Graphics.Wizard
 
             // The starting value is the aspect value at construction, so the first notification
             // redraws only if it is newer than that.
-            this.oldSAspect = ((HAspect)this.IWZAspect).SAspect;
+            this.oldSAspect = this.IWZAspect.SAspect;
         }
 
         internal void Destroy_WZ()
