@@ -213,7 +213,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             // The request state is stored through Put before StartAutoTune runs.
             sCPUOverDrive.AutoTuneRequest.Want.Requested = true;
             sCPUOverDrive.AutoTuneResult.Want.Requested = CPUOD_Result.tsRunning;
-            sCPUOverDrive.IAspect.Put(sCPUOverDrive as SCCAA);  //Put 
+            sCPUOverDrive.IAspect.Put(sCPUOverDrive);  //Put 
             iCPUOverDrive.StartAutoTune();
         }
 
@@ -224,7 +224,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             // clearing it lets a later update close them.
             sCPUOverDrive.AutoTuneRequest.Want.Requested = false;
             sCPUOverDrive.AutoTuneAbort.Want.Requested = true;
-            sCPUOverDrive.IAspect.Put(sCPUOverDrive as SCCAA);  //Put 
+            sCPUOverDrive.IAspect.Put(sCPUOverDrive);  //Put 
             iCPUOverDrive.AbortAutoTune();
         }
     }

@@ -160,7 +160,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
                 {
                     SCPUOverDrive.AutoTuneRequest.Want.Requested = false;
                     SCPUOverDrive.AutoTuneAbort.Want.Requested = true;
-                    SCPUOverDrive.IAspect.Put(SCPUOverDrive as SCCAA);  //Put 
+                    SCPUOverDrive.IAspect.Put(SCPUOverDrive);  //Put 
                     (SCPUOverDrive.IAspect as VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Shared.ICPUOverDrive).AbortAutoTune();
                 }
                 else
