@@ -61,7 +61,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysColour2.Graphics.Dashboard
 
                 // The aspect is added only when the adapter has this aspect and it is marked
                 // VisibleToPRIRETIA. Otherwise the adapter gets nothing and no error is raised.
-                if ((iSDCAAMain != null) && ( iSDCAAMain as SCCAA).VisibleToPRIRETIA)
+                if ((iSDCAAMain != null) && iSDCAAMain.VisibleToPRIRETIA)
                 {
                     //create Display Colour2 Dashboard Aspect
                     DB_DisplaysColour2 dB_DAspectMain = new DB_DisplaysColour2(adapter, iSDCAAMain);
