@@ -70,7 +70,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             IDBTreeLocation_ = treeLocation;
             IDBAspect_ = iDBAspect;
 
-            IGraphicsCaste_ = ((HAspect)IDBAspect_).Adapter.Caste.SCaste.ICaste as IGraphicsCaste;
+            IGraphicsCaste_ = IDBAspect_.Adapter.Caste.SCaste.ICaste as IGraphicsCaste;
 
             DB_WirelessDisplayPageViewModel_ = ViewModel as DB_WirelessDisplayPageViewModel;
             var defaultSignalStrengthColumnWidth = DB_WirelessDisplayPageViewModel_.SignalStrengthColumn_Width;
@@ -186,7 +186,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
             try
             {
                 IDBAspect_ = pageToShow.IDBAspect;
-                SGraphicsCaste_ = ((HAspect)IDBAspect_).Adapter.Caste.SCaste as SGraphicsCaste;
+                SGraphicsCaste_ = IDBAspect_.Adapter.Caste.SCaste as SGraphicsCaste;
                 ICaste_ = SGraphicsCaste_.ICaste;
 
                 UpdateRelatedLeafNodes(pageToShow);
@@ -466,8 +466,8 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                             DB_WirelessDisplayPageViewModel_.ViewCollectionComboBox_IsEnabled = true;
 
                             FillViewCollectionComboBox();
-                            DB_WirelessDisplayPageViewModel_.ViewCollectionComboBox_IsEnabled = ((SAspect)S_).Active;
-                            DB_WirelessDisplayPageViewModel_.ViewCollectionComboBox_Visibility = ((SAspect)S_).Active ? Visibility.Visible : Visibility.Hidden;
+                            DB_WirelessDisplayPageViewModel_.ViewCollectionComboBox_IsEnabled = S_.Active;
+                            DB_WirelessDisplayPageViewModel_.ViewCollectionComboBox_Visibility = S_.Active ? Visibility.Visible : Visibility.Hidden;
 
                             // The saved view is restored only once, while no view has been chosen
                             // yet. If the setting is missing or not a number, TryParse leaves 0,
@@ -741,7 +741,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
                             foreach (string leafNodeName in RelatedLeafNodes_)
                             {
-                                IDBTreeNodeLeaf relatedLeaf = ((IDBTreeNodeParent)(currentPage.Root)).FindLeaf(leafNodeName, true) as IDBTreeNodeLeaf;
+                                IDBTreeNodeLeaf relatedLeaf = currentPage.Root.FindLeaf(leafNodeName, true) as IDBTreeNodeLeaf;
                                 if (relatedLeaf != null)
                                 {
                                     foreach (IDBTreePage page in currentPage.LeafNode.IDBTreePages)
