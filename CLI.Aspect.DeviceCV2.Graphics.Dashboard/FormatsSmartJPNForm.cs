@@ -100,7 +100,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
             // from the aspect on each new Show.
             if (null == this.sDeviceCV2)
             {
-                this.sDeviceCV2 = (args.iDBAspect as CLI.Foundation.HAspect).SAspect as SDeviceCV2;
+                this.sDeviceCV2 = args.iDBAspect.SAspect as SDeviceCV2;
             }
 
             Show();
