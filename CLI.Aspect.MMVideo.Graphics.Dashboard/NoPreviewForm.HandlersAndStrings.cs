@@ -278,7 +278,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 }
                 if (((uint)this.deinterlaceCaps & (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_WEAVE) == (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_WEAVE)
                 {
-                    diComboBoxItems[itemIdx++] = (DEINTERLACINGMETHOD)DEINTERLACINGMETHOD.WEAVE;
+                    diComboBoxItems[itemIdx++] = DEINTERLACINGMETHOD.WEAVE;
                 }
                 if (((uint)this.deinterlaceCaps & (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_MOTION_ADAPTIVE) == (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_MOTION_ADAPTIVE)
                 {
@@ -286,11 +286,11 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
                 }
                 if (((uint)this.deinterlaceCaps & (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_VECTOR_ADAPTIVE) == (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_VECTOR_ADAPTIVE)
                 {
-                    diComboBoxItems[itemIdx++] = (DEINTERLACINGMETHOD)DEINTERLACINGMETHOD.VECTOR_ADAPTIVE;
+                    diComboBoxItems[itemIdx++] = DEINTERLACINGMETHOD.VECTOR_ADAPTIVE;
                 }
                 if (((uint)this.deinterlaceCaps & (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_ADAPTIVE) == (uint)VIDEOCAPS_DEINTERLACE.VC_DEINTERLACE_ADAPTIVE)
                 {
-                    diComboBoxItems[itemIdx++] = (DEINTERLACINGMETHOD)DEINTERLACINGMETHOD.ADAPTIVE;
+                    diComboBoxItems[itemIdx++] = DEINTERLACINGMETHOD.ADAPTIVE;
                 }
                 // Update cntrl values
                 if (tbDIMode_NP != null)
