@@ -104,8 +104,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             myDBControlMainController.Initialize_DB(pageStrings, drawArea);
             try
             {
-                aspectRoot.Add(NAME_ROOT_LEAF, true, HideFromUI.NO, aspectStrings.lblstrMenuName.Text, (Icon)null, NAME_ROOT_LEAF, true,
-                    myDBControlMainController, aspectStrings.lblstrBannerText.Text, (Image)null, (Image)null, (string)null, false).Visible = true;
+                aspectRoot.Add(NAME_ROOT_LEAF, true, HideFromUI.NO, aspectStrings.lblstrMenuName.Text, null, NAME_ROOT_LEAF, true,
+                    myDBControlMainController, aspectStrings.lblstrBannerText.Text, null, null, null, false).Visible = true;
             }
             catch (Exception exception)
             {
