@@ -40,7 +40,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                 // Created lazily on first show, so Initialize_DB must have set StringHolder and
                 // DrawArea before any Show call.
                 MainForm = new DMGui(StringHolder);
-                DrawArea.Controls.Add((Control)MainForm);
+                DrawArea.Controls.Add(MainForm);
             }
 
             MainForm.Show(nodeToShow);
@@ -50,7 +50,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
             if (MainForm == null)
             {
                 MainForm = new DMGui(StringHolder);
-                DrawArea.Controls.Add((Control)MainForm);
+                DrawArea.Controls.Add(MainForm);
             }
 
             MainForm.Show(nodeToShow, nodeToHide);
