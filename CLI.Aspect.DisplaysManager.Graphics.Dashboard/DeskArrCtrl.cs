@@ -657,7 +657,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                             // The primary choice is offered only for an active display whose
                             // adapter reports the Primary feature as active.
                             if (node.Active)
-                                node.primaryDispMI.Enabled = ((Feature)adapter.DisplaysManagerInfo.Primary).Active;
+                                node.primaryDispMI.Enabled = adapter.DisplaysManagerInfo.Primary.Active;
                             else
                                 node.primaryDispMI.Enabled = false;
                         }
@@ -665,7 +665,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                         node.MouseDown += new MouseEventHandler(PB_MDown);
                         node.MouseMove += new MouseEventHandler(PB_MMove);
                         node.MouseUp += new MouseEventHandler(PB_MUp);
-                        node.Text = ModesGeneration.GetCurrentFriendlyName(((SAdapter)adapter).FriendlyName, stringHolder.lblstrDefaultCRT.Text, stringHolder.lblstrDefaultTV.Text, stringHolder.lblstrDefaultLCD.Text, stringHolder.lblstrDefaultCV.Text, stringHolder.lblstrDefaultDFP.Text);
+                        node.Text = ModesGeneration.GetCurrentFriendlyName(adapter.FriendlyName, stringHolder.lblstrDefaultCRT.Text, stringHolder.lblstrDefaultTV.Text, stringHolder.lblstrDefaultLCD.Text, stringHolder.lblstrDefaultCV.Text, stringHolder.lblstrDefaultDFP.Text);
                         DBUI.IDBForm.AddToolTip(node, node.Text);
                     }
 
@@ -1088,7 +1088,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Dashboard
                     SGraphicsAdapter adapter = iDMForm.GetSGraphicsAdapter(adapterId);
                     // Only displays whose requested state differs from the adapter's current
                     // Active state are queued. AutoApply then sends all queued changes together.
-                    if (((SAdapter)adapter).Active != (bool)settings[index + 1])
+                    if (adapter.Active != (bool)settings[index + 1])
                     {
                         if ((bool)settings[index + 1])
                             iDMForm.iGraphicsCaste.RequestActivateLater(adapterId);
