@@ -203,7 +203,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                             )))
                         {
                             //initialize the Aspect
-                            IClientCCAA iClientCCAA = (IClientCCAA)iWZAspect;
+                            IClientCCAA iClientCCAA = iWZAspect;
                             // The other aspect is initialized against this page's panel before its
                             // exported tasks are read, so PlugInPanel_ must already be set when
                             // this runs.
