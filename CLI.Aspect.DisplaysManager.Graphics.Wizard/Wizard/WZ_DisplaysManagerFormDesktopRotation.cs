@@ -479,7 +479,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                 DisplaysManagerInfo displaysManagerInfo = adapter.DisplaysManagerInfo;
                 // The orientation shown is the one already requested on the adapter, not a fixed
                 // default.
-                ModeInfo modeInfo = ((Writeable<ModeInfo, Value_ModeInfo>)displaysManagerInfo.Mode.Control).Requested;
+                ModeInfo modeInfo = displaysManagerInfo.Mode.Control.Requested;
                 LoadDisplays(displayIndex_, ref lblDisplay, ref pbDisplay, ref rbLandscape, ref rbPortrait, displayInfo_, currMode_, modeInfo.Orientation);
 
                 // The first panel's radio buttons are shown in every mode. The second panel is
@@ -724,12 +724,12 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                 // -1 start value is only a placeholder.
                 SGraphicsAdapter adapter = iTask.sAdapters[adapterIndex] as SGraphicsAdapter;
                 DisplaysManagerInfo displaysManagerInfo = adapter.DisplaysManagerInfo;
-                ModeInfo modeInfo = ((Writeable<ModeInfo, Value_ModeInfo>)displaysManagerInfo.Mode.Control).Requested;
+                ModeInfo modeInfo = displaysManagerInfo.Mode.Control.Requested;
                 // The changed ModeInfo is assigned back to Requested before Put, so the new
                 // orientation is part of the state that Put sends to the adapter.
                 modeInfo.Orientation = angle;
-                ((Writeable<ModeInfo, Value_ModeInfo>)displaysManagerInfo.Mode.Control).Requested = modeInfo;
-                ((ICCAA)((SAdapter)adapter).IAdapter).Put((SCCAA)adapter);
+                displaysManagerInfo.Mode.Control.Requested = modeInfo;
+                adapter.IAdapter.Put(adapter);
             }
         }
     }
