@@ -59,7 +59,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                 ResourceManager.ApplyResources(this);
                 s = stringHolder_;
 
-                IWZForm form = WZUI.IWZForm as IWZForm;
+                IWZForm form = WZUI.IWZForm;
 
                 ((Bitmap)s.pbCRTOn.Image).MakeTransparent(Color.Yellow);
                 form.ReSkinPictureBox(s.pbCRTOn);
@@ -126,7 +126,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
 
             // The displays are re-read only while the wizard form is enabled. Otherwise the page
             // is just shown with its existing rows.
-            if (((Component.Client.Shared.IForm)WZUI.IWZForm).Form.Enabled)
+            if (WZUI.IWZForm.Form.Enabled)
             {
                 iTask = iTask_ as WZ_DisplaysManagerTaskE_EasySetup;
                 // The flag stays set for the whole rebuild, so the CheckedChanged events raised by
