@@ -74,7 +74,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
         public override sealed void HideStep(ITask iTask_, bool movingForward_)
         {
             // Something was requested for apply - start the bootstrap in the hide
-            if (movingForward_ && null == NextStep_ && ((ICCAAFP)WZUI.Runtime).UnApplied())
+            if (movingForward_ && null == NextStep_ && WZUI.Runtime.UnApplied())
             {
                 // Applying starts only when moving forward from the last step (no next step) and
                 // changes are pending. Run and RunCleanUp are passed to the form as worker
