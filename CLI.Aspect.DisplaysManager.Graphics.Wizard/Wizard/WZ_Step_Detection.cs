@@ -261,7 +261,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager.Graphics.Wizard
                     // In clone mode the two controllers may belong to different adapters, so both
                     // are rewritten in one multiple-assign request; any other mode edits only this
                     // adapter's mapping.
-                    switch ((Mannerism)currMode_)
+                    switch (currMode_)
                     {
                         case Mannerism.DualDisplayClone:
                             indexFirstAdapter = sAdapter.DisplaysManagerInfo.ControllerDEMAdapterIndexList[(int)ControllerIndex.Primary];
