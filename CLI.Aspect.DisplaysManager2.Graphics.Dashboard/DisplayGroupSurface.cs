@@ -57,7 +57,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // Sized two pixels smaller than the parent in each direction. This reads Parent, so it
             // throws if the control has not been added to a parent yet.
             this.Size = new Size(this.Parent.Size.Width - 2, this.Parent.Size.Height - 2);
-            this.Controls.Add((Control)surface);
+            this.Controls.Add(surface);
         }
 
         /// <summary>
@@ -70,18 +70,18 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // layout pass when ResumeLayout runs.
             this.SuspendLayout();
 
-            ((Control) surface).Location = new Point(0, 0);
+            surface.Location = new Point(0, 0);
             // The group is made two pixels smaller than the parent and the surface three, so the
             // surface sits one pixel inside the group's edge. Example: a 200x150 parent gives a
             // 198x148 group and a 197x147 surface.
             this.Size = new Size(this.Parent.Size.Width - 2, this.Parent.Size.Height - 2);
-            ((Control) surface).Size = new Size(this.Parent.Size.Width - 3, this.Parent.Size.Height - 3);
+            surface.Size = new Size(this.Parent.Size.Width - 3, this.Parent.Size.Height - 3);
 
             // Only one surface is shown at a time. Clear takes the earlier surface out of the
             // control without disposing it, so whoever holds it still owns it.
             this.Controls.Clear();
-            this.Controls.Add((Control) surface);
-            ((Control)surface).Focus();
+            this.Controls.Add(surface);
+            surface.Focus();
 
             this.ResumeLayout();
         }
@@ -95,13 +95,13 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             // This does the same as ShowSelectedSurface, step for step.
             this.SuspendLayout();
 
-            ((Control) surface).Location = new Point(0, 0);
+            surface.Location = new Point(0, 0);
             this.Size = new Size(this.Parent.Size.Width - 2, this.Parent.Size.Height - 2);
-            ((Control)surface).Size = new Size(this.Parent.Size.Width - 3, this.Parent.Size.Height - 3);
+            surface.Size = new Size(this.Parent.Size.Width - 3, this.Parent.Size.Height - 3);
 
             this.Controls.Clear();
-            this.Controls.Add((Control) surface);
-            ((Control)surface).Focus();
+            this.Controls.Add(surface);
+            surface.Focus();
 
             this.ResumeLayout();
         }
@@ -120,10 +120,10 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             surface = obj as Surface;
             // The width and height are each halved with integer division, so a 101x75 surface
             // becomes 50x37.
-            sizeSurface = new Size(((Control)surface).Size.Width / 2, ((Control)surface).Size.Height / 2);
-            ((Control)surface).Size = sizeSurface;
+            sizeSurface = new Size(surface.Size.Width / 2, surface.Size.Height / 2);
+            surface.Size = sizeSurface;
      
-            img2 = new Bitmap(((Control)surface).Width, ((Control)surface).Height);
+            img2 = new Bitmap(surface.Width, surface.Height);
             grPrincipal = System.Drawing.Graphics.FromImage(img2);
 
             // Each pass draws the bitmap onto itself, offset by (i, 2i). Neither the bitmap nor
