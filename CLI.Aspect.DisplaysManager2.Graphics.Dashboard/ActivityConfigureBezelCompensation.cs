@@ -160,7 +160,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             SGraphicsAdapter curSga = sga;
             // Valid only for an SLS desktop on an OS newer than Vista, and only when the adapter
             // reports bezel support.
-            if (curSga != null && DmCCAAContext_ != null && DmCCAAContext_.IsSLSDesktop(curSga) && (int)Utilities.OSVersion > (int)Utilities.OSType.OS_TYPE_VISTA && DmCCAAContext_.GetBezelSupport((SGraphicsAdapter)curSga))
+            if (curSga != null && DmCCAAContext_ != null && DmCCAAContext_.IsSLSDesktop(curSga) && (int)Utilities.OSVersion > (int)Utilities.OSType.OS_TYPE_VISTA && DmCCAAContext_.GetBezelSupport(curSga))
                 ret = true;
 
             return ret;
