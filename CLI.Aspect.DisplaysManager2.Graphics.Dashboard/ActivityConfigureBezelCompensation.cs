@@ -157,10 +157,9 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         private bool IsValidSLSforBezel(SGraphicsAdapter sga)
         {
             bool ret = false;
-            SGraphicsAdapter curSga = sga;
             // Valid only for an SLS desktop on an OS newer than Vista, and only when the adapter
             // reports bezel support.
-            if (curSga != null && DmCCAAContext_ != null && DmCCAAContext_.IsSLSDesktop(curSga) && (int)Utilities.OSVersion > (int)Utilities.OSType.OS_TYPE_VISTA && DmCCAAContext_.GetBezelSupport(curSga))
+            if (sga != null && DmCCAAContext_ != null && DmCCAAContext_.IsSLSDesktop(sga) && (int)Utilities.OSVersion > (int)Utilities.OSType.OS_TYPE_VISTA && DmCCAAContext_.GetBezelSupport(sga))
                 ret = true;
 
             return ret;
