@@ -59,7 +59,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         {
             try
             {
-                Display display = DisplaysPalette_.SelectedItem as Display;
+                Display display = DisplaysPalette_.SelectedItem;
 
                 if (display != null)
                 {

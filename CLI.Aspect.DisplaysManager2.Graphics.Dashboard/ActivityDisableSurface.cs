@@ -61,7 +61,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         {
             try
             {
-                Surface surface = ((ContentPanel_.Canvas as SurfacesArranger).SelectedSurface as Surface);
+                Surface surface = (ContentPanel_.Canvas as SurfacesArranger).SelectedSurface;
                 // When nothing is selected, this only logs an error; no message is shown to the
                 // user.
                 if (surface != null)

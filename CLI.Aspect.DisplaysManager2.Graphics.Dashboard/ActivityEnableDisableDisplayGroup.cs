@@ -50,7 +50,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         {
             try
             {
-                Surface surface = ((ContentPanel_.Canvas as SurfacesArranger).SelectedSurface as Surface);        
+                Surface surface = (ContentPanel_.Canvas as SurfacesArranger).SelectedSurface;        
 
                 SGraphicsAdapter_ = surface.Adapter;
 
