@@ -123,8 +123,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                                 cousinSGraphicsAdapter.DisplaysManagerInfo.Active.Control.Requested = true;
 
                                 // Put Requests for All Affected Adapters
-                                (cousinSGraphicsAdapter.IAdapter as ICCAA).Put(cousinSGraphicsAdapter);
-                                (sGraphicsAdapterActive.IAdapter as ICCAA).Put(sGraphicsAdapterActive);
+                                cousinSGraphicsAdapter.IAdapter.Put(cousinSGraphicsAdapter);
+                                sGraphicsAdapterActive.IAdapter.Put(sGraphicsAdapterActive);
 
                                 // Apply All Sent Requests!
                                 DmCCAAContext_.AutoApply();
@@ -402,8 +402,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     activeSGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested = activeSGraphicsAdapterMapInfoRequested;
                     selectedDisplayToDisableSGraphicsAdapter.DisplaysManagerInfo.Mapping.Control.Requested = selectedDisplayToDisableSGraphicsAdapterMapInfoRequested;
 
-                    (activeSGraphicsAdapter.IAdapter as ICCAA).Put(activeSGraphicsAdapter);
-                    (selectedDisplayToDisableSGraphicsAdapter.IAdapter as ICCAA).Put(selectedDisplayToDisableSGraphicsAdapter);
+                    activeSGraphicsAdapter.IAdapter.Put(activeSGraphicsAdapter);
+                    selectedDisplayToDisableSGraphicsAdapter.IAdapter.Put(selectedDisplayToDisableSGraphicsAdapter);
 
                     // Only one AutoApply is made, after both adapters have been Put, so both
                     // mappings change together.
@@ -452,8 +452,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     cousinSGraphicsAdapter.DisplaysManagerInfo.Active.Control.Requested = true;
 
                     // Put Requests for All Affected Adapters
-                    (cousinSGraphicsAdapter.IAdapter as ICCAA).Put(cousinSGraphicsAdapter);
-                    (activeControllerAdapter.IAdapter as ICCAA).Put(activeControllerAdapter);
+                    cousinSGraphicsAdapter.IAdapter.Put(cousinSGraphicsAdapter);
+                    activeControllerAdapter.IAdapter.Put(activeControllerAdapter);
 
                     // Apply All Sent Requests!
                     DmCCAAContext_.AutoApply();
