@@ -552,7 +552,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                             {
                                 // An empty grid list is reported as an error, because the cell
                                 // cannot be located without it.
-                                int gridCount = (int)sGraphicsAdapter.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.SLSDisplayIDList.Count;
+                                int gridCount = sGraphicsAdapter.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.SLSDisplayIDList.Count;
                                 if( 0 == gridCount )
                                 {
                                     LogMessages.ReportErrorAndThrowException( "SLSDisplayIDInfo list is null!" );
@@ -1383,7 +1383,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         {
             ToolStripMenuItem uncloneDisplayMenuItem = null;
 
-            SGraphicsAdapter sGraphicsAdapter = DmCCAAContext_.GetAdapterForEnabledDisplay( display.DisplayInfo ) as SGraphicsAdapter;
+            SGraphicsAdapter sGraphicsAdapter = DmCCAAContext_.GetAdapterForEnabledDisplay( display.DisplayInfo );
 
             if( DmCCAAContext_.GetManner( sGraphicsAdapter ) == Mannerism.Cloned )
             {
