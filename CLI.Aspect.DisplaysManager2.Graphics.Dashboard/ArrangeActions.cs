@@ -216,7 +216,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
 
         private void DmContext__OnGraphicsCasteValueChanges(object sender, EventArgs e)
         {
-            this.SGraphicsAdapter_ = ((SAdapter)SGraphicsAdapter_).IAdapter.Get() as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
+            this.SGraphicsAdapter_ = SGraphicsAdapter_.IAdapter.Get() as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
             // Acts only while bezel compensation is running. When the re-read adapter fails
             // IsValidSLSforBezel, bezel compensation is ended and the arrange reported finished
             // before the adapter data is written back and applied.
@@ -576,7 +576,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 ContentPanel_.ShowCanvas(CanvasToRestore_);
             }
 
-            if (((SAdapter)SGraphicsAdapter_)!=null)
+            if (SGraphicsAdapter_!=null)
             {
                 bool bAlone = true;
                 // bAlone stays true only when no other active adapter is a primary SLS desktop. In
@@ -587,7 +587,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                     if (DmCCAAContext_.IsSLSDesktop(gradapt) &&
                          // test for primary flag
                         DmCCAAContext_.IsAdapterPrimary(gradapt) &&
-                        ((SAdapter)SGraphicsAdapter_).Index != ((SAdapter)gradapt).Index)
+                        SGraphicsAdapter_.Index != gradapt.Index)
                     {
                         bAlone = false;
                     }
@@ -743,8 +743,8 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 // Rearrange maps the user's pick order onto the current grid. pgl[k] is the grid
                 // cell picked k-th, so it must be a permutation of 0..count-1 for every cell to be
                 // found below.
-                System.Collections.Generic.List<int> pgl = ((VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.SurfaceBase)this.SLSSurface_).PickedGridsList;
-                SGraphicsAdapter_ = ((VELVIVEX.CLI.Foundation.ICCAA)SGraphicsAdapter_.IAdapter).Get() as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
+                System.Collections.Generic.List<int> pgl = this.SLSSurface_.PickedGridsList;
+                SGraphicsAdapter_ = SGraphicsAdapter_.IAdapter.Get() as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
                 System.Collections.Generic.List<SLSDisplayIDInfo> sdil = new System.Collections.Generic.List<SLSDisplayIDInfo>(SGraphicsAdapter_.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.SLSDisplayIDList);
                 XY xy = SGraphicsAdapter_.DisplaysManagerInfo.SLSMapInfo.SLSMapGrid.Current.Grid;
                 int sdilcount = sdil.Count; 
@@ -848,7 +848,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                         X++;
                     }  
                 }
-                ((VELVIVEX.CLI.Foundation.ICCAA)SGraphicsAdapter_.IAdapter).Put(SGraphicsAdapter_);
+                SGraphicsAdapter_.IAdapter.Put(SGraphicsAdapter_);
                 
                 DmCCAAContext_.AutoApply();
                 
