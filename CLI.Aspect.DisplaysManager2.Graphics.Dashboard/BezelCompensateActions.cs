@@ -138,11 +138,11 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 // The adapter comes from the selected surface when there is one. Otherwise the
                 // previously held adapter is refreshed.
                 if (ContentPanel_.Canvas is SurfacesArranger && (ContentPanel_.Canvas as SurfacesArranger).SelectedSurface != null)
-                    SGraphicsAdapter_ = ((SurfaceBase)(ContentPanel_.Canvas as SurfacesArranger).SelectedSurface).Adapter;
+                    SGraphicsAdapter_ = (ContentPanel_.Canvas as SurfacesArranger).SelectedSurface.Adapter;
 
                 // The adapter is re-read through IAdapter.Get, so later checks see the adapter's
                 // current state and not a cached copy.
-                SGraphicsAdapter_ = ((SAdapter)SGraphicsAdapter_).IAdapter.Get() as SGraphicsAdapter;
+                SGraphicsAdapter_ = SGraphicsAdapter_.IAdapter.Get() as SGraphicsAdapter;
 
                 // The warning is shown only for a manual start on an adapter that reports no bezel
                 // support. Declining it returns true, so the caller carries on as if nothing was
@@ -610,7 +610,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
         {
             // The adapter is re-read on every value change. The handler does nothing until the
             // adapter reports bezel-ready.
-            SGraphicsAdapter_ = ((SAdapter)SGraphicsAdapter_).IAdapter.Get() as SGraphicsAdapter;
+            SGraphicsAdapter_ = SGraphicsAdapter_.IAdapter.Get() as SGraphicsAdapter;
             if (DmCCAAContext_.GetBezelReady(SGraphicsAdapter_))
             {
                 // Unsubscribing comes first, so later value changes cannot start a second
