@@ -404,7 +404,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 {
                     DB_SurfacesManager dma = new DB_SurfacesManager(adapter);
                     dma.SAspect = null;
-                    adapter.AspectList.Add((VELVIVEX.CLI.Foundation.HAspect)dma);
+                    adapter.AspectList.Add(dma);
                 }
 
                 IDBGraphicsCaste_ = adapter.Caste as VELVIVEX.CLI.Caste.Graphics.Dashboard.Shared.IDBGraphicsCaste;
@@ -572,7 +572,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
             VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreePage leafMode = null;
             try
             {
-                VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter sga = ((VELVIVEX.CLI.Foundation.HAdapter)base.Adapter).SAdapter as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
+                VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter sga = base.Adapter.SAdapter as VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter;
                 VELVIVEX.CLI.Caste.Graphics.Shared.DisplaysManagerInfo dmInfo = sga.DisplaysManagerInfo;
                 // Both maps get an entry for this root, so a rebuild of the same root overwrites
                 // the entries instead of adding new ones.
@@ -597,15 +597,15 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                         // use display, then display-manager.
                         if (VELVIVEX.CLI.Component.Dashboard.Shared.UserType.Novice == aspectRoot.UserType)
                         {
-                            dmDandDNode = (aspectRoot as VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeParent).Add(VELVIVEX.CLI.Component.Dashboard.Shared.DBTreeNodes.SUB_DISPLAY_DESKTOP);
+                            dmDandDNode = aspectRoot.Add(VELVIVEX.CLI.Component.Dashboard.Shared.DBTreeNodes.SUB_DISPLAY_DESKTOP);
                         }
                         else
                         {
-                            dmDandDNode = (aspectRoot as VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeParent).Add(VELVIVEX.CLI.Component.Dashboard.Shared.DBTreeNodes.SUB_DISPLAY);
+                            dmDandDNode = aspectRoot.Add(VELVIVEX.CLI.Component.Dashboard.Shared.DBTreeNodes.SUB_DISPLAY);
                             if (dmDandDNode != null)
                             {
                                 dmDandDNode.Visible = true;
-                                dmDandDNode = (dmDandDNode as VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeParent).Add(VELVIVEX.CLI.Component.Dashboard.Shared.DBTreeNodes.SUB_DISPLAY_MANAGER);
+                                dmDandDNode = dmDandDNode.Add(VELVIVEX.CLI.Component.Dashboard.Shared.DBTreeNodes.SUB_DISPLAY_MANAGER);
                             }
                         }
 
@@ -621,7 +621,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                                 // all.
                                 string leafId = IsSLS30() ? LEAF_DANDD_MMSLS : MGPUSLSSupported ? LEAF_DANDD_MGPUSLS : LEAF_DANDD;
 
-                                leafDandD = (dmDandDNode as VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeParent).Add(leafId, this, this.DBSurfaceManagerAdvController, ADV_HELP_FILE_NAME);
+                                leafDandD = dmDandDNode.Add(leafId, this, this.DBSurfaceManagerAdvController, ADV_HELP_FILE_NAME);
                                 if (leafDandD != null)
                                 {
                                     // A leaf is shown only when this adapter's displays-manager
@@ -634,7 +634,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                             }
                             // The mode leaf is added for every user type, unlike the drag-and-drop
                             // leaf.
-                            leafMode = (dmDandDNode as VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeParent).Add(LEAF_MODE, this, this.DBModeController, ADV_MODE_HELP_FILE_NAME);
+                            leafMode = dmDandDNode.Add(LEAF_MODE, this, this.DBModeController, ADV_MODE_HELP_FILE_NAME);
                             if(leafMode != null)
                             {
                                 leafMode.Visible = sga.UsabilityDisplaysManager.VisibleToPRIRETIA && isLANLETRADisplayAvailable;
@@ -702,7 +702,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                         {
                             // Availability is recomputed across all adapters of the caste, not
                             // only this one.
-                            UpdateLANLETRADisplaysAvailability(((VELVIVEX.CLI.Foundation.HCaste)IDBGraphicsCaste_).SCaste.ICaste.GetSAdapters());
+                            UpdateLANLETRADisplaysAvailability(IDBGraphicsCaste_.SCaste.ICaste.GetSAdapters());
                             // A copy is enumerated, as BuildNavigationTree sets values of NavigationTreeNodes.
                             foreach (System.Collections.Generic.KeyValuePair<VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeRoot, VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeSub> kvp in new System.Collections.Generic.Dictionary<VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeRoot, VELVIVEX.CLI.Component.Dashboard.Shared.IDBTreeNodeSub>(NavigationTreeNodes))
                             {
@@ -782,7 +782,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 VELVIVEX.CLI.Caste.Graphics.Shared.DMContext.IDisplayManagerCCAAContext displayManagerContext =
                     new VELVIVEX.CLI.Caste.Graphics.Shared.DMContext.DisplayManagerCCAANContext(out runtime); 
                 VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste iGraphicsCaste =
-                    ((VELVIVEX.CLI.Foundation.HCaste)IDBGraphicsCaste_).SCaste.ICaste as VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste;
+                    IDBGraphicsCaste_.SCaste.ICaste as VELVIVEX.CLI.Caste.Graphics.Shared.IGraphicsCaste;
                 List<VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter> sGraphicsAdapters = new List<VELVIVEX.CLI.Caste.Graphics.Shared.SGraphicsAdapter>();
                 // Adapters that are not SGraphicsAdapter are added as null entries, so the list
                 // keeps one entry per adapter.
@@ -792,7 +792,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Dashboard
                 }                
                 // The runtime has to be fed the current caste and adapters before the context is
                 // asked about mixed-mode SLS support.
-                runtime.Update(((VELVIVEX.CLI.Foundation.HCaste)IDBGraphicsCaste_).SCaste, sGraphicsAdapters, iGraphicsCaste);
+                runtime.Update(IDBGraphicsCaste_.SCaste, sGraphicsAdapters, iGraphicsCaste);
                 sls30 = displayManagerContext.MixedModeSlsSupported();
             }
             return sls30.Value;
