@@ -289,16 +289,16 @@ using VELVIVEX.ResourceManagement.Foundation.Private;
                 e.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(21, 109, 168)), penWidth), smallBlueRect);
                 e.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.FromArgb(21, 109, 168)), penWidth), nextBlueInnerRect);
 
-                int newSpacing = (int)(inRectSpace - penWidth);
+                int newSpacing = inRectSpace - penWidth;
                 // Dashed dividers are drawn only between cells (indices 1 to X-1 and 1 to Y-1).
                 // They are inset 3 px so they end at the inner outline.
                 for (int i = 1; i < X; i++) 
                 {
-                    e.Graphics.DrawLine(pen, new Point(gridLeftStartingPointX + i * gridLinesSpacingW, gridLeftStartingPointY + (int)(newSpacing)), new Point(gridLeftStartingPointX + i * gridLinesSpacingW, gridLeftStartingPointY + (int)gridSpaceHeight - (int)(newSpacing)));
+                    e.Graphics.DrawLine(pen, new Point(gridLeftStartingPointX + i * gridLinesSpacingW, gridLeftStartingPointY + newSpacing), new Point(gridLeftStartingPointX + i * gridLinesSpacingW, gridLeftStartingPointY + gridSpaceHeight - newSpacing));
                 }
                 for (int i = 1; i < Y; i++) 
                 {
-                    e.Graphics.DrawLine(pen, new Point(gridLeftStartingPointX + (int)newSpacing, gridLeftStartingPointY + i * gridLinesSpacingH), new Point(gridLeftStartingPointX + (int)gridSpaceWidth - (int)newSpacing, gridLeftStartingPointY + i * gridLinesSpacingH));
+                    e.Graphics.DrawLine(pen, new Point(gridLeftStartingPointX + newSpacing, gridLeftStartingPointY + i * gridLinesSpacingH), new Point(gridLeftStartingPointX + gridSpaceWidth - newSpacing, gridLeftStartingPointY + i * gridLinesSpacingH));
                 }
                 pen.Dispose();
 
