@@ -57,7 +57,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                 //Both the apply thread and the UI thread must be blocked untill User responds to the messagebox (Keep or Revert)
 
                 DialogResult result = DialogResult.No;
-                IGraphicsCaste graphicsCaste = ((SCaste)_iTask.sGraphicsCaste).ICaste as IGraphicsCaste;
+                IGraphicsCaste graphicsCaste = _iTask.sGraphicsCaste.ICaste as IGraphicsCaste;
                 // The dialog is shown only when a restore is available; in that case the default
                 // answer No leads to a revert.
                 if (null != graphicsCaste && graphicsCaste.IsRestoreAvailable())
@@ -70,7 +70,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
 
                 if (revertNeeded)
                 {
-                    ((ICCAA)graphicsCaste).Restore();
+                    graphicsCaste.Restore();
                     runtime.Revert();
                     while (revertNeeded)
                         Application.DoEvents();      //blocking till revert is done
@@ -80,7 +80,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                 }
                 else
                 {
-                    ((ICCAA)graphicsCaste).Keep();
+                    graphicsCaste.Keep();
                     runtime.Accept();
 
                     NextStep_ = originalNextStep;
