@@ -144,7 +144,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                     IDisplayManagerCCAAContext_ = new DisplayManagerCCAA2Context(out IRuntimeConnector_);
                 }
                 // The arranger gets no UI context and no string holder.
-                SurfaceArranger_ = new SurfacesArranger(null, (IDisplayManagerUIContext)null, (StringHolder1)null);
+                SurfaceArranger_ = new SurfacesArranger(null, null, null);
                 surfaceFrame.Controls.Add(SurfaceArranger_);
                 // Subscribed only after the arranger exists; any drag is then sent to
                 // OnSurfacePositionChanged.
@@ -324,7 +324,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                         if (IsDisplayNameEqual(screen, adapter.DispDeviceName))
                         {
                             idForm.Bounds = screen.Bounds;
-                            idForm.ShownText = ((adapter as SAdapter).SurfaceIndex).ToString();
+                            idForm.ShownText = adapter.SurfaceIndex.ToString();
 
                             idForms.Add(idForm);
 
