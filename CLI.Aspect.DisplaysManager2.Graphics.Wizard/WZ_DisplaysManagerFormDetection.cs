@@ -177,7 +177,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                 // When the wizard form is disabled the task is not replaced and nothing is
                 // rebuilt, but the panel is still shown; iTask then keeps whatever the previous
                 // call set.
-                if (((IForm)WZUI.IWZForm).Form.Enabled)
+                if (WZUI.IWZForm.Form.Enabled)
                 {
                     // A task of another type gives null here and the next line throws into the
                     // catch below, leaving the panel unpopulated.
