@@ -285,7 +285,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
 
             for (int i = 0; i < this.maxConnectedDisplays; ++i)
             {
-                this.mainDisplays[i].DisplayType = (int) DisplayType.Generic;
+                this.mainDisplays[i].DisplayType = DisplayType.Generic;
                 this.mainDisplays[i].Connected = false;
 
                 //  Monitor.
@@ -342,7 +342,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
 
             for (int i = 0; i <= this.maxConnectedDisplays; ++i)
             {
-                this.secondDisplays[i].DisplayType = (int) DisplayType.Generic;
+                this.secondDisplays[i].DisplayType = DisplayType.Generic;
                 this.secondDisplays[i].Connected = false;
 
                 //  Monitor.
@@ -723,7 +723,7 @@ namespace VELVIVEX.CLI.Aspect.DisplaysManager2.Graphics.Wizard
                     // always the spare row.
                     device_[i].Image.Hide();
 
-                    device_[i].DisplayType = (int) DisplayType.Generic;
+                    device_[i].DisplayType = DisplayType.Generic;
                     device_[i].Selected.Name = "rbNone";
                     device_[i].Selected.Text = this.StringHolder_.lblStrNone.Text;
                     device_[i].Selected.Enabled = true;
