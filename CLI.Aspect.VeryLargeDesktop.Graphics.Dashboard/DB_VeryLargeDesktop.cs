@@ -240,7 +240,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
 				IntPtr icon_handle = bitmap_customIcon.GetHicon();
 				Icon icon_ = System.Drawing.Icon.FromHandle(icon_handle);
 
-                aspectRoot.Add(ADV_NAME_ROOT_LEAF, true, 0, AdvTreeTextRootLeaf_, icon_, ADV_NAME_ROOT_LEAF, false, MyDBControlAdvController_, ((Generations.Version >= 2) ? AdvTreeTextRootLeaf_ : AdvBannerTextRootLeaf_), null, StringHolder_.pbBannerImage.Image, ADV_HELP_FILE_NAME, false).Visible = true;
+                aspectRoot.Add(ADV_NAME_ROOT_LEAF, true, HideFromUI.NO, AdvTreeTextRootLeaf_, icon_, ADV_NAME_ROOT_LEAF, false, MyDBControlAdvController_, ((Generations.Version >= 2) ? AdvTreeTextRootLeaf_ : AdvBannerTextRootLeaf_), null, StringHolder_.pbBannerImage.Image, ADV_HELP_FILE_NAME, false).Visible = true;
 
 			}
 			catch (Exception e)
