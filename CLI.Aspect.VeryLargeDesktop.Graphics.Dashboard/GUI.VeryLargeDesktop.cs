@@ -96,7 +96,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
             InitializeComponent();
 
             //translate
-            VELVIVEX.ResourceManagement.Foundation.Private.ResourceManager.ApplyResources((Control)this);
+            VELVIVEX.ResourceManagement.Foundation.Private.ResourceManager.ApplyResources(this);
 
             // The arrangement preview is created over the placeholder picture box and takes its
             // position and size.
