@@ -530,7 +530,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                             {
                                 // The fixed tile is copied with MERGECOPY against this brush, so
                                 // its snapshot is tinted and stands out.
-                                IntPtr	brush = Gdi32API.CreateSolidBrush( (int)0x00ff0080 );
+                                IntPtr	brush = Gdi32API.CreateSolidBrush( 0x00ff0080 );
 
                                 IntPtr brushOld = Gdi32API.SelectObject( hdcMem, brush );
 
@@ -594,7 +594,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                         textExtent = new Gdi32API.SIZE();
 
                         Gdi32API.SetBkMode( hdcMem, Gdi32API.Bk.TRANSPARENT );
-                        int preTextColor = Gdi32API.SetTextColor( hdcMem, (int)ColorTranslator.ToWin32(Color.Black) );
+                        int preTextColor = Gdi32API.SetTextColor( hdcMem, ColorTranslator.ToWin32(Color.Black) );
 
                         // displayItems is in the same order as the grid, so the cell index selects
                         // the display drawn on this tile.
@@ -749,7 +749,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
 	            displayNode.Index  = Controls.Count;
 
                 // Only the first tile is fixed. Every other tile can be dragged.
-                if ( (int)displayNode.Index != FIXED_NODE_INDEX )
+                if ( displayNode.Index != FIXED_NODE_INDEX )
                 {
                     displayNode.Movable = true;
                     displayNode.Cursor  = pointMove;
@@ -931,16 +931,16 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Dashboard
                             // InitialX and InitialY are unscrolled positions. Scrolling by their
                             // distance from the current scroll value brings the clicked tile to
                             // GAP_SPACE.
-                            ScrollX( (int)thisNode.InitialX - hScrollbar.Value - GAP_SPACE );
-                            ScrollY( (int)thisNode.InitialY - vScrollbar.Value - GAP_SPACE );
+                            ScrollX( thisNode.InitialX - hScrollbar.Value - GAP_SPACE );
+                            ScrollY( thisNode.InitialY - vScrollbar.Value - GAP_SPACE );
                         }
                         else if ( horiz )
                         {
-                            ScrollX( (int)thisNode.InitialX - hScrollbar.Value - GAP_SPACE );
+                            ScrollX( thisNode.InitialX - hScrollbar.Value - GAP_SPACE );
                         }
                         else
                         {
-                            ScrollY( (int)thisNode.InitialY - vScrollbar.Value - GAP_SPACE );
+                            ScrollY( thisNode.InitialY - vScrollbar.Value - GAP_SPACE );
                         }
                     }
                 }
