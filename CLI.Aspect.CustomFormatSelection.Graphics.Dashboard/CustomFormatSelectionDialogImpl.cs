@@ -426,10 +426,10 @@ namespace VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard
                 bool match = false;
                 if (modeInfo.ModeWidth == (uint)CurrMode.XRes)
                 {
-                    modeInfo.ModeHeight = (int)CurrMode.YRes;
+                    modeInfo.ModeHeight = CurrMode.YRes;
                     match=true;
                 }
-                else if ((uint)MIN_WIDTH == modeInfo.ModeWidth)
+                else if (MIN_WIDTH == modeInfo.ModeWidth)
                 {
                     modeInfo.ModeHeight = (int)MIN_HEIGHT;
                     match = true;
@@ -442,7 +442,7 @@ namespace VELVIVEX.CLI.Aspect.CustomFormatSelection.Graphics.Dashboard
                     {
                         modeInfo.ModeWidth = CurrMode.XRes;
                     }
-                    else if ((uint)MIN_HEIGHT == modeInfo.ModeHeight)
+                    else if (MIN_HEIGHT == modeInfo.ModeHeight)
                     {
                         modeInfo.ModeWidth = (int)MIN_WIDTH;
                     }
