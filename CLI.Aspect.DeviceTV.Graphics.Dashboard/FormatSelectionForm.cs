@@ -508,7 +508,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 comboBoxCountryRegion.SelectedIndexChanged -= comboBoxCountryRegion_SelectedIndexChanged;
                 foreach (COUNTRYINFO iterator in countryInfo)
                 {
-                    cultureInfo = iterator as COUNTRYINFO;
+                    cultureInfo = iterator;
 
                     if (cultureInfo.Country_LID == iCountryLID)
                     {
@@ -744,7 +744,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                 foreach (COUNTRYINFO iterator in countryInfo)
                 {
-                    cultureInfo = iterator as COUNTRYINFO;
+                    cultureInfo = iterator;
 
                     if (cultureInfo.CountryIndex == iSelectedCountryIndex)
                     {
@@ -796,7 +796,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 int iSelectedCountryIndex = GetSelectedCountryIndex();
                 foreach (COUNTRYINFO iterator in countryInfo)
                 {
-                    cultureInfo = iterator as COUNTRYINFO;
+                    cultureInfo = iterator;
 
                     if (cultureInfo.CountryIndex == iSelectedCountryIndex)
                     {
@@ -839,7 +839,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                     foreach (COUNTRYINFO iterator in countryInfo)
                     {
-                        cultureInfo = iterator as COUNTRYINFO;
+                        cultureInfo = iterator;
 
                         if (cultureInfo.CountryIndex == iSelectedCountryIndex)
                         {
@@ -1394,7 +1394,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
 
                 foreach (COUNTRYINFO iterator in countryInfo)
                 {
-                    COUNTRYINFO tempCountryInfo = iterator as COUNTRYINFO;
+                    COUNTRYINFO tempCountryInfo = iterator;
                     // A country that shares no format bit with the hardware's supported range
                     // cannot be used, so it is removed from the combo box. For example, mask
                     // 0x0028 (B/PAL and D/PAL) AND supported 0x0001 gives 0, so that country is
@@ -1674,7 +1674,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 // signal. iSignal keeps the caller's value when nothing matches.
                 foreach (COUNTRYINFO iterator in countryInfo)
                 {
-                    COUNTRYINFO cultureInfo = iterator as COUNTRYINFO;
+                    COUNTRYINFO cultureInfo = iterator;
 
                     if (iLCID == cultureInfo.Country_LID)
                     {
