@@ -200,7 +200,7 @@ namespace VELVIVEX.SYBEFEN.Graphics.DisplaysManager.Shared
 			temp += ";";
 			// write link manner
 			temp += "Manner(";
-			temp += ((MANNERISM)linkInfo.manner).ToString();
+			temp += linkInfo.manner.ToString();
 			temp += "):";
 			temp += ((int)(linkInfo.manner)).ToString();
 			temp += ";";
