@@ -130,7 +130,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV2.Graphics.Dashboard
                 // Update the Visible property of the AdvancedControl tree node according to the custom formats visibility
                 if (this.sDeviceCV2 != null)
                 {
-                    ((IDBTreeNode)nodeToShow).Visible = this.sDeviceCV2.CustomFormats.VisibleToPRIRETIA;
+                    nodeToShow.Visible = this.sDeviceCV2.CustomFormats.VisibleToPRIRETIA;
                 }
 
 				this.Show();
