@@ -99,7 +99,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
             if (DBPageWinformHostViewModel_ != null)
             {
-                ((BaseViewModel)DBPageWinformHostViewModel_).Destroy();
+                DBPageWinformHostViewModel_.Destroy();
                 DBPageWinformHostViewModel_ = null;
             }
         }
