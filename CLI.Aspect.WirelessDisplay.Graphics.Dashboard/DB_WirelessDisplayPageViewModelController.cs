@@ -741,7 +741,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
                             foreach (string leafNodeName in RelatedLeafNodes_)
                             {
-                                IDBTreeNodeLeaf relatedLeaf = currentPage.Root.FindLeaf(leafNodeName, true) as IDBTreeNodeLeaf;
+                                IDBTreeNodeLeaf relatedLeaf = currentPage.Root.FindLeaf(leafNodeName, true);
                                 if (relatedLeaf != null)
                                 {
                                     foreach (IDBTreePage page in currentPage.LeafNode.IDBTreePages)
