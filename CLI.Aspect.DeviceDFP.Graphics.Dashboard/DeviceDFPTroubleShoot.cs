@@ -202,7 +202,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                 if (Privilege.Nobody != sDeviceDFP.TroubleShootControls.Usability.Accessible)
                     sDeviceDFP.TroubleShootControls.Control.Requested = sDeviceDFP.TroubleShootControls.Control.Default;
 
-                SAspect DFPInfo = (SAspect)sDeviceDFP;
+                SAspect DFPInfo = sDeviceDFP;
 
                 DFPInfo.IAspect.Put(sDeviceDFP);
             }
@@ -356,7 +356,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                         // The item text is localized, so only the mode token between the first two
                         // spaces is compared. The case labels must match the S_ constants used to
                         // build the items in CreateStringHolder.
-                        string name = (string)(checkedListBox_HDTVModes.Items[i].ToString());
+                        string name = checkedListBox_HDTVModes.Items[i].ToString();
 
                         string modeAsString = this.GetHDTVModeString(name);                     
 
@@ -1362,46 +1362,46 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
                     VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot tmpTroubleShoot = sDeviceDFP.TroubleShootControls.Control.Requested;
                     if (tmpTroubleShoot.Force720p60TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_720P60.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblNTSC.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_720P60.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblNTSC.Text.Trim());
                     }
                     VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot tmpTroubleShoot50 = sDeviceDFP.TroubleShootControls.Control.Requested;
                     if (tmpTroubleShoot50.Force720p50TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_720P50.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblPAL.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_720P50.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblPAL.Text.Trim());
                     }
                     VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot tmpTroubleShoot1030 = sDeviceDFP.TroubleShootControls.Control.Requested;
                     if (tmpTroubleShoot1030.Force1080i30TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080I30.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblNTSC.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080I30.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblNTSC.Text.Trim());
                     }
                     VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot tmpTroubleShoot1025 = sDeviceDFP.TroubleShootControls.Control.Requested;
                     if (tmpTroubleShoot1025.Force1080i25TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080I25.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblPAL.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080I25.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblPAL.Text.Trim());
                     }
                     VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot tmpTroubleShoot1060 = sDeviceDFP.TroubleShootControls.Control.Requested;
                     if (tmpTroubleShoot1060.Force1080p60TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P60.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblNTSC.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P60.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblNTSC.Text.Trim());
                     }
                     VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot tmpTroubleShoot1024 = sDeviceDFP.TroubleShootControls.Control.Requested;
                     if (tmpTroubleShoot1024.Force1080p24TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P24.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblHD.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P24.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblHD.Text.Trim());
                     }
                     VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot tmpTroubleShoot1030_2nd = sDeviceDFP.TroubleShootControls.Control.Requested;
                     if (tmpTroubleShoot1030_2nd.Force1080p30TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P30.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblHD.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P30.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblHD.Text.Trim());
                     }
                     VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Shared.TroubleShoot tmpTroubleShoot1025_2nd = sDeviceDFP.TroubleShootControls.Control.Requested;
                     if (tmpTroubleShoot1025_2nd.Force1080p25TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P25.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblHD.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P25.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblHD.Text.Trim());
                     }
                     if (sDeviceDFP.TroubleShootControls.Control.Requested.Force1080p50TroubleShootEnabled)
                     {
-                        checkedListBox_HDTVModes.Items.Add((object)(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P50.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblPAL.Text.Trim()));
+                        checkedListBox_HDTVModes.Items.Add(StringHolder_.lblAdd.Text.Trim() + OneSpace_ + S_1080P50.Trim() + OneSpace_ + StringHolder_.lblDispManager.Text.Trim() + OneSpace_ + StringHolder_.lblPAL.Text.Trim());
                     }
 
                 }
