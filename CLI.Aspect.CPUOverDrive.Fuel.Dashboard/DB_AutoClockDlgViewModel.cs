@@ -44,7 +44,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             {
 
                 string sCurrent = "";
-                if (null != (sCPUOverDrive as SCPUOverDrive))
+                if (null != sCPUOverDrive)
                 {
 
                     // A zero reading is shown as empty text rather than "0".
@@ -63,7 +63,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             {
 
                 string sCurrent = "";
-                if (null != (sCPUOverDrive as SCPUOverDrive))
+                if (null != sCPUOverDrive)
                 {
 
                     // The multiplier is blanked by the frequency's zero check, not by its own
@@ -82,7 +82,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             get
             {
                 string sCurrent = "";
-                if (null != (sCPUOverDrive as SCPUOverDrive))
+                if (null != sCPUOverDrive)
                 {
 
                     if (sCPUOverDrive.CPUSettings.CurrentVoltage.Current != 0)
@@ -99,7 +99,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             get
             {
                 Int32 Seconds = 0;
-                if (null != (sCPUOverDrive as SCPUOverDrive))
+                if (null != sCPUOverDrive)
                 {
                     Seconds = sCPUOverDrive.TestDuration.Value.Current;
                 }
@@ -111,7 +111,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             get
             {
                 Int32 Percent = 0;
-                if (null != (sCPUOverDrive as SCPUOverDrive))
+                if (null != sCPUOverDrive)
                 {
                     Percent = sCPUOverDrive.AutoTuneProgress.Value.Current;
                 }
@@ -123,7 +123,7 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
             get
             {
                 Int32 Number = 0;
-                if (null != (sCPUOverDrive as SCPUOverDrive))
+                if (null != sCPUOverDrive)
                 {
                     Number = sCPUOverDrive.OverdriveSettings.CountOfOverdrivedSettings.Current;
                     // Negative counts are shown as 0.
