@@ -63,8 +63,8 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Dashboard
             }
 
             #region Save Parameters 
-            SAspect = (SAspect)sFuelCPUPStates;
-            SCaste_ = (SCaste)(adapter.Caste.SCaste);
+            SAspect = sFuelCPUPStates;
+            SCaste_ = adapter.Caste.SCaste;
             #endregion
 
         }   //DB_FuelCPUPStates
@@ -97,7 +97,7 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Dashboard
                         {
                             //Create new DB_FuelCPUPStates object
                             DB_FuelCPUPStates db_fuelCPUPStates = new DB_FuelCPUPStates(myName, adapter, sAspectImpl);
-                            adapter.AspectList.Add((HAspect)db_fuelCPUPStates);
+                            adapter.AspectList.Add(db_fuelCPUPStates);
                         }
                     }
 
