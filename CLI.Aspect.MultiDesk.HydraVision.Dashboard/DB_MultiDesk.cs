@@ -312,19 +312,19 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                 if (aspectRoot.UserType == UserType.Advanced)
                 {
                     IDBTreeNodeSub display = null;
-                    display = ((aspectRoot.Add(DBTreeNodes.SUB_DISPLAY)) as IDBTreeNodeSub);
+                    display = aspectRoot.Add(DBTreeNodes.SUB_DISPLAY);
                     if (display != null)
                     {
                         display.Visible = true;
 
-                        sub = ((display.Add(DBTreeNodes.SUB_HYDRAVISION)) as IDBTreeNodeSub);
+                        sub = display.Add(DBTreeNodes.SUB_HYDRAVISION);
 
                         if (sub != null)
                         {
                             sub.Visible = true;
                             // MyDBControlMainController is created by PrepareForBuild in
                             // Initialize_Client; until then this passes null.
-                            leaf = (sub.Add(LEAF_HYDRAVISION_MULTIDESK, this, MyDBControlMainController, MultiDesk_HELP) as IDBTreePage);
+                            leaf = sub.Add(LEAF_HYDRAVISION_MULTIDESK, this, MyDBControlMainController, MultiDesk_HELP);
 
                             if (leaf != null)
                             {
@@ -356,17 +356,17 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                     IDBTreeNodeSub firepro = null;
                     // Unlike Display, the FirePro node is looked up rather than added, so this
                     // branch applies only when that node is already in the tree.
-                    firepro = ((aspectRoot.FindSub(DBTreeNodes.SUB_FIREPRO, false)) as IDBTreeNodeSub);
+                    firepro = aspectRoot.FindSub(DBTreeNodes.SUB_FIREPRO, false);
                     if (firepro != null)
                     {
                         firepro.Visible = true;
 
-                        sub = ((firepro.Add(DBTreeNodes.SUB_HYDRAVISION)) as IDBTreeNodeSub);
+                        sub = firepro.Add(DBTreeNodes.SUB_HYDRAVISION);
 
                         if (sub != null)
                         {
                             sub.Visible = true;
-                            leaf = (sub.Add(LEAF_HYDRAVISION_MULTIDESK, this, MyDBControlMainController, MultiDesk_HELP) as IDBTreePage);
+                            leaf = sub.Add(LEAF_HYDRAVISION_MULTIDESK, this, MyDBControlMainController, MultiDesk_HELP);
 
                             if (leaf != null)
                             {
@@ -392,10 +392,10 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                 }
                 else
                 {
-                    sub = ((aspectRoot.Add(DBTreeNodes.SUB_HYDRAVISION)) as IDBTreeNodeSub);
+                    sub = aspectRoot.Add(DBTreeNodes.SUB_HYDRAVISION);
                     if (sub != null)
                     {
-                        leaf = (sub.Add(LEAF_HYDRAVISION_MULTIDESK, this, MyDBControlMainController, MultiDesk_HELP) as IDBTreePage);
+                        leaf = sub.Add(LEAF_HYDRAVISION_MULTIDESK, this, MyDBControlMainController, MultiDesk_HELP);
 
                         if (leaf != null)
                         {
