@@ -430,13 +430,13 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
                 ReRegisterREGEvent();
 
                 // Uses Registry value Desktop to show in case there is an PRIRETIA tray change   
-                User32API.PostMessage((IntPtr)h_bralatia, SMultiDesk.WM_BRALATIA_MULTIVIEW, 11, (int)DesktopToShow - 1);
+                User32API.PostMessage((IntPtr)h_bralatia, SMultiDesk.WM_BRALATIA_MULTIVIEW, 11, DesktopToShow - 1);
 
                 iMultiDesk = IDBAspect.SAspect.IAspect as IMultiDesk;
 
                 // Keeps the aspect's notion of the shown desktop in step with the one just posted
                 // to MultiDesk.
-                iMultiDesk.SetActiveDesktop((int)DesktopToShow);
+                iMultiDesk.SetActiveDesktop(DesktopToShow);
             }
 
         }
@@ -607,7 +607,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
             int h_bralatia;
             if ((h_bralatia = User32API.FindWindow(SMultiDesk.MDClassName, null)) != 0)
             {
-                User32API.SendMessageTimeout((IntPtr)h_bralatia, SMultiDesk.WM_BRALATIA_MULTIVIEW, 10/* Switch to desktop*/, (int)DesktopToShow, 2/*SMTO_BLOCK*/, 1000/*1sec timeout*/, out RetVal);
+                User32API.SendMessageTimeout((IntPtr)h_bralatia, SMultiDesk.WM_BRALATIA_MULTIVIEW, 10/* Switch to desktop*/, DesktopToShow, 2/*SMTO_BLOCK*/, 1000/*1sec timeout*/, out RetVal);
                 // A zero result means MultiDesk did not answer within one second. The command is
                 // then posted as well, so it is not lost, which may deliver it twice.
                 if (RetVal == IntPtr.Zero) // No response in 1 sec, message may have gone
@@ -838,12 +838,12 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
             int h_bralatia = User32API.FindWindow(SMultiDesk.MDClassName, null);
             if ( h_bralatia != 0)
             {
-                User32API.PostMessage((IntPtr)h_bralatia, SMultiDesk.WM_BRALATIA_MULTIVIEW, 11, (int)DesktopToShow - 1);
+                User32API.PostMessage((IntPtr)h_bralatia, SMultiDesk.WM_BRALATIA_MULTIVIEW, 11, DesktopToShow - 1);
             }
 
             iMultiDesk = IDBAspect.SAspect.IAspect as IMultiDesk;
 
-            iMultiDesk.SetActiveDesktop((int)DesktopToShow);
+            iMultiDesk.SetActiveDesktop(DesktopToShow);
         }
 
         private void comboBoxName_TextChanged(object sender, EventArgs e)
@@ -979,8 +979,8 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
             if (ActiveDesktop <= 0)
                 ActiveDesktop = 1;
 
-            if (ActiveDesktop > (int)SMultiDesk.MaxDeskCount)
-                ActiveDesktop = (int)SMultiDesk.MaxDeskCount;
+            if (ActiveDesktop > SMultiDesk.MaxDeskCount)
+                ActiveDesktop = SMultiDesk.MaxDeskCount;
 
             {
                 StringHolder MultiDeskStrings = DB_MultiDesk.StringHolder;
