@@ -81,7 +81,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
         protected override void DoShow(IDBTreePage pageToShow)
         {
-            if(pageToShow == (IDBTreePage)null)
+            if(pageToShow == null)
             {
                 LogMessages.ReportNullArgumentAndThrowException("pageToShow");
             }
@@ -91,7 +91,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
                 // Only one page view model controller exists per process, because it is static and
                 // created on the first DoShow. Later shows reuse it, so the instance name and
                 // aspect from that first page stay in place until Cleanup runs.
-                DB_WirelessDisplayPageViewModelController_ = new DB_WirelessDisplayPageViewModelController(this.InstanceName, pageToShow as IDBTreeLocation, pageToShow.IDBAspect);
+                DB_WirelessDisplayPageViewModelController_ = new DB_WirelessDisplayPageViewModelController(this.InstanceName, pageToShow, pageToShow.IDBAspect);
             }
 
             // Show runs on every call, even when the controller already existed, so the page is
@@ -101,7 +101,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
         protected override void DoShow(IDBTreePage pageToShow, IDBTreePage pageToHide)
         {
-            if(pageToShow == (IDBTreePage)null)
+            if(pageToShow == null)
             {
                 LogMessages.ReportNullArgumentAndThrowException("pageToShow");
             }
@@ -113,7 +113,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
         protected override void DoHide(IDBTreePage pageToHide)
         {
-            if(pageToHide == (IDBTreePage)null)
+            if(pageToHide == null)
             {
                 LogMessages.ReportNullArgumentAndThrowException("pageToHide");
             }
@@ -128,7 +128,7 @@ namespace VELVIVEX.CLI.Aspect.WirelessDisplay.Graphics.Dashboard
 
         protected override void DoHide(IDBTreePage pageToHide, IDBTreePage pageToShow)
         {
-            if(pageToHide == (IDBTreePage)null)
+            if(pageToHide == null)
             {
                 // The name reported here is "nodeToHide", not the parameter's real name, so logs
                 // for this overload show a different argument name than the other methods.
