@@ -237,14 +237,14 @@ namespace VELVIVEX.CLI.Aspect.DemoAspect.Demo.Dashboard
                     true,
                     HideFromUI.NO,
                     treeTextRootLeaf,
-                    (Icon)null,
+                    null,
                     NAME_ROOT_LEAF,
                     true,
                     myDBControlMainController,
                     bannerTextRootLeaf,
-                    (Image)null,
-                    (Image)null,
-                    (string)null,
+                    null,
+                    null,
+                    null,
                     false).Visible = true;
             }
             catch (Exception exception)
