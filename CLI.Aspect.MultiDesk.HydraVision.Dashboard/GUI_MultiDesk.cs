@@ -510,7 +510,7 @@ namespace VELVIVEX.CLI.Aspect.MultiDesk.HydraVision.Dashboard
 
             if (myViewModel_ != null)
             {
-                DBPageViewModel localViewModel = (DBPageViewModel)myViewModel_;
+                DBPageViewModel localViewModel = myViewModel_;
                 localViewModel.Default_Button_IsEnabled = !_atAspectDefault; //either the page defaults or the aspect defaults
             }
             return _atAspectDefault;
