@@ -228,7 +228,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 		/// <summary>
 		/// Not readonly, because the cousin path assigns it by reference from another instance.
 		/// </summary>
-		private Secured<bool , Value_bool> RebootRequire ;
+		private Secured<bool , Value_bool> RebootRequire = new Secured<bool , Value_bool>();
 		
 		/// <summary>
 		/// These statics are written during construction of a first instance and read by every
