@@ -64,10 +64,10 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 					int AA_MST_Samples = getCurrent ? sRadeon3D.AA.Samples.Current : sRadeon3D.AA.Samples.Requested;
 
 					// Determine EQAA and do some translations
-					bool isEQAA = false;
-					// isEQAA can only become true when the EQAA control is itself unapplied. If
-					// just the AA samples or the AA control changed, the plain AA translation is
-					// used even when EQAA is in effect.
+					// isEQAA follows the EQAA control being written, whether or not that control
+					// is itself unapplied, so a new sample count under EQAA is still translated
+					// through the EQAA table.
+					bool isEQAA = (getCurrent ? sRadeon3D.EQAA.Control.Current : sRadeon3D.EQAA.Control.Requested) == EQAA_CoverageSamples.Enhance;
 					if(sRadeon3D.EQAA.Control.UnApplied())
 					{
 						PropertySetting[] properties = new PropertySetting[1];

@@ -87,7 +87,7 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                         sRadeon3D.AA.Samples.Current :
                         sRadeon3D.AA.Samples.Requested;
 
-                    bool isMSAA = false;
+                    bool isMSAA = (isCurrentProperty ? sRadeon3D.EQAA.Control.Current : sRadeon3D.EQAA.Control.Requested) == EQAA_CoverageSamples.ES8x;
 
                     // EQAA is added to the list before AA, so the driver sees the coverage setting
                     // ahead of the AA values that depend on it.
@@ -99,9 +99,8 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                         EQAA_CoverageSamples eqaaValue = isCurrentProperty ? sRadeon3D.EQAA.Control.Current : sRadeon3D.EQAA.Control.Requested;
                         eqaa[0].WriteRead.PropertyValue = ((int)eqaaValue).ToString();
                         eqaa[0].WriteRead.SubKeyName = umdRegistryPath;
-                        // isMSAA is only true when the EQAA setting is itself being written in
-                        // this pass and its value is ES8x. If EQAA is unchanged, the standard AA
-                        // translation is used even when EQAA is already ES8x.
+                        // isMSAA was set above from the EQAA value whether or not it is written in
+                        // this pass, so an unchanged ES8x still takes the EQAA translation.
                         isMSAA = eqaaValue == EQAA_CoverageSamples.ES8x;
 
                         objFeatureList.Add(new DEM.Graphics.FeatureSetting(sRadeon3D.EQAA.InstanceName, eqaa));

@@ -201,6 +201,24 @@ namespace VELVIVEX.Radeon3D.Tests
         }
 
         [Fact]
+        public void A_new_enhanced_sample_count_with_enhanced_anti_aliasing_already_applied_reaches_the_driver_as_its_enhanced_value()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime())
+            {
+                SRadeon3D s = runtime.Radeon3D;
+                s.AA.Control.Requested = OAO.On;
+                s.AA.Samples.Requested = 8;
+                s.EQAA.Control.Requested = EQAA_CoverageSamples.Enhance;
+                Apply(runtime, s);
+                s = runtime.Radeon3D;
+                s.AA.Samples.Requested = 4;
+                Apply(runtime, s);
+                // 4 samples enhanced is the driver's value 6 of its EQAA set "5(0:2) 6(0:4) 7(0:8)", not the plain 4x value 2
+                Assert.Equal("6", DriverSetting("AntiAliasSamples"));
+            }
+        }
+
+        [Fact]
         public void Texture_filtering_mipmap_detail_and_tessellation_reach_the_driver_and_read_back()
         {
             using (InProcessRuntime runtime = new InProcessRuntime())
