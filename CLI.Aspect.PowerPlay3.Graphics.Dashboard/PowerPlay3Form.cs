@@ -1103,9 +1103,9 @@ namespace VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Dashboard
         }
 
         // An empty box makes int.Parse throw, and the exception is logged, so the threshold stays
-        // unchanged. A value above int range also throws. No range check against MAX_PERCENTAGE is
-        // done here.
-        SPowerPlay3_.LowBattery.BatteryLevelThreshold.Requested = int.Parse(tbSender.Text);
+        // unchanged. A value above int range also throws. A value above MAX_PERCENTAGE is put as
+        // MAX_PERCENTAGE, so the scroll bar that mirrors the threshold stays within its range.
+        SPowerPlay3_.LowBattery.BatteryLevelThreshold.Requested = Math.Min(int.Parse(tbSender.Text), MAX_PERCENTAGE);
 
         /// Put the interface
         SPowerPlay3_.IAspect.Put(SPowerPlay3_);

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using AEM.Plugin.HotKeys.Shared;
 using HotKeySource;
@@ -14,9 +15,11 @@ using VELVIVEX.CLI.Aspect.PowerPlay4.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.PowerPlayDPPE.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
 using VELVIVEX.NEWAEM.Foundation;
+using VELVIVEX.Tests;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -123,6 +126,25 @@ namespace VELVIVEX.Power.Tests
                 Assert.Equal(threshold, Card().iLowBatteryThreshold);
                 Assert.Equal(Device.PowerPlayLevels - 1, Card().aiLevel[ADL.ADL.ADL_PP_SOURCE_PLUGGEDIN]);
                 Assert.Equal(threshold, Aspect<SPowerPlay3>(runtime, SPowerPlay3.AspectName).LowBattery.BatteryLevelThreshold.Requested);
+            }
+        }
+
+        [Fact]
+        public void A_battery_threshold_typed_above_99_on_the_PowerPlay3_page_is_put_as_99()
+        {
+            using (InProcessRuntime runtime = Start(PowerPlayGeneration.PowerPlay3, "RT_PowerPlay3", "CLI.Aspect.PowerPlay3.Graphics.Runtime"))
+            {
+                const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+                new DBUI(runtime.Component, "DBUI").SetIDBForm(new Fake<IDBForm>().Object);
+                Assembly dashboard = Assembly.Load("CLI.Aspect.PowerPlay3.Graphics.Dashboard");
+                object strings = Activator.CreateInstance(dashboard.GetType("VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Dashboard.StringHolder"), true);
+                Type formType = dashboard.GetType("VELVIVEX.CLI.Aspect.PowerPlay3.Graphics.Dashboard.PowerPlay3Form");
+                using (UserControl form = (UserControl)Activator.CreateInstance(formType, Inner | BindingFlags.Public, null, new[] { strings }, null))
+                {
+                    formType.GetField("SPowerPlay3_", Inner).SetValue(form, Aspect<SPowerPlay3>(runtime, SPowerPlay3.AspectName));
+                    ((TextBox)formType.GetField("tbBatteryLevelPercentage", Inner).GetValue(form)).Text = "150";
+                    Assert.Equal(99, Aspect<SPowerPlay3>(runtime, SPowerPlay3.AspectName).LowBattery.BatteryLevelThreshold.Requested);
+                }
             }
         }
 
