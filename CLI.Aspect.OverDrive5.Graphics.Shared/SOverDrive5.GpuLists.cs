@@ -597,7 +597,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     Secured<Usability, Value_Usability> AutoOverclockEnabledFeature_U; Secured<bool, Value_bool> AutoOverclockEnabledFeature_C, AutoOverclockEnabledFeature_D;
                     AutoOverclockEnabledList[index] = new AutoOverclockEnabledFeature(hasChanges, hasUpdated, out AutoOverclockEnabledFeature_U, out AutoOverclockEnabledFeature_C, out AutoOverclockEnabledFeature_D, FeatureName_AutoOverclockEnabled);
                     AutoOverclockEnabled = null;
-                    AutoOverclock_U_List[index] = OverclockEnabled_U;
+                    AutoOverclock_U_List[index] = AutoOverclockEnabledFeature_U;
                     AutoOverclock_C_List[index] = AutoOverclockEnabledFeature_C;
                     AutoOverclock_D_List[index] = AutoOverclockEnabledFeature_D;
 
