@@ -43,11 +43,11 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
                 return this.DisplayIDList_;
             }
-            // Assigning here does not set Initialized_, so a later Initialize on a default struct
-            // replaces the assigned list with an empty one.
+            // Assigning here sets Initialized_, so a later Initialize keeps the assigned list.
             set 
             {
                 this.DisplayIDList_ = value;
+                this.Initialized_ = true;
             }
         }
 

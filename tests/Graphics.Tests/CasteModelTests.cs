@@ -26,6 +26,16 @@ namespace Graphics.Tests
         }
 
         [Fact]
+        public void DisplayListGivenToANewMapIsReadBack()
+        {
+            var map = new MapInfo();
+            map.DisplayIDList = new System.Collections.Generic.List<DisplayIDInfo> { new DisplayIDInfo { DisplayIndex = 3 } };
+
+            Assert.Single(map.DisplayIDList);
+            Assert.Equal(3, map.DisplayIDList[0].DisplayIndex);
+        }
+
+        [Fact]
         public void TopologyListReadsBackItsEntriesAndBandwidthAbove32767()
         {
             var first = new DisplayDPMSTInfo { TotalAvailableBandwidthInMpbs = 40000, AllocatedBandwidthInMbps = 35000, RAD = "0.1", RADLinkCount = 1 };
