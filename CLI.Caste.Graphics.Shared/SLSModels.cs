@@ -327,7 +327,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
         public SLSMapGridInfo SLSMapGrid
         {
             // Stores a copy made through the SLSMapGridInfo copy constructor and marks the struct
-            // as initialized. After that, CloneInfo reads this value's mode lists directly.
+            // as initialized. After that, CloneInfo reads this value's mode lists through their getters,
+            // which create an empty list where none was set.
             set
             {
                 this.SLSMapGrid_ = new SLSMapGridInfo(value);
@@ -384,17 +385,17 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
             if (input.Initialized_)
             {
                 this.SLSModeList_.Clear();
-                foreach (ModeInfo info in input.SLSModeList_)
+                foreach (ModeInfo info in input.SLSModeList)
                 {
                     this.SLSModeList_.Add(info);
                 }
                 this.BezelModeList_.Clear();
-                foreach (ModeInfo info in input.BezelModeList_)
+                foreach (ModeInfo info in input.BezelModeList)
                 {
                     this.BezelModeList_.Add(info);
                 }
                 this.TransientModeList_.Clear();
-                foreach (ModeInfo info in input.TransientModeList_)
+                foreach (ModeInfo info in input.TransientModeList)
                 {
                     this.TransientModeList_.Add(info);
                 }

@@ -36,6 +36,18 @@ namespace Graphics.Tests
         }
 
         [Fact]
+        public void DisplayGroupMapGivenOnlyItsGridIsCopiedWithIt()
+        {
+            var map = new SLSMapInfo();
+            map.SLSMapGrid = new SLSMapGridInfo { Grid = new XY { X = 2, Y = 1 } };
+
+            var copy = new SLSMapInfo(map);
+
+            Assert.Equal(2, copy.SLSMapGrid.Grid.X);
+            Assert.Empty(copy.SLSModeList);
+        }
+
+        [Fact]
         public void TopologyListReadsBackItsEntriesAndBandwidthAbove32767()
         {
             var first = new DisplayDPMSTInfo { TotalAvailableBandwidthInMpbs = 40000, AllocatedBandwidthInMbps = 35000, RAD = "0.1", RADLinkCount = 1 };
