@@ -290,14 +290,14 @@ namespace VELVIVEX.CLI.Caste.Graphics.Wizard
         {
             lock (this.LockCCAA)
             {
-                AllAspectsNamesList = null;
-
                 SAdapter newAdapter = newSCCAA as SAdapter;
 
-                // Only a newer update replaces the stored adapter. Older or equal updates leave it
-                // as it is and clear NewState.
+                // Only a newer update replaces the stored adapter and its aspect names. Older or
+                // equal updates leave both as they are and clear NewState.
                 if (newAdapter.IsNewerThan(SAdapter))
                 {
+                    AllAspectsNamesList = null;
+
                     // True only when the Active flag flips. For example, stored inactive and
                     // incoming active gives true, so aspects are processed here. Stored active and
                     // incoming inactive gives true, so the post step destroys them. An unchanged

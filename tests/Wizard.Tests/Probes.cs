@@ -110,6 +110,16 @@ namespace VELVIVEX.Wizard.Tests
         public static new void Cleanup_WZ() { WizardTests.Cleaned.Add("Last"); }
     }
 
+    /// <summary>
+    /// An adapter's state whose runtime adapter names the given aspects.
+    /// </summary>
+    internal sealed class ProbeSAdapter : SAdapter
+    {
+        public ProbeSAdapter(params string[] aspectNames)
+            : base("ProbeSAdapter", 0, "", new VELVIVEX.Tests.Fake<IAdapter>().On("GetAspectsNames", args => aspectNames).Object,
+                  out _, out _, ProfileControllingOptions.None, false, out _, out _, out _, out _) { }
+    }
+
     internal sealed class Page : Step
     {
         public Page(string name) : base(name) { }

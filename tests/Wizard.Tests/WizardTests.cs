@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using VELVIVEX.CLI.Component.Client.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared.Private;
@@ -92,6 +93,22 @@ namespace VELVIVEX.Wizard.Tests
 
             ui.Destroy();
             Assert.Null(WZUI.IWZForm);
+        }
+
+        [Fact]
+        public void The_graphics_wizard_adapter_keeps_its_aspect_names_through_an_update_that_is_not_newer()
+        {
+            Type type = typeof(VELVIVEX.CLI.Caste.Graphics.Wizard.WZ_GraphicsCaste).Assembly.GetType("VELVIVEX.CLI.Caste.Graphics.Wizard.WZ_GraphicsAdapter", true);
+            ClientAdapter adapter = (ClientAdapter)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.NonPublic, null,
+                new object[] { "Graphics", 0, new ProbeCaste(new WizardComponent()) }, null);
+            ProbeSAdapter state = new ProbeSAdapter("Colour");
+            adapter.SAdapter = state;
+            type.GetField("AllAspectsNamesList", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(adapter, state.IAdapter.GetAspectsNames());
+
+            type.GetMethod("ValueUpdatedPreProcessEvent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(adapter, new object[] { state });
+
+            Assert.True(adapter.Supports("Colour"));
+            Assert.False(adapter.Supports("Overdrive"));
         }
 
         /// <summary>
