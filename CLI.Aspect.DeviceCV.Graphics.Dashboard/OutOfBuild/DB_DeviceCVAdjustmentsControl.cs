@@ -42,16 +42,16 @@ namespace VELVIVEX.CLI.Aspect.DeviceCV.Graphics.Dashboard
                 this.deviceCVControlArgs.iDBAspect = nodeToShow.IDBAspect;
             }
 
-            if (this.DBPageWinformHostViewModel_ != null)
-            {
-                this.DBPageWinformHostViewModel_.IDBPageForm = adjustementsForm;
-                this.DBPageWinformHostViewModel_.Show(nodeToShow);
-            }
-
             // Built only once. Later shows reuse the same form until Cleanup_Client clears it.
             if (adjustementsForm == null)
             {
                 adjustementsForm = new AdjustmentsForm(this.deviceCVControlArgs, this.DBPageWinformHostViewModel_);
+            }
+
+            if (this.DBPageWinformHostViewModel_ != null)
+            {
+                this.DBPageWinformHostViewModel_.IDBPageForm = adjustementsForm;
+                this.DBPageWinformHostViewModel_.Show(nodeToShow);
             }
         }
 
