@@ -97,12 +97,12 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
         /// <summary>
         /// Converts the current index into a pixel offset, rounding half away from zero. Example:
-        /// index 3 with step 10.4 gives (3 + 0.5) * 10.4 = 36.4, cast to 36.
+        /// index 3 with step 10.4 gives 3 * 10.4 + 0.5 = 31.7, cast to 31.
         /// </summary>
         public void UpdateObjectPosition()
         {
-            double dTmpX = disAdjustObj.GetIndexX();
-            double dTmpY = disAdjustObj.GetIndexY();
+            double dTmpX = disAdjustObj.GetIndexX() * nStepSizeX;
+            double dTmpY = disAdjustObj.GetIndexY() * nStepSizeY;
 
             if (disAdjustObj.GetIndexX() < 0)
             {
@@ -121,9 +121,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
             {
                 dTmpY += 0.5d;
             }
-
-            dTmpX *= nStepSizeX;
-            dTmpY *= nStepSizeY;
 
             disAdjustObj.SetCurPos((int)dTmpX, (int)dTmpY);
         }

@@ -183,14 +183,13 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
         }
 
         /// <summary>
-        /// Turns the current index back into a pixel offset from the origin. Index 0 stays at 0;
-        /// other indices move half a step outward. With step 9.09, index 2 gives 2.5 * 9.09 = 22.7,
-        /// so 22.
+        /// Turns the current index back into a pixel offset from the origin, rounded to the nearest
+        /// pixel. With step 9.09, index 2 gives 2 * 9.09 + 0.5 = 18.7, so 18.
         /// </summary>
         public void UpdateObjectPosition()
         {
-            double dblOffsetX = this.disAdjustObj.GetIndexX();
-            double dblOffsetY = this.disAdjustObj.GetIndexY();
+            double dblOffsetX = this.disAdjustObj.GetIndexX() * this.nStepSizeX;
+            double dblOffsetY = this.disAdjustObj.GetIndexY() * this.nStepSizeY;
 
             //  shift offset
             if (this.disAdjustObj.GetIndexX() < 0)
@@ -211,10 +210,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceTV.Graphics.Dashboard
                 dblOffsetY = dblOffsetY + 0.5;
             }
 
-            dblOffsetX = dblOffsetX * this.nStepSizeX;
-            dblOffsetY = dblOffsetY * this.nStepSizeY;
-
-            // Truncation toward zero is intended here, since the half-step shift already handled
+            // Truncation toward zero is intended here, since the half-pixel shift already handled
             // rounding.
             this.disAdjustObj.SetCurPos((int)dblOffsetX, (int)dblOffsetY);
         }

@@ -254,9 +254,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
 
             //convert to double first for the index might contains the adjustment position.
 
-            newPosX = disAdjustObj.GetIndexX();
+            newPosX = disAdjustObj.GetIndexX() * nStepSizeX;
 
-            newPosY = disAdjustObj.GetIndexY();
+            newPosY = disAdjustObj.GetIndexY() * nStepSizeY;
 
 
 
@@ -279,11 +279,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT2.Graphics.Dashboard
             {
                 newPosY += 0.5;
             }
-
-            //calculating the new position.
-
-            newPosX = newPosX * nStepSizeX;
-            newPosY = newPosY * nStepSizeY;
 
             //update the object's position.
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SimulatedDevice;
+using VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.VideoPages.Tests;
 using Xunit;
@@ -86,6 +87,28 @@ namespace VELVIVEX.DeviceCRTPages.Tests
             fixture.Apply();
 
             Assert.Equal(value, Device.Get(Crt.Settings, "DEM.CRTInfo", new CRTInfoStruct()).ScreenSizeHorizontal.CurrentValue);
+        }
+
+        [Fact]
+        public void A_one_pixel_drag_of_the_picture_at_position_2_of_a_monitor_offering_minus_5_to_5_keeps_position_2()
+        {
+            Control page = fixture.Open("Leaf_CRT_Adjustments");
+            Control screen = fixture.Find<Control>(page, "ScreenAdjustmentsControl");
+            DisplayAdjustmentObject picture = (DisplayAdjustmentObject)screen.GetType().GetField("disAdjustObj").GetValue(screen);
+            fixture.OnUI(() =>
+            {
+                screen.GetType().GetMethod("UpdateScreenAdjustmentsControl").Invoke(screen, new object[] { picture.GetminObjWidth(), picture.GetmaxObjWidth(),
+                    picture.GetminObjHeight(), picture.GetmaxObjHeight(), 2, 0, picture.GetIndexW(), picture.GetIndexH(), -5, 5, -5, 5,
+                    picture.GetIndexMinW(), picture.GetIndexMaxW(), picture.GetIndexMinH(), picture.GetIndexMaxH() });
+                screen.GetType().GetMethod("UpdateObjectPosition").Invoke(screen, null);
+                int x = (int)screen.GetType().GetField("nOriginX", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen) + picture.GetObjX();
+                int y = (int)screen.GetType().GetField("nOriginY", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(screen) + picture.GetObjY();
+                PagesFixture.Call(screen, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                PagesFixture.Call(screen, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, x + 1, y, 0));
+                PagesFixture.Call(screen, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x + 1, y, 0));
+            });
+
+            Assert.Equal(2, picture.GetIndexX());
         }
 
         [Fact]
