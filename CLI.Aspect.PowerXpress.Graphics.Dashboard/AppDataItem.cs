@@ -45,7 +45,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
         private string GPUConfigTooltip_ = null;
         private ICommand GPUConfigCommand_ = null;
         /// <summary>
-        /// The serial number is also used as the index into the imported list when saving.
+        /// The serial number is also used as the index into the imported or browsed list when saving.
         /// </summary>
         private int SerialNumber_ = 0;//SerialNumber present in the PXApplicationListFeature
         /// <summary>
@@ -407,12 +407,14 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Dashboard
                             List<PXApplication> loPXApplicationsList = SPX_Dynamic.PXBrowsedApplicationListFeature.Control.Requested.PXApplicationsList;
                             if ((null != loPXApplicationsList) && (loPXApplicationsList.Count > 0))
                             {
-                                // Only the first browsed entry is copied and sent, and the new
-                                // browsed list holds just that one entry. If the list is null or
-                                // empty, nothing is sent, but the label was already changed above.
-                                modifiedApplication.CloneInfo(loPXApplicationsList[0]);
+                                // The serial number is the entry's index in the requested browsed
+                                // list. Only that entry is replaced with an edited copy; every other
+                                // entry is carried over as it is. If the list is null or empty,
+                                // nothing is sent, but the label was already changed above.
+                                arrPxApplication.AddRange(loPXApplicationsList);
+                                modifiedApplication.CloneInfo(loPXApplicationsList[appDataItem.SerialNumber_]);
                                 modifiedApplication.GPUConfig = (int)intGPUConfig;
-                                arrPxApplication.Add(modifiedApplication);
+                                arrPxApplication[appDataItem.SerialNumber_] = modifiedApplication;
                                 modfiedPXApplicationList = new PXApplicationList(arrPxApplication);
                                 // Add this Application to the list along with other already available browsed applications
                                 SPX_Dynamic.PXBrowsedApplicationListFeature.Control.Requested = modfiedPXApplicationList;
