@@ -10,10 +10,10 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
     /// </summary>
     internal class ProcAmpControl
     {
-        float bcshContrast;
+        float bcshContrast = 1;
         float bcshFixedTermY;
         float bcshFixedTermSin;
-        float bcshFixedTermCos;
+        float bcshFixedTermCos = 1;
         float bcshFixedTerm3;
         float bcshFixedTerm4;
         double radCoeff = (Math.PI / 180.0);
@@ -98,8 +98,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard
 
         internal void BCSHApplyY()
         {
-            // Uses the bcshContrast and fixed terms from BCSHSet; without that call they are 0 and
-            // every Y becomes 0.
+            // Uses the bcshContrast and fixed terms from BCSHSet; without that call they leave Y
+            // and the chroma unchanged.
             float Y = (float)bcshContrast * y + bcshFixedTermY;
 
             if (Y > 255)

@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -130,6 +132,24 @@ namespace VELVIVEX.VideoPages.Tests
             fixture.Apply();
             Assert.False(Video().demoModeFeature.DemoModeState.Current);
             Assert.Equal(0f, Item(VIDEOITEMS.CONTROLLER_VIDEO_DEMOMODE).CurrentValue);
+        }
+
+        [Fact]
+        public void A_preview_updated_without_the_colour_settings_keeps_the_colours_of_the_picture()
+        {
+            MethodInfo update = Assembly.Load("CLI.Aspect.MMVideo.Graphics.Dashboard").GetType("VELVIVEX.CLI.Aspect.MMVideo.Graphics.Dashboard.PreviewUpdater")
+                .GetMethod("GetUpdatedBitmap", BindingFlags.Static | BindingFlags.NonPublic);
+            using (Bitmap picture = new Bitmap(2, 2, PixelFormat.Format24bppRgb))
+            {
+                picture.SetPixel(0, 0, Color.FromArgb(200, 40, 40));
+                using (Bitmap updated = (Bitmap)update.Invoke(null, new object[] { Video(), picture, false, false, false, false }))
+                {
+                    Color pixel = updated.GetPixel(0, 0);
+                    Assert.InRange(pixel.R, 197, 203);
+                    Assert.InRange(pixel.G, 37, 43);
+                    Assert.InRange(pixel.B, 37, 43);
+                }
+            }
         }
 
         private static MMVideoDataStruct Item(VIDEOITEMS item)
