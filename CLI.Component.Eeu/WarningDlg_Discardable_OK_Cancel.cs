@@ -45,8 +45,8 @@ namespace VELVIVEX.CLI.Component.Eeu
         private void WarningDlg_Discardable_OK_Load(object sender, EventArgs e)
         {
             Size = OriginalSize;
-            // Puts the window in the topmost band when it loads; the Shown handler takes it out
-            // again after it appears.
+            // Puts the window in the topmost band when it loads; the Shown handler keeps it there
+            // after it appears.
             User32API.SetWindowPos(this.Handle, new IntPtr(-1), 0, 0, 0, 0, 539);
         }
 
@@ -90,8 +90,8 @@ namespace VELVIVEX.CLI.Component.Eeu
 
         private void EEUDialogShown(object sender, EventArgs e)
         {
-            // Once shown, the window leaves the topmost band so other windows can cover it.
-            User32API.SetWindowPos(this.Handle, new IntPtr(-2), 0, 0, 0, 0, 539);
+            // Once shown, the window is put in the topmost band again so other windows can't cover it.
+            User32API.SetWindowPos(this.Handle, new IntPtr(-1), 0, 0, 0, 0, 539);
         }
 
         private void InitializeComponent()
