@@ -1316,7 +1316,7 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
         /// </summary>
         /// <param name="scaste">Caste to search.</param>
         /// <param name="padapter">Adapter of the profile.</param>
-        /// <returns>Matching adapter.</returns>
+        /// <returns>Matching adapter, or null when no present adapter matches.</returns>
         private VELVIVEX.CLI.Foundation.SAdapter MatchAdapter(VELVIVEX.CLI.Foundation.SCaste scaste, VELVIVEX.APM.Foundation.PAdapter padapter)
         {
             VELVIVEX.CLI.Foundation.SAdapter sadapter = null;
@@ -1332,11 +1332,11 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
                     if (padapter.Name == adapterName)
                     {
                         // we found a match
-                        break;
+                        return sadapter;
                     }
                 }
             }
-            return sadapter;
+            return null;
         }
 
         /// <summary>

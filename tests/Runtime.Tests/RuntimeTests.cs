@@ -126,6 +126,33 @@ namespace VELVIVEX.Runtime.Tests
         }
 
         [Fact]
+        public void A_profile_of_an_adapter_that_is_not_present_sets_nothing_on_the_present_adapter()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
+            {
+                IPM profiles = Services.ConnectToObject("ProfileManager") as IPM;
+                runtime.Component.Apply(new Dictionary<string, object> { { Feature2, true } });
+                profiles.SaveProfile(true, new Profile("Here", EventType.Hotkey, "test"), null, POption.Unknown);
+                // the same values, kept for an adapter that has gone
+                Profile gone = new Profile("Gone", EventType.Hotkey, "test");
+                PCaste caste = new PCaste("Platform");
+                PAdapter adapter = new PAdapter("Platform.GoneUDID", caste);
+                foreach (PAspect aspect in profiles.GetProfileList(EventType.All).Single(profile => profile.Name == "Here").Castes[0].Adapters[0].Aspects)
+                {
+                    adapter.Add(aspect);
+                }
+                caste.Add(adapter);
+                gone.Add(caste);
+                profiles.AddProfile(gone);
+                runtime.Component.Apply(new Dictionary<string, object> { { Feature2, false } });
+
+                (Services.ConnectToObject("ProfileManager") as IProfileManager).ApplyNamedProfile("Gone");
+
+                Assert.False(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
+            }
+        }
+
+        [Fact]
         public void Reverting_a_caste_the_runtime_does_not_have_is_ignored_and_leaves_no_revert_running()
         {
             using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
