@@ -4,6 +4,7 @@ using System.ComponentModel ;
 using System.Drawing ;
 using System.IO ;
 using System.Security.AccessControl ;
+using System.Security.Principal ;
 using System.Windows.Forms ;
 
 using VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared ;
@@ -144,10 +145,10 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
         }
 
         /// <summary>
-        /// Returns true when the folder's ACL does not block inherited rules; write access itself
-        /// is not tested. A protected folder shows a message box. An empty path returns false
-        /// without one. A system that keeps no folder access rules blocks nothing; any other exception,
-        /// such as for a missing folder, is logged and returns false.
+        /// Returns true when the folder's access rules let the user write files there. A folder the
+        /// user can't write to shows a message box. An empty path returns false without one. A
+        /// system that keeps no folder access rules blocks nothing; any other exception, such as
+        /// for a missing folder, is logged and returns false.
         /// </summary>
         private bool IsOutputDriectoryWritable(string strOutputFolder)
         {
@@ -159,7 +160,20 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
             {
                 //check if directory is writable.
                 DirectorySecurity secOut = Directory.GetAccessControl(strOutputFolder);
-                if(secOut.AreAccessRulesProtected)
+                // The folder is writable when a rule of the user or one of the user's groups allows
+                // writing files and none denies it, whether the rule is inherited or not (a rule that only
+                // passes to the folder's contents doesn't count).
+                WindowsIdentity user = WindowsIdentity.GetCurrent();
+                bool writeAllowed = false, writeDenied = false;
+                foreach(FileSystemAccessRule rule in secOut.GetAccessRules(true, true, typeof(SecurityIdentifier)))
+                {
+                    if((rule.FileSystemRights & FileSystemRights.WriteData) != 0 && (rule.PropagationFlags & PropagationFlags.InheritOnly) == 0 && (rule.IdentityReference.Equals(user.User) || user.Groups.Contains(rule.IdentityReference)))
+                    {
+                        writeAllowed |= rule.AccessControlType == AccessControlType.Allow;
+                        writeDenied |= rule.AccessControlType == AccessControlType.Deny;
+                    }
+                }
+                if(writeDenied || !writeAllowed)
                 {
                     UC_StringHolder Strings = new UC_StringHolder();
                     using (MessageBox mb = new MessageBox(Strings.lblUnavailableFolder.Text , Strings.lblUnavailableFolderDesp.Text, MessageBoxType.OK))
@@ -199,8 +213,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
         }
 
         /// <summary>
-        /// Runs on every text change, including each typed character, so a protected folder can
-        /// show its message once per change. The folder is saved to the config only when it exists
+        /// Runs on every text change, including each typed character, so a folder the user can't
+        /// write to can show its message once per change. The folder is saved to the config only when it exists
         /// and passes the check.
         /// </summary>
         private void Output_TextChanged(object sender, EventArgs e)
