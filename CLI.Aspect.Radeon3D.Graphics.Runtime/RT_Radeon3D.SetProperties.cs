@@ -75,8 +75,6 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
 						EQAA_CoverageSamples cs = getCurrent ? sRadeon3D.EQAA.Control.Current : sRadeon3D.EQAA.Control.Requested;
 						properties[0].WriteRead.PropertyValue = ((int)cs).ToString();
 						properties[0].WriteRead.SubKeyName = umdRegistryPath;
-						// The EQAA translation path is chosen only for Mode1x coverage samples.
-						isEQAA = (cs == EQAA_CoverageSamples.Enhance);
 						settings.Add(new FeatureSetting(sRadeon3D.EQAA.InstanceName, properties));
 					}
 

@@ -99,9 +99,6 @@ namespace VELVIVEX.CLI.Aspect.Radeon3D.Graphics.Runtime
                         EQAA_CoverageSamples eqaaValue = isCurrentProperty ? sRadeon3D.EQAA.Control.Current : sRadeon3D.EQAA.Control.Requested;
                         eqaa[0].WriteRead.PropertyValue = ((int)eqaaValue).ToString();
                         eqaa[0].WriteRead.SubKeyName = umdRegistryPath;
-                        // isMSAA was set above from the EQAA value whether or not it is written in
-                        // this pass, so an unchanged ES8x still takes the EQAA translation.
-                        isMSAA = eqaaValue == EQAA_CoverageSamples.ES8x;
 
                         objFeatureList.Add(new DEM.Graphics.FeatureSetting(sRadeon3D.EQAA.InstanceName, eqaa));
                     }
