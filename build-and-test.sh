@@ -28,8 +28,10 @@ for dll in bin/*.Tests.dll; do
     # (no X input method: a test process holds the Runtime, whose hidden hotkey window runs its message loop on a thread
     # of its own beside the tests' windows, and Mono's X11 driver makes a window's input context on its first focus
     # without the lock under which the other thread's loop filters its events, which crashes in libX11; the search for a
-    # free X display starts at a number of this run's own, so that a run beside it doesn't take the same one at once)
-    MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled timeout -k 10 900 xvfb-run -a -n $((100 + $$ % 800)) mono "$runner" "$dll" -xml "$xml" </dev/null 2>&1 | sed 's/\xef\xbb\xbf//g' || status=$?
+    # free X display starts at a number of this run's own, so that a run beside it doesn't take the same one at once; the
+    # numbers are ten apart, as xvfb-run stops its Xvfb without waiting, and the lock left for a moment sends the next
+    # suite's search a number or two up, into a neighbour's)
+    MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled timeout -k 10 900 xvfb-run -a -n $((100 + $$ % 5000 * 10)) mono "$runner" "$dll" -xml "$xml" </dev/null 2>&1 | sed 's/\xef\xbb\xbf//g' || status=$?
     [ "$status" -lt 128 ] && [ "$status" -ne 124 ] && break
     echo "the runner died with $status on $dll" >&2
   done
