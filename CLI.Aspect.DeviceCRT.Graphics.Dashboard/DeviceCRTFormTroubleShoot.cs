@@ -92,7 +92,6 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
          args.iDBAspect = nodeToShow.IDBAspect;
          myViewModel_ = (DBPageWinformHostViewModel)(nodeToShow.IDBAspectViewModelController as DB_GraphicsAspectVMController).Create();
 
-         CreateStringHolder();
          base.Show();
 
          if (sDeviceCRT == null)
@@ -103,6 +102,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
          nullDriver = (sDeviceCRT != null) && sDeviceCRT.NullDriver;
          if (sDeviceCRT != null)
          {
+            CreateStringHolder();
             PopulateUI(sDeviceCRT);
          }
 
@@ -589,8 +589,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard
 
       private void CreateStringHolder()
       {
-         // The list is cleared and rebuilt on every Show. CheckOnClick makes a single click toggle
-         // an item.
+         // The list is cleared and rebuilt on every Show that has a state. CheckOnClick makes a
+         // single click toggle an item.
          checkedListBox_HDTVModes.CheckOnClick = true;                
          checkedListBox_HDTVModes.Items.Clear();
 

@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.DEM.Graphics;
 using VELVIVEX.VideoPages.Tests;
 using Xunit;
@@ -109,6 +110,25 @@ namespace VELVIVEX.DeviceCRTPages.Tests
             });
 
             Assert.Equal(2, picture.GetIndexX());
+        }
+
+        [Fact]
+        public void The_troubleshooting_page_shows_again_after_it_was_hidden()
+        {
+            IDBTreePage leaf = fixture.Tree.FindLeaf("Leaf_CRT_Attributes", true).IDBTreePages[0];
+            Assembly dashboard = typeof(DisplayAdjustmentObject).Assembly;
+            object args = Activator.CreateInstance(dashboard.GetType("VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard.DB_DeviceCRTControlArgs"), true);
+            args.GetType().GetField("iDBAspect", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(args, leaf.IDBAspect);
+            fixture.OnUI(() =>
+            {
+                IDBPageForm page = (IDBPageForm)Activator.CreateInstance(dashboard.GetType("VELVIVEX.CLI.Aspect.DeviceCRT.Graphics.Dashboard.DeviceCRTFormTroubleShoot"),
+                    BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args, null }, null);
+                page.Show(leaf);
+                page.Hide(leaf);
+                page.Show(leaf);
+                page.Hide(leaf);
+                ((Control)page).Dispose();
+            });
         }
 
         [Fact]
