@@ -108,7 +108,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard
             // attached aspect.
             if (this.SDeviceDFP_ == null)
                 this.SDeviceDFP_ = Args_.iDBAspect.SAspect as SDeviceDFP;
-            NullDriver_ = SDeviceDFP_.NullDriver;
+            NullDriver_ = SDeviceDFP_ != null && SDeviceDFP_.NullDriver;
             if (this.SDeviceDFP_ != null)
             {
                 PopulateUI(SDeviceDFP_);

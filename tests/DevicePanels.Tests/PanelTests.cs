@@ -176,6 +176,22 @@ namespace VELVIVEX.DevicePanels.Tests
         }
 
         [Fact]
+        public void The_pixel_format_page_shown_for_an_aspect_without_flat_panel_state_connects_to_it()
+        {
+            VELVIVEX.Tests.Wpf.Install();
+            const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            bool connected = false;
+            IDBAspect aspect = new Fake<IDBAspect>().On("add_ValueChanges", a => connected = true).Object;
+            Assembly dashboard = typeof(DeviceDFPPixelFormat).Assembly;
+            object args = Activator.CreateInstance(dashboard.GetType("VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DB_DeviceDFPControlArgs"), Inner, null, new object[] { new string[0] }, null);
+            args.GetType().GetField("iDBAspect", Inner).SetValue(args, aspect);
+            object controller = Activator.CreateInstance(dashboard.GetType("VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Dashboard.DB_DeviceDFPPixelFormatControl"), Inner, null, new object[] { "PixelFormatControl" }, null);
+            IDBPageForm page = (IDBPageForm)Activator.CreateInstance(typeof(DeviceDFPPixelFormat), Inner, null, new[] { args, null }, null);
+            page.Show(new Fake<IDBTreePage>().On("get_IDBAspect", a => aspect).On("get_IDBAspectViewModelController", a => controller).Object);
+            Assert.True(connected);
+        }
+
+        [Fact]
         public void The_DisplayPort_MST_branch_of_the_flat_panel_shows_as_its_daisy_chain_support_and_on_the_DisplayPort_page()
         {
             Device.PlugMstBranch(1);
