@@ -415,11 +415,16 @@ namespace PRIRETIA.MACE
         }
 
         /// <summary>
-        /// Unsubscribes the caste handler and whichever aspect handler Refresh registered, then
-        /// clears the flag so a repeated call does nothing further. The finalizer calls it too.
+        /// Stops the shell poll, unsubscribes the caste handler and whichever aspect handler Refresh
+        /// registered, then clears the flag so a repeated call does nothing further. The finalizer
+        /// calls it too.
         /// </summary>
         public void Disconnect()
         {
+            if (m_Timer != null)
+                m_Timer.Dispose();
+            m_Timer = null;
+
             if (notifyCasteValueChanges != null)
                 m_SGraphicCaste.ICaste.ValueChanges -= this.notifyCasteValueChanges;
             notifyCasteValueChanges = null;

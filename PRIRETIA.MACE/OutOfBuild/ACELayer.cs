@@ -303,11 +303,14 @@ namespace PRIRETIA.MACE
         }
 
         /// <summary>
-        /// Removes the same delegate instance that Init added, so it must follow an Init that
-        /// subscribed.
+        /// Stops the shell poll and removes the same delegate instance that Init added, so it must
+        /// follow an Init that subscribed.
         /// </summary>
         public void Disconnect()
         {
+            if (m_Timer != null)
+                m_Timer.Dispose();
+            m_Timer = null;
             m_SGraphicCaste.iCaste.CasteValueChanges -= notifyCasteValueChanges;
         }
 

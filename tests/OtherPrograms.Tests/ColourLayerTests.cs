@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using PRIRETIA.MACE;
 using SimulatedDevice;
@@ -79,6 +80,19 @@ namespace OtherPrograms.Tests
                 Assert.Equal(16.67f, new ColourLayer(runtime.Component).getGamma(), 2);
                 Assert.Equal(applied, CardRamp(128));
                 colour.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void DisconnectStopsTheShellPoll()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_DisplaysColour2", "CLI.Aspect.DisplaysColour2.Graphics.Runtime"))
+            {
+                ColourLayer colour = new ColourLayer(runtime.Component);
+                Timer poll = (Timer)typeof(ColourLayer).GetField("m_Timer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(colour);
+                colour.Disconnect();
+                // (a timer that can no longer be set ticks no more: the layer no longer rewrites the colour when the shell starts or ends)
+                Assert.Throws<ObjectDisposedException>(() => poll.Change(500, 500));
             }
         }
 
