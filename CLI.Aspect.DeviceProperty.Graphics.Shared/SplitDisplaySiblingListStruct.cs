@@ -169,9 +169,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
         }
 
         /// <summary>
-        /// Splits on both '=' and ';' and skips column 0, the label. Returns true only if at least
-        /// one column follows and every column parses. Stops at the first failure, keeping the
-        /// siblings read so far.
+        /// Splits the label off at the first '=' and the siblings on ';', as each sibling's text
+        /// holds '=' itself. Returns true only if at least one column follows and every column but
+        /// an empty last one parses. Stops at the first failure, keeping the siblings read so far.
         /// </summary>
         public static Boolean TryParse(
             String str,
@@ -180,10 +180,15 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared
             Boolean success = false;
             result = new SplitDisplaySiblingListStruct();
 
-            char[] seps = new char[] { '=', ';' };
-            String[] columns = str.Split(seps);
-            for (Int32 i = 1; i < columns.Length; ++i)
+            char[] seps = new char[] { ';' };
+            String[] columns = str.Substring(str.IndexOf('=') + 1).Split(seps);
+            for (Int32 i = 0; i < columns.Length; ++i)
             {
+                if (i == columns.Length - 1 && columns[i].Length == 0)
+                {
+                    break;
+                }
+
                 // This initial value is overwritten by the out parameter of TryParse.
                 SplitDisplaySiblingStruct temp = new SplitDisplaySiblingStruct();
                 if ((SplitDisplaySiblingStruct.TryParse(columns[i], out temp)))

@@ -1,4 +1,5 @@
 using VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Shared;
+using VELVIVEX.CLI.Caste.Graphics.Shared;
 using Xunit;
 
 namespace VELVIVEX.DeviceProperty.Tests
@@ -18,6 +19,17 @@ namespace VELVIVEX.DeviceProperty.Tests
                 74250, 25000, 165000, MODESTATE.NEW));
             CustomResolutionList read;
             Assert.True(list.TryParse(list.ToString(), out read));
+            Assert.True(list.Equals(read));
+        }
+
+        [Fact]
+        public void SplitDisplaySiblingListReadsBackItsOwnText()
+        {
+            SplitDisplaySiblingListStruct list = new SplitDisplaySiblingListStruct();
+            list.SplitDisplaySiblingList.Add(new SplitDisplaySiblingStruct(0, 1, SplitDisplayType.Stretched));
+            list.SplitDisplaySiblingList.Add(new SplitDisplaySiblingStruct(1, 2, SplitDisplayType.Cloned));
+            SplitDisplaySiblingListStruct read;
+            Assert.True(SplitDisplaySiblingListStruct.TryParse(list.ToString(), out read));
             Assert.True(list.Equals(read));
         }
     }
