@@ -215,8 +215,8 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
     /// <summary>
     /// One surround map: its index, active flag, bezel percentage, grid and three mode lists.
-    /// Initialized_ tells CloneInfo whether the mode lists were set up; only the grid setter and
-    /// Initialize set it outside the constructor.
+    /// Initialized_, or a mode list already created, tells CloneInfo whether the mode lists were
+    /// set up; only the grid setter and Initialize set Initialized_ outside the constructor.
     /// </summary>
     [Serializable]
     public struct SLSMapInfo
@@ -377,12 +377,14 @@ namespace VELVIVEX.CLI.Caste.Graphics.Shared
 
         /// <summary>
         /// Replaces all three mode lists with the input's contents. If the input was never
-        /// initialized, this value's lists are left unchanged.
+        /// initialized and holds no mode list, this value's lists are left unchanged.
         /// </summary>
         public void CloneInfo(SLSMapInfo input)
         {
             this.Initialize();
-            if (input.Initialized_)
+            // The list getters create a list without marking the input initialized, so a list
+            // there counts as well.
+            if (input.Initialized_ || input.SLSModeList_ != null || input.BezelModeList_ != null || input.TransientModeList_ != null)
             {
                 this.SLSModeList_.Clear();
                 foreach (ModeInfo info in input.SLSModeList)

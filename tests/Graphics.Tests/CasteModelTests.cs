@@ -48,6 +48,18 @@ namespace Graphics.Tests
         }
 
         [Fact]
+        public void DisplayGroupMapGivenOnlyItsModesIsCopiedWithThem()
+        {
+            var map = new SLSMapInfo();
+            map.SLSModeList.Add(new ModeInfo { XRes = 3840, YRes = 1080 });
+
+            var copy = new SLSMapInfo(map);
+
+            Assert.Single(copy.SLSModeList);
+            Assert.Equal(3840, copy.SLSModeList[0].XRes);
+        }
+
+        [Fact]
         public void TopologyListReadsBackItsEntriesAndBandwidthAbove32767()
         {
             var first = new DisplayDPMSTInfo { TotalAvailableBandwidthInMpbs = 40000, AllocatedBandwidthInMbps = 35000, RAD = "0.1", RADLinkCount = 1 };
