@@ -1025,9 +1025,13 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                                             }
                                         }
 
-                                        // endIdx is the aspect count of the last adapter included
-                                        // in this caste. The next caste's slots start there.
-                                        endIdx = aspectIndex;
+                                        // endIdx is past the slots of this caste's included
+                                        // adapter with the most aspects. The next caste's slots
+                                        // start there.
+                                        if (endIdx < aspectIndex + beginIdx)
+                                        {
+                                            endIdx = aspectIndex + beginIdx;
+                                        }
                                         adapterIndex++;
                                     }
                                 }

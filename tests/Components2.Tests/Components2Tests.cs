@@ -1,9 +1,17 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Threading;
+using System.Windows.Forms;
 using VELVIVEX.CLI.Component.Eeu;
+using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.Tests;
 using Xunit;
 
 namespace VELVIVEX.Components2.Tests
@@ -41,6 +49,46 @@ namespace VELVIVEX.Components2.Tests
             // CasteName is checked before AdapterName and AspectName
             Assert.Equal(new object[] { true, "a;AdapterName=b", "", "" }, Process("CasteName=a;AdapterName=b"));
             Assert.Equal(new object[] { true, "", "", "b" }, Process("AspectName=a", "AspectName=b"));
+        }
+
+        [Fact]
+        public void Each_caste_takes_the_aspect_slots_after_those_of_the_castes_before_it()
+        {
+            // three castes of one adapter each, with 2, 1 and 1 aspects: the task page holds them in four slots
+            Assembly wizard = typeof(VELVIVEX.CLI.Component.SingleTaskWizard.SingleTaskWizard).Assembly;
+            Type formType = wizard.GetType("VELVIVEX.CLI.Component.SingleTaskWizard.WizardForm");
+            Type casteType = formType.GetNestedType("CasteItem", BindingFlags.NonPublic);
+            Type adapterType = formType.GetNestedType("AdapterItem", BindingFlags.NonPublic);
+            object form = FormatterServices.GetUninitializedObject(formType);
+            GC.SuppressFinalize(form);
+            string[][] castes = { new[] { "A1", "A2" }, new[] { "B1" }, new[] { "C1" } };
+            Array tree = Array.CreateInstance(casteType, castes.Length);
+            for (int i = 0; i < castes.Length; i++)
+            {
+                object caste = Activator.CreateInstance(casteType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new Fake<IWZCaste>().On("get_AdapterList", args => new List<HAdapter>()).On("get_SCaste", args => FormatterServices.GetUninitializedObject(typeof(SCaste))).Object, 1 }, null);
+                object adapter = Activator.CreateInstance(adapterType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new Fake<IWZAdapter>().Object, 1 }, null);
+                foreach (string aspect in castes[i])
+                {
+                    ((List<IWZAspect>)adapterType.GetField("AspectItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adapter)).Add(new Fake<IWZAspect>().On("get_MenuText", args => aspect).On("get_MenuIcon", args => new Bitmap(1, 1)).Object);
+                }
+                ((IList)casteType.GetField("AdapterItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caste)).Add(adapter);
+                tree.SetValue(caste, i);
+            }
+            formType.GetField("Tree_", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, tree);
+            formType.GetField("WZCasteItem", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, tree.GetValue(castes.Length - 1));
+
+            Type pageType = wizard.GetType("VELVIVEX.CLI.Component.SingleTaskWizard.TaskSelectionPage");
+            using (Control page = (Control)Activator.CreateInstance(pageType, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { form }, null))
+            {
+                pageType.GetMethod("BuildAspectTree", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { 0 });
+
+                List<string> slots = new List<string>();
+                foreach (object slot in (Array)pageType.GetField("AspectListOnPhyAdapter_", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page))
+                {
+                    slots.Add(slot == null ? null : ((IWZAspect)slot.GetType().GetField("Aspect").GetValue(slot)).MenuText);
+                }
+                Assert.Equal(new[] { "A1", "A2", "B1", "C1" }, slots);
+            }
         }
     }
 
