@@ -546,8 +546,8 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Shared
 
 
             // Finally, update the aspect's Features with the new features.
-            this.Features = new Feature[7] {  this.CPUPStatesOS, this.CPUPStatesFusion[0], this.CPUPStatesFusion[1],this.CPUPStatesFusion[2], this.CPUPStatesFusion[3],
-                                                    this.AvailableCPUPStates, this.ActivePowerPlan };
+            this.Features = new Feature[8] {  this.CPUPStatesOS, this.CPUPStatesFusion[0], this.CPUPStatesFusion[1],this.CPUPStatesFusion[2], this.CPUPStatesFusion[3],
+                                                    this.AvailableCPUPStates, this.AvailableCPUPStatesOS, this.ActivePowerPlan };
         }
 
         // Clone Constructor
@@ -568,8 +568,8 @@ namespace VELVIVEX.CLI.Aspect.CPUPStates.Fuel.Shared
             this.ActivePowerPlan = new CPUPStatesPowerPlanFeature(old.ActivePowerPlan);
             // Rebuilt from the cloned fields, not copied from old.Features, so the list points at
             // this instance's own features.
-            this.Features = new Feature[7] { this.CPUPStatesOS, this.CPUPStatesFusion[0], this.CPUPStatesFusion[1],this.CPUPStatesFusion[2], this.CPUPStatesFusion[3],
-                                                    this.AvailableCPUPStates, this.ActivePowerPlan };
+            this.Features = new Feature[8] { this.CPUPStatesOS, this.CPUPStatesFusion[0], this.CPUPStatesFusion[1],this.CPUPStatesFusion[2], this.CPUPStatesFusion[3],
+                                                    this.AvailableCPUPStates, this.AvailableCPUPStatesOS, this.ActivePowerPlan };
         }
     }
 }
