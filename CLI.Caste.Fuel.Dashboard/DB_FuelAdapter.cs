@@ -37,7 +37,14 @@ namespace VELVIVEX.CLI.Caste.Fuel.Dashboard
 			bool result = false;
 			try
 			{
-				base.SAdapter = (base.Caste.SCaste.ICaste.GetSAdapter(0) as SFuelAdapter);
+				// Each dashboard adapter takes the shared adapter it is named after.
+				foreach (SAdapter sAdapter in base.Caste.SCaste.ICaste.GetSAdapters())
+				{
+					if (sAdapter.InstanceName == base.InstanceName)
+					{
+						base.SAdapter = (sAdapter as SFuelAdapter);
+					}
+				}
 				if (base.SAdapter != null)
 				{
 					// Success needs only the shared adapter. Without a runtime adapter the aspect
