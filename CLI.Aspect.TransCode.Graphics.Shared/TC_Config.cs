@@ -6,7 +6,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 {
 	/// <summary>
 	/// Static store for converter settings in the per-user registry. The private constructor stops
-	/// instances; _property caches the last set passed to Update.
+	/// instances; _property caches the last set passed to Update, or the set Initialize loaded.
 	/// </summary>
 	public sealed class TC_Config
 	{
@@ -257,6 +257,12 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 					"Can not open registry key --- Software\\PRIRETIA\\ACE" + 
 					RegistryTC);
 
+			// Before any Update in this run nothing is cached, so the stored values fill a new set.
+			if(_property == null)
+			{
+				_property = new TC_Property();
+				_property.AudioProperty = new TC_AudioProperty();
+			}
 			
 			try
 			{

@@ -19,8 +19,7 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Shared
 		{
 			get
 			{
-				// Null until Update has run; Initialize writes into this field without creating
-				// it.
+				// Null until Update or Initialize has run.
 				return _property;
 			}
 		}
@@ -204,6 +203,13 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Shared
 
 			if(ackey==null) 
 				throw new ApplicationException(@"Can not open registry key --- Software\PRIRETIA\ACE"+RegistryTC);
+
+			// Before any Update in this run nothing is cached, so the stored values fill a new set.
+			if(_property==null)
+			{
+				_property = new TC_Property();
+				_property.AudioProperty = new TC_AudioProperty();
+			}
 
 			try
 			{	

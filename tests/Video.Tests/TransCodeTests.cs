@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using Microsoft.Win32;
 using VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -109,6 +110,23 @@ namespace VELVIVEX.Video.Tests
             Assert.Equal(700, TC_Config.Property.SizeRestriction);
             Assert.True(TC_Config.Property.KeepAspectRatio);
             Assert.Equal(TC_AspectRatio.ASPECT_RATIO_4_BY_3_LETTERBOX, TC_Config.Property.AspectRatioMode);
+            Assert.Equal(TC_AudioChannel.AUDIO_CHANNEL_MODE_MONO, TC_Config.Property.AudioProperty.AudioChannelMode);
+        }
+
+        [Fact]
+        public void Converter_settings_saved_in_an_earlier_run_load_at_start()
+        {
+            TC_Property property = new TC_Property();
+            property.AudioProperty = new TC_AudioProperty();
+            property.SizeRestriction = 700;
+            property.AudioProperty.AudioChannelMode = TC_AudioChannel.AUDIO_CHANNEL_MODE_MONO;
+            TC_Config.Update(property);
+            // A new start: nothing has been saved in this run yet.
+            typeof(TC_Config).GetField("_property", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+
+            TC_Config.Initialize();
+
+            Assert.Equal(700, TC_Config.Property.SizeRestriction);
             Assert.Equal(TC_AudioChannel.AUDIO_CHANNEL_MODE_MONO, TC_Config.Property.AudioProperty.AudioChannelMode);
         }
     }
