@@ -220,8 +220,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Shared
 				if(value!=null)	_property.DstFolder = (string)value; 
 
 				value = ackey.GetValue("SizeRestriction");
-				// SetValue stores bools and enums as strings, so those are parsed back from text.
-				if(value!=null)	_property.SizeRestriction = (int)value; 
+				// SetValue stores bools, longs and enums as strings, so those are parsed back from text.
+				if(value!=null)	_property.SizeRestriction = Int64.Parse(value.ToString()); 
 
 				value = ackey.GetValue("VideoBitrate");
 				if(value!=null)	_property.VideoBitrate = (int)value; 
