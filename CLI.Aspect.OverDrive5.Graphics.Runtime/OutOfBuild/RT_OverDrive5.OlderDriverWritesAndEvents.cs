@@ -619,8 +619,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
 
         /// <summary>
         /// Runs under LockCCAA, so it does not overlap the handlers that take the same lock. A
-        /// suspend query already pauses polling. Only the resume events clear the flag; the
-        /// failed-query events leave it set.
+        /// suspend query may be denied, so only the suspend itself pauses polling, and the resume
+        /// events clear the flag.
         /// </summary>
         public void PowerChanged(IntPtr wParam_, IntPtr lParam_)
         {    
@@ -628,7 +628,6 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
           {
             switch ((int)wParam_)
             {
-              case (int)WinAPIs.PowerManagementEvents.PBT_APMQUERYSUSPEND:
               case (int)WinAPIs.PowerManagementEvents.PBT_APMSUSPEND:
               {
                 isSuspended_ = true;
@@ -643,6 +642,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Runtime
                 break;
               }
               case (int)WinAPIs.PowerManagementEvents.PBT_APMSTANDBY:     
+              case (int)WinAPIs.PowerManagementEvents.PBT_APMQUERYSUSPEND:
               case (int)WinAPIs.PowerManagementEvents.PBT_APMQUERYSTANDBYFAILED:               
               case (int)WinAPIs.PowerManagementEvents.PBT_APMQUERYSUSPENDFAILED:                           
               {
