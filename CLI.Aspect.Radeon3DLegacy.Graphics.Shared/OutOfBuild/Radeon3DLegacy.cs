@@ -302,6 +302,16 @@ namespace VELVIVEX.CLI.Aspect.Radeon3DLegacy.Graphics.Shared
 		/// </summary>
         public SAA_Control Control;
 
+		/// <summary>
+		/// AA sample number property
+		/// </summary>
+		public SAA_Samples Samples;
+
+		/// <summary>
+		/// AA quality mode property
+		/// </summary>
+		public SAA_PerfMode PerfMode;
+
 		#endregion Fields
 
 		#region ctor
@@ -316,13 +326,13 @@ namespace VELVIVEX.CLI.Aspect.Radeon3DLegacy.Graphics.Shared
         public SAA(SProperty_OAO AA_C, SProperty_Int AA_S, int[] Si, SProperty_QP AA_P)
             : base("AntiAliasMode")
 		{
-            // Only the control setting is kept; AA_S, Si and AA_P are accepted but not stored, so
-            // the sample count and quality mode are not part of this feature's property list.
             Control = new SAA_Control(AA_C);
+            Samples = new SAA_Samples(AA_S, Si);
+            PerfMode = new SAA_PerfMode(AA_P);
 
 			// The property array is what the base feature works with, so any property held in a
 			// field but left out of it is not part of the feature.
-			_SProperties = new SProperty[] { Control };
+			_SProperties = new SProperty[] { Control, Samples, PerfMode };
 		}
 
 		#endregion ctor
