@@ -14,9 +14,10 @@ namespace VELVIVEX.CLI.Caste.Fuel.Dashboard
 
 		private bool NewState;
 
-		internal DB_FuelAdapter(string name, HCaste caste)
-			: base(name, caste)
+		internal DB_FuelAdapter(SFuelAdapter sAdapter, HCaste caste)
+			: base(sAdapter.InstanceName, caste)
 		{
+			base.SAdapter = sAdapter;
 		}
 
 		public override bool Supports(string aspectName)
@@ -37,14 +38,6 @@ namespace VELVIVEX.CLI.Caste.Fuel.Dashboard
 			bool result = false;
 			try
 			{
-				// Each dashboard adapter takes the shared adapter it is named after.
-				foreach (SAdapter sAdapter in base.Caste.SCaste.ICaste.GetSAdapters())
-				{
-					if (sAdapter.InstanceName == base.InstanceName)
-					{
-						base.SAdapter = (sAdapter as SFuelAdapter);
-					}
-				}
 				if (base.SAdapter != null)
 				{
 					// Success needs only the shared adapter. Without a runtime adapter the aspect

@@ -29,7 +29,7 @@ namespace VELVIVEX.CLI.Caste.Fuel.Dashboard
 					foreach (SAdapter elem in iCaste.GetSAdapters())
 					{
 						sFuelAdapter = (SFuelAdapter)elem;
-						dB_FuelAdapter = new DB_FuelAdapter(sFuelAdapter.InstanceName, this);
+						dB_FuelAdapter = new DB_FuelAdapter(sFuelAdapter, this);
 						// Adapters that fail are logged and skipped, and the others still
 						// register.
 						if (dB_FuelAdapter.Initialize())
