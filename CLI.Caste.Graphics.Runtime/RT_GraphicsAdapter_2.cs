@@ -3501,7 +3501,7 @@ namespace VELVIVEX.CLI.Caste.Graphics.Runtime
 
 						DisplayIDInfo2Array[1].DisplayID.DisplayLogicalAdapterIndex = ControllerDEMAdapterIndexList.Value.Value[1];
 						DisplayIDInfo2Array[1].DisplayID.DisplayLogicalIndex = Mapping_Current.Value.Value.DisplayIDList[1].DisplayIndex;
-						DisplayIDInfo2Array[1].DisplayMapIndex = DisplayIDInfo2Array[1].DisplayMapIndex;
+						DisplayIDInfo2Array[1].DisplayMapIndex = MapInfo1Array[1].DisplayMapIndex;
 						ADLMode = new ADLMode();
 						ADLMode.XPos = Mode_Current.Value.Value.XPos;
 						ADLMode.YPos = Mode_Current.Value.Value.YPos;
