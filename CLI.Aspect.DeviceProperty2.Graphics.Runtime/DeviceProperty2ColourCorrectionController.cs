@@ -16,8 +16,8 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime
         private const int SUCCESS = 0;
 
         /// <summary>
-        /// The last hue, temperature and saturation sent to the driver. They start at 0, so a first
-        /// request for 0 counts as unchanged and is not sent.
+        /// The last hue, temperature and saturation sent to the driver. Parse sets them to the values
+        /// the driver shows, so a first request differing from those is sent.
         /// </summary>
         private int prevHue;
         private int prevTemperature;
@@ -168,6 +168,9 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty2.Graphics.Runtime
                     Temperature_Step.SetValue(localDeviceCommon2Info.Temperature.Step);
                     Temperature_Current.SetValue(localDeviceCommon2Info.Temperature.CurrentValue);
                     Temperature_Default.SetValue(localDeviceCommon2Info.Temperature.DefaultValue);
+                    prevHue = localDeviceCommon2Info.Hue.CurrentValue;
+                    prevSaturation = localDeviceCommon2Info.Saturation.CurrentValue;
+                    prevTemperature = localDeviceCommon2Info.Temperature.CurrentValue;
                     ADL.Usability colorCorrectionUsability = new ADL.Usability();
                     colorCorrectionUsability.Supported = true;
                     colorCorrectionUsability.Available = true;

@@ -165,6 +165,45 @@ namespace VELVIVEX.DeviceProperty.Tests
         }
 
         [Fact]
+        public void Hue_v2_set_back_to_0_on_the_page_reaches_a_CRT_that_shows_another_hue()
+        {
+            SimulatedDevice.Device.FindDisplay(1).Settings.Clear();
+            DeviceCommon2InfoStruct shown = new DeviceCommon2InfoStruct();
+            ATIDEMOS dem = new ATIDEMOS();
+            dem.GetDeviceCommon2DisplayDataAndInfo(0, 1, ref shown);
+            shown.Hue.CurrentValue = 12;
+            SimulatedDevice.Device.Set(SimulatedDevice.Device.FindDisplay(1).Settings, "DEM.Colour", shown);
+            Device2 server = null;
+            DeviceProperty2ColourCorrectionController controller = null;
+            IAspect aspect = new Fake<IAspect>().On("Put", a => controller.Put(server, (Device2)a[0])).Object;
+            Device2.Values v = new Device2.Values();
+            server = new Device2(aspect, v, new CLI.Aspect.DeviceProperty2.Graphics.Shared.SDeviceInfo { DisplayIndex = 1, ControllerIndex = 1, ActualAdapterIndex = 0, DisplayState = DeviceProperty2State.Connected });
+            v.ColourUsability.SetValue(new Usability(true));
+            object[] args = new object[] { dem }.Concat(Enumerable.Range(0, 18).Select(i => i % 6 == 5 ? (object)v.Adjustable[i / 6] : v.Ints[i / 6 * 5 + i % 6]))
+                .Concat(new object[] { v.ColourUsability }).ToArray();
+            controller = (DeviceProperty2ColourCorrectionController)Activator.CreateInstance(typeof(DeviceProperty2ColourCorrectionController), args);
+            controller.Parse(server);
+            controller.Reset(server);
+            Assert.Equal(12, server.ColourCorrection.HueControl.Current);
+
+            server.NoteChange();
+            Page page = new Page(new Device2(server));
+            using (DeviceProperty2ColourCorrectionForm form = new DeviceProperty2ColourCorrectionForm())
+            {
+                form.Show(page.Leaf);
+                TrackBar hue = Page.Find<TrackBar>(form, "trackBarHue");
+                Assert.Equal(12, hue.Value);
+
+                hue.Value = 0;
+                Page.Raise(hue, "OnMouseUp", Page.MouseUp);
+                Assert.True(controller.Apply(server));
+
+                DeviceCommon2InfoStruct colour = SimulatedDevice.Device.Get(SimulatedDevice.Device.FindDisplay(1).Settings, "DEM.Colour", new DeviceCommon2InfoStruct());
+                Assert.Equal(0, colour.Hue.CurrentValue);
+            }
+        }
+
+        [Fact]
         public void Colour_v2_is_not_read_from_a_disconnected_display()
         {
             Device2.Values v = new Device2.Values();
