@@ -1174,19 +1174,20 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                     if (!aspectItem.Aspect.EasyTasks.Length.Equals(0))
                     {
                         //handle case of multi graphics card.
-                        //firstly check if the value of item.Cousin field is null,then check if its child item is null
+                        //firstly check if the value of item.Cousin field is null,then check if its child item is null or has no easy task
                         //if the cousin field and its child items not null, then the tree node is multi nodes with
                         //same text, so just chose the first one when find the same one
                         tmpText = text;
                         gpuIndex = 0;
                         hasMultipleGPU = false;
-                        // Any non-null cousin counts as the multi-adapter case, and then the
-                        // primary adapter's suffix is removed before titles are compared.
+                        // As in BuildEasyTaskTree, only a cousin with easy tasks counts as the
+                        // multi-adapter case, and then the primary adapter's suffix is removed
+                        // before titles are compared.
                         if (aspectItem.Cousin != null)
                         {
                             foreach (IWZAspect cousin in aspectItem.Cousin)
                             {
-                                if (cousin != null)
+                                if (cousin != null && cousin.EasyTasks != null && !cousin.EasyTasks.Length.Equals(0))
                                 {
                                     hasMultipleGPU = true;
                                     break;

@@ -90,6 +90,61 @@ namespace VELVIVEX.Components2.Tests
                 Assert.Equal(new[] { "A1", "A2", "B1", "C1" }, slots);
             }
         }
+
+        /// <summary>
+        /// A task page on a caste of two adapters named "Card [1]" and "Card [2]", each with an aspect "Desktop" that holds the
+        /// quick task "Quick" and the easy tasks given for it. The given step is the form's current step, and the easy tab
+        /// shows the easy tasks with the first selected, as at the wizard's start.
+        /// </summary>
+        private static Control EasyTaskPage(object[] form, IStep step, ITask[] firstEasyTasks, ITask[] secondEasyTasks)
+        {
+            Assembly wizard = typeof(VELVIVEX.CLI.Component.SingleTaskWizard.SingleTaskWizard).Assembly;
+            Type formType = wizard.GetType("VELVIVEX.CLI.Component.SingleTaskWizard.WizardForm");
+            Type casteType = formType.GetNestedType("CasteItem", BindingFlags.NonPublic);
+            Type adapterType = formType.GetNestedType("AdapterItem", BindingFlags.NonPublic);
+            form[0] = FormatterServices.GetUninitializedObject(formType);
+            GC.SuppressFinalize(form[0]);
+            object caste = Activator.CreateInstance(casteType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new Fake<IWZCaste>().On("get_AdapterList", args => new List<HAdapter>()).On("get_SCaste", args => FormatterServices.GetUninitializedObject(typeof(SCaste))).Object, 2 }, null);
+            ITask quick = new Fake<ITask>().On("get_Title", args => "Quick").On("get_MenuIcon", args => new Bitmap(1, 1)).Object;
+            for (int i = 1; i <= 2; i++)
+            {
+                SAdapter card = (SAdapter)FormatterServices.GetUninitializedObject(typeof(SAdapter));
+                card.FriendlyName = "Card [" + i + "]";
+                HAdapter hAdapter = new Fake<HAdapter>().On("get_SAdapter", args => card).Object;
+                ITask[] easy = i == 1 ? firstEasyTasks : secondEasyTasks;
+                object adapter = Activator.CreateInstance(adapterType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new Fake<IWZAdapter>().Object, 1 }, null);
+                ((List<IWZAspect>)adapterType.GetField("AspectItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adapter)).Add(new Fake<IWZAspect>()
+                    .On("get_MenuText", args => "Desktop").On("get_MenuIcon", args => new Bitmap(1, 1)).On("get_Adapter", args => hAdapter)
+                    .On("get_QuickTasks", args => new[] { quick }).On("get_EasyTasks", args => easy).Object);
+                ((IList)casteType.GetField("AdapterItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caste)).Add(adapter);
+            }
+            Array tree = Array.CreateInstance(casteType, 1);
+            tree.SetValue(caste, 0);
+            formType.GetField("Tree_", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form[0], tree);
+            formType.GetField("WZCasteItem", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form[0], caste);
+
+            Type pageType = wizard.GetType("VELVIVEX.CLI.Component.SingleTaskWizard.TaskSelectionPage");
+            Control page = (Control)Activator.CreateInstance(pageType, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { form[0] }, null);
+            page.CreateControl();
+            formType.GetField("CurStep", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form[0], step);
+            pageType.GetMethod("BuildAspectTree", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { 0 });
+            pageType.GetMethod("BuildEasyTaskTree", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { 0 });
+            pageType.GetMethod("SetFocus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, null);
+            return page;
+        }
+
+        [Fact]
+        public void An_easy_task_is_found_by_its_plain_title_when_the_other_adapter_adds_only_quick_tasks()
+        {
+            // the titles get no adapter suffix, as no cousin has easy tasks
+            object[] form = new object[1];
+            ITask setup = new Fake<ITask>().On("get_Title", args => "Desktop setup").On("get_MenuIcon", args => new Bitmap(1, 1)).On("get_Description", args => new[] { "Arrange the desktops" })
+                .On("get_FirstStep", args => new Fake<IStep>().Object).Object;
+            using (Control page = EasyTaskPage(form, new Fake<IStep>().Object, new[] { setup }, new ITask[0]))
+            {
+                Assert.Same(setup, form[0].GetType().GetProperty("CurTask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form[0]));
+            }
+        }
     }
 
     public class EeuTests
