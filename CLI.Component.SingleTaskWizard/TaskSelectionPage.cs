@@ -1124,7 +1124,11 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         /// <param name="e">EventArgs that contains the event data.</param>
         private void tvQuickTask_DoubleClick(object sender, EventArgs e)
         {
-            GoTask();
+            // As with the Go button, only a task with a first step is started.
+            if (btnForQuickTaskGo.Enabled)
+            {
+                GoTask();
+            }
         }
 
         /// <summary>Event handler of handling easy task double-click action.</summary>
@@ -1132,7 +1136,11 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
         /// <param name="e">EventArgs that contains the event data.</param>
         private void tvEasyTask_DoubleClick(object sender, EventArgs e)
         {
-            GoTask();
+            // As with the Go button, only a task with a first step is started.
+            if (btnForEasyTaskGo.Enabled)
+            {
+                GoTask();
+            }
         }
 
         /// <summary>Event handler of handling easy task tree view selection event.</summary>

@@ -145,6 +145,24 @@ namespace VELVIVEX.Components2.Tests
                 Assert.Same(setup, form[0].GetType().GetProperty("CurTask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form[0]));
             }
         }
+
+        [Fact]
+        public void Double_clicking_an_easy_task_without_a_first_step_leaves_the_step_on_screen_as_its_disabled_Go_button_does()
+        {
+            object[] form = new object[1];
+            bool hidden = false;
+            IStep shown = new Fake<IStep>().On("HideStep", args => hidden = true).Object;
+            ITask notice = new Fake<ITask>().On("get_Title", args => "Notice").On("get_MenuIcon", args => new Bitmap(1, 1)).On("get_Description", args => new[] { "Nothing to set" }).Object;
+            using (Control page = EasyTaskPage(form, shown, new[] { notice }, new[] { notice }))
+            {
+                TreeView easyTree = (TreeView)page.GetType().GetField("tvEasyTask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+                Assert.Equal("Notice [1]", easyTree.SelectedNode.Text);
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(easyTree, new object[] { EventArgs.Empty });
+
+                Assert.False(hidden);
+                Assert.Same(shown, form[0].GetType().GetField("CurStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form[0]));
+            }
+        }
     }
 
     public class EeuTests
