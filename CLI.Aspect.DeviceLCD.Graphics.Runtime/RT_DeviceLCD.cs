@@ -1469,7 +1469,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceLCD.Graphics.Runtime
                     int isPreservedAspectRatioCurrent = 1;
                     int preservedAspectRatioCaps = 1;
 
-                    if (!this.NullDriver)
+                    if (!this.NullDriver && ADL.ADL.ADL_Display_PreservedAspectRatio_Get != null)
                     {
                         ADL.ADL.ADL_Display_PreservedAspectRatio_Get(this._S.DeviceInfo.ActualAdapterIndex, this._S.DeviceInfo.DisplayIndex, ref isPreservedAspectRatioDefault, ref isPreservedAspectRatioCurrent, ref preservedAspectRatioCaps);
                     }
