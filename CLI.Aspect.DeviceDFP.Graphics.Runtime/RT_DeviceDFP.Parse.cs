@@ -190,7 +190,7 @@ namespace VELVIVEX.CLI.Aspect.DeviceDFP.Graphics.Runtime
                     int isPreservedAspectRatioEnabled = 1;
                     int isPreservedAspectRatioEnabledDefault = 1;
                     int preserveAspectRatioSupported = 1;
-                    if (NullDriver == false)
+                    if (NullDriver == false && null != ADL.ADL.ADL_Display_PreservedAspectRatio_Get)
                     {
                         // The return status is ignored. If the call fails, all three values stay
                         // at their initial 1, meaning supported and enabled.
