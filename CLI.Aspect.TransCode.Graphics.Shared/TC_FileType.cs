@@ -751,16 +751,16 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared
 					audioEncodingStd = 0;
 					break;
 
-				case 1: //48, stereo, MPEG
+				case 1: //24, stereo, MPEG
 					audioChannelMode = TC_FileType.AUDIO_CHANNEL_MODE_STEREO;
 					audioEncodingStd = 0;
-					audioSampleRate = 48000;
+					audioSampleRate = 24000;
 					break;
 
-				case 2: //48, stereo, LPCM
+				case 2: //24, stereo, LPCM
 					audioChannelMode = TC_FileType.AUDIO_CHANNEL_MODE_STEREO;
 					audioEncodingStd = 0;
-					audioSampleRate = 48000;
+					audioSampleRate = 24000;
 					break;
 
 				case 3: //48, mone, MPEG

@@ -129,5 +129,34 @@ namespace VELVIVEX.Video.Tests
             Assert.Equal(700, TC_Config.Property.SizeRestriction);
             Assert.Equal(TC_AudioChannel.AUDIO_CHANNEL_MODE_MONO, TC_Config.Property.AudioProperty.AudioChannelMode);
         }
+
+        /// <summary>The output types as the wizard's file step names them (fourteen, one a type).</summary>
+        internal static void FileTypes()
+        {
+            FileTypeString[] names = new FileTypeString[14];
+            for (int i = 0; i < names.Length; i++)
+            {
+                names[i].Text = "Type " + i;
+                names[i].Description = "Output type " + i;
+            }
+            TC_FileType.Initialize(names);
+        }
+
+        [Fact]
+        public void Each_audio_choice_the_PSP_type_offers_sets_the_24_kHz_it_is_labelled_with()
+        {
+            FileTypes();
+            // (the PSP type, the ninth the file step names)
+            TC_FileType psp = TC_FileType.GetInstance("Type 8");
+
+            for (int position = 1; position <= psp.AudioFormats.Length; position++)
+            {
+                int channelMode = 0, sampleRate = 0, encoding = 0;
+                psp.SetFormat(position, ref channelMode, ref sampleRate, ref encoding);
+
+                Assert.StartsWith("24.000KHz", psp.AudioFormats[position - 1]);
+                Assert.Equal(24000, sampleRate);
+            }
+        }
     }
 }
