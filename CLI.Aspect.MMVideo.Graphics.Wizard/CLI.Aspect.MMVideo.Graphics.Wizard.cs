@@ -284,22 +284,26 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
         }
 
         /// <summary>
-        /// Each call creates a new lock object and a new timer. The interval is 1000 ms unless the
-        /// BlockEvent_DurationMS setting overrides it.
+        /// The first call creates the lock object and the timer; later calls (each show of the
+        /// adjustments step) keep them, so a block still counting down goes on with the same timer.
+        /// The interval is 1000 ms unless the BlockEvent_DurationMS setting overrides it.
         /// </summary>
         internal void InitializeTimer()
         {
-            this.BlockEventTimerLock = new object();
+            if (BlockEventTimer == null)
+            {
+                this.BlockEventTimerLock = new object();
 
-            BlockEventTimer = new System.Timers.Timer();
+                BlockEventTimer = new System.Timers.Timer();
 
-            BlockEventTimer.Interval = DEFAULT_TIMER_INTERVAL;
+                BlockEventTimer.Interval = DEFAULT_TIMER_INTERVAL;
 
-            // Have the timer fire repeated events (true is the default)
-            BlockEventTimer.AutoReset = true;
+                // Have the timer fire repeated events (true is the default)
+                BlockEventTimer.AutoReset = true;
 
-            // Hook up the Elapsed event for the timer.
-            BlockEventTimer.Elapsed += new ElapsedEventHandler(BlockEventTimer_Elapsed);
+                // Hook up the Elapsed event for the timer.
+                BlockEventTimer.Elapsed += new ElapsedEventHandler(BlockEventTimer_Elapsed);
+            }
 
             // Must run after the timer exists, because it writes the timer's Interval.
             GetUserSelection();
@@ -609,8 +613,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard
                 // this is null.
                 sMMVideo = sAdapter.IAdapter.GetSAspect("MMVideo") as SMMVideo;
                 wzMMVideo = iTask.IWZAspect as WZ_MMVideo;
-                // A new timer is built before registering, so the block below runs on a fresh
-                // timer.
+                // The timer is built on the first show before registering; a later show keeps it,
+                // so a block still counting down from the last show is restarted, not doubled.
                 wzMMVideo.InitializeTimer();
 
                 if (null != wzMMVideo)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.MMVideo.Graphics.Wizard;
@@ -9,6 +10,8 @@ using VELVIVEX.CLI.Caste.Graphics.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared;
 using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.LOG.Foundation;
+using VELVIVEX.LOG.Foundation.Private;
 using VELVIVEX.Tests;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
@@ -79,6 +82,40 @@ namespace VELVIVEX.Video.Tests
                 runtime.Component.Apply();
                 Assert.Equal((int)MAINOVERLAYSET.MAIN_PRESET3, preset);
                 Assert.False(applicationDecides);
+            }
+        }
+
+        [Fact]
+        public void The_video_adjustments_step_shown_again_keeps_the_driver_s_read_backs_blocked_a_whole_interval_from_that_show()
+        {
+            // (the user's block length, two seconds, read on each show)
+            string[] setting = { "Wizard", SGraphicsCaste.CasteName, "MMVideo" };
+            Settings.WriteSetting(setting, "BlockEvent_DurationMS", "2000");
+            try
+            {
+                using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
+                {
+                    IWZAspect aspect = Aspect(runtime);
+                    object blocker = typeof(WZ_MMVideo).GetField("blocker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(aspect);
+                    IList<IMBRO> blocks = (IList<IMBRO>)Type.GetType("VELVIVEX.CLI.Aspect.MMVideo.Graphics.Runtime.RT_MMVideo, CLI.Aspect.MMVideo.Graphics.Runtime")
+                        .GetField("blockingGDQueryVideoValuesEventList", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                    ITask task = aspect.QuickTasks[0];
+                    task.FirstStep.ShowStep(task);
+                    task.FirstStep.HideStep(task, false);
+                    Thread.Sleep(1000);
+
+                    task.FirstStep.ShowStep(task);
+                    // (past the end of the block the first show's leaving started, short of the second show's)
+                    Thread.Sleep(1500);
+                    bool blocked = blocks.Contains((IMBRO)blocker);
+                    task.FirstStep.HideStep(task, false);
+
+                    Assert.True(blocked);
+                }
+            }
+            finally
+            {
+                Settings.DeleteSetting(setting, "BlockEvent_DurationMS");
             }
         }
 
