@@ -207,7 +207,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
                 maxLength = Math.Max(a.Length, Math.Max(b.Length, maxLength));
 
                 a = stringHolder.lbl_Estimated_FileSize.Text;
-                b = UnitConvertion(length);
+                // Scaled by 1000 as in PopulateDestinationProperty, so both show the same size.
+                b = UnitConvertion(length * 1000);
                 hashtable.Add(a, b);
                 maxLength = Math.Max(a.Length, Math.Max(b.Length, maxLength));
 

@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
@@ -128,6 +130,38 @@ namespace VELVIVEX.Video.Tests
 
             Assert.Equal(700, TC_Config.Property.SizeRestriction);
             Assert.Equal(TC_AudioChannel.AUDIO_CHANNEL_MODE_MONO, TC_Config.Property.AudioProperty.AudioChannelMode);
+        }
+
+        /// <summary>The wizard's property view (UC_FileProperties) and one of its methods, run on the given arguments.</summary>
+        private static object FileProperties(string method, params object[] arguments)
+        {
+            Type type = Type.GetType("VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard.UC_FileProperties, CLI.Aspect.TransCode.Graphics.Wizard");
+            return type.GetMethod(method).Invoke(Activator.CreateInstance(type, true), arguments);
+        }
+
+        /// <summary>A converter's component set up on a source file of the given size, for the given output type.</summary>
+        private static TC_Component Converting(int size, int encodingStandard)
+        {
+            string source = Path.Combine(Host.DataHome, "clip.mpg");
+            File.WriteAllBytes(source, new byte[size]);
+            TC_Component component = new TC_Component();
+            component.InitParam(source, TC_FileType.GetInstance(encodingStandard));
+            component.EncodingStandard = encodingStandard;
+            return component;
+        }
+
+        [Fact]
+        public void The_converter_s_output_summary_gives_the_estimated_size_its_property_list_gives()
+        {
+            FileTypes();
+            TC_Component component = Converting(200000, 1);
+            ListView list = new ListView();
+            FileProperties("PopulateDestinationProperty", component, 1, list);
+            string listed = list.Items[0].SubItems[2].Text;
+
+            string summary = (string)FileProperties("UpdateProperty", component, false, list);
+
+            Assert.Contains(listed, summary);
         }
 
         /// <summary>The output types as the wizard's file step names them (fourteen, one a type).</summary>
