@@ -360,7 +360,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
                 TC_FileType fileType = TC_FileType.GetInstance(tc_Com_.EncodingStandard);
                 int index = fileType.SelectFormat(tc_Com_.AudioChannelMode, tc_Com_.AudioSampleRate, tc_Com_.AudioStandard);
                 a = stringHolder.lbl_Audio_Format.Text;
-                b = fileType.AudioFormats[index];
+                // SelectFormat gives a 1-based position in AudioFormats, 0 meaning auto.
+                b = index == 0 ? stringHolder.lbl_Auto.Text : fileType.AudioFormats[index - 1];
                 hashtable.Add(a, b);
                 maxLength = Math.Max(a.Length, Math.Max(b.Length, maxLength));
 

@@ -438,11 +438,11 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Wizard
 				maxPropertyLength = Math.Max(strProperty.Length, Math.Max(strContent.Length, maxPropertyLength));
 
 				TC_FileType tt = TC_FileType.GetInstance(tc_Com_.EncodingStandard);
-				// The returned index must be valid for AudioFormats, or the lookup below throws.
+				// The returned index is a 1-based position in AudioFormats, 0 meaning auto.
 				int format = tt.SelectFormat(tc_Com_.AudioChannelMode, tc_Com_.AudioSampleRate, tc_Com_.AudioStandard);
 
 				strProperty = stringHolder.lbl_Audio_Format.Text;
-				strContent = tt.AudioFormats[format];
+				strContent = format == 0 ? stringHolder.lbl_Auto.Text : tt.AudioFormats[format - 1];
 				propertyContent.Add(strProperty, strContent);
 				maxPropertyLength = Math.Max(strProperty.Length, Math.Max(strContent.Length, maxPropertyLength));
 

@@ -164,6 +164,19 @@ namespace VELVIVEX.Video.Tests
             Assert.Contains(listed, summary);
         }
 
+        [Fact]
+        public void The_converter_s_output_summary_names_the_audio_format_chosen()
+        {
+            FileTypes();
+            TC_Component component = Converting(200000, 1);
+            component.AudioChannelMode = TC_FileType.AUDIO_CHANNEL_MODE_MONO;
+            component.AudioSampleRate = 32000;
+
+            string summary = (string)FileProperties("UpdateProperty", component, false, new ListView());
+
+            Assert.Contains("32.000KHz, 16 Bit, Mono MPEG", summary);
+        }
+
         /// <summary>The output types as the wizard's file step names them (fourteen, one a type).</summary>
         internal static void FileTypes()
         {
