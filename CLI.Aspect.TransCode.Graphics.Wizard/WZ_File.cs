@@ -422,7 +422,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
         /// <summary>
         /// Returns the output folder plus the source name without its extension; no extension is
         /// added here. The folder is created if missing. Example: input "clip.avi", folder
-        /// "D:\Out", numbering on and 2 files matching "clip*" give "D:\Out\clip2".
+        /// "D:\Out", numbering on and 2 files matching "clip*" give "D:\Out\clip2", or the next
+        /// number no "clip&lt;n&gt;.*" file has yet.
         /// </summary>
         internal string GetOutputFileName()
         {
@@ -443,11 +444,17 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard
             if(cbNumberedFile.Checked)
             {
                 // Every file whose name starts with the source name is counted, including other
-                // names with that prefix.
+                // names with that prefix; from that count on, a number an output already has is
+                // skipped.
                 string [] files = Directory.GetFiles(txtOutputFileFolder.Text, outputSourceName + "*");
 
                 //Here we can't use adding new 1 because we don't know if all the file is transcoded successfully.
-                outputFilePath += files.Length.ToString();
+                int number = files.Length;
+                while (Directory.GetFiles(txtOutputFileFolder.Text, outputSourceName + number.ToString() + ".*").Length > 0)
+                {
+                    number++;
+                }
+                outputFilePath += number.ToString();
             }
             return outputFilePath ;
         }

@@ -492,8 +492,8 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Wizard
 		/// Builds the suggested name and stores it, without extension, as EncodingDestination in
 		/// the current destination folder, returning only the file part. With auto-numbering, the
 		/// count of files in that folder starting with the base name is appended, so "clip.avi"
-		/// with 2 matching files gives "clip2". A leading dot, as in ".avi", is kept because only a
-		/// dot after the first character is cut.
+		/// with 2 matching files gives "clip2", or the next number no "clip&lt;n&gt;.*" file has yet. A
+		/// leading dot, as in ".avi", is kept because only a dot after the first character is cut.
 		/// </summary>
 		internal string GetOutputFileName(string sourceName, bool fix)
 		{
@@ -517,7 +517,12 @@ namespace VELVIVEX.CLI.Aspect.TransCode.Local.Wizard
 					if(_tcCom.GenerateAutoNumberedFile)
 					{
 						string[] aFiles = Directory.GetFiles(dir,strInputFile + "*");
-						result += aFiles.Length.ToString();
+						int number = aFiles.Length;
+						while (Directory.GetFiles(dir, strInputFile + number.ToString() + ".*").Length > 0)
+						{
+							number++;
+						}
+						result += number.ToString();
 					}
 				}
 				_tcCom.EncodingDestination = result;

@@ -5,7 +5,10 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using VELVIVEX.CLI.Aspect.TransCode.Graphics.Shared;
 using VELVIVEX.CLI.Caste.Graphics.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared;
+using VELVIVEX.CLI.Component.Wizard.Shared.Private;
 using VELVIVEX.CLI.Foundation;
+using VELVIVEX.Tests;
 using VELVIVEX.UserJobs.Tests;
 using Xunit;
 
@@ -148,6 +151,33 @@ namespace VELVIVEX.Video.Tests
             component.InitParam(source, TC_FileType.GetInstance(encodingStandard));
             component.EncodingStandard = encodingStandard;
             return component;
+        }
+
+        [Fact]
+        public void The_converter_s_file_step_numbers_the_output_past_the_outputs_left_after_one_was_deleted()
+        {
+            // (the outputs clip0 and clip1 were made before; the user deleted clip0)
+            string folder = Path.Combine(Host.DataHome, "converted");
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, "clip1.mpg"), new byte[100]);
+            string source = Path.Combine(Host.DataHome, "clip.mpg");
+            File.WriteAllBytes(source, new byte[200000]);
+            TC_Config.WriteOutputDirectory(folder);
+            typeof(WZUI).GetField("IWZForm_", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new Fake<IWZForm>().Object);
+            Panel panel = new Panel { Size = new System.Drawing.Size(624, 310) };
+            ITask task = new Fake<ITask>().On("get_IWZAspect", a => new Fake<IWZAspect>().On("get_PlugInPanel", b => panel).Object).Object;
+            Assembly wizard = Assembly.Load("CLI.Aspect.TransCode.Graphics.Wizard");
+            object strings = Activator.CreateInstance(wizard.GetType("VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard.UC_StringHolder"), true);
+            TC_Component component = new TC_Component();
+            IStep fileStep = (IStep)Activator.CreateInstance(wizard.GetType("VELVIVEX.CLI.Aspect.TransCode.Graphics.Wizard.WZ_FileStep"),
+                BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { component, strings }, null);
+            fileStep.ShowStep(task);
+            // (the source the user picked in the step's open-file dialog)
+            panel.Controls.Find("txtInputFile", true)[0].Text = source;
+
+            fileStep.HideStep(task, true);
+
+            Assert.Empty(Directory.GetFiles(folder, Path.GetFileName(component.EncodingDestination) + ".*"));
         }
 
         [Fact]
