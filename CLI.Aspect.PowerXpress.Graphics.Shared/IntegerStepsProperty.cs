@@ -77,13 +77,13 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
             Step = step;
         }
 
-        internal IntegerStepsProperty(IntegerStepsProperty old)
+        internal IntegerStepsProperty(IntegerStepsProperty old, IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step)
             : base(old)
         {
-            // Shares the bound objects of old's property.
-            Min = old.Min;
-            Max = old.Max;
-            Step = old.Step;
+            // Validates against the given bound objects (the copied feature's) rather than old's.
+            Min = min;
+            Max = max;
+            Step = step;
         }
         #endregion
 
@@ -186,7 +186,7 @@ namespace VELVIVEX.CLI.Aspect.PowerXpress.Graphics.Shared
             Step = new IntegerImmutableProperty(old.Step);
             Min = new IntegerImmutableProperty(old.Min);
             Max = new IntegerImmutableProperty(old.Max);
-            Want = new IntegerStepsProperty(old.Want);
+            Want = new IntegerStepsProperty(old.Want, Min, Max, Step);
 
             this.Immutables = new IImmutable[] { Min, Max, Step };
             this.Writeables = new IWriteable[] { Want };
