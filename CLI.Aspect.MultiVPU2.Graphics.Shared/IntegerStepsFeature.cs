@@ -72,12 +72,12 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared
         internal IntegerStepsFeature(IntegerStepsFeature old)
             : base(old)
         {
-            // Want is copied from old.Want and keeps old's bound instances.
+            // Want is copied from old.Want and validates against these copied Min, Max and Step.
             this.Step = new IntegerImmutableProperty(old.Step);
             this.Min = new IntegerImmutableProperty(old.Min);
             this.Max = new IntegerImmutableProperty(old.Max);
 
-            this.Want = new IntegerStepsProperty(old.Want);
+            this.Want = new IntegerStepsProperty(old.Want, this.Min, this.Max, this.Step);
 
             base.Immutables = new IImmutable[] { Min, Max, Step };
             base.Writeables = new IWriteable[] { Want };

@@ -52,12 +52,15 @@ namespace VELVIVEX.CLI.Aspect.MultiVPU2.Graphics.Shared
             this.Step = step;
         }
 
-        internal IntegerStepsProperty(IntegerStepsProperty old)
+        internal IntegerStepsProperty(IntegerStepsProperty old,
+                            IntegerImmutableProperty min,
+                            IntegerImmutableProperty max,
+                            IntegerImmutableProperty step)
             : base(old)
         {
-            this.Min = old.Min;
-            this.Max = old.Max;
-            this.Step = old.Step;
+            this.Min = min;
+            this.Max = max;
+            this.Step = step;
         }
 
         /// <summary>
