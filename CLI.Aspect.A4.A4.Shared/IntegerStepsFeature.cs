@@ -66,9 +66,8 @@ namespace VELVIVEX.CLI.Aspect.A4.A4.Shared
             Step = new IntegerImmutableProperty(old.Step);
             Min = new IntegerImmutableProperty(old.Min);
             Max = new IntegerImmutableProperty(old.Max);
-            // Here too the copied Want keeps old's limit instances, not the copies made on the
-            // lines above.
-            Want = new IntegerStepsProperty(old.Want);
+            // Here too the copied Want checks against the copies made on the lines above.
+            Want = new IntegerStepsProperty(old.Want, Min, Max, Step);
             Immutables = new IImmutable[] { Min, Max, Step };
             Writeables = new IWriteable[] { Want };
         }

@@ -37,7 +37,9 @@ namespace VELVIVEX.CLI.Aspect.A4.A4.Shared
 			: base(cousin, out currentValue, out defaultValue) { Min = min; Max = max; Step = step; }
 
 
-		internal IntegerStepsProperty(IntegerStepsProperty old) : base(old) { Min = old.Min; Max = old.Max; Step = old.Step; }
+		internal IntegerStepsProperty(IntegerStepsProperty old,
+			IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step)
+			: base(old) { Min = min; Max = max; Step = step; }
 		#endregion /////////////////////Construction
 
 		#region Validation
