@@ -139,16 +139,20 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
             this._CheckedStatus = cousin._CheckedStatus;
         }
 
-        internal IntegerStepsProperty (IntegerStepsProperty old)
+        internal IntegerStepsProperty (
+            IntegerStepsProperty old,
+            IntegerImmutableProperty min,
+            IntegerImmutableProperty max,
+            IntegerImmutableProperty step,
+            BooleanWriteableProperty checkedStatus)
             : base(old)
         {
-            // The copy keeps references to the old instance's limit objects. It does not point at
-            // the new Min, Max, Step and CheckedStatus that the enclosing feature creates in its
-            // own copy constructor.
-            this._Min = old._Min;
-            this._Max = old._Max;
-            this._Step = old._Step;
-            this._CheckedStatus = old._CheckedStatus;
+            // The limits are the given properties: the new Min, Max, Step and CheckedStatus that
+            // the enclosing feature creates in its own copy constructor, not old's.
+            this._Min = min;
+            this._Max = max;
+            this._Step = step;
+            this._CheckedStatus = checkedStatus;
         }
 
         protected override bool Validate (int value)
@@ -296,9 +300,9 @@ namespace VELVIVEX.CLI.Aspect.FPS.Graphics.Shared
 
             this.CheckedStatus = new BooleanWriteableProperty(old.CheckedStatus);
 
-            // Want is copied from old.Want, so its limit references still point into the old
-            // feature. They do not point at the Min, Max and Step created just above.
-            this.Want = new IntegerStepsProperty(old.Want);
+            // Want is copied from old.Want, and its limits are the Min, Max, Step and
+            // CheckedStatus created just above.
+            this.Want = new IntegerStepsProperty(old.Want, this.Min, this.Max, this.Step, this.CheckedStatus);
 
             this.Immutables = new IImmutable[] { this.Min, this.Max, this.Step, };
             this.Writeables = new IWriteable[] { this.CheckedStatus, this.Want, };
