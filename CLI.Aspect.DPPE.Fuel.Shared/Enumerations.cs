@@ -62,10 +62,10 @@ namespace VELVIVEX.CLI.Aspect.DPPE.Fuel.Shared
         internal IntegerStepsProperty(Tracking hasChanges, Tracking hasUpdated, out Secured<int, Value_int> currentValue, out Secured<int, Value_int> defaultValue, IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step, string myName) : base(myName, hasChanges, hasUpdated, out currentValue, out defaultValue) { Min = min; Max = max; Step = step; }
 
         /// <summary>
-        /// The copy keeps references to the same Min, Max and Step objects as the original and does
-        /// not copy them.
+        /// The copy keeps references to the given Min, Max and Step objects (the copied feature's),
+        /// not the original's.
         /// </summary>
-        internal IntegerStepsProperty(IntegerStepsProperty old) : base(old) { Min = old.Min; Max = old.Max; Step = old.Step; }
+        internal IntegerStepsProperty(IntegerStepsProperty old, IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step) : base(old) { Min = min; Max = max; Step = step; }
 
         /// <summary>
         /// A value is checked only against the inclusive range Min.Current..Max.Current. Whether it
@@ -158,10 +158,9 @@ namespace VELVIVEX.CLI.Aspect.DPPE.Fuel.Shared
             Step = new IntegerImmutableProperty(old.Step);
             Min = new IntegerImmutableProperty(old.Min);
             Max = new IntegerImmutableProperty(old.Max);
-            // Want is copied with the original's Min, Max and Step references. So the copied Want
-            // validates against the old feature's bound objects, not against the fresh copies made
-            // just above.
-            Want = new IntegerStepsProperty(old.Want);
+            // The copied Want validates against the fresh copies of Min, Max and Step made just
+            // above.
+            Want = new IntegerStepsProperty(old.Want, Min, Max, Step);
             Immutables = new IImmutable[] { Min, Max, Step};
             Writeables = new IWriteable[] { Want };
         }
