@@ -200,15 +200,14 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared
 			Step = step;
 		}
 		/// <summary>
-		/// As with the cousin constructor, the bounds are shared with the old property, not
-		/// duplicated.
+		/// Validates against the given bounds, which the copied feature exposes, not the old
+		/// property's.
 		/// </summary>
-		internal IntegerStepsProperty(IntegerStepsProperty old) : base(old)
+		internal IntegerStepsProperty(IntegerStepsProperty old, IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step) : base(old)
 		{
-			// -- reference those three - since we are cousins it is alright
-			Min = old.Min;
-			Max = old.Max;
-			Step = old.Step;
+			Min = min;
+			Max = max;
+			Step = step;
 		}
 		/// <summary>
 		/// The value is accepted or refused only against the bounds read at call time from the
@@ -665,9 +664,8 @@ namespace VELVIVEX.CLI.Aspect.FramelockGenlock.Graphics.Shared
 			Min = new IntegerImmutableProperty(old.Min);
 			Max = new IntegerImmutableProperty(old.Max);
 
-			// Here Want keeps the bound instances of old.Want rather than the ones built
-			// above.
-			Want = new IntegerStepsProperty(old.Want);
+			// Here too Want validates against the bound instances built above.
+			Want = new IntegerStepsProperty(old.Want, Min, Max, Step);
 
 			#region Properties
 			Immutables = new IImmutable[]{ 
