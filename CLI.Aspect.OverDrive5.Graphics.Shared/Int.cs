@@ -60,12 +60,12 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
       UnLocked = cousin.UnLocked;
     }
 
-    internal IntegerStepsProperty(IntegerStepsProperty old)
+    internal IntegerStepsProperty(IntegerStepsProperty old, IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step)
       : base(old)
     {
-      Min = old.Min;
-      Max = old.Max;
-      Step = old.Step;
+      Min = min;
+      Max = max;
+      Step = step;
       UnLocked = old.UnLocked;
     }
 

@@ -130,7 +130,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 			{
 				IntegerImmutableProperty min = new IntegerImmutableProperty(old.Min[x]);
 				IntegerImmutableProperty max = new IntegerImmutableProperty(old.Max[x]);
-				WantList[x] = new IntegerStepsProperty(old.WantList[x]);
+				WantList[x] = new IntegerStepsProperty(old.WantList[x], min, max, this.Step);
 				Min[x] = min;
 				Max[x] = max;
 			}
@@ -236,7 +236,7 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
 			Step = new IntegerImmutableProperty(old.Step);
 			Min = new IntegerImmutableProperty(old.Min);
 			Max = new IntegerImmutableProperty(old.Max);
-			Want = new IntegerStepsProperty(old.Want);
+			Want = new IntegerStepsProperty(old.Want, Min, Max, Step);
 
 			Immutables = new IImmutable[3];
 			Immutables[0] = Min;
