@@ -135,7 +135,7 @@
               maxValue = new IntegerImmutableProperty(old.maxValue);
               stepValue = new IntegerImmutableProperty(old.stepValue);
               adjustableValue = new BooleanImmutableProperty(old.adjustableValue);
-              denoiseCtrl = new IntegerStepsProperty(old.denoiseCtrl);
+              denoiseCtrl = new IntegerStepsProperty(old.denoiseCtrl, minValue, maxValue, stepValue, adjustableValue);
               enableDenoiseCtrl = new BooleanWriteableProperty(old.enableDenoiseCtrl);
               Writeables = new IWriteable[] { denoiseCtrl, enableDenoiseCtrl };
               Immutables = new IImmutable[] { minValue, maxValue, stepValue, adjustableValue };

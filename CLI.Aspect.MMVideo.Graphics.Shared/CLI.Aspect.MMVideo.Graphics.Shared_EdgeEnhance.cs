@@ -111,7 +111,7 @@
               maxValue = new IntegerImmutableProperty(old.maxValue);
               stepValue = new IntegerImmutableProperty(old.stepValue);
               adjustableValue = new BooleanImmutableProperty(old.adjustableValue);
-              edgeEnhanceCtrl = new IntegerStepsProperty(old.edgeEnhanceCtrl);
+              edgeEnhanceCtrl = new IntegerStepsProperty(old.edgeEnhanceCtrl, minValue, maxValue, stepValue, adjustableValue);
               enableEdgeEnhanceCtrl = new BooleanWriteableProperty(old.enableEdgeEnhanceCtrl);
               Writeables = new IWriteable[] { edgeEnhanceCtrl, enableEdgeEnhanceCtrl };
               Immutables = new IImmutable[] { minValue, maxValue, stepValue, adjustableValue };

@@ -54,13 +54,14 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
 
         //Clone constructor          
         //value constructor: constructor for when around the updateAll operation. 
-        internal IntegerStepsProperty(IntegerStepsProperty old)
+        internal IntegerStepsProperty(IntegerStepsProperty old
+            , IntegerImmutableProperty min, IntegerImmutableProperty max, IntegerImmutableProperty step, BooleanImmutableProperty adjustable)
             : base(old)
         {
-            _Min = old._Min;
-            _Max = old._Max;
-            _Step = old._Step;
-            _Adjustable = old._Adjustable;
+            _Min = min;
+            _Max = max;
+            _Step = step;
+            _Adjustable = adjustable;
         }
 
         #endregion

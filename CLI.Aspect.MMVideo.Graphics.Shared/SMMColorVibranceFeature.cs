@@ -148,8 +148,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             this.stepValue = new IntegerImmutableProperty(old.stepValue);
             this.adjustableValue = new BooleanImmutableProperty(old.adjustableValue);
 
-            // Unlike the other constructors, no limits are passed in here.
-            this.colorVibranceCtrl = new IntegerStepsProperty(old.colorVibranceCtrl);
+            // As in the other constructors, the level is bound to this instance's limits.
+            this.colorVibranceCtrl = new IntegerStepsProperty(old.colorVibranceCtrl, this.minValue, this.maxValue, this.stepValue, this.adjustableValue);
             this.enableColorVibranceCtrl = new BooleanWriteableProperty(old.enableColorVibranceCtrl);
 
             // The arrays are rebuilt so they refer to the copy's own fields.

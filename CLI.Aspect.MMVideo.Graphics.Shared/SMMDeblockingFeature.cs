@@ -148,8 +148,8 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             this.stepValue = new IntegerImmutableProperty(old.stepValue);
             this.adjustableValue = new BooleanImmutableProperty(old.adjustableValue);
 
-            // No limits are passed here, unlike the other two constructors.
-            this.deblockingCtrl = new IntegerStepsProperty(old.deblockingCtrl);
+            // The limits passed are the copies built just above, as in the other two constructors.
+            this.deblockingCtrl = new IntegerStepsProperty(old.deblockingCtrl, this.minValue, this.maxValue, this.stepValue, this.adjustableValue);
             this.enableDeblockingCtrl = new BooleanWriteableProperty(old.enableDeblockingCtrl);
 
             // The arrays are rebuilt so the copy's lists refer to its own fields.

@@ -190,7 +190,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             this.maxValue = new IntegerImmutableProperty(old.maxValue);
             this.stepValue = new IntegerImmutableProperty(old.stepValue);
             this.adjustableValue = new BooleanImmutableProperty(old.adjustableValue);
-            this.fleshToneCtrl = new IntegerStepsProperty(old.fleshToneCtrl);
+            this.fleshToneCtrl = new IntegerStepsProperty(old.fleshToneCtrl, this.minValue, this.maxValue, this.stepValue, this.adjustableValue);
             this.enableFleshToneCtrl = new BooleanWriteableProperty(old.enableFleshToneCtrl);
             this.Writeables = new IWriteable[]
                 {

@@ -153,9 +153,9 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             this.stepValue = new IntegerImmutableProperty(old.stepValue);
             this.adjustableValue = new BooleanImmutableProperty(old.adjustableValue);
 
-            // No limits are passed here, unlike the other two constructors, so this property is
-            // not tied to the immutables built just above.
-            this.mosquitoNoiseRemovalCtrl = new IntegerStepsProperty(old.mosquitoNoiseRemovalCtrl);
+            // As in the other two constructors, this property is tied to the immutables built
+            // just above.
+            this.mosquitoNoiseRemovalCtrl = new IntegerStepsProperty(old.mosquitoNoiseRemovalCtrl, this.minValue, this.maxValue, this.stepValue, this.adjustableValue);
             this.enableMosquitoNoiseRemovalCtrl = new BooleanWriteableProperty(old.enableMosquitoNoiseRemovalCtrl);
 
             // The arrays are rebuilt for the copy; carrying over old's arrays would point them at

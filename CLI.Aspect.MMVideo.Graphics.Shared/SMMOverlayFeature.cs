@@ -514,12 +514,12 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
          // Writeable Properties
          //
 
-         brightness = new FloatStepsProperty(old.brightness);
-         // Each writeable is copied from old's matching writeable, not rebuilt from the newly
-         // copied immutables.
-         contrast = new FloatStepsProperty(old.contrast);
-         saturation = new FloatStepsProperty(old.saturation);
-         hue = new FloatStepsProperty(old.hue);
+         brightness = new FloatStepsProperty(old.brightness, brightnessMin, brightnessMax, brightnessStep, brightnessAdjustable);
+         // Each writeable is copied from old's matching writeable and bound to the newly copied
+         // immutables.
+         contrast = new FloatStepsProperty(old.contrast, contrastMin, contrastMax, contrastStep, contrastAdjustable);
+         saturation = new FloatStepsProperty(old.saturation, saturationMin, saturationMax, saturationStep, saturationAdjustable);
+         hue = new FloatStepsProperty(old.hue, hueMin, hueMax, hueStep, hueAdjustable);
          appDecide = new BooleanWriteableProperty(old.appDecide);
 
          // These arrays are rebuilt rather than taken from old so that they reference this

@@ -185,7 +185,7 @@ namespace VELVIVEX.CLI.Aspect.MMVideo.Graphics.Shared
             this.stepValue = new FloatImmutableProperty(old.stepValue);
             this.adjustableValue = new BooleanImmutableProperty(old.adjustableValue);
             this.isStaticGammaValue = new BooleanImmutableProperty(old.isStaticGammaValue);
-            this.staticGammaCtrl = new FloatStepsProperty(old.staticGammaCtrl);
+            this.staticGammaCtrl = new FloatStepsProperty(old.staticGammaCtrl, this.minValue, this.maxValue, this.stepValue, this.adjustableValue);
             this.enableStaticGammaCtrl = new BooleanWriteableProperty(old.enableStaticGammaCtrl);
             this.Writeables = new IWriteable[]
                 {
