@@ -829,9 +829,9 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     Secured<bool, Value_bool> AOE_C, AOE_D;
                     // Unlike the other features, this one does not take a template from cousin. It
                     // is driven by this aspect's own change and update trackers. Each GPU gets its
-                    // own instance, and all of them share the same feature name.
+                    // own instance, named with its index.
                     AutoOverclockEnabledList[HWIndex] = new AutoOverclockEnabledFeature(hasChanges, hasUpdated,
-                        out AOE_Usability, out AOE_C, out AOE_D, FeatureName_AutoOverclockEnabled);
+                        out AOE_Usability, out AOE_C, out AOE_D, FeatureName_AutoOverclockEnabled + "_" + HWIndex.ToString());
                     tempFeatures.Add(AutoOverclockEnabledList[HWIndex]);
                     if (HWIndex == Index) { AutoOverclockEnabled = AutoOverclockEnabledList[HWIndex]; }
 

@@ -595,7 +595,8 @@ namespace VELVIVEX.CLI.Aspect.OverDrive5.Graphics.Shared
                     MFS_S_List[index] = MaxFanSpeed_S;
 
                     Secured<Usability, Value_Usability> AutoOverclockEnabledFeature_U; Secured<bool, Value_bool> AutoOverclockEnabledFeature_C, AutoOverclockEnabledFeature_D;
-                    AutoOverclockEnabledList[index] = new AutoOverclockEnabledFeature(hasChanges, hasUpdated, out AutoOverclockEnabledFeature_U, out AutoOverclockEnabledFeature_C, out AutoOverclockEnabledFeature_D, FeatureName_AutoOverclockEnabled);
+                    AutoOverclockEnabledList[index] = new AutoOverclockEnabledFeature(hasChanges, hasUpdated, out AutoOverclockEnabledFeature_U, out AutoOverclockEnabledFeature_C, out AutoOverclockEnabledFeature_D, FeatureName_AutoOverclockEnabled + "_" + index.ToString());
+                    features.Add(AutoOverclockEnabledList[index]);
                     AutoOverclockEnabled = null;
                     AutoOverclock_U_List[index] = AutoOverclockEnabledFeature_U;
                     AutoOverclock_C_List[index] = AutoOverclockEnabledFeature_C;
