@@ -1122,104 +1122,109 @@ namespace VELVIVEX.CLI.Component.Runtime.ProfileManager
             bool applied = false;
 
             // Runtime_Updated is detached during the apply, so the apply does not trigger a save
-            // or launch. The previous state is restored at the end.
+            // or launch. The previous state is restored at the end, also when the apply throws.
             if (this.updateNotifyEnabled)
             {
                 this.runtime.ComponentUpdated -= new NotifyComponent(Runtime_Updated);
                 this.updateNotifyEnabled = false;
             }
 
-            // load the hotkey event descriptors
-            List<HotkeyToAspectActionBinding> hotkeyList = new List<HotkeyToAspectActionBinding>();
-
-            // setup the aspect values in the profile 
-            // this should be done as a batch operation
-            lock (profile)
+            try
             {
-                VELVIVEX.CLI.Foundation.SCaste scaste;
-                foreach (VELVIVEX.APM.Foundation.PCaste pcaste in profile.Castes)
-                {
-                    scaste = this.runtime.GetSCaste(pcaste.Name);
-                    foreach (VELVIVEX.APM.Foundation.PAdapter padapter in pcaste.Adapters)
-                    {
-                        VELVIVEX.CLI.Foundation.SAdapter sadapter;
-                        sadapter = MatchAdapter(scaste, padapter);
-                        if (sadapter != null)
-                        {
-                            foreach (VELVIVEX.APM.Foundation.PAspect paspect in padapter.Aspects)
-                            {
-                                // this is the aspect
-                                VELVIVEX.CLI.Foundation.SAspect saspect = null;
-                                // Set once any aspect is visited, even if none of its values
-                                // differ.
-                                if (!applied)
-                                {
-                                    applied = true;
-                                }
-                                this.SetSAspectValue(paspect, sadapter, scaste, ref saspect, bFirstTime);
+                // load the hotkey event descriptors
+                List<HotkeyToAspectActionBinding> hotkeyList = new List<HotkeyToAspectActionBinding>();
 
-                                // set up hotkeys
-                                System.Windows.Forms.KeysConverter kc = new System.Windows.Forms.KeysConverter();
-                                foreach (VELVIVEX.APM.Foundation.PAction pAction in paspect.Actions)
+                // setup the aspect values in the profile 
+                // this should be done as a batch operation
+                lock (profile)
+                {
+                    VELVIVEX.CLI.Foundation.SCaste scaste;
+                    foreach (VELVIVEX.APM.Foundation.PCaste pcaste in profile.Castes)
+                    {
+                        scaste = this.runtime.GetSCaste(pcaste.Name);
+                        foreach (VELVIVEX.APM.Foundation.PAdapter padapter in pcaste.Adapters)
+                        {
+                            VELVIVEX.CLI.Foundation.SAdapter sadapter;
+                            sadapter = MatchAdapter(scaste, padapter);
+                            if (sadapter != null)
+                            {
+                                foreach (VELVIVEX.APM.Foundation.PAspect paspect in padapter.Aspects)
                                 {
-                                    if (pAction.Event.ToLower().Equals("hotkey") && pAction.Key.Length > 0)
+                                    // this is the aspect
+                                    VELVIVEX.CLI.Foundation.SAspect saspect = null;
+                                    // Set once any aspect is visited, even if none of its values
+                                    // differ.
+                                    if (!applied)
                                     {
-                                        // A single digit is converted through its character code;
-                                        // longer strings and non-digits are parsed by name.
-                                        Keys action = (pAction.Key.Length > 1 || !Char.IsDigit(pAction.Key[0])) ? (Keys)kc.ConvertFromString(pAction.Key)
-                                            : (Keys)kc.ConvertFromString(Convert.ToInt32(pAction.Key[0]).ToString());
-                                        AspectActionDescriptor action2 = new AspectActionDescriptor(pcaste.Name, padapter.Name,
-                                            paspect.Name, pAction.Name);
-                                        global::AEM.Plugin.HotKeys.Shared.HotKeyEventDescriptor hkEvent = new
-                                            global::AEM.Plugin.HotKeys.Shared.HotKeyEventDescriptor(action,
-                                                global::AEM.Plugin.HotKeys.Shared.HotKeyHelper.StringToModifiers(pAction.Modifier));
-                                        // State must be "True" or "False" in any case; anything
-                                        // else makes bool.Parse throw.
-                                        HotkeyToAspectActionBinding htaaBinding = new HotkeyToAspectActionBinding(hkEvent, action2, bool.Parse(pAction.State));
-                                        hotkeyList.Add(htaaBinding);
+                                        applied = true;
+                                    }
+                                    this.SetSAspectValue(paspect, sadapter, scaste, ref saspect, bFirstTime);
+
+                                    // set up hotkeys
+                                    System.Windows.Forms.KeysConverter kc = new System.Windows.Forms.KeysConverter();
+                                    foreach (VELVIVEX.APM.Foundation.PAction pAction in paspect.Actions)
+                                    {
+                                        if (pAction.Event.ToLower().Equals("hotkey") && pAction.Key.Length > 0)
+                                        {
+                                            // A single digit is converted through its character code;
+                                            // longer strings and non-digits are parsed by name.
+                                            Keys action = (pAction.Key.Length > 1 || !Char.IsDigit(pAction.Key[0])) ? (Keys)kc.ConvertFromString(pAction.Key)
+                                                : (Keys)kc.ConvertFromString(Convert.ToInt32(pAction.Key[0]).ToString());
+                                            AspectActionDescriptor action2 = new AspectActionDescriptor(pcaste.Name, padapter.Name,
+                                                paspect.Name, pAction.Name);
+                                            global::AEM.Plugin.HotKeys.Shared.HotKeyEventDescriptor hkEvent = new
+                                                global::AEM.Plugin.HotKeys.Shared.HotKeyEventDescriptor(action,
+                                                    global::AEM.Plugin.HotKeys.Shared.HotKeyHelper.StringToModifiers(pAction.Modifier));
+                                            // State must be "True" or "False" in any case; anything
+                                            // else makes bool.Parse throw.
+                                            HotkeyToAspectActionBinding htaaBinding = new HotkeyToAspectActionBinding(hkEvent, action2, bool.Parse(pAction.State));
+                                            hotkeyList.Add(htaaBinding);
+                                        }
                                     }
                                 }
                             }
                         }
                     }
                 }
-            }
-            // Only apply if we have something to apply
-            if (applied)
-            {
-                // The second argument tells the runtime whether this is the logon profile.
-                this.runtime.Apply(ApplyType.Force, PDocument.IsLogonProfile(profile));
-            }
-
-            // process hotkeys.
-            if (PDocument.IsLogonProfile(profile))
-            {
-                if (EventManager != null)
+                // Only apply if we have something to apply
+                if (applied)
                 {
-
-                    // delete all hotkey bindings.
-                    RemoveHotkeyBindings();
-
-                    // re-create hotkey bindings according to the profile.
-                    if (hotkeyList.Count > 0)
-                        this.SetHotKeyList(hotkeyList);
+                    // The second argument tells the runtime whether this is the logon profile.
+                    this.runtime.Apply(ApplyType.Force, PDocument.IsLogonProfile(profile));
                 }
-                else
-                    LOG.Foundation.LogMessages.LogError("No connection to HotKey Manager - unable to restore HotKeys!");
-            }
 
-            // remember the application to be launched
-            if (profile.Application != null && profile.Application.Launch)
+                // process hotkeys.
+                if (PDocument.IsLogonProfile(profile))
+                {
+                    if (EventManager != null)
+                    {
+
+                        // delete all hotkey bindings.
+                        RemoveHotkeyBindings();
+
+                        // re-create hotkey bindings according to the profile.
+                        if (hotkeyList.Count > 0)
+                            this.SetHotKeyList(hotkeyList);
+                    }
+                    else
+                        LOG.Foundation.LogMessages.LogError("No connection to HotKey Manager - unable to restore HotKeys!");
+                }
+
+                // remember the application to be launched
+                if (profile.Application != null && profile.Application.Launch)
+                {
+                    // The launch is deferred to Runtime_Updated, which runs after the runtime reports
+                    // the update.
+                    this.applicationName = profile.Application.Name;
+                }
+            }
+            finally
             {
-                // The launch is deferred to Runtime_Updated, which runs after the runtime reports
-                // the update.
-                this.applicationName = profile.Application.Name;
+                // enable notifications
+                if (oldUpdateNotifyEnabled)
+                    this.runtime.ComponentUpdated += new NotifyComponent(Runtime_Updated);
+                this.updateNotifyEnabled = oldUpdateNotifyEnabled;
             }
-
-            // enable notifications
-            if (oldUpdateNotifyEnabled)
-                this.runtime.ComponentUpdated += new NotifyComponent(Runtime_Updated);
-            this.updateNotifyEnabled = oldUpdateNotifyEnabled;
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Microsoft.Win32;
 using VELVIVEX.APM.Foundation;
@@ -149,6 +150,26 @@ namespace VELVIVEX.Runtime.Tests
                 (Services.ConnectToObject("ProfileManager") as IProfileManager).ApplyNamedProfile("Gone");
 
                 Assert.False(Adapter(runtime.Component).PlatformFeature2.Control.Requested);
+            }
+        }
+
+        [Fact]
+        public void After_a_profile_whose_stored_hotkey_state_does_not_parse_fails_to_apply_later_changes_are_still_saved()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime("RT_PlatformCaste"))
+            {
+                IPM profiles = Services.ConnectToObject("ProfileManager") as IPM;
+                profiles.SaveProfile(true, new Profile("Broken", EventType.Hotkey, "test"), null, POption.Unknown);
+                // an aspect hotkey kept with a state that is neither True nor False
+                profiles.GetProfileList(EventType.All).Single(profile => profile.Name == "Broken").Castes[0].Adapters[0].Aspects[0]
+                    .AddAction(new PAction("Toggle", "", "Hotkey", "", "F9", "1"));
+                Assert.ThrowsAny<FormatException>(() => (Services.ConnectToObject("ProfileManager") as IProfileManager).ApplyNamedProfile("Broken"));
+                File.Delete(Services.LocalAppDataPath + "Profiles.xml");
+
+                runtime.Component.Apply(new Dictionary<string, object> { { Feature2, true } });
+
+                // the profiles are written again, with the logon profile taken from the runtime, as after any change
+                Assert.True(Host.WaitFor(() => File.Exists(Services.LocalAppDataPath + "Profiles.xml")));
             }
         }
 
