@@ -54,16 +54,15 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 
 				profileName = name;
 				resManager = rm;
-				// Setting Text raises TextChanged, but myPM is still null here, so the initial
-				// name is never checked for duplicates.
+				myPM = (DB_ProfileManager)pm;
+				// Setting Text raises TextChanged, so the initial name is checked for duplicates
+				// too.
 				tbProfileName.Text = profileName;
 
 				currentAspect = (Foundation.HAspect)aspect;
 				this.lbAspect.Text = currentAspect.name;
 
 				LoadResources();
-
-				myPM = (DB_ProfileManager)pm;
 			}
 			catch (System.Exception e)
 			{
@@ -191,20 +190,19 @@ namespace VELVIVEX.CLI.Component.Dashboard.ProfileManager
 		//  Make sure the name is unique!
 		private void tbProfileName_TextChanged(object sender, System.EventArgs e)
 		{
-			// This check also runs during InitializeComponent and the constructor, before myPM is
-			// set.
+			// This check also runs during InitializeComponent, before myPM is set.
 			if (myPM == null) return;
 
 			foreach (Profile prf in myPM.profileList)
 			{
-				// The comparison ignores case. The warning shows again on each keystroke while the
-				// name matches, and Save is not blocked.
+				// The comparison ignores case. Save stays disabled while the name matches.
 				if (prf.Name.ToLower().Equals(tbProfileName.Text.ToLower()))
 				{
-					System.Windows.Forms.MessageBox.Show(this,"The profile name already exists, please use a different name","Save a Profile");
+					btnSave.Enabled = false;
 					return;
 				}
 			}
+			btnSave.Enabled = true;
 		}
 
 		private Icon GetBrandingIcon(System.Resources.ResourceManager resources)

@@ -1,12 +1,15 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using VELVIVEX.APM.Foundation;
 using VELVIVEX.CLI.Component.Dashboard.ProfileManager;
+using VELVIVEX.CLI.Component.Dashboard.Shared;
 using VELVIVEX.CLI.EXE;
 using VELVIVEX.CLI.Foundation;
 using VELVIVEX.LOG.Foundation;
+using VELVIVEX.Tests;
 using Xunit;
 
 namespace VELVIVEX.DashboardParts.Tests
@@ -43,6 +46,30 @@ namespace VELVIVEX.DashboardParts.Tests
             });
 
             Assert.False(runtime.PlatformFeature2);
+        }
+
+        [Fact]
+        public void An_aspect_cannot_be_saved_as_a_profile_under_a_name_a_profile_already_has_in_any_case()
+        {
+            runtime.SaveProfile("Displays", EventType.ProfilesMenu, false);
+            IDBAspect aspect = new Fake<IDBAspect>().On("get_name", args => "Displays").Object;
+
+            Host.OnUi(() =>
+            {
+                using (DB_ProfileManager profileManager = new DB_ProfileManager())
+                using (Form saveProfile = (Form)Activator.CreateInstance(typeof(DB_ProfileManager).Assembly.GetType("VELVIVEX.CLI.Component.Dashboard.ProfileManager.SaveProfile", true),
+                    BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { aspect, aspect.name, null, profileManager }, null))
+                {
+                    // the dialog offers the aspect's name first
+                    Assert.False(Host.Field<Button>(saveProfile, "btnSave").Enabled);
+
+                    Host.Field<TextBox>(saveProfile, "tbProfileName").Text = "Displays at night";
+                    Assert.True(Host.Field<Button>(saveProfile, "btnSave").Enabled);
+                    Host.Field<TextBox>(saveProfile, "tbProfileName").Text = "displays";
+                    Assert.False(Host.Field<Button>(saveProfile, "btnSave").Enabled);
+                }
+                return true;
+            });
         }
 
         [Fact]
