@@ -273,9 +273,9 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
                 this.sOverDrive3.MemoryClock.Control.Requested = this.sOverDrive3.MemoryClock.Control.Default;
                 this.sOverDrive3.IAspect.Put(this.sOverDrive3);
             }
-            // Writes level 0 so that the next load starts with the option off. The key must
-            // already exist.
-            this.rkVELVIVEX = this.rkHKLM.OpenSubKey(@"Software\PRIRETIA\ACE\Settings", true);
+            // Writes level 0 so that the next load starts with the option off. The key is
+            // created when missing.
+            this.rkVELVIVEX = this.rkHKLM.CreateSubKey(@"Software\PRIRETIA\ACE\Settings");
             this.rkVELVIVEX.SetValue("DOT Level", 0);
             this.rkVELVIVEX.Close();
             this.rkHKLM.Close();
@@ -1074,7 +1074,7 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
 
                     AdjustClock(ratioOverDrive);
                  
-                    rkVELVIVEX = rkHKLM.OpenSubKey(@"Software\PRIRETIA\ACE\Settings", true);
+                    rkVELVIVEX = rkHKLM.CreateSubKey(@"Software\PRIRETIA\ACE\Settings");
                     rkVELVIVEX.SetValue("DOT Level", DOTLevel);
                     rkVELVIVEX.Close();
                     rkHKLM.Close();
@@ -1112,7 +1112,7 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
                     // receives the level that matches the applied ratio.
                     AdjustClock(1.02);
                     DOTLevel = 1;
-                    rkVELVIVEX = rkHKLM.OpenSubKey(@"Software\PRIRETIA\ACE\Settings", true);
+                    rkVELVIVEX = rkHKLM.CreateSubKey(@"Software\PRIRETIA\ACE\Settings");
                     rkVELVIVEX.SetValue("DOT Level", DOTLevel);
                     rkVELVIVEX.Close();
                     rkHKLM.Close();
@@ -1135,7 +1135,7 @@ namespace VELVIVEX.CLI.AIB.TutorialOverDrive3.Tutorial.Dashboard {
                     bMemClockChanged = true;
                     AdjustClock(1.0);
                     DOTLevel = 0;
-                    rkVELVIVEX = rkHKLM.OpenSubKey(@"Software\PRIRETIA\ACE\Settings", true);
+                    rkVELVIVEX = rkHKLM.CreateSubKey(@"Software\PRIRETIA\ACE\Settings");
                     rkVELVIVEX.SetValue("DOT Level", DOTLevel);
                     rkVELVIVEX.Close();
                     rkHKLM.Close();
