@@ -106,10 +106,10 @@ namespace VELVIVEX.CLI.Aspect.DeviceProperty.Graphics.Runtime
                 int currenttRatio = DEM_HelperClasses.EXECUTE;
                 int defaultAvailibility = DEM_HelperClasses.EXECUTE;
 
-                // With a null driver the three aspect-ratio values keep their EXECUTE
-                // placeholders; the status from this call is not checked, so a failed query leaves
-                // whatever the call wrote into them.
-                if (!NullDriver)
+                // With a null driver, or one without this query, the three aspect-ratio values keep
+                // their EXECUTE placeholders; the status from this call is not checked, so a failed
+                // query leaves whatever the call wrote into them.
+                if (!NullDriver && null != ADL.ADL.ADL_Display_PreservedAspectRatio_Get)
                 {
                     status = ADL.ADL.ADL_Display_PreservedAspectRatio_Get(deviceInfo.ActualAdapterIndex, deviceInfo.DisplayIndex, ref defaultAvailibility, ref currenttRatio, ref defaultRatio);
                 }

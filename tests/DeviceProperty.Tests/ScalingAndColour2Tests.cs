@@ -120,6 +120,27 @@ namespace VELVIVEX.DeviceProperty.Tests
         }
 
         [Fact]
+        public void GPU_image_scaling_is_read_from_a_driver_without_the_kept_aspect_ratio_query()
+        {
+            Panel.Display.Settings.Clear();
+            ATIDEMOS dem = new ATIDEMOS();
+            ScalingDevice.Values v = new ScalingDevice.Values();
+            ScalingDevice server = new ScalingDevice(new Fake<IAspect>().Object, v, new DeviceInfo { DisplayIndex = 0, ControllerIndex = 0, ActualAdapterIndex = 0, DisplayState = DevicePropertyState.Enabled });
+            DevicePropertyImageScalingController controller = new DevicePropertyImageScalingController(dem, dem, v.ImageScaleCurrent, v.ImageScaleDefault, v.ImageScaleUsability,
+                v.GPUScalingCurrent, v.GPUScalingDefault, v.GPUScalingUsability, false);
+            VELVIVEX.ADL.ADL_Display_PreservedAspectRatio_Get_Delegate keptAspectRatioGet = ADL.ADL.ADL_Display_PreservedAspectRatio_Get;
+            ADL.ADL.ADL_Display_PreservedAspectRatio_Get = null;
+            try
+            {
+                controller.Parse(server);
+                controller.Reset(server);
+                // (the kept aspect ratio reads as on without the query)
+                Assert.Equal(IMAGESCALING.ScaleMaintainAspectRatio, server.ImageScale.Control.Current.CurrentImageScale);
+            }
+            finally { ADL.ADL.ADL_Display_PreservedAspectRatio_Get = keptAspectRatioGet; }
+        }
+
+        [Fact]
         public void Hue_saturation_and_temperature_v2_set_on_the_page_reach_the_CRT_and_show_again()
         {
             SimulatedDevice.Device.FindDisplay(1).Settings.Clear();
