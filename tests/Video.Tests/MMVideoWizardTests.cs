@@ -88,9 +88,9 @@ namespace VELVIVEX.Video.Tests
         [Fact]
         public void The_video_adjustments_step_shown_again_keeps_the_driver_s_read_backs_blocked_a_whole_interval_from_that_show()
         {
-            // (the user's block length, two seconds, read on each show)
+            // (the user's block length, three seconds, read on each show)
             string[] setting = { "Wizard", SGraphicsCaste.CasteName, "MMVideo" };
-            Settings.WriteSetting(setting, "BlockEvent_DurationMS", "2000");
+            Settings.WriteSetting(setting, "BlockEvent_DurationMS", "3000");
             try
             {
                 using (InProcessRuntime runtime = new InProcessRuntime("RT_MMVideo", "CLI.Aspect.MMVideo.Graphics.Runtime"))
@@ -102,7 +102,7 @@ namespace VELVIVEX.Video.Tests
                     ITask task = aspect.QuickTasks[0];
                     task.FirstStep.ShowStep(task);
                     task.FirstStep.HideStep(task, false);
-                    Thread.Sleep(1000);
+                    Thread.Sleep(2000);
 
                     task.FirstStep.ShowStep(task);
                     // (past the end of the block the first show's leaving started, short of the second show's)
