@@ -152,11 +152,12 @@ namespace atixclib
         }
 
         /// <summary>
-        /// The output of the pass-through is as large and as long as the source.
+        /// The output of the pass-through is as large and as long as the source; the estimated size is
+        /// given in kilobytes (of 1000 bytes), which the callers scale back by 1000.
         /// </summary>
         public void GetOutputInfo(ref _TRANSCODE_PARAMETERS pParms, out _DEST_FILE_INFO pDestInfo)
         {
-            pDestInfo.dwEstimatedFileSize = (uint)Math.Min(source.llSizeInBytes, uint.MaxValue);
+            pDestInfo.dwEstimatedFileSize = (uint)Math.Min(source.llSizeInBytes / 1000, uint.MaxValue);
             pDestInfo.lDuration = source.lDuration;
         }
 
