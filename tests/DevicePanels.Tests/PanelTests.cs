@@ -384,31 +384,19 @@ namespace VELVIVEX.DevicePanels.Tests
         }
 
         [Fact]
-        public void A_driver_without_the_kept_aspect_ratio_query_still_reads_the_notebook_panel_scaling()
+        public void A_driver_without_the_kept_aspect_ratio_query_still_reads_the_notebook_and_flat_panel_scaling()
         {
             ADL_Display_PreservedAspectRatio_Get_Delegate keptAspectRatioGet = ADL.ADL.ADL_Display_PreservedAspectRatio_Get;
             ADL.ADL.ADL_Display_PreservedAspectRatio_Get = null;
             try
             {
+                // each panel expands the image (its default), and the kept aspect ratio reads as on without the query
                 using (InProcessRuntime runtime = Start(true))
                 {
-                    // the panel expands the image (its default), and the kept aspect ratio reads as on without the query
                     Assert.Equal(LCDSCALE.ASPECT_RATIO_SCALING, Aspect<SDeviceLCD>(runtime, "DeviceLCD.0").LCDImageScaleControls.Control.Current.CurrentImageScale);
                 }
-            }
-            finally { ADL.ADL.ADL_Display_PreservedAspectRatio_Get = keptAspectRatioGet; }
-        }
-
-        [Fact]
-        public void A_driver_without_the_kept_aspect_ratio_query_still_reads_the_flat_panel_scaling()
-        {
-            ADL_Display_PreservedAspectRatio_Get_Delegate keptAspectRatioGet = ADL.ADL.ADL_Display_PreservedAspectRatio_Get;
-            ADL.ADL.ADL_Display_PreservedAspectRatio_Get = null;
-            try
-            {
                 using (InProcessRuntime runtime = Start(false))
                 {
-                    // the panel expands the image (its default), and the kept aspect ratio reads as on without the query
                     Assert.Equal(IMAGESCALE.MAINTAIN_ASPECT_RATIO, Aspect<SDeviceDFP>(runtime, "DeviceDFP.0").DFPImageScaleControls.Control.Current.CurrentImageScale);
                 }
             }

@@ -140,22 +140,30 @@ namespace VELVIVEX.DeviceProperty.Tests
             finally { ADL.ADL.ADL_Display_PreservedAspectRatio_Get = keptAspectRatioGet; }
         }
 
+        /// <summary>The second-generation colour controller of the connected CRT (display 1), read and reset, and the device it fills.</summary>
+        private static DeviceProperty2ColourCorrectionController ColourController(out Device2 server)
+        {
+            Device2 device = null;
+            DeviceProperty2ColourCorrectionController controller = null;
+            IAspect aspect = new Fake<IAspect>().On("Put", a => controller.Put(device, (Device2)a[0])).Object;
+            Device2.Values v = new Device2.Values();
+            device = new Device2(aspect, v, new CLI.Aspect.DeviceProperty2.Graphics.Shared.SDeviceInfo { DisplayIndex = 1, ControllerIndex = 1, ActualAdapterIndex = 0, DisplayState = DeviceProperty2State.Connected });
+            v.ColourUsability.SetValue(new Usability(true));
+            object[] args = new object[] { new ATIDEMOS() }.Concat(Enumerable.Range(0, 18).Select(i => i % 6 == 5 ? (object)v.Adjustable[i / 6] : v.Ints[i / 6 * 5 + i % 6]))
+                .Concat(new object[] { v.ColourUsability }).ToArray();
+            controller = (DeviceProperty2ColourCorrectionController)Activator.CreateInstance(typeof(DeviceProperty2ColourCorrectionController), args);
+            controller.Parse(device);
+            controller.Reset(device);
+            server = device;
+            return controller;
+        }
+
         [Fact]
         public void Hue_saturation_and_temperature_v2_set_on_the_page_reach_the_CRT_and_show_again()
         {
             SimulatedDevice.Device.FindDisplay(1).Settings.Clear();
-            ATIDEMOS dem = new ATIDEMOS();
-            Device2 server = null;
-            DeviceProperty2ColourCorrectionController controller = null;
-            IAspect aspect = new Fake<IAspect>().On("Put", a => controller.Put(server, (Device2)a[0])).Object;
-            Device2.Values v = new Device2.Values();
-            server = new Device2(aspect, v, new CLI.Aspect.DeviceProperty2.Graphics.Shared.SDeviceInfo { DisplayIndex = 1, ControllerIndex = 1, ActualAdapterIndex = 0, DisplayState = DeviceProperty2State.Connected });
-            v.ColourUsability.SetValue(new Usability(true));
-            object[] args = new object[] { dem }.Concat(Enumerable.Range(0, 18).Select(i => i % 6 == 5 ? (object)v.Adjustable[i / 6] : v.Ints[i / 6 * 5 + i % 6]))
-                .Concat(new object[] { v.ColourUsability }).ToArray();
-            controller = (DeviceProperty2ColourCorrectionController)Activator.CreateInstance(typeof(DeviceProperty2ColourCorrectionController), args);
-            controller.Parse(server);
-            controller.Reset(server);
+            Device2 server;
+            DeviceProperty2ColourCorrectionController controller = ColourController(out server);
             Assert.Equal(6500, server.ColourCorrection.TemperatureControl.Current);
 
             server.NoteChange();
@@ -190,21 +198,11 @@ namespace VELVIVEX.DeviceProperty.Tests
         {
             SimulatedDevice.Device.FindDisplay(1).Settings.Clear();
             DeviceCommon2InfoStruct shown = new DeviceCommon2InfoStruct();
-            ATIDEMOS dem = new ATIDEMOS();
-            dem.GetDeviceCommon2DisplayDataAndInfo(0, 1, ref shown);
+            new ATIDEMOS().GetDeviceCommon2DisplayDataAndInfo(0, 1, ref shown);
             shown.Hue.CurrentValue = 12;
             SimulatedDevice.Device.Set(SimulatedDevice.Device.FindDisplay(1).Settings, "DEM.Colour", shown);
-            Device2 server = null;
-            DeviceProperty2ColourCorrectionController controller = null;
-            IAspect aspect = new Fake<IAspect>().On("Put", a => controller.Put(server, (Device2)a[0])).Object;
-            Device2.Values v = new Device2.Values();
-            server = new Device2(aspect, v, new CLI.Aspect.DeviceProperty2.Graphics.Shared.SDeviceInfo { DisplayIndex = 1, ControllerIndex = 1, ActualAdapterIndex = 0, DisplayState = DeviceProperty2State.Connected });
-            v.ColourUsability.SetValue(new Usability(true));
-            object[] args = new object[] { dem }.Concat(Enumerable.Range(0, 18).Select(i => i % 6 == 5 ? (object)v.Adjustable[i / 6] : v.Ints[i / 6 * 5 + i % 6]))
-                .Concat(new object[] { v.ColourUsability }).ToArray();
-            controller = (DeviceProperty2ColourCorrectionController)Activator.CreateInstance(typeof(DeviceProperty2ColourCorrectionController), args);
-            controller.Parse(server);
-            controller.Reset(server);
+            Device2 server;
+            DeviceProperty2ColourCorrectionController controller = ColourController(out server);
             Assert.Equal(12, server.ColourCorrection.HueControl.Current);
 
             server.NoteChange();
