@@ -36,7 +36,7 @@ namespace VELVIVEX.CLI.Aspect.VeryLargeDesktop.Graphics.Shared
             {
                 // Reads go through iAccess so they share its access rules with writes; the caller
                 // gets a copy, never _V itself.
-                return iAccess.Access(CallDoGet, null, false) as VeryLargeDesktopInfo;
+                return (VeryLargeDesktopInfo)iAccess.Access(CallDoGet, null, false);
             }
 
             set
