@@ -75,7 +75,7 @@ public object DoSet(object Value)
 
 public MonitorAttr V 
 {
-    get {return (iAccess.Access(CallDoGet, null) as MonitorAttr);}
+    get {return ((MonitorAttr)iAccess.Access(CallDoGet, null));}
     set {iAccess.Access(CallDoSet, value);}
 }
 }
