@@ -1386,6 +1386,8 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
 
                 foreach (XmlNode asicNode in rootNode.ChildNodes)
                 {
+                    // Cleared for each ASIC node, so only a matched node's PROFILES are read.
+                    AsicSupported = "";
                     foreach (XmlNode node in asicNode.ChildNodes)
                     {
                         if (node.Name.Equals("SUPPORTEDASIC"))
@@ -1413,8 +1415,6 @@ namespace VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Runtime
                             }
                         }
 
-                        // AsicSupported is not reset between ASIC nodes here, so once matched
-                        // every later PROFILES node is also read, and each one replaces the list.
                         if (AsicSupported.Length > 0)
                         {
                             if (node.Name.Equals("PROFILES"))

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.IO;
 using SimulatedDevice;
 using VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.MultiVPU4.Graphics.Shared;
 using VELVIVEX.CLI.Aspect.WorkstationConfig.Graphics.Shared;
+using VELVIVEX.LOG.Foundation;
 using Xunit;
 
 namespace VELVIVEX.MultiGPU.Tests
@@ -66,6 +68,29 @@ namespace VELVIVEX.MultiGPU.Tests
             WorkStationProfile after = s.WorkstationProfiles.Control.Requested;
             Assert.Equal(before.ProfileList.Count, after.ProfileList.Count);
             Assert.True(before.Equals(after));
+        }
+
+        [Fact]
+        public void The_workstation_profile_list_is_the_matched_ASIC_section_s_when_other_ASIC_sections_follow_it()
+        {
+            string file = Path.Combine(Services.LocalAppDataPath, "atifglpf.xml");
+            try
+            {
+                File.WriteAllText(file, "<FIREGLPROFILE Version=\"1\">" +
+                    "<ASIC Name=\"Simulated\"><SUPPORTEDASIC><ASICID Id=\"ALL\"/></SUPPORTEDASIC><PROFILES><PROFILE Name=\"Default\" Capabilities=\"0\" CapabilitiesEx=\"0\"/></PROFILES></ASIC>" +
+                    "<ASIC Name=\"Other\"><SUPPORTEDASIC><ASICID Id=\"1\"/></SUPPORTEDASIC><PROFILES><PROFILE Name=\"Other\" Capabilities=\"11\" CapabilitiesEx=\"0\"/></PROFILES></ASIC>" +
+                    "</FIREGLPROFILE>");
+                Runtime.Component.Refresh();
+
+                List<PROFILEENTRY> profiles = (Runtime.Aspect(SWorkstationConfig.AspectName) as SWorkstationConfig).WorkstationProfiles.Control.Current.ProfileList;
+                Assert.Equal("Default", Assert.Single(profiles).Name);
+            }
+            finally
+            {
+                // the next read copies the driver's file back
+                File.Delete(file);
+                Runtime.Component.Refresh();
+            }
         }
 
         [Fact]
