@@ -352,17 +352,13 @@ namespace VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard
 
             if (SCPUOverDrive != null)
             {
-                // When an auto clock dialog model exists, the new aspect goes to it and this page
-                // raises no change notifications.
+                // When an auto clock dialog model exists, the new aspect goes to it too.
                 if (AutoClockDlgVM_ != null)
                 {
                     AutoClockDlgVM_.PopulateAspect(SCPUOverDrive);
                 }
-                else
-                {
-                    foreach (string propertyName in Aspect_BindingLists)
-                        OnPropertyChanged(propertyName);
-                }
+                foreach (string propertyName in Aspect_BindingLists)
+                    OnPropertyChanged(propertyName);
             }
         }
 

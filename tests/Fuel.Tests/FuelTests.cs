@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using AEM.Plugin.HotKeys.Shared;
 using HotKeySource;
@@ -217,6 +219,26 @@ namespace VELVIVEX.Fuel.Tests
             overDrive = Aspect<SCPUOverDrive>(SFuelCaste.CasteName, SCPUOverDrive.AspectName);
             Assert.Equal(Device.CpuStableClock, overDrive.CPUSettings.CurrentFrequency.Current);
             Assert.Equal(100, overDrive.AutoTuneProgress.Value.Current);
+        }
+
+        [Fact]
+        public void The_CPU_OverDrive_page_shows_the_aspect_s_changes_while_it_keeps_an_auto_clock_run_cancelled_during_tuning()
+        {
+            const BindingFlags Inner = BindingFlags.Instance | BindingFlags.NonPublic;
+            VELVIVEX.Tests.Wpf.Install();
+            Assembly dashboard = Assembly.Load("CLI.Aspect.CPUOverDrive.Fuel.Dashboard");
+            Type pageType = dashboard.GetType("VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard.DB_CPUOverDrivePageViewModel");
+            Type dialogType = dashboard.GetType("VELVIVEX.CLI.Aspect.CPUOverDrive.Fuel.Dashboard.DB_AutoClockDlgViewModel");
+            SCPUOverDrive overDrive = Aspect<SCPUOverDrive>(SFuelCaste.CasteName, SCPUOverDrive.AspectName);
+            object page = Activator.CreateInstance(pageType, Inner, null, new object[] { "DB_CPUOverDrivePageViewModel" }, null);
+            // the auto clock dialog's model, which the page keeps after Cancel during tuning; its reboot message was shown
+            dialogType.GetField("bMsgShown", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            pageType.GetProperty("AutoClockDlgVM").SetValue(page, Activator.CreateInstance(dialogType, Inner, null, new object[] { "DB_AutoClockDlgViewModel", overDrive }, null));
+            List<string> changed = new List<string>();
+            ((INotifyPropertyChanged)page).PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            pageType.GetMethod("PopulateAspect", Inner).Invoke(page, new object[] { Aspect<SCPUOverDrive>(SFuelCaste.CasteName, SCPUOverDrive.AspectName) });
+            Assert.Contains("TargetClock", changed);
         }
 
         [Fact]
