@@ -1002,9 +1002,7 @@ namespace VELVIVEX.CLI.Aspect.ALICrossfire.Graphics.Runtime
                     }
                 }
 
-                // The slave list written is the Current selection, not Requested. A requested
-                // slave change alone is not sent to the driver here.
-                result = SetQuadVPUInfoToDriverWrap(demAdapterIndex, S_.ALICrossfire.CrossfireDesiredState.Requested, S_.ALICrossfire.SelectedSlaveInfoList.Current.SlaveAdapterList);
+                result = SetQuadVPUInfoToDriverWrap(demAdapterIndex, S_.ALICrossfire.CrossfireDesiredState.Requested, S_.ALICrossfire.SelectedSlaveInfoList.Requested.SlaveAdapterList);
             }       
 
             return result;

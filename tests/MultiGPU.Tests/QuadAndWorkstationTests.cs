@@ -124,5 +124,19 @@ namespace VELVIVEX.MultiGPU.Tests
                 Assert.True((runtime.Aspect(SALICrossfire.AspectName) as SALICrossfire).ALICrossfire.CrossfireActualState.Current);
             }
         }
+
+        [Fact]
+        public void ALI_CrossFire_switches_on_with_the_chosen_slave_combination()
+        {
+            using (InProcessRuntime runtime = new InProcessRuntime(3, true))
+            {
+                SALICrossfire s = runtime.Aspect(SALICrossfire.AspectName) as SALICrossfire;
+                Assert.Equal(new List<int> { 1 }, s.ALICrossfire.SelectedSlaveInfoList.Current.SlaveAdapterList);
+                s.ALICrossfire.SelectedSlaveInfoList.Requested = new SlaveInfoStruct(new List<int> { 1, 2 }, false, 0, true);
+                s.ALICrossfire.CrossfireDesiredState.Requested = true;
+                runtime.Apply(s);
+                Assert.Equal(new List<int> { 1, 2 }, Device.CrossFireSlaves);
+            }
+        }
     }
 }
