@@ -1158,8 +1158,12 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                 btnForEasyTaskGo.Enabled = false;
             }
 
-            // CurTask_ is the matched task, or the one chosen before when no title matched.
-            lblDescriptionForEasyTask.Text = CurTask_.Description[0];
+            // CurTask_ is the matched task, or the one chosen before when no title matched; with
+            // neither, the description is left as it is.
+            if (CurTask_ != null)
+            {
+                lblDescriptionForEasyTask.Text = CurTask_.Description[0];
+            }
         }
 
         /// <summary> Get selected easy task.</summary>
@@ -1475,8 +1479,12 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                 }
             }
 
-            // CurTask_ may still be the previously selected task when the lookup found no match.
-            lblDescritionForQuickTask.Text = CurTask_.Description[0];
+            // CurTask_ may still be the previously selected task when the lookup found no match;
+            // with none chosen before, the description is left as it is.
+            if (CurTask_ != null)
+            {
+                lblDescritionForQuickTask.Text = CurTask_.Description[0];
+            }
         }
 
         /// <summary>Event handler of handling go button in easy task tab.</summary>

@@ -98,30 +98,61 @@ namespace VELVIVEX.Components2.Tests
         /// </summary>
         private static Control EasyTaskPage(object[] form, IStep step, ITask[] firstEasyTasks, ITask[] secondEasyTasks)
         {
+            ITask quick = Task("Quick", null);
+            return TaskPage(form, step, null, new[] { Aspect(1, "Desktop", new[] { quick }, firstEasyTasks) }, new[] { Aspect(2, "Desktop", new[] { quick }, secondEasyTasks) });
+        }
+
+        /// <summary>A task with the given title and first step, and a one-line description.</summary>
+        private static ITask Task(string title, IStep firstStep)
+        {
+            return new Fake<ITask>().On("get_Title", args => title).On("get_MenuIcon", args => new Bitmap(1, 1)).On("get_Description", args => new[] { title + " description" })
+                .On("get_FirstStep", args => firstStep).Object;
+        }
+
+        /// <summary>An aspect named menuText (its instance name too) on the adapter "Card [card]", with the given quick and easy tasks.</summary>
+        private static IWZAspect Aspect(int card, string menuText, ITask[] quickTasks, ITask[] easyTasks)
+        {
+            SAdapter sAdapter = (SAdapter)FormatterServices.GetUninitializedObject(typeof(SAdapter));
+            sAdapter.FriendlyName = "Card [" + card + "]";
+            typeof(SAdapter).GetField("Index").SetValue(sAdapter, card - 1);
+            HAdapter hAdapter = new Fake<HAdapter>().On("get_SAdapter", args => sAdapter).Object;
+            return new Fake<IWZAspect>().On("get_MenuText", args => menuText).On("get_InstanceName", args => menuText).On("get_MenuIcon", args => new Bitmap(1, 1))
+                .On("get_Adapter", args => hAdapter).On("get_QuickTasks", args => quickTasks).On("get_EasyTasks", args => easyTasks).Object;
+        }
+
+        /// <summary>
+        /// A task page on one caste with an adapter for each aspect list given, the n-th named "Card [n]". With physical
+        /// adapter numbers given, the caste is the graphics caste and the page shows physical adapter 0. The given step is
+        /// the form's current step, and the trees are built and the first tab left is shown, as at the wizard's start.
+        /// </summary>
+        private static Control TaskPage(object[] form, IStep step, int[] physical, params IWZAspect[][] adapters)
+        {
             Assembly wizard = typeof(VELVIVEX.CLI.Component.SingleTaskWizard.SingleTaskWizard).Assembly;
             Type formType = wizard.GetType("VELVIVEX.CLI.Component.SingleTaskWizard.WizardForm");
             Type casteType = formType.GetNestedType("CasteItem", BindingFlags.NonPublic);
             Type adapterType = formType.GetNestedType("AdapterItem", BindingFlags.NonPublic);
             form[0] = FormatterServices.GetUninitializedObject(formType);
             GC.SuppressFinalize(form[0]);
-            object caste = Activator.CreateInstance(casteType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new Fake<IWZCaste>().On("get_AdapterList", args => new List<HAdapter>()).On("get_SCaste", args => FormatterServices.GetUninitializedObject(typeof(SCaste))).Object, 2 }, null);
-            ITask quick = new Fake<ITask>().On("get_Title", args => "Quick").On("get_MenuIcon", args => new Bitmap(1, 1)).Object;
-            for (int i = 1; i <= 2; i++)
+            SCaste sCaste = (SCaste)FormatterServices.GetUninitializedObject(typeof(SCaste));
+            if (physical != null)
+            {
+                typeof(NamedO).GetField("_name", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(sCaste, "Graphics");
+                formType.GetField("PhyAdapterIdx", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form[0], new List<int>(physical));
+            }
+            object caste = Activator.CreateInstance(casteType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new Fake<IWZCaste>().On("get_AdapterList", args => new List<HAdapter>()).On("get_SCaste", args => sCaste).Object, adapters.Length }, null);
+            for (int i = 0; i < adapters.Length; i++)
             {
                 SAdapter card = (SAdapter)FormatterServices.GetUninitializedObject(typeof(SAdapter));
-                card.FriendlyName = "Card [" + i + "]";
-                HAdapter hAdapter = new Fake<HAdapter>().On("get_SAdapter", args => card).Object;
-                ITask[] easy = i == 1 ? firstEasyTasks : secondEasyTasks;
-                object adapter = Activator.CreateInstance(adapterType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new Fake<IWZAdapter>().Object, 1 }, null);
-                ((List<IWZAspect>)adapterType.GetField("AspectItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adapter)).Add(new Fake<IWZAspect>()
-                    .On("get_MenuText", args => "Desktop").On("get_MenuIcon", args => new Bitmap(1, 1)).On("get_Adapter", args => hAdapter)
-                    .On("get_QuickTasks", args => new[] { quick }).On("get_EasyTasks", args => easy).Object);
+                typeof(SAdapter).GetField("Index").SetValue(card, i);
+                object adapter = Activator.CreateInstance(adapterType, BindingFlags.Instance | BindingFlags.NonPublic, null, new object[] { new Fake<IWZAdapter>().On("get_SAdapter", args => card).Object, 1 }, null);
+                ((List<IWZAspect>)adapterType.GetField("AspectItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adapter)).AddRange(adapters[i]);
                 ((IList)casteType.GetField("AdapterItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(caste)).Add(adapter);
             }
             Array tree = Array.CreateInstance(casteType, 1);
             tree.SetValue(caste, 0);
             formType.GetField("Tree_", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form[0], tree);
             formType.GetField("WZCasteItem", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form[0], caste);
+            formType.GetField("StringHolder", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form[0], Activator.CreateInstance(wizard.GetType("VELVIVEX.CLI.Component.SingleTaskWizard.StringHolder"), true));
 
             Type pageType = wizard.GetType("VELVIVEX.CLI.Component.SingleTaskWizard.TaskSelectionPage");
             Control page = (Control)Activator.CreateInstance(pageType, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { form[0] }, null);
@@ -131,6 +162,16 @@ namespace VELVIVEX.Components2.Tests
             pageType.GetMethod("BuildEasyTaskTree", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { 0 });
             pageType.GetMethod("SetFocus", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, null);
             return page;
+        }
+
+        private static object Field(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static object CurTask(object[] form)
+        {
+            return form[0].GetType().GetProperty("CurTask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form[0]);
         }
 
         [Fact]
@@ -161,6 +202,18 @@ namespace VELVIVEX.Components2.Tests
 
                 Assert.False(hidden);
                 Assert.Same(shown, form[0].GetType().GetField("CurStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form[0]));
+            }
+        }
+
+        [Fact]
+        public void An_easy_task_whose_title_matches_no_node_leaves_Go_disabled_when_no_task_was_chosen_before()
+        {
+            // an untitled task's node reads "", which the lookup does not take for its null title
+            object[] form = new object[1];
+            using (Control page = EasyTaskPage(form, new Fake<IStep>().Object, new[] { Task(null, new Fake<IStep>().Object) }, new ITask[0]))
+            {
+                Assert.False(((Button)Field(page, "btnForEasyTaskGo")).Enabled);
+                Assert.Null(CurTask(form));
             }
         }
     }
