@@ -1334,10 +1334,12 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             bool foundInCousin = false;
             if (aspect.Cousin != null)
             {
-                // Only the first non-null cousin is considered; the loop ends after it.
+                // As in BuildQuickTaskTree, only a cousin with quick tasks counts as the
+                // multi-adapter case, where every node has an adapter suffix. Only the first such
+                // cousin is considered; the loop ends after it.
                 foreach (IWZAspect cousin in aspect.Cousin)
                 {
-                    if (cousin != null)
+                    if (cousin != null && cousin.QuickTasks != null && !cousin.QuickTasks.Length.Equals(0))
                     {
                         int index = 0;
                         for (int i = 0; i < tvQuickTask.Nodes.Count; i++)
@@ -1346,7 +1348,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                             // earlier nodes with the same base title. Because the primary's tasks
                             // are listed first, the clicked node is taken as a cousin's when
                             // another node with its base title comes before it. Every node text
-                            // must contain "[" here, or Remove throws.
+                            // contains "[" here, as Remove needs.
                             if (tvQuickTask.Nodes[i].Text.Remove(tvQuickTask.Nodes[i].Text.IndexOf("["),
                                 tvQuickTask.Nodes[i].Text.Length - (tvQuickTask.Nodes[i].Text.IndexOf("["))) ==
                            node.Text.Remove(node.Text.IndexOf("["), node.Text.Length - (node.Text.IndexOf("["))))

@@ -216,6 +216,28 @@ namespace VELVIVEX.Components2.Tests
                 Assert.Null(CurTask(form));
             }
         }
+
+        /// <summary>The user picks the quick settings tab, which selects the first aspect and its first quick task.</summary>
+        private static TreeView ShowQuickSettings(Control page)
+        {
+            ((TabControl)Field(page, "tabControl")).SelectedTab = (TabPage)Field(page, "tabPageQSettings");
+            return (TreeView)Field(page, "tvQuickTask");
+        }
+
+        [Fact]
+        public void A_quick_task_is_found_by_its_plain_title_when_the_other_adapter_adds_only_easy_tasks()
+        {
+            // the quick task nodes get no adapter suffix, as no cousin has quick tasks
+            object[] form = new object[1];
+            ITask play = Task("Play", new Fake<IStep>().Object);
+            using (Control page = TaskPage(form, new Fake<IStep>().Object, null, new[] { Aspect(1, "Video", new[] { play }, new[] { Task("Tune", null) }) }, new[] { Aspect(2, "Wizards", new ITask[0], new[] { Task("Setup", null) }) }))
+            {
+                TreeView quickTree = ShowQuickSettings(page);
+                Assert.Equal("Play", quickTree.SelectedNode.Text);
+
+                Assert.Same(play, CurTask(form));
+            }
+        }
     }
 
     public class EeuTests
