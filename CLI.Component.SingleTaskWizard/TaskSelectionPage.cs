@@ -1335,8 +1335,10 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             if (aspect.Cousin != null)
             {
                 // As in BuildQuickTaskTree, only a cousin with quick tasks counts as the
-                // multi-adapter case, where every node has an adapter suffix. Only the first such
-                // cousin is considered; the loop ends after it.
+                // multi-adapter case, where every node has an adapter suffix. The clicked node is
+                // taken as the index-th such cousin's task, index being the count of earlier nodes
+                // with its base title.
+                int cousinCount = 0;
                 foreach (IWZAspect cousin in aspect.Cousin)
                 {
                     if (cousin != null && cousin.QuickTasks != null && !cousin.QuickTasks.Length.Equals(0))
@@ -1369,6 +1371,11 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
                                 }
                                 index++;
                             }
+                        }
+
+                        if (foundInCousin && ++cousinCount < index)
+                        {
+                            continue;
                         }
 
                         CurSelAspect = foundInCousin ? cousin : aspect.Aspect;

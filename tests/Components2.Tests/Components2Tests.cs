@@ -238,6 +238,22 @@ namespace VELVIVEX.Components2.Tests
                 Assert.Same(play, CurTask(form));
             }
         }
+
+        [Fact]
+        public void The_quick_task_listed_for_the_third_adapter_is_the_third_adapter_s_task()
+        {
+            object[] form = new object[1];
+            ITask[] tune = { Task("Tune", null) };
+            ITask[] plays = { Task("Play", new Fake<IStep>().Object), Task("Play", new Fake<IStep>().Object), Task("Play", new Fake<IStep>().Object) };
+            using (Control page = TaskPage(form, new Fake<IStep>().Object, null, new[] { Aspect(1, "Video", new[] { plays[0] }, tune) }, new[] { Aspect(2, "Video", new[] { plays[1] }, tune) }, new[] { Aspect(3, "Video", new[] { plays[2] }, tune) }))
+            {
+                TreeView quickTree = ShowQuickSettings(page);
+                Assert.Equal("Play [3]", quickTree.Nodes[2].Text);
+                quickTree.SelectedNode = quickTree.Nodes[2];
+
+                Assert.Same(plays[2], CurTask(form));
+            }
+        }
     }
 
     public class EeuTests
