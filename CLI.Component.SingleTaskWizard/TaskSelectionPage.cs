@@ -1611,20 +1611,19 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             // An empty aspectName selects nothing further.
             if (!aspectName.Equals(string.Empty, StringComparison.InvariantCultureIgnoreCase))
             {
-                // When all three tabs are present, the info centre is the third.
-                if (aspectName.Equals("InfoCentre", StringComparison.InvariantCultureIgnoreCase) && 3 == tabControl.TabCount)
+                // The tabs are picked by page, not by index, as SetFocus may have removed some.
+                if (aspectName.Equals("InfoCentre", StringComparison.InvariantCultureIgnoreCase) && tabControl.TabPages.Contains(tabPageInfoCenter))
                 {
-                    tabControl.SelectedIndex = 2;
+                    tabControl.SelectedTab = tabPageInfoCenter;
                     return;
                 }
 
-                // Index 1 is taken as the quick settings tab. The name is matched
-                // case-insensitively against TVAspectNames, which is index-aligned with
-                // tvAspect.Nodes. Setting the node raises AfterSelect, which builds the quick task
-                // list.
-                if (2 <= tabControl.TabCount)
+                // The name is matched case-insensitively against TVAspectNames, which is
+                // index-aligned with tvAspect.Nodes. Setting the node raises AfterSelect, which
+                // builds the quick task list.
+                if (tabControl.TabPages.Contains(tabPageQSettings))
                 {
-                    tabControl.SelectedIndex = 1;
+                    tabControl.SelectedTab = tabPageQSettings;
                     for (int i = 0; i < TVAspectNames.Count; i++)
                     {
                         if (TVAspectNames[i].Equals(aspectName, System.StringComparison.InvariantCultureIgnoreCase))

@@ -254,6 +254,20 @@ namespace VELVIVEX.Components2.Tests
                 Assert.Same(plays[2], CurTask(form));
             }
         }
+
+        [Fact]
+        public void An_aspect_forced_on_a_page_without_easy_tasks_shows_the_quick_settings_tab()
+        {
+            object[] form = new object[1];
+            using (Control page = TaskPage(form, new Fake<IStep>().Object, null, new[] { Aspect(1, "Video", new[] { Task("Play", new Fake<IStep>().Object) }, null), Aspect(1, "InfoCentre", new[] { Task("Info", null) }, null) }))
+            {
+                TabControl tabs = (TabControl)Field(page, "tabControl");
+                Assert.Equal(2, tabs.TabCount);
+                page.GetType().GetMethod("SetForceShowView", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { -1, "Video" });
+
+                Assert.Same(Field(page, "tabPageQSettings"), tabs.SelectedTab);
+            }
+        }
     }
 
     public class EeuTests
