@@ -1303,7 +1303,7 @@ namespace VELVIVEX.CLI.Component.SingleTaskWizard
             {
                 // The aspect is matched by menu text. The first slot with that text holds the
                 // primary, which matches how BuildAspectTree merged same-named aspects.
-                if (aspectItem.Aspect != null && aspectItem.Aspect.MenuText == e.Node.Text)
+                if (aspectItem != null && aspectItem.Aspect != null && aspectItem.Aspect.MenuText == e.Node.Text)
                 {
                     SelectedAspect_ = aspectItem;
                     CurSelAspectNode_ = tvAspect.SelectedNode;

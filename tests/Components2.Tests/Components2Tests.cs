@@ -268,6 +268,21 @@ namespace VELVIVEX.Components2.Tests
                 Assert.Same(Field(page, "tabPageQSettings"), tabs.SelectedTab);
             }
         }
+
+        [Fact]
+        public void Selecting_an_aspect_only_the_second_adapter_of_the_shown_card_has_does_not_throw_while_another_card_has_more_aspects()
+        {
+            // cards 1 and 2 are one physical adapter; card 3, another, gives the page a second aspect slot that stays empty
+            object[] form = new object[1];
+            IWZAspect[] other = { Aspect(3, "Colour", null, null), Aspect(3, "Video", null, null) };
+            using (Control page = TaskPage(form, new Fake<IStep>().Object, new[] { 0, 0, 1 }, new[] { Aspect(1, "Colour", null, new[] { Task("Tune", null) }) }, new[] { Aspect(2, "Video", new[] { Task("Play", null) }, null) }, other))
+            {
+                ShowQuickSettings(page);
+
+                Assert.Equal("Video", ((TreeView)Field(page, "tvAspect")).SelectedNode.Text);
+                Assert.Same(Field(page, "tabPageQSettings"), ((TabControl)Field(page, "tabControl")).SelectedTab);
+            }
+        }
     }
 
     public class EeuTests
