@@ -179,11 +179,10 @@ namespace VELVIVEX.Components2.Tests
         {
             // the titles get no adapter suffix, as no cousin has easy tasks
             object[] form = new object[1];
-            ITask setup = new Fake<ITask>().On("get_Title", args => "Desktop setup").On("get_MenuIcon", args => new Bitmap(1, 1)).On("get_Description", args => new[] { "Arrange the desktops" })
-                .On("get_FirstStep", args => new Fake<IStep>().Object).Object;
+            ITask setup = Task("Desktop setup", new Fake<IStep>().Object);
             using (Control page = EasyTaskPage(form, new Fake<IStep>().Object, new[] { setup }, new ITask[0]))
             {
-                Assert.Same(setup, form[0].GetType().GetProperty("CurTask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form[0]));
+                Assert.Same(setup, CurTask(form));
             }
         }
 
@@ -193,15 +192,15 @@ namespace VELVIVEX.Components2.Tests
             object[] form = new object[1];
             bool hidden = false;
             IStep shown = new Fake<IStep>().On("HideStep", args => hidden = true).Object;
-            ITask notice = new Fake<ITask>().On("get_Title", args => "Notice").On("get_MenuIcon", args => new Bitmap(1, 1)).On("get_Description", args => new[] { "Nothing to set" }).Object;
+            ITask notice = Task("Notice", null);
             using (Control page = EasyTaskPage(form, shown, new[] { notice }, new[] { notice }))
             {
-                TreeView easyTree = (TreeView)page.GetType().GetField("tvEasyTask", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+                TreeView easyTree = (TreeView)Field(page, "tvEasyTask");
                 Assert.Equal("Notice [1]", easyTree.SelectedNode.Text);
                 typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(easyTree, new object[] { EventArgs.Empty });
 
                 Assert.False(hidden);
-                Assert.Same(shown, form[0].GetType().GetField("CurStep", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form[0]));
+                Assert.Same(shown, Field(form[0], "CurStep"));
             }
         }
 
